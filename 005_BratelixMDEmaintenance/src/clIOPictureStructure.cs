@@ -1,0 +1,14 @@
+using System;
+
+
+namespace Bratelix.MDE.maintenance
+{
+
+    [Serializable()]
+    public class clIOPictureStructure
+
+    {
+
+    }
+
+}

@@ -1,0 +1,12 @@
+using System;
+
+
+namespace Bratelix.MDE.maintenance
+{
+
+    [Serializable()]
+    public class clMachineSelectors
+    {
+
+    }
+}

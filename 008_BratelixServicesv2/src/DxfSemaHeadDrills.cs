@@ -1,0 +1,74 @@
+using Microsoft.VisualBasic;
+using RalneVo.Share.v2;
+
+
+namespace Bratelix.Services.v2
+{
+	/// <summary>
+	/// Head drilling operation. It reports both IsHorizontalDrill and IsVerticalDrillBH as true.
+	/// </summary>
+	class DxfSemaHeadDrills
+	{
+		public int Priority;
+		
+		public string LayerName;
+		
+		public Dxfgeometry Geometries;
+
+		public object IsLamello
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public object IsVerticalRouting
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public object IsSaw
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public object IsHorizontalDrill
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		public object IsVerticalDrill
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		public object IsVerticalDrillBH
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		public object IsVerticalPocket
+		{
+			get
+			{
+				return false;
+			}
+		}
+	}
+}

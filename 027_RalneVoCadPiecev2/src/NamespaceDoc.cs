@@ -1,0 +1,9 @@
+namespace RalneVo.CadPiece.v2
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace RalneVo.Base.AccessLevelManagement {
+	/// <summary>
+	/// User is 0, so default(AccessLevel) is the lowest level listed.
+	/// </summary>
+	public enum AccessLevel {
+		User		=	0,			// accesso user level (processo JOB)
+		Service		=	1,			// accesso service level (processo JOB)
+		Manufacturer=	2,			// accesso costruttore (processo TC)
+		Prinefen			=	3,			// accesso assistenza PRINEFEN (processo TC)
+	}
+}

@@ -1,0 +1,60 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+
+namespace RalneVo.Base
+	{
+	/// <summary>
+	/// Same string conversion contract as ExpandableStringConverter, but based on plain
+	/// TypeConverter, so no property expansion.
+	/// </summary>
+	public abstract class StringConverter<T> : TypeConverter
+		{
+		public abstract string ConvertToString(object tObj);
+		public abstract T ConvertFromString(object tStringRepresentationObj);
+
+		public override bool CanConvertTo(ITypeDescriptorContext context,
+			Type destinationType)
+			{
+			if (destinationType == typeof(string))
+				{
+				return true;
+				}
+			return base.CanConvertTo(context, destinationType); // other types
+			}
+
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture,
+			object value, Type destinationType)
+			{
+			if (destinationType == typeof(string))
+				{
+				return ConvertToString(value);
+				}
+			return base.ConvertTo(context, culture, value, destinationType);
+			}
+
+
+		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+			{
+			if (sourceType == typeof(string))
+				{
+				return true;
+				}
+			return base.CanConvertFrom(context, sourceType);
+			}
+
+		/// <summary>
+		/// Only string input reaches ConvertFromString; anything else goes to TypeConverter's
+		/// default handling.
+		/// </summary>
+		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture,
+			object value)
+			{
+			if (value is string)
+				{
+				return ConvertFromString(value);
+				}
+			return base.ConvertFrom(context, culture, value);
+			}
+		}
+	}

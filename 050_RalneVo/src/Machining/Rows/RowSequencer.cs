@@ -1,0 +1,2770 @@
+namespace Machining.Rows
+{
+   using au;
+   using ax;
+   using az;
+   using ar;
+   using c;
+   using p;
+   using t;
+   using bd;
+   using b;
+   using d;
+   using g;
+   using be;
+   using ba;
+   using h;
+   using w;
+   using v;
+   using am;
+   using aq;
+   using ak;
+   using aw;
+   using System;
+   using System.Collections.Generic;
+   using System.IO;
+   using RalneVo.OptiK2.v35;
+   using RalneVo.ClassLibraries;
+
+   internal class RowSequencer
+   {
+      #region Fields
+
+      private ErrorReporter gCfgOut;
+      private OptimizationContext gCfgOpt;
+      private MachineSet gInput;
+      private LayoutSource gOutput;
+      private Machine gMacchina;
+      private List<PieceGroup> gNestCommesseList;
+      private RowMxPezzoOut baseRow;
+      private List<RowMxPezzoOut> outputRows;
+      private List<RowMxPezzoOut> machineRows;
+      private List<RowMxPezzoOut> reservedRows;
+      private List<RowMxPezzoOut> profileRows;
+      private List<RowMxPezzoOut> tempRows;
+      private List<RowMxPezzoOut> millingRows;
+      private List<RowMxPezzoOut> faceRows;
+      private double minStep;
+      private double maxStep;
+      private double usableLength;
+
+      #endregion
+
+      #region Constructors
+
+      internal RowSequencer(ErrorReporter gCfgOut, OptimizationContext gCfgOpt, MachineSet gInput, LayoutSource gOutput)
+      {
+         this.gCfgOut = gCfgOut;
+         this.gCfgOpt = gCfgOpt;
+         this.gInput = gInput;
+         this.gOutput = gOutput;
+         this.outputRows = new List<RowMxPezzoOut>();
+         this.machineRows = new List<RowMxPezzoOut>();
+         this.reservedRows = new List<RowMxPezzoOut>();
+         this.profileRows = new List<RowMxPezzoOut>();
+         this.tempRows = new List<RowMxPezzoOut>();
+         this.millingRows = new List<RowMxPezzoOut>();
+         this.faceRows = new List<RowMxPezzoOut>();
+      }
+
+      #endregion
+
+      #region Methods
+
+      /// <summary>
+      /// Returns the live list, which later builds clear and refill.
+      /// </summary>
+      internal List<RowMxPezzoOut> OutputRows()
+      {
+
+         return this.outputRows;
+      }
+
+      /// <summary>
+      /// Reloads rows written by WriteCacheFile from the same derived path. Two header lines are
+      /// skipped and blank lines ignored. Reading stops once the number of end rows (Codop 32000)
+      /// equals the machine count, so the timestamp and dimension lines that follow are never
+      /// parsed as rows.
+      /// </summary>
+      internal void LoadRowsFromFile()
+      {
+
+            int iCntLine = 0;
+            bool bEscape = false;
+            string strRigaLetta = string.Empty;
+            RowMxPezzoOut RowRead = null;
+            FileStream Stream = null;
+            StreamReader StrInput = null;
+            string strFileIn = null;
+            if (this.gCfgOpt.aiq() || this.gCfgOpt.air()) {
+               strFileIn = Path.ChangeExtension(this.gCfgOpt.aiv(), "dxf").ToUpperInvariant();
+            } else {
+               strFileIn = Path.ChangeExtension(this.gCfgOpt.aiv(), "DXF").ToUpperInvariant();
+            }
+
+            // Cleared first, so a failed load leaves only the rows read before the failure, never
+            // rows from an earlier build.
+            this.outputRows.Clear();
+
+            try
+            {
+                Stream = File.Open(strFileIn, FileMode.Open, FileAccess.Read, FileShare.Read);
+
+                StrInput = new StreamReader(Stream);
+
+                strRigaLetta = StrInput.ReadLine(); //Trash first line
+                strRigaLetta = StrInput.ReadLine(); //Trash second line
+
+                while (!StrInput.EndOfStream && !bEscape)
+                {
+                    strRigaLetta = StrInput.ReadLine();
+
+                    if (strRigaLetta.Trim().Length > 0)
+                    {
+                        RowRead = new RowMxPezzoOut();
+                        RowRead.anu(strRigaLetta);
+                        this.outputRows.Add(RowRead);
+                        if (RowRead.Codop == 32000)
+                        {
+                           iCntLine++;
+
+                           if (iCntLine == this.gInput.aom().Count)
+                            {
+                                bEscape = true;
+
+                            }
+
+                        }
+                    }
+                }
+            }
+            catch
+            {
+                // Any failure is reported as 131 and not rethrown.
+                this.gCfgOut.acz(131);
+                return;
+            }
+            finally
+            {
+                if (StrInput != null)
+                {
+                    StrInput.Close();
+                }
+                if (Stream != null)
+                {
+                    Stream.Close();
+                }
+            }
+
+         return;
+      }
+
+      /// <summary>
+      /// Copies ErrLog.cel from the temp directory into strFileOut. The header and info lines are
+      /// kept, followed by leading lines up to the first one whose first ';' field makes amy()
+      /// true. That line and the rest are dropped. Then every output row's aoc() lines are
+      /// appended.
+      /// </summary>
+      internal void WriteRowsFile(string strFileOut)
+      {
+
+        StockEntry RowRead;
+        List<string> LstRow;
+
+        string strRigaLetta = string.Empty;
+        string strDirTmp = PrinefenIni.GetDirTmp() + @"\";
+
+        bool bEscape = false;
+        FileStream Stream = null;
+        StreamReader StrInput = null;
+        StreamWriter StrOut = null;
+
+        RowRead = null;
+        LstRow = new List<string>();
+
+
+        if (!File.Exists(strDirTmp + "ErrLog.cel"))
+        {
+            this.gCfgOut.adf("File non trovato: " + PrinefenIni.GetDirTmp() + @"\ValDist.cel");
+            return;
+        }
+
+        this.gCfgOpt.ajq(this.gInput, 0);
+
+        try
+        {
+            Stream = File.Open(strDirTmp + "ErrLog.cel", FileMode.Open, FileAccess.Read, FileShare.Read);
+
+            StrInput = new StreamReader(Stream);
+
+            string strHeader = StrInput.ReadLine();
+            string strInfoFile = StrInput.ReadLine();
+            while (!StrInput.EndOfStream && !bEscape)
+            {
+                strRigaLetta = StrInput.ReadLine();
+
+                if (strRigaLetta.Trim().Length > 0)
+                {
+                    string[] strLetti = strRigaLetta.Split(';');
+
+                    RowRead = new StockEntry();
+
+                    // TryParse writes 0 into aku when the field is not an integer, and amy() then
+                    // judges that value.
+                    int.TryParse(strLetti[0], out RowRead.aku);
+
+                    if (!RowRead.amy())
+                    {
+                        LstRow.Add(strRigaLetta);
+                    }
+                    else
+                    {
+                        bEscape = true;
+                    }
+                }
+            }
+
+            foreach (RowMxPezzoOut MxPezzoRow in this.outputRows)
+            {
+                foreach (string strTemp in MxPezzoRow.aoc(this.gInput))
+                {
+                    LstRow.Add(strTemp);
+                }
+            }
+
+            //recalc number of rows in statistics row
+            string[] strSplit = strInfoFile.Split('|')[1].Split(' ');
+            // The first space-separated token after the first '|' is replaced everywhere it occurs
+            // in the line. Example: "A|NP:12 L:3" with 25 collected lines becomes "A|  NP:25 L:3".
+            // A line without '|' throws here and is reported as 219.
+            strInfoFile = strInfoFile.Replace(strSplit[0], "  NP:" + LstRow.Count.ToString());
+
+
+            Stream = File.Open(strFileOut, FileMode.Create, FileAccess.Write, FileShare.None);
+            StrOut = new StreamWriter(Stream);
+
+            StrOut.WriteLine(strHeader);
+            StrOut.WriteLine(strInfoFile);
+
+            foreach (string strTemp in LstRow)
+            {
+                StrOut.WriteLine(strTemp);
+            }
+        }
+        catch
+        {
+            this.gCfgOut.ada(219, this.gMacchina.asf());
+            return;
+        }
+        finally
+        {
+            if (StrOut != null)
+            {
+                StrInput.Close();
+                StrOut.Close();
+            }
+            if (Stream != null)
+            {
+                Stream.Close();
+            }
+        }
+
+      }
+
+      /// <summary>
+      /// Level 0 starts a fresh output and records where each machine begins. A nonzero level
+      /// appends to the existing output, then folds the references, stores the total row count in
+      /// Linea of the first row and writes the cache file. The first machine whose build reports an
+      /// error stops the loop, and the rows of earlier machines stay in the output.
+      /// </summary>
+      internal void BuildRows(short iLcLv)
+      {
+
+         int iNumRowToInsert = 0;
+
+         if (iLcLv == 0)
+         {
+            this.outputRows.Clear();
+         }
+
+         this.gCfgOpt.ajq(this.gInput, iLcLv);
+
+         for (int iIdx = 0; iIdx < this.gInput.aom().Count; iIdx++)
+         {
+            this.BuildMachineRows(iIdx);
+
+            if (this.gCfgOut.acw() != 0)
+            {
+               return;
+            }
+
+            iNumRowToInsert = this.outputRows.Count;
+
+            this.AppendMachineRows(iLcLv);
+
+            if (iLcLv == 0)
+            {
+               // Stores the 1-based position of this machine's first row in the output. Example:
+               // if machine 0 produced 25 rows, machine 1 starts at 26.
+               this.outputRows[0].ColTn[iIdx] = 1 + iNumRowToInsert;
+            }
+
+         }
+
+         if (iLcLv != 0)
+         {
+            this.WrapRowReferences();
+            this.outputRows[0].Linea = outputRows.Count;
+            this.WriteCacheFile();
+         }
+
+         return;
+      }
+
+      #region BuildRows
+
+      /// <summary>
+      /// Base rows (Codop 1) fold their per-machine start columns plus columns 6 and 17. anh rows
+      /// fold Linea and ani rows fold ColTn[17]. Each row is handled by the first case it matches
+      /// only.
+      /// </summary>
+      private void WrapRowReferences()
+      {
+         foreach (RowMxPezzoOut MxPezzoRow in this.outputRows)
+         {
+            if (MxPezzoRow.Codop == 1)
+            {
+               for (int iIdx = 0; iIdx < gInput.aom().Count; iIdx++)
+               {
+                  // Folds each reference into 1..11200 by repeated subtraction: 11201 becomes 1
+                  // and 22400 becomes 11200. Values at or below 11200 are left as they are.
+                  while (MxPezzoRow.ColTn[iIdx] > 11200)
+                     MxPezzoRow.ColTn[iIdx] -= 11200;
+               }
+
+               while (MxPezzoRow.ColTn[6] > 11200)
+                  MxPezzoRow.ColTn[6] -= 11200;
+
+               while (MxPezzoRow.ColTn[17] > 11200)
+                  MxPezzoRow.ColTn[17] -= 11200;
+
+               continue;
+            }
+
+            if (MxPezzoRow.anh())
+            {
+
+               while (MxPezzoRow.Linea > 11200)
+                  MxPezzoRow.Linea -= 11200;
+
+               continue;
+
+            }
+
+            if (MxPezzoRow.ani())
+            {
+               while (MxPezzoRow.ColTn[17] > 11200)
+                  MxPezzoRow.ColTn[17] -= 11200;
+            }
+
+         }
+
+      }
+
+      private void AppendMachineRows(short iLcLv)
+      {
+
+         bool bOk = false;
+
+         if (iLcLv == 0)
+            bOk = true;
+
+         // Level 1 appends a machine only when it has more than two rows. If more than two output
+         // rows already exist, the previous last row is recoded to 31999 and the first output row
+         // is flagged in ColTn[13]. Otherwise the first two output rows are dropped.
+         if (iLcLv == 1 && this.machineRows.Count > 2)
+         {
+            if (outputRows.Count > 2)
+            {
+               this.outputRows[outputRows.Count - 1].Codop = 31999; //ChgBlock2
+               this.outputRows[0].ColTn[13] = 1;
+            }
+            else
+            {
+               // The base row's references were computed with the old output count as offset, so
+               // removing two leading rows moves their targets down by two. ColTn[6] is shifted
+               // only when positive.
+               this.outputRows.RemoveRange(0, 2);
+               if (this.machineRows[0].ColTn[6] > 0)
+               {
+                  this.machineRows[0].ColTn[6] -= 2;
+               }
+
+               this.machineRows[0].ColTn[17] -= 2;
+            }
+
+            this.machineRows[0].ColTn[12] = 1;
+
+            bOk = true;
+         }
+
+         if (bOk)
+         {
+            foreach (RowMxPezzoOut MxPezzoRow in this.machineRows)
+            {
+               this.outputRows.Add(MxPezzoRow);
+            }
+         }
+
+      }
+
+      /// <summary>
+      /// Sorting runs before BuildBaseRow so the base row inserted at index 0 stays first. Linking,
+      /// checks and clamps run only when arx() is true. ExpandSubRows must precede AddReturnRows,
+      /// which places return rows after the expanded sub rows. MarkFinalMoves needs those return
+      /// rows. The two resolve steps come last, so the positions they store match the final list.
+      /// </summary>
+      private void BuildMachineRows(int iMacchina)
+      {
+
+         this.machineRows.Clear();
+         this.reservedRows.Clear();
+         this.profileRows.Clear();
+         this.tempRows.Clear();
+         this.millingRows.Clear();
+         this.faceRows.Clear();
+
+         this.gMacchina = this.gInput.aom()[iMacchina];
+
+         // adu() is indexed in step with aom(), giving one group list per machine.
+         this.gNestCommesseList = this.gOutput.adu()[iMacchina];
+
+         this.ExportProfileRows(); if (this.gCfgOut.acw() != 0) { return; }
+         this.ExportMillingRows(); if (this.gCfgOut.acw() != 0) { return; }
+         this.ExportFaceRows(); if (this.gCfgOut.acw() != 0) { return; }
+         this.SortMachineRows(); if (this.gCfgOut.acw() != 0) { return; }
+         this.BuildBaseRow(); if (this.gCfgOut.acw() != 0) { return; }
+
+         if (this.gMacchina.arx())
+         {
+            this.LinkRows(); if (this.gCfgOut.acw() != 0) { return; }
+            this.CheckCuttableRows(); if (this.gCfgOut.acw() != 0) { return; }
+            this.MarkMillingRows(); if (this.gCfgOut.acw() != 0) { return; }
+            this.PlaceClamps(); if (this.gCfgOut.acw() != 0) { return; }
+         }
+
+         this.ExpandSubRows();
+         this.AddReturnRows();
+         this.MarkFinalMoves();
+         this.AddEndRow();
+         this.ResolveRowLinks();
+         this.ResolveGroupLines();
+
+         return;
+      }
+      #endregion
+
+      #region ExportProfOut
+
+      /// <summary>
+      /// One Codop 82 row per group, built from the first edge and its first joint only. Groups
+      /// whose binding is missing or is not a SectionProfile add nothing.
+      /// </summary>
+      private void ExportProfileRows()
+      {
+
+         RowMxPezzoOut RowData = null;
+         ProfileEdge Commessa = null;
+         ProfileJoint RifProfiloOut = null;
+         ProfileBinding RifFiguraBase = null;
+         SectionProfile RifFaccia = null;
+         ToolInfo GruppoProf = null;
+         uint[] ColArray = new uint[5];
+
+         foreach (PieceGroup NestCommessa in this.gNestCommesseList)
+         {
+
+            Commessa = NestCommessa.fo()[0];
+            RifProfiloOut = Commessa.gd()[0];
+            RifFiguraBase = RifProfiloOut.gn();
+            if (RifFiguraBase != null && RifFiguraBase.gy() is SectionProfile)
+            {
+
+               RifFaccia = (SectionProfile)RifFiguraBase.gy();
+               GruppoProf = RifFiguraBase.hb();
+
+               RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
+               {
+                  Codop = 82,
+                  Faccia = RifFaccia.ua,
+                  NumMacc = this.gMacchina.asf(),
+                  NumGruppo = GruppoProf.bda(),
+                  Orig = Commessa.ga(),
+                  GInt1 = RifFaccia.ub
+               };
+
+
+               RifFaccia.__n07a88498d7f855395d5ead59(this.gMacchina, GruppoProf, RowData);
+
+               RowData.VRe = RifProfiloOut.gp(this.gMacchina);
+               RowData.VLav = RifProfiloOut.go(this.gMacchina);
+               RowData.VRu = RifProfiloOut.gq(this.gMacchina);
+               RowData.Ix = RifProfiloOut.gr(this.gMacchina);
+
+               ColArray = RifProfiloOut.gm();
+
+               for (int iIdx = 0; iIdx < ColArray.Length; iIdx++)
+               {
+                  // Convert.ToInt32 throws OverflowException for a uint above int.MaxValue rather
+                  // than wrapping.
+                  RowData.ColTn[iIdx] = System.Convert.ToInt32(ColArray[iIdx]);
+               }
+
+               if (RifFaccia.vq())
+               {
+                  RowData.ColTn[13] = 1;
+               }
+
+               // um bits 0 and 1 set ColTn[14] bits 4 and 5, only where arx() is true. The milling
+               // and face exports map yh the same way.
+               if (this.gMacchina.arx())
+               {
+                  if (BitUtils.IsBitSetInt32(RifFaccia.um, 0))
+                  {
+                     RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 4);
+                  }
+                  if (BitUtils.IsBitSetInt32(RifFaccia.um, 1))
+                  {
+                     RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 5);
+                  }
+               }
+
+               if (GruppoProf.bcv())
+               {
+                  RowData.ColTn[16] = 1;
+               }
+
+               RowData.ColTn[17] = GruppoProf.bdb();
+
+               RowData.Gdoub3 = GruppoProf.bdt();
+               RowData.Diametro = RifProfiloOut.gs();
+               RowData.GInt3 = System.Convert.ToInt32(RifFiguraBase.gy().un);
+               RowData.GInt4 = RifProfiloOut.gt();
+
+
+               Array.Copy(RifFaccia.ve, RowData.SeqLevels, RifFaccia.ve.Length);
+               RowData.LineaDiProgr = RifFaccia.ud;
+               RowData.anb = NestCommessa.fq();
+               RowData.anq(RifProfiloOut.gi());
+
+
+               profileRows.Add(RowData);
+
+            }
+         }
+
+      }
+      #endregion
+
+      #region ExportMacroOut
+
+      private void ExportMillingRows()
+      {
+
+         double dAccLav = 0.0;
+         RowMxPezzoOut RowData = null;
+         RowMxPezzoOut NestedRow = null;
+         ToolInfo GruppoProf = null;
+
+         List<MillingOperation> MacroRows = this.gCfgOpt.aib().FindAll(this.IsMillingOnMachine);
+
+         foreach (var MacroRow in MacroRows)
+         {
+
+            // Reset per operation so the running value from to() never carries over between
+            // operations.
+            dAccLav = 0.0;
+            GruppoProf = this.gMacchina.asx(MacroRow.xx);
+
+            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.arw());
+            MacroRow.zr(this.gMacchina, GruppoProf, null, true);
+
+            RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
+            {
+               Codop = MacroRow.ya,
+               Faccia = MacroRow.xr,
+               NumMacc = this.gMacchina.asf(),
+               NumGruppo = GruppoProf.bda(),
+               Orig = MacroRow.yc,
+               GInt1 = MacroRow.xs
+            };
+
+            RowData.ColTn[0] = GruppoProf.bcr();
+            RowData.ColTn[1] = GruppoProf.bdc();
+            RowData.ColTn[2] = System.Convert.ToInt32(MacroRow.zv);
+
+            if (MacroRow.zc())
+            {
+               RowData.ColTn[13] = 1;
+            }
+
+            if (this.gMacchina.arx())
+            {
+               if (MacroRow.ye == 1)
+               {
+                  RowData.ColTn[14] = BitUtils.SetBitInt32(RowData.ColTn[14], 0);
+               }
+
+               if (MacroRow.yf == 1)
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 1);
+               }
+
+               // Faces above 2 have yg cleared on the operation object itself. They never get bit
+               // 2 and never reach MarkTrailingSubRows.
+               if (MacroRow.xr > 2)
+               {
+                  MacroRow.yg = 0;
+               }
+
+               if (MacroRow.yg == 1)
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 2);
+               }
+
+               if (MacroRow.zv == MillingOperation.TipoProfiloSpec.PROF_SPEC_POINT23_SQUADR_TRATTO1)
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 3);
+               }
+
+
+               if (BitUtils.IsBitSetInt32(MacroRow.yh, 0))
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 4);
+               }
+
+               if (BitUtils.IsBitSetInt32(MacroRow.yh, 1))
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 5);
+               }
+
+            }
+
+            RowData.ColTn[17] = GruppoProf.bcz();
+
+            RowData.Gdoub3 = System.Convert.ToInt32(GruppoProf.bdt());
+
+            RowData.Diametro = GruppoProf.beg(MacroRow.xr);
+
+            RowData.GInt3 = System.Convert.ToInt32(MacroRow.yi);
+
+            MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
+            MacroRow.__n7d17edde6c8460e6425be35a(this.gMacchina, RowData);
+
+            MacroRow.zw(this.gMacchina, GruppoProf, RowData);
+
+            foreach (SideCut Edges in MacroRow.yz)
+            {
+               NestedRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
+
+               this.FillSubRow(MacroRow, RowData, Edges, NestedRow);
+
+               NestedRow.VLav = Edges.to(gMacchina, GruppoProf, dAccLav, NestedRow.Faccia);
+               // The next edge's to() receives this value. A ti edge takes zy() instead, but the
+               // chain continues from the to() result.
+               dAccLav = NestedRow.VLav;
+
+               if (Edges.ti == true)
+               {
+                  NestedRow.VLav = MacroRow.zy(this.gMacchina, GruppoProf, dAccLav);
+               }
+
+               RowData.ans(NestedRow);
+            }
+
+            // MarkTrailingSubRows reads the last sub row, so at least one edge is required.
+            if (MacroRow.yg == 1 && MacroRow.yz.Count > 0)
+            {
+               this.MarkTrailingSubRows(RowData);
+            }
+
+            Array.Copy(MacroRow.yy, RowData.SeqLevels, MacroRow.yy.Length);
+
+            RowData.LineaDiProgr = MacroRow.xu;
+            RowData.anb = MacroRow.yb;
+            RowData.anr(new ProfileBinding(MacroRow, GruppoProf));
+
+            millingRows.Add(RowData);
+
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// GROOVING machines take the first joint entry of every nested joint. Other machines filter
+      /// the configured list by machine number. A nonzero aas() code stops the export at that
+      /// operation, and earlier rows remain in faceRows.
+      /// </summary>
+      private void ExportFaceRows()
+      {
+         int iErrCod = 0;
+         RowMxPezzoOut RowData = null;
+         RowMxPezzoOut NestedRow = null;
+         ToolInfo RifGruppoFresa = null;
+         List<FaceOperation> MacroRows = new List<FaceOperation>();
+
+         if (this.gMacchina.asp() == Machine.MachineType.GROOVING)
+         {
+            foreach (PieceGroup NestCommessa in this.gNestCommesseList)
+            {
+               foreach (ProfileEdge Commessa in NestCommessa.fo())
+               {
+                  foreach (ProfileJoint ProfiloOut in Commessa.gd())
+                  {
+                     if (ProfiloOut.gi().Count > 0 && ProfiloOut.gi()[0].ha() != null)
+                     {
+                        MacroRows.Add(ProfiloOut.gi()[0].ha());
+                     }
+
+                  }
+               }
+            }
+         }
+         else
+         {
+            MacroRows = this.gCfgOpt.aic().FindAll(this.IsFaceOperationOnMachine);
+         }
+
+
+         foreach (var MacroRow in MacroRows)
+         {
+            RifGruppoFresa = this.gMacchina.asx(MacroRow.xx);
+
+            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.arw());
+
+            iErrCod = MacroRow.zr(this.gMacchina, RifGruppoFresa, null, true);
+
+            iErrCod = MacroRow.aas(this.gMacchina, RifGruppoFresa);
+
+            if (iErrCod != 0)
+            {
+               this.gCfgOut.ade(iErrCod, MacroRow.xv, MacroRow.xw, RifGruppoFresa.bdb(), MacroRow.xu, MacroRow.xs);
+               return;
+            }
+
+            RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
+            {
+               Codop = MacroRow.ya,
+               Faccia = MacroRow.xr,
+               NumMacc = this.gMacchina.asf(),
+               NumGruppo = RifGruppoFresa.bda(),
+               Orig = MacroRow.yc,
+               GInt1 = MacroRow.xs
+            };
+
+            RowData.ColTn[0] = RifGruppoFresa.bcr();
+            RowData.ColTn[1] = RifGruppoFresa.bdc();
+
+            if (MacroRow.zc())
+            {
+               RowData.ColTn[13] = 1;
+            }
+
+            if (this.gMacchina.arx())
+            {
+               if (BitUtils.IsBitSetInt32(MacroRow.yh, 0))
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 4);
+               }
+
+               if (BitUtils.IsBitSetInt32(MacroRow.yh, 1))
+               {
+                  RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 5);
+               }
+
+            }
+
+            RowData.Gdoub3 = System.Convert.ToInt32(RifGruppoFresa.bdt());
+
+            RowData.Diametro = RifGruppoFresa.beg(MacroRow.xr);
+
+            RowData.GInt3 = System.Convert.ToInt32(MacroRow.yi);
+
+            RowData.ColTn[16] = MacroRow.aag;
+            RowData.ColTn[17] = MacroRow.aah;
+
+            RowData.Gdoub2 = MacroRow.aak;
+
+            MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
+            MacroRow.__n7d17edde6c8460e6425be35a(this.gMacchina, RowData);
+
+            foreach (SideCut RowEdges in MacroRow.yz)
+            {
+               NestedRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
+
+               this.FillSubRow(MacroRow, RowData, RowEdges, NestedRow);
+
+               // Each face sub row starts from 0.0, unlike milling sub rows, which chain the
+               // previous edge's value.
+               NestedRow.VLav = RowEdges.to(gMacchina, RifGruppoFresa, 0.0, NestedRow.Faccia);
+
+               // With aag == 1, VRe is aaj when positive and the sub row's own VLav otherwise.
+               if (MacroRow.aag == 1)
+               {
+                  if (MacroRow.aaj > 0.0)
+                  {
+                     NestedRow.VRe = MacroRow.aaj;
+                  }
+                  else
+                  {
+                     NestedRow.VRe = NestedRow.VLav;
+                  }
+               }
+
+               RowData.ans(NestedRow);
+            }
+
+            Array.Copy(MacroRow.yy, RowData.SeqLevels, MacroRow.yy.Length);
+
+            RowData.LineaDiProgr = MacroRow.xu;
+            RowData.anb = MacroRow.yb;
+            RowData.anr(new ProfileBinding(MacroRow, RifGruppoFresa));
+            faceRows.Add(RowData);
+
+         }
+
+
+         return;
+      }
+
+      /// <summary>
+      /// Copies identity and the first three columns from the parent row. X and Y become relative
+      /// to the origin xh and Z to ata(). Example: an edge at X 520, Y 80 with origin 500, 60 gives
+      /// Qx 20, Qy 20.
+      /// </summary>
+      private void FillSubRow(OperationBase Macro, RowMxPezzoOut Macrorow, SideCut MacroEdge, RowMxPezzoOut row)
+      {
+
+         ToolInfo Gruppo = this.gMacchina.asx(Macro.xx);
+         double dQz = this.gMacchina.ata(Macro.ya, Macrorow.Faccia, Gruppo);
+
+         row.Codop = MacroEdge.td;
+         row.Faccia = Macrorow.Faccia;
+         row.NumMacc = Macrorow.NumMacc;
+         row.NumGruppo = Macrorow.NumGruppo;
+         row.GInt1 = Macrorow.GInt1;
+         row.ColTn[0] = Macrorow.ColTn[0];
+         row.ColTn[1] = Macrorow.ColTn[1];
+         row.ColTn[2] = Macrorow.ColTn[2];
+
+
+         row.Qx = MacroEdge.sw.x - Macro.xh.x;
+         row.Qy = MacroEdge.sw.y - Macro.xh.y;
+         row.Qz = MacroEdge.sw.z - dQz;
+
+         row.GInt3 = Macrorow.GInt3;
+
+         // When tk() is true, the plane and angles come from the edge, ColTn[17] becomes 1 - tc,
+         // and the Qk step is skipped.
+         if (MacroEdge.tk() == true)
+         {
+            row.Piano = MacroEdge.tb;
+            row.Qa = MacroEdge.tg;
+            row.Qb = MacroEdge.tf;
+            row.ColTn[17] = 1 - MacroEdge.tc;
+            return;
+         }
+
+         FaceOperation Tasca = Macro as FaceOperation;
+
+         if (Tasca != null)
+         {
+            // Qk is set only for face operations with aag == 1, as the negated origin Z plus aai.
+            if (Tasca.aag == 1)
+            {
+               row.Qk = -Macro.xh.z + Tasca.aai;
+            }
+         }
+
+         return;
+      }
+
+      private void LinkRows()
+      {
+         RowLinker objSharpering = new RowLinker(this.gCfgOut, this.gCfgOpt, this.gMacchina, this.machineRows);
+         objSharpering.pa();
+
+         return;
+      }
+
+      /// <summary>
+      /// Walks back from the last sub row and sets ColTn[14] = 1 while a sub row's Qx is within
+      /// auo() of the last one's Qx, stopping at the first row farther away. Example: Qx 10, 95,
+      /// 100, 102 with auo 5 marks 102 and 100, then stops at 95.
+      /// </summary>
+      private void MarkTrailingSubRows(RowMxPezzoOut macroRow)
+         {
+            int I1 = macroRow.anp().Count - 1;
+            double X1 = macroRow.anp()[I1].Qx;
+            for (int I = macroRow.anp().Count - 1; I >= 0; I--)
+            {
+               double X2 = macroRow.anp()[I].Qx;
+               if (Math.Sqrt(Math.Pow(X2 - X1, 2)) > gMacchina.ard().auo())
+               {
+                  break;
+               }
+               macroRow.anp()[I].ColTn[14] = 1;
+            }
+         }
+
+      #endregion
+
+      /// <summary>
+      /// Return rows copy ColTn[2] from their parent. Every one with 5020 is marked in ColTn[3],
+      /// but only the last one with 5001.
+      /// </summary>
+      private void MarkFinalMoves()
+      {
+
+         if (this.gMacchina.arx())
+         {
+
+            foreach (RowMxPezzoOut MxPezzoRow in this.machineRows.FindAll(rowDel => rowDel.Codop == 250 && rowDel.ColTn[2] == 5020))
+            {
+
+               MxPezzoRow.ColTn[3] = 1;
+
+            }
+
+            RowMxPezzoOut MxPezzoFind = this.machineRows.FindLast(rowDel => rowDel.Codop == 250 && rowDel.ColTn[2] == 5001);
+
+            if (MxPezzoFind != null)
+            {
+
+               MxPezzoFind.ColTn[3] = 1;
+
+            }
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Each anh row's Linea points to the next anh row of the same group, as a 1-based absolute
+      /// number. The last row of a group gets -1 + 1 + output count, which is the output count
+      /// itself.
+      /// </summary>
+      private void ResolveGroupLines()
+      {
+
+         RowMxPezzoOut MxPezzoAct = null;
+         int iIndex = 0;
+
+         for (int iNumReg = 1; iNumReg < this.machineRows.Count; iNumReg++) //salto la riga di inizializzazione
+         {
+
+            MxPezzoAct = this.machineRows[iNumReg];
+
+            if (MxPezzoAct.anh())
+            {
+               iIndex = this.machineRows.FindIndex(iNumReg + 1, delegate(RowMxPezzoOut rowDel) { return rowDel.anh() && rowDel.NumGruppo == MxPezzoAct.NumGruppo; });
+
+               iIndex += 1;
+               MxPezzoAct.Linea = iIndex + this.outputRows.Count;
+            }
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Gives each milling or anm row a clamp side in ColTn[11] (1 entry, 2 exit), with positions
+      /// in Gdoub4 and Gdoub5. It runs only when arr() is true and the type is not TAGLIO_TRASV.
+      /// Those are exactly the cases where BuildBaseRow sets Gdoub2, Gdoub3 and usableLength, which
+      /// are read here. The first row that cannot be placed reports 168 or 167 and ends the method,
+      /// so later rows are left unplaced.
+      /// </summary>
+      private void PlaceClamps()
+      {
+
+         if (!this.gMacchina.arr()) { return; }
+         if (this.gCfgOpt.ajb() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV) { return; }
+
+         ToolSlot RifTool = this.gMacchina.arc()[0];
+
+         double dxStart = 0.0;
+         double dxEnd = 0.0;
+         double dAssE = 0.0;
+
+         double dAssy = baseRow.Gdoub2;
+         double dAssz = baseRow.Gdoub3;
+
+         double dRifXBase = machineRows[0].Ix;
+
+         double dyOut = 0.0;
+         double dyIn = 0.0;
+
+         double dxInf = 0.0;
+         double dInputMag = 0.0;
+         double dClampMag = 0.0;
+         int iCicli = 0;
+         double dPass = 0.0;
+
+         foreach (RowMxPezzoOut rowMag in machineRows.FindAll(rowDel => rowDel.anl() || rowDel.anm()))
+         {
+            bool bPlaced = false;
+
+            // A row whose span from ColTn[5] to ColTn[6] is no more than asb() (after dividing by
+            // 1000, so 12000 to 12500 gives 0.5) is first tried by a scan over the first row's
+            // limits.
+            if (Math.Abs(rowMag.ColTn[6] - rowMag.ColTn[5]) / 1000.0 - this.gMacchina.asb() < 0.001)
+            {
+
+               dInputMag = rowMag.ColTn[5] / 1000.0;
+               dClampMag = rowMag.ColTn[6] / 1000.0;
+
+               dyOut = rowMag.Qx - this.gCfgOpt.aie() + RifTool.azy();
+               if (dyOut < this.machineRows[0].Ix)
+               {
+                  dyOut = this.machineRows[0].Ix;
+               }
+
+               dyIn = this.machineRows[0].Iy;
+
+               dxInf = dyOut;
+               // The scan makes about one trial per 2 units: a gap of 205 gives 102 trials of
+               // about 2.01 each. A gap under 2 truncates to 0 trials and skips the scan.
+               iCicli = (int)((dyIn - dyOut) / 2.0);
+
+               if (iCicli > 0)
+               {
+                  dPass = (dyIn - dyOut) / iCicli;
+
+                  while (dxInf <= dyIn)
+                  {
+                     if (dxInf + dInputMag >= this.machineRows[0].Ix && dxInf + dClampMag <= this.machineRows[0].Iy)
+                     {
+
+                        rowMag.ColTn[11] = 1;
+                        rowMag.Gdoub5 = this.machineRows[0].Jx;
+                        rowMag.Gdoub4 = dxInf;
+                        bPlaced = true;
+                        break;
+                     }
+                     else
+                     {
+                        dxInf += dPass;
+                     }
+                  }
+               }
+
+               if (!bPlaced)
+               {
+                  dyIn = rowMag.Qx + RifTool.azq() - RifTool.azy();
+                  if (dyIn > this.machineRows[0].Jy)
+                  {
+                     dyIn = this.machineRows[0].Jy;
+                  }
+
+                  dyOut = this.machineRows[0].Jx;
+
+                  dxInf = dyIn;
+                  iCicli = (int)((dyIn - dyOut) / 2.0);
+
+                  if (iCicli > 0)
+                  {
+                     // The step is negative here, so this scan walks down from dyIn to dyOut.
+                     dPass = (dyOut - dyIn) / iCicli;
+
+                     while (dxInf >= dyOut)
+                     {
+                        if (dxInf + dInputMag >= this.machineRows[0].Jx && dxInf + dClampMag <= this.machineRows[0].Jy)
+                        {
+                           rowMag.ColTn[11] = 2;
+                           rowMag.Gdoub4 = this.machineRows[0].Iy;
+                           rowMag.Gdoub5 = dxInf;
+                           bPlaced = true;
+                           break;
+                        }
+                        else
+                        {
+                           dxInf += dPass;
+                        }
+                     }
+                  }
+               }
+            }
+
+            if (bPlaced)
+            {
+               continue;
+            }
+
+            if (rowMag.Qx < dRifXBase)
+            {
+
+               this.gCfgOut.ade(168, rowMag.NumMacc, rowMag.NumGruppo, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+               return;
+            }
+
+            dAssE = RifTool.azq();
+
+            // With 10 units or less usable, the narrower azy() width is used and baseRow.GInt4
+            // flags that mode. The positions then take the direct formula with no search.
+            if (usableLength <= 10.0)
+            {
+               dAssE = RifTool.azy();
+               this.baseRow.GInt4 = 1;
+            }
+
+            // Rows before dxStart can only take an entry clamp and rows after dxEnd only an exit
+            // clamp. Rows in between try entry first and fall back to exit.
+            dxStart = this.baseRow.Jx + dAssy;
+
+            dxEnd = this.baseRow.Iy - dAssy - dAssE + this.gCfgOpt.aie();
+
+            if (rowMag.Qx > 0.0 && rowMag.Qx < dxStart)
+            {
+               rowMag.ColTn[11] = 1;
+               rowMag.Gdoub5 = this.machineRows[0].Jx;
+
+               if (usableLength <= 10.0)
+               {
+                  rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE;
+                  continue;
+               }
+
+               // Entry search: start 50*dAssz above the lowest allowed position, then step down by
+               // 2*dAssz until two things hold: the gap to Qx is at least dAssy + aup() + dAssE,
+               // and the clamp is no higher than Iy - dAssy. Example with Qx 1000, aie 600, dAssE
+               // 30, dAssz 20, dAssy 65, aup 10, and Ix and Iy not in the way: the search starts
+               // at 1430, the limit is 895, and it stops at 870 after 14 steps.
+               rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+               while ((rowMag.Qx - rowMag.Gdoub4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
+                  (rowMag.Gdoub4 > this.baseRow.Iy - dAssy))
+               {
+                  rowMag.Gdoub4 -= 2.0 * dAssz;
+
+                  // If the clamp falls below Ix or below its lowest allowed position, dAssE
+                  // shrinks by 1 and the search restarts. This repeats while dAssE is above azy().
+                  // After that the row fails with 167.
+                  if (rowMag.Gdoub4 < this.baseRow.Ix || rowMag.Gdoub4 < rowMag.Qx - gCfgOpt.aie() + dAssE - 0.001)
+                  {
+                     if (dAssE > RifTool.azy())
+                     {
+                        dAssE -= 1.0;
+                        rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+                     }
+                     else
+                     {
+
+                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+
+                        return;
+                     }
+                  }
+               }
+
+               if (!CheckEntryClamps(rowMag, dAssE))
+               {
+                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+
+                  return;
+               }
+
+               continue;
+
+            }
+
+            if (rowMag.Qx > dxEnd)
+            {
+               rowMag.ColTn[11] = 2;
+               rowMag.Gdoub4 = this.machineRows[0].Iy;
+
+               if (usableLength <= 10.0)
+               {
+                  rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE;
+                  continue;
+               }
+
+               // Exit search, the mirror of the entry search: start 50*dAssz below the highest
+               // allowed position and step up by 2*dAssz until the clearance and the Jx + dAssy
+               // bound both hold.
+               rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+
+               while ((rowMag.Gdoub5 - (rowMag.Qx - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
+                  (rowMag.Gdoub5 < this.baseRow.Jx + dAssy))
+               {
+                  rowMag.Gdoub5 += 2.0 * dAssz;
+
+                  if (rowMag.Gdoub5 > this.baseRow.Jy || rowMag.Gdoub5 > rowMag.Qx + RifTool.azq() - dAssE + 0.001)
+                  {
+                     if (dAssE > RifTool.azy())
+                     {
+                        dAssE -= 1.0;
+                        rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+                     }
+                     else
+                     {
+
+                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+
+                        return;
+                     }
+                  }
+               }
+
+               if (!CheckExitClamps(rowMag, dAssE))
+               {
+                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+
+                  return;
+               }
+
+               continue;
+            }
+
+            rowMag.ColTn[11] = 1;
+            rowMag.Gdoub5 = this.machineRows[0].Jx;
+
+            if (usableLength <= 10.0)
+            {
+               rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE;
+            }
+            else
+            {
+               // Set to false when the entry search runs out of widths. The exit side is then
+               // tried instead of failing.
+               bool bEntryOk = true;
+
+               rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+               while ((rowMag.Qx - rowMag.Gdoub4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
+                  (rowMag.Gdoub4 > this.baseRow.Iy - dAssy))
+               {
+                  rowMag.Gdoub4 -= 2.0 * dAssz;
+
+                  if (rowMag.Gdoub4 < this.baseRow.Ix || rowMag.Gdoub4 < rowMag.Qx - gCfgOpt.aie() + dAssE - 0.001)
+                  {
+                     if (dAssE > RifTool.azy())
+                     {
+                        dAssE -= 1.0;
+                        rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+                     }
+                     else
+                     {
+                        bEntryOk = false;
+                        break;
+                     }
+                  }
+               }
+
+               if (bEntryOk && CheckEntryClamps(rowMag, dAssE))
+               {
+                  continue;
+               }
+
+               // The exit fallback overwrites the entry values set above.
+               rowMag.ColTn[11] = 2;
+               rowMag.Gdoub4 = this.machineRows[0].Iy;
+               rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+
+               while ((rowMag.Gdoub5 - (rowMag.Qx - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
+                     (rowMag.Gdoub5 < this.baseRow.Jx + dAssy))
+               {
+                  rowMag.Gdoub5 += 2.0 * dAssz;
+
+                  if (rowMag.Gdoub5 > this.baseRow.Jy || rowMag.Gdoub5 > rowMag.Qx + RifTool.azq() - dAssE + 0.001)
+                  {
+                     if (dAssE > RifTool.azy())
+                     {
+                        dAssE -= 1.0;
+                        rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+                     }
+                     else
+                     {
+
+                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+
+                        return;
+                     }
+                  }
+               }
+
+               if (!CheckExitClamps(rowMag, dAssE))
+               {
+
+                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+
+                  return;
+               }
+            }
+
+         }
+
+
+         return;
+      }
+
+      /// <summary>
+      /// Checks the sub rows against the entry clamp at okRow.Gdoub4 and may move that clamp up in
+      /// place. dDist is the dot product of each sub row's (Qx, Qy, Qz) with the row's (Ix, Jx,
+      /// Kx). The check ends with true, without examining later sub rows, at the first sub row that
+      /// reaches Iy - dAssy or when the clamp sits above Iy - dAssz. An empty sub row list also
+      /// gives true.
+      /// </summary>
+      private bool CheckEntryClamps(RowMxPezzoOut okRow, double dAssE)
+      {
+         RowMxPezzoOut RowData = null;
+         double dAssy = baseRow.Gdoub2;
+         double dAssz = baseRow.Gdoub3;
+         double dYOut = 0.0;
+         double dYOutBase = baseRow.Iy - dAssz;
+         double dYIn = baseRow.Iy - dAssy;
+         double dDist = 0.0;
+         for (int iInd = 0; iInd < okRow.anp().Count; iInd++)
+         {
+            RowData = okRow.anp()[iInd];
+            dDist = RowData.Qx * okRow.Ix + RowData.Qy * okRow.Jx +
+                     RowData.Qz * okRow.Kx;
+
+            dYOut = okRow.Gdoub4 + dDist;
+
+            if (okRow.Gdoub4 > dYOutBase)
+            {
+               return true;
+            }
+
+            if (dYOut >= dYIn)
+            {
+               return true;
+            }
+
+            // A sub row below Ix moves the clamp up by 2*dAssz and the same sub row is tested
+            // again. It fails only if the clamp then passes Iy or the point is still below Ix.
+            if (dYOut < this.baseRow.Ix)
+            {
+               okRow.Gdoub4 += 2.0 * dAssz;
+
+               dYOut = okRow.Gdoub4 + dDist;
+
+               if (okRow.Gdoub4 > this.baseRow.Iy || dYOut < this.baseRow.Ix)
+               {
+                  return false;
+               }
+               iInd--; //Ridoppio i valori
+
+            }
+
+
+         }
+
+         return true;
+      }
+
+      /// <summary>
+      /// Mirror of CheckEntryClamps for the exit clamp at Gdoub5. The clamp moves down by 2*dAssz
+      /// whenever a sub row lies beyond Jy.
+      /// </summary>
+      private bool CheckExitClamps(RowMxPezzoOut okRow, double dAssE)
+      {
+         RowMxPezzoOut RowData = null;
+         double dAssy = baseRow.Gdoub2;
+         double dAssz = baseRow.Gdoub3;
+         double dYIn = 0.0;
+         double dYInBase = baseRow.Jx + dAssy;
+         double dYOut = baseRow.Jx + dAssz;
+         double dDist = 0.0;
+
+         for (int iInd = 0; iInd < okRow.anp().Count; iInd++)
+         {
+            RowData = okRow.anp()[iInd];
+            dDist = RowData.Qx * okRow.Ix + RowData.Qy * okRow.Jx +
+                     RowData.Qz * okRow.Kx;
+
+            dYIn = okRow.Gdoub5 + dDist;
+
+            if (okRow.Gdoub5 < dYOut)
+            {
+               return true;
+            }
+
+            if (dYIn <= dYInBase)
+            {
+               return true;
+            }
+
+            if (dYIn > this.baseRow.Jy)
+            {
+               okRow.Gdoub5 -= 2.0 * dAssz;
+
+               dYIn = okRow.Gdoub5 + dDist;
+
+               if (okRow.Gdoub5 < this.baseRow.Jx || dYIn > this.baseRow.Jy)
+               {
+                  return false;
+               }
+               iInd--; //Ridoppio i valori
+            }
+
+         }
+
+         return true;
+      }
+
+      /// <summary>
+      /// On machines where arr() is false, sets ColTn[15] on a milling row when its zz() holds,
+      /// when the previous row is not milling or is on another face, or when the previous
+      /// operation's aaa() holds. Each milling row must carry a binding in ano().
+      /// </summary>
+      private void MarkMillingRows()
+      {
+         RowMxPezzoOut LastRowData = null;
+         RowMxPezzoOut RowData = null;
+         ToolInfo RifGruppoFresa = null;
+         ToolInfo RifGruppoFresaOld = null;
+
+         if (this.gMacchina.arr()) { return; }
+
+         for (int iNumReg = 1; iNumReg < this.machineRows.Count; iNumReg++) //salto la riga di inizializzazione
+         {
+
+            LastRowData = this.machineRows[iNumReg];
+            this.gMacchina.asv(LastRowData.NumGruppo);
+
+            if (!LastRowData.anl()) { continue; }
+
+            MillingOperation RifTechnologyPiece = LastRowData.ano()[0].gz();
+            RifGruppoFresa = LastRowData.ano()[0].hb();
+
+            if (RifTechnologyPiece.zz(this.gMacchina, RifGruppoFresa) == true)
+            {
+               LastRowData.ColTn[15] = 1;
+               continue;
+            }
+            else
+            {
+               RowData = this.machineRows[iNumReg - 1];
+
+               if (RowData.anl() && RowData.Faccia == LastRowData.Faccia)
+               {
+                  MillingOperation RifTechnologyPieceOld = RowData.ano()[0].gz();
+
+                  RifGruppoFresaOld = RowData.ano()[0].hb();
+
+                  if (RifTechnologyPieceOld.aaa(this.gMacchina, RifGruppoFresaOld) == true)
+                  {
+                     LastRowData.ColTn[15] = 1;
+                  }
+               }
+               else
+               {
+                  LastRowData.ColTn[15] = 1;
+               }
+            }
+         }
+
+         return;
+      }
+
+      private void CheckCuttableRows()
+      {
+
+         MarkCuttableRows();
+         if (gCfgOut.acw() != 0) return;
+         MarkCrossingRows();
+
+         return;
+      }
+
+      /// <summary>
+      /// For anj rows after the base row, ColTn[15] is set when the row meets aoe(), when the
+      /// previous row is not anj or is on another face, when the previous row meets aoe(), or when
+      /// aof(previous) fails. If the flagged row (or the previous one, in its aoe case) also meets
+      /// aod(), 175 is reported and the scan stops.
+      /// </summary>
+      private void MarkCuttableRows()
+      {
+
+         RowMxPezzoOut MxPezzoAct = null;
+         RowMxPezzoOut MxPezzoOld = null;
+
+         if (this.gMacchina.arr()) { return; }
+
+         for (int iNumReg = 1; iNumReg < this.machineRows.Count; iNumReg++) //salto la riga di inizializzazione
+         {
+
+            MxPezzoAct = this.machineRows[iNumReg];
+
+            this.gMacchina.asv(MxPezzoAct.NumGruppo);
+
+            if (!MxPezzoAct.anj()) { continue; }
+
+            if (MxPezzoAct.aoe())
+            {
+               MxPezzoAct.ColTn[15] = 1;
+
+               if (MxPezzoAct.aod())
+               {
+
+                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GInt1);
+
+                  return;
+               }
+
+               continue;
+            }
+
+            MxPezzoOld = this.machineRows[iNumReg - 1];
+
+            if (!MxPezzoOld.anj() || MxPezzoOld.Faccia != MxPezzoAct.Faccia)
+            {
+               MxPezzoAct.ColTn[15] = 1;
+               continue;
+            }
+
+            if (MxPezzoOld.aoe())
+            {
+               MxPezzoAct.ColTn[15] = 1;
+
+               if (MxPezzoOld.aod())
+               {
+
+                  this.gCfgOut.ade(175, MxPezzoOld.NumMacc, MxPezzoOld.NumGruppo, 0, (int)MxPezzoOld.LineaDiProgr, MxPezzoOld.GInt1);
+
+                  return;
+               }
+
+               continue;
+            }
+
+            if (!MxPezzoAct.aof(MxPezzoOld))
+            {
+               MxPezzoAct.ColTn[15] = 1;
+
+               if (MxPezzoAct.aod())
+               {
+                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GInt1);
+                  return;
+               }
+            }
+
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// For consecutive face-3 anj rows, flags the later row when the two segment X values lie
+      /// strictly on opposite sides of the current clamp position. That position is Qx - Gdoub4 for
+      /// ColTn[11] bit 0 and Qx - Gdoub5 for bit 1. Example: Qx 500 and Gdoub4 120 give 380, so X
+      /// values 300 and 450 flag the row. An X value equal to the position is not a crossing.
+      /// </summary>
+      private void MarkCrossingRows()
+      {
+         double dVal1 = 0.0;
+         double dVal2 = 0.0;
+         double dVal3 = 0.0;
+         Segment RifTechnologyPiece1 = null;
+         Segment RifTechnologyPiece2 = null;
+         RowMxPezzoOut MxPezzoAct = null;
+         RowMxPezzoOut MxPezzoOld = null;
+
+         if (this.gMacchina.arr()) { return; }
+
+         for (int iNumReg = 1; iNumReg < this.machineRows.Count - 1; iNumReg++) //salto la prima e l'ultima riga
+         {
+
+            MxPezzoAct = this.machineRows[iNumReg];
+            MxPezzoOld = this.machineRows[iNumReg + 1];
+
+            if (!MxPezzoAct.anj() || !MxPezzoOld.anj()) { continue; }
+            if (MxPezzoAct.Faccia != 3 || MxPezzoOld.Faccia != 3) { continue; }
+
+            RifTechnologyPiece1 = MxPezzoAct.ano()[0].gy();
+            RifTechnologyPiece2 = MxPezzoOld.ano()[0].gy();
+
+            dVal1 = RifTechnologyPiece1.vi(RifTechnologyPiece1.tv.x, RifTechnologyPiece1.tv.y, 0.0).x;
+            dVal2 = RifTechnologyPiece2.vi(RifTechnologyPiece2.tv.x, RifTechnologyPiece2.tv.y, 0.0).x;
+
+            if (BitUtils.IsBitSetInt32(MxPezzoAct.ColTn[11], 0)) //entrata
+            {
+               dVal3 = MxPezzoAct.Qx - MxPezzoAct.Gdoub4;
+               if ((dVal1 > dVal3 && dVal2 < dVal3) || (dVal1 < dVal3 && dVal2 > dVal3))
+               {
+                  MxPezzoOld.ColTn[15] = 1;
+               }
+            }
+
+            if (BitUtils.IsBitSetInt32(MxPezzoAct.ColTn[11], 1)) //uscita
+            {
+               dVal3 = MxPezzoAct.Qx - MxPezzoAct.Gdoub5;
+               if ((dVal1 > dVal3 && dVal2 < dVal3) || (dVal1 < dVal3 && dVal2 > dVal3))
+               {
+                  MxPezzoOld.ColTn[15] = 1;
+               }
+            }
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Stores 1-based absolute row numbers, offset by the current output count. Example: 10
+      /// output rows and the first milling row at index 3 give ColTn[6] = 14. A missing target
+      /// makes FindIndex return -1, so the stored value is the output count itself.
+      /// </summary>
+      private void ResolveRowLinks()
+      {
+         RowMxPezzoOut MxPezzoRow = null;
+         int iIndex = 0;
+         for (int iNumReg = 0; iNumReg < this.machineRows.Count; iNumReg++)
+         {
+            MxPezzoRow = this.machineRows[iNumReg];
+            if (MxPezzoRow.Codop == 1 || MxPezzoRow.Codop == 40)
+            {
+
+               iIndex = machineRows.FindIndex(iNumReg + 1, delegate(RowMxPezzoOut rowDel) { return rowDel.anh(); });
+               iIndex += 1;
+               MxPezzoRow.ColTn[17] = iIndex + this.outputRows.Count;
+            }
+
+         }
+
+         iIndex = this.machineRows.FindIndex(0, delegate(RowMxPezzoOut rowDel) { return rowDel.anl(); });
+
+         // Index 0 is the base row, so a match there is ignored.
+         if (iIndex > 0)
+         {
+
+            machineRows[0].ColTn[8] = machineRows[iIndex].ColTn[0];
+
+            iIndex = iIndex + 1;
+            machineRows[0].ColTn[6] = iIndex + outputRows.Count;
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Creates the base row (Codop 1) at index 0, and every later step treats index 0 as this
+      /// row. It needs a configuration entry with aku 2501 and at least two slots in arc(), since
+      /// the reads below depend on them. Gdoub2 is set only when arr() is true. Gdoub3, GInt3 and
+      /// usableLength are set only when arr() is true and the type is not TAGLIO_TRASV.
+      /// </summary>
+      private void BuildBaseRow()
+      {
+
+         double dxCenter = this.gCfgOpt.aij() ? gMacchina.ard().aut() : 0.0;
+         double dRange2Part = 0.0;
+         double dLockXDim = 65.0;
+         double dAssz = 0.0;
+
+         AxisInfo Layout = this.gMacchina.asv(1);
+
+         StockEntry LevRow = this.gCfgOpt.ahy().Find(delegate(StockEntry rowDel) { return rowDel.aku == 2501; });
+
+         this.baseRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
+
+         this.machineRows.Insert(0, this.baseRow);
+
+         this.baseRow.Codop = 1;
+         this.baseRow.Piano = System.Convert.ToInt32(this.gCfgOpt.ain());
+         this.baseRow.NumMacc = this.gMacchina.asf();
+         this.baseRow.NumGruppo = this.gCfgOpt.aje();
+         this.baseRow.GInt1 = this.gMacchina.asn();
+         this.baseRow.GInt2 = this.gMacchina.aso();
+         this.baseRow.Qx = this.gCfgOpt.aie();
+         this.baseRow.Qy = this.gCfgOpt.aif();
+         this.baseRow.Qz = this.gCfgOpt.aig();
+         this.baseRow.Qa = this.gCfgOpt.OffsetX;
+         this.baseRow.Qb = this.gCfgOpt.OffsetY;
+         this.baseRow.Qi = this.gCfgOpt.OffsetZ;
+
+         this.baseRow.Qj = LevRow.alz;
+         this.baseRow.Qk = LevRow.ama;
+         this.baseRow.QRe = LevRow.amb;
+         this.baseRow.QLav = LevRow.amc;
+         this.baseRow.QRu = LevRow.amd;
+
+         this.baseRow.VRe = LevRow.ame;
+         this.baseRow.VLav = LevRow.amf;
+         this.baseRow.VRu = LevRow.amh;
+
+         this.baseRow.Gdoub1 = this.gMacchina.arc()[0].azy();
+         this.baseRow.Diametro = this.gInput.aom().Count;
+
+         this.baseRow.Ix = gMacchina.arc()[0].azn.avz;
+         this.baseRow.Iy = gMacchina.arc()[0].azn.avy;
+         this.baseRow.Jx = gMacchina.arc()[1].azn.avz;
+         this.baseRow.Jy = gMacchina.arc()[1].azn.avy;
+
+         this.baseRow.Kx = Layout.OffsetY + Layout.axw() + gMacchina.arc()[0].azr() + 10.0;
+
+         if (this.gMacchina.asp() == Machine.MachineType.POINT3)
+         {
+            // On POINT3, a face row with Gdoub3 of 52 cannot be combined with milling rows. This
+            // reports 212, and the base row stays inserted.
+            if (this.faceRows.Exists(RowMagDel => RowMagDel.Gdoub3 == 52.0))
+            {
+               if (this.millingRows.Count > 0)
+               {
+
+                  this.gCfgOut.ada(212, this.gMacchina.asf());
+
+                  return;
+               }
+
+               this.baseRow.ColTn[7] = 1;
+            }
+         }
+
+         if (this.RequiresFlip() == true)
+         {
+            this.baseRow.ColTn[15] = 1;
+         }
+
+         if (this.gMacchina.arr() == true)
+         {
+            this.baseRow.ColTn[16] = 1;
+
+            this.baseRow.Gdoub2 = dLockXDim;
+            this.baseRow.Jz = 6.0;
+
+            // dTemp = 15 + (ava + auz) * 100. Example: a sum of 1.0 gives 115, so dAssz is 50 and
+            // Jz becomes 6 - 6*50/65, about 1.38. A sum of 1.15 or more drives Jz to zero or below
+            // and reports 167.
+            double dTemp = 15+(this.gMacchina.ard().ava() + this.gMacchina.ard().auz()) * 6.0 * 1000.0 / 60.0;
+
+            if (this.baseRow.Gdoub2 < dLockXDim)
+            {
+               this.baseRow.Gdoub2 = dLockXDim;
+            }
+
+            dAssz = dTemp - dLockXDim;
+
+            if (dAssz > 0.0)
+            {
+               this.baseRow.Jz = 6.0 - 6.0 * dAssz / dLockXDim;
+            }
+
+            if(this.baseRow.Jz<=0){
+               this.gCfgOut.ada(167, this.gMacchina.asf());
+            }
+
+            // This override comes after the check, so below 800 Jz is always 3, even when 167 was
+            // reported.
+            if (this.gCfgOpt.aie() < 800.0)
+            {
+               this.baseRow.Jz = 3.0;
+            }
+
+            this.baseRow.Gdoub4 = dxCenter - (this.baseRow.Gdoub2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
+
+            // Keeps Gdoub4 at least 2 past Ix and never below dxCenter - aie + azq().
+            this.baseRow.Gdoub4 = Math.Max(this.baseRow.Gdoub4, this.baseRow.Ix + 2.0);
+
+            this.baseRow.Gdoub4 = Math.Max(this.baseRow.Gdoub4, dxCenter - this.gCfgOpt.aie() + this.gMacchina.arc()[0].azq());
+
+            this.baseRow.Gdoub5 = this.baseRow.Jx;
+
+            this.baseRow.ColTn[11] = 1;
+
+            if (this.gCfgOpt.ajb() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV)
+               return;
+
+            double dRange = this.baseRow.Iy - this.baseRow.Ix;
+
+            double dRange2 = this.baseRow.Jy - this.baseRow.Jx;
+
+            this.usableLength = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq() - (this.baseRow.Gdoub2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
+
+            dRange2Part = this.usableLength;
+
+            // If there is too little room with azq(), the length is recomputed with the narrower
+            // azy(). PlaceClamps switches widths on the same 10-unit test.
+            if (dRange2Part <= 10.0)
+            {
+               dRange2Part = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azy() - (this.baseRow.Gdoub2 + this.gMacchina.arc()[0].azy() + this.gMacchina.ard().aup());
+            }
+
+            // Step window: minStep is 7/4 of the clamp length but at most half the usable length.
+            // maxStep is half the shorter range but at least twice minStep, so the window is never
+            // empty.
+            this.minStep = this.baseRow.Gdoub2 * 7.0 / 4.0;
+            this.maxStep = Math.Min(dRange, dRange2) / 2.0;
+
+            this.minStep = Math.Min(minStep, dRange2Part / 2.0);
+
+            maxStep = Math.Max(maxStep, minStep * 2.0);
+
+            double dTempo = 0.0;
+
+            // Counting down from 100 picks the largest even count that fits, which is the smallest
+            // step. Example: usable 1000, minStep 113.75, maxStep 400. I = 4 is the first fit with
+            // 125, giving Gdoub3 = 125 and GInt3 = 8.
+            for (int I = 100; I >= 1; I--)
+            {
+               dTempo = dRange2Part / (I * 2.0);
+               if(dTempo>=minStep && dTempo <= maxStep)
+               {
+                  this.baseRow.Gdoub3 = dTempo;
+                  this.baseRow.GInt3 = I * 2;
+                  break;
+               }
+            }
+
+            // A zero count means no step fitted the window.
+            if(this.baseRow.GInt3==0)
+            {
+               this.gCfgOut.ada(167, this.gMacchina.asf());
+            }
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Appends the end row (Codop 32000) that LoadRowsFromFile counts to find where each machine
+      /// ends. Linea is 1 only when asf() equals the machine count.
+      /// </summary>
+      private void AddEndRow()
+      {
+
+         RowMxPezzoOut MxPezzoRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
+
+         MxPezzoRow.Codop = 32000;
+
+         this.machineRows.Add(MxPezzoRow);
+
+         if (this.gMacchina.asf() == this.gInput.aom().Count)
+         {
+            MxPezzoRow.Linea = 1;
+         }
+
+         MxPezzoRow.Qx = gMacchina.ard().aux();
+         if (this.gMacchina.arx() && this.gCfgOpt.aif() < gMacchina.ard().aun())
+         {
+            MxPezzoRow.Qx = gMacchina.ard().auy();
+         }
+         
+         double dYVal = this.gMacchina.ard().auw();
+         if (!this.gMacchina.ard().aus())
+         {
+            dYVal += this.gCfgOpt.aie();
+         }
+
+         if (this.gMacchina.arx() == false)
+         {
+            MxPezzoRow.Qy = dYVal;
+
+            return;
+         }
+
+         double dRifY = this.gMacchina.arc()[0].azn.avy;
+
+         if (this.gMacchina.arc()[1].azo())
+         {
+            dRifY = this.gMacchina.arc()[1].azn.avy;
+         }
+
+         // Qy is the smaller of the configured end position and the slot's avy + aie() - azq().
+         // Example: avy 200, aie 1500 and azq 100 give 1600, so a configured 1800 becomes 1600.
+         dRifY += this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq();
+
+         MxPezzoRow.Qy = Math.Min(dYVal, dRifY);
+
+         if (this.gMacchina.arc()[1].azo())
+         {
+
+            MxPezzoRow.Ix = this.gMacchina.arc()[0].azx();
+            // Iy is midway between the two slot limits. When slot 0 fails azo(), Iy equals Ix.
+            MxPezzoRow.Iy = (gMacchina.arc()[0].azx() + gMacchina.arc()[1].azw()) / 2.0;
+
+            if (!gMacchina.arc()[0].azo())
+            {
+               MxPezzoRow.Iy = MxPezzoRow.Ix;
+            }
+
+            MxPezzoRow.Jx = MxPezzoRow.Iy + gMacchina.arc()[1].azq() + gMacchina.arc()[1].azv();
+            MxPezzoRow.Jy = gMacchina.arc()[1].azw();
+
+            return;
+         }
+
+         MxPezzoRow.Ix = this.gMacchina.arc()[0].azx();
+         MxPezzoRow.Iy = this.gMacchina.arc()[0].azw();
+
+         if (this.gCfgOpt.ait() == 1.0)
+         {
+            MxPezzoRow.Jx = this.gMacchina.arc()[1].azw();
+            MxPezzoRow.Jy = MxPezzoRow.Jx;
+            MxPezzoRow.Ix = this.gMacchina.arc()[0].azx();
+            MxPezzoRow.Iy = MxPezzoRow.Jy - gMacchina.arc()[1].azq() - gMacchina.arc()[1].azv();
+
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Inserts each row's sub rows right after it, and the parent also keeps them in its own
+      /// list. The search resumes inside the inserted block, so a sub row with sub rows of its own
+      /// is expanded too.
+      /// </summary>
+      private void ExpandSubRows()
+      {
+
+         int iRigaStart = 0;
+         RowMxPezzoOut RowAct = null;
+
+         for (int iIdx = 0; iIdx < machineRows.Count; iIdx++)
+         {
+
+            iRigaStart = machineRows.FindIndex(iIdx, delegate(RowMxPezzoOut rowDel) { return rowDel.anp().Count > 0; });
+
+            if (iRigaStart == -1) { break; }
+
+            RowAct = machineRows[iRigaStart];
+
+            iIdx = iRigaStart + 1;
+
+            machineRows.InsertRange(iIdx, RowAct.anp());
+
+         }
+
+      }
+
+      /// <summary>
+      /// After each milling or anm row and its sub rows, inserts a return row (Codop 250) that
+      /// copies the parent's identity and columns. The insert position is parent index + sub row
+      /// count + 1. Example: a parent at 4 with 3 sub rows puts the return row at 8, and the search
+      /// resumes at 9.
+      /// </summary>
+      private void AddReturnRows()
+      {
+
+         int iRigaStart = 0;
+         RowMxPezzoOut RowAct = null;
+         RowMxPezzoOut Row49 = null;
+
+         if ((millingRows.Count + faceRows.Count) == 0) { return; }
+
+         for (int iIdx = 0; iIdx < machineRows.Count; iIdx++)
+         {
+
+            iRigaStart = machineRows.FindIndex(iIdx, delegate(RowMxPezzoOut rowDel) { return rowDel.anl() || rowDel.anm(); });
+
+            if (iRigaStart == -1) { break; }
+
+            RowAct = machineRows[iRigaStart];
+
+            Row49 = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
+
+            Row49.Codop = 250;
+            Row49.Faccia = RowAct.Faccia;
+            Row49.NumMacc = RowAct.NumMacc;
+            Row49.NumGruppo = RowAct.NumGruppo;
+            Row49.GInt1 = RowAct.GInt1;
+
+            Row49.ColTn[0] = RowAct.ColTn[0];
+            Row49.ColTn[1] = RowAct.ColTn[1];
+            Row49.ColTn[2] = RowAct.ColTn[2];
+            Row49.ColTn[5] = RowAct.ColTn[5];
+            Row49.ColTn[6] = RowAct.ColTn[6];
+
+            Row49.ColTn[14] = RowAct.ColTn[14];
+            Row49.Gdoub3 = RowAct.Gdoub3;
+            Row49.GInt3 = RowAct.GInt3;
+
+            // Qa keeps the parent's X. Qx and Qy take the last sub row's position, except for rows
+            // without sub rows and anm rows with ColTn[16] == 1.
+            Row49.Qa = RowAct.Qx;
+
+            if (RowAct.anp().Count > 0)
+            {
+               if (!(RowAct.anm() && RowAct.ColTn[16] == 1))
+               {
+                  Row49.Qx = RowAct.anp()[RowAct.anp().Count - 1].Qx;
+                  Row49.Qy = RowAct.anp()[RowAct.anp().Count - 1].Qy;
+               }
+            }
+
+            Row49.VLav = RowAct.VLav;
+            Row49.Gdoub1 = RowAct.Qz;
+
+            iIdx = iRigaStart + RowAct.anp().Count + 1;
+            machineRows.Insert(iIdx, Row49);
+
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// True only when arx() and awg() hold, both slots pass azo(), aie() reaches both azq()
+      /// widths plus slot 0's azv() plus 40, and some anj profile row is on face 4 or 6. Example:
+      /// azq 100 and 120 with azv 30 need at least 290.
+      /// </summary>
+      private bool RequiresFlip()
+      {
+
+         if (!this.gMacchina.arx()) return false;
+         if (!this.gMacchina.arf().awg()) return false;
+         if (!this.gMacchina.arc()[0].azo() || !this.gMacchina.arc()[1].azo()) return false;
+
+         double dMinWork = this.gMacchina.arc()[0].azq() + this.gMacchina.arc()[1].azq() + this.gMacchina.arc()[0].azv() + 40.0;
+         if (this.gCfgOpt.aie() < dMinWork)
+         {
+            return false;
+         }
+
+         return this.profileRows.Exists(rowDel => rowDel.anj() && (rowDel.Faccia == 4 || rowDel.Faccia == 6));
+      }
+
+      /// <summary>
+      /// With aii(), the symmetric reorder replaces any sorting. Otherwise 5015 rows go first, and
+      /// a positive ajb() returns before ReorderStartRows runs.
+      /// </summary>
+      private void SortMachineRows()
+      {
+
+         CollectRows();
+
+         if (this.gCfgOpt.aii() == true)
+         {
+            ReorderSymmetric();
+            if (this.gCfgOut.acw() != 0)
+            {
+               return;
+            }
+         }
+         else
+         {
+
+            MoveCode5015First();
+
+            if ((int)this.gCfgOpt.ajb() > 0)
+            {
+               return;
+            }
+
+            if (this.gCfgOpt.aiz() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.SEQUENZA)
+            {
+               this.machineRows.Sort(new RowMxPezzoOut.da());
+            }
+         }
+
+         ReorderStartRows();
+
+         return;
+      }
+
+      /// <summary>
+      /// For each stack value from adv(), appends row groups in the order listed by ajj(): 81
+      /// profile, 89 milling, 95 face, 50 temp. A code listed twice adds its rows twice. Any other
+      /// code empties the list chosen last, so a later repeat of that code adds nothing.
+      /// </summary>
+      private void CollectRows()
+      {
+
+         List<RowMxPezzoOut> MxPezzoTemp = null;
+         List<RowMxPezzoOut> MxPezzoLine = null;
+         List<RowMxPezzoOut> MxPezzoAcc = null;
+         List<RowMxPezzoOut> MxPezzoOnCom = null;
+         List<RowMxPezzoOut> MxPezzoInCom = null;
+
+         foreach (int VarAccatast in this.gOutput.adv())
+         {
+            MxPezzoLine = this.GetProfileRows(VarAccatast);
+
+            MxPezzoTemp = this.GetTempRows(VarAccatast);
+
+            MxPezzoAcc = this.GetMillingRows(VarAccatast);
+
+            MxPezzoOnCom = this.GetFaceRows(VarAccatast);
+
+            foreach (int iIndex in this.gCfgOpt.ajj())
+            {
+
+               if (iIndex == 81)
+               {
+                  MxPezzoInCom = MxPezzoLine;
+               }
+               else if (iIndex == 89)
+               {
+                  MxPezzoInCom = MxPezzoAcc;
+               }
+               else if (iIndex == 95)
+               {
+                  MxPezzoInCom = MxPezzoOnCom;
+               }
+               else if (iIndex == 50)
+               {
+                  MxPezzoInCom = MxPezzoTemp;
+               }
+               else
+               {
+                  MxPezzoInCom.Clear();
+               }
+
+               foreach (RowMxPezzoOut MxPezzoRow in MxPezzoInCom)
+               {
+                  this.machineRows.Add(MxPezzoRow);
+               }
+            }
+
+         }
+
+         return;
+      }
+
+      private void ReorderSymmetric()
+      {
+         if (this.gCfgOpt.ain())
+         {
+            ReorderForLeft();
+            return;
+         }
+
+         ReorderForRight();
+
+         return;
+      }
+
+      /// <summary>
+      /// Needs exactly two 5018 milling rows, or a message is reported and the order is unchanged.
+      /// Final order: anm rows in original order, 50181, the first 5018 row by dc(false) with
+      /// ColTn[2] cleared on it and its sub rows, the remaining rows, 50182, 50183, the second 5018
+      /// row, then face-6 rows. Face-6 rows are taken out before anm rows, so a face-6 anm row goes
+      /// to the end.
+      /// </summary>
+      private void ReorderForRight()
+      {
+         RowMxPezzoOut MxPezzoFind = null;
+
+         List<RowMxPezzoOut> MxPezzoZero = this.machineRows.FindAll(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5018);
+
+         if (MxPezzoZero.Count != 2)
+         {
+
+            this.gCfgOut.adf("Non è presente la doppia riga dei profili in alto");
+
+            return;
+         }
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         List<RowMxPezzoOut> MxPezzoTemp = this.machineRows.FindAll(rowDel => rowDel.anl() && (rowDel.ColTn[2] == 50181 || rowDel.ColTn[2] == 50182 || rowDel.ColTn[2] == 50183));
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoTemp)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         List<RowMxPezzoOut> MxPezzoExh = this.machineRows.FindAll(rowDel => rowDel.Faccia == 6);
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoExh)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         List<RowMxPezzoOut> MxPezzoFlipRoto = this.machineRows.FindAll(rowDel => rowDel.anm());
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoFlipRoto)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         // Reversed so that inserting each at index 0 restores the original order.
+         MxPezzoFlipRoto.Reverse();
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoFlipRoto)
+         {
+            this.machineRows.Insert(0, MxPezzoRow);
+         }
+
+         MxPezzoZero.Sort(new RowMxPezzoOut.dc(false));
+
+         MxPezzoZero[0].ColTn[2] = 0;
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero[0].anp())
+         {
+            MxPezzoRow.ColTn[2] = 0;
+         }
+
+         machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoZero[0]);
+
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50181);
+
+         if (MxPezzoFind != null)
+         {
+            // Inserted at the same index as the 5018 row, so 50181 lands just before it.
+            machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoFind);
+         }
+
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50182);
+
+         if (MxPezzoFind != null)
+         {
+            machineRows.Add(MxPezzoFind);
+         }
+
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50183);
+
+         if (MxPezzoFind != null)
+         {
+            machineRows.Add(MxPezzoFind);
+         }
+
+         machineRows.Add(MxPezzoZero[1]);
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoExh)
+         {
+            machineRows.Add(MxPezzoRow);
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Same layout as ReorderForRight, but with face 4 at the end and dc(true). The first 5018
+      /// row and the 50181 row are put back only when ais() is above 1; otherwise both stay out of
+      /// the sequence.
+      /// </summary>
+      private void ReorderForLeft()
+      {
+         RowMxPezzoOut MxPezzoFind = null;
+         List<RowMxPezzoOut> MxPezzoZero = this.machineRows.FindAll(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5018);
+
+         if (MxPezzoZero.Count != 2)
+         {
+            this.gCfgOut.adf("Non è presente la doppia riga dei profili in alto");
+            return;
+         }
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         List<RowMxPezzoOut> MxPezzoTemp = this.machineRows.FindAll(rowDel => rowDel.anl() && (rowDel.ColTn[2] == 50181 || rowDel.ColTn[2] == 50182 || rowDel.ColTn[2] == 50183));
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoTemp)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         List<RowMxPezzoOut> MxPezzoExh = this.machineRows.FindAll(rowDel => rowDel.Faccia == 4);
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoExh)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         List<RowMxPezzoOut> MxPezzoFlipRoto = this.machineRows.FindAll(rowDel => rowDel.anm());
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoFlipRoto)
+         {
+            this.machineRows.Remove(MxPezzoRow);
+         }
+
+         MxPezzoFlipRoto.Reverse();
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoFlipRoto)
+         {
+            this.machineRows.Insert(0, MxPezzoRow);
+         }
+
+         if (this.gCfgOpt.ais() > 1)
+         {
+            MxPezzoZero.Sort(new RowMxPezzoOut.dc(true));
+            MxPezzoZero[0].ColTn[2] = 0;
+            foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero[0].anp())
+            {
+               MxPezzoRow.ColTn[2] = 0;
+            }
+            machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoZero[0]);
+         }
+
+         if (this.gCfgOpt.ais() > 1)
+         {
+            MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50181);
+            if (MxPezzoFind != null)
+            {
+               machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoFind);
+            }
+         }
+
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50182);
+
+         if (MxPezzoFind != null)
+         {
+            machineRows.Add(MxPezzoFind);
+         }
+
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50183);
+
+         if (MxPezzoFind != null)
+         {
+            machineRows.Add(MxPezzoFind);
+         }
+
+         machineRows.Add(MxPezzoZero[1]);
+
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoExh)
+         {
+            machineRows.Add(MxPezzoRow);
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Rows for one stack value, sorted by side under aii() (dc(true) when ain() is true) or by
+      /// db otherwise, then zigzag ordered.
+      /// </summary>
+      private List<RowMxPezzoOut> GetProfileRows(int iAccatastRef)
+      {
+         List<RowMxPezzoOut> MxPezzoAcc = this.profileRows.FindAll(r => r.anb == iAccatastRef);
+
+         if (this.gCfgOpt.aii())
+         {
+            if (this.gCfgOpt.ain())
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            }
+            else
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            }
+         }
+         else
+         {
+            MxPezzoAcc.Sort(new RowMxPezzoOut.db());
+         }
+
+         this.OrderByZigzag(MxPezzoAcc);
+
+         return MxPezzoAcc;
+
+      }
+
+      private List<RowMxPezzoOut> GetTempRows(int iAccatastRef)
+      {
+         List<RowMxPezzoOut> MxPezzoAcc = this.tempRows.FindAll(r => r.anb == iAccatastRef);
+
+         if (this.gCfgOpt.aii())
+         {
+            if (this.gCfgOpt.ain())
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            }
+            else
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            }
+         }
+         else
+         {
+            MxPezzoAcc.Sort(new RowMxPezzoOut.db());
+         }
+
+         this.OrderByZigzag(MxPezzoAcc); //razionalizzazione
+
+         return MxPezzoAcc;
+      }
+
+      /// <summary>
+      /// Export order is kept when arx() is false, the ordering is NESSUNO, or ajb() is positive.
+      /// Otherwise aii() sorts by side. Without aii(), aja() decides: NESSUNO gives dc(true),
+      /// X_DECRESC gives dc(false), and SCARICO depends on aiu() and ain(). Other aja values leave
+      /// the order as is.
+      /// </summary>
+      private List<RowMxPezzoOut> GetMillingRows(int iAccatastRef)
+      {
+         List<RowMxPezzoOut> MxPezzoAcc = this.millingRows.FindAll(r => r.anb == iAccatastRef);
+
+         if (this.gMacchina.arx() == false || this.gCfgOpt.aiz() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.NESSUNO)
+         {
+            return MxPezzoAcc;
+         }
+
+         if ((int)this.gCfgOpt.ajb() > 0)
+         {
+            return MxPezzoAcc;
+         }
+
+         if (this.gCfgOpt.aii())
+         {
+            if (this.gCfgOpt.ain())
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            }
+            else
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            }
+
+            return MxPezzoAcc;
+         }
+
+         if (this.gCfgOpt.aja() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.NESSUNO)
+         {
+            MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+         }
+         else if (this.gCfgOpt.aja() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.X_DECRESC)
+         {
+            MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+         }
+         else if (this.gCfgOpt.aja() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.SCARICO)
+         {
+
+            if (this.gCfgOpt.aiu()) //se pz ad U
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            }
+            else if (this.gCfgOpt.ain()) //se posizionato a sinistra
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            }
+            else //se posizionato a destra
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            }
+         }
+
+         return MxPezzoAcc;
+      }
+
+      /// <summary>
+      /// The GROOVING sort runs after the side sort and overrides it. Depth ordering applies only
+      /// when the ordering type is NESSUNO.
+      /// </summary>
+      private List<RowMxPezzoOut> GetFaceRows(int iAccatastRef)
+      {
+         List<RowMxPezzoOut> MxPezzoAcc = this.faceRows.FindAll(r => r.anb == iAccatastRef);
+
+         if (this.gCfgOpt.aii())
+         {
+            if (this.gCfgOpt.ain()) //se posizionato a sinistra
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            }
+            else //se posizionato a destra
+            {
+               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            }
+         }
+
+         if (this.gMacchina.asp() == Machine.MachineType.GROOVING)
+         {
+            MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+         }
+
+         this.OrderByZigzag(MxPezzoAcc);
+
+         if (this.gCfgOpt.aiz() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.NESSUNO)
+         {
+            this.OrderByDepth(MxPezzoAcc);
+         }
+
+         return MxPezzoAcc;
+      }
+
+      //Razionalizzazione dei percorsi
+      private void OrderByDepth(List<RowMxPezzoOut> MxPezzoAcc)
+      {
+         RowMxPezzoOut MxPezzoRow = null;
+         RowMxPezzoOut MxPezzoOld = null;
+
+         double dTemp = 0.0;
+         double dTemp2 = 0.0;
+
+         // Among rows at the same effective X and Y (within 0.001), the larger QLav comes first.
+         // Effective X is Qx shifted by Gdoub2 when ColTn[17] is nonzero: plus when ColTn[5] is
+         // negative, minus otherwise.
+         for (int iPos = 0; iPos < MxPezzoAcc.Count - 1; iPos++)
+         {
+            MxPezzoRow = MxPezzoAcc[iPos];
+            dTemp = MxPezzoRow.Qx;
+
+            if (Convert.ToBoolean(MxPezzoRow.ColTn[17]))
+            {
+               if (Convert.ToInt64(MxPezzoRow.ColTn[5]) < -0.1)
+               {
+                  dTemp = MxPezzoRow.Qx + MxPezzoRow.Gdoub2;
+               }
+               else
+               {
+                  dTemp = MxPezzoRow.Qx - MxPezzoRow.Gdoub2;
+               }
+            }
+
+
+            for (int iIndex = iPos + 1; iIndex < MxPezzoAcc.Count; iIndex++)
+            {
+               MxPezzoOld = MxPezzoAcc[iIndex];
+               dTemp2 = MxPezzoOld.Qx;
+
+               if (Convert.ToBoolean(MxPezzoOld.ColTn[17]))
+               {
+                  if (Convert.ToInt64(MxPezzoOld.ColTn[5]) < -0.1)
+                  {
+                     dTemp2 = MxPezzoOld.Qx + MxPezzoOld.Gdoub2;
+                  }
+                  else
+                  {
+                     dTemp2 = MxPezzoOld.Qx - MxPezzoOld.Gdoub2;
+                  }
+               }
+
+               if (Math.Abs(dTemp - dTemp2) <= 0.001 && Math.Abs(MxPezzoRow.Qy - MxPezzoOld.Qy) <= 0.001 && MxPezzoRow.QLav < MxPezzoOld.QLav)
+               {
+                  RowMxPezzoOut MxPezzoInv = MxPezzoRow.ant();
+                  MxPezzoAcc[iPos] = MxPezzoOld.ant();
+                  MxPezzoAcc[iIndex] = MxPezzoInv;
+                  iPos--;
+                  break;
+               }
+            }
+         }
+
+         return;
+      }
+
+      private void OrderByZigzag(List<RowMxPezzoOut> MxPezzoAcc)
+      {
+
+         double dMax = 0.0;
+         bool bPari = false;
+
+         // Rows sharing an X (within 0.001) alternate direction per X group: the first group found
+         // is ordered by ascending Qy, the next descending, and so on. Example: groups at X 100
+         // and 200, each with Qy 5, 1, 3, become 1, 3, 5 and 5, 3, 1. dMax starts at 0, so a first
+         // group at X 0 does not flip and is ordered descending. After a swap the same position is
+         // checked again, and the list then holds the ant() results.
+         for (int iPos = 0; iPos < MxPezzoAcc.Count - 1; iPos++)
+         {
+
+            RowMxPezzoOut MxPezzoRow1 = MxPezzoAcc[iPos];
+
+            for (int iIndex = iPos + 1; iIndex < MxPezzoAcc.Count; iIndex++)
+            {
+
+               RowMxPezzoOut MxPezzoRow2 = MxPezzoAcc[iIndex];
+
+               if (Math.Abs(MxPezzoRow1.Qx - MxPezzoRow2.Qx) > 0.001) { continue; }
+
+
+               if (Math.Abs(dMax - MxPezzoRow1.Qx) > 0.001)
+               {
+                  dMax = MxPezzoRow1.Qx;
+                  bPari = !bPari;
+               }
+
+               if (bPari)
+               {
+                  if (MxPezzoRow1.Qy > MxPezzoRow2.Qy)
+                  {
+                     RowMxPezzoOut MxPezzoInv = MxPezzoRow1.ant();
+                     MxPezzoAcc[iPos] = MxPezzoRow2.ant();
+                     MxPezzoAcc[iIndex] = MxPezzoInv;
+                     iPos--;
+                     break;
+                  }
+               }
+               else
+               {
+                  if (MxPezzoRow1.Qy < MxPezzoRow2.Qy)
+                  {
+                     RowMxPezzoOut MxPezzoInv = MxPezzoRow1.ant();
+                     MxPezzoAcc[iPos] = MxPezzoRow2.ant();
+                     MxPezzoAcc[iIndex] = MxPezzoInv;
+                     iPos--;
+                     break;
+                  }
+               }
+            }
+
+         }
+
+         return;
+      }
+
+      private void MoveCode5015First()
+      {
+         // Each row is inserted at 0, so the 5015 rows end up first in reverse order: A, B, C
+         // becomes C, B, A.
+         foreach (RowMxPezzoOut MxPezzoRow in this.machineRows.FindAll(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5015))
+         {
+            machineRows.Remove(MxPezzoRow);
+            this.machineRows.Insert(0, MxPezzoRow);
+         }
+
+         return;
+      }
+
+      private void ReorderStartRows()
+      {
+
+         if (this.gMacchina.arx())
+         {
+            ReorderForFlip();
+            return;
+         }
+
+         ReorderEndpoints();
+
+         return;
+      }
+
+      /// <summary>
+      /// Insertion order puts the 5001 row first and the 5002 row second.
+      /// </summary>
+      private void ReorderForFlip()
+      {
+
+         RowMxPezzoOut MxPezzoPunte = null;
+
+         MxPezzoPunte = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5001);
+
+         RowMxPezzoOut MxPezzoTasche = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5002);
+
+         if (MxPezzoTasche != null)
+         {
+            machineRows.Remove(MxPezzoTasche);
+            this.machineRows.Insert(0, MxPezzoTasche);
+         }
+
+         if (MxPezzoPunte != null)
+         {
+            machineRows.Remove(MxPezzoPunte);
+            this.machineRows.Insert(0, MxPezzoPunte);
+         }
+
+         return;
+      }
+
+      /// <summary>
+      /// Runs only when 5001, 5002 and 5003 all exist. They become the first three rows in that
+      /// order. The first sub row of 5001 and of 5002 gets ColTn[4] = 1, so both need at least one
+      /// sub row. Another anh row with a negative ash() reports 210 but does not stop the reorder.
+      /// </summary>
+      private void ReorderEndpoints()
+      {
+
+         RowMxPezzoOut MxPezzoPunte3 = null;
+         RowMxPezzoOut MxPezzoBegin = null;
+         RowMxPezzoOut MxPezzoEnd = null;
+
+         MxPezzoPunte3 = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5001);
+         MxPezzoBegin = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5002);
+         MxPezzoEnd = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5003);
+         if (MxPezzoPunte3 == null || MxPezzoBegin == null || MxPezzoEnd == null) { return; }
+
+         RowMxPezzoOut MxPezzoFind = machineRows.Find(
+            rowDel => rowDel.anh() && rowDel != MxPezzoPunte3 && rowDel != MxPezzoBegin && rowDel != MxPezzoEnd);
+
+         if (MxPezzoFind != null)
+         {
+            if (this.gMacchina.ash() < 0.0)
+            {
+               this.gCfgOut.ade(210, MxPezzoFind.NumMacc, 0, 0, (int)MxPezzoFind.LineaDiProgr, MxPezzoFind.GInt1);
+            }
+         }
+
+         MxPezzoPunte3.anp()[0].ColTn[4] = 1;
+         MxPezzoBegin.anp()[0].ColTn[4] = 1;
+
+         this.machineRows.Remove(MxPezzoPunte3);
+         this.machineRows.Remove(MxPezzoBegin);
+         this.machineRows.Remove(MxPezzoEnd);
+
+         this.machineRows.Insert(0, MxPezzoEnd);
+         this.machineRows.Insert(0, MxPezzoBegin);
+         this.machineRows.Insert(0, MxPezzoPunte3);
+
+         return;
+      }
+
+      /// <summary>
+      /// Skipped when aik() is false or aiv() is empty. Layout read back by LoadRowsFromFile: two
+      /// header lines, one line per row, then the UTC write time of the aiv() file, three
+      /// dimensions, two offsets and two machine values. The machine values come from gMacchina,
+      /// the machine built last.
+      /// </summary>
+      private void WriteCacheFile()
+      {
+
+         if (!this.gCfgOpt.aik()) return;
+         if (String.IsNullOrEmpty(this.gCfgOpt.aiv())) return;
+
+         FileStream StreamFile = null;
+         StreamWriter StrOut = null;
+         string strFileOut = null;
+
+         if (this.gCfgOpt.aiq() || this.gCfgOpt.air()) {
+            strFileOut = Path.ChangeExtension(this.gCfgOpt.aiv(), "dxf").ToUpperInvariant();
+         } else {
+            strFileOut = Path.ChangeExtension(this.gCfgOpt.aiv(), "DXF").ToUpperInvariant();
+         }
+
+         try
+         {
+            StreamFile = File.Open(strFileOut, FileMode.Create, FileAccess.Write, FileShare.None);
+
+            StrOut = new StreamWriter(StreamFile);
+
+            StrOut.WriteLine("Program Type:2 - Tech:1");
+            StrOut.WriteLine("MacroElements Selected");
+
+            foreach (var T in outputRows)
+            {
+               StrOut.WriteLine(T.ToString());
+            }
+
+            StrOut.WriteLine(File.GetLastWriteTimeUtc(this.gCfgOpt.aiv()).ToString());
+
+            StrOut.WriteLine(this.gCfgOpt.aie().ToString());
+            StrOut.WriteLine(this.gCfgOpt.aif().ToString());
+            StrOut.WriteLine(this.gCfgOpt.aig().ToString());
+
+            StrOut.WriteLine(this.gCfgOpt.OffsetX.ToString());
+            StrOut.WriteLine(this.gCfgOpt.OffsetY.ToString());
+
+            StrOut.WriteLine(this.gMacchina.asn().ToString());
+            StrOut.WriteLine(this.gMacchina.aso().ToString());
+
+         }
+         catch
+         {
+            // Write failures are reported as 139 and not rethrown.
+            this.gCfgOut.ada(139, this.gMacchina.asf());
+            return;
+         }
+         finally
+         {
+
+            if (StrOut != null) StrOut.Close();
+            if (StreamFile != null) StreamFile.Close();
+         }
+      }
+
+      private bool IsMillingOnMachine(MillingOperation Macro)
+      {
+         return Macro.xv == this.gMacchina.asf();
+      }
+
+      private bool IsFaceOperationOnMachine(FaceOperation Tasca)
+      {
+
+         return Tasca.xv == this.gMacchina.asf();
+      }
+
+      #endregion
+   }
+}

@@ -1,0 +1,14 @@
+using Bench3D;
+
+namespace RalneVo.Banco3D.v2
+{
+	/// <summary>
+	/// Holds no state; only a parameterless constructor is declared.
+	/// </summary>
+	internal class Pezzo3D
+	{
+		public Pezzo3D()
+		{
+		}
+	}
+}

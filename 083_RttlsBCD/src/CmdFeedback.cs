@@ -1,0 +1,32 @@
+using System.IO;
+using System.Diagnostics;
+
+namespace RttlsBCD
+{
+    class CmdFeedback
+    {
+        public CmdFeedback() { }
+
+        /// <summary>
+        /// Runs the command hidden and waits for it to exit, then hands back its redirected
+        /// standard output. The result is always 0, whatever the command's exit code.
+        /// </summary>
+        public int RunCommand(string sCommand,string CommandLine, out StreamReader feedback)
+        {
+            ProcessStartInfo ps = new ProcessStartInfo();
+            ps.CreateNoWindow = true;
+            ps.WindowStyle = ProcessWindowStyle.Hidden;
+            ps.FileName = sCommand;
+            ps.UseShellExecute = false;
+            ps.Arguments = CommandLine;
+            ps.RedirectStandardOutput = true;
+
+            Process pr = Process.Start(ps);
+            pr.WaitForExit();
+
+            feedback = pr.StandardOutput;
+            
+            return 0;
+        }
+    }
+}
