@@ -29,24 +29,63 @@ namespace GalraLor
         }
     }
 
-    [ComImport, Guid("AE58FBA4-56F8-407E-9376-D052ACB2815A"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
+    // No COM here: the members go to the managed stand-in of the server (stubs/GalraLorServer).
+    [Guid("AE58FBA4-56F8-407E-9376-D052ACB2815A"), TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("GalraLor.IUpdLvlNotifySink\0\0")]
     public class CLoggedUserServerClass : ILoggedUser, CLoggedUserServer, IUpdLvlNotifySink_Event
     {
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(2)]
+        private readonly System.Collections.Generic.List<IUpdLvlNotifySink_SinkHelper> sinks = new System.Collections.Generic.List<IUpdLvlNotifySink_SinkHelper>();
+
+        [DispId(1)]
+        public virtual short CurrentPasswordLevel { get { return GalraLorServer.LoggedUserServer.CurrentPasswordLevel; } }
+
+        [DispId(2)]
         [return: MarshalAs(UnmanagedType.BStr)]
-        public virtual extern string GetCurrentUserTicket();
+        public virtual string GetCurrentUserTicket() { return GalraLorServer.LoggedUserServer.GetCurrentUserTicket(); }
 
         /// <summary>
         /// PreserveSig makes the native return value the result directly rather than converting it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(3)]
-        public virtual extern bool VerifyTicketForCurrentUser([MarshalAs(UnmanagedType.BStr)] string Ticket);
-        [DispId(4), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        public virtual extern bool Login([MarshalAs(UnmanagedType.BStr)] string User);
-        [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(5), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        public virtual extern bool VerifyUser([MarshalAs(UnmanagedType.BStr)] string User);
+        [DispId(3)]
+        public virtual bool VerifyTicketForCurrentUser([MarshalAs(UnmanagedType.BStr)] string Ticket) { return GalraLorServer.LoggedUserServer.VerifyTicketForCurrentUser(Ticket); }
+        [DispId(4), TypeLibFunc(TypeLibFuncFlags.FHidden)]
+        public virtual bool Login([MarshalAs(UnmanagedType.BStr)] string User) { return GalraLorServer.LoggedUserServer.Login(User); }
+        [TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(5)]
+        public virtual bool VerifyUser([MarshalAs(UnmanagedType.BStr)] string User) { return GalraLorServer.LoggedUserServer.VerifyUser(User); }
+
+        public virtual event IUpdLvlNotifySink_SendPasswordEventHandler SendPassword
+        {
+            add
+            {
+                IUpdLvlNotifySink_SinkHelper sink = new IUpdLvlNotifySink_SinkHelper();
+                sink.m_SendPasswordDelegate = value;
+                sink.m_dwCookie = GalraLorServer.LoggedUserServer.Advise(sink.SendPassword);
+                lock (sinks) sinks.Add(sink);
+            }
+            remove
+            {
+                lock (sinks)
+                {
+                    IUpdLvlNotifySink_SinkHelper sink = sinks.Find(s => s.m_SendPasswordDelegate == value);
+                    if (sink == null) return;
+                    GalraLorServer.LoggedUserServer.Unadvise(sink.m_dwCookie);
+                    sinks.Remove(sink);
+                }
+            }
+        }
+    }
+
+    /// <summary>The coclass interface: new CLoggedUserServer() makes a CLoggedUserServerClass.</summary>
+    [ComImport, Guid("8ACFE3D6-4EE0-4DEC-8065-35E11B483038"), CoClass(typeof(CLoggedUserServerClass))]
+    public interface CLoggedUserServer : ILoggedUser, IUpdLvlNotifySink_Event
+    {
+    }
+
+    [ComVisible(false)]
+    public interface IUpdLvlNotifySink_Event
+    {
+        event IUpdLvlNotifySink_SendPasswordEventHandler SendPassword;
     }
 
     /// <summary>
@@ -55,6 +94,8 @@ namespace GalraLor
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch), ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("8ACFE3D6-4EE0-4DEC-8065-35E11B483038")]
     public interface ILoggedUser
     {
+        [DispId(1)]
+        short CurrentPasswordLevel { get; }
         [DispId(2), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.BStr)]
         string GetCurrentUserTicket();

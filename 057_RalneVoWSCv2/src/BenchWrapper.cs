@@ -4,7 +4,6 @@ using System.Collections;
 using RalneVo.WorkBed.v2;
 using RalneVo.OpenGL.v2;
 using RalneVo.FictitiousFields.v2;
-using RalneVo.TorriNia.v2;
 using RalneVo.Tecno.v2;
 
 namespace RalneVo.WSC.v2

@@ -10,7 +10,6 @@ using RalneVo.Bench3DComponent.v2;
 using RalneVo.GLStandardPreview.v2;
 using RalneVo.WorkBed.v2;
 using RalneVo.PrinefenLanguage.v2;
-using RalneVo.TorriNia.v2;
 using RalneVo.PrinefenIni.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.Share.v2;

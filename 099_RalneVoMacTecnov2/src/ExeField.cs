@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using RalneVo.Share.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.Tecno.v2;
-using RalneVo.TorriNia.v2;
 
 namespace RalneVo.MacTecno.v2
 {

@@ -70,6 +70,15 @@ namespace RalneVo.Base.AccessLevelManagement {
         private CLoggedUserServerClass lus;
 
         /// <summary>
+        /// Creates the logged-user server object and relays its level notifications.
+        /// </summary>
+        public TpaPass()
+        {
+            lus = new CLoggedUserServerClass();
+            lus.SendPassword += lus_SendPassword;
+        }
+
+        /// <summary>
         /// Reads the level live from the server object on every call; nothing is cached here.
         /// </summary>
         public AccessLevel CurrentAccessLevel { get { return (AccessLevel)lus.CurrentPasswordLevel; } }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using RalneVo.CadOpti.v2;
 using RalneVo.TpaLanguage.v2;
-using RalneVo.TorriNia.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.Share.v2;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using RalneVo.Share.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.CadGeos.v2;
-using RalneVo.TorriNia.v2;
 using RalneVo.PrinefenIni.v2;
 using RalneVo.CadOpti.v2;
 using RalneVo.PrinefenLanguage.v2;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RalneVo.TorriNia.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.TpaLanguage.v2;
 using RalneVo.Share.v2;

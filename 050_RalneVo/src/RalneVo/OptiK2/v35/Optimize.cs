@@ -14,7 +14,6 @@ using RalneVo.ClassLibraries;
 using RalneVo.Share.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.TpaLanguage.v2;
-using RalneVo.TorriNia.v2;
 
 namespace RalneVo.OptiK2.v35
 {

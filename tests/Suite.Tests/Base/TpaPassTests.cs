@@ -1,0 +1,21 @@
+using GalraLorServer;
+using RalneVo.Base.AccessLevelManagement;
+using Xunit;
+
+namespace Suite.Tests.Base
+{
+    public class TpaPassTests
+    {
+        [Fact]
+        public void LevelChangesOfTheServerReachTheSubscribers()
+        {
+            TpaPass pass = new TpaPass();
+            AccessLevel seen = AccessLevel.User;
+            pass.AccessLevelChanged += (s, e) => seen = e.UpdatedLevel;
+            LoggedUserServer.AddUser("tech", (short)AccessLevel.Manufacturer);
+            Assert.True(new GalraLor.CLoggedUserServerClass().Login("tech"));
+            Assert.Equal(AccessLevel.Manufacturer, seen);
+            Assert.Equal(AccessLevel.Manufacturer, pass.CurrentAccessLevel);
+        }
+    }
+}
