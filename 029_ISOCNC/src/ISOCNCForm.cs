@@ -77,7 +77,7 @@ namespace ISOCNC
 		private string applicationStartupPath;
 		private ISOCNCConfigFile configFile;
 		private AlbyApplication albatros;
-		private PrinefenPass prinefenPass;
+		private TpaPass prinefenPass;
 		private ISOCNCForm.MFAVisible visibleInMFA;
 		private bool isoOutfitPar_Selectable;
 		private ISOFileManager isoFileManager;
@@ -261,7 +261,7 @@ namespace ISOCNC
 			{
 				// The access-level handler is detached so that a late event cannot reach a form
 				// that is closing.
-				prinefenPass.AccessLevelChanged -= new RalneVo.Base.AccessLevelManagement.PrinefenPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
+				prinefenPass.AccessLevelChanged -= new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
 				prinefenPass = null;
 			}
 
@@ -416,7 +416,7 @@ namespace ISOCNC
 		{
 			try
 			{// Istanzio l'oggetto PrinefenPass
-				prinefenPass = new PrinefenPass();
+				prinefenPass = new TpaPass();
 			}
 			catch (FileNotFoundException)
 			{
@@ -429,7 +429,7 @@ namespace ISOCNC
 				return false;
 			}
 			// The handler is attached only after a successful construction; AppExit detaches it.
-			prinefenPass.AccessLevelChanged += new RalneVo.Base.AccessLevelManagement.PrinefenPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
+			prinefenPass.AccessLevelChanged += new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
 			return true;
 		}
 

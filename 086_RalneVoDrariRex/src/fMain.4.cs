@@ -162,7 +162,7 @@ namespace RalneVo.DrariRex {
 
         private bool IstantiatePrinefenPass(ref string error) {
             try {
-                prinefenPass = new RalneVo.Base.AccessLevelManagement.PrinefenPass();
+                prinefenPass = new RalneVo.Base.AccessLevelManagement.TpaPass();
             } catch(System.IO.FileNotFoundException FNFe) {
                 error = "PrinefenPass - file not found exception. " + FNFe.Message;
                 return false;
@@ -172,12 +172,12 @@ namespace RalneVo.DrariRex {
             }
             // The handler is attached only after construction succeeds, so a failed instantiation
             // leaves no subscription behind.
-            prinefenPass.AccessLevelChanged += new RalneVo.Base.AccessLevelManagement.PrinefenPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
+            prinefenPass.AccessLevelChanged += new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
 
             return true;
         }
 
-        private void prinefenPass_AccessLevelChanged(object sender, RalneVo.Base.AccessLevelManagement.PrinefenPass.AccessLevelChangeEventArgs alcEA) {
+        private void prinefenPass_AccessLevelChanged(object sender, RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventArgs alcEA) {
         }
 
         #endregion Access Level Management

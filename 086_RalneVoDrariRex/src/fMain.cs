@@ -138,7 +138,7 @@ namespace RalneVo.DrariRex
         private CommType _gplComm = CommType.RemoteIpc;
 
         private AlbyApplication albatros;
-        private PrinefenPass prinefenPass;
+        private TpaPass prinefenPass;
         private string _appInitTask;
         private AlbyFunction _OLEInitFunction;
         private AlbySimpleVariable.Integer _OLECommand;
