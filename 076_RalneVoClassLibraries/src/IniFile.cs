@@ -15,28 +15,34 @@ namespace RalneVo.ClassLibraries
 
 		#region Aliases for imported DLL's
 
-		[DllImport("kernel32")]
-		private static extern long WritePrivateProfileString(
+		private static long WritePrivateProfileString(
 			string section, 
 			string key,
 			string val, 
-			string filePath);
+			string filePath)
+		{
+			return WinApi.Kernel32.WritePrivateProfileString(section, key, val, filePath);
+		}
 
-		[DllImport("kernel32")]
-		private static extern int GetPrivateProfileString(
+		private static int GetPrivateProfileString(
 			string   section, 
 			string   key,
 			string   def,
 			StringBuilder retVal,
 			int      size,
-			string   filePath);
+			string   filePath)
+		{
+			return WinApi.Kernel32.GetPrivateProfileString(section, key, def, retVal, size, filePath);
+		}
 
-		[DllImport("kernel32")]
-		private static extern long GetPrivateProfileInt(
+		private static long GetPrivateProfileInt(
 			string section,
 			string key,
 			long def,
-			string filePath);
+			string filePath)
+		{
+			return WinApi.Kernel32.GetPrivateProfileInt(section, key, (int)def, filePath);
+		}
 
 		#endregion Aliases for imported DLL's
 

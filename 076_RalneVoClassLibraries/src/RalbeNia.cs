@@ -591,11 +591,8 @@ namespace RalneVo.ClassLibraries
 			//find prinefen.ini in assembly directory
 			string szAssemblyPath = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-			// Upper-casing makes the "ASSEMBLY" check case-insensitive. Every path derived from
-			// this one is upper-case too.
-			szAssemblyPath =szAssemblyPath.ToUpper(CultureInfo.InvariantCulture);
-			// One extra check to make sure the path is not the assemblies
-			if(szAssemblyPath.IndexOf("ASSEMBLY") >= 0)
+			// One extra check to make sure the path is not the assemblies (in any case)
+			if(szAssemblyPath.ToUpper(CultureInfo.InvariantCulture).IndexOf("ASSEMBLY") >= 0)
 				szAssemblyPath = Directory.GetCurrentDirectory();
 
 			_szRalbeNiaFullPath = szAssemblyPath + "\\" + RALBENIA;
@@ -604,9 +601,9 @@ namespace RalneVo.ClassLibraries
 			//if for some reason the argument is wrong then use the system path
 			if(!File.Exists(_szRalbeNiaFullPath))
 			{
-				// The second place searched is the parent of the system directory. For example,
-				// C:\Windows\System32 leads to C:\Windows\prinefen.ini.
-				StringBuilder sbPRINEFEN = new StringBuilder(Path.GetDirectoryName(Environment.SystemDirectory));
+				// The second place searched is the Windows folder, the parent of the system directory.
+				// For example, C:\Windows\System32 leads to C:\Windows\prinefen.ini.
+				StringBuilder sbPRINEFEN = new StringBuilder(Environment.GetFolderPath(Environment.SpecialFolder.Windows));
 
 				sbPRINEFEN.Append("\\");
 				sbPRINEFEN.Append(RALBENIA);

@@ -27,7 +27,7 @@ namespace WinApi
             return Encoding.Default;
         }
 
-        /// <summary>Reads the sections of a file; lines before the first section belong to none.</summary>
+        /// <summary>Reads the sections of a file; lines before the first section are kept in one without name.</summary>
         private static List<IniSection> Load(string filePath, out Encoding encoding)
         {
             List<IniSection> sections = new List<IniSection>();
@@ -37,7 +37,8 @@ namespace WinApi
             int skip;
             encoding = Detect(data, out skip);
             string text = encoding.GetString(data, skip, data.Length - skip);
-            IniSection current = null;
+            IniSection current = new IniSection();
+            sections.Add(current);
             foreach (string raw in text.Split('\n'))
             {
                 string line = raw.TrimEnd('\r');
@@ -47,7 +48,7 @@ namespace WinApi
                     current = new IniSection { Name = trimmed.Substring(1, trimmed.IndexOf(']') - 1).Trim() };
                     sections.Add(current);
                 }
-                else if (current != null && trimmed.Length > 0)
+                else if (trimmed.Length > 0)
                 {
                     int eq = line.IndexOf('=');
                     current.Lines.Add(eq < 0 ? new KeyValuePair<string, string>(null, line)
@@ -62,7 +63,7 @@ namespace WinApi
             StringBuilder sb = new StringBuilder();
             foreach (IniSection s in sections)
             {
-                sb.Append('[').Append(s.Name).Append("]\r\n");
+                if (s.Name != null) sb.Append('[').Append(s.Name).Append("]\r\n");
                 foreach (KeyValuePair<string, string> kv in s.Lines)
                     sb.Append(kv.Key == null ? kv.Value : kv.Key + "=" + kv.Value).Append("\r\n");
             }
@@ -109,7 +110,7 @@ namespace WinApi
                 if (section == null)
                 {
                     list = true;
-                    result = string.Concat(sections.ConvertAll(s => s.Name + "\0").ToArray());
+                    result = string.Concat(sections.FindAll(s => s.Name != null).ConvertAll(s => s.Name + "\0").ToArray());
                 }
                 else
                 {
@@ -237,7 +238,7 @@ namespace WinApi
             lock (sync)
             {
                 Encoding enc;
-                return Load(filePath, out enc).ConvertAll(s => s.Name);
+                return Load(filePath, out enc).FindAll(s => s.Name != null).ConvertAll(s => s.Name);
             }
         }
 
