@@ -174,9 +174,9 @@ namespace RalneVo.Base
                     {
                         pos = prefix.AddAfter(pos, indice);
                     }
-                    // Relies on enum order: every Operand at or above Somma is binary and takes
-                    // two sub-trees, the rest take one.
-                    if ((Operand)vett[indice++] >= Operand.Somma)
+                    // Every Operand from OperandoDoppio (512 + ASCII) on is binary and takes two
+                    // sub-trees, the rest take one.
+                    if ((Operand)vett[indice++] >= Operand.OperandoDoppio)
                     {
                         PrefixElabora(vett, ref indice, prefix, pos);
                         PrefixElabora(vett, ref indice, prefix, pos);
@@ -286,9 +286,9 @@ namespace RalneVo.Base
         /// <param name="oper">operazione da aggiungere</param>
         private void Push(Operand oper)
         {
-            // Unary operators sort below Somma in Operand; constant arguments are evaluated at
+            // Unary operators sort below OperandoDoppio in Operand; constant arguments are evaluated at
             // once instead of pushing the operator.
-            if (oper < Operand.Somma)							//unario (radice) asin..log,log10,etc)
+            if (oper < Operand.OperandoDoppio)							//unario (radice) asin..log,log10,etc)
             {
                 if (m_a.Count < 1)								//non c'è un op alla sinistra
                 {

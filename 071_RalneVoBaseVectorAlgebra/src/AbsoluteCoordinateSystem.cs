@@ -11,14 +11,14 @@ namespace RalneVo.Base.VectorAlgebra
 		/// <summary>
 		/// Built once per type, in millimetres; PCS below is its zero-offset part frame.
 		/// </summary>
-		private static MachineCoordinateSystem MCS = new MachineCoordinateSystem(LinearUnitsSystem.Millimiters);
+		private static MachineCoordinateSystem MCS = new MachineCoordinateSystem(LinearUnitsSystem.SI);
 
 		public static PartCoordinateSystem PCS = MCS.ZeroPCS;
 	
 		/// <summary>
 		/// always creates a system in millimiters
 		/// </summary>
-		public AbsoluteCoordinateSystem() : base(LinearUnitsSystem.Millimiters) {}
+		public AbsoluteCoordinateSystem() : base(LinearUnitsSystem.SI) {}
 
 		public override bool IsOrthogonal()
 		{

@@ -42,7 +42,7 @@ namespace RalneVo.Base.VectorAlgebra
 		private void parentPCS_LUSChanged(object sender, LUSEventArgs lusEA)
 		{
 			// Same rule as the part frame: divide by 25.4 for inches, otherwise multiply.
-			if (lusEA.NewLUS==LinearUnitsSystem.Inches) omega/=25.4;
+			if (lusEA.NewLUS==LinearUnitsSystem.Anglo) omega/=25.4;
 			else omega*=25.4;
 			// Chained through the base property so support frames hanging off this face get the
 			// change too.

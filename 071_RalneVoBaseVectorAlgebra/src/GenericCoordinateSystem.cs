@@ -114,8 +114,8 @@ namespace RalneVo.Base.VectorAlgebra
 			// Columns are the normalised vectors, so the matrix may be skewed when they are not
 			// orthogonal.
 			trasformationToParentMatrix = new Matrix3(new ColumnVector3[]{cU1,cU2,cU3});
-			// The transpose is the true inverse only when IsOrthogonal is true.
-			trasformationFromParentMatrix = Matrix3.GetTransposedOf(trasformationToParentMatrix);
+			// The versors need not be orthogonal, so the way back is the inverse, not the transpose.
+			trasformationFromParentMatrix = Matrix3.InvertMatrix(trasformationToParentMatrix);
 		 }
 	
 		public GenericCoordinateSystem(PartCoordinateSystem parentPCS) :

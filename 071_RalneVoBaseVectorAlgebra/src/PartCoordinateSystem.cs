@@ -43,7 +43,7 @@ namespace RalneVo.Base.VectorAlgebra
 		{
 			// 25.4 mm per inch: switching to inches turns an offset of 254 into 10, and any other
 			// unit multiplies by 25.4.
-			if (lusEA.NewLUS==LinearUnitsSystem.Inches) omega/=25.4;
+			if (lusEA.NewLUS==LinearUnitsSystem.Anglo) omega/=25.4;
 			else omega*=25.4;
 			// Setting the unit raises this frame's own event, so face frames below convert their
 			// offsets in turn.

@@ -89,7 +89,7 @@ namespace RalneVo.Base.VectorAlgebra
 		private void parentFCS_LUSChanged(object sender, LUSEventArgs lusEA)
 		{
 			// Divide by 25.4 for inches, otherwise multiply, the same rule as the other frames.
-			if (lusEA.NewLUS==LinearUnitsSystem.Inches) omega/=25.4;
+			if (lusEA.NewLUS==LinearUnitsSystem.Anglo) omega/=25.4;
 			else omega*=25.4;
 			base.LUSystem = lusEA.NewLUS;
 		}

@@ -27,7 +27,7 @@ namespace RalneVo.Base.VectorAlgebra
 		{
 			// The factor is 25.4 mm per inch. Switching to inches divides by it, for example 254
 			// becomes 10; any other new unit multiplies by it.
-			if (lusEA.NewLUS == LinearUnitsSystem.mmToInch)
+			if (lusEA.NewLUS == LinearUnitsSystem.Anglo)
 			{
 				X = X/25.4;
 				Y = Y/25.4;
@@ -43,7 +43,7 @@ namespace RalneVo.Base.VectorAlgebra
 
 		public override string  ToString()
 		{
-			string mup = (cs.LUSystem == LinearUnitsSystem.millimeter) ? "[mm]" : "[in]";
+			string mup = (cs.LUSystem == LinearUnitsSystem.SI) ? "[mm]" : "[in]";
 			return base.ToString() + " " + mup + " (s.d.r.: \"" + cs.Name + "\")";
 		}
 	}

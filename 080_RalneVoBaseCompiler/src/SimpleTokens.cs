@@ -425,7 +425,7 @@ namespace RalneVo.Base.Compiler
 		public string GetHexCompiledString()
 		{
 			// The hex view shows the type byte, a one-space separator, then the value bytes.
-			return HexDebug.GetByteSequenceString((byte)GPLInstructionTypes.Int32)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(internalValue);
+			return HexDebug.GetByteSequenceString((byte)ArgumentCompileType.Integer)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(internalValue);
 		}
 
 		/// <summary>
@@ -447,7 +447,7 @@ namespace RalneVo.Base.Compiler
 		{
 			byte[] rv = new byte[GetCompiledByteStreamSize()];
 			// The first byte is the instruction type id, and the value always starts at offset 1.
-			rv[0] = (byte)GPLInstructionTypes.Int32;
+			rv[0] = (byte)ArgumentCompileType.Integer;
 			HexDebug.WriteIf(DebugInfo.General, rv[0]);
 			unsafe
 			{
@@ -715,7 +715,7 @@ namespace RalneVo.Base.Compiler
 		/// <returns>The HEX code view</returns>
 		public string GetHexCompiledString()
 		{
-			return HexDebug.GetByteSequenceString((byte)GPLInstructionTypes.Single)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(internalValue);
+			return HexDebug.GetByteSequenceString((byte)ArgumentCompileType.Float)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(BitConverter.GetBytes(internalValue));
 		}
 
 		/// <summary>
@@ -736,7 +736,7 @@ namespace RalneVo.Base.Compiler
 		public byte[] GetCompiledByteStream()
 		{
 			byte[] rv = new byte[GetCompiledByteStreamSize()];
-			rv[0] = (byte)GPLInstructionTypes.Single;
+			rv[0] = (byte)ArgumentCompileType.Float;
 			HexDebug.WriteIf(DebugInfo.General, rv[0]);
 			unsafe
 			{
@@ -998,7 +998,7 @@ namespace RalneVo.Base.Compiler
 		/// <returns>The hex code view</returns>
 		public string GetHexCompiledString()
 		{
-			return HexDebug.GetByteSequenceString((byte)GPLInstructionTypes.Double)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(internalValue);
+			return HexDebug.GetByteSequenceString((byte)ArgumentCompileType.Double)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(internalValue);
 		}
 
 		/// <summary>
@@ -1019,7 +1019,7 @@ namespace RalneVo.Base.Compiler
 		public byte[] GetCompiledByteStream()
 		{
 			byte[] rv = new byte[GetCompiledByteStreamSize()];
-			rv[0] = (byte)GPLInstructionTypes.Double;
+			rv[0] = (byte)ArgumentCompileType.Double;
 			HexDebug.WriteIf(DebugInfo.General, rv[0]);
 			unsafe
 			{
@@ -1131,26 +1131,26 @@ namespace RalneVo.Base.Compiler
 			{
  				switch(value)
 				{
-					case Operand.plus: hexCode="022B"; break;
-					case Operand.minus: hexCode="022D"; break;
-					case Operand.star: hexCode="022A"; break;
-					case Operand.fslash: hexCode="022F"; break;
-					case Operand.modulus: hexCode="0225"; break;
-					case Operand.pwr: hexCode="025E"; break;
-					case Operand.neg: hexCode="017E"; break;
-					case Operand.abs: hexCode="0161"; break;
-					case Operand.round: hexCode="0172"; break;
-					case Operand.trunc: hexCode="0123"; break;
-					case Operand.sqr: hexCode="0176"; break;
-					case Operand.log: hexCode="016E"; break;
-					case Operand.logdec: hexCode="016C"; break;
-					case Operand.exp: hexCode="0165"; break;
-					case Operand.sin: hexCode="0173"; break;
-					case Operand.cos: hexCode="0163"; break;
-					case Operand.tan: hexCode="0174"; break;
-					case Operand.arcsin: hexCode="0153"; break;
-					case Operand.arccos: hexCode="0143"; break;
-					case Operand.arctan: hexCode="0154"; break;
+					case Operand.Somma: hexCode="022B"; break;
+					case Operand.Sottrazione: hexCode="022D"; break;
+					case Operand.Moltiplicazione: hexCode="022A"; break;
+					case Operand.Divisione: hexCode="022F"; break;
+					case Operand.Modulo: hexCode="0225"; break;
+					case Operand.Potenza: hexCode="025E"; break;
+					case Operand.CambioSegno: hexCode="017E"; break;
+					case Operand.Assoluto: hexCode="0161"; break;
+					case Operand.Arrotonda: hexCode="0172"; break;
+					case Operand.Tronca: hexCode="0123"; break;
+					case Operand.Radice: hexCode="0176"; break;
+					case Operand.LogE: hexCode="016E"; break;
+					case Operand.Log10: hexCode="016C"; break;
+					case Operand.Esponenziale: hexCode="0165"; break;
+					case Operand.Seno: hexCode="0173"; break;
+					case Operand.Coseno: hexCode="0163"; break;
+					case Operand.Tangente: hexCode="0174"; break;
+					case Operand.Arcoseno: hexCode="0153"; break;
+					case Operand.Arcocoseno: hexCode="0143"; break;
+					case Operand.Arcotangente: hexCode="0154"; break;
 					default: throw new BadOperandException(internalValue);
 				}
 			}
@@ -1239,28 +1239,28 @@ namespace RalneVo.Base.Compiler
 		{
 			switch(internalValue)
 			{
-				case Operand.plus: return "+";
-				case Operand.minus: return "-";
-				case Operand.star: return "*";
-				case Operand.fslash: return "/";
-				case Operand.modulus: return "%";
-				case Operand.pwr: return "^";
+				case Operand.Somma: return "+";
+				case Operand.Sottrazione: return "-";
+				case Operand.Moltiplicazione: return "*";
+				case Operand.Divisione: return "/";
+				case Operand.Modulo: return "%";
+				case Operand.Potenza: return "^";
 				// Negation and subtraction share "-" in the text view; only the compiled operand
 				// value tells them apart.
-				case Operand.neg: return "-";
-				case Operand.abs: return "ABS";
-				case Operand.round: return "ROUND";
-				case Operand.trunc: return "TRUNC";
-				case Operand.sqr: return "SQR";
-				case Operand.log: return "LOG";
-				case Operand.logdec: return "LOGDEC";
-				case Operand.exp: return "EXP";
-				case Operand.sin: return "SIN";
-				case Operand.cos: return "COS";
-				case Operand.tan: return "TAN";
-				case Operand.arcsin: return "ARCSIN";
-				case Operand.arccos: return "ARCCOS";
-				case Operand.arctan: return "ARCTAN";
+				case Operand.CambioSegno: return "-";
+				case Operand.Assoluto: return "ABS";
+				case Operand.Arrotonda: return "ROUND";
+				case Operand.Tronca: return "TRUNC";
+				case Operand.Radice: return "SQR";
+				case Operand.LogE: return "LOG";
+				case Operand.Log10: return "LOGDEC";
+				case Operand.Esponenziale: return "EXP";
+				case Operand.Seno: return "SIN";
+				case Operand.Coseno: return "COS";
+				case Operand.Tangente: return "TAN";
+				case Operand.Arcoseno: return "ARCSIN";
+				case Operand.Arcocoseno: return "ARCCOS";
+				case Operand.Arcotangente: return "ARCTAN";
 				// An unlisted operand throws here, and so does ToString, which calls this method.
 				default: throw new BadOperandException(internalValue);
 			}
@@ -1273,7 +1273,7 @@ namespace RalneVo.Base.Compiler
 		public string GetHexCompiledString()
 		{
 			// The hex view shows the operand type byte, then the operand value.
-			return HexDebug.GetByteSequenceString((byte)GPLInstructionTypes.Operand)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString(internalValue);
+			return HexDebug.GetByteSequenceString((byte)ArgumentCompileType.Operand)+CompilableTokensList.HexCompiledStringInTokenSpace+HexDebug.GetByteSequenceString((ushort)internalValue);
 		}
 
 		/// <summary>
@@ -1283,7 +1283,7 @@ namespace RalneVo.Base.Compiler
 		public byte[] GetCompiledByteStream()
 		{
 			byte[] rv = new byte[GetCompiledByteStreamSize()];
-			rv[0] = (byte)GPLInstructionTypes.Operand;
+			rv[0] = (byte)ArgumentCompileType.Operand;
 			HexDebug.WriteIf(DebugInfo.General, rv[0]);
 
 			unsafe

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Diagnostics;
 
@@ -20,6 +21,13 @@ namespace RttlsBCD
             ps.UseShellExecute = false;
             ps.Arguments = CommandLine;
             ps.RedirectStandardOutput = true;
+            // Off Windows the command is the stand-in built beside this program (stubs/BCDEdit); Mono runs it.
+            string standIn = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.ChangeExtension(sCommand, ".exe"));
+            if (Environment.OSVersion.Platform == PlatformID.Unix && File.Exists(standIn))
+            {
+                ps.FileName = "mono";
+                ps.Arguments = "\"" + standIn + "\" " + CommandLine;
+            }
 
             Process pr = Process.Start(ps);
             pr.WaitForExit();

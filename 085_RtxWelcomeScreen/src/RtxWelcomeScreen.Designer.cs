@@ -426,7 +426,7 @@ namespace RtxWelcomeScreen
             try
             {
                 Process proc = new Process();
-                proc.StartInfo.FileName = rtxdir + @"\help\RTX.chm ";
+                proc.StartInfo.FileName = rtxdir + @"\help\RTX.chm";
                 checkFileExists(proc.StartInfo.FileName);
                 proc.Start();
             }

@@ -17,5 +17,18 @@ namespace Suite.Tests.Base
             Assert.Equal(AccessLevel.Manufacturer, seen);
             Assert.Equal(AccessLevel.Manufacturer, pass.CurrentAccessLevel);
         }
+
+        [Fact]
+        public void OnlyKnownUsersLogInAndOnlyTheLoggedUsersTicketHolds()
+        {
+            var server = new GalraLor.CLoggedUserServerClass();
+            LoggedUserServer.AddUser("operator", (short)AccessLevel.User);
+            Assert.False(server.VerifyUser("nobody"));
+            Assert.False(server.Login("nobody"));
+            Assert.True(server.Login("operator"));
+            Assert.True(server.VerifyTicketForCurrentUser(server.GetCurrentUserTicket()));
+            Assert.False(server.VerifyTicketForCurrentUser("tech"));
+            Assert.Equal((short)AccessLevel.User, server.CurrentPasswordLevel);
+        }
     }
 }
