@@ -13,6 +13,11 @@ namespace RalneVo.CadLibrary.v2
     /// </summary>
     public sealed class CadIni
     {
+        /// <summary>
+        /// Section of the geometry lines ("GEO0", "GEO1", ...) in the temporary nesting ini files.
+        /// </summary>
+        public const string ININAMEGEO = "GEO";
+
         #region Variabili private
 
         CadIniFile _PrinefenIniFile = null;
@@ -1394,6 +1399,57 @@ namespace RalneVo.CadLibrary.v2
             return stRet;
         }
 
+        /// <summary>
+        /// Converte un percorso tra la forma reale e quella simbolica dei programmi
+        /// (%EXE%, %CADCONFIG%, %SYSTEM%, %GRAPHIC%, %BIN%), e.g. "%EXE%Prog.exe" is
+        /// "&lt;GetDirExe()&gt;\Prog.exe".
+        /// </summary>
+        /// <param name="stPath">percorso da convertire</param>
+        /// <param name="bToSimb">true: reale -> simbolico (scrittura); false: simbolico -> reale (lettura)</param>
+        /// <param name="bDir">il percorso è una cartella: il risultato finisce con '\' per i confronti di prefisso</param>
+        /// <returns>il percorso convertito; invariato se nessun simbolo o cartella corrisponde</returns>
+        public string ExamePathSimb(string stPath, bool bToSimb = false, bool bDir = false)
+        {
+            if (string.IsNullOrEmpty(stPath))
+            {
+                return "";
+            }
+            string[] arrSimb = new string[] { "%EXE%", "%CADCONFIG%", "%SYSTEM%", "%GRAPHIC%", "%BIN%" };
+            string[] arrDir = new string[] { GetDirExe(), GetDirCadConfig(), GetDirSystem(), GetDirGraphic(), GetDirBin() };
+            string stRet = stPath.Trim();
+            int nFound = -1;
+            for (int i = 0; i < arrSimb.Length; i++)
+            {
+                string stDir = PulisciPath(arrDir[i]);
+                if (bToSimb)
+                {
+                    // The longest folder that holds the path gives the symbol, so a file in the
+                    // exe folder becomes %EXE% and not %BIN%.
+                    if (stDir.Length > 0 &&
+                        stRet.StartsWith(stDir, StringComparison.InvariantCultureIgnoreCase) &&
+                        (stRet.Length == stDir.Length || stRet[stDir.Length] == '\\') &&
+                        (nFound < 0 || stDir.Length > PulisciPath(arrDir[nFound]).Length))
+                    {
+                        nFound = i;
+                    }
+                }
+                else if (stRet.StartsWith(arrSimb[i], StringComparison.InvariantCultureIgnoreCase))
+                {
+                    stRet = PulisciPath(stDir + @"\" + stRet.Substring(arrSimb[i].Length));
+                    break;
+                }
+            }
+            if (nFound >= 0)
+            {
+                stRet = arrSimb[nFound] + stRet.Substring(PulisciPath(arrDir[nFound]).Length).TrimStart(new char[] { '\\' });
+            }
+            if (bDir && !stRet.EndsWith(@"\") && !stRet.EndsWith("%"))
+            {
+                stRet += @"\";
+            }
+            return stRet;
+        }
+
         // Funzioni di accesso alle chiavi ini
         /// <summary>
         /// Lettura di una stringa nella sezione di default (attuale macchina corrente)
@@ -1607,7 +1663,8 @@ namespace RalneVo.CadLibrary.v2
             // Second chance: the parent of the system directory, normally the Windows folder.
             if (!File.Exists(_szPrinefenIniFullPath))
             {
-                string stWinPath = Path.GetDirectoryName(Environment.SystemDirectory);
+                // Without a system folder (not on Windows) the program folder is searched again.
+                string stWinPath = string.IsNullOrEmpty(Environment.SystemDirectory) ? stmp : Path.GetDirectoryName(Environment.SystemDirectory);
 
                 if (_enPrinefenIniXml)
                 {

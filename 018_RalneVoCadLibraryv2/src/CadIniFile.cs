@@ -10,6 +10,11 @@ namespace RalneVo.CadLibrary.v2
 {
 	public sealed class CadIniFile
 	{
+		/// <summary>
+		/// Extension of the XML image of an ini file (WriteXmlFromIni; a path with it is read as XML).
+		/// </summary>
+		public const string XML_IMAGE_EXT = ".xml";
+
 		internal string path;//path file completo
 		internal bool bValidPath;//validità path file completo
 		internal Encoding encPath;//encoding di path
@@ -162,6 +167,14 @@ namespace RalneVo.CadLibrary.v2
 
 
 			InitializeFile(INIPath, DefaultANSI, bRecover);
+		}
+
+		/// <summary>
+		/// InitializeFile with the ANSI encoding for an ini file, as the constructor CadIniFile(path).
+		/// </summary>
+		public bool InitializeFile(String INIPath)
+		{
+			return InitializeFile(INIPath, DefaultANSI, false);
 		}
 
 		/// <summary>
@@ -1366,7 +1379,7 @@ namespace RalneVo.CadLibrary.v2
 		/// <param name="Key"></param>
 		/// <param name="Default"></param>
 		/// <returns></returns>
-		public String IniReadValueString(String Section, String Key, String Default)
+		public String IniReadValueString(String Section, String Key, String Default = "")
 		{
 			if (!bValidPath)
 				return Default;
@@ -1966,10 +1979,13 @@ namespace RalneVo.CadLibrary.v2
 			if (String.IsNullOrEmpty(Section) || String.IsNullOrEmpty(Key))
 				return Default;
 
+			// "true" and "false", as IniWriteValueBool writes them, read as such.
+			Boolean bText;
+			if (Boolean.TryParse(IniReadValueString(Section, Key, String.Empty, filePath, enc, bExt).Trim(), out bText))
+				return bText;
 			//Faccio prima la lettura in stringa poi stringa in decimale ! , poi converto decimale in bool
 			Int64 lRet = IniReadValueLong(Section, Key, Default ? 1 : 0, filePath, enc, bExt);
-			// Any non-zero number reads as true. Text such as "true", written by
-			// IniWriteValueBool, does not parse as a number and falls back to Default.
+			// Any non-zero number reads as true.
 			if (lRet == 0)
 				return false;
 			return true;

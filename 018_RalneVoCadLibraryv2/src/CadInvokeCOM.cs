@@ -42,7 +42,9 @@ namespace RalneVo.CadLibrary.v2
           try
           {
             this._objprogid = ProgId;
-            this._objtype = Type.GetTypeFromProgID(this._objprogid);
+            try { this._objtype = Type.GetTypeFromProgID(this._objprogid); } catch (NotImplementedException) { }
+            // Without COM activation (Mono) the ProgID "Library.Class" names the class Library.Class of assembly Library.
+            if (this._objtype == null) this._objtype = Type.GetType(this._objprogid + ", " + this._objprogid.Split('.')[0], false);
             this._objinstance = Activator.CreateInstance(this._objtype);
           }
           catch (Exception ex)
@@ -730,6 +732,8 @@ namespace RalneVo.CadLibrary.v2
       ResourceStrings,
       ResourceBitmaps,
       MethodPath,
+      // A resource DLL whose strings are read through ResInstance, as CadLngCom loads them.
+      IMPLICIT = ResourceStrings,
     }
 	}
 }

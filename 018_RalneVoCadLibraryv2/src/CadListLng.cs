@@ -220,7 +220,7 @@ namespace RalneVo.CadLibrary.v2
 			return OpenDll(stDirLng, stName, false, "");
 		}
 
-		public int OpenDll(string stPath, string stName, string stLang)
+		public int OpenDll(string stPath, string stName, string stLang = "")
 		{
 			_lastDllOpen = "";
 			if (string.IsNullOrEmpty(stName))

@@ -327,7 +327,7 @@ namespace RalneVo.CadLibrary.v2 {
                                     settings.Indent = true;
                                     xWriter = XmlWriter.Create(fNameLng, settings);
                                     xWriter.WriteStartDocument();
-                                    xWriter.WriteStartElement(CadUtily.CadConst.TXT_LANGUAGES);
+                                    xWriter.WriteStartElement(CadUtily.CadConst.TXT_LANGUAGES_ROOT);
                                     xWriter.WriteStartElement(CadUtily.CadConst.TXT_LANGUAGE);
                                     xWriter.WriteAttributeString(CadUtily.CadConst.TXT_NAME, stEnglish);
                                     xWriter.WriteAttributeString(CadUtily.CadConst.TXT_CODE, stLangISO.ToLowerInvariant());
@@ -642,7 +642,7 @@ namespace RalneVo.CadLibrary.v2 {
         }
 
         /// <summary>
-        /// Loads fName into doc and fills msgHash from the children of the root languages node.
+        /// Loads fName into doc and fills msgHash from the children of the language node.
         /// Every call resets all state first. When stLang is given, the name, code and culture
         /// attributes of that node are set to match stLang. If stLang is not recognised, the
         /// current Windows language is used instead.
@@ -782,7 +782,7 @@ namespace RalneVo.CadLibrary.v2 {
             doc.AppendChild(xmlDecl);
 
             XmlElement xNode;
-            XmlElement xLangs = doc.CreateElement(CadUtily.CadConst.TXT_LANGUAGES);
+            XmlElement xLangs = doc.CreateElement(CadUtily.CadConst.TXT_LANGUAGES_ROOT);
             doc.AppendChild(xLangs);
             xNode = doc.CreateElement(CadUtily.CadConst.TXT_LANGUAGE);
 
@@ -1646,7 +1646,7 @@ namespace RalneVo.CadLibrary.v2 {
             docW.AppendChild(xmlDecl);
 
             XmlElement xNode;
-            XmlElement xLangs = docW.CreateElement(CadUtily.CadConst.TXT_LANGUAGES);
+            XmlElement xLangs = docW.CreateElement(CadUtily.CadConst.TXT_LANGUAGES_ROOT);
             docW.AppendChild(xLangs);
             string[] strM;
             string[] strV = new string[] {

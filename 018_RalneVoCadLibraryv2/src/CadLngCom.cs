@@ -278,36 +278,26 @@ namespace RalneVo.CadLibrary.v2
     internal static class NativeMethods
     {
         #region pinvoke Kernel
-
-        [System.Runtime.InteropServices.DllImport("kernel32")]
-        internal static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+        internal static long WritePrivateProfileString(string section, string key, string val, string filePath) { return WinApi.Kernel32.WritePrivateProfileString(section, key, val, filePath); }
 
         /// <summary>
         /// The W variants marshal strings as Unicode; the others use the default ANSI marshaling.
         /// </summary>
-        [System.Runtime.InteropServices.DllImport("kernel32", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern long WritePrivateProfileStringW(string section, string key, string val, string filePath);
+        internal static long WritePrivateProfileStringW(string section, string key, string val, string filePath) { return WinApi.Kernel32.WritePrivateProfileStringW(section, key, val, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32")]
-        internal static extern int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+        internal static int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath) { return WinApi.Kernel32.GetPrivateProfileString(section, key, def, retVal, size, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int GetPrivateProfileStringW(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+        internal static int GetPrivateProfileStringW(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath) { return WinApi.Kernel32.GetPrivateProfileStringW(section, key, def, retVal, size, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        internal static extern int GetPrivateProfileSection(string section, byte[] lpszReturnBuffer, int size, string filePath);
+        internal static int GetPrivateProfileSection(string section, byte[] lpszReturnBuffer, int size, string filePath) { return WinApi.Kernel32.GetPrivateProfileSection(section, lpszReturnBuffer, size, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int GetPrivateProfileSectionW(string section, byte[] lpszReturnBuffer, int size, string filePath);
+        internal static int GetPrivateProfileSectionW(string section, byte[] lpszReturnBuffer, int size, string filePath) { return WinApi.Kernel32.GetPrivateProfileSectionW(section, lpszReturnBuffer, size, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        internal static extern int GetPrivateProfileSectionNames(byte[] lpszReturnBuffer, int size, string filePath);
+        internal static int GetPrivateProfileSectionNames(byte[] lpszReturnBuffer, int size, string filePath) { return WinApi.Kernel32.GetPrivateProfileSectionNames(lpszReturnBuffer, size, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int GetPrivateProfileSectionNamesW(byte[] lpszReturnBuffer, int size, string filePath);
+        internal static int GetPrivateProfileSectionNamesW(byte[] lpszReturnBuffer, int size, string filePath) { return WinApi.Kernel32.GetPrivateProfileSectionNamesW(lpszReturnBuffer, size, filePath); }
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int GetTempFileName(string lpszPath, string lpPrefixString, int wUnique, System.Text.StringBuilder lpTempFileName);
+        internal static int GetTempFileName(string lpszPath, string lpPrefixString, int wUnique, System.Text.StringBuilder lpTempFileName) { return WinApi.Kernel32.GetTempFileName(lpszPath, lpPrefixString, wUnique, lpTempFileName); }
         #endregion
 
         #region pinvoke advapi32
@@ -315,14 +305,11 @@ namespace RalneVo.CadLibrary.v2
         /// Bound explicitly to the Unicode entry points so the StringBuilder buffer and lpcbData
         /// byte count are in UTF-16.
         /// </summary>
-        [System.Runtime.InteropServices.DllImport("advapi32.dll", EntryPoint = "RegOpenKeyExW", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int RegOpenKeyEx(UIntPtr hKey, string lpSubKey, uint ulOptions, uint samDesired, out UIntPtr hkResult);
+        internal static int RegOpenKeyEx(UIntPtr hKey, string lpSubKey, uint ulOptions, uint samDesired, out UIntPtr hkResult) { return WinApi.Advapi32.RegOpenKeyEx(hKey, lpSubKey, ulOptions, samDesired, out hkResult); }
 
-        [System.Runtime.InteropServices.DllImport("advapi32.dll", EntryPoint = "RegQueryValueExW", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int RegQueryValueEx(UIntPtr hKey, string lpValueName, int lpReserved, ref uint lpType, System.Text.StringBuilder lpData, ref uint lpcbData);
+        internal static int RegQueryValueEx(UIntPtr hKey, string lpValueName, int lpReserved, ref uint lpType, System.Text.StringBuilder lpData, ref uint lpcbData) { return WinApi.Advapi32.RegQueryValueEx(hKey, lpValueName, lpReserved, ref lpType, lpData, ref lpcbData); }
 
-        [System.Runtime.InteropServices.DllImport("advapi32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
-        internal static extern int RegCloseKey(UIntPtr hKey);
+        internal static int RegCloseKey(UIntPtr hKey) { return WinApi.Advapi32.RegCloseKey(hKey); }
         #endregion
     }
 }

@@ -119,6 +119,17 @@ namespace RalneVo.CadLibrary.v2
             return 0;
         }
 
+        // Régi nevek, amelyeken a hívók még hívják (names the callers still use).
+        public static long PTYYY(string sNum) { return BuildDailyCode(sNum); }
+        public static bool PWYYY(string sNum) { return IsDailyCheckCode(sNum); }
+        // The tree does not tell which level each old check stood for; each calls a different
+        // level check of this class.
+        public static bool PYYY(string sNum) { return IsLevelTwoCode(sNum); }
+        public static bool OYYY(string sNum) { return IsLevelThreeCode(sNum); }
+        public static bool PLYYY(string sNum) { return IsLevelEightCode(sNum); }
+        public static bool HLYYY(string sNum) { return IsLevelThirteenCode(sNum); }
+        public static bool LLYYY(string sNum) { return IsLevelTwentyOneCode(sNum); }
+
         /// <summary>
         /// Kulcs ellenőrzése
         /// </summary>
@@ -291,7 +302,7 @@ namespace RalneVo.CadLibrary.v2
         /// <param name="strKey">Titkosító kulcs; mindig ascii lesz</param>
         /// <param name="ni">1 - CBC, 2 - ECB, 3 - OFB, 4 - CFB, 5 - CTS</param>
         /// <returns>Amit titkosítottunk</returns>
-        public static string TitkoW(string strTitko, string strKey, int ni) { return Titkositott(strTitko, strKey, ni, false); }
+        public static string TitkoW(string strTitko, string strKey, int ni = 0) { return Titkositott(strTitko, strKey, ni, false); }
 
         /// <summary>
         /// Dekódol
@@ -300,7 +311,7 @@ namespace RalneVo.CadLibrary.v2
         /// <param name="strKey">Titkosító kulcs; mindig ascii lesz</param>
         /// <param name="ni">1 - CBC, 2 - ECB, 3 - OFB, 4 - CFB, 5 - CTS</param>
         /// <returns>string, ha a titkosított valóban titkosított</returns>
-        public static string TitkoR(string strTitko, string strKey, int ni) { return Titkositott(strTitko, strKey, ni, true); }
+        public static string TitkoR(string strTitko, string strKey, int ni = 0) { return Titkositott(strTitko, strKey, ni, true); }
 
         /// <summary>
         /// Összehasonlít

@@ -7,8 +7,8 @@ using Microsoft.Win32;
 using System.Security.Permissions;
 
 namespace RalneVo.CadLibrary.v2 {
-  public static class CadUtily {
-    public static string TestFileTypes(string stTypes, bool bOnlyFirst, string stTypeDef) {
+  public static partial class CadUtily {
+    public static string TestFileTypes(string stTypes, bool bOnlyFirst = false, string stTypeDef = "") {
       if (string.IsNullOrEmpty(stTypes))
         return stTypeDef;
 
@@ -316,7 +316,7 @@ namespace RalneVo.CadLibrary.v2 {
       return true;
     }
 
-    public static bool CanReadFile(string PathName, bool bWrite) {
+    public static bool CanReadFile(string PathName, bool bWrite = false) {
       if (string.IsNullOrEmpty(PathName))
         return false;
 
@@ -532,7 +532,7 @@ namespace RalneVo.CadLibrary.v2 {
       return image;
     }
 
-    public static Image ImageFromFile(string fileName, bool useEmbeddedColorManagement) {
+    public static Image ImageFromFile(string fileName, bool useEmbeddedColorManagement = false) {
       Image imgNew = null;
       if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
         return imgNew;
