@@ -10,6 +10,11 @@ namespace RalneVo.Base
 	/// </summary>
 	public abstract class ExpandableStringConverter<T> : ExpandableObjectConverter
 		{
+		/// <summary>
+		/// Separates the parts of a string representation, as in "A; Gold".
+		/// </summary>
+		public const char SplittingSymbol = ';';
+
 		public abstract string ConvertToString(object tObj);
 		public abstract T ConvertFromString(object tStringRepresentationObj);
 

@@ -8,7 +8,7 @@ namespace GarsaVex {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class Strings {
+    internal partial class Strings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

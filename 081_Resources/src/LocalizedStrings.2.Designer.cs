@@ -1,7 +1,7 @@
 namespace Resources {
     [global::System.Diagnostics.DebuggerNonUserCode()]
     [global::System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal class LocalizedStrings {
+    internal partial class LocalizedStrings {
         private static global::System.Globalization.CultureInfo resourceCulture;
         internal static string ResourceString0012 {
             get {

@@ -15,5 +15,7 @@ namespace RalneVo.Controls
 		Spin = 7,
 		Password = 8,
 		Date = 9,
+		// Name another version of the callers uses.
+		StandardTextEditor = Text,
 	}
 }

@@ -20,5 +20,9 @@ namespace RalneVo.Controls
 		Date = 10,
 		Enum = 11,
 		Image = 12,
+		// Names another version of the callers uses.
+		PTString = String,
+		PTInt = Integer,
+		PTFloat = Double,
 	}
 }
