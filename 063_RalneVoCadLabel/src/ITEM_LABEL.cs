@@ -54,5 +54,24 @@ namespace RalneVo.CadLabel
 		[Description("ID_EDGE_LEFT")]	ITEM_PRG_EDGEL = 10031,	// LEFT profile name
 		[Description("ID_EDGE_RIGHT")]	ITEM_PRG_EDGER = 10032,	// RIGHT profile name
 		[Description("ID_QRCODE")]		ITEM_QRCODE = 10033,	// Qr code
+		// Names used by the piece label (CadPezzo): the same items under other names.
+		[Description("ID_NAME")]		i_lab_filename = ITEM_PRGNAME,
+		[Description("ID_DESCR")]		i_lab_tag = ITEM_PRGDESCR,
+		[Description("ID_UNIT")]		i_lab_type = ITEM_PRGUNIT,
+		[Description("ID_LxHxS")]		i_lab_ywxmz = ITEM_PRGDIMS,
+		[Description("ID_L")]			i_lab_length = ITEM_PRGDIM_L,
+		[Description("ID_H")]			i_lab_width = ITEM_PRGDIM_H,
+		[Description("ID_S")]			i_lab_thick = ITEM_PRGDIM_S,
+		[Description("ID_LxH")]			i_lab_xwymz = ITEM_PRGDIM_LH,
+		[Description("O\\")]			i_lab_varo = ITEM_PRG_VARO,
+		[Description("V\\")]			i_lab_varv = ITEM_PRG_VARV,
+		[Description("R\\")]			i_lab_varr = ITEM_PRG_VARR,
+		[Description("SZS\\")]			i_lab_spec = ITEM_PRG_SEZS,
+		[Description("SZI\\")]			i_lab_info = ITEM_PRG_SEZI,
+		[Description("SZO\\")]			i_lab_opti = ITEM_PRG_SEZO,
+		[Description("SZL\\")]			i_lab_link = ITEM_PRG_SEZL,
+		[Description("ID_DATE")]		i_lab_date = ITEM_DATE,
+		[Description("ID_IMAGE")]		i_lab_imagemodel = ITEM_PRGIMG,
+		[Description("ID_QRCODE")]		i_lab_qrcode = ITEM_QRCODE,
 	}
 }

@@ -12,6 +12,7 @@ namespace RalneVo.CadLabel
 		RotateNoneFlipX,
 		Rotate90FlipX,
 		RotateNoneFlipY,
-		Rotate90FlipY
+		Rotate90FlipY,
+		RotateNone = RotateNoneFlipNone
 	}
 }

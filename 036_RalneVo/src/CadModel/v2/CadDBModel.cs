@@ -28,6 +28,10 @@ namespace RalneVo.CadModel.v2
 		public const int MAX_COLMATRICE = 100;				// Maximo numero di colonna disponibili in matrice
 		public const int MAX_ASCIINAME = 10;				// Maximo numero di caratteri per il nome lavorazione
 		public const int MAX_IDPAR = 10000;					// Maximo numero di parametro Id
+		// Field names ("name=value") read from a work's rule and limit texts.
+		public const string FldDefault = "Default";			// regola: default del parametro
+		public const string FldGeo06D13 = "Geo06D13";		// lavorazione collegata (settore)
+		public const string FldGeo21D13 = "Geo21D13";		// lavorazione collegata (geometria)
 #endregion
 
 	// Fields

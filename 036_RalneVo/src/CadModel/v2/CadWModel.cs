@@ -2325,7 +2325,7 @@ namespace RalneVo.CadModel.v2
     /// <summary>
     ///     Definisce una interfaccia per Work-Object "<c>CadWModel</c>".
     /// </summary>
-    public interface ICadWModel
+    public partial interface ICadWModel
     {
         #region Metodi Pubblici ICadWorkMod
 

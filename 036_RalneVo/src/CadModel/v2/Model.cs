@@ -16,7 +16,13 @@ namespace RalneVo.CadModel.v2
         /// </summary>
         enVarFloat, //Floating type (default)
         enVarInteger, //Integer type
-        enVarString //String type
+        enVarString, //String type
+        // The same formats under the names other parts use.
+        enInteger = enVarInteger,
+        RINum = enVarFloat,
+        Alfabetic = enVarString,
+        Evt = enVarString,
+        VAR_STRING = enVarString
     }
     //---------------------------------------------------------------------|
 
@@ -36,7 +42,21 @@ namespace RalneVo.CadModel.v2
         enArc,  //Lavorazione su archi
         enLinear, //Lavorazione lineare
         enLogic, //Lavorazione logica
-        enSub //Lavorazione su un sottostazionaristico
+        enSub, //Lavorazione su un sottostazionaristico
+        // The same kinds under the names the work checks (Validate) and other parts use.
+        enTipoForo = enPoint,
+        enTipoConfig = enSetup,
+        enTipoGeoProfilo = enArc,
+        enTipoGeoPiano = enLinear,
+        enTipoCarat = enLogic,
+        enTipoForaFix = enSub,
+        Profilato_EC = enTipoGeoPiano,
+        Profilato_IC = enTipoGeoProfilo,
+        Intaglio = enTipoCarat,
+        PersLiber = enTipoGeoPiano,
+        lavFine = enTipoConfig,
+        lavNop = enTipoConfig,
+        lavPrimaRif = enTipoConfig
     }
     //---------------------------------------------------------------------|
 
@@ -52,7 +72,17 @@ namespace RalneVo.CadModel.v2
         /// </summary>
         enViewModify, //Modalità modifica
         enOnlyView, //Modalità visualizzazione
-        enHide //Modalità nascosto, alla visualizzazione non mostra i parametri
+        enHide, //Modalità nascosto, alla visualizzazione non mostra i parametri
+        // The same modes under the names other parts use.
+        VnrStd = enViewModify,
+        vwEditable = enViewModify,
+        eEditable = enViewModify,
+        VIEW_EDIT = enViewModify,
+        enVisRW = enViewModify,
+        enVisRO = enOnlyView,
+        Invisib = enHide,
+        VIEW_NONE = enHide,
+        tpvNone = enHide
     }
 
     /// <summary>
@@ -66,6 +96,19 @@ namespace RalneVo.CadModel.v2
         /// </summary>
         enModal, //Finestra di editing modale
         enHideWnd, //Finestra nascosta
-        enDisable //Finestra utente disabilitata
+        enDisable, //Finestra utente disabilitata
+        /// <summary>
+        /// Protected work: loaded only when the licence key lets the DB write works.
+        /// </summary>
+        enProtect,
+        // The same kinds under the names other parts use.
+        Full = enModal,
+        None = enModal,
+        NONE_MODE = enModal,
+        WND_EDITABLE = enModal,
+        NotShow = enHideWnd,
+        HIDDEN_MODE = enHideWnd,
+        K_CADWND_NO = enHideWnd,
+        K_CADWND_YES = enDisable
     }
 }
