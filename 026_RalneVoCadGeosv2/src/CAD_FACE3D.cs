@@ -2,6 +2,11 @@ namespace RalneVo.CadGeos.v2
 {
 	public struct CAD_FACE3D
 	{
+		/// <summary>
+		/// Separator of the numbers of a face or point sent as text (067 splits them on ';').
+		/// </summary>
+		public const string tec_str_sep = ";";
+
 		public short or;
 
 		public CAD_PNT3D p1;

@@ -73,8 +73,8 @@ namespace RalneVo.CadGeos.v2 {
       if (System.Math.Abs((double)vtemp.VectModule() - 1) > (double)epsAng) {
       return 0;
       }
-      CAD_VECT vx=new CAD_VECT(0, 1, 0);
-      CAD_VECT vy = new CAD_VECT(0, 0, 1);
+      CAD_VECT vx=new CAD_VECT(0.0, 1, 0);
+      CAD_VECT vy = new CAD_VECT(0.0, 0, 1);
       CAD_VECT p2temp = new CAD_VECT();
       CAD_VECT p3temp = new CAD_VECT();
       double eps05 = 0.015625;

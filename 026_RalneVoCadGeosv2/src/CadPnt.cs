@@ -24,6 +24,12 @@ namespace RalneVo.CadGeos.v2
 		/// least 0.000009999999747378752.
 		/// </summary>
 		internal static double m_epsQ = 0.000009999999747378752;
+
+		/// <summary>
+		/// π and 2π, in radians.
+		/// </summary>
+		public const double PIG_RECO = Math.PI;
+		public const double TWOPIGRECO = 2.0 * Math.PI;
 		
 		/// <summary>
 		/// Permette la inizializzazione della chiave di licenza

@@ -9,6 +9,12 @@ namespace RalneVo.CadGeos.v2
 	public static class CadStr
 	{
         /// <summary>
+        /// Marker standing for "every custom function" in a list of function codes (027 stores it
+        /// when the user list holds '*').
+        /// </summary>
+        public const string SBUFCST = "*";
+
+        /// <summary>
         /// Estrae il punto da una stringa PNT_STR
         /// </summary>
         /// <param name="pszData">Stringa informazioni</param>

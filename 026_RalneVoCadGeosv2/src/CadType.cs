@@ -6,6 +6,45 @@ using System.Threading;
 namespace RalneVo.CadGeos.v2 {
 	public static class CadType {
 
+		#region Separatori e formati usati dalle parti chiamanti
+
+		/// <summary>
+		/// Field separator of the '|'-separated records part 033 writes (its _sidesWorks list is
+		/// "|n|").
+		/// </summary>
+		public static string PipeDef() {
+			return "|";
+		}
+
+		/// <summary>
+		/// The "system" separator of those records: each use in 033 stands for one field boundary
+		/// of the '|' record (its headers count one '|' there), so it is the same '|'.
+		/// </summary>
+		public static string PipeSys() {
+			return PipeDef();
+		}
+
+		/// <summary>
+		/// Default and system separator at one field boundary: one '|', as the 033 header shows.
+		/// </summary>
+		public static string PipeAndSys() {
+			return PipeDef();
+		}
+
+		/// <summary>
+		/// Number format with nDec zero decimals ("0" for none, "0.00" for 2).
+		/// </summary>
+		public static string StringZero(int nDec) {
+			return nDec > 0 ? "0." + new string('0', nDec) : "0";
+		}
+
+		/// <summary>
+		/// Round-trip format: a double written with it reads back to the same value.
+		/// </summary>
+		public const string FormatMaxResolution = "R";
+
+		#endregion
+
 		#region Metodi Publici di supporto al casting da Object
 		
 		/// <summary>
@@ -78,6 +117,10 @@ namespace RalneVo.CadGeos.v2 {
 		/// <param name="value"></param>
 		/// <param name="bOnlyInt"></param>
 		/// <returns></returns>
+		public static bool IsNumeric(string strField) {
+			return IsNumeric(strField, false);
+		}
+
 		public static bool IsNumeric(object value, bool bOnlyInt) {
 			return IsNumeric(CastStFromObj(value), bOnlyInt);
 		}
@@ -99,6 +142,10 @@ namespace RalneVo.CadGeos.v2 {
 		/// </remarks>
 		[SuppressMessage("Microsoft.Maintainability", "CA1808:AvoidCallsThatBoxValueTypes")]
 		[SuppressMessage("Microsoft.Maintainability", "CA1819:PropertiesShouldNotReturnArrays", MessageId = "System.Char.ToString")]
+		public static double CastToDbl(string strField) {
+			return CastToDbl(strField, 0.0);
+		}
+
 		public static double CastToDbl(string strField, double nValDef) {
 
 			if(string.IsNullOrEmpty(strField)) {
@@ -319,6 +366,10 @@ namespace RalneVo.CadGeos.v2 {
 		/// <returns></returns>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("Microsoft.Design", "CA1808:AvoidCallsThatBoxValueTypes")]
+		public static int CastToInt(string strField) {
+			return CastToInt(strField, 0);
+		}
+
 		public static int CastToInt(string strField, int nValDef) {
 			if(string.IsNullOrEmpty(strField)) {
 				return nValDef;
@@ -724,6 +775,14 @@ namespace RalneVo.CadGeos.v2 {
 			return psz2d;
 		}
 
+		/// <summary>
+		/// Formats with the decimal separator of the current culture.
+		/// </summary>
+		public static string FormattaQuota(double dq, short nDec) {
+			ImpostaCulture();
+			return FormattaQuota(dq, nDec, m_decSep[0]);
+		}
+
 		[SuppressMessage("Microsoft.Design", "CA1308:NormalizeStringsToUppercase")]
 		public static string FormattaQuota(double dq, short nDec, char charSep) {
 			// A negative nDec asks for exactly |nDec| decimals padded with zeros. A positive nDec
@@ -735,7 +794,7 @@ namespace RalneVo.CadGeos.v2 {
 			if(sStampaPrecisione == 0 || sStampaPrecisione > 6) {
 				sStampaPrecisione = 6;
 			}
-			string scu = "{0:F" + sStampaPrecisione.ToString();
+			string scu = "F" + sStampaPrecisione.ToString();
 			string pszValTmp = dq.ToString(scu);
 
 			// Cerco il primo punto o virgola

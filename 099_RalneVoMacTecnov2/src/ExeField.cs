@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using RalneVo.Share.v2;
 using RalneVo.CadGeos.v2;
-using RalneVo.Tecno.v2;
 
 namespace RalneVo.MacTecno.v2
 {
@@ -10,7 +8,7 @@ namespace RalneVo.MacTecno.v2
 	/// position within its block is its value mod 6. For example, TC1bis_Field is 70: block 11,
 	/// position 4. The backing type is short.
 	/// </summary>
-	internal enum ExeField : short { N_Field=0, M_Field=1, S_Field=2, A_Field=3, T_Field=4, R_Field=5, N1_Field=6, M1_Field=7,
+	public enum ExeField : short { N_Field=0, M_Field=1, S_Field=2, A_Field=3, T_Field=4, R_Field=5, N1_Field=6, M1_Field=7,
 		S1_Field=8, A1_Field=9, T1_Field=10, R1_Field=11, NC_Field=12, MC_Field=13, SC_Field=14, AC_Field=15, TC_Field=16,
 		RC_Field=17, N1C_Field=18, M1C_Field=19, S1C_Field=20, A1C_Field=21, T1C_Field=22, R1C_Field=23, NC0_Field=24,
 		MC0_Field=25, SC0_Field=26, AC0_Field=27, TC0_Field=28, RC0_Field=29, NC1_Field=30, MC1_Field=31, SC1_Field=32,

@@ -1,6 +1,4 @@
 using RalneVo.CadGeos.v2;
-using RalneVo.CadOpti.v2;
-using RalneVo.Share.v2;
 
 namespace RalneVo.StandardOptim.v2
 {
