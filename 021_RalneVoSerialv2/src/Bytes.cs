@@ -14,8 +14,9 @@ namespace RalneVo.Serial.v2 {
         }
         private const string sEmpty="";
         /// <summary>
-        /// Fills ab from s as ASCII. An empty ab is replaced by an array sized to s. Otherwise s is
-        /// padded with NUL characters up to the array length and written from index 0.
+        /// Fills ab from s as ASCII. An empty ab is replaced by an array sized to s. Otherwise s,
+        /// padded with NUL characters up to the array length, is written from index 0; the
+        /// caller's s stays as it was, so its length still tells what was received.
         /// </summary>
         public static void StrToBytes(ref  byte[] ab, ref string s) {
             int lElems;
@@ -26,10 +27,11 @@ namespace RalneVo.Serial.v2 {
                 ab = System.Text.Encoding.ASCII.GetBytes(s);
             } else {
                 lElems = Information.UBound(ab, 1) - Information.LBound(ab, 1) + 1;
+                string padded = s;
                 if (Strings.Len(s) < lElems) { // Pad with zeroes
-                    s += new String((char)0, lElems - Strings.Len(s));
+                    padded = s + new String((char)0, lElems - Strings.Len(s));
                 }
-                System.Text.Encoding.ASCII.GetBytes(s, 0, Strings.Len(s), ab, 0);
+                System.Text.Encoding.ASCII.GetBytes(padded, 0, Strings.Len(padded), ab, 0);
             }
         }
         public static string BytesToStr(ref  byte[] ab) {

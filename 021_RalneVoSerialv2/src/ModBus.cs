@@ -136,8 +136,10 @@ namespace RalneVo.Serial.v2
 
 		private short m_nErrRetryRead;
 
-		[DllImport("kernel32", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-		private static extern int GetTickCount();
+		private static int GetTickCount()
+		{
+			return WinApi.Kernel32.GetTickCount();
+		}
 
 		/// <summary>
 		/// Writes the checksum into the last slot, index nByte-1, computed over bytes 1 to nByte-2,

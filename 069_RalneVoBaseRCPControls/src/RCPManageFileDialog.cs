@@ -15,6 +15,9 @@ namespace RalneVo.Base.RCPControls
 		{
 			FileOpen,
 			FileSave,
+			// Names another version of the callers uses.
+			OpenFile = FileOpen,
+			SaveFile = FileSave,
 		}
 
 		public class Filter

@@ -20,7 +20,9 @@ namespace RalneVo.Base.RCPControls
         public enum TabHeaderType : int
         {
             Image,
-            Text
+            Text,
+            // Name another version of the callers uses; its headers carry images.
+            Bottom = Image
         }
 
         public sealed class ImageInfo

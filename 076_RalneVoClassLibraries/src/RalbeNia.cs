@@ -12,7 +12,7 @@ namespace RalneVo.ClassLibraries
 	/// Static-only holder of the installation paths. They are resolved once, on first use of the
 	/// class, and can be reloaded through ChangeRalbeNiaDirectory.
 	/// </summary>
-	public sealed class RalbeNia
+	public class RalbeNia
 	{
 		private const string RALBENIA = "prinefen.ini";
 
@@ -114,7 +114,7 @@ namespace RalneVo.ClassLibraries
 			SetStandardDirectories();
 		}
 
-		private RalbeNia()
+		protected RalbeNia()
 		{
 		}
 		#endregion Costructor

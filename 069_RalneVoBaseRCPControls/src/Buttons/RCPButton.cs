@@ -135,7 +135,20 @@ namespace RalneVo.Base.RCPControls.Buttons
         {
             Released,
             Pressed,
-            Disabled
+            Disabled,
+            // Names other versions of the callers use, mapped to the states above.
+            released = Released,
+            Default = Released,
+            Normal = Released,
+            Up = Released,
+            Enabled = Released,
+            BS_OFF = Released,
+            Down = Pressed,
+            Highlight = Pressed,
+            BS_ON = Pressed,
+            Hide = Disabled,
+            NotAvailable = Disabled,
+            BS_DISABLED = Disabled
         }
 
         public sealed class ButtonStateChangedEventArgs : EventArgs
@@ -433,7 +446,7 @@ namespace RalneVo.Base.RCPControls.Buttons
         [DefaultValue(false)]
         public bool Blinking
         {
-            get { return blinkingTimer.State == Base.Timers.WFTimerEx.WorkingState.Enabled; }
+            get { return blinkingTimer.State == Base.Timers.WFTimerEx.WorkingState.Running; }
             set
             {
                 if (value)
@@ -442,11 +455,11 @@ namespace RalneVo.Base.RCPControls.Buttons
                     Border.Style = BorderStyle.FixedSingle;
                     Border.Color = Color.Red;
                     Border.Width = 0;
-                    blinkingTimer.State = Base.Timers.WFTimerEx.WorkingState.Enabled;
+                    blinkingTimer.State = Base.Timers.WFTimerEx.WorkingState.Running;
                 }
                 else
                 {
-                    blinkingTimer.State = Base.Timers.WFTimerEx.WorkingState.Disabled;
+                    blinkingTimer.State = Base.Timers.WFTimerEx.WorkingState.Still;
                     Border.Width = 0;
                     Border.Style = BorderStyle.None;
                 }

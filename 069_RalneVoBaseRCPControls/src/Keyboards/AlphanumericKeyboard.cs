@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using RalneVo.Base.RCPControls.RCPControlTypes;
 using RalneVo.Base.RCPControls.Buttons;
 using RalneVo.Base.RCPControls.Properties;
 
@@ -2188,7 +2187,7 @@ namespace RalneVo.Base.RCPControls.Keyboards
 			this.btn011 = new RalneVo.Base.RCPControls.Buttons.RCPFourCharacterButton();
 			this.btn012 = new RalneVo.Base.RCPControls.Buttons.RCPFourCharacterButton();
 			this.btnBackSpace = new RalneVo.Base.RCPControls.Buttons.RCPImageButton();
-			this.textBoxSupportPanel = new RalneVo.Base.RCPControls.RCPControlTypes.RoundedCornersPanel();
+			this.textBoxSupportPanel = new RalneVo.Base.RCPControls.RoundedCornersPanel();
 			this.textBox = new System.Windows.Forms.TextBox();
 			this.btnEnter = new RalneVo.Base.RCPControls.Buttons.RCPImageButton();
 			this.textBoxSupportPanel.SuspendLayout();

@@ -265,6 +265,29 @@ namespace RalneVo.Base.RCPControls.Keyboards
         {
             ManagePlusPress(sender);
         }
+
+        /// <summary>
+        /// Puts a minus in front of the entry as shown; a lone "0" stays unsigned. A tapped button
+        /// is released again.
+        /// </summary>
+        protected virtual void ManageMinusPress(object sender)
+        {
+            if (TBT != "0" && !TBT.StartsWith("-"))
+                TBT = "-" + TBT;
+            if (sender != null)
+                ((RCPButton)sender).ButtonState = RCPButton.RCPButtonState.Released;
+        }
+
+        /// <summary>
+        /// Takes the minus off the entry, so the value turns positive.
+        /// </summary>
+        protected virtual void ManagePlusPress(object sender)
+        {
+            if (TBT.StartsWith("-"))
+                TBT = TBT.Substring(1);
+            if (sender != null)
+                ((RCPButton)sender).ButtonState = RCPButton.RCPButtonState.Released;
+        }
         protected abstract void btnBackSpace_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e);
 
 
