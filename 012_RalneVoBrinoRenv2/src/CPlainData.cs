@@ -376,7 +376,7 @@ namespace RalneVo.BrinoRen.v2
     const string        OLDDEFAULTCUSTOMER   = "\\CustomerBenchOld.xml";
     /// <summary>
     /// Written into the 4-character fixed header field, so only the first four characters reach the
-    /// file; LoadFile compares the string read back against this full constant.
+    /// file; LoadFile compares the string read back against those four.
     /// </summary>
     const string        IDENTIFICATORETPA    = "!PRINEFEN";
     /// <summary>
@@ -433,7 +433,7 @@ namespace RalneVo.BrinoRen.v2
         // Machine parameters are needed first: LoadDefault and the limit calculations read field
         // offsets from mParMachine.
         mGenesisTecno.Load();
-        mParMachine = mGenesisTecno.GetParMachine(1);
+        mParMachine = mGenesisTecno.GetParMachine(0);
         // With no file, defaults are built, derived values computed and the file written straight
         // away, so the next start reads a real file.
         if (!System.IO.File.Exists(this.mszFilePlain))
@@ -460,7 +460,7 @@ namespace RalneVo.BrinoRen.v2
         
         // Non-short-circuit |: both sides are evaluated; either mismatch rejects the file and
         // leaves the defaults from the constructor in place, returning false.
-        if (mRecHeader.fileID != IDENTIFICATORETPA | mRecHeader.releaseID != VERSIONERAILPLAN)
+        if (mRecHeader.fileID != IDENTIFICATORETPA.Substring(0, 4) | mRecHeader.releaseID != VERSIONERAILPLAN)
         {
           Microsoft.VisualBasic.FileSystem.FileClose(hFile);
           Microsoft.VisualBasic.Interaction.MsgBox("Invalid Plain32.par !", Microsoft.VisualBasic.MsgBoxStyle.Critical, null);

@@ -17,7 +17,11 @@ namespace RalneVo.WorkBed.v2
 			RotationStep90 = -1,
 			RotationNone = 0,
 			RotationFree = 1,
-			RotationStep180 = 2
+			RotationStep180 = 2,
+			// Names other parts use for the freely rotating pod.
+			Complete = RotationFree,
+			Rotating = RotationFree,
+			Rotate = RotationFree
         }
 
         [ClassInterface(ClassInterfaceType.AutoDual), ComVisible(true)]

@@ -36,7 +36,10 @@ namespace RalneVo.WorkBed.v2
         FieldS = 1,
         FieldA = 2,
         FieldT = 3,
-        FieldR = 4
+        FieldR = 4,
+        // Names other parts use: a rail parked on the right, at the R or T stop of its area.
+        Dx = FieldR,
+        Dx_Cross = FieldT
     }
 
     public enum BenchType : short
