@@ -641,13 +641,13 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			/// <summary>
 			/// Albatros visualization window location on the screen (location in upper left window).
 			/// </summary>
-			public Drawing.Point Location
+			public System.Drawing.Point Location
 			{
 				get
 				{
 					// Server coordinates come as floats and are truncated toward zero, so 10.9
 					// becomes 10.
-					return new Drawing.Point { Y = (int) this.Top, X = (int) this.Left };
+					return new System.Drawing.Point { Y = (int) this.Top, X = (int) this.Left };
 				}
 				set
 				{
@@ -685,12 +685,12 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			/// <summary>
 			/// Albatros visualization window size.
 			/// </summary>
-			public Drawing.Size Size
+			public System.Drawing.Size Size
 			{
 				get
 				{
 					// Width and height are truncated the same way, 800.6 giving 800.
-					return new Drawing.Size { Width = (int) this.Width, Height = (int) this.Height };
+					return new System.Drawing.Size { Width = (int) this.Width, Height = (int) this.Height };
 				}
 				set
 				{

@@ -30,7 +30,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
         internal COMObjectManager (string ProgID)
         {
             // crea l'istanza del componente tramite il suo ProgID
-            comType=Type.GetTypeFromProgID(ProgID);
+            comType=GetTypeFromProgID(ProgID);
             comObject=Activator.CreateInstance(comType);
         }
 
@@ -84,9 +84,23 @@ namespace RalneVo.Base.AlbatrosOLEInterface
             return "ComObjectManager.Execute (method = \"" + methodName + "\", " + GetParametersString(parameters) + "): ";
         }
 
+        // Without COM activation (Mono) the ProgID "Library.Class" names the in-process class Library.Class of assembly Library.
+        private static Type GetTypeFromProgID (string progID)
+        {
+            Type type=null;
+            try { type=Type.GetTypeFromProgID(progID); } catch (NotImplementedException) { }
+            return type ?? Type.GetType(progID + ", " + progID.Split('.')[0], false);
+        }
+
+        // A managed in-process server answers the "[DispID=n]" names itself, through IReflect.
+        private IReflect Dispatcher
+        {
+            get { return comObject is IReflect && !Marshal.IsComObject(comObject) ? (IReflect)comObject : comType; }
+        }
+
         public bool VerifyProgID (string progID)
         {
-            if (Type.GetTypeFromProgID(progID) != null)
+            if (GetTypeFromProgID(progID) != null)
             {
                 return true;
             }
@@ -95,7 +109,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 
         public void ActivateProgID (string progID)
         {
-            comType=Type.GetTypeFromProgID(progID);
+            comType=GetTypeFromProgID(progID);
             comObject=Activator.CreateInstance(comType);
         }
         
@@ -103,12 +117,12 @@ namespace RalneVo.Base.AlbatrosOLEInterface
         {
             try
             {
-                return comType.InvokeMember(
+                return Dispatcher.InvokeMember(
                     propertyName,
                     BindingFlags.GetProperty,
                     null,
                     comObject,
-                    null);
+                    null, null, null, null);
             }
             catch (COMException ce)
             {
@@ -134,12 +148,12 @@ namespace RalneVo.Base.AlbatrosOLEInterface
         {
             try
             {
-                comType.InvokeMember(
+                Dispatcher.InvokeMember(
                     propertyName,
                     BindingFlags.SetProperty,
                     null,
                     comObject,
-                    parameters );
+                    parameters, null, null, null );
             }
             catch (COMException ce)
             {
@@ -165,12 +179,12 @@ namespace RalneVo.Base.AlbatrosOLEInterface
         {
             try
             {
-                return comType.InvokeMember(
+                return Dispatcher.InvokeMember(
                     methodName, 
                     BindingFlags.InvokeMethod, 
                     null, 
                     comObject, 
-                    parameters );
+                    parameters, null, null, null );
             }
             catch (COMException ce)
             {

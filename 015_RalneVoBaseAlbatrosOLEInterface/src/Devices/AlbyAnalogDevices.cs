@@ -1,5 +1,4 @@
 using System;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.Drivers;
 using RalneVo.Base.Compiler;
 
 namespace RalneVo.Base.AlbatrosOLEInterface.Devices {

@@ -719,10 +719,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 				// per call.
 				if (GetMU() == MEASURE_UNITS.UMMILLIM)
 				{
-					return LinearUnitsSystem.Metric;
+					return LinearUnitsSystem.SI;
 				}
 				// Reaching this line means the unit is inches.
-				return LinearUnitsSystem.Imperial;
+				return LinearUnitsSystem.Anglo;
 			}
 		}
 
@@ -1330,7 +1330,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			/// <summary>
 			/// The axis measures rotations
 			/// </summary>
-			Rotary
+			Rotary,
+			// The name another version's caller uses.
+			LINEAR = Linear
 		}
 		/// <summary>
 		/// Represents the albatros axis type.
@@ -1364,7 +1366,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			/// <summary>
 			/// The axis is a virtual axis
 			/// </summary>
-			Virtual = 7
+			Virtual = 7,
+			// The names another version's caller accepts (three distinct drive types; nothing in the tree ties them further).
+			X = Analog, B = Step, C = Digital
 		}
 		/// <summary>
 		/// It represents the hardware motion status of the axis.

@@ -54,7 +54,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 		{
 			// Set after the base copy constructor, so it overrides the compile type copied from
 			// the generic device.
-			act = ArgumentCompileType.AlbatrosFunction;
+			act = ArgumentCompileType.Function;
 		}
 		#endregion
 
@@ -130,7 +130,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			base(device)
 		{
 			// Overrides the compile type copied from the source device.
-			act = ArgumentCompileType.AlbatrosInputPort;
+			act = ArgumentCompileType.InputPort;
 		}
 
 		#endregion
@@ -247,7 +247,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			base(device)
 		{
 			// Overrides the compile type copied from the source device.
-			act = ArgumentCompileType.AlbatrosOutputPort;
+			act = ArgumentCompileType.OutputPort;
 		}
 		#endregion
 
@@ -348,7 +348,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			base(device)
 		{
 			// Overrides the compile type copied from the source device.
-			act = ArgumentCompileType.AlbatrosInputNibble;
+			act = ArgumentCompileType.InputNibble;
 		}
 
 		#endregion
@@ -461,7 +461,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			base(device)
 		{
 			// Overrides the compile type copied from the source device.
-			act = ArgumentCompileType.AlbatrosOutputNibble;
+			act = ArgumentCompileType.OutputNibble;
 		}
 		#endregion
 
@@ -568,7 +568,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			base(device)
 		{
 			// Overrides the compile type copied from the source device.
-			act = ArgumentCompileType.AlbatrosTimer;
+			act = ArgumentCompileType.Timer;
 		}
 		#endregion
 
@@ -672,7 +672,14 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables
 			/// <summary>
 			/// stringa
 			/// </summary>
-			String
+			String,
+
+			// The same types under the names other versions' callers use.
+			CHAR = Char, TYPE_FLAG = Char,
+			INTEGER = Integer, Int = Integer, LONG = Integer, DT_INT8 = Integer, TYPE_PHYSICAL_ADDRESS = Integer,
+			REAL = Float, DT_FLOAT = Float, TYPE_REAL4 = Float,
+			DOUBLE = Double, Real = Double, Real64 = Double, DT_DOUBLE = Double, TYPE_REAL8 = Double,
+			STRING = String, TYPE_CHAR_NULL_TERM = String
 		}
 
 		/// <summary>
@@ -691,7 +698,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables
 			/// <summary>
 			/// Dispositivo matrix, ovvero un dispositivo contenente una matrice di valori con più righe e più colonne
 			/// </summary>
-			Matrix
+			Matrix,
+			// The name another version's caller gives its matrix of doubles.
+			VAR_DOUBLE = Matrix
 		};
 		#endregion
     #region Nested Enums Part2
@@ -930,17 +939,17 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables
 			if (base.Type == DeviceType.Variable)
 			{
 				varType = VarType.SimpleVariable;
-				act = ArgumentCompileType.AlbatrosSimpleVariable;
+				act = ArgumentCompileType.Variable;
 			}
 			else if (base.Type == DeviceType.Vector)
 			{
 				varType = VarType.Vector;
-				act = ArgumentCompileType.AlbatrosVector;
+				act = ArgumentCompileType.Vector;
 			}
 			else if (base.Type == DeviceType.Matrix)
 			{
 				varType = VarType.Matrix;
-				act = ArgumentCompileType.AlbatrosMatrix;
+				act = ArgumentCompileType.Matrix;
 			}
 			// Column descriptors are fetched once here for every kind of variable, and AlbyMatrix
 			// later parses them. The cast in GetColumnsInfo requires the device to return a string
