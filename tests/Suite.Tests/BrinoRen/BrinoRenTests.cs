@@ -19,23 +19,7 @@ namespace Suite.Tests.BrinoRen
     {
         private static void Run(CrossAppDomainDelegate job, Action<AppDomain> check)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "BrinoRen" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (Assembly a in new[] { typeof(RalbeNia).Assembly, typeof(WinApi.Kernel32).Assembly, typeof(TecParameter).Assembly,
-                                           typeof(CPlainData).Assembly, typeof(BrinoRenTests).Assembly })
-                File.Copy(a.Location, Path.Combine(dir, Path.GetFileName(a.Location)));
-            File.WriteAllText(Path.Combine(dir, "prinefen.ini"), "[prinefen]\r\nBin=" + dir + "\r\n[PARAMETER]\r\nPROGPARAMETER=7\r\n");
-            AppDomain domain = AppDomain.CreateDomain("BrinoRen", null, new AppDomainSetup { ApplicationBase = dir });
-            try
-            {
-                domain.DoCallBack(job);
-                check(domain);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Directory.Delete(dir, true);
-            }
+            Suite.Tests.ClassLibraries.IniDomain.Run(dir => "[prinefen]\r\nBin=" + dir + "\r\n[PARAMETER]\r\nPROGPARAMETER=7\r\n", job, check, typeof(TecParameter), typeof(CPlainData));
         }
 
         /// <summary>Machine 0 with its field stops N, A, T, M along X.</summary>

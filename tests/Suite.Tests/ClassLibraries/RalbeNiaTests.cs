@@ -19,22 +19,7 @@ namespace Suite.Tests.ClassLibraries
 
         private static void Run(CrossAppDomainDelegate job, Action<AppDomain> check)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "RalbeNia" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (Assembly a in new[] { typeof(RalbeNia).Assembly, typeof(WinApi.Kernel32).Assembly, typeof(RalbeNiaTests).Assembly })
-                File.Copy(a.Location, Path.Combine(dir, Path.GetFileName(a.Location)));
-            File.WriteAllText(Path.Combine(dir, "prinefen.ini"), Ini);
-            AppDomain domain = AppDomain.CreateDomain("RalbeNia", null, new AppDomainSetup { ApplicationBase = dir });
-            try
-            {
-                domain.DoCallBack(job);
-                check(domain);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Directory.Delete(dir, true);
-            }
+            IniDomain.Run(dir => Ini, job, check);
         }
 
         private static void ReadFolders()

@@ -16,22 +16,7 @@ namespace Suite.Tests.WorkBed
         /// </summary>
         private static void Run(CrossAppDomainDelegate job, Action<AppDomain> check)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "WorkBed" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            foreach (Assembly a in new[] { typeof(RalbeNia).Assembly, typeof(WinApi.Kernel32).Assembly, typeof(BenchData).Assembly, typeof(WorkBedTests).Assembly })
-                File.Copy(a.Location, Path.Combine(dir, Path.GetFileName(a.Location)));
-            File.WriteAllText(Path.Combine(dir, "prinefen.ini"), "[prinefen]\r\nBin=" + dir + "\r\n");
-            AppDomain domain = AppDomain.CreateDomain("WorkBed", null, new AppDomainSetup { ApplicationBase = dir });
-            try
-            {
-                domain.DoCallBack(job);
-                check(domain);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-                Directory.Delete(dir, true);
-            }
+            Suite.Tests.ClassLibraries.IniDomain.Run(dir => "[prinefen]\r\nBin=" + dir + "\r\n", job, check, typeof(BenchData));
         }
 
         private static void SaveAndLoadBench()
