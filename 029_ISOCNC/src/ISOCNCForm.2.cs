@@ -1,4 +1,3 @@
-using Interop.PrinefenUBQ;
 using ISOCNC.ConfigXML;
 using ISOCNC.ISO;
 using ISOCNC.ISOFileManagement;
