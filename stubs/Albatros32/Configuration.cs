@@ -18,16 +18,7 @@ namespace Albatros32
 
         internal override bool Invoke(int dispId, bool put, object[] args, out object result)
         {
-            result = dispId == 0 ? Item(Modules, Arg(args, 0)) : dispId == 1 ? (object)Modules.Count : null;
-            return dispId == 0 || dispId == 1;
-        }
-
-        internal static T Item<T>(List<T> items, object index)
-        {
-            int i = Index(index);
-            if (i < 0 || i >= items.Count)
-                throw new COMException("Bad index " + i, DISP_E_BADINDEX);
-            return items[i];
+            return Items(Modules, 1, dispId, args, out result);
         }
     }
 
@@ -51,8 +42,12 @@ namespace Albatros32
 
         internal override bool Invoke(int dispId, bool put, object[] args, out object result)
         {
-            result = dispId == 0 ? Configuration.Item(Groups, Arg(args, 0)) : dispId == 8 ? parameters : dispId == 10 ? (object)Groups.Count : null;
-            return dispId == 0 || dispId == 8 || dispId == 10;
+            if (dispId == 8)
+            {
+                result = parameters;
+                return true;
+            }
+            return Items(Groups, 10, dispId, args, out result);
         }
     }
 
@@ -84,8 +79,7 @@ namespace Albatros32
 
         internal override bool Invoke(int dispId, bool put, object[] args, out object result)
         {
-            result = dispId == 0 ? Configuration.Item(SubGroups, Arg(args, 0)) : dispId == 4 ? (object)SubGroups.Count : null;
-            return dispId == 0 || dispId == 4;
+            return Items(SubGroups, 4, dispId, args, out result);
         }
     }
 
@@ -105,8 +99,7 @@ namespace Albatros32
 
         internal override bool Invoke(int dispId, bool put, object[] args, out object result)
         {
-            result = dispId == 0 ? Configuration.Item(Devices, Arg(args, 0)) : dispId == 4 ? (object)Devices.Count : null;
-            return dispId == 0 || dispId == 4;
+            return Items(Devices, 4, dispId, args, out result);
         }
     }
 
@@ -185,18 +178,13 @@ namespace Albatros32
                 for (int c = 0; c < types.Length; c++)
                 {
                     int i = r * types.Length + c;
-                    data[r, c] = i < values.Count ? Convert(values[i], ColumnType(c)) : Empty(ColumnType(c));
+                    data[r, c] = i < values.Count ? Convert(values[i], ColumnType(c)) : PropertyTable.Empty(ColumnType(c));
                 }
         }
 
         private Type ColumnType(int column)
         {
             return PropertyTable.TypeOfCode("cifdt"[columnTypes[column] - '@']);
-        }
-
-        private static object Empty(Type type)
-        {
-            return type == typeof(string) ? (object)"" : Activator.CreateInstance(type);
         }
 
         internal override bool Invoke(int dispId, bool put, object[] args, out object result)

@@ -77,8 +77,7 @@ namespace Albatros32
         /// <summary>Sets a property by the name the configuration file uses.</summary>
         internal void Set(string name, string text)
         {
-            int dispId = table.IdOf(name);
-            values[dispId] = Convert(text, table.TypeOf(dispId));
+            Set(table.IdOf(name), text);
         }
 
         internal static object Arg(object[] args, int index)
@@ -107,6 +106,21 @@ namespace Albatros32
         internal static int Index(object arg)
         {
             return (int)Convert(arg, typeof(int));
+        }
+
+        /// <summary>Answers a list's Item(index) (DispID 0) and its count (countId); false for other members.</summary>
+        internal static bool Items<T>(List<T> items, int countId, int dispId, object[] args, out object result)
+        {
+            result = dispId == 0 ? Item(items, Arg(args, 0)) : dispId == countId ? (object)items.Count : null;
+            return dispId == 0 || dispId == countId;
+        }
+
+        private static T Item<T>(List<T> items, object index)
+        {
+            int i = Index(index);
+            if (i < 0 || i >= items.Count)
+                throw new COMException("Bad index " + i, DISP_E_BADINDEX);
+            return items[i];
         }
 
         #region IReflect members the clients do not use
@@ -173,7 +187,11 @@ namespace Albatros32
 
         internal object Default(int dispId)
         {
-            Type type = types[dispId];
+            return Empty(types[dispId]);
+        }
+
+        internal static object Empty(Type type)
+        {
             return type == typeof(string) ? (object)"" : Activator.CreateInstance(type);
         }
     }

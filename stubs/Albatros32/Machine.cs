@@ -251,7 +251,7 @@ namespace Albatros32
                         Device device = new Device(this, module, Kinds[keyword], f[1], f[2]);
                         subGroup.Devices.Add(device);
                         item = device;
-                        first = keyword == "variable" || keyword == "vector" || keyword == "matrix" ? f.Count : 3;
+                        first = device.IsVariable ? f.Count : 3;
                         if (keyword == "variable")
                             device.Shape(1, new[] { TypeCode(f[3]) }, new[] { "" }, f.GetRange(4, f.Count - 4));
                         else if (keyword == "vector")

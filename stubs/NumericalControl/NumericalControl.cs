@@ -125,16 +125,10 @@ public class NumericalControl : IDisposable
         return connected != 0;
     }
 
-    /// <summary>Drops the changes the connected modules listed and nobody fetched.</summary>
+    /// <summary>No change is listed for fetching here, so there is none to drop.</summary>
     public bool EmptyNotificationList()
     {
-        lock (SimulatedController.Modules)
-        {
-            foreach (SimulatedModule m in SimulatedController.Modules.Values)
-                if (Module(m.Number) != null)
-                    m.Notifications.Clear();
-            return connected != 0;
-        }
+        return connected != 0;
     }
     #endregion
 
@@ -272,7 +266,6 @@ public class NumericalControl : IDisposable
             if (v == null || data == null || data.Length < dwSize || (long)dwOffset + dwSize > v.Data.Length)
                 return false;
             Array.Copy(data, 0, v.Data, dwOffset, dwSize);
-            Module(module).Notifications.Add(Tuple.Create(enNtfInfo.enBlock, nKind, nVar));
             return true;
         }
     }
@@ -471,10 +464,7 @@ public class NumericalControl : IDisposable
             if (m == null || attributes == null || values == null || values.Length != attributes.Length)
                 return false;
             for (int i = 0; i < attributes.Length; i++)
-            {
                 m.AxisOf(axis).Attributes[attributes[i]] = values[i];
-                m.Notifications.Add(Tuple.Create(enNtfInfo.enAttribute, axis, attributes[i]));
-            }
             return true;
         }
     }

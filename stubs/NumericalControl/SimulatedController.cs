@@ -1,8 +1,8 @@
 // Stand-in for the numerical controller hardware (the NC modules on the bus) that the native
 // NumericalControl communication library talks to; neither is here. The modules keep the values
-// written and forced, their variables, axes, tasks, autostart functions and ISO programs, and
-// list the changes not yet fetched (enNtfInfo). A test or host plugs modules and sets what the
-// machine itself would change (inputs, axis positions) through SimulatedController.
+// written and forced, their variables, axes, tasks, autostart functions and ISO programs. A test
+// or host plugs modules and sets what the machine itself would change (inputs, axis positions)
+// through SimulatedController.
 using System;
 using System.Collections.Generic;
 
@@ -54,7 +54,6 @@ public sealed class SimulatedModule
     internal readonly Dictionary<int, byte[]> AutostartFunctions = new Dictionary<int, byte[]>();
     internal readonly SortedDictionary<long, byte[]> IsoInstructions = new SortedDictionary<long, byte[]>();
     internal readonly List<object[]> Mailbox = new List<object[]>();
-    internal readonly List<Tuple<enNtfInfo, int, int>> Notifications = new List<Tuple<enNtfInfo, int, int>>();
     internal int LastAutostartFunction;
 
     internal SimulatedModule(int number, string name)
@@ -87,8 +86,6 @@ public sealed class SimulatedModule
 
     internal void Write(int kind, int address, object value)
     {
-        if (!Equals(Read(kind, address), value))
-            Notifications.Add(Tuple.Create(enNtfInfo.enValue, kind, address));
         Values[Key(kind, address)] = value;
     }
 
