@@ -35,11 +35,7 @@ namespace RalneVo.CadGeos.v2
 			{
 				double as1 = Math.Atan2(ys - yc, xs - xc);
 				double ae1 = Math.Atan2(ye - yc, xe - xc);
-				ang = (sr == 0) ? (as1 - ae1) : (ae1 - as1);
-				while (ang < 0.0)
-					ang += 2.0 * Math.PI;
-				while (ang >= 2.0 * Math.PI)
-					ang -= 2.0 * Math.PI;
+				ang = CadGeo.GeoAngle(CAD_ANGLE.AG_RADIAN, CAD_ANGLE.AG_RADIAN, (sr == 0) ? (as1 - ae1) : (ae1 - as1));
 			}
 			angOut = ang;
 			lenOut = ang * (r1 + r2) / 2.0;
@@ -87,7 +83,7 @@ namespace RalneVo.CadGeos.v2
 			double ux = (cy * lb - by * lc) / d;
 			double uy = (bx * lc - cx * lb) / d;
 			arcOut.cp.PntSet(pnt1.x + ux, pnt1.y + uy);
-			arcOut.rad = Math.Sqrt(ux * ux + uy * uy);
+			arcOut.rad = CadGeo.GeoLength(ux, uy);
 
 			short sr = 0;
 			CadGeo.GeoWiseThreePti(pnt1.x, pnt1.y, pnt2.x, pnt2.y, pnt3.x, pnt3.y, ref sr);
@@ -149,11 +145,7 @@ namespace RalneVo.CadGeos.v2
 			for (int k = 0; k < 4; k++)
 			{
 				double ak = k * Math.PI / 2.0;
-				double delta = (arc.sr == 0) ? (a0 - ak) : (ak - a0);
-				while (delta < 0.0)
-					delta += 2.0 * Math.PI;
-				while (delta >= 2.0 * Math.PI)
-					delta -= 2.0 * Math.PI;
+				double delta = CadGeo.GeoAngle(CAD_ANGLE.AG_RADIAN, CAD_ANGLE.AG_RADIAN, (arc.sr == 0) ? (a0 - ak) : (ak - a0));
 				if (delta <= sweep)
 					rect.RectAdd(arc.cp.x + rad * Math.Cos(ak), arc.cp.y + rad * Math.Sin(ak));
 			}
@@ -211,12 +203,9 @@ namespace RalneVo.CadGeos.v2
 		public static short ArcTwoPtiAscCentreWise(CAD_PNT3D pnt1, CAD_PNT3D pnt2, double xc, short sr, ref CAD_ARC3D arcOut)
 		{
 			SetEnds(pnt1, pnt2, sr, ref arcOut);
-			double dy = pnt2.y - pnt1.y;
-			if (Math.Abs(dy) <= EPS_EQ || CadGeo.GeoDistancePntToPnt(pnt1.x, pnt1.y, pnt2.x, pnt2.y) <= EPS_EQ)
+			double yc = 0.0;
+			if (!BisectorAt(pnt1.x, pnt1.y, pnt2.x, pnt2.y, xc, ref yc))
 				return 0;
-			// |C-P1|² = |C-P2|² with C.x = xc
-			double yc = ((xc - pnt2.x) * (xc - pnt2.x) - (xc - pnt1.x) * (xc - pnt1.x) +
-				pnt2.y * pnt2.y - pnt1.y * pnt1.y) / (2.0 * dy);
 			return SetCentre(xc, yc, ref arcOut);
 		}
 
@@ -228,11 +217,9 @@ namespace RalneVo.CadGeos.v2
 		public static short ArcTwoPtiOrdCentreWise(CAD_PNT3D pnt1, CAD_PNT3D pnt2, double yc, short sr, ref CAD_ARC3D arcOut)
 		{
 			SetEnds(pnt1, pnt2, sr, ref arcOut);
-			double dx = pnt2.x - pnt1.x;
-			if (Math.Abs(dx) <= EPS_EQ || CadGeo.GeoDistancePntToPnt(pnt1.x, pnt1.y, pnt2.x, pnt2.y) <= EPS_EQ)
+			double xc = 0.0;
+			if (!BisectorAt(pnt1.y, pnt1.x, pnt2.y, pnt2.x, yc, ref xc))
 				return 0;
-			double xc = ((yc - pnt2.y) * (yc - pnt2.y) - (yc - pnt1.y) * (yc - pnt1.y) +
-				pnt2.x * pnt2.x - pnt1.x * pnt1.x) / (2.0 * dx);
 			return SetCentre(xc, yc, ref arcOut);
 		}
 
@@ -307,9 +294,10 @@ namespace RalneVo.CadGeos.v2
 			double a = CadGeo.GeoAngle(angType, CAD_ANGLE.AG_RADIAN, ang, true);
 			if (arcOut.rad <= EPS_EQ || Math.Abs(ang) <= EPS_EQ)
 				return 0;
-			double a0 = Math.Atan2(pnt.y - pntC.y, pnt.x - pntC.x) - a;
-			arcOut.ep.x = pntC.x + arcOut.rad * Math.Cos(a0);
-			arcOut.ep.y = pntC.y + arcOut.rad * Math.Sin(a0);
+			CAD_PNT2D pe = new CAD_PNT2D(pnt.x, pnt.y);
+			CadPnt.Pnt2dRotate(CAD_ANGLE.AG_RADIAN, pntC, -a, ref pe);
+			arcOut.ep.x = pe.x;
+			arcOut.ep.y = pe.y;
 			return 1;
 		}
 
@@ -384,7 +372,7 @@ namespace RalneVo.CadGeos.v2
 			double ao = CadGeo.GeoAngle(angType, CAD_ANGLE.AG_RADIAN, angO);
 			arcOut.cp = pntC;
 			arcOut.rad = r;
-			arcOut.sr = (short)(sr == 0 ? 0 : 1);
+			arcOut.sr = CadGeo.GeoRot(sr);
 			arcOut.sp.x = pntC.x + r * Math.Cos(ai);
 			arcOut.sp.y = pntC.y + r * Math.Sin(ai);
 			arcOut.ep.x = pntC.x + r * Math.Cos(ao);
@@ -400,7 +388,7 @@ namespace RalneVo.CadGeos.v2
 			arcOut.ep = pnt2;
 			arcOut.cp.PntSet(pnt1.x, pnt1.y);
 			arcOut.rad = 0.0;
-			arcOut.sr = (short)(sr == 0 ? 0 : 1);
+			arcOut.sr = CadGeo.GeoRot(sr);
 		}
 
 		static short SetCentre(double xc, double yc, ref CAD_ARC3D arcOut)
@@ -408,6 +396,19 @@ namespace RalneVo.CadGeos.v2
 			arcOut.cp.PntSet(xc, yc);
 			arcOut.rad = arcOut.ArcoRad(false);
 			return (short)(arcOut.rad > EPS_EQ ? 1 : 0);
+		}
+
+		/// <summary>
+		/// The point (u, v) on the perpendicular bisector of (u1, v1)-(u2, v2) for a given u, from
+		/// |C-P1|² = |C-P2|²; false when the chord runs along u (no single v).
+		/// </summary>
+		static bool BisectorAt(double u1, double v1, double u2, double v2, double u, ref double v)
+		{
+			double dv = v2 - v1;
+			if (Math.Abs(dv) <= EPS_EQ)
+				return false;
+			v = ((u - u2) * (u - u2) - (u - u1) * (u - u1) + v2 * v2 - v1 * v1) / (2.0 * dv);
+			return true;
 		}
 
 		/// <summary>
@@ -419,7 +420,7 @@ namespace RalneVo.CadGeos.v2
 			double nx = -Math.Sin(a), ny = Math.Cos(a);
 			double ex = pO.x - pT.x, ey = pO.y - pT.y;
 			double dn = nx * ex + ny * ey;
-			if (Math.Abs(dn) <= EPS_EQ || CadGeo.GeoDistancePntToPnt(pT.x, pT.y, pO.x, pO.y) <= EPS_EQ)
+			if (Math.Abs(dn) <= EPS_EQ)
 				return 0;
 			double l = (ex * ex + ey * ey) / (2.0 * dn);
 			arcOut.cp.PntSet(pT.x + l * nx, pT.y + l * ny);
@@ -435,8 +436,7 @@ namespace RalneVo.CadGeos.v2
 		{
 			arcOut.cp.PntSet(pT.x, pT.y);
 			arcOut.rad = 0.0;
-			double ld = Math.Sqrt(dx * dx + dy * dy);
-			if (ld <= EPS_EQ)
+			if (CadGeo.GeoLength(dx, dy) <= EPS_EQ)
 				return 0;
 			double a = Math.Atan2(dy, dx);
 			if (CentreOnTangent(CAD_ANGLE.AG_RADIAN, pT, pO, a, ref arcOut) == 0)

@@ -111,18 +111,22 @@ namespace RalneVo.CadGeos.v2 {
 			return false;
 		}
 
+		public static bool IsNumeric(string strField) {
+			return IsNumeric(strField, false);
+		}
+
 		/// <summary>
 		///     Determina se il valore si può convertire in un numero (double o int) o no.
 		/// </summary>
 		/// <param name="value"></param>
 		/// <param name="bOnlyInt"></param>
 		/// <returns></returns>
-		public static bool IsNumeric(string strField) {
-			return IsNumeric(strField, false);
-		}
-
 		public static bool IsNumeric(object value, bool bOnlyInt) {
 			return IsNumeric(CastStFromObj(value), bOnlyInt);
+		}
+
+		public static double CastToDbl(string strField) {
+			return CastToDbl(strField, 0.0);
 		}
 
 		/// <summary>
@@ -142,10 +146,6 @@ namespace RalneVo.CadGeos.v2 {
 		/// </remarks>
 		[SuppressMessage("Microsoft.Maintainability", "CA1808:AvoidCallsThatBoxValueTypes")]
 		[SuppressMessage("Microsoft.Maintainability", "CA1819:PropertiesShouldNotReturnArrays", MessageId = "System.Char.ToString")]
-		public static double CastToDbl(string strField) {
-			return CastToDbl(strField, 0.0);
-		}
-
 		public static double CastToDbl(string strField, double nValDef) {
 
 			if(string.IsNullOrEmpty(strField)) {
@@ -354,6 +354,10 @@ namespace RalneVo.CadGeos.v2 {
 			return CastToDbl(CastStFromObj(value), nValDef, nValueMin, nValueMax);
 		}	
 
+		public static int CastToInt(string strField) {
+			return CastToInt(strField, 0);
+		}
+
 		/// <summary>
 		///     Legge un campo con la dimensione ridotta al minimo e convertito in int
 		/// </summary>
@@ -366,10 +370,6 @@ namespace RalneVo.CadGeos.v2 {
 		/// <returns></returns>
 		[SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
 		[SuppressMessage("Microsoft.Design", "CA1808:AvoidCallsThatBoxValueTypes")]
-		public static int CastToInt(string strField) {
-			return CastToInt(strField, 0);
-		}
-
 		public static int CastToInt(string strField, int nValDef) {
 			if(string.IsNullOrEmpty(strField)) {
 				return nValDef;
