@@ -31,7 +31,7 @@ namespace RalneVo.ClassLibraries
 
 		private XmlDocument _document;
 		private XmlElement _language;
-		private Dictionary<int, string> _messages = new Dictionary<int, string>();
+		private Dictionary<int, XmlElement> _messages = new Dictionary<int, XmlElement>();
 		private string _writeFile;
 
 		public TpaLanguage()
@@ -53,12 +53,12 @@ namespace RalneVo.ClassLibraries
 
 			_document = document;
 			_language = SelectLanguage(document);
-			_messages = new Dictionary<int, string>();
-			foreach (XmlNode node in _language.SelectNodes(MESSAGE))
+			_messages = new Dictionary<int, XmlElement>();
+			foreach (XmlElement node in _language.SelectNodes(MESSAGE))
 			{
 				XmlAttribute id = node.Attributes[MESSAGE_ID];
 				if (id != null)
-					_messages[int.Parse(id.Value, CultureInfo.InvariantCulture)] = node.InnerText;
+					_messages[int.Parse(id.Value, CultureInfo.InvariantCulture)] = node;
 			}
 		}
 
@@ -87,9 +87,9 @@ namespace RalneVo.ClassLibraries
 		#region Messages
 		public string GetMessage(int messageId)
 		{
-			string text;
-			if (_messages.TryGetValue(messageId, out text))
-				return text;
+			XmlElement message;
+			if (_messages.TryGetValue(messageId, out message))
+				return message.InnerText;
 			return MESSAGE_NOT_FOUND + messageId.ToString(CultureInfo.InvariantCulture);
 		}
 
@@ -107,8 +107,7 @@ namespace RalneVo.ClassLibraries
 				end++;
 			int messageId = int.Parse(text.Substring(1, end - 1), CultureInfo.InvariantCulture);
 
-			string message;
-			if (_messages.TryGetValue(messageId, out message) || end == text.Length)
+			if (_messages.ContainsKey(messageId) || end == text.Length)
 				return GetMessage(messageId);
 			return text.Substring(end);
 		}
@@ -118,19 +117,15 @@ namespace RalneVo.ClassLibraries
 		/// </summary>
 		public void SetMessage(int messageId, string text)
 		{
-			string id = messageId.ToString(CultureInfo.InvariantCulture);
-			XmlElement message = null;
-			foreach (XmlElement node in _language.SelectNodes(MESSAGE))
-				if (node.GetAttribute(MESSAGE_ID) == id)
-					message = node;
-			if (message == null)
+			XmlElement message;
+			if (!_messages.TryGetValue(messageId, out message))
 			{
 				message = _document.CreateElement(MESSAGE);
-				message.SetAttribute(MESSAGE_ID, id);
+				message.SetAttribute(MESSAGE_ID, messageId.ToString(CultureInfo.InvariantCulture));
 				_language.AppendChild(message);
+				_messages[messageId] = message;
 			}
 			message.InnerText = text;
-			_messages[messageId] = text;
 		}
 
 		/// <summary>

@@ -32,7 +32,7 @@ namespace RalneVo.ClassLibraries
 			{
 				if (key == null)
 					return false;
-				string edition = Convert.ToString(key.GetValue(VALUE_EDITION, "")) + " " + Convert.ToString(key.GetValue(VALUE_PRODUCT, ""));
+				string edition = ReadReg(key, VALUE_EDITION, "") + " " + ReadReg(key, VALUE_PRODUCT, "");
 				return edition.IndexOf(EMBEDDED, StringComparison.OrdinalIgnoreCase) >= 0;
 			}
 		}

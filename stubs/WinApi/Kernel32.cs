@@ -94,6 +94,24 @@ namespace WinApi
             return value;
         }
 
+        /// <summary>The file's sections, read under the lock that writers hold.</summary>
+        private static List<IniSection> Read(string filePath)
+        {
+            lock (sync)
+            {
+                Encoding enc;
+                return Load(filePath, out enc);
+            }
+        }
+
+        /// <summary>A key's value, trimmed and without outer quotes; null where the key is missing.</summary>
+        private static string Value(List<IniSection> sections, string section, string key)
+        {
+            IniSection s = Find(sections, section);
+            int i = s == null ? -1 : FindKey(s, key);
+            return i < 0 ? null : Unquote(s.Lines[i].Value);
+        }
+
         /// <summary>
         /// A key's value (trimmed, outer quotes removed), else def; with a null key the section's key names,
         /// with a null section the section names, each ended by NUL. At most size-1 characters are copied;
@@ -103,29 +121,21 @@ namespace WinApi
         {
             string result;
             bool list = false;
-            lock (sync)
+            List<IniSection> sections = Read(filePath);
+            if (section == null)
             {
-                Encoding enc;
-                List<IniSection> sections = Load(filePath, out enc);
-                if (section == null)
-                {
-                    list = true;
-                    result = string.Concat(sections.FindAll(s => s.Name != null).ConvertAll(s => s.Name + "\0").ToArray());
-                }
-                else
-                {
-                    IniSection s = Find(sections, section);
-                    if (key == null)
-                    {
-                        list = true;
-                        result = s == null ? "" : string.Concat(s.Lines.FindAll(kv => kv.Key != null).ConvertAll(kv => kv.Key + "\0").ToArray());
-                    }
-                    else
-                    {
-                        int i = s == null ? -1 : FindKey(s, key);
-                        result = i < 0 ? (def ?? "").TrimEnd() : Unquote(s.Lines[i].Value);
-                    }
-                }
+                list = true;
+                result = string.Concat(sections.FindAll(s => s.Name != null).ConvertAll(s => s.Name + "\0").ToArray());
+            }
+            else if (key == null)
+            {
+                list = true;
+                IniSection s = Find(sections, section);
+                result = s == null ? "" : string.Concat(s.Lines.FindAll(kv => kv.Key != null).ConvertAll(kv => kv.Key + "\0").ToArray());
+            }
+            else
+            {
+                result = Value(sections, section, key) ?? (def ?? "").TrimEnd();
             }
             if (size <= 0) return 0;
             if (result.Length > size - 1)
@@ -186,24 +196,14 @@ namespace WinApi
         /// <summary>The leading whole number of a key's value; def where the key is missing.</summary>
         public static int GetPrivateProfileInt(string section, string key, int def, string filePath)
         {
-            StringBuilder sb = new StringBuilder(256);
-            if (GetPrivateProfileString(section, key, null, sb, 256, filePath) == 0 && !KeyExists(section, key, filePath))
+            string text = Value(Read(filePath), section, key);
+            if (text == null)
                 return def;
-            string text = sb.ToString().Trim();
+            text = text.Trim();
             int n = 0;
             while (n < text.Length && (char.IsDigit(text[n]) || (n == 0 && text[n] == '-'))) n++;
             int value;
             return int.TryParse(text.Substring(0, n), out value) ? value : 0;
-        }
-
-        private static bool KeyExists(string section, string key, string filePath)
-        {
-            lock (sync)
-            {
-                Encoding enc;
-                IniSection s = Find(Load(filePath, out enc), section);
-                return s != null && FindKey(s, key) >= 0;
-            }
         }
 
         private static int CopyList(IEnumerable<string> items, byte[] buffer, int size, Encoding encoding)
@@ -225,21 +225,13 @@ namespace WinApi
 
         private static List<string> SectionLines(string section, string filePath)
         {
-            lock (sync)
-            {
-                Encoding enc;
-                IniSection s = Find(Load(filePath, out enc), section);
-                return s == null ? new List<string>() : s.Lines.ConvertAll(kv => kv.Key == null ? kv.Value : kv.Key + "=" + kv.Value);
-            }
+            IniSection s = Find(Read(filePath), section);
+            return s == null ? new List<string>() : s.Lines.ConvertAll(kv => kv.Key == null ? kv.Value : kv.Key + "=" + kv.Value);
         }
 
         private static List<string> SectionNames(string filePath)
         {
-            lock (sync)
-            {
-                Encoding enc;
-                return Load(filePath, out enc).FindAll(s => s.Name != null).ConvertAll(s => s.Name);
-            }
+            return Read(filePath).FindAll(s => s.Name != null).ConvertAll(s => s.Name);
         }
 
         /// <summary>The section's lines ("key=value"), each ended by NUL, then a final NUL.</summary>
