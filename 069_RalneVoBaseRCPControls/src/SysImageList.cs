@@ -59,11 +59,6 @@ namespace RalneVo.Base.RCPControls
             get { return lists[size]; }
         }
 
-        public int IconIndex(string fileName)
-        {
-            return IconIndex(fileName, false);
-        }
-
         /// <summary>
         /// The index of the icon of a file or folder. forceLoadFromDisk reads the icon of that very
         /// file instead of the one of its extension (as the shell does for programs and icons).

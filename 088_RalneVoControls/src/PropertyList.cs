@@ -20,7 +20,7 @@ namespace RalneVo.Controls
 		private const int GlyphMargin = 12;
 
 		private readonly PropertyListItemList items = new PropertyListItemList();
-		private readonly intPropertyListItemDictionary properties = new intPropertyListItemDictionary();
+		private readonly Dictionary<int, Property> properties = new Dictionary<int, Property>();
 		private readonly VScrollBar scrollBar = new VScrollBar();
 		private readonly TextBox editor = new TextBox();
 		private PropertyListItem selectedItem;
@@ -141,7 +141,8 @@ namespace RalneVo.Controls
 		/// </summary>
 		public Property GetItemByID(int id)
 		{
-			return (Property)properties[id];
+			Property property;
+			return properties.TryGetValue(id, out property) ? property : null;
 		}
 
 		public void Clear()

@@ -6,6 +6,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace RalneVo.GplIpc.v2
@@ -19,6 +20,8 @@ namespace RalneVo.GplIpc.v2
 		private const int WaitTimeout = 5000;
 
 		private static int sequence;
+
+		private static readonly int processId = Process.GetCurrentProcess().Id;
 
 		private readonly string root;
 		private string name;
@@ -114,7 +117,8 @@ namespace RalneVo.GplIpc.v2
 		/// <summary>Raises OnIpc, on the calling thread, when a message waits on the channel.</summary>
 		public bool Check()
 		{
-			if (this.Messages().Length == 0)
+			// Only whether a message waits: no listing in order.
+			if (!Directory.EnumerateFiles(this.Folder(), "*.msg").Any())
 				return false;
 			OnIpcEventHandler handler = this.OnIpc;
 			if (handler != null)
@@ -126,7 +130,7 @@ namespace RalneVo.GplIpc.v2
 		{
 			string folder = this.Folder();
 			string file = Path.Combine(folder, DateTime.UtcNow.Ticks.ToString("D19") + "_"
-				+ Interlocked.Increment(ref sequence).ToString("D10") + "_" + Process.GetCurrentProcess().Id);
+				+ Interlocked.Increment(ref sequence).ToString("D10") + "_" + processId);
 			using (BinaryWriter writer = new BinaryWriter(File.Create(file + ".tmp")))
 			{
 				writer.Write(command);
@@ -150,7 +154,7 @@ namespace RalneVo.GplIpc.v2
 		{
 			foreach (string file in this.Messages())
 			{
-				string claimed = file + "." + Process.GetCurrentProcess().Id + "." + Guid.NewGuid().ToString("N");
+				string claimed = file + "." + processId + "." + Guid.NewGuid().ToString("N");
 				try
 				{
 					// Only one reader can move the file away, so each message is read once.
