@@ -1415,12 +1415,12 @@ namespace RalneVo.CadLibrary.v2
                 return "";
             }
             string[] arrSimb = new string[] { "%EXE%", "%CADCONFIG%", "%SYSTEM%", "%GRAPHIC%", "%BIN%" };
-            string[] arrDir = new string[] { GetDirExe(), GetDirCadConfig(), GetDirSystem(), GetDirGraphic(), GetDirBin() };
+            string[] arrDir = new string[] { PulisciPath(GetDirExe()), PulisciPath(GetDirCadConfig()), PulisciPath(GetDirSystem()), PulisciPath(GetDirGraphic()), PulisciPath(GetDirBin()) };
             string stRet = stPath.Trim();
             int nFound = -1;
             for (int i = 0; i < arrSimb.Length; i++)
             {
-                string stDir = PulisciPath(arrDir[i]);
+                string stDir = arrDir[i];
                 if (bToSimb)
                 {
                     // The longest folder that holds the path gives the symbol, so a file in the
@@ -1428,7 +1428,7 @@ namespace RalneVo.CadLibrary.v2
                     if (stDir.Length > 0 &&
                         stRet.StartsWith(stDir, StringComparison.InvariantCultureIgnoreCase) &&
                         (stRet.Length == stDir.Length || stRet[stDir.Length] == '\\') &&
-                        (nFound < 0 || stDir.Length > PulisciPath(arrDir[nFound]).Length))
+                        (nFound < 0 || stDir.Length > arrDir[nFound].Length))
                     {
                         nFound = i;
                     }
@@ -1441,7 +1441,7 @@ namespace RalneVo.CadLibrary.v2
             }
             if (nFound >= 0)
             {
-                stRet = arrSimb[nFound] + stRet.Substring(PulisciPath(arrDir[nFound]).Length).TrimStart(new char[] { '\\' });
+                stRet = arrSimb[nFound] + stRet.Substring(arrDir[nFound].Length).TrimStart(new char[] { '\\' });
             }
             if (bDir && !stRet.EndsWith(@"\") && !stRet.EndsWith("%"))
             {

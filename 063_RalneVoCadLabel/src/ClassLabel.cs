@@ -96,14 +96,7 @@ namespace RalneVo.CadLabel
 				}
 			}
 
-			public Size ItemSizePixel
-			{
-				get
-				{
-					float f = PixelFactor(Owner);
-					return new Size((int)Math.Round(mItemSize.Width * f), (int)Math.Round(mItemSize.Height * f));
-				}
-			}
+			public Size ItemSizePixel { get { return PixelSize(Owner, mItemSize); } }
 
 			/// <summary>Copies every setting of another item (also the label it belongs to).</summary>
 			public void Initialize(ClassItemLabel src)
@@ -206,14 +199,7 @@ namespace RalneVo.CadLabel
 		/// <summary>Extension of the label image files.</summary>
 		public string ExtensionImage { get { return ".bmp"; } }
 
-		public Size LabelSizePixel
-		{
-			get
-			{
-				float f = PixelFactor(this);
-				return new Size((int)Math.Round(mLabelSize.Width * f), (int)Math.Round(mLabelSize.Height * f));
-			}
-		}
+		public Size LabelSizePixel { get { return PixelSize(this, mLabelSize); } }
 
 		/// <summary>Place of an item mirrored on the label (right-to-left layout).</summary>
 		public Point ItemLocationPixelRtl(int index)
@@ -405,16 +391,7 @@ namespace RalneVo.CadLabel
 			Size sz = ItemPixelSize(item, ref stError);
 			if (sz.IsEmpty)
 				return null;
-			ClassQRcode qr = new ClassQRcode();
-			qr.ForeColor = ItemColor(item, clrText);
-			Image img = qr.Encode(stText ?? string.Empty, Math.Min(sz.Width, sz.Height), 0);
-			if (img == null)
-			{
-				stError = string.Join("; ", qr.Errors.ToArray());
-				return null;
-			}
-			img.RotateFlip((RotateFlipType)item.Rotation);
-			return img;
+			return QRcodeImage(stText, Math.Min(sz.Width, sz.Height), 0, ItemColor(item, clrText), item.Rotation, ref stError);
 		}
 
 		/// <summary>
@@ -505,8 +482,14 @@ namespace RalneVo.CadLabel
 		/// <summary>QR code of the text; an empty size gives the code's own size.</summary>
 		public static Image ImageFromQRcode(Size size, string stText, RotateFlipType_red rotation, ref string stError)
 		{
+			return QRcodeImage(stText, size.Width, size.Height, Color.Black, rotation, ref stError);
+		}
+
+		private static Image QRcodeImage(string stText, int width, int height, Color clrFore, RotateFlipType_red rotation, ref string stError)
+		{
 			ClassQRcode qr = new ClassQRcode();
-			Image img = qr.Encode(stText ?? string.Empty, size.Width, size.Height);
+			qr.ForeColor = clrFore;
+			Image img = qr.Encode(stText ?? string.Empty, width, height);
 			if (img == null)
 			{
 				stError = string.Join("; ", qr.Errors.ToArray());
@@ -592,10 +575,7 @@ namespace RalneVo.CadLabel
 
 		private Size ItemPixelSize(ClassItemLabel item, ref string stError)
 		{
-			ClassItemLabel tmp = new ClassItemLabel();
-			tmp.Initialize(item);
-			tmp.Owner = this;
-			Size sz = tmp.ItemSizePixel;
+			Size sz = PixelSize(this, item.ItemSize);
 			if (sz.Width < 1 || sz.Height < 1)
 			{
 				stError = "size " + sz.Width + "x" + sz.Height;
@@ -649,6 +629,13 @@ namespace RalneVo.CadLabel
 				case GraphicsUnit.Document: return dpi / 300f;
 				default: return 1f;
 			}
+		}
+
+		/// <summary>A size in label units as pixels at the label's resolution.</summary>
+		private static Size PixelSize(ClassLabel label, SizeF size)
+		{
+			float f = PixelFactor(label);
+			return new Size((int)Math.Round(size.Width * f), (int)Math.Round(size.Height * f));
 		}
 
 		private static XmlElement ReadRoot(string stPath)
