@@ -17,7 +17,7 @@ namespace DevComponents.DotNetBar
         private readonly Control owner;
         private readonly Action<ToolStripItemCollection> fill;
         private bool dirty;
-        internal int Suspended;
+        private int suspended;
         public readonly ToolStrip Strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
         public readonly SubItemsCollection Items;
 
@@ -33,8 +33,16 @@ namespace DevComponents.DotNetBar
 
         public void Changed()
         {
-            if (owner.IsHandleCreated && Suspended == 0) Rebuild();
+            if (owner.IsHandleCreated && suspended == 0) Rebuild();
             else dirty = true;
+        }
+
+        /// <summary>Holds the rebuilding back until the matching EndUpdate.</summary>
+        public void BeginUpdate() { suspended++; }
+
+        public void EndUpdate()
+        {
+            if (suspended > 0 && --suspended == 0) Changed();
         }
 
         public void Rebuild()
@@ -139,12 +147,9 @@ namespace DevComponents.DotNetBar
         /// <summary>A bar is docked while it sits in a dock site or a form rather than floating.</summary>
         public bool Docked => Parent != null;
 
-        void ISupportInitialize.BeginInit() { strip.Suspended++; }
+        void ISupportInitialize.BeginInit() => strip.BeginUpdate();
 
-        void ISupportInitialize.EndInit()
-        {
-            if (--strip.Suspended == 0) strip.Changed();
-        }
+        void ISupportInitialize.EndInit() => strip.EndUpdate();
 
         void IItemHost.ItemsChanged() => strip.Changed();
 
@@ -193,7 +198,7 @@ namespace DevComponents.DotNetBar
         private void ShowDockTab()
         {
             List<DockContainerItem> docks = DockItems();
-            DockContainerItem sel = selectedDockTab >= 0 && selectedDockTab < Items.Count ? Items[selectedDockTab] as DockContainerItem : null;
+            DockContainerItem sel = SelectedDockContainerItem;
             foreach (DockContainerItem d in docks)
             {
                 if (d.Control != null)
@@ -359,12 +364,9 @@ namespace DevComponents.DotNetBar
 
         public SubItemsCollection Items => strip.Items;
 
-        public void BeginUpdate() { strip.Suspended++; }
+        public void BeginUpdate() => strip.BeginUpdate();
 
-        public void EndUpdate()
-        {
-            if (strip.Suspended > 0 && --strip.Suspended == 0) strip.Changed();
-        }
+        public void EndUpdate() => strip.EndUpdate();
 
         /// <summary>Shows the items again as they are now.</summary>
         public void RecalcLayout() => strip.Changed();
@@ -435,12 +437,9 @@ namespace DevComponents.DotNetBar
             set { strip.Strip.AutoScroll = value; }
         }
 
-        public void BeginUpdate() { strip.Suspended++; }
+        public void BeginUpdate() => strip.BeginUpdate();
 
-        public void EndUpdate()
-        {
-            if (strip.Suspended > 0 && --strip.Suspended == 0) strip.Changed();
-        }
+        public void EndUpdate() => strip.EndUpdate();
 
         public override void Refresh()
         {
@@ -570,9 +569,8 @@ namespace DevComponents.DotNetBar
 
         private static BaseItem FindShortcut(Control c, eShortcut key)
         {
-            if (c is Bar b) { BaseItem r = FindShortcut(b.Items, key); if (r != null) return r; }
-            else if (c is RibbonBar rb) { BaseItem r = FindShortcut(rb.Items, key); if (r != null) return r; }
-            else if (c is RibbonControl rc) { BaseItem r = FindShortcut(rc.Items, key); if (r != null) return r; }
+            SubItemsCollection items = (c as Bar)?.Items ?? (c as RibbonBar)?.Items ?? (c as RibbonControl)?.Items;
+            if (items != null) { BaseItem r = FindShortcut(items, key); if (r != null) return r; }
             foreach (Control child in c.Controls)
             {
                 BaseItem r = FindShortcut(child, key);

@@ -6,11 +6,22 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class TabItem : Component, ISupportInitialize
+    /// <summary>A tab a TabRow shows (TabItem, SuperTabItem) with the panel shown while it is chosen.</summary>
+    internal interface IRowTab
+    {
+        string Text { get; }
+        string Tooltip { get; }
+        bool Visible { get; }
+        Image Image { get; }
+        Control AttachedControl { get; }
+    }
+
+    public class TabItem : Component, ISupportInitialize, IRowTab
     {
         private string text = "";
         private string tooltip = "";
@@ -53,6 +64,9 @@ namespace DevComponents.DotNetBar
             get { return visible; }
             set { visible = value; Owner?.Rebuild(); }
         }
+
+        /// <summary>Whether the mouse is over this tab's header.</summary>
+        public bool IsMouseOver => Owner != null && Owner.IsMouseOver(this);
 
         /// <summary>The panel shown while this tab is chosen.</summary>
         public Control AttachedControl
@@ -156,30 +170,49 @@ namespace DevComponents.DotNetBar
         /// <summary>Height of the row (its tab height is not known before the row is laid out).</summary>
         public int Extent => Math.Max(ItemSize.Height, Font.Height + 8) + 4;
 
-        /// <summary>Shows the tabs (tab, text, tooltip, image) and chooses selected.</summary>
-        public void Show(IEnumerable<Tuple<object, string, string, Image>> tabs, object selected)
+        /// <summary>Shows the visible tabs and the panel of the chosen one; where selected is no longer among
+        /// the tabs, the first visible tab is chosen. Returns the tab chosen.</summary>
+        public T Show<T>(List<T> tabs, T selected) where T : class, IRowTab
         {
+            if (selected == null || !tabs.Contains(selected))
+                selected = tabs.Find(t => t.Visible);
+            foreach (T t in tabs)
+                if (t.AttachedControl != null)
+                {
+                    t.AttachedControl.Visible = t == selected && t.Visible;
+                    if (t == selected) t.AttachedControl.BringToFront();
+                }
             building = true;
             try
             {
                 TabPages.Clear();
                 images.Images.Clear();
-                foreach (Tuple<object, string, string, Image> t in tabs)
+                foreach (T t in tabs)
                 {
-                    TabPage p = new TabPage(t.Item2) { Tag = t.Item1, ToolTipText = t.Item3 };
-                    if (t.Item4 != null)
+                    if (!t.Visible) continue;
+                    TabPage p = new TabPage(t.Text) { Tag = t, ToolTipText = t.Tooltip };
+                    if (t.Image != null)
                     {
-                        images.Images.Add(t.Item4);
+                        images.Images.Add(t.Image);
                         p.ImageIndex = images.Images.Count - 1;
                     }
                     TabPages.Add(p);
-                    if (t.Item1 == selected) SelectedTab = p;
+                    if (t == selected) SelectedTab = p;
                 }
             }
             finally
             {
                 building = false;
             }
+            return selected;
+        }
+
+        public bool IsMouseOver(object tab)
+        {
+            if (!IsHandleCreated) return false;
+            for (int i = 0; i < TabPages.Count; i++)
+                if (TabPages[i].Tag == tab) return GetTabRect(i).Contains(PointToClient(MousePosition));
+            return false;
         }
 
         protected override void OnSelecting(TabControlCancelEventArgs e)
@@ -211,6 +244,8 @@ namespace DevComponents.DotNetBar
         public delegate void UserActionEventHandler(object sender, TabStripActionEventArgs e);
 
         private readonly TabRow row = new TabRow();
+
+        internal bool IsMouseOver(TabItem tab) => row.IsMouseOver(tab);
         private TabItem selected;
         private eTabStripAlignment alignment;
 
@@ -277,14 +312,9 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        internal eTabStripStyle Style { get; set; }
-        internal eTabLayoutType TabLayoutType { get; set; }
-        internal bool CanReorderTabs { get; set; }
         internal bool CloseButtonVisible { get; set; }
         internal bool CloseButtonOnTabsVisible { get; set; }
-        internal bool CloseButtonOnTabsAlwaysDisplayed { get; set; }
         internal bool AutoCloseTabs { get; set; }
-        internal Font SelectedTabFont { get; set; }
 
         internal bool FixedTabSize
         {
@@ -304,23 +334,7 @@ namespace DevComponents.DotNetBar
         /// <summary>Shows the visible tabs and the panel of the chosen one.</summary>
         internal void Rebuild()
         {
-            if (selected == null || Tabs.IndexOf(selected) < 0)
-            {
-                selected = null;
-                foreach (TabItem t in Tabs)
-                    if (t.Visible) { selected = t; break; }
-            }
-            List<Tuple<object, string, string, Image>> shown = new List<Tuple<object, string, string, Image>>();
-            foreach (TabItem t in Tabs)
-            {
-                if (t.Visible) shown.Add(Tuple.Create((object)t, t.Text, t.Tooltip, t.Image));
-                if (t.AttachedControl != null)
-                {
-                    t.AttachedControl.Visible = t == selected && t.Visible;
-                    if (t == selected) t.AttachedControl.BringToFront();
-                }
-            }
-            row.Show(shown, selected);
+            selected = row.Show(Tabs.Cast<TabItem>().ToList(), selected);
         }
     }
 
@@ -376,15 +390,15 @@ namespace DevComponents.DotNetBar
             set { strip.Visible = value; }
         }
 
-        public eTabStripStyle Style { get => strip.Style; set => strip.Style = value; }
-        public eTabLayoutType TabLayoutType { get => strip.TabLayoutType; set => strip.TabLayoutType = value; }
-        public bool CanReorderTabs { get => strip.CanReorderTabs; set => strip.CanReorderTabs = value; }
         public bool CloseButtonVisible { get => strip.CloseButtonVisible; set => strip.CloseButtonVisible = value; }
         public bool CloseButtonOnTabsVisible { get => strip.CloseButtonOnTabsVisible; set => strip.CloseButtonOnTabsVisible = value; }
-        public bool CloseButtonOnTabsAlwaysDisplayed { get => strip.CloseButtonOnTabsAlwaysDisplayed; set => strip.CloseButtonOnTabsAlwaysDisplayed = value; }
         public bool AutoCloseTabs { get => strip.AutoCloseTabs; set => strip.AutoCloseTabs = value; }
         public bool FixedTabSize { get => strip.FixedTabSize; set => strip.FixedTabSize = value; }
-        public Font SelectedTabFont { get => strip.SelectedTabFont; set => strip.SelectedTabFont = value; }
+        public eTabStripStyle Style { get; set; }
+        public eTabLayoutType TabLayoutType { get; set; }
+        public bool CanReorderTabs { get; set; }
+        public bool CloseButtonOnTabsAlwaysDisplayed { get; set; }
+        public Font SelectedTabFont { get; set; }
         public bool Animate { get; set; }
 
         public void BeginInit() { }
@@ -409,9 +423,11 @@ namespace DevComponents.DotNetBar
 namespace DevComponents.DotNetBar
 {
     /// <summary>A tab of a SuperTabControl; its page is AttachedControl.</summary>
-    public class SuperTabItem : BaseItem
+    public class SuperTabItem : BaseItem, IRowTab
     {
         private Control attached;
+
+        Image IRowTab.Image => null;
 
         public Control AttachedControl
         {
@@ -483,24 +499,7 @@ namespace DevComponents.DotNetBar
 
         private void Rebuild()
         {
-            if (selected == null || Tabs.IndexOf(selected) < 0)
-            {
-                selected = null;
-                foreach (BaseItem it in Tabs)
-                    if (it is SuperTabItem t && t.Visible) { selected = t; break; }
-            }
-            List<Tuple<object, string, string, Image>> shown = new List<Tuple<object, string, string, Image>>();
-            foreach (BaseItem it in Tabs)
-            {
-                if (!(it is SuperTabItem t)) continue;
-                if (t.Visible) shown.Add(Tuple.Create((object)t, t.Text, t.Tooltip, (Image)null));
-                if (t.AttachedControl != null)
-                {
-                    t.AttachedControl.Visible = t == selected && t.Visible;
-                    if (t == selected) t.AttachedControl.BringToFront();
-                }
-            }
-            row.Show(shown, selected);
+            selected = row.Show(Tabs.OfType<SuperTabItem>().ToList(), selected);
         }
 
         protected override void OnControlAdded(ControlEventArgs e)

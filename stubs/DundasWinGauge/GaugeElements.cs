@@ -90,8 +90,7 @@ namespace Dundas.Gauges.WinControl
         {
             item.container = container;
             base.InsertItem(index, item);
-            if (container != null)
-                container.Invalidate();
+            item.Invalidate();
         }
     }
 

@@ -583,26 +583,23 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal Infragistics.Win.Appearance AppearanceOf(DataGridViewRow row)
         {
-            object key = RowKey(row);
-            Infragistics.Win.Appearance appearance;
-            if (!rowAppearances.TryGetValue(key, out appearance))
-            {
-                appearance = new Infragistics.Win.Appearance();
-                appearance.Changed += delegate { Invalidate(); };
-                rowAppearances[key] = appearance;
-            }
-            return appearance;
+            return AppearanceOf(rowAppearances, RowKey(row));
         }
 
         internal Infragistics.Win.Appearance AppearanceOf(DataGridViewRow row, string columnKey)
         {
-            Tuple<object, string> key = Tuple.Create(RowKey(row), columnKey);
+            return AppearanceOf(cellAppearances, Tuple.Create(RowKey(row), columnKey));
+        }
+
+        /// <summary>The appearance kept under key, made at first use; a change to it redraws the grid.</summary>
+        private Infragistics.Win.Appearance AppearanceOf<TKey>(Dictionary<TKey, Infragistics.Win.Appearance> appearances, TKey key)
+        {
             Infragistics.Win.Appearance appearance;
-            if (!cellAppearances.TryGetValue(key, out appearance))
+            if (!appearances.TryGetValue(key, out appearance))
             {
                 appearance = new Infragistics.Win.Appearance();
                 appearance.Changed += delegate { Invalidate(); };
-                cellAppearances[key] = appearance;
+                appearances[key] = appearance;
             }
             return appearance;
         }
