@@ -137,6 +137,8 @@ namespace ZenvoDex
             _activeProcesses.Clear();
             foreach (Process p in prs)
             {
+                // Mono reads a process name when first asked: a process that ended since the list was made has none.
+                try { if (p.ProcessName == null) continue; } catch (InvalidOperationException) { continue; }
                 if (_names.Contains(p.ProcessName.ToUpperInvariant()))
                 {
                     // Hashtable.Add throws on a duplicate key. A second instance therefore gets a
