@@ -1,0 +1,50 @@
+// Example host: plays the key server that publishes 007's BratelixRemoteKey over .NET Remoting
+// (TCP, object name FldKeyServer) and receives its calls as the IObserver. It keeps what the
+// clients set and answers a start-up request with a machine number of its own count.
+using System;
+using System.Collections;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using Bratelix.RemoteKey;
+
+namespace RemoteKeyHost
+{
+    class Program : IObserver
+    {
+        int machines;
+
+        public string RequestConnection(string text)
+        {
+            machines++;
+            Console.WriteLine("request: " + text);
+            return "M" + machines;
+        }
+
+        public void SetId(string text) { Console.WriteLine("id: " + text); }
+        public void SetPassword(string text) { Console.WriteLine("password: " + text); }
+        public void SetCustomer(string text) { Console.WriteLine("customer: " + text); }
+        public void SetMachine(string text) { Console.WriteLine("machine: " + text); }
+        public void SetOptions(bool[] arr) { Console.WriteLine("options: " + arr.Length); }
+        public void SetClientAlive(string text) { Console.WriteLine("alive: " + text); }
+        public void SetMachinesOnNet(int value) { Console.WriteLine("machines on net: " + value); }
+        public void SetPcOfficesOnNet(int value) { Console.WriteLine("offices on net: " + value); }
+        public void SetAccCounter1(int value) { Console.WriteLine("counter1: " + value); }
+        public void SetAccCounter2(int value) { Console.WriteLine("counter2: " + value); }
+        public void SetAccCounter3(int value) { Console.WriteLine("counter3: " + value); }
+
+        /// <summary>RemoteKeyHost [port] (80 by default); it serves until its input ends.</summary>
+        static void Main(string[] args)
+        {
+            IDictionary properties = new Hashtable();
+            properties["port"] = args.Length > 0 ? args[0] : "80";
+            properties["bindTo"] = "127.0.0.1";
+            TcpChannel channel = new TcpChannel(properties, null, null);
+            ChannelServices.RegisterChannel(channel, false);
+            Cache.Attach(new Program());
+            RemotingConfiguration.RegisterWellKnownServiceType(typeof(BratelixRemoteKey), "FldKeyServer", WellKnownObjectMode.Singleton);
+            Console.WriteLine("listening on " + properties["port"]);
+            Console.In.ReadToEnd();
+        }
+    }
+}
