@@ -121,6 +121,7 @@ namespace RalneVo.Tecno.v2
         public double PistoneLav;
         public int MaxRPM;
         public double[] CustParam;
+        public ElectroSpindleType SpindleType;
     }
 
     /// <summary>
