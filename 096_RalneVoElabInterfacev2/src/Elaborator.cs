@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using RalneVo.ClassLibraries;
 using RalneVo.Elaborator.v2;
+using RalneVo.MacTecno.v2;
 
 namespace RalneVo.ElabInterface.v2
 {

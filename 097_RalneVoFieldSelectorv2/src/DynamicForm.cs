@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using RalneVo.FictitiousFields.v2;
-using RalneVo.Elaborator.v2;
+using RalneVo.MacTecno.v2;
 
 namespace RalneVo.FieldSelector.v2
 {
