@@ -902,5 +902,7 @@ namespace RalneVo.CadGeos.v2 {
     	/// </summary>
     	static private string m_decSep = string.Empty;
 
+		/// <summary>Mark of a custom machining in a selection setting (027 PieceTool).</summary>
+		public const string stStarCust = "*CUST";
 	}
 }

@@ -745,7 +745,7 @@ namespace RalneVo.CadPiece.v2
         /// already loaded. pCadTecno may be null. The references are stored only after all checks
         /// pass.
         /// </summary>
-        public bool InitEnviron(ref CadIni pCadIni, ref CadDBModel pCadWorks, ref CadTecno pCadTecno, CAD_PIECEINST bModeCom, int numInst, bool bAdvConfig = false)
+        public bool InitEnviron(ref CadIni pCadIni, ref CadDBModel pCadWorks, ref RalneVo.CadTecno.v2.CadTecno pCadTecno, CAD_PIECEINST bModeCom, int numInst, bool bAdvConfig = false)
         {
             if (this.pezzo == null || this.initPezzo == null)
             {

@@ -435,7 +435,7 @@ namespace RalneVo.CadPiece.v2
       RalneVo.CadModel.v2.CadWModel mdlWrk = new RalneVo.CadModel.v2.CadWModel();
 
       // verifico tipo istanza
-      if (numInstPezzo != ALBPIECEOPLib.CAD_PIECEINST.INSTPIECE_UNDEFINED)
+      if ((short)numInstPezzo != (short)ALBPIECEOPLib.CAD_PIECEINST.INSTPIECE_UNDEFINED)
       {
         // se ho lavorazioni
         if (nLenghtWork > 0)

@@ -15,7 +15,6 @@ using RalneVo.CadModel.v2;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadLabel;
 
-using CADControlOp;
 
 namespace RalneVo.CadPiece.v2
 {

@@ -90,6 +90,15 @@ namespace RalneVo.CadPiece.v2
         FNZ_REPPAR = 7,
         FNZ_REPPROP = 8,
         FNZ_AUX = 9,
+        FNZ_SELPOLAV = 10,
+        FNZ_SETPOLAV = 11,
+        FNZ_BLKPOLAV = 12,
+        FNZ_SIMXSIDE = 13,
+        FNZ_SIMYSIDE = 14,
+        FNZ_SIMXSIDE2 = 15,
+        FNZ_SIMYSIDE2 = 16,
+        FNZ_CREPIECE = 17,
+        FNZ_ALLSIDE = 18,
     }
     /// <summary>
     /// The underlying type is int, unlike the short-based enums here. Every value still fits in a
@@ -450,6 +459,7 @@ namespace RalneVo.CadPiece.v2
         piece_macro = 1,
         piece_sub = 2,
         piece_none = 3,
+        enNoMill = piece_none,
     }
     public enum CAD_PIECE_TOOL : short
     {

@@ -223,6 +223,11 @@ namespace RalneVo.CadTecno.v2
                 return (this._comTcnXml != null);
             }
         }
+        /// <summary>
+        /// Storage flags of the plant that the piece library passes to its engine (bit 2: the
+        /// tool storages are global). Kept as the caller sets them; 0 by default.
+        /// </summary>
+        public int GetGlobalStorages { get; set; }
 		#endregion ----------------- Properties -----------------
 		
 		#region    ----------------- Validation Property -----------------

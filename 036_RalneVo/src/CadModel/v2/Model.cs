@@ -56,7 +56,9 @@ namespace RalneVo.CadModel.v2
         PersLiber = enTipoGeoPiano,
         lavFine = enTipoConfig,
         lavNop = enTipoConfig,
-        lavPrimaRif = enTipoConfig
+        lavPrimaRif = enTipoConfig,
+        // 027's name for the finished-profile works that a piece rotation or mirror rewrites.
+        PIECE_RFINISHED = enTipoGeoProfilo
     }
     //---------------------------------------------------------------------|
 
