@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Resources;
 namespace RalneVo.Base.MXXpar
 {
-    public class ReadMx : IDisposable
+    public partial class ReadMx : IDisposable
     {
         unsafe private CUseFunctionReadMx* m_pCRead;
         unsafe void ReleaseReader()

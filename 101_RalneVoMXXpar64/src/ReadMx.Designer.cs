@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace RalneVo.MXXpar64
 {
-	public class ReadMx : IDisposable
+	public partial class ReadMx : IDisposable
 	{
         private unsafe CUseFunctionReadMx* m_pCRead;
 
