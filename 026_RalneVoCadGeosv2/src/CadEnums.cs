@@ -33,6 +33,7 @@ namespace RalneVo.CadGeos.v2
 		CAD_ANGLE_XYrad = AG_DEGREE,
 		SEXADECIMAL = AG_DEGREE,
 		ALFA = AG_DEGREE,
+		cad_ang_minor = AG_DEGREE,
 
 		// aliases: radians
 		CAD_ANGLE_RAD = AG_RADIAN,
@@ -61,6 +62,8 @@ namespace RalneVo.CadGeos.v2
 		CAD_RESOLTYPE_NONE = RESOL_NOK,
 		CONFIRMED = RESOL_ON,
 		TWOPOINT = RESOL_ON,
+		// 056: GeoInGeometries found no crossing, the outline lies wholly on one side
+		ALL = RESOL_OUT,
 	}
 
 	/// <summary>
@@ -103,6 +106,8 @@ namespace RalneVo.CadGeos.v2
 		TP_XYZ = PL_XYZ,
 		Generic = PL_XYZ,
 		CAD_PLANE_NONE = PL_XYZ,
+		cad_pl_chg = PL_XYZ,
+		NO_PNL = PL_XYZ,
 	}
 
 	/// <summary>

@@ -4875,5 +4875,13 @@ namespace RalneVo.CadGeos.v2
             return rows;
         }//ReadFileToMat
         #endregion
+
+        /// <summary>
+        /// Distance of two points measured in the XY plane (056 calls it so).
+        /// </summary>
+        public static double GeoDistancePntToXY(CAD_PNT3D pnt1, CAD_PNT3D pnt2)
+        {
+            return GeoDistancePntToPnt(CAD_PLANE.PL_XY, pnt1, pnt2);
+        }
     }//class CadGeos
 }//namespace RalneVo.CadGeos.v2

@@ -25,6 +25,7 @@ namespace RalneVo.DxfLibrary.v2
             ERR_PRGNOTFOUND = 6,
             ERR_PRGACCESS = 59,
             ERR_PRGEMPTY = 41,
+            OK = ERR_NONE,
         }
 
         /// <summary>
@@ -89,6 +90,16 @@ namespace RalneVo.DxfLibrary.v2
         /// tag. stDef uses '~' in the INI for ';'. nRULE is 0 or a 1-based rule index. bUse marks
         /// parameters already emitted during a block pass.
         /// </summary>
+        /// <summary>
+        /// X, Y and Z values written with a text (codes 8033-8035).
+        /// </summary>
+        internal struct StQuota
+        {
+            internal Double dValoreX;
+            internal Double dValoreY;
+            internal Double dValoreZ;
+        }
+
         internal struct StParWork
         {
             internal string stNAME;
@@ -370,6 +381,9 @@ namespace RalneVo.DxfLibrary.v2
         internal Boolean bAltezza3D;
         internal Boolean bUseThickness2D;
         internal Boolean m_bLavDefCostrutto;
+        internal string m_paramDefaultLayer = string.Empty;
+        internal StQuota m_QuotElementi;
+        internal static readonly string m_sEOL = Environment.NewLine;
         internal Boolean bReadBlocchi;
         internal Boolean bAutoBlocchi;
         internal Int32 nUnitaMisura;
@@ -2719,7 +2733,7 @@ namespace RalneVo.DxfLibrary.v2
             Int16 nRule = (i3 < 0 ? (Int16)0 : this.m_LavLayer[i1, nElement].arrParams[i3].nRULE);
             Boolean b1 = false;
             string sSt = string.Empty;
-            string[] sArr = nE.entityAttrib;
+            string[] sArr = (string[])nE.entityAttrib.ToArray(typeof(string));
             foreach (string s1 in sArr)
             {
                 Int32 i4 = s1.IndexOf("ID=");
@@ -2830,7 +2844,7 @@ namespace RalneVo.DxfLibrary.v2
             Double d2 = 1.0;
             Int16 sf = 0;
             Boolean bChar = false;
-            string[] sArr = nE.entityAttrib;
+            string[] sArr = (string[])nE.entityAttrib.ToArray(typeof(string));
             foreach (string s1 in sArr)
             {
                 i2 = s1.IndexOf("ID=");
@@ -3066,7 +3080,7 @@ namespace RalneVo.DxfLibrary.v2
             Double dKey = 0.0;
             Boolean bChar = false;
 
-            string[] sArr = nE.entityAttrib;
+            string[] sArr = (string[])nE.entityAttrib.ToArray(typeof(string));
             foreach (string s1 in sArr)
             {
                 i1 = s1.IndexOf("ID=");

@@ -323,7 +323,7 @@ namespace RalneVo.DxfLibrary.v2
                             {
                                 size = bit_read_RC(ref dat);
                                 bit_read_RS(ref dat); //codepage
-                                str = bit_read_TV(ref dat, size);
+                                str = bit_read_TV(ref dat, size, false);
                             }
                             else
                             {

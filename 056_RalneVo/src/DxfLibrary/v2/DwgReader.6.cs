@@ -1,7 +1,5 @@
 using System;
 using RalneVo.CadLibrary.v2;
-using RalneVo.CadLibrary.v2.CadGeometry;
-using RalneVo.CadLibrary.v2.CadGeometry.CadBlock;
 using RalneVo.CadGeos.v2;
 
 namespace RalneVo.DxfLibrary.v2

@@ -579,7 +579,7 @@ namespace RalneVo.DxfLibrary.v2 {
                 header.section_info[k].encrypted = BitConverter.ToInt32(decomp, ix + 28);
 
                 ix += 32;
-                header.section_info[k].name = System.BitConverter.ToString(decomp, ix, 64);//(long) dat->byte[0x28 ...0x227]; //WCHAR
+                header.section_info[k].name = System.Text.Encoding.ASCII.GetString(decomp, ix, 64).Split('\0')[0];//(long) dat->byte[0x28 ...0x227]; //WCHAR
 
                 ix += 64;
 

@@ -488,7 +488,7 @@ namespace RalneVo.DxfLibrary.v2
 		/// The three group codes are passed in so the same writer serves coordinates (10/20/30) and
 		/// the extrusion vector (210/220/230).
 		/// </summary>
-		private void Dxf_entity_3Dpoint(int idX, int idY, int idZ, ref CadGeos.CAD_PNT3D pnt)	// Punto 3D
+		private void Dxf_entity_3Dpoint(int idX, int idY, int idZ, ref CadGeos.v2.CAD_PNT3D pnt)	// Punto 3D
 		{
 			wrDXF.WriteLine(idX.ToString());
 			wrDXF.WriteLine(pnt.x);

@@ -8,7 +8,7 @@ namespace RalneVo.DxfLibrary.v2
     {
 		private bool ReadINSERT(ref bool bContinue)
 		{
-			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT (0, 0, 1);
+			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT (0.0, 0.0, 1.0);
 			String layer = string.Empty;
 			String blockName = string.Empty;
 			CadGeos.v2.CAD_PNT3D punto = new CadGeos.v2.CAD_PNT3D();
@@ -159,7 +159,7 @@ namespace RalneVo.DxfLibrary.v2
 
 		private bool ReadTEXT(ref bool bContinue)
 		{
-			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT(0, 0, 1);
+			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT(0.0, 0.0, 1.0);
 			String layer = string.Empty;
 			String text = string.Empty;
 			String stileTestoStrg = StringLookup.Get(0xE60);
@@ -258,7 +258,7 @@ namespace RalneVo.DxfLibrary.v2
 			{
 				if (flagH == 4)
 				{
-					doubleTemp = CadGeos.v2.GeoMath.GeoDistancePntToPnt(CadGeos.v2.CAD_PLANE.CAD_PLANE_XY, puntoPrimario, puntoSecondario);
+					doubleTemp = CadGeos.v2.CadGeo.GeoDistancePntToPnt(CadGeos.v2.CAD_PLANE.CAD_PLANE_XY, puntoPrimario, puntoSecondario);
 					CadGeos.v2.CadLine.LinPntLengthAng(CadGeos.v2.CAD_ANGLE.CAD_ANGLE_LNT, puntoPrimario, doubleTemp, angle, ref lntmp);
 					puntoSecondario = lntmp.p2;
 					flag = 0;//no other adjustments
@@ -272,7 +272,7 @@ namespace RalneVo.DxfLibrary.v2
 			}
 			else
 			{
-				doubleTemp = CadGeos.v2.GeoMath.GeoDistancePntToPnt(CadGeos.v2.CAD_PLANE.CAD_PLANE_XY, puntoPrimario, puntoSecondario);
+				doubleTemp = CadGeos.v2.CadGeo.GeoDistancePntToPnt(CadGeos.v2.CAD_PLANE.CAD_PLANE_XY, puntoPrimario, puntoSecondario);
 				CadGeos.v2.CadLine.LinPntLengthAng(CadGeos.v2.CAD_ANGLE.CAD_ANGLE_LNT, puntoPrimario, doubleTemp, angle, ref lntmp);
 				puntoSecondario = lntmp.p2;
 				flag = 0;//no oth adjustments
@@ -316,7 +316,7 @@ namespace RalneVo.DxfLibrary.v2
 
 		private bool ReadMTEXT(ref bool bContinue)
 		{//MTEXT
-			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT(0, 0, 1);
+			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT(0.0, 0.0, 1.0);
 			String layer = string.Empty;
 			String text = string.Empty;
 			String temp = string.Empty;
@@ -460,7 +460,7 @@ namespace RalneVo.DxfLibrary.v2
 
 		private bool ReadSPLINE(ref bool bContinue)
 		{
-			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT(0, 0, 1);
+			CadGeos.v2.CAD_VECT vectn = new CadGeos.v2.CAD_VECT(0.0, 0.0, 1.0);
 			String layer = string.Empty;
 			short finalpiece = 1;
 			CadGeos.v2.CAD_PNT3D p1 = new CadGeos.v2.CAD_PNT3D();
@@ -627,7 +627,7 @@ namespace RalneVo.DxfLibrary.v2
 							if (indxF >= tempSpline.ControlPointCount)
 								break;
 							p2 = ((EntityVERTEX)tempSpline.ControlPoints[indxF]).entity;
-							d1 = CadGeos.v2.GeoMath.GeoDistancePntToPnt(CadGeos.v2.CAD_PLANE.CAD_PLANE_NONE, p1, p2);
+							d1 = CadGeos.v2.CadGeo.GeoDistancePntToPnt(CadGeos.v2.CAD_PLANE.CAD_PLANE_NONE, p1, p2);
 							if (bDouble && (indx == 0) && (d1 < this.m_setObj.mEpsQuote))
 							{
 								tempSpline.ControlPoints.RemoveAt(indxF--);

@@ -748,7 +748,7 @@ namespace RalneVo.DxfLibrary.v2
             if (m_setObj.m_ImportMinimal) { return; }
 
             CAD_PNT3D ptTmp = new CAD_PNT3D(m_rPan.DIMX, m_rPan.DIMY, m_rPan.DIMZ);
-            CAD_VECT vTmp = new CAD_VECT(0, 0, 1);
+            CAD_VECT vTmp = new CAD_VECT(0.0, 0.0, 1.0);
             // For each of the six faces, p1 comes from expressions evaluated against the panel
             // size. p2 and p3 are unit directions taken as offsets from p1.
             for (ind = 0; ind < 6; ind++)

@@ -108,7 +108,7 @@ namespace RalneVo.DxfLibrary.v2
                 // The entity found is cast to EntityPOLI below, so this layer and face pair is
                 // expected to hold only outlines here; a circle or point stored with the same
                 // layer and face would make that cast fail.
-                nConnette = entityArray.FindLastIndex(x => x.LayerEntity == layerEntity && x.nFaccia == faccia);
+                nConnette = entityArray.FindLastIndex(x => x.nameLayer == layerEntity && x.numFaccia == faccia);
                 if (nConnette >= 0)
                 {
                     entityArray[nConnette].PuntoEnd(ref refPnt);

@@ -29,7 +29,7 @@ namespace RalneVo.DxfLibrary.v2
 		/// </summary>
 		public EntityPOLI(string nLayer,short nFaccia)
 		{
-			vect=new CAD_VECT(0,0,1);
+			vect=new CAD_VECT(0.0,0.0,1.0);
 			ScriviLayer(nLayer);
 			// Face values outside 1..6 fall back to 1.
 			numFaccia=(short)((nFaccia>0 && nFaccia<=6)?nFaccia:1);
