@@ -72,8 +72,8 @@ namespace RalneVo.ProfilePreview
         {
             if (Id > 0)
             {
-                _xStart = ProfilePreview.Global.XLavPrec;
-                _yStart = ProfilePreview.Global.YLavPrec;
+                _xStart = RalneVo.ProfilePreview.Global.XLavPrec;
+                _yStart = RalneVo.ProfilePreview.Global.YLavPrec;
             }
             else
             {
@@ -89,11 +89,11 @@ namespace RalneVo.ProfilePreview
             {
                 LinearizzaArco(this.Raggio);
             }
-            ProfilePreview.Global.XLavPrec = X;
-            ProfilePreview.Global.YLavPrec = Y;
+            RalneVo.ProfilePreview.Global.XLavPrec = X;
+            RalneVo.ProfilePreview.Global.YLavPrec = Y;
             if (_fresa)
             {
-                ProfilePreview.Global.LastIdFresa = Id;
+                RalneVo.ProfilePreview.Global.LastIdFresa = Id;
             }
         }
 
@@ -116,14 +116,14 @@ namespace RalneVo.ProfilePreview
         /// </summary>
         private void GeneraFresa(double Scala)
         {
-            double angoloInizio = GetAngleWithXpositiveAxes(this.X, this.X + (ProfilePreview.Global.DiamTool) / 2, this.Y, this.Y);
+            double angoloInizio = GetAngleWithXpositiveAxes(this.X, this.X + (RalneVo.ProfilePreview.Global.DiamTool) / 2, this.Y, this.Y);
             double verificaAngoloInizio = angoloInizio;
             if (angoloInizio < 0) angoloInizio += 2 * Math.PI;
             if (verificaAngoloInizio < 0) verificaAngoloInizio += 2 * Math.PI;
             double angoloDelta;
             if (angoloInizio > verificaAngoloInizio) angoloDelta = angoloInizio - verificaAngoloInizio;
             else angoloDelta = 2 * Math.PI - (verificaAngoloInizio - angoloInizio);
-            int numSegmenti = NumeroSegmenti((ProfilePreview.Global.DiamTool) / 2, angoloDelta * 180 / Math.PI);
+            int numSegmenti = NumeroSegmenti((RalneVo.ProfilePreview.Global.DiamTool) / 2, angoloDelta * 180 / Math.PI);
             _indiciFresa = new int[numSegmenti + 1];
             for (int i = 0; i < _indiciFresa.Length; i++) _indiciFresa[i] = i;
             _verticiFresaOrig = new double[(numSegmenti + 1) * 2];
@@ -131,8 +131,8 @@ namespace RalneVo.ProfilePreview
             {
                 double angolo = angoloInizio + (i / 2 * angoloDelta / numSegmenti);
                 if (angolo > 2 * Math.PI) angolo -= 2 * Math.PI;
-                _verticiFresaOrig[i] = (this.X + Math.Cos(angolo) * (ProfilePreview.Global.DiamTool / 2));
-                _verticiFresaOrig[i + 1] = (this.Y + Math.Sin(angolo) * (ProfilePreview.Global.DiamTool / 2));
+                _verticiFresaOrig[i] = (this.X + Math.Cos(angolo) * (RalneVo.ProfilePreview.Global.DiamTool / 2));
+                _verticiFresaOrig[i + 1] = (this.Y + Math.Sin(angolo) * (RalneVo.ProfilePreview.Global.DiamTool / 2));
             }
             _verticiFresa = new double[_verticiFresaOrig.Length];
             for (int i = 0; i < _verticiFresaOrig.Length; i++) _verticiFresa[i] = _verticiFresaOrig[i] * Scala;
@@ -143,14 +143,14 @@ namespace RalneVo.ProfilePreview
         /// </summary>
         private void GeneraFresa(double Scala,double PointX,double PointY)
         {
-            double angoloInizio = GetAngleWithXpositiveAxes(PointX, PointX + (ProfilePreview.Global.DiamTool) / 2, PointY, PointY);
+            double angoloInizio = GetAngleWithXpositiveAxes(PointX, PointX + (RalneVo.ProfilePreview.Global.DiamTool) / 2, PointY, PointY);
             double verificaAngoloInizio = angoloInizio;
             if (angoloInizio < 0) angoloInizio += 2 * Math.PI;
             if (verificaAngoloInizio < 0) verificaAngoloInizio += 2 * Math.PI;
             double angoloDelta;
             if (angoloInizio > verificaAngoloInizio) angoloDelta = angoloInizio - verificaAngoloInizio;
             else angoloDelta = 2 * Math.PI - (verificaAngoloInizio - angoloInizio);
-            int numSegmenti = NumeroSegmenti((ProfilePreview.Global.DiamTool) / 2, angoloDelta * 180 / Math.PI);
+            int numSegmenti = NumeroSegmenti((RalneVo.ProfilePreview.Global.DiamTool) / 2, angoloDelta * 180 / Math.PI);
             _indiciFresa = new int[numSegmenti + 1];
             for (int i = 0; i < _indiciFresa.Length; i++) _indiciFresa[i] = i;
             _verticiFresaOrig = new double[(numSegmenti + 1) * 2];
@@ -158,8 +158,8 @@ namespace RalneVo.ProfilePreview
             {
                 double angolo = angoloInizio + (i / 2 * angoloDelta / numSegmenti);
                 if (angolo > 2 * Math.PI) angolo -= 2 * Math.PI;
-                _verticiFresaOrig[i] = (PointX + Math.Cos(angolo) * (ProfilePreview.Global.DiamTool / 2));
-                _verticiFresaOrig[i + 1] = (PointY + Math.Sin(angolo) * (ProfilePreview.Global.DiamTool / 2));
+                _verticiFresaOrig[i] = (PointX + Math.Cos(angolo) * (RalneVo.ProfilePreview.Global.DiamTool / 2));
+                _verticiFresaOrig[i + 1] = (PointY + Math.Sin(angolo) * (RalneVo.ProfilePreview.Global.DiamTool / 2));
             }
             _verticiFresa = new double[_verticiFresaOrig.Length];
             for (int i = 0; i < _verticiFresaOrig.Length; i++) _verticiFresa[i] = _verticiFresaOrig[i] * Scala;
@@ -202,7 +202,7 @@ namespace RalneVo.ProfilePreview
         }
         private int NumeroSegmenti(double Raggio, double Delta)
         {
-            return (int)(Math.Round(Math.PI / Math.Acos((Raggio - ProfilePreview.Global.CHORDAL_ERROR) / Raggio)
+            return (int)(Math.Round(Math.PI / Math.Acos((Raggio - RalneVo.ProfilePreview.Global.CHORDAL_ERROR) / Raggio)
                 * Math.Abs(Delta) / 360));
         }
         /// <summary>
@@ -296,7 +296,7 @@ namespace RalneVo.ProfilePreview
             Gl.glColor3ub(Colore.R, this.Colore.G, this.Colore.B);
             if (_fresa)
             {
-                if (ProfilePreview.Global.ShowFresa)
+                if (RalneVo.ProfilePreview.Global.ShowFresa)
                 {
                     if (this.Line)
                     {
@@ -307,23 +307,23 @@ namespace RalneVo.ProfilePreview
                         if (this.X != _xStart)
                         {
                             _verticiTessOrig = new double[] { _xStart, 
-                                _yStart - (ProfilePreview.Global.DiamTool) / 2, 
+                                _yStart - (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 this.X, 
-                                this.Y - (ProfilePreview.Global.DiamTool) / 2, 
+                                this.Y - (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 this.X, 
-                                this.Y + (ProfilePreview.Global.DiamTool) / 2, 
+                                this.Y + (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 _xStart, 
-                                _yStart + (ProfilePreview.Global.DiamTool) / 2 };
+                                _yStart + (RalneVo.ProfilePreview.Global.DiamTool) / 2 };
                         }
                         else if (this.Y != _yStart || (this.X==_xStart && this.Y==_yStart))
                         {
-                            _verticiTessOrig = new double[] { _xStart - (ProfilePreview.Global.DiamTool) / 2, 
+                            _verticiTessOrig = new double[] { _xStart - (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 _yStart, 
-                                _xStart + (ProfilePreview.Global.DiamTool) / 2, 
+                                _xStart + (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 _yStart, 
-                                this.X + (ProfilePreview.Global.DiamTool) / 2, 
+                                this.X + (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 this.Y, 
-                                this.X - (ProfilePreview.Global.DiamTool) / 2, 
+                                this.X - (RalneVo.ProfilePreview.Global.DiamTool) / 2, 
                                 this.Y };
                         }
                         // This second call is needed because the first AssegnaCoordinateVertici
@@ -378,7 +378,7 @@ namespace RalneVo.ProfilePreview
                             Gl.glDisableClientState(Gl.GL_VERTEX_ARRAY);
                         }
                     }
-                    if (ProfilePreview.Global.Win_7_Embd)
+                    if (RalneVo.ProfilePreview.Global.Win_7_Embd)
                     {
                         Gl.glBegin(Gl.GL_LINES);
                         if (_vertici!=null && _vertici.Length>6)

@@ -50,8 +50,8 @@ namespace RalneVo.ProfilePreview
         {
             if (Id > 0)
             {
-                _xStart = ProfilePreview.Global.XLavPrec;
-                _yStart = ProfilePreview.Global.YLavPrec;
+                _xStart = RalneVo.ProfilePreview.Global.XLavPrec;
+                _yStart = RalneVo.ProfilePreview.Global.YLavPrec;
             }
             else
             {
@@ -67,8 +67,8 @@ namespace RalneVo.ProfilePreview
             {
                 LinearizzaArco(Raggio);
             }
-            ProfilePreview.Global.XLavPrec = X;
-            ProfilePreview.Global.YLavPrec = Y;
+            RalneVo.ProfilePreview.Global.XLavPrec = X;
+            RalneVo.ProfilePreview.Global.YLavPrec = Y;
         }
         /// <summary>
         /// When the computed segment count is 0 or 1, no vertices are made and the element draws
@@ -123,7 +123,7 @@ namespace RalneVo.ProfilePreview
         /// </summary>
         private int NumeroSegmenti(double Raggio, double Delta)
         {
-            return (int)(Math.Round(Math.PI / Math.Acos((Raggio - ProfilePreview.Global.CHORDAL_ERROR) / Raggio)
+            return (int)(Math.Round(Math.PI / Math.Acos((Raggio - RalneVo.ProfilePreview.Global.CHORDAL_ERROR) / Raggio)
                 * Math.Abs(Delta) / 360));
         }
 
