@@ -18,12 +18,12 @@ namespace ISOCNC.ConfigXML
 		public enum AlbySynEnum { Enabled, Disabled }
 		public enum ExitWindowEnum { Enabled, Disabled }
 		public enum ISOCNCHiddenEnum { Enabled, Disabled }
-		public enum ISOLinesEditorTypesEnum { ISO, Standard }
+		public enum ISOLinesEditorTypesEnum { ISO, Standard, Scintilla = ISO }
 		public enum MDIOnStartEnum { Enabled, Disabled }
 		public enum OutfitReadWriteLevels { User, Service, Manufacturer }
-		public enum RotaryAxesVisibileEnum { Enabled, Disabled }
+		public enum RotaryAxesVisibileEnum { Enabled, Disabled, eRotaryAxesVisibleOnStart = Enabled }
 		public enum ScreenTypeEnum { TouchScreen, NoTouchScreen }
-		public enum SecondSelectorsColumnEnum { Enabled, Disabled }
+		public enum SecondSelectorsColumnEnum { Enabled, Disabled, Hide = Disabled }
 		public enum TPAWirelessHWEnum { Enabled, Disabled }
 		public enum TabPagesReadWriteLevels { User, Service, Manufacturer }
 		
@@ -415,6 +415,7 @@ namespace ISOCNC.ConfigXML
 			public  bool DeleteISOFileOnPendingStatus { get { return _DeleteISOFileOnPendingStatus; } set { _DeleteISOFileOnPendingStatus = value; } }
 			public bool ISOCNCHiddenForUser { get { return _ISOCNCHiddenForUser; } set { _ISOCNCHiddenForUser = value; } }
 			public bool TPAWirelessHandwheel { get { return _TPAWirelessHandwheel; } set { _TPAWirelessHandwheel = value; } }
+			public bool PRINEFENWirelessHandwheel { get { return _TPAWirelessHandwheel; } set { _TPAWirelessHandwheel = value; } }
 			public bool AlbySynoptic { get { return _AlbySynoptic; } set { _AlbySynoptic = value; } }
 			public bool AppExitWindow { get { return _AppExitWindow; } set { _AppExitWindow = value; } }
 			public bool DeleteISOFileOnISOCNCOpenClose { get { return _DeleteISOFileOnISOCNCOpenClose; } set { _DeleteISOFileOnISOCNCOpenClose = value; } }
@@ -1351,6 +1352,7 @@ namespace ISOCNC.ConfigXML
 			}
 			public sealed class InvalidPositionsListException : CodedException<InvalidPositionsListExceptionCode>
 			{
+				internal InvalidPositionsListException(InvalidPositionsListExceptionCode code, Exception e) : base(code, e) {}
 				public override string ToString() 
 				{
 					// Relies on the code matching the inner exception type: IPLEC01 always wraps
