@@ -14,7 +14,8 @@ namespace RalneVo.Base.RCPControls
         public enum TabOrientation : int
         {
             Orizontal,
-            Vertical
+            Vertical,
+            Horizontal = Orizontal
         }
 
         public enum TabHeaderType : int

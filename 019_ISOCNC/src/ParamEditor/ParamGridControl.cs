@@ -86,6 +86,7 @@ namespace ParamEditor
         public void SetCurrentRow(System.Int32 value) { currentRow = value; }
 
         internal event SaveHandler SaveCmd;
+        internal delegate void SaveHandler();
 
         /// <summary>
         /// 編集中のパラメータを返します

@@ -6,6 +6,8 @@ using RalneVo.Base.RCPControls;
 using ISOCNC.Param;
 using RalneVo.ClassLibraries;
 using RalneVo.Base.AlbatrosOLEInterface;
+using MessagesCodes = ISOCNC.Param.MessagesCodes;
+using MessagesResourceManager = ISOCNC.Param.MessagesResourceManager;
 
 namespace ParamFiles
 {

@@ -122,6 +122,7 @@ namespace ParameterEditor
 		}
 		
 		internal event SaveHandler SaveCmd;
+		internal delegate void SaveHandler();
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ParameterEditorControl(int aLevel, GroupsList agquiParam)
