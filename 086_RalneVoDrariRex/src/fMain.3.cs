@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml;
 using RalneVo.ClassLibraries;
-using RalneVo.EditBox.v2;
 using RalneVo.Base;
 using RalneVo.GplIpc.v2;
 using RalneVo.SplashAbout.v2;
@@ -55,18 +54,6 @@ namespace RalneVo.DrariRex
         private List<ServoDrive> _ServoTypesData = new List<ServoDrive>();
         private List<ServoDrive> _ServoTypesParametersDescription = new List<ServoDrive>();
         private RalneVo.SplashAbout.v2.Message _LoadingMessage = new RalneVo.SplashAbout.v2.Message();
-        /// <summary>
-        /// Each name is written as text into the config file by ConfigFileCreation and matched back
-        /// by name when the file is read. Renaming a member breaks older config files, which then
-        /// fall back to OLE.
-        /// </summary>
-        enum CommType
-        {
-            OLE,
-            IPC
-        }
-
-
 
         /// <summary>
         /// The constructor does the startup work in a fixed order. It loads the parameter
@@ -1121,9 +1108,9 @@ namespace RalneVo.DrariRex
             writer.WriteComment("Configurazione dell'applicazione");
 
             writer.WriteStartElement("gplComm");
-            // Writes the enum member name, OLE or IPC, which is the exact text the reader switches
-            // on.
-            writer.WriteString(_gplComm.ToString());
+            // Writes OLE or IPC, the exact text the reader switches on (the value has more than one
+            // name, so ToString could give another).
+            writer.WriteString(_gplComm == CommType.IPC ? "IPC" : "OLE");
             writer.WriteEndElement(); //gplComm
 
             writer.WriteStartElement("initTask");

@@ -14,7 +14,13 @@ using RalneVo.Base.AlbatrosOLEInterface;
 namespace RalneVo.DrariRex {
     public partial class fMain : Form {        
         #region enum
-        private enum CommType { AlbatrosOLE = 0, TcpClient = 1 };
+        /// <summary>
+        /// The handlers use AlbatrosOLE and TcpClient. OLE and IPC are the same two values under the
+        /// names the config file holds: ConfigFileCreation writes them as text and the reader matches
+        /// them back by name, any other text falling back to OLE. RemoteOle and RemoteIpc are their
+        /// names in fMain.cs.
+        /// </summary>
+        private enum CommType { AlbatrosOLE = 0, TcpClient = 1, OLE = AlbatrosOLE, IPC = TcpClient, RemoteOle = AlbatrosOLE, RemoteIpc = TcpClient };
         #endregion
 
         #region gui event hadler

@@ -6,11 +6,13 @@ using RalneVo.Base.AlbatrosOLEInterface;
 using System.Xml;
 using RalneVo.Base;
 using RalneVo.Base.AlbatrosOLEInterface.Devices;
-using RalneVo.Base.AlbatrosOLEInterface.Collections;
 using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
 
 namespace RalneVo.DrariRex
 {
+    // RalneVo.GplIpc is also a namespace, which the bare name would find first.
+    using GplIpc = RalneVo.GplIpc.v2.GplIpc;
+
     public partial class fMain : Form
     {
         private const int _SERVONUMBER = 40;
@@ -18,55 +20,6 @@ namespace RalneVo.DrariRex
         private const int _INFONUMBER = 3;
         private const int _SERVODRIVETYPES = 5;
 
-        private System.ComponentModel.IContainer components;
-        private ToolStrip toolStrip1;
-        private ToolStripButton cmdSaveFile;
-        private ToolStripButton cmdReadFile;
-        private ToolStripSeparator toolStripSeparator1;
-        private ToolStripButton cmdGetParam;
-        private ToolStripButton cmdSetParam;
-        private DataGridView parList;
-        private ToolStripSeparator toolStripSeparator2;
-        private ToolStripComboBox cmbServoNumber;
-        private Timer timerIPC;
-        private ToolStripButton cmdConnect;
-        private ToolStripSeparator sepServo;
-        private ToolStripTextBox txtServoType;
-        private ToolStripSeparator toolStripSeparator3;
-        private SaveFileDialog saveXMLFileDialog;
-        private OpenFileDialog openXMLFileDialog;
-        private ToolStripButton cmdCopyPar;
-        private ToolStripButton cmdViewFile;
-        private ToolStripSeparator toolStripSeparator4;
-        private MenuStrip menuStrip1;
-        private ToolStripMenuItem menuProgramma;
-        private ToolStripMenuItem menuView;
-        private ToolStripMenuItem menuConnect;
-        private ToolStripMenuItem menuGetPar;
-        private ToolStripMenuItem menuSetPar;
-        private ToolStripMenuItem menuReadFromFile;
-        private ToolStripMenuItem menuSave;
-        private ToolStripSeparator toolStripSeparator9;
-        private ToolStripSeparator toolStripSeparator7;
-        private ToolStripSeparator toolStripSeparator8;
-        private ToolStripSeparator toolStripSeparator6;
-        private ToolStripMenuItem menuCopy;
-        private ToolStripSeparator toolStripSeparator5;
-        private ToolStripMenuItem menuExit;
-        private ToolStripMenuItem menuInfo;
-        private ToolStripMenuItem menuAbout;
-        private ToolStripButton cmdGetSingleAxeParam;
-        private ToolStripSeparator toolStripSeparator10;
-        private ToolStripButton cmdSetSingleAxeParam;
-        private ToolStripMenuItem menuGetSingleAxeParamToolStripMenuItem;
-        private ToolStripMenuItem menuSetSingleAxeParamToolStripMenuItem;
-        private ToolStripSeparator sepModules;
-        private ToolStripComboBox cmbModNumber;
-        private ToolStripSeparator sepAlbatros;
-        private ToolStripButton cmdAlbatros;
-        private ToolStripSeparator menuSepAlbatros;
-        private ToolStripMenuItem menuAlbatros;
-        private Timer timerOLE;
 
         private bool _Clipper;
         private bool _ClipperV;
@@ -130,7 +83,6 @@ namespace RalneVo.DrariRex
         private GplIpc _UpDataSingleParGplIpc;
         private GplIpc _DownConfirmSetParams;
 
-        private enum CommType { RemoteIpc, RemoteOle }
         /// <summary>
         /// The form starts with remote IPC as its transport and keeps it until this field is set to
         /// RemoteOle.
