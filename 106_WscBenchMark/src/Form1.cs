@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Management;
+using WinApi.Management;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing;
