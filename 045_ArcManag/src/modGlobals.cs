@@ -49,10 +49,12 @@ namespace ArcManag
 			public string sProgress;
 		}
 		/// <summary>
-		/// The ANSI entry point converts strings to the system code page.
+		/// shell32's SHFileOperation, through its managed replacement in WinApi.
 		/// </summary>
-		[DllImport("shell32.dll", EntryPoint = "SHFileOperationA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-		private static extern int SHFileOperation(ref modGlobals.SHFILEOPSTRUCT lpFileOp);
+		private static int SHFileOperation(ref modGlobals.SHFILEOPSTRUCT lpFileOp)
+		{
+			return WinApi.Shell32.SHFileOperation(lpFileOp.wFunc, lpFileOp.pFrom, lpFileOp.pTo, lpFileOp.fFlags);
+		}
 		public static bool CopyFile(ref int hwnd, ref string Source, ref string Dest, ref bool AskOverwrite, ref bool Visib)
 		{
 			bool result = false;
