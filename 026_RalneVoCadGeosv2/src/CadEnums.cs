@@ -139,6 +139,11 @@ namespace RalneVo.CadGeos.v2
 		RF_LINEARE = 10,
 		RF_CIRC_OR = 11,
 		RF_CIRC_AO = 12,
+
+		// The same types under the names 061's path elements use.
+		TIPO_SEGM_LIN = RF_LINEARE,
+		TIPO_SEGM_AOR = RF_CIRC_OR,
+		TIPO_SEGM_AOT = RF_CIRC_AO,
 	}
 
 	/// <summary>
