@@ -33,6 +33,7 @@ namespace RalneVo.CadGeos.v2
 		CAD_ANGLE_XYrad = AG_DEGREE,
 		SEXADECIMAL = AG_DEGREE,
 		ALFA = AG_DEGREE,
+		ANGLE_SIGNED = AG_DEGREE,
 
 		// aliases: radians
 		CAD_ANGLE_RAD = AG_RADIAN,

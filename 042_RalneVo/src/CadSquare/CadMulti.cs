@@ -706,6 +706,7 @@ namespace RalneVo.CadSquare
          ERR_RECT_CLUSTER,
          ERR_NONE_SOLUTION,
          ERR_UNEXPECTED,
+         ERR_NO = ERR_NONE,
       }
    }
    # endregion

@@ -7,7 +7,7 @@ namespace RalneVo.ClassCommon
 
     internal static class ClassUtily
     {
-        internal static double MinMax(double value, double vMin, double vMax)
+        internal static double MinMax(this double value, double vMin, double vMax)
         {
             // Bounds are inclusive; if vMin is greater than vMax, vMin wins because it is tested
             // first.
@@ -18,7 +18,7 @@ namespace RalneVo.ClassCommon
             else
                 return value;
         }
-        internal static int MinMax(int value, int vMin, int vMax)
+        internal static int MinMax(this int value, int vMin, int vMax)
         {
             if (value <= vMin)
                 return vMin;

@@ -17,6 +17,7 @@ namespace RalneVo.ClsSquare
                         public sealed partial class ClassSquare
     {
         #region ProgresDelegate
+        internal delegate void ProgresDelegate(int nValue, ref bool bCancel, ref bool bPause);
         /// <summary>
         /// Raised with a progress value. The handler can set cancel or pause through the ref flags.
         /// </summary>
@@ -29,6 +30,7 @@ namespace RalneVo.ClsSquare
         #endregion
 
         #region LicenseDelegate
+        internal delegate void LicenseDelegate(ref bool bIs, ref bool bIsTs);
         /// <summary>
         /// The handler reports the base licence and the true-shape licence through the ref flags.
         /// </summary>
@@ -46,10 +48,10 @@ namespace RalneVo.ClsSquare
 #region STRUCT
 
 public enum TYPE_ROW_NEST : short
-{RCT_PRG, RCT_RCT, SHAPE_PRG, SHAPE};
+{RCT_PRG, RCT_RCT, SHAPE_PRG, SHAPE, RCT_BOUND, RCT = RCT_RCT};
 
 public enum TYPE_SORT_NEST : short
-{SORT_BIG, SORT_DIR, SORT_DIR_EX, SORT_SMALL};
+{SORT_BIG, SORT_DIR, SORT_DIR_EX, SORT_SMALL, SORT_FAT};
 
 public enum TYPE_ORDER_NEST : short
 {ORDER_NONE, ORDER_DEF, ORDER_GREEK ,ORDER_OUTSIDE, ORDER_INSIDE};
@@ -4529,7 +4531,7 @@ internal class ListaPallet : List<SinglePallet>
 		areaPercent=Math.Min(areaPercent,100d);
 	}
 
-	internal int GetSheetItems(int nID_Sheet,bool bMultRepetition){
+	internal int GetSheetItems(int nID_Sheet=0,bool bMultRepetition=true){
 		if(Count==0)return 0;
 
 		int nc=0;
@@ -4544,7 +4546,7 @@ internal class ListaPallet : List<SinglePallet>
 		return bMultRepetition ? nr : nc;
 	}
 
-	internal int GetRowItems(int nID_Row,bool bMultRepetition){
+	internal int GetRowItems(int nID_Row=0,bool bMultRepetition=true){
 		if(Count==0)return 0;
 
 		int rc=0;

@@ -5,7 +5,7 @@ using RalneVo.ClassCommon;
 using RalneVo.ClsShape.GeometryUtil;
 using RalneVo.ClsShape.CadClipper;
 using RalneVo.CadGeos.v2;
-using RalneVo.CadSquare.CadMulti;
+using static RalneVo.CadSquare.CadMulti;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {
@@ -247,7 +247,7 @@ namespace RalneVo.ClsShape.CadShapeDef
 
                             mPart._spec = (short)ClassGeometry.RangeValue(CadType.CastToInt(ClassUtily.LeggiAttributo(xNode, "spec"), 0), 0, 3);
 
-                            mPart._rotate = mPart._rotate_original = (RalneVo.CadSquare.CadMulti.OnePart_rot)(short)ClassGeometry.RangeValue(CadType.CastToInt(ClassUtily.LeggiAttributo(xNode, "angle"), 0), 0, 2);
+                            mPart._rotate = mPart._rotate_original = (OnePart_rot)(short)ClassGeometry.RangeValue(CadType.CastToInt(ClassUtily.LeggiAttributo(xNode, "angle"), 0), 0, 2);
                             if (_pjData.m_automaticPairs)
                                 mPart._onPairs = CadType.CastToBool(ClassUtily.LeggiAttributo(xNode, "OnPairs"), false);
                             if (_pjData.m_automaticGrid)

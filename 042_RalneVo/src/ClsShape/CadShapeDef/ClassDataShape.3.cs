@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RalneVo.ClsShape.CadClipper;
 using RalneVo.ClsShape.GeometryUtil;
-using RalneVo.CadSquare.CadMulti;
+using static RalneVo.CadSquare.CadMulti;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {

@@ -508,13 +508,13 @@ namespace RalneVo.ClsShape.CadShapeDef
                                 dimConc = Math.Max(_pjData.m_allGroup[idxGroup].config.min_fiTool * 0.5, _pjData.config.eps_quote * 10);
                                 dimConc *= _pjData.config.clipperScale;
                                 area2 = dimConc * dimConc * Math.PI;
-                                opts = ClassGeometry.PolygonConcaveSemplify(_pjData.m_partsPolygon[nItem].children[nc], dimConc, area2, not_Convex: false, Angles: true);
+                                opts = ClassGeometry.PolygonConcaveSemplify(_pjData.m_partsPolygon[nItem].children[nc], dimConc, area2, false, true);
                                 if (opts.Count > 100)
                                 {
                                     dimConc = _pjData.config.curveTolerance * _pjData.config.clipperScale; // always the curve minimum tolerance
                                     area2 = dimConc * dimConc * Math.PI;
                                     np = opts.Count;
-                                    opts = ClassGeometry.PolygonConcaveSemplify(opts, dimConc, area2, not_Convex: false, Angles: false);
+                                    opts = ClassGeometry.PolygonConcaveSemplify(opts, dimConc, area2, false, false);
                                     if (np != opts.Count)
                                         _pjData.m_parts[IDpart]._useChEcordal = true;
                                 }
@@ -767,13 +767,13 @@ namespace RalneVo.ClsShape.CadShapeDef
                         dimConc = Math.Max(_pjData.m_allGroup[idxGroup].config.min_fiTool * 0.5, _pjData.config.curveTolerance);
                         dimConc *= _pjData.config.clipperScale;
                         area2 = dimConc * dimConc * Math.PI;
-                        opts = ClassGeometry.PolygonConcaveSemplify(_pjData.m_binPolygon[nItem].points, dimConc, area2, not_Convex: false, Angles: true);
+                        opts = ClassGeometry.PolygonConcaveSemplify(_pjData.m_binPolygon[nItem].points, dimConc, area2, false, true);
                         if (opts.Count > 100)
                         {
                             dimConc = _pjData.config.curveTolerance * _pjData.config.clipperScale; // always the curve minimum tolerance
                             area2 = dimConc * dimConc * Math.PI;
                             np = opts.Count;
-                            opts = ClassGeometry.PolygonConcaveSemplify(opts, dimConc, area2, not_Convex: false, Angles: false);
+                            opts = ClassGeometry.PolygonConcaveSemplify(opts, dimConc, area2, false, false);
                             if (np != opts.Count)
                                 _pjData.m_bin[IDpart]._useEcordal = true;
                         }

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using RalneVo.CadGeos.v2.Clipper2D.util;
-using RalneVo.ClsShape.CouplePolygon;
-using RalneVo.ClsShape.NestRectangula;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {
@@ -131,7 +128,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                     // The number of rotation steps is capped at 6. It is set to 0 when no part may
                     // rotate. Above 4 it is cut to 4 unless the group is a single part that allows
                     // any rotation.
-                    _pjData.m_allGroup[k].config.use_rotations = (short)Math.Min(_pjData.numStepAng, 6);
+                    _pjData.m_allGroup[k].config.use_rotations = (short)Math.Min((int)_pjData.numStepAng, 6);
                     if  (!_pjData.m_allGroup[k]._partsRotateAny &&  !_pjData.m_allGroup[k]._partsRotate90)
                     {
                         _pjData.m_allGroup[k].config.use_rotations = 0;

@@ -7,9 +7,8 @@ using System.Xml;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {
-  internal class ClassDataShape
+  internal partial class ClassDataShape
   {
-    internal ProjectData _pjData;
 
     private void OffsetTree(ref List<Polygon> list, double dist)
     {

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RalneVo.CadGeos;
-using RalneVo.CadSquare.CadMulti;
-using RalneVo.ClsShape.CadCollision;
+using static RalneVo.CadSquare.CadMulti;
 using RalneVo.ClsShape.CadShapeDef;
 using RalneVo.ClsShape.CadClipper;
 using RalneVo.ClsShape.GeometryUtil;
@@ -377,8 +376,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                 idBin = -1;
                 for (int i = 0; i < lento; i++)
                 {
-                    idPart = _pjData.m_parts.FindIndex(k => k.ID == _pjData.m_allGroup[idGroup].adamGA[i].id);
-                    numPart = _pjData.m_partsPolygon.FindIndex(k => k.ID == _pjData.m_allGroup[idGroup].adamGA[i].id);
+                    idPart = _pjData.m_parts.FindIndex(k => k.ID == _pjData.m_allGroup[idGroup].adamGA[i]);
+                    numPart = _pjData.m_partsPolygon.FindIndex(k => k.ID == _pjData.m_allGroup[idGroup].adamGA[i]);
                     // cerca la rotazione in gradi
                     ang0 = _pjData.m_partsPolygon[numPart].ang0;
                     //cerco la piu' poligono più grande di quello centrale
@@ -488,8 +487,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                                 // cerca la rotazione 1/4 per la copia
                                 for (int k = 0; k < lento; k++)
                                 {
-                                    idPart = _pjData.m_parts.FindIndex(l => l.ID == _pjData.m_allGroup[idGroup].adamGA[k].id);
-                                    numPart = _pjData.m_partsPolygon.FindIndex(l => l.ID == _pjData.m_allGroup[idGroup].adamGA[k].id);
+                                    idPart = _pjData.m_parts.FindIndex(l => l.ID == _pjData.m_allGroup[idGroup].adamGA[k]);
+                                    numPart = _pjData.m_partsPolygon.FindIndex(l => l.ID == _pjData.m_allGroup[idGroup].adamGA[k]);
                                     // cerca la rotazione in gradi
                                     if ((short)_pjData.m_parts[idPart]._rotate != 0
                                         && _pjData.m_partsPolygon[numPart]._bounds0.Height <= rctROI.Width

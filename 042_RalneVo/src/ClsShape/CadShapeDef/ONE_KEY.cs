@@ -11,7 +11,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     //================================================================================
     // tecnica NO-FitPolygon
     // classe per la gestione della chiave per trovare i NFP di una forma
-    internal class ONE_KEY
+    internal partial class ONE_KEY
     {
         internal int A;
         internal int B;
@@ -126,7 +126,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     //
     // struttura dove salvare i dati di un NFP (cache - output)
     //
-    internal class ONE_NFPCACHE
+    internal partial class ONE_NFPCACHE
     {
         internal ONE_KEY key;
         internal List<List<IntPoint>> pNFP;
@@ -447,7 +447,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     ///
     /// 1/6/16 - salvo dati larghezza e altezza per aggiornare x,y con le rotazioni
     ///
-    internal struct ONE_PLACEMENT
+    internal partial struct ONE_PLACEMENT
     {
         internal int source;
         internal long X;

@@ -292,7 +292,7 @@ namespace RalneVo.ClsShape.CadShapeDef
 
             // The shuffle uses the shared config generator, so each call advances the sequence
             // used elsewhere in the nesting.
-            ClassGeometry.ShuffleArray<int>(ref _mainData.config.rdn, ref arr_ang);
+            ClassGeometry.ShuffleArray(ref _mainData.config.rdn, ref arr_ang);
             IntRect rect;
             // identifico il pezzo a cui devo applicare la rotazione
             int source = _mainData.m_partsPolygon.FindIndex(x => x.source == placement[idxAdam].source);

@@ -11,7 +11,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// <summary>
     /// One polygon contour in RAW data file.
     /// </summary>
-    class Polygon
+    partial class Polygon
     {
         internal Int16 source;                              // -1 = bound polygon; > 0 = id PART
         internal Int16 _group;                              // group for same dimensions
@@ -143,7 +143,7 @@ namespace RalneVo.ClsShape.CadShapeDef
         {
             _mainData = mainData;
         }
-        internal double AreaPoly(bool CLpart)
+        internal double AreaPoly(bool CLpart = false)
         {
             if (CLpart && source >= 0)
                 return Math.Abs(areaPoints * 2.0);

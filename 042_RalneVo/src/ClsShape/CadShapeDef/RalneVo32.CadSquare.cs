@@ -16,7 +16,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// <summary>
     /// Parametri per rifiniture
     /// </summary>
-    internal class OneTec    // Tolerance rifinitura
+    internal partial class OneTec    // Tolerance rifinitura
     {
         internal double _fiTec;
         internal double _fiTool;
@@ -27,7 +27,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// <summary>
     /// Esempio di lista di un pezzo
     /// </summary>
-    internal class OneListDoublePoint : List<clpr.DoublePoint>
+    internal partial class OneListDoublePoint : List<clpr.DoublePoint>
     {
         internal OneTec _pointsTec;
 
@@ -52,7 +52,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// <summary>
     /// Struttura Di Pezzo
     /// </summary>
-    internal class OnePart
+    internal partial class OnePart
     {
         internal Int16 id;                  // id del pezzo
 

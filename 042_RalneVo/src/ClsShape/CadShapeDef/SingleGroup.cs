@@ -12,7 +12,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// Working state for one nesting group: settings, the GA population, the NFP cache, failed
     /// pairings and the best layout found.
     /// </summary>
-    class SingleGroup
+    partial class SingleGroup
     {
         // struct e class a disposizione di tutti i processi, per tutti gli scope
 
@@ -578,7 +578,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// Project-wide nesting settings, the input bins and parts, the per-group state and the overall
     /// best.
     /// </summary>
-    class ProjectData
+    partial class ProjectData
     {
         internal string m_stDirTemp;            // DIRECTORY DOVE SONO I FILE function.txt E herustic.txt
         internal bool _enTrace;

@@ -6,7 +6,7 @@ using System.Security.Permissions;
 using System.Threading;
 
 using RalneVo.CadSquare;
-using RalneVo.CadSquare.CadMulti;
+using static RalneVo.CadSquare.CadMulti;
 
 using RalneVo.ClassCommon;
 

@@ -5,14 +5,14 @@ using System.Security.Permissions;
 using System.Threading;
 using RalneVo.ClassCommon;
 using RalneVo.CadSquare;
-using RalneVo.CadSquare.CadMulti;
+using static RalneVo.CadSquare.CadMulti;
 
 using RalneVo.ClsShape.CadClipper;
 using RalneVo.ClsShape.GeometryUtil;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {
-    internal class ThreadNfp
+    internal partial class ThreadNfp
     {
         private bool _bModeThreading;
         private bool enTrace;

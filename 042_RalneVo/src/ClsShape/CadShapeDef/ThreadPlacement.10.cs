@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using RalneVo.ClsShape.CadRectangle;
 using RalneVo.ClsShape.CadClipper;
-using RalneVo.ClsShape.CadShape;
-using RalneVo.ClsShape.CadShapeOperations;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {

@@ -4,10 +4,9 @@ namespace RalneVo.ClsShape.CadShapeDef
     using System.Linq;
     using System.Diagnostics;
 
-    using CadSquare.CadMulti;
+    using static CadSquare.CadMulti;
     using CadGeos;
     using CadClipper;
-    using GeometryUtil.CadSeidel;
     using CadLibrary;
     
     using PlistaBoundsHB = System.Collections.Generic.List<CadClipper.IntRect>;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using RalneVo.ClsShape.CadClipper;
-using RalneVo.ClsShape.Geometry_CSClipper_Util;
 using RalneVo.ClsShape.GeometryUtil;
 
 namespace RalneVo.ClsShape.CadShapeDef

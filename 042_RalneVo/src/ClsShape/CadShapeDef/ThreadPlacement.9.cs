@@ -13,12 +13,9 @@ using OpenNETCF;
 #endif
 
 using RalneVo.CadSquare;
-using RalneVo.CadSquare.CadMulti;
+using static RalneVo.CadSquare.CadMulti;
 using RalneVo.ClsShape;
 using RalneVo.ClsShape.GeometryUtil;
-using PolyRes = RalneVo.ClsShape.GeometryUtil.Polygon.ClassPolyRes;
-using Polygon = RalneVo.ClsShape.GeometryUtil.Polygon;
-using ListaPlacement = System.Collections.Generic.List<RalneVo.CadSquare.ONE_PLACEMENT>;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {

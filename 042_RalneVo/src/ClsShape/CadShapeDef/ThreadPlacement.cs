@@ -3,11 +3,8 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
-using RalneVo.ClsShape.CadClass;
 using RalneVo.ClsShape.CadClipper;
-using RalneVo.ClsShape.CadShape81;
-using RalneVo.CadSquare.CadMulti;
-using RalneVo.ClsShape.CadDefini;
+using static RalneVo.CadSquare.CadMulti;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {
@@ -65,11 +62,13 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// Starts negative, so before it is set every BIN passes a non-negative area test.
     /// </summary>
     double area_min = -10.0;                            // limite minimo di grandezza del BIN per considerarlo in agigunta
+#if OLDER_COPY // older short StcOnePart; the fuller one in ThreadPlacement.9.cs is built
     private struct StcOnePart
     {
       internal int IDparte;                             // indice della parte da sviluppare
       internal int rotPart;                             // rotarion/mirror della parte
     }
+#endif
 
 
     StcOnePart[] arrFor_parts;                          // cache per la geometria in lavorazione
@@ -114,12 +113,14 @@ namespace RalneVo.ClsShape.CadShapeDef
     ONE_PLACEMENT positionOld;
     ONE_PLACEMENT positionNew;
     ONE_PLACEMENT positionOne;
+#if OLDER_COPY // older short StcOneplacement; the fuller one in ThreadPlacement.10.cs is built
     struct StcOneplacement
     {
       internal IntPoint of_clPart;                      // offset
       internal double dLength;                          // lunghezza
       internal double dDist;                            // distanza dal battente
     }
+#endif
     /// <summary>
     /// Room for 15 candidate placements.
     /// </summary>

@@ -4,7 +4,7 @@ using System.Security.Permissions;
 using System.Threading;
 using RalneVo.ClsShape.GeometryUtil;
 using RalneVo.ClassCommon;
-using RalneVo.CadSquare.CadMulti;
+using static RalneVo.CadSquare.CadMulti;
 
 namespace RalneVo.ClsShape.CadShapeDef
 {
@@ -650,7 +650,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                     if (_mainData.m_binPolygon[nA]._group == _Ngroup &&
                                         _mainData.m_bin[b]._numParts[IDpart_b] != 0)
                                     {  // grain
-                                        if (_mainData.m_bin[b]._grain > OnePart_rot.ROT_0 && _mainData.m_parts[IDpart_b]._grain > OnePart_rot.ROT_0)
+                                        if (_mainData.m_bin[b]._grain > (short)OnePart_rot.ROT_0 && _mainData.m_parts[IDpart_b]._grain > (short)OnePart_rot.ROT_0)
                                         {
                                             if (_mainData.m_bin[b]._grain == _mainData.m_parts[IDpart_b]._grain)
                                             {
@@ -865,7 +865,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                             if (_mainData.m_binPolygon[iPoly_b]._group == _Ngroup &&
                                 _mainData.m_bin[b]._numParts[IDpart_b] != 0)
                             {  // grain
-                                if (_mainData.m_bin[b]._grain > OnePart_rot.ROT_0 && _mainData.m_parts[IDpart_b]._grain > OnePart_rot.ROT_0)
+                                if (_mainData.m_bin[b]._grain > (short)OnePart_rot.ROT_0 && _mainData.m_parts[IDpart_b]._grain > (short)OnePart_rot.ROT_0)
                                 {
                                     // The grain check here compares whole degrees after converting
                                     // from the stored integer angle.

@@ -7,7 +7,6 @@ using System.Text;
 using System.IO;
 
 using RalneVo.ClsShape.CadClipper;
-using RalneVo.ClsShape.CadShapeUtil;
 using RalneVo.ClsShape.CadShapeDef;
 
 #endregion
@@ -114,7 +113,7 @@ namespace RalneVo.ClsShape.GeometryUtil
             return angle;
         }
 
-        internal static RalneVo.ClsShape.Rect GetBounds(List<DoublePoint> path) {
+        internal static Rect GetBounds(List<DoublePoint> path) {
             // path must have at least one point. Starting min and max from the first point is what
             // lets the else-if chains skip a check.
             double minx = path[0].X, maxx = minx;

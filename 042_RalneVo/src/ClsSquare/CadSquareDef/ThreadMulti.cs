@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using RalneVo.ClassCommon;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadSquare;
-using static RalneVo.ClsSquare.CadSquareDef.ClassSquare;
+using static RalneVo.ClsSquare.ClassSquare;
 
 namespace RalneVo.ClsSquare.CadSquareDef
 {
