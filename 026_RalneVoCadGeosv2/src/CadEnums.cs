@@ -34,6 +34,7 @@ namespace RalneVo.CadGeos.v2
 		SEXADECIMAL = AG_DEGREE,
 		ALFA = AG_DEGREE,
 		cad_ang_minor = AG_DEGREE,
+		ANGLE_SIGNED = AG_DEGREE,
 
 		// aliases: radians
 		CAD_ANGLE_RAD = AG_RADIAN,
