@@ -401,10 +401,9 @@ namespace ParamFiles
             string strMajor = majorMinorVersion.Major.ToString();
             string strMinor = majorMinorVersion.Minor.ToString();
 
-            // This returns the text from "<Version Version=\"" up to the version number, without a
-            // closing quote. For 1.0 it gives "<Version Version=\"1.xxx.0". The caller places it
-            // inside the root start tag.
-            return "<Version Version=\"" + strMajor + ".xxx." + strMinor;
+            // The Version attribute of the root start tag, as AddVersionInfoToConfig writes it.
+            // For 1.0 it gives "Version=\"1.xxx.0\"".
+            return "Version=\"" + strMajor + ".xxx." + strMinor + "\"";
         }
 
         /// <summary>
@@ -437,8 +436,9 @@ namespace ParamFiles
             using (StreamWriter sw = new StreamWriter(subGroupListChangedFilePath))
             {
                 sw.WriteLine("<?xml version=\"1.0\"?>");
-                sw.WriteLine("<DeletedGroupsList" + " " + GetVersionInfo() + " >");
+                sw.WriteLine("<DeletedGroupsList" + " " + GetVersionInfo() + " GPLTarget=\"\" >");
                 sw.WriteLine("<Groups>");
+                sw.WriteLine("</Groups>");
                 sw.WriteLine("</DeletedGroupsList>");
 
                 sw.Close();
@@ -456,8 +456,9 @@ namespace ParamFiles
             using (StreamWriter sw = new StreamWriter(subGroupListStandardFilePath))
             {
                 sw.WriteLine("<?xml version=\"1.0\"?>");
-                sw.WriteLine("<RemovedGroupsList" + " " + GetVersionInfo() + " >");
+                sw.WriteLine("<RemovedGroupsList" + " " + GetVersionInfo() + " GPLTarget=\"\" >");
                 sw.WriteLine("<Groups>");
+                sw.WriteLine("</Groups>");
                 sw.WriteLine("</RemovedGroupsList>");
 
                 sw.Close();
@@ -925,7 +926,7 @@ namespace ParamFiles
             }
             else
             {
-                string dlgSelectionString = ".//DialogType/Dialogs/DLG";
+                string dlgSelectionString = ".//DialogType/Dialogs";
 
                 foreach (System.Xml.XmlNode dlgXMLNode in groupXmlNode.SelectNodes(dlgSelectionString))
                 {
@@ -1295,6 +1296,7 @@ namespace ParamFiles
         static ParamFileStore()
         {
             decSepStr = "N3";
+            groupElementSelectionString = "Groups/Group";
         }
     }
 }

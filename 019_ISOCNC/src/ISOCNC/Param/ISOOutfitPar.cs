@@ -285,7 +285,13 @@ namespace ISOCNC.Param
             /// <summary>
             /// Gestione degli utensili.
             /// </summary>
-            toolsDataManager
+            toolsDataManager,
+            eHead = headsDataManager,
+            eToolHolder = toolHoldersDataManager,
+            eTool = toolsDataManager,
+            HeadParam = headsDataManager,
+            GripperParam = toolHoldersDataManager,
+            IndexerParam = toolsDataManager
         }
         #endregion
 
