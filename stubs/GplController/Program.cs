@@ -6,6 +6,7 @@
 //   listen <channel>                          keep and print what arrives on <channel>
 //   send <channel> <text>[|<text>...]         send the texts, each in a 256-byte field
 //   sendint <channel> <value>                 send one integer
+//   sendints <channel> <value> [<value> ...]  send the integers in one message, each two shorts, low first
 //   answer <channel> <reply channel> <text>[|<text>...]   answer each message on <channel>
 //   get <channel>                             print the last message kept for <channel>
 //   wait <milliseconds>                       let messages come in for that long
@@ -85,6 +86,20 @@ namespace GplController
 				case "sendint":
 					Sender(words[1]).Send(0, int.Parse(words[2]));
 					Console.WriteLine("sent " + words[1]);
+					break;
+				case "sendints":
+					{
+						string[] values = (words[2] + (words.Length > 3 ? " " + words[3] : "")).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+						short[] data = new short[values.Length * 2];
+						for (int i = 0; i < values.Length; i++)
+						{
+							int value = int.Parse(values[i]);
+							data[2 * i] = (short)(value & 0xFFFF);
+							data[2 * i + 1] = (short)(value >> 16);
+						}
+						Sender(words[1]).SendData(0, ref data[0], data.Length);
+						Console.WriteLine("sent " + words[1]);
+					}
 					break;
 				case "answer":
 					lock (sync)
