@@ -434,6 +434,7 @@ namespace RalneVo.DrariRex
             this.menuAlbatros.Size = new System.Drawing.Size(214, 22);
             this.menuAlbatros.Text = "Albatros";
             this.menuAlbatros.ToolTipText = "Albatros";
+            this.menuAlbatros.Click += new System.EventHandler(this.menuAlbatros_Click);
             // 
             // toolStripSeparator9
             // 

@@ -426,7 +426,6 @@ namespace RalneVo.DrariRex
                 cmbServoNumber.Items.Add((s + 1).ToString() + ": " + _ServoList[s].Name);
             cmbServoNumber.SelectedIndexChanged += new EventHandler(cmbServoNumber_SelectedIndexChanged);
             cmbServoNumber.Visible = txtServoType.Visible = sepServo.Visible = _ServoList.Count > 0;
-            sepModules.Visible = _modules > 1;
             EnableCommandButtons();
             parList.Rows.Clear();
             if(_ServoList.Count > 0)
@@ -584,6 +583,14 @@ namespace RalneVo.DrariRex
                 for(int p = 0; p < pars.Count; p++)
                     servo.UpdateParameter(p, pars[p].Value);
             }
+        }
+
+        /// <summary>The menu entry does what the toolbar button does, and the two show the same state.</summary>
+        private void menuAlbatros_Click(object sender, EventArgs e)
+        {
+            cmdAlbatros.Checked = !cmdAlbatros.Checked;
+            menuAlbatros.Checked = cmdAlbatros.Checked;
+            cmdAlbatros_Click(sender, e);
         }
 
         private void Exit()

@@ -73,10 +73,10 @@ matrix ParamMatrix 10 4 integer:Drive1 integer:Drive2
             Directory.Delete(dir, true);
         }
 
-        void Start(string comm = "OLE")
+        void Start(string comm = "OLE", int modules = 1)
         {
             File.WriteAllText(Path.Combine(dir, "DrariRex.xconf"),
-                "<Configuration><gplComm>" + comm + "</gplComm><initTask>MAIN.DrariRexOLEManagement</initTask><modulesNumber>1</modulesNumber></Configuration>");
+                "<Configuration><gplComm>" + comm + "</gplComm><initTask>MAIN.DrariRexOLEManagement</initTask><modulesNumber>" + modules + "</modulesNumber></Configuration>");
             if (comm == "OLE")
             {
                 string cfg = Path.Combine(dir, "Albatros32.cfg");
@@ -338,8 +338,25 @@ matrix ParamMatrix 10 4 integer:Drive1 integer:Drive2
             Assert.Equal(visible, ((ToolStripButton)F("cmdAlbatros")).Checked);
             Click("cmdAlbatros");
             Assert.Equal(!visible, plant.AppWindow.Visible);
-            Click("cmdAlbatros");
+            Click("menuAlbatros");
             Assert.Equal(visible, plant.AppWindow.Visible);
+            Assert.Equal(visible, ((ToolStripMenuItem)F("menuAlbatros")).Checked);
+
+            string about = null;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 20 };
+            closer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Modal);
+                if (box == null)
+                    return;
+                closer.Stop();
+                about = box.Text;
+                box.Close();
+            };
+            closer.Start();
+            Click("menuAbout");
+            closer.Dispose();
+            Assert.Equal(Application.ProductName, about);
 
             Click("menuExit");
             Assert.True(form.IsDisposed || !form.Visible);
@@ -356,6 +373,20 @@ matrix ParamMatrix 10 4 integer:Drive1 integer:Drive2
             Assert.Contains("<gplComm>IPC</gplComm>", written);
             Assert.Contains("<initTask>MAIN.DrariRexOLEManagement</initTask>", written);
             Assert.Contains("<modulesNumber>1</modulesNumber>", written);
+        }
+
+        [Fact]
+        public void TheModuleSelectorPointsConnectAtItsModule()
+        {
+            Start("IPC", 2);
+            ((ToolStripComboBox)F("cmbModNumber")).SelectedIndex = 1;
+            RalneVo.GplIpc.v2.GplIpc upLink = new RalneVo.GplIpc.v2.GplIpc(false);
+            upLink.SetName("DrariRex.1.UpLink");
+            while (upLink.Test(out int stale)) { }
+            Click("cmdConnect");
+            int command;
+            Assert.True(upLink.Test(out command));
+            Assert.Equal(1, command);
         }
 
         [Fact]
