@@ -70,8 +70,7 @@ namespace Suite.Tests.Elaborator
                 Assert.True((bool)d.GetData("picked"));
                 Assert.Equal("Door", d.GetData("field"));
                 Assert.Equal(101, d.GetData("index"));
-                Assert.StartsWith("N,N/,N1,", (string)d.GetData("areas"));
-                Assert.EndsWith(",Door", (string)d.GetData("areas"));
+                Assert.Equal("S,R,N,M,N/,R/,S/,M/,Door", (string)d.GetData("areas"));
             }, typeof(FieldSelector), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
                typeof(RalneVo.CadGeos.v2.CadArc), typeof(System.Resources.Extensions.DeserializingResourceReader),
                typeof(System.Span<byte>), typeof(System.Buffers.ArrayPool<byte>), typeof(System.Runtime.CompilerServices.Unsafe), typeof(System.Numerics.Vector<int>));
