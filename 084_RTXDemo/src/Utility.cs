@@ -91,9 +91,8 @@ namespace RTXDemo
             CurProc = System.Diagnostics.Process.GetCurrentProcess().Id;
 
             FileName += CurProc.ToString();
-            // Concatenated without a separator, so the name is appended directly to the directory
-            // text.
-            FileName = System.IO.Directory.GetCurrentDirectory() + FileName;
+            // The file is made in the current directory.
+            FileName = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), FileName);
             while (!mainDemoForm.stopLoadThread)
             {
                 try
