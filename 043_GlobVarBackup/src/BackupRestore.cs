@@ -42,7 +42,6 @@ namespace GlobVarBackup
         /// </summary>
         public static bool BackupAllValues(bool showResult)
         {
-            bool done;
             try
             {
                 XmlDocument document = new XmlDocument();
@@ -70,7 +69,6 @@ namespace GlobVarBackup
                     }
                 }
                 document.Save(BackupFile);
-                done = true;
             }
             catch (Exception e)
             {
@@ -80,7 +78,7 @@ namespace GlobVarBackup
             }
             if (showResult)
                 MessageBox.Show("Backup: " + BackupFile, "GlobVarBackup");
-            return done;
+            return true;
         }
 
         /// <summary>
