@@ -346,7 +346,7 @@ matrix ParamMatrix 10 4 integer:Drive1 integer:Drive2
             System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 20 };
             closer.Tick += delegate
             {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Modal);
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Modal && f.Text == Application.ProductName);
                 if (box == null)
                     return;
                 closer.Stop();
