@@ -68,7 +68,16 @@ matrix ParamMatrix 10 4 integer:Drive1 integer:Drive2
         public void Dispose()
         {
             if (form != null)
+            {
+                // The editors and the wait message are windows of their own: the next tests must not find them open.
+                foreach (string window in new[] { "_hexForm", "_intForm" })
+                    if (F(window) != null)
+                        ((Form)F(window)).Dispose();
+                ((RalneVo.SplashAbout.v2.Message)F("_LoadingMessage")).Close();
+                foreach (fServoSelect select in Application.OpenForms.OfType<fServoSelect>().ToList())
+                    select.Dispose();
                 form.Dispose();
+            }
             dirSystem.SetValue(null, oldDirSystem);
             Directory.Delete(dir, true);
         }
