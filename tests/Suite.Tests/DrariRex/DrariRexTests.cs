@@ -398,6 +398,75 @@ matrix ParamMatrix 10 4 integer:Drive1 integer:Drive2
             Assert.Equal(1, command);
         }
 
+        static RalneVo.GplIpc.v2.GplIpc Channel(string name)
+        {
+            RalneVo.GplIpc.v2.GplIpc channel = new RalneVo.GplIpc.v2.GplIpc(false);
+            channel.SetName("DrariRex.0." + name);
+            short[] stale = new short[1];
+            while (channel.TestData(ref stale[0], 1)) { }
+            return channel;
+        }
+
+        static void SendInts(RalneVo.GplIpc.v2.GplIpc channel, params int[] values)
+        {
+            short[] data = new short[values.Length * 2];
+            Buffer.BlockCopy(values, 0, data, 0, data.Length * 2);
+            channel.SendData(0, ref data[0], data.Length);
+        }
+
+        static int[] WaitInts(RalneVo.GplIpc.v2.GplIpc channel, int count)
+        {
+            short[] data = new short[count * 2];
+            bool got = false;
+            Assert.True(Pump(() => got = got || channel.TestData(ref data[0], data.Length)));
+            int[] values = new int[count];
+            Buffer.BlockCopy(data, 0, values, 0, count * 4);
+            return values;
+        }
+
+        [Fact]
+        public void OverIpcValuesAreReadAndOneParameterAndOneDriveAreSet()
+        {
+            string[] names = { "UpLink", "DownServoName", "DownServoType", "DownParData", "DownParValue", "DownAxeIndexRequest",
+                "UpDataAxeSelected", "UpDataSingleAxe", "UpDataSinglePar", "DownConfirmSetParams" };
+            Dictionary<string, RalneVo.GplIpc.v2.GplIpc> plantEnd = names.ToDictionary(n => n, Channel);
+            Start("IPC");
+            Click("cmdConnect");
+            short[] servoNames = new short[256];
+            servoNames[0] = (short)'X';
+            servoNames[128] = (short)'Y';
+            plantEnd["DownServoName"].SendData(0, ref servoNames[0], servoNames.Length);
+            SendInts(plantEnd["DownServoType"], 1, 1);
+            SendInts(plantEnd["DownParData"], 0x000, 2, 2, 0x100, 2, 1, 0x50A, 2, 2);
+            Assert.True(Pump(() => Servos.Count == 2));
+
+            Click("cmdGetParam");
+            int command;
+            Assert.True(plantEnd["UpLink"].Test(out command) && command == 1);
+            Assert.True(plantEnd["UpLink"].Test(out command) && command == 2);
+            int[] values = new int[40 * 380];
+            new[] { 0x11, 40, 1 }.CopyTo(values, 0);
+            new[] { 0x01, 50, 0 }.CopyTo(values, 380);
+            SendInts(plantEnd["DownParValue"], values);
+            Assert.True(Pump(() => (int)F("_LastCommand") == 0));
+            Assert.Equal(new object[] { "0011H", "40", "1" }, Enumerable.Range(0, 3).Select(r => Grid[1, r].Value).ToArray());
+
+            EditCell(1, "45");
+            Grid[1, 1].ContextMenuStrip.Items[0].PerformClick();
+            Assert.Equal(new[] { 1, 0x100, 2, 1, 45 }, WaitInts(plantEnd["UpDataSinglePar"], 5));
+            SendInts(plantEnd["DownConfirmSetParams"], 0, 1);
+            Assert.True(Pump(() => !Servos[0].GetParameters()[1].Modified));
+
+            Servos[1].UpdateParameter(1, 52);
+            SelectServo(1);
+            Click("cmdSetSingleAxeParam");
+            SendInts(plantEnd["DownAxeIndexRequest"], 1);
+            Assert.Equal(2, WaitInts(plantEnd["UpDataAxeSelected"], 1)[0]);
+            Assert.Equal(new[] { 0x01, 52, 0 }, WaitInts(plantEnd["UpDataSingleAxe"], 380).Take(3));
+            SendInts(plantEnd["DownConfirmSetParams"], 0, 2);
+            Assert.True(Pump(() => !Servos[1].GetParameters()[1].Modified));
+        }
+
         [Fact]
         public void ConnectOverIpcToTheControllerStandIn()
         {
