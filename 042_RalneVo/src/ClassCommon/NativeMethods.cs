@@ -22,7 +22,6 @@ namespace RalneVo.ClassCommon {
         /// <summary>
         /// The buffer must hold MAX_PATH characters.
         /// </summary>
-        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-        internal static extern int GetTempFileName(string lpszPath, string lpPrefixString, int wUnique, System.Text.StringBuilder lpTempFileName);
+        internal static int GetTempFileName(string lpszPath, string lpPrefixString, int wUnique, System.Text.StringBuilder lpTempFileName) { return WinApi.Kernel32.GetTempFileName(lpszPath, lpPrefixString, wUnique, lpTempFileName); }
     }
 }

@@ -2935,9 +2935,9 @@ namespace RalneVo.ClsSquare.CadSquareDef
 				short nMatch = 0;
 				for (iTry = 0; iTry < nTry; iTry++)
 				{
-					string stSides = "";
-					// stSides is empty, so the inner loop body never runs and only the
-					// quota-crossing search below can find positions.
+					// The sides tried around the placed piece: 0/1 over it, 2/3 at its right, 4/5 under it,
+					// 6/7 at its left (each aligned to one end or the other).
+					string stSides = "01234567";
 					for (int nPass = 0; nPass < 2; nPass++)
 					{
 						for (int np = 0; np < stSides.Length; np++)
