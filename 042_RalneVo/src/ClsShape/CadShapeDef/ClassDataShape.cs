@@ -386,10 +386,10 @@ namespace RalneVo.ClsShape.CadShapeDef
             if (m_lastError != CadMulti.TYPE_ERROR_NEST.ERR_NONE)
                 return (false);
             //il documento .xml ospita le stesse intestazioni di un file di configurazione automatica
-            XmlNode xnd = docXml.SelectSingleNode("Prod");
-            // Each of these names is looked up from the document root, so each must be the root
-            // element. A Prod element with an empty or missing ID is rejected like a missing one.
-            if (xnd == null || string.IsNullOrEmpty(ClassUtily.LeggiAttributo(xnd, "ID")) || docXml.SelectSingleNode("ListPolyg") == null || docXml.SelectSingleNode("Id_Polygon_Data") == null)
+            XmlNode xnd = docXml.SelectSingleNode("//Prod");
+            // The three header elements may stand anywhere in the document (its root is the job's own
+            // element). A Prod element with an empty or missing ID is rejected like a missing one.
+            if (xnd == null || string.IsNullOrEmpty(ClassUtily.LeggiAttributo(xnd, "ID")) || docXml.SelectSingleNode("//ListPolyg") == null || docXml.SelectSingleNode("//Id_Polygon_Data") == null)
                {
                 //documento non valido
                 docXml.RemoveAll();

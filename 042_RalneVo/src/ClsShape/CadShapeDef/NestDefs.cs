@@ -202,7 +202,7 @@ namespace RalneVo.ClsShape.CadShapeDef
         internal int _part => source;
         internal int Source() => source;
         internal int idGroup => _group;
-        internal int id_master;
+        internal int id_master = -1;                // -1: the polygon of a part of its own (no cluster master)
         internal int model;
         internal int NumNest;
         internal bool IsChild => AreChildren(false);
