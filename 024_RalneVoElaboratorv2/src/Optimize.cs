@@ -17,6 +17,10 @@ namespace RalneVo.Elaborator.v2
         /// Work code of a 5-axis work (*/MX 323): it needs the 5-axis licence.
         /// </summary>
         public const int COD_5AXIS = 323;
+        /// <summary>
+        /// Code of the record that opens a piece in the compiled list.
+        /// </summary>
+        public const int COD_PIECE = 1;
 
         public static bool IsMTMachine;
         public static int customerID;
@@ -162,7 +166,40 @@ namespace RalneVo.Elaborator.v2
                 return false;
             }
             _mxPezzoOut = Order(result);
+            _mxPezzoOut.Insert(0, PieceRecord());
             return true;
+        }
+
+        /// <summary>
+        /// The record that opens a piece (code 1): qX/qY/qZ its L/H/S, qI/qJ/qK the piece offset,
+        /// qRe/qLav the field's origin on the bench (its stop less the first N stop, from the
+        /// technology; 0 without one), Linea the X sign of the field (-1 for the mirrored M, R and
+        /// A fields), Gint2 the outfit.
+        /// </summary>
+        private RecMxPezzoOut PieceRecord()
+        {
+            RecMxPezzoOut o = new RecMxPezzoOut();
+            o.CodOp = COD_PIECE;
+            o.qX = _pgmInfo.L;
+            o.qY = _pgmInfo.H;
+            o.qZ = _pgmInfo.S;
+            o.qI = _pgmInfo.pgmOffsetPiece.X;
+            o.qJ = _pgmInfo.pgmOffsetPiece.Y;
+            o.qK = _pgmInfo.pgmOffsetPiece.Z;
+            string field = _pgmInfo.pgmField.ToString();
+            o.Linea = field.StartsWith("M") || field.StartsWith("R") || field.StartsWith("A") ? -1 : 1;
+            o.Gint2 = 1;
+            TecParameter tec = Technology.TechnologicalParameter;
+            if (tec.ParMachine.Length > 0 && tec.ParMachine[0].Fields != null && tec.ParMachine[0].Fields.Length > 0)
+            {
+                FieldsStruct[] fields = tec.ParMachine[0].Fields;
+                FieldsStruct block = fields[0];
+                FieldStruct stop = field.StartsWith("M") || field.StartsWith("R") ? block.MField
+                    : field.StartsWith("A") ? block.AField : field.StartsWith("T") ? block.TField : block.NField;
+                o.qRe = stop.OffSetX - fields[0].NField.OffSetX;
+                o.qLav = stop.OffSetY;
+            }
+            return o;
         }
 
         /// <summary>

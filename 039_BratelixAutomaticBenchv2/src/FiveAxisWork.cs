@@ -73,7 +73,7 @@ namespace Bratelix.AutomaticBench.v2
 
 	    public string FileName;
 	    public RalneVo.Elaborator.v2.AreaMode Mode;
-	    public RalneVo.Elaborator.v2.ExeField Field;
+	    public RalneVo.MacTecno.v2.ExeField Field;
 
 	    public double L;
 	    public double H;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 namespace Bratelix.AutomaticBench.v2 {
 	class clCaratteristichePosizione {
 		public int IdRow;
-		public RalneVo.Elaborator.v2.ExeField Area;
+		public RalneVo.MacTecno.v2.ExeField Area;
 		public int iSpigoloRiferimento;
 		public double dStartX;
 		public double dEndX;

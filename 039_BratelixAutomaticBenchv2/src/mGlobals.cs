@@ -140,23 +140,23 @@ namespace Bratelix.AutomaticBench.v2
 
             // Measurements for preliminary optimization tests
             if ((myPars.dDistBlades == 0))
-                myPars.dDistBlades = 5.0d;
+                myPars.dDistBlades = 5;
             // A zero is treated as "not set", so these fallbacks run after deserialization. An
             // explicit 0 saved in the file is therefore replaced here as well.
             if ((myPars.dDistFromEdge == 0))
-                myPars.dDistFromEdge = 10.0d;
+                myPars.dDistFromEdge = 10;
             if ((myPars.dDistHoles == 0))
-                myPars.dDistHoles = 5.0d;
+                myPars.dDistHoles = 5;
             if ((myPars.dDistRouting == 0))
-                myPars.dDistRouting = 5.0d;
+                myPars.dDistRouting = 5;
             if ((myPars.dParkXPlains == 0.0d))
                 myPars.dParkXPlains = 200.0d;
             if ((myPars.dValvleDistance == 0))
-                myPars.dValvleDistance = 5.0d;
+                myPars.dValvleDistance = 5;
             if ((myPars.dXStepSearch == 0))
-                myPars.dXStepSearch = 10.0d;
+                myPars.dXStepSearch = 10;
             if ((myPars.dYStepSearch == 0))
-                myPars.dYStepSearch = 5.0d;
+                myPars.dYStepSearch = 5;
             // Later code can concatenate or compare sHostName without a null check.
             if ((myPars.sHostName == null))
                 myPars.sHostName = "";
@@ -393,7 +393,7 @@ namespace Bratelix.AutomaticBench.v2
         /// Other lines, including blank ones, are skipped without notice. Each valid line becomes a
         /// Shared Double in the generated VB class.
         /// </summary>
-        static string mGetUserVars(string[] ProcessingFunctions, string UserFunctions)
+        internal static string mGetUserVars(string[] ProcessingFunctions, string UserFunctions)
         {
             string mGetUserVarsRet = default;
             string sScript;

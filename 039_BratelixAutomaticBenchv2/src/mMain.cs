@@ -707,7 +707,7 @@ internal static class mMain
     {
         // SimilFields must be the exact name of an ExeField member. Enum.Parse throws on any other
         // text.
-        myCaratt.Area = (RalneVo.Elaborator.v2.ExeField)Conversions.ToShort(Enum.Parse(typeof(RalneVo.Elaborator.v2.ExeField), Area.SimilFields));
+        myCaratt.Area = (RalneVo.MacTecno.v2.ExeField)Conversions.ToShort(Enum.Parse(typeof(RalneVo.MacTecno.v2.ExeField), Area.SimilFields));
         myCaratt.IdRow = ListRow.index;
         myCaratt.OffsetXLista = Conversions.ToDouble(ListRow.cells[mGlobals.ListerStructure.GetColumnNumber("OFFSET X")].value);
         myCaratt.OffsetYLista = Conversions.ToDouble(ListRow.cells[mGlobals.ListerStructure.GetColumnNumber("OFFSET Y")].value);
@@ -1552,17 +1552,17 @@ internal static class mMain
         double RifX, RifY;
         double PosizAgX, PosizAgY, X, Y;
         double Diametro;
-        RifX = mRichiediXTec(UtRef, (double)Outfit);
-        RifY = mRichiediYTec(UtRef, (double)Outfit);
+        RifX = mRichiediXTec(UtRef, (float)Outfit);
+        RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
                 // The drawn hole is widened by dDistHoles on each side.
-                Diametro = mRichiediDiametro(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                Diametro = mRichiediDiametro(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
                 // Mirroring changes the sign of the spindle offset in X only.
                 if (bMirror)
                     X = mGlobals.mXPos(XRef + PosizAgX - RifX);
@@ -1592,16 +1592,16 @@ internal static class mMain
         double RifX, RifY;
         double PosizAgX, PosizAgY, X, Y;
         double Diametro;
-        RifX = mRichiediXTec(UtRef, (double)Outfit);
-        RifY = mRichiediYTec(UtRef, (double)Outfit);
+        RifX = mRichiediXTec(UtRef, (float)Outfit);
+        RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
-                Diametro = mRichiediDiametro(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
+                Diametro = mRichiediDiametro(ind, (float)Outfit);
                 X = mGlobals.mXPos(XRef - PosizAgX + RifX);
                 Y = mGlobals.mYPos(YRef - PosizAgY + RifY);
                 mGlobals.Circle(g, myPen, X, Y, Diametro);
@@ -1623,18 +1623,18 @@ internal static class mMain
         double Diametro;
         double Lun;
         double TolForato;
-        RifX = mRichiediXTec(UtRef, (double)Outfit);
-        RifY = mRichiediYTec(UtRef, (double)Outfit);
+        RifX = mRichiediXTec(UtRef, (float)Outfit);
+        RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
-                Diametro = mRichiediDiametro3(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                Lun = mRichiediLunghezza3(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
+                Diametro = mRichiediDiametro3(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                Lun = mRichiediLunghezza3(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2, Y1, Y2;
                 // Two bands are filled: one under the hole, as long as the tool length, and one
                 // starting at the face edge (Y 0), pushed out by the tool's air gap.
@@ -1668,30 +1668,30 @@ internal static class mMain
         double Diametro;
         double Lun;
         double TolForato;
-        RifX = mRichiediXTec(UtRef, (double)Outfit);
-        RifY = mRichiediYTec(UtRef, (double)Outfit);
+        RifX = mRichiediXTec(UtRef, (float)Outfit);
+        RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2;
                 // Mirroring swaps the face 4 and face 6 tool data, and the band runs the other way
                 // in X.
                 if (!bMirror)
                 {
-                    Diametro = mRichiediDiametro4(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Lun = mRichiediLunghezza4(ind, (double)Outfit);
+                    Diametro = mRichiediDiametro4(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Lun = mRichiediLunghezza4(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef + PosizAgX - RifX);
                     X2 = mGlobals.mXPos(XRef + PosizAgX - RifX) + Lun;
                 }
                 else
                 {
-                    Diametro = mRichiediDiametro6(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Lun = mRichiediLunghezza6(ind, (double)Outfit);
+                    Diametro = mRichiediDiametro6(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Lun = mRichiediLunghezza6(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef - PosizAgX + RifX);
                     X2 = mGlobals.mXPos(XRef - PosizAgX + RifX) - Lun;
                 }
@@ -1725,28 +1725,28 @@ internal static class mMain
         double Diametro;
         double Lun;
         double TolForato;
-        RifX = mRichiediXTec(UtRef, (double)Outfit);
-        RifY = mRichiediYTec(UtRef, (double)Outfit);
+        RifX = mRichiediXTec(UtRef, (float)Outfit);
+        RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2;
                 if (!bMirror)
                 {
-                    Diametro = mRichiediDiametro6(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Lun = mRichiediLunghezza6(ind, (double)Outfit);
+                    Diametro = mRichiediDiametro6(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Lun = mRichiediLunghezza6(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef + PosizAgX - RifX);
                     X2 = mGlobals.mXPos(XRef + PosizAgX - RifX) - Lun;
                 }
                 else
                 {
-                    Diametro = mRichiediDiametro4(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Lun = mRichiediLunghezza4(ind, (double)Outfit);
+                    Diametro = mRichiediDiametro4(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Lun = mRichiediLunghezza4(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef - PosizAgX + RifX);
                     X2 = mGlobals.mXPos(XRef - PosizAgX + RifX) + Lun;
                 }
@@ -1780,18 +1780,18 @@ internal static class mMain
         double Diametro;
         double Lun;
         double TolForato;
-        RifX = mRichiediXTec(UtRef, (double)Outfit);
-        RifY = mRichiediYTec(UtRef, (double)Outfit);
+        RifX = mRichiediXTec(UtRef, (float)Outfit);
+        RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
-                Diametro = mRichiediDiametro5(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                Lun = mRichiediLunghezza5(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
+                Diametro = mRichiediDiametro5(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                Lun = mRichiediLunghezza5(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2, Y1, Y2;
                 X1 = mGlobals.mXPos(XRef + PosizAgX - RifX) - Diametro / 2.0;
                 X2 = mGlobals.mXPos(XRef + PosizAgX - RifX) + Diametro / 2.0;
@@ -1868,34 +1868,34 @@ internal static class mMain
         double PosizAgX, PosizAgY;
         double Lun, Larg;
         double TolForato;
-        double RifX = mRichiediXTec(UtRef, (double)Outfit);
-        double RifY = mRichiediYTec(UtRef, (double)Outfit);
+        double RifX = mRichiediXTec(UtRef, (float)Outfit);
+        double RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
                 double Lun2, Larg2, TolForato2;
-                Lun2 = mRichiediIngombroWidth(ind, (double)Outfit);
-                Lun = mRichiediIngombroLength(ind, (double)Outfit);
-                TolForato2 = mRichiediIngombroZ(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                Lun2 = mRichiediIngombroWidth(ind, (float)Outfit);
+                Lun = mRichiediIngombroLength(ind, (float)Outfit);
+                TolForato2 = mRichiediIngombroZ(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2, Y1, Y2;
                 Y1 = mGlobals.mYPos(YRef - PosizAgY + RifY - Lun2 / 2.0);
                 Y2 = mGlobals.mYPos(YRef - PosizAgY + RifY + Lun2 / 2.0);
                 if (!bMirror)
                 {
-                    Larg2 = mRichiediDiametro4(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Larg = mRichiediLunghezza4(ind, (double)Outfit);
+                    Larg2 = mRichiediDiametro4(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Larg = mRichiediLunghezza4(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef + PosizAgX - RifX) + Larg;
                     X2 = mGlobals.mXPos(XRef + PosizAgX - RifX) + Larg + Lun;
                 }
                 else
                 {
-                    Larg2 = mRichiediDiametro6(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Larg = mRichiediLunghezza6(ind, (double)Outfit);
+                    Larg2 = mRichiediDiametro6(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Larg = mRichiediLunghezza6(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef - PosizAgX + RifX) - Larg;
                     X2 = mGlobals.mXPos(XRef - PosizAgX + RifX) - Larg - Lun;
                 }
@@ -1925,34 +1925,34 @@ internal static class mMain
         double Lun, Larg;
         double TolForato;
         double TolForato2;
-        double RifX = mRichiediXTec(UtRef, (double)Outfit);
-        double RifY = mRichiediYTec(UtRef, (double)Outfit);
+        double RifX = mRichiediXTec(UtRef, (float)Outfit);
+        double RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
                 double Lun2, Larg2;
-                Lun2 = mRichiediIngombroWidth(ind, (double)Outfit);
-                Lun = mRichiediIngombroLength(ind, (double)Outfit);
-                TolForato2 = mRichiediIngombroZ(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                Lun2 = mRichiediIngombroWidth(ind, (float)Outfit);
+                Lun = mRichiediIngombroLength(ind, (float)Outfit);
+                TolForato2 = mRichiediIngombroZ(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2, Y1, Y2;
                 Y1 = mGlobals.mYPos(YRef - PosizAgY + RifY - Lun2 / 2.0);
                 Y2 = mGlobals.mYPos(YRef - PosizAgY + RifY + Lun2 / 2.0);
                 if (!mGlobals.CaratPezzo.bIsMirror)
                 {
-                    Larg2 = mRichiediDiametro4(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Larg = mRichiediLunghezza4(ind, (double)Outfit);
+                    Larg2 = mRichiediDiametro4(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Larg = mRichiediLunghezza4(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef + PosizAgX - RifX) - Larg;
                     X2 = mGlobals.mXPos(XRef + PosizAgX - RifX) - Larg - Lun;
                 }
                 else
                 {
-                    Larg2 = mRichiediDiametro6(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                    Larg = mRichiediLunghezza6(ind, (double)Outfit);
+                    Larg2 = mRichiediDiametro6(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                    Larg = mRichiediLunghezza6(ind, (float)Outfit);
                     X1 = mGlobals.mXPos(XRef - PosizAgX + RifX) + Larg;
                     X2 = mGlobals.mXPos(XRef - PosizAgX + RifX) + Larg + Lun;
                 }
@@ -1982,22 +1982,22 @@ internal static class mMain
         double Diametro;
         double Lun;
         double TolForato;
-        double RifX = mRichiediXTec(UtRef, (double)Outfit);
-        double RifY = mRichiediYTec(UtRef, (double)Outfit);
+        double RifX = mRichiediXTec(UtRef, (float)Outfit);
+        double RifY = mRichiediYTec(UtRef, (float)Outfit);
         for (i1 = Strings.Len(binString); i1 >= 1; i1 = checked(i1 - 1))
         {
             ind = checked(Strings.Len(binString) + 1 - i1);
             if (Operators.CompareString(Strings.Mid(binString, i1, 1), "1", false) == 0)
             {
-                PosizAgX = mRichiediXTec(ind, (double)Outfit);
-                PosizAgY = mRichiediYTec(ind, (double)Outfit);
-                Diametro = mRichiediDiametro5(ind, (double)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
-                Lun = mRichiediLunghezza5(ind, (double)Outfit);
+                PosizAgX = mRichiediXTec(ind, (float)Outfit);
+                PosizAgY = mRichiediYTec(ind, (float)Outfit);
+                Diametro = mRichiediDiametro5(ind, (float)Outfit) + mGlobals.myPars.dDistHoles * 2.0;
+                Lun = mRichiediLunghezza5(ind, (float)Outfit);
                 double Lun2, Larg2, TolForato2;
-                Lun2 = mRichiediIngombroWidth(ind, (double)Outfit);
-                Larg2 = mRichiediIngombroLength(ind, (double)Outfit);
-                TolForato2 = mRichiediIngombroZ(ind, (double)Outfit);
-                TolForato = mRichiediAriaTool(ind, (double)Outfit);
+                Lun2 = mRichiediIngombroWidth(ind, (float)Outfit);
+                Larg2 = mRichiediIngombroLength(ind, (float)Outfit);
+                TolForato2 = mRichiediIngombroZ(ind, (float)Outfit);
+                TolForato = mRichiediAriaTool(ind, (float)Outfit);
                 double X1, X2, Y1, Y2;
                 X1 = mGlobals.mXPos(XRef + PosizAgX - RifX) - Lun2 / 2.0;
                 X2 = mGlobals.mXPos(XRef + PosizAgX - RifX) + Lun2 / 2.0;
@@ -2018,7 +2018,7 @@ internal static class mMain
     /// hold it, half the pen width on each side.
     /// </summary>
     public static void DisegnaSetup(Graphics g, Pen myPen, int UtRef, double XRef, double YRef,
-                                    bool ChecKMeasures)
+                                    bool ChecKMeasures = false)
     {
         double X, Y;
         X = mGlobals.mXPos(XRef);
@@ -2066,7 +2066,7 @@ internal static class mMain
     }
 
     public static void DisegnaLinea(Graphics g, Pen myPen, int UtRef, double XRef, double YRef, double XEnd,
-                                    double YEnd, bool ChecKMeasures)
+                                    double YEnd, bool ChecKMeasures = false)
     {
         double X, Y;
         X = mGlobals.mXPos(XRef);

@@ -145,7 +145,7 @@ namespace Bratelix.AutomaticBench.v2
             return GetToolUnitNameRet;
         }
 
-        public static double GetToolMultiParameter(int ToolId, string Parameter, int IdPar)
+        public static double GetToolMultiParameter(int ToolId, string Parameter, int IdPar = 0)
         {
             double GetToolMultiParameterRet = default;
 

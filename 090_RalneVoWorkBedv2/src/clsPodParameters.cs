@@ -21,7 +21,10 @@ namespace RalneVo.WorkBed.v2
 			// Names other parts use for the freely rotating pod.
 			Complete = RotationFree,
 			Rotating = RotationFree,
-			Rotate = RotationFree
+			Rotate = RotationFree,
+			// Names of 039 for the pods that stand perpendicular to the rail.
+			NoRotation_PerpendicularPosition = RotationNone,
+			Rotation90PerpendicularPosition = RotationStep90
         }
 
         [ClassInterface(ClassInterfaceType.AutoDual), ComVisible(true)]

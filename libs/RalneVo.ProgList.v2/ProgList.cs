@@ -49,6 +49,10 @@ namespace RalneVo.ProgList.v2
         /// </summary>
         public List<string> Columns = new List<string>();
         public List<RowData> Rows = new List<RowData>();
+        /// <summary>
+        /// The rows the user selected.
+        /// </summary>
+        public List<RowData> SelectedRows = new List<RowData>();
 
         public int GetColumnNumber(string name)
         {
@@ -69,6 +73,21 @@ namespace RalneVo.ProgList.v2
             row.index = Rows.Count;
             Rows.Add(row);
             return row;
+        }
+
+        /// <summary>
+        /// The text of the row's cell in column columnKey (zero-based); column hands back the
+        /// column read. An unknown column gives null and -1.
+        /// </summary>
+        public void ReadElement(out string value, RowData row, out long column, long columnKey)
+        {
+            value = null;
+            column = -1;
+            if (columnKey >= 0 && columnKey < row.cells.Length)
+            {
+                value = Convert.ToString(row.cells[columnKey].value, CultureInfo.InvariantCulture);
+                column = columnKey;
+            }
         }
 
         /// <summary>

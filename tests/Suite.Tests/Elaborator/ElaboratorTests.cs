@@ -43,16 +43,19 @@ namespace Suite.Tests.Elaborator
 
             Assert.True(optimize.Compile(ref err, AreaMode.NoArea, VicesMode.No_Oppos), err);
 
-            Assert.Equal(new[] { 3, 1, 2 }, optimize.MxPezzoOut.ConvertAll(r => r.Linea - 7).ToArray());
-            Assert.Equal(110, optimize.MxPezzoOut[0].qX);
-            Assert.Equal(2, optimize.MxPezzoOut[2].Ngroup);
-            Assert.Equal(1002, optimize.MxPezzoOut[2].T[0]);
+            RecMxPezzoOut piece = optimize.MxPezzoOut[0];
+            Assert.Equal(Optimize.COD_PIECE, piece.CodOp);
+            Assert.Equal(new double[] { 800, 400, 18, 10, 1 }, new[] { piece.qX, piece.qY, piece.qZ, piece.qI, piece.Linea });
+            Assert.Equal(new[] { 3, 1, 2 }, optimize.MxPezzoOut.GetRange(1, 3).ConvertAll(r => r.Linea - 7).ToArray());
+            Assert.Equal(110, optimize.MxPezzoOut[1].qX);
+            Assert.Equal(2, optimize.MxPezzoOut[3].Ngroup);
+            Assert.Equal(1002, optimize.MxPezzoOut[3].T[0]);
             string output = Path.Combine(_dir, "door.out");
             Assert.True(RecMxPezzoOut.WriteListToFile(output, optimize.MxPezzoOut, optimize.ProgramInfo));
             string[] lines = File.ReadAllLines(output);
-            Assert.Equal("Door;800;400;18;3", lines[0]);
-            Assert.Equal(4, lines.Length);
-            Assert.StartsWith("81;1;1;1;0;10;", lines[1]);
+            Assert.Equal("Door;800;400;18;4", lines[0]);
+            Assert.Equal(5, lines.Length);
+            Assert.StartsWith("81;1;1;1;0;10;", lines[2]);
         }
 
         [Theory]
@@ -84,7 +87,7 @@ namespace Suite.Tests.Elaborator
             optimize.ApplyExcludeFilter(new System.Collections.Generic.List<int> { 81 });
             string err = "";
             Assert.True(optimize.Compile(ref err, AreaMode.Finish, VicesMode.No_Oppos));
-            Assert.Equal(82, Assert.Single(optimize.MxPezzoOut).CodOp);
+            Assert.Equal(new[] { 1, 82 }, optimize.MxPezzoOut.ConvertAll(r => r.CodOp).ToArray());
             optimize.ApplyIncludeFilter(new System.Collections.Generic.List<int> { 83 });
             Assert.False(optimize.Compile(ref err, AreaMode.Finish, VicesMode.No_Oppos));
         }
@@ -111,9 +114,9 @@ namespace Suite.Tests.Elaborator
                 "C|Door|v|1;800;400;18;5;0;0;0|w|x|y|z|u|t" });
             Assert.Equal(0, rc);
             string[] lines = File.ReadAllLines(output);
-            Assert.Equal("Door;800;400;18;1", lines[0]);
-            Assert.StartsWith("81;1;1;1;0;8;", lines[1]);
-            Assert.Contains(";105;50;0;", lines[1]);
+            Assert.Equal("Door;800;400;18;2", lines[0]);
+            Assert.StartsWith("81;1;1;1;0;8;", lines[2]);
+            Assert.Contains(";105;50;0;", lines[2]);
             Assert.Equal(1, ElabInterface.Program.Main(new[] { Path.Combine(_dir, "none.pgm"), output }));
         }
 
