@@ -11,7 +11,6 @@ namespace ALBPIECEOPLib
         public short AsciiFromLav(short bMode, out string stCode, out string stParam, out string stVars) { stCode = default(string); stParam = default(string); stVars = default(string); return default(short); }
         public short AssignGeoLav(short bCrf, short p1, int numProg, int numKey) { return default(short); }
         public short DataFromLav(short bType, out string stParam, out string stProps) { stParam = default(string); stProps = default(string); return default(short); }
-        public short GeoArcCenterLav(short nMode, out double x, out double y, out double z) { x = default(double); y = default(double); z = default(double); return default(short); }
         public short GeoArcInfoLav(short nMode, out short bCircle, out short bPlane, out short bRot, out double dRad, out double dAngle) { bCircle = default(short); bPlane = default(short); bRot = default(short); dRad = default(double); dAngle = default(double); return default(short); }
         public short GeoArcPmidLav(short nMode, out double x, out double y, out double z) { x = default(double); y = default(double); z = default(double); return default(short); }
         public object GeoArcXyzLav(short nMode, short modeRed3d, double dlRed3d) { return default(object); }
@@ -28,20 +27,14 @@ namespace ALBPIECEOPLib
         public short GeoFaceInfoLav(out short nSide, out short nOnlyEdit, out short bDirectivLav) { nSide = default(short); nOnlyEdit = default(short); bDirectivLav = default(short); return default(short); }
         public short GeoPappLav(out double x, out double y, out double z) { x = default(double); y = default(double); z = default(double); return default(short); }
         public short GeoPcornerLav(out double x, out double y, out double z) { x = default(double); y = default(double); z = default(double); return default(short); }
-        public short GeoPendLav(short nMode, out double x, out double y, out double z) { x = default(double); y = default(double); z = default(double); return default(short); }
-        public short GeoPiniLav(short nMode, out double x, out double y, out double z) { x = default(double); y = default(double); z = default(double); return default(short); }
         public short GeoSplineInfoLav(out double dangIni, out double dangEnd, out double dStep) { dangIni = default(double); dangEnd = default(double); dStep = default(double); return default(short); }
-        public short GetDescrLav(out string stDescr, int numProg, int numKey) { stDescr = default(string); return default(short); }
         public short GetDescrNameLav(out string fieldN, int numProg, int numKey) { fieldN = default(string); return default(short); }
         public short GetFacesAuto(out short returnSide, string nSideName, byte p2, int p3, out string bsFaceAutoPnts, out string bsMsg, out string stAuxRad, int nProg, int nKey) { returnSide = default(short); bsFaceAutoPnts = default(string); bsMsg = default(string); stAuxRad = default(string); return default(short); }
-        public short GetGeosLav(out short bPlane, out string stAngIni, out string stAngEnd, out string stLl, short p4, int numProg, int numKey) { bPlane = default(short); stAngIni = default(string); stAngEnd = default(string); stLl = default(string); return default(short); }
-        public short GetInfoLav(out short nCode, out short nAux0, out int numProg, out int numKey, int p4, int numProg5, int numKey6) { nCode = default(short); nAux0 = default(short); numProg = default(int); numKey = default(int); return default(short); }
         public short GetLinkLav(out int pProgSlave, out short pTipoLinkAux, out int pProgMaster, out int pKeyMaster) { pProgSlave = default(int); pTipoLinkAux = default(short); pProgMaster = default(int); pKeyMaster = default(int); return default(short); }
         public short GetLinkedLav(short nSideSlave, int pProgFrom, out int pProgSlave, out int pKeySlave, out string bsGeosSlave) { pProgSlave = default(int); pKeySlave = default(int); bsGeosSlave = default(string); return default(short); }
         public short GetLinkedSides(out string bsSides) { bsSides = default(string); return default(short); }
         public short GetListRLav(out string bsSubPath, out string bsVars, out string bsVarsDescr, out string bsVarsName) { bsSubPath = default(string); bsVars = default(string); bsVarsDescr = default(string); bsVarsName = default(string); return default(short); }
         public short GetNamesLav(byte p0, short nCode, short bType, short nSide0, string nameSide, ref string bsNames, int nProg, int nKey) { return default(short); }
-        public short GetParLav(int Id, out int nAux, out short nTipo, out string stData, out string stValue, out double numValue, out short nWrite, out int nAux2, short p8, int numProg, int numKey) { nAux = default(int); nTipo = default(short); stData = default(string); stValue = default(string); numValue = default(double); nWrite = default(short); nAux2 = default(int); return default(short); }
         public short GetPropLav(byte p0, out string fieldF, out int numSide, out short fieldSO, int p4, int numProg, int numKey) { fieldF = default(string); numSide = default(int); fieldSO = default(short); return default(short); }
         public short GetPropsLav(int p0, out short fieldC, out short fieldB, out short fieldL, out short fieldO, out int fieldM, out int fieldK, out short fieldH, out short fieldJ, out string stPropsPar, out string stPropsState, int p11, int numProg, int numKey) { fieldC = default(short); fieldB = default(short); fieldL = default(short); fieldO = default(short); fieldM = default(int); fieldK = default(int); fieldH = default(short); fieldJ = default(short); stPropsPar = default(string); stPropsState = default(string); return default(short); }
         public short GetRectLavs(string stSetting, string stLines, out double xl_out, out double zl_out, out double yl_out, out double zl_dim, out double xl_dim, out double yl_dim, out string bsUpdProg, out string bsUpdKey) { xl_out = default(double); zl_out = default(double); yl_out = default(double); zl_dim = default(double); xl_dim = default(double); yl_dim = default(double); bsUpdProg = default(string); bsUpdKey = default(string); return default(short); }
@@ -53,14 +46,12 @@ namespace ALBPIECEOPLib
         public short GetVarsLav(out short nIsVarsDyn, out short nJ, out string bsVars) { nIsVarsDyn = default(short); nJ = default(short); bsVars = default(string); return default(short); }
         public int InitComputeRun(string stSetting) { return default(int); }
         public int InitCstSector(string stValue, string stKey, string stL) { return default(int); }
-        public short InitEnviron(string stComando, CadDBModel outerCadWorks, CadTecno outerCadTecno) { return default(short); }
         public int InitFunCust(byte p0, int p1, string stValue, string stKey, out string stRif, out string stCodFun, out string stCodDB) { stRif = default(string); stCodFun = default(string); stCodDB = default(string); return default(int); }
         public int InitGeneral(string stSetting) { return default(int); }
         public int InitGlobal(byte p0, string stValue, out short i) { i = default(short); return default(int); }
         public int InitHWCad(string stSetting) { return default(int); }
         public int InitHighCad(string stSetting) { return default(int); }
         public int InitNestDB(string stValue, string stL) { return default(int); }
-        public short InitPathSystem(string p0, string p1, string p2, string p3) { return default(short); }
         public int InitPointSide(int x, short nFunCust, string stDefPars, string stDefProps, int bTest) { return default(int); }
         public int InitSector(string stSetting) { return default(int); }
         public int InitSetupGlobal(short i, short nFunCust, string stL, string stDefPars, string stDefProps, int bTest) { return default(int); }
@@ -76,27 +67,14 @@ namespace ALBPIECEOPLib
         public short SetupMult(string stSetting, string stLines, ref object listSetup, ref string bsUndo) { return default(short); }
         public int StateExpLav(int p0, int numProg, int numKey) { return default(int); }
         public short Tool(short p0, string stSetting, string stLines, string stPlane, ref string bsUndo) { return default(short); }
-        public short ActiveSide { get; set; }
         public short ActiveSideEx(short nSide, short bValidate) { return default(short); }
-        public short Compute(int p0, int p1, string stSetting) { return default(short); }
         public short ComputeNoSide(string stSetting) { return default(short); }
         public short ComputeRun(string stSetting, out int actExe) { actExe = default(int); return default(short); }
         public short DebugInsertModify { get; set; }
-        public string DebugPathName { get; set; }
-        public short ErrorCount { get; }
         public short ErrorMask { get; }
-        public short ErrorRead(short nId, out short numError, out short nFnz, out short nSide, out short nSideSlave, out int AuxValue, out string AuxText, out short bWarning) { numError = default(short); nFnz = default(short); nSide = default(short); nSideSlave = default(short); AuxValue = default(int); AuxText = default(string); bWarning = default(short); return default(short); }
-        public short ErrorState(out short b_isError, out short b_isWarning, out short b_isAdvise) { b_isError = default(short); b_isWarning = default(short); b_isAdvise = default(short); return default(short); }
-        public short FileClose(int p0) { return default(short); }
-        public short FileLoad(string pszPathName, string p1, out string stSettingOut) { stSettingOut = default(string); return default(short); }
         public short FileLoadNesting(string pszPathName, string p1, string stVars, string stPlane, string stPathStorage, string stPathStorageCsv, out string stSettingOut) { stSettingOut = default(string); return default(short); }
-        public short FileNew(string p0) { return default(short); }
         public short FileNoemptySides(string pszPathName, out string stSettingOut) { stSettingOut = default(string); return default(short); }
-        public short FileOpen(string pszPathName, string p1, out string stSettingOut) { stSettingOut = default(string); return default(short); }
-        public short FileStore(string pszPathName, string stSetting, out string stSettingOut) { stSettingOut = default(string); return default(short); }
         public short FileType(string pszPathName, string stSetting, out string stSettingOut) { stSettingOut = default(string); return default(short); }
-        public short GetAttribute(string stSetting) { return default(short); }
-        public short GetDims(out short unit, out double dimL, out double dimH, out double dimS, out string stSetting) { unit = default(short); dimL = default(double); dimH = default(double); dimS = default(double); stSetting = default(string); return default(short); }
         public short GetGeosWorks(short nSide, out short bIsPrOpen, out short bIsSetupGeo, out short bIsPntGeo, out string szStDescr) { bIsPrOpen = default(short); bIsSetupGeo = default(short); bIsPntGeo = default(short); szStDescr = default(string); return default(short); }
         public short GetGlobal(string stName, out double dValue) { dValue = default(double); return default(short); }
         public long GetLavsComputed(short nSide, short nList, short nLinked, int p3) { return default(long); }
@@ -111,18 +89,12 @@ namespace ALBPIECEOPLib
         public short IsErrorType(short p0, short p1) { return default(short); }
         public short IsFrozen { get; }
         public short IsInvalidAll { get; }
-        public short IsPiece { get; }
-        public short PieceCode { get; set; }
         public short PieceCrypted(out short nBit, out string stName) { nBit = default(short); stName = default(string); return default(short); }
-        public string PieceDescr { get; set; }
         public short PieceEsclude(short bMode, string stEsclude) { return default(short); }
         public short PieceExecute(string stSetting, string pszPathName, short bValidate) { return default(short); }
         public short PieceFunction(short p0, string stSetting, short bValidate, short bModeUndo, ref string bsUndo) { return default(short); }
         public short PieceLevel { get; set; }
         public short PieceMode { get; }
-        public short PieceModified { get; set; }
-        public short PieceModifiedTime { get; set; }
-        public string PieceName { get; set; }
         public short PiecePassR { get; set; }
         public short PiecePassW { get; set; }
         public short PieceProgDB { get; }
@@ -133,62 +105,41 @@ namespace ALBPIECEOPLib
         public short PieceTest(int p0) { return default(short); }
         public short PieceType { get; }
         public short PieceWrap(string stSetting, short bValidate) { return default(short); }
-        public short ResetUndo { get; set; }
-        public short SetAttribute(string stSetting, short p1) { return default(short); }
-        public short SetDims(short unit, double dimL, double dimH, double dimS, string stSetting) { return default(short); }
         public short SetGlobal(string stSetting) { return default(short); }
         public short SetPieceEdit() { return default(short); }
         public short SetPieceType(short nMode, short p1, string stSetting) { return default(short); }
         public short CanInsertLav(byte p0, short nCode, out string stProps, out string stPrev) { stProps = default(string); stPrev = default(string); return default(short); }
         public short CanModifyLav(out string stProps, out string stToolsOff, out string stToolsAdv) { stProps = default(string); stToolsOff = default(string); stToolsAdv = default(string); return default(short); }
-        public short CanPasteLavs() { return default(short); }
-        public short CanRedoLavs(int p0, out short nCount, out string stUndo) { nCount = default(short); stUndo = default(string); return default(short); }
-        public short CanUndoLavs(int p0, out short nCount, out string stUndo) { nCount = default(short); stUndo = default(string); return default(short); }
         public short ConvTecnoCode(short nCode, string stDefPars, short nSide, short unitTo, out string bsOutPars) { bsOutPars = default(string); return default(short); }
-        public short CopyLavs(int p0, int numProg, string bsLines, byte p3, out int numLines) { numLines = default(int); return default(short); }
-        public short CopyLavsFromThru(int numProgIni, int numProgEnd, out int numLines) { numLines = default(int); return default(short); }
-        public short CutLavs(int p0, int numProg, string bsLines, byte p3, byte p4, byte p5, out int numLines, ref string stUndo) { numLines = default(int); return default(short); }
-        public short CutLavsFromThru(int numProgIni, int numProgEnd, byte p2, byte p3, out int numLines, ref string stUndo) { numLines = default(int); return default(short); }
         public short FindLav(string p0, byte p1, int actProg, byte p3, int p4, out int numProg, out int numKey, out string bsLines) { numProg = default(int); numKey = default(int); bsLines = default(string); return default(short); }
         public short GetListRSub(string stName, byte p1, string bsActVars, out string bsActCombo, out string bsActComboImage, out string bsAllVars, out string bsDescrVars, out string bsNameVars) { bsActCombo = default(string); bsActComboImage = default(string); bsAllVars = default(string); bsDescrVars = default(string); bsNameVars = default(string); return default(short); }
         public short GetModeInsCode(short nCode, short p1, short nSide, short nIsSide0, int p4, out string bsProps, out string bsToolsOff) { bsProps = default(string); bsToolsOff = default(string); return default(short); }
         public short GetToolCode(short nCode, string stDefPars, short nType, short nSide, out int nModeTool, out int nMac, out int nGroup, out int nSubGr, out int nTool, out double qFiTool) { nModeTool = default(int); nMac = default(int); nGroup = default(int); nSubGr = default(int); nTool = default(int); qFiTool = default(double); return default(short); }
-        public short InsertLav(byte p0, short nCode, int numProgClose, string stPars, string stProps, string stDescr, string stVars, int bConvTecno, short bforce, ref string stUndo) { return default(short); }
         public short IsMatchLav(byte p0, string bsPropsAct, short nList, int numProg, int numKey) { return default(short); }
         public int IsSelOnSide(short nSide0, int p1, out int nProgIni, out int nProgEnd, out string bsUpdProg, out string bsUpdKey, int p6) { nProgIni = default(int); nProgEnd = default(int); bsUpdProg = default(string); bsUpdKey = default(string); return default(int); }
         public short MatchLav(object p0, double x, double y, double z, byte p4, out int numProg, out int numKey, out string stGeoMain, out string stGeoLav, out string stPntMatch) { numProg = default(int); numKey = default(int); stGeoMain = default(string); stGeoLav = default(string); stPntMatch = default(string); return default(short); }
-        public short ModifyLav(short nCode, string stPars, string stProps, string stDescr, string stVars, short bforce, short bActNext, ref string stUndo) { return default(short); }
         public short ModifyPropsLav(string stProps, short bMode, ref string stUndo) { return default(short); }
         public short MoveLavs(string stSetting, byte p1, byte p2, byte p3, byte p4, ref string stUndo) { return default(short); }
-        public short PasteLavs(byte p0, byte p1, byte p2, byte p3, short nSide0, out int numLines, ref string stUndo) { numLines = default(int); return default(short); }
         public short ReadSelOnSide(short nSide0) { return default(short); }
-        public short RedoLavs(out string stCommand) { stCommand = default(string); return default(short); }
         public short ReplaceLavs(string p0, int p1, int numProg, string bsLines, short newCode, ref string stUndo) { return default(short); }
         public short ReplaceParLavs(string p0, int p1, int numProg, string bsLines, string bsParAct, string bsParNew, ref string stUndo) { return default(short); }
         public short ReplaceParamLavs(string p0, int p1, int numProg, string bsLines, byte p4, string bsParAct, string bsParNew, byte p7, ref string stUndo) { return default(short); }
         public short ReplacePropLavs(string p0, int p1, int numProg, string bsLines, string bsPropsAct, string bsPropsNew, ref string stUndo) { return default(short); }
         public object ResolGeoLav(byte p0, short nCode, string stPars, short nOption, short nMode, short nList, short nGroup, double qRot, out short nRet) { nRet = default(short); return default(object); }
-        public short SelectLav(short bSelState, int numProg, int numKey, byte p3, byte p4, out string bsUpdProg, out string bsUpdKey, byte p7) { bsUpdProg = default(string); bsUpdKey = default(string); return default(short); }
-        public short SelectLavsFromThru(short bSelState, int numProgIni, int numProgEnd) { return default(short); }
         public short SelectListLav(short bSelState, string bsLines, byte p2, byte p3, out string bsUpdProg, out string bsUpdKey, byte p6) { bsUpdProg = default(string); bsUpdKey = default(string); return default(short); }
         public short SelectOnArea(short bSelState, double LX, double LY, double UX, double UY, byte p5, byte p6, out string bsUpdProg, out string bsUpdKey, byte p9) { bsUpdProg = default(string); bsUpdKey = default(string); return default(short); }
-        public short SetDescrLav(string stDescr) { return default(short); }
         public short SetFilterMatch(string filterWork, string filterState, string filterProps, string filterPars, string filterList) { return default(short); }
-        public short UndoLavs(out string stCommand) { stCommand = default(string); return default(short); }
         public short WriteWork(string sLavData, string p1, string p2, short p3) { return default(short); }
         public short CloseInitTecno(string stValSec, string stValPars, string stValGeo, string stValprs) { return default(short); }
         public int ReadOneFunCust(short numFun, out string stFunName, out short nLines, out short bView, out string stNameArgs, out string stNameRes, out string stNameRet) { stFunName = default(string); nLines = default(short); bView = default(short); stNameArgs = default(string); stNameRes = default(string); stNameRet = default(string); return default(int); }
-        public short RemoveAllContents() { return default(short); }
         public object GetMatrixPiece(string stSetting) { return default(object); }
         public long InitSideMatrixPiece(short nSide) { return default(long); }
         public object NextSideMatrixPiece(short nSide, out short nErr) { nErr = default(short); return default(object); }
         public short StoreMatrixBinPiece(string pszPathName, string stSetting) { return default(short); }
         public short StoreMatrixCstPiece(string pszPathName, string stSetting) { return default(short); }
         public short StoreMatrixPiece(string pszPathName, string stSetting) { return default(short); }
-        public short ResolNumPar(string bsData, out double pVal, int p2, short nCode, short nSide) { pVal = default(double); return default(short); }
         public short ResolOneFun(short bMode, short numFun, string bsPathnameFun, string bsArgs, string bsNameDebug, out double funValue) { funValue = default(double); return default(short); }
         public short ResolStrFun(string bsData, short nLine, string bsNameArgs, string bsNameRes, string bsNameRet) { return default(short); }
-        public short ResolStrPar(string bsData, out string bsVal, short nCode, short nSide) { bsVal = default(string); return default(short); }
         public short ResolStrPath(string bsData, out string bsVal, out string bsPath, int p3, int nCode, int nSide) { bsVal = default(string); bsPath = default(string); return default(short); }
         public short ResolStrPn(string bsData, out double pVal) { pVal = default(double); return default(short); }
         public short RiduceStrPath(string bsPath, out string bsPathMin) { bsPathMin = default(string); return default(short); }
@@ -214,7 +165,6 @@ namespace ALBPIECEOPLib
         public short GetSideRealName(short nSide) { return default(short); }
         public short GetSideSimil(short nSide, short nMode) { return default(short); }
         public short GetSurfError(short nSide, short nItem, out short nError, out short nCurveError, out short nDimsError) { nError = default(short); nCurveError = default(short); nDimsError = default(short); return default(short); }
-        public short GetVars(short p0, short Id, string p2, out short nTipo, out short nWrite, out string stData, out string stDescr, out string stName, out short nFormat, out double numValue, out string stValue, out short nIsParam, out short nErrore) { nTipo = default(short); nWrite = default(short); stData = default(string); stDescr = default(string); stName = default(string); nFormat = default(short); numValue = default(double); stValue = default(string); nIsParam = default(short); nErrore = default(short); return default(short); }
         public short ImportCstSector(short p0, string pszPathName) { return default(short); }
         public short ImportDims(string pszPathName) { return default(short); }
         public short ImportSide(short nSide, string pszPathName) { return default(short); }
@@ -228,13 +178,11 @@ namespace ALBPIECEOPLib
         public short NumCstSector(short p0) { return default(short); }
         public int NumDims(short bValidate, short bOnlyExecute, out short nSide, out short nRule, out short nErr) { nSide = default(short); nRule = default(short); nErr = default(short); return default(int); }
         public int NumSeq { get; }
-        public short NumVars(short p0) { return default(short); }
         public short OpenSpecEdit(short p0, string stSetting) { return default(short); }
         public short RemoveSide(short nSide) { return default(short); }
         public short ResetCstSector(short p0) { return default(short); }
         public short ResetDims(short nSide, short nRule) { return default(short); }
         public short ResetSeq() { return default(short); }
-        public short ResetVars(short p0) { return default(short); }
         public short SetFieldCstSector(short p0, string stField, string stData, short bValidate, out short nError) { nError = default(short); return default(short); }
         public short SetGeoSide(short Id, string stName, short RelatedId, short ZOrder, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string DimensionSpec, string stModeP1, string stModeP2, string stModeP3, string stPars, string stGrafSide, short bForce, short bValidate) { return default(short); }
         public short SetGeoSurf(short Id, short p1, short nCurveTan, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string stModeP1, string stModeP2, string stModeP3, short bForce, short bValidate) { return default(short); }
@@ -243,18 +191,13 @@ namespace ALBPIECEOPLib
         public short SetOneDims(int p0, int nID, short p2, short p3, short p4, string stOneDim) { return default(short); }
         public short SetParamSide(short nSide, string stPars) { return default(short); }
         public short SetSideName(short nSide, string stName) { return default(short); }
-        public short SetVars(short p0, short Id, short nTipo, short nWrite, string stData, string stDescr, string stName, out double numValue, out string stValue, short bForce, short bValidate) { numValue = default(double); stValue = default(string); return default(short); }
         public short SidesAuto { get; }
         public short SidesCount(out short bReal, out short bFittive) { bReal = default(short); bFittive = default(short); return default(short); }
         public short SidesModel { get; }
         public short SidesNumbers(out short bFittive, out short bAuto) { bFittive = default(short); bAuto = default(short); return default(short); }
         public short StateExeSide(short nSide) { return default(short); }
-        public short ActiveLav(short p0, int nProg, out short nCode, out short numTipo, out int numProg, out int numKey, out string stDescr, out string fieldN) { nCode = default(short); numTipo = default(short); numProg = default(int); numKey = default(int); stDescr = default(string); fieldN = default(string); return default(short); }
         public short ActiveLavEx(short p0, int nValue, short nSide0, byte p3, out short nCode, out short numTipo, out int numProg, out int numKey, out string stDescr, out string fieldN) { nCode = default(short); numTipo = default(short); numProg = default(int); numKey = default(int); stDescr = default(string); fieldN = default(string); return default(short); }
         public short IsSubMcrName(out short nCh, out short nCi, out short nCj) { nCh = default(short); nCi = default(short); nCj = default(short); return default(short); }
-        public int KeyFromLav(short nSide, int numProg) { return default(int); }
-        public int LavFromKey(short nSide, int numKey) { return default(int); }
-        public int LavsCount(short nSide, out int nFree, out int nLinked) { nFree = default(int); nLinked = default(int); return default(int); }
         public string ListKeyFromLav(short nSide, string stProgs) { return default(string); }
         public string ListLavFromKey(short nSide, string stKeys) { return default(string); }
         public int ListLavsSides(out string sLav1, out string sLav2) { sLav1 = default(string); sLav2 = default(string); return default(int); }
