@@ -21,7 +21,6 @@ namespace Suite.Tests.Piece
         const string GeoKey = "00000000-0000-0000-0000-000000000003";
 
         readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-        readonly string geoKey = CadPnt.LicenseKey;
         readonly string folder = Path.Combine(Path.GetTempPath(), "c3p_" + Guid.NewGuid().ToString("N"));
 
         public PieceTests()
@@ -34,7 +33,6 @@ namespace Suite.Tests.Piece
         {
             // CadPezzo's constructor changes the thread's number format (its separator is a hidden string).
             Thread.CurrentThread.CurrentCulture = culture;
-            CadPnt.LicenseKey = geoKey;
         }
 
         /// <summary>A piece of 800 x 600 x 18 with variable W=L/4 and two works on side 1 (a line and a point).</summary>
