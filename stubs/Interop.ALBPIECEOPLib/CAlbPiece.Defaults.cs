@@ -132,12 +132,7 @@ namespace ALBPIECEOPLib
         public short WriteWork(string sLavData, string p1, string p2, short p3) { return default(short); }
         public short CloseInitTecno(string stValSec, string stValPars, string stValGeo, string stValprs) { return default(short); }
         public int ReadOneFunCust(short numFun, out string stFunName, out short nLines, out short bView, out string stNameArgs, out string stNameRes, out string stNameRet) { stFunName = default(string); nLines = default(short); bView = default(short); stNameArgs = default(string); stNameRes = default(string); stNameRet = default(string); return default(int); }
-        public object GetMatrixPiece(string stSetting) { return default(object); }
-        public long InitSideMatrixPiece(short nSide) { return default(long); }
-        public object NextSideMatrixPiece(short nSide, out short nErr) { nErr = default(short); return default(object); }
-        public short StoreMatrixBinPiece(string pszPathName, string stSetting) { return default(short); }
         public short StoreMatrixCstPiece(string pszPathName, string stSetting) { return default(short); }
-        public short StoreMatrixPiece(string pszPathName, string stSetting) { return default(short); }
         public short ResolOneFun(short bMode, short numFun, string bsPathnameFun, string bsArgs, string bsNameDebug, out double funValue) { funValue = default(double); return default(short); }
         public short ResolStrFun(string bsData, short nLine, string bsNameArgs, string bsNameRes, string bsNameRet) { return default(short); }
         public short ResolStrPath(string bsData, out string bsVal, out string bsPath, int p3, int nCode, int nSide) { bsVal = default(string); bsPath = default(string); return default(short); }

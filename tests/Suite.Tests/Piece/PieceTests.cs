@@ -127,6 +127,25 @@ namespace Suite.Tests.Piece
             Assert.False(p.IsPiece);
         }
 
+        [Fact]
+        public void ThePieceMatrixListsTheWorksWithTheirPoints()
+        {
+            CadPezzo p = NewPiece();
+            short exit = 0;
+            object[,] m = (object[,])p.GetMatrixPiece(0, "", "", ref exit);
+            Assert.Equal(0, exit);
+            Assert.Equal(2, m.GetLength(0));
+            Assert.Equal((short)2205, m[1, 3]);
+            Assert.Equal(210.0, m[0, 7]);
+            Assert.Equal(2L, p.MatrixPieceFaceInit(1));
+            Assert.Equal(2, ((object[,])p.MatrixPieceFaceNext(1, ref exit)).GetLength(0));
+            Assert.Null(p.MatrixPieceFaceNext(1, ref exit));
+            Assert.Equal(-1, exit);
+            string file = Path.Combine(folder, "door.mtx");
+            Assert.Equal(0, p.StoreMatrixPiece(0, file, ""));
+            Assert.Equal(2, File.ReadAllLines(file).Length);
+        }
+
         /// <summary>An installation whose custom config holds DatiCst.xml (the piece settings) and a works DB with codes 1 and 2205.</summary>
         static CadIni Installation(out CadDBModel db)
         {
