@@ -1,5 +1,6 @@
 // Stand-in for the piece engine ALBPIECEOPLib.CAlbPiece: members of the interfaces that the engine
-// stand-in does not model; they answer "nothing done" (0, empty).
+// stand-in does not model. Queries answer 0 or empty; the piece tools, side, import and run
+// commands answer -1 (not done) and leave the piece as it is.
 using RalneVo.CadModel.v2;
 using RalneVo.CadTecno.v2;
 
@@ -61,20 +62,20 @@ namespace ALBPIECEOPLib
         public int InitWField(string stCommand) { return default(int); }
         public short IsHookLav(out short nAux2, short p1, int numProg, int numKey) { nAux2 = default(short); return default(short); }
         public short IsInLinkedList(byte p0, out string bsAct, out string bsSetup, out string bsEnd, out string bsFlags, int nProg, int nKey) { bsAct = default(string); bsSetup = default(string); bsEnd = default(string); bsFlags = default(string); return default(short); }
-        public short PrBuild(string stSetting, string stPlane, string stDefPars, ref string bsUndo) { return default(short); }
-        public short PrTool(short p0, string stSetting, string stLines, string stPlane, ref string bsUndo) { return default(short); }
-        public short PrTrim(string stSetting, string stPlane, ref string bsUndo) { return default(short); }
-        public short SetupMult(string stSetting, string stLines, ref object listSetup, ref string bsUndo) { return default(short); }
+        public short PrBuild(string stSetting, string stPlane, string stDefPars, ref string bsUndo) { return -1; }
+        public short PrTool(short p0, string stSetting, string stLines, string stPlane, ref string bsUndo) { return -1; }
+        public short PrTrim(string stSetting, string stPlane, ref string bsUndo) { return -1; }
+        public short SetupMult(string stSetting, string stLines, ref object listSetup, ref string bsUndo) { return -1; }
         public int StateExpLav(int p0, int numProg, int numKey) { return default(int); }
-        public short Tool(short p0, string stSetting, string stLines, string stPlane, ref string bsUndo) { return default(short); }
+        public short Tool(short p0, string stSetting, string stLines, string stPlane, ref string bsUndo) { return -1; }
         public short ActiveSideEx(short nSide, short bValidate) { return default(short); }
-        public short ComputeNoSide(string stSetting) { return default(short); }
-        public short ComputeRun(string stSetting, out int actExe) { actExe = default(int); return default(short); }
+        public short ComputeNoSide(string stSetting) { return -1; }
+        public short ComputeRun(string stSetting, out int actExe) { actExe = default(int); return -1; }
         public short DebugInsertModify { get; set; }
         public short ErrorMask { get; }
-        public short FileLoadNesting(string pszPathName, string p1, string stVars, string stPlane, string stPathStorage, string stPathStorageCsv, out string stSettingOut) { stSettingOut = default(string); return default(short); }
-        public short FileNoemptySides(string pszPathName, out string stSettingOut) { stSettingOut = default(string); return default(short); }
-        public short FileType(string pszPathName, string stSetting, out string stSettingOut) { stSettingOut = default(string); return default(short); }
+        public short FileLoadNesting(string pszPathName, string p1, string stVars, string stPlane, string stPathStorage, string stPathStorageCsv, out string stSettingOut) { stSettingOut = default(string); return -1; }
+        public short FileNoemptySides(string pszPathName, out string stSettingOut) { stSettingOut = default(string); return -1; }
+        public short FileType(string pszPathName, string stSetting, out string stSettingOut) { stSettingOut = default(string); return -1; }
         public short GetGeosWorks(short nSide, out short bIsPrOpen, out short bIsSetupGeo, out short bIsPntGeo, out string szStDescr) { bIsPrOpen = default(short); bIsSetupGeo = default(short); bIsPntGeo = default(short); szStDescr = default(string); return default(short); }
         public short GetGlobal(string stName, out double dValue) { dValue = default(double); return default(short); }
         public long GetLavsComputed(short nSide, short nList, short nLinked, int p3) { return default(long); }
@@ -91,8 +92,8 @@ namespace ALBPIECEOPLib
         public short IsInvalidAll { get; }
         public short PieceCrypted(out short nBit, out string stName) { nBit = default(short); stName = default(string); return default(short); }
         public short PieceEsclude(short bMode, string stEsclude) { return default(short); }
-        public short PieceExecute(string stSetting, string pszPathName, short bValidate) { return default(short); }
-        public short PieceFunction(short p0, string stSetting, short bValidate, short bModeUndo, ref string bsUndo) { return default(short); }
+        public short PieceExecute(string stSetting, string pszPathName, short bValidate) { return -1; }
+        public short PieceFunction(short p0, string stSetting, short bValidate, short bModeUndo, ref string bsUndo) { return -1; }
         public short PieceLevel { get; set; }
         public short PieceMode { get; }
         public short PiecePassR { get; set; }
@@ -100,11 +101,11 @@ namespace ALBPIECEOPLib
         public short PieceProgDB { get; }
         public int PieceRelStore { get; set; }
         public short PieceRelease { get; }
-        public short PieceRunVars(short p0, string BSVARS, short bReset, short bValidate, short bOnlyNum) { return default(short); }
-        public short PieceSides(string stSetting, string pszPathName, short bValidate, short bModeUndo, ref string bsUndo) { return default(short); }
+        public short PieceRunVars(short p0, string BSVARS, short bReset, short bValidate, short bOnlyNum) { return -1; }
+        public short PieceSides(string stSetting, string pszPathName, short bValidate, short bModeUndo, ref string bsUndo) { return -1; }
         public short PieceTest(int p0) { return default(short); }
         public short PieceType { get; }
-        public short PieceWrap(string stSetting, short bValidate) { return default(short); }
+        public short PieceWrap(string stSetting, short bValidate) { return -1; }
         public short SetGlobal(string stSetting) { return default(short); }
         public short SetPieceEdit() { return default(short); }
         public short SetPieceType(short nMode, short p1, string stSetting) { return default(short); }
@@ -118,13 +119,13 @@ namespace ALBPIECEOPLib
         public short IsMatchLav(byte p0, string bsPropsAct, short nList, int numProg, int numKey) { return default(short); }
         public int IsSelOnSide(short nSide0, int p1, out int nProgIni, out int nProgEnd, out string bsUpdProg, out string bsUpdKey, int p6) { nProgIni = default(int); nProgEnd = default(int); bsUpdProg = default(string); bsUpdKey = default(string); return default(int); }
         public short MatchLav(object p0, double x, double y, double z, byte p4, out int numProg, out int numKey, out string stGeoMain, out string stGeoLav, out string stPntMatch) { numProg = default(int); numKey = default(int); stGeoMain = default(string); stGeoLav = default(string); stPntMatch = default(string); return default(short); }
-        public short ModifyPropsLav(string stProps, short bMode, ref string stUndo) { return default(short); }
-        public short MoveLavs(string stSetting, byte p1, byte p2, byte p3, byte p4, ref string stUndo) { return default(short); }
+        public short ModifyPropsLav(string stProps, short bMode, ref string stUndo) { return -1; }
+        public short MoveLavs(string stSetting, byte p1, byte p2, byte p3, byte p4, ref string stUndo) { return -1; }
         public short ReadSelOnSide(short nSide0) { return default(short); }
-        public short ReplaceLavs(string p0, int p1, int numProg, string bsLines, short newCode, ref string stUndo) { return default(short); }
-        public short ReplaceParLavs(string p0, int p1, int numProg, string bsLines, string bsParAct, string bsParNew, ref string stUndo) { return default(short); }
-        public short ReplaceParamLavs(string p0, int p1, int numProg, string bsLines, byte p4, string bsParAct, string bsParNew, byte p7, ref string stUndo) { return default(short); }
-        public short ReplacePropLavs(string p0, int p1, int numProg, string bsLines, string bsPropsAct, string bsPropsNew, ref string stUndo) { return default(short); }
+        public short ReplaceLavs(string p0, int p1, int numProg, string bsLines, short newCode, ref string stUndo) { return -1; }
+        public short ReplaceParLavs(string p0, int p1, int numProg, string bsLines, string bsParAct, string bsParNew, ref string stUndo) { return -1; }
+        public short ReplaceParamLavs(string p0, int p1, int numProg, string bsLines, byte p4, string bsParAct, string bsParNew, byte p7, ref string stUndo) { return -1; }
+        public short ReplacePropLavs(string p0, int p1, int numProg, string bsLines, string bsPropsAct, string bsPropsNew, ref string stUndo) { return -1; }
         public object ResolGeoLav(byte p0, short nCode, string stPars, short nOption, short nMode, short nList, short nGroup, double qRot, out short nRet) { nRet = default(short); return default(object); }
         public short SelectListLav(short bSelState, string bsLines, byte p2, byte p3, out string bsUpdProg, out string bsUpdKey, byte p6) { bsUpdProg = default(string); bsUpdKey = default(string); return default(short); }
         public short SelectOnArea(short bSelState, double LX, double LY, double UX, double UY, byte p5, byte p6, out string bsUpdProg, out string bsUpdKey, byte p9) { bsUpdProg = default(string); bsUpdKey = default(string); return default(short); }
@@ -140,7 +141,7 @@ namespace ALBPIECEOPLib
         public short RiduceStrPath(string bsPath, out string bsPathMin) { bsPathMin = default(string); return default(short); }
         public short AddOneSeq(short nSide, int nProg, short bOpti) { return default(short); }
         public short CloseSpecEdit(short nMode, string stSetting) { return default(short); }
-        public short ExportDims(string pszPathOut, out short nSide, out short nIn0, out int pLines) { nSide = default(short); nIn0 = default(short); pLines = default(int); return default(short); }
+        public short ExportDims(string pszPathOut, out short nSide, out short nIn0, out int pLines) { nSide = default(short); nIn0 = default(short); pLines = default(int); return -1; }
         public short FieldCstSector(short p0, string stField, out string stData, out double dNum, out short nError) { stData = default(string); dNum = default(double); nError = default(short); return default(short); }
         public short GetDimsSide(short nSide, int nItem, out double dimL, out double dimH, out double dimS, out string stVars, out short nError) { dimL = default(double); dimH = default(double); dimS = default(double); stVars = default(string); nError = default(short); return default(short); }
         public short GetGeoSide(short nSide, short nItem, out string stName, out short nDummy, out short nState, out short ZOrder, out double x, out double y, out double z, out double x9, out double y10, out double z11, out double x12, out double y13, out double z14, int p15) { stName = default(string); nDummy = default(short); nState = default(short); ZOrder = default(short); x = default(double); y = default(double); z = default(double); x9 = default(double); y10 = default(double); z11 = default(double); x12 = default(double); y13 = default(double); z14 = default(double); return default(short); }
@@ -160,11 +161,11 @@ namespace ALBPIECEOPLib
         public short GetSideRealName(short nSide) { return default(short); }
         public short GetSideSimil(short nSide, short nMode) { return default(short); }
         public short GetSurfError(short nSide, short nItem, out short nError, out short nCurveError, out short nDimsError) { nError = default(short); nCurveError = default(short); nDimsError = default(short); return default(short); }
-        public short ImportCstSector(short p0, string pszPathName) { return default(short); }
-        public short ImportDims(string pszPathName) { return default(short); }
-        public short ImportSide(short nSide, string pszPathName) { return default(short); }
-        public short ImportVars(short p0, string pszPathName) { return default(short); }
-        public short IniGeoSurf(short Id, string stName, short RelatedId, short nAxe, short ZOrder, string DimensionSpec, short nIniTan, short nOutTan, string stPars, string stGrafSide, short bForce, short bValidate) { return default(short); }
+        public short ImportCstSector(short p0, string pszPathName) { return -1; }
+        public short ImportDims(string pszPathName) { return -1; }
+        public short ImportSide(short nSide, string pszPathName) { return -1; }
+        public short ImportVars(short p0, string pszPathName) { return -1; }
+        public short IniGeoSurf(short Id, string stName, short RelatedId, short nAxe, short ZOrder, string DimensionSpec, short nIniTan, short nOutTan, string stPars, string stGrafSide, short bForce, short bValidate) { return -1; }
         public short InitSideSeq(short nSide) { return default(short); }
         public short IsCurvedSide(short nSide) { return default(short); }
         public short IsSpecEdit { get; }
@@ -174,18 +175,18 @@ namespace ALBPIECEOPLib
         public int NumDims(short bValidate, short bOnlyExecute, out short nSide, out short nRule, out short nErr) { nSide = default(short); nRule = default(short); nErr = default(short); return default(int); }
         public int NumSeq { get; }
         public short OpenSpecEdit(short p0, string stSetting) { return default(short); }
-        public short RemoveSide(short nSide) { return default(short); }
+        public short RemoveSide(short nSide) { return -1; }
         public short ResetCstSector(short p0) { return default(short); }
         public short ResetDims(short nSide, short nRule) { return default(short); }
         public short ResetSeq() { return default(short); }
         public short SetFieldCstSector(short p0, string stField, string stData, short bValidate, out short nError) { nError = default(short); return default(short); }
-        public short SetGeoSide(short Id, string stName, short RelatedId, short ZOrder, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string DimensionSpec, string stModeP1, string stModeP2, string stModeP3, string stPars, string stGrafSide, short bForce, short bValidate) { return default(short); }
-        public short SetGeoSurf(short Id, short p1, short nCurveTan, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string stModeP1, string stModeP2, string stModeP3, short bForce, short bValidate) { return default(short); }
-        public short SetGrafSide(short nSide, short nDirX, short nQuadXY, short nOnlyEdit, short nExtrusion, string stGraf) { return default(short); }
+        public short SetGeoSide(short Id, string stName, short RelatedId, short ZOrder, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string DimensionSpec, string stModeP1, string stModeP2, string stModeP3, string stPars, string stGrafSide, short bForce, short bValidate) { return -1; }
+        public short SetGeoSurf(short Id, short p1, short nCurveTan, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string stModeP1, string stModeP2, string stModeP3, short bForce, short bValidate) { return -1; }
+        public short SetGrafSide(short nSide, short nDirX, short nQuadXY, short nOnlyEdit, short nExtrusion, string stGraf) { return -1; }
         public short SetLineCstSector(short p0, string stData, short bValidate) { return default(short); }
         public short SetOneDims(int p0, int nID, short p2, short p3, short p4, string stOneDim) { return default(short); }
-        public short SetParamSide(short nSide, string stPars) { return default(short); }
-        public short SetSideName(short nSide, string stName) { return default(short); }
+        public short SetParamSide(short nSide, string stPars) { return -1; }
+        public short SetSideName(short nSide, string stName) { return -1; }
         public short SidesAuto { get; }
         public short SidesCount(out short bReal, out short bFittive) { bReal = default(short); bFittive = default(short); return default(short); }
         public short SidesModel { get; }
@@ -198,8 +199,8 @@ namespace ALBPIECEOPLib
         public int ListLavsSides(out string sLav1, out string sLav2) { sLav1 = default(string); sLav2 = default(string); return default(int); }
         public int PopActiveLav(int nProg) { return default(int); }
         public int PushActiveLav() { return default(int); }
-        public short PrEmpty(string stSetting, string bsLines, string stPlane, string stDefPars, string stDefPars1, ref string stUndo) { return default(short); }
-        public short PrNest(string stSetting, string stDefPars, string stPlane, string stPathStorage, ref string stUndo) { return default(short); }
-        public short PrText(string stSetting, string stText, string stFont, string stPlane, string stDefPars, ref string stUndo) { return default(short); }
+        public short PrEmpty(string stSetting, string bsLines, string stPlane, string stDefPars, string stDefPars1, ref string stUndo) { return -1; }
+        public short PrNest(string stSetting, string stDefPars, string stPlane, string stPathStorage, ref string stUndo) { return -1; }
+        public short PrText(string stSetting, string stText, string stFont, string stPlane, string stDefPars, ref string stUndo) { return -1; }
     }
 }
