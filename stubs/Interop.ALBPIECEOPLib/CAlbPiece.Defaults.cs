@@ -139,25 +139,20 @@ namespace ALBPIECEOPLib
         public short ResolStrPath(string bsData, out string bsVal, out string bsPath, int p3, int nCode, int nSide) { bsVal = default(string); bsPath = default(string); return default(short); }
         public short ResolStrPn(string bsData, out double pVal) { pVal = default(double); return default(short); }
         public short RiduceStrPath(string bsPath, out string bsPathMin) { bsPathMin = default(string); return default(short); }
-        public short AddOneSeq(short nSide, int nProg, short bOpti) { return default(short); }
         public short CloseSpecEdit(short nMode, string stSetting) { return default(short); }
         public short ExportDims(string pszPathOut, out short nSide, out short nIn0, out int pLines) { nSide = default(short); nIn0 = default(short); pLines = default(int); return -1; }
-        public short FieldCstSector(short p0, string stField, out string stData, out double dNum, out short nError) { stData = default(string); dNum = default(double); nError = default(short); return default(short); }
         public short GetDimsSide(short nSide, int nItem, out double dimL, out double dimH, out double dimS, out string stVars, out short nError) { dimL = default(double); dimH = default(double); dimS = default(double); stVars = default(string); nError = default(short); return default(short); }
         public short GetGeoSide(short nSide, short nItem, out string stName, out short nDummy, out short nState, out short ZOrder, out double x, out double y, out double z, out double x9, out double y10, out double z11, out double x12, out double y13, out double z14, int p15) { stName = default(string); nDummy = default(short); nState = default(short); ZOrder = default(short); x = default(double); y = default(double); z = default(double); x9 = default(double); y10 = default(double); z11 = default(double); x12 = default(double); y13 = default(double); z14 = default(double); return default(short); }
         public short GetGeoSideRel(short nSide, out short RelatedId) { RelatedId = default(short); return default(short); }
         public short GetGrafSide(short nSide, out short nDirX, out short nQuadXY, out short nOnlyEdit, out short nExtrusion, out string tgGraf) { nDirX = default(short); nQuadXY = default(short); nOnlyEdit = default(short); nExtrusion = default(short); tgGraf = default(string); return default(short); }
         public short GetLineAbsolute(short nSide, short b_dirZ, string stSetup, string str, out double x, out double y, out double z, out double x7, out double y8, out double z9, out double qBeta, out double qAlfa, out string stResult) { x = default(double); y = default(double); z = default(double); x7 = default(double); y8 = default(double); z9 = default(double); qBeta = default(double); qAlfa = default(double); stResult = default(string); return default(short); }
-        public short GetLineCstSector(short p0, short bModo, string stField, out string stData) { stData = default(string); return default(short); }
         public short GetOneDims(int nID, out short nWhat, out short nIsComment, out short nInner, out string stOneDim, out string stOneValue, out short nErr) { nWhat = default(short); nIsComment = default(short); nInner = default(short); stOneDim = default(string); stOneValue = default(string); nErr = default(short); return default(short); }
-        public short GetOneSeq(int nID, out short nError, out short nCode, out short lTipoLav, out int numProg, out int numKey, out short fieldSO, out string stDescr, out string strPnt, out string strTecno) { nError = default(short); nCode = default(short); lTipoLav = default(short); numProg = default(int); numKey = default(int); fieldSO = default(short); stDescr = default(string); strPnt = default(string); strTecno = default(string); return default(short); }
         public short GetParamSide(short nSide, out string stValuePars, out string stPars, out string stErrorPars) { stValuePars = default(string); stPars = default(string); stErrorPars = default(string); return default(short); }
         public short GetPntAbsolute(short nSide, short b_dirZ, double x, double y, double z, out double x5, out double y6, out double z7, out double qBeta, out double qAlfa) { x5 = default(double); y6 = default(double); z7 = default(double); qBeta = default(double); qAlfa = default(double); return default(short); }
         public short GetPntSide(short nSide, short nItem, int i, out short nCurveError, out double p1x, out double p1y, out double p1z, out string mode, out string params1, out string step, out string stVars) { nCurveError = default(short); p1x = default(double); p1y = default(double); p1z = default(double); mode = default(string); params1 = default(string); step = default(string); stVars = default(string); return default(short); }
         public short GetPntToSide(short nSide, int nMode, int p2, double x, double y, double z, out double x6, out double y7, out double z8) { x6 = default(double); y7 = default(double); z8 = default(double); return default(short); }
         public short GetPoliSide(short nSide, short nItem, out string text_info2, out string text_info3, out string text_info4, out string text_info5, out string text_info6, out short bValidSide) { text_info2 = default(string); text_info3 = default(string); text_info4 = default(string); text_info5 = default(string); text_info6 = default(string); bValidSide = default(short); return default(short); }
         public short GetSideCstName(short nSide) { return default(short); }
-        public string GetSideName(short nSide) { return default(string); }
         public short GetSideRealName(short nSide) { return default(short); }
         public short GetSideSimil(short nSide, short nMode) { return default(short); }
         public short GetSurfError(short nSide, short nItem, out short nError, out short nCurveError, out short nDimsError) { nError = default(short); nCurveError = default(short); nDimsError = default(short); return default(short); }
@@ -166,27 +161,19 @@ namespace ALBPIECEOPLib
         public short ImportSide(short nSide, string pszPathName) { return -1; }
         public short ImportVars(short p0, string pszPathName) { return -1; }
         public short IniGeoSurf(short Id, string stName, short RelatedId, short nAxe, short ZOrder, string DimensionSpec, short nIniTan, short nOutTan, string stPars, string stGrafSide, short bForce, short bValidate) { return -1; }
-        public short InitSideSeq(short nSide) { return default(short); }
         public short IsCurvedSide(short nSide) { return default(short); }
         public short IsSpecEdit { get; }
         public short IsSurfaceSide(short nSide, out short nAxe, out short nClose, out short nItems, out short nValids) { nAxe = default(short); nClose = default(short); nItems = default(short); nValids = default(short); return default(short); }
         public short IsValidSide(short nSide, out short bEditSide, out short nExtrusion, out short numError) { bEditSide = default(short); nExtrusion = default(short); numError = default(short); return default(short); }
-        public short NumCstSector(short p0) { return default(short); }
         public int NumDims(short bValidate, short bOnlyExecute, out short nSide, out short nRule, out short nErr) { nSide = default(short); nRule = default(short); nErr = default(short); return default(int); }
-        public int NumSeq { get; }
         public short OpenSpecEdit(short p0, string stSetting) { return default(short); }
         public short RemoveSide(short nSide) { return -1; }
-        public short ResetCstSector(short p0) { return default(short); }
         public short ResetDims(short nSide, short nRule) { return default(short); }
-        public short ResetSeq() { return default(short); }
-        public short SetFieldCstSector(short p0, string stField, string stData, short bValidate, out short nError) { nError = default(short); return default(short); }
         public short SetGeoSide(short Id, string stName, short RelatedId, short ZOrder, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string DimensionSpec, string stModeP1, string stModeP2, string stModeP3, string stPars, string stGrafSide, short bForce, short bValidate) { return -1; }
         public short SetGeoSurf(short Id, short p1, short nCurveTan, string Point1Expr, string Point2Expr, string Point3Expr, string stCurveRad, string stModeP1, string stModeP2, string stModeP3, short bForce, short bValidate) { return -1; }
         public short SetGrafSide(short nSide, short nDirX, short nQuadXY, short nOnlyEdit, short nExtrusion, string stGraf) { return -1; }
-        public short SetLineCstSector(short p0, string stData, short bValidate) { return default(short); }
         public short SetOneDims(int p0, int nID, short p2, short p3, short p4, string stOneDim) { return default(short); }
         public short SetParamSide(short nSide, string stPars) { return -1; }
-        public short SetSideName(short nSide, string stName) { return -1; }
         public short SidesAuto { get; }
         public short SidesCount(out short bReal, out short bFittive) { bReal = default(short); bFittive = default(short); return default(short); }
         public short SidesModel { get; }

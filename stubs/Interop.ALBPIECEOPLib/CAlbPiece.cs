@@ -122,6 +122,7 @@ namespace ALBPIECEOPLib
             undo.Clear();
             redo.Clear();
             errors.Clear();
+            ClearSectors();
         }
 
         public short FileNew(string p0)

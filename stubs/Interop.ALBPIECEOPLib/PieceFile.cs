@@ -9,6 +9,7 @@
 //   VAR <sector> <id> <kind> <writable> <name> <description> <expression>
 //   LAV <side> <key> <code> <description> <properties> <variables>
 //   PAR <id> <expression>  (parameters of the LAV line above)
+//   SIDE <side> <name>     SEQ <side> <key> <optimised>     CST <sector> <field=value>
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -194,6 +195,10 @@ namespace ALBPIECEOPLib
                 sb.AppendLine(Line("LAV", l.Side, l.Key, l.Code, l.Descr, l.Props, l.Vars));
                 foreach (var p in l.Pars) sb.AppendLine(Line("PAR", p.Key, p.Value));
             }
+            foreach (var n in sideNames) sb.AppendLine(Line("SIDE", n.Key, n.Value));
+            foreach (int[] q in sequence) sb.AppendLine(Line("SEQ", q[0], q[1], q[2]));
+            foreach (var c in cstSectors)
+                foreach (string line in c.Value) sb.AppendLine(Line("CST", c.Key, line));
             try
             {
                 File.WriteAllText(pszPathName, sb.ToString(), new UTF8Encoding(false));
@@ -263,6 +268,11 @@ namespace ALBPIECEOPLib
                         case "PAR":
                             lav.Pars[int.Parse(f[1], CultureInfo.InvariantCulture)] = f[2];
                             break;
+                        case "SIDE": sideNames[short.Parse(f[1], CultureInfo.InvariantCulture)] = f[2]; break;
+                        case "SEQ":
+                            sequence.Add(new[] { int.Parse(f[1], CultureInfo.InvariantCulture), int.Parse(f[2], CultureInfo.InvariantCulture), int.Parse(f[3], CultureInfo.InvariantCulture) });
+                            break;
+                        case "CST": Cst(short.Parse(f[1], CultureInfo.InvariantCulture)).Add(f[2]); break;
                         default:
                             throw new FormatException(f[0]);
                     }

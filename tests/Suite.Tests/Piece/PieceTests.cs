@@ -103,9 +103,15 @@ namespace Suite.Tests.Piece
         }
 
         [Fact]
-        public void APieceIsSavedAndReopened()
+        public void APieceWithItsSidesSequenceAndSectorsIsSavedAndReopened()
         {
             CadPezzo p = NewPiece();
+            Assert.Equal(0, p.SetSideName(1, "front"));
+            short nError = 0;
+            Assert.Equal(0, p.SetCstSector(CAD_PIECESECT.enSectVarR, "glass", "W/2", 0, ref nError));
+            Assert.Equal(0, p.InitSideSeq(1));
+            Assert.Equal(0, p.AddOneSeq(1, 2, 1));
+            Assert.NotEqual(0, p.AddOneSeq(1, 9, 0));
             string file = Path.Combine(folder, "door.pza");
             Assert.Equal(0, p.FileStore(file, ""));
             p.FileClose();
@@ -121,6 +127,18 @@ namespace Suite.Tests.Piece
             Assert.Equal(2, p.LavsCount(1));
             Assert.Equal(0, p.ActualLav(CAD_POSLAV.ALBPOS_LAST, 0));
             Assert.Equal(200.0, Par(p, 1));
+            Assert.Equal("front", p.GetSideName(1));
+            string data = "";
+            double value = 0;
+            Assert.Equal(0, p.GetCstSector(CAD_PIECESECT.enSectVarR, "glass", ref data, ref value, ref nError));
+            Assert.Equal("W/2", data);
+            Assert.Equal(100.0, value);
+            Assert.Equal(1, p.NumSeq());
+            PieceOneLav seq = new PieceOneLav();
+            string pnt = "", tecno = "";
+            Assert.Equal(0, p.GetOneSeq(1, ref seq, ref pnt, ref tecno));
+            Assert.Equal(2205, seq.nCode);
+            Assert.Equal("X=200 Y=300 Z=-5", pnt);
 
             File.WriteAllText(file, "not a piece");
             Assert.NotEqual(0, p.FileOpen(file, ""));
