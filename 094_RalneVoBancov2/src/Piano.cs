@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using RalneVo.CsGL.OpenGL;
 using RalneVo.Tecno.v2;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using RalneVo.TorriNia;
 using RalneVo.WorkBed.v2;
 
