@@ -1,4 +1,5 @@
 using System;
+using RalneVo.ImageToTPA;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
