@@ -144,11 +144,11 @@ namespace CadPreviewVB
         public short ViewDepthTool {
             get {
                 switch ( myPreview.ViewDepthTool ) {
-                    case enDepthTool.enFrontBack:
+                    case enDepthTool.enNormal:
                         return (0);
                     case enDepthTool.enBack:
                         return (1);
-                    case enDepthTool.enNormal:
+                    case enDepthTool.enFrontBack:
                         return (2);
                     default:
                         return (0);
