@@ -271,12 +271,6 @@ namespace RalneVo.CadPanelDraw.v2
 				Color = color, ForceColor = forceColor });
 		}
 
-		/// <summary>Works shown on the face (1000 stands for side 0).</summary>
-		public int WorksCount(short faceNumber)
-		{
-			return _worksFaceList.FindAll(w => faceNumber < 0 || w.Face == faceNumber).Count;
-		}
-
 		public void RemoveAllWorks()
 		{
 			_worksFaceList.Clear();
@@ -332,13 +326,6 @@ namespace RalneVo.CadPanelDraw.v2
 			Redraw();
 		}
 
-		/// <summary>The state of the first element of a work (null when the panel does not hold it).</summary>
-		public enWorkState? GetStateWork1Key(short faceNumber, int primaryKey)
-		{
-			PanelWork w = _worksFaceList.Find(x => (faceNumber < 0 || x.Face == faceNumber) && x.PrimaryKey == primaryKey);
-			return w == null ? (enWorkState?)null : w.State;
-		}
-
 		public void SelectWorkByFace(short faceNumber) { Select(w => w.Face == faceNumber, true); }
 		public void DeselectWorkByFace(short faceNumber) { Select(w => w.Face == faceNumber, false); }
 		public void SelectWork1Key(short faceNumber, int primaryKey) { Select(w => w.Face == faceNumber && w.PrimaryKey == primaryKey, true); }
@@ -353,16 +340,6 @@ namespace RalneVo.CadPanelDraw.v2
 			Redraw();
 		}
 
-		/// <summary>Primary keys of the selected works, in order, without repeats.</summary>
-		public int[] SelectedKeys()
-		{
-			List<int> keys = new List<int>();
-			foreach (PanelWork w in _worksFaceList)
-				if (w.Selected && !keys.Contains(w.PrimaryKey))
-					keys.Add(w.PrimaryKey);
-			return keys.ToArray();
-		}
-
 		/// <summary>Marks the actual work (drawn in color); ResetWorkActual clears the mark.</summary>
 		public void ActiveWorkActual(short faceNumber, int primaryKey, int groupKey, int extendKey, Color color)
 		{
@@ -370,8 +347,6 @@ namespace RalneVo.CadPanelDraw.v2
 			actualColor = color;
 			Redraw();
 		}
-
-		public int ActualWorkKey { get { return actualWork == null ? 0 : actualWork.PrimaryKey; } }
 
 		internal void ResetWorkActual()
 		{
@@ -382,7 +357,7 @@ namespace RalneVo.CadPanelDraw.v2
 
 		#region Zoom and pan
 		/// <summary>The part of the plane shown in the panel (empty until a zoom has been computed).</summary>
-		public RectangleF ZoomWindow { get { return window; } }
+		internal RectangleF ZoomWindow { get { return window; } }
 
 		/// <summary>Box of what is drawn in the current view (works and outline), in view coordinates.</summary>
 		public bool GetIngombriDraw(out RectangleF rect)
@@ -469,7 +444,7 @@ namespace RalneVo.CadPanelDraw.v2
 		}
 
 		/// <summary>Moves the view by a distance in plane units.</summary>
-		public void PanBy(double dx, double dy)
+		private void PanBy(double dx, double dy)
 		{
 			window.Offset((float)dx, (float)dy);
 			Redraw();
@@ -494,14 +469,14 @@ namespace RalneVo.CadPanelDraw.v2
 			return zoomStack.Count <= level ? PushZoom() : (short)zoomStack.Count;
 		}
 
-		/// <summary>Goes back to the window kept at that depth (-1: the last one).</summary>
+		/// <summary>Goes back to the window kept at that depth, as PushZoom answered it (-1: the last one; 0: the first).</summary>
 		public void PopZoom(short level)
 		{
 			if (zoomStack.Count == 0)
 				return;
 			if (level < 0 || level > zoomStack.Count)
 				level = (short)zoomStack.Count;
-			while (zoomStack.Count > level)
+			while (zoomStack.Count > 0 && zoomStack.Count >= level)
 				window = zoomStack.Pop();
 			Redraw();
 		}
@@ -662,7 +637,7 @@ namespace RalneVo.CadPanelDraw.v2
 		public void DrawPaint() { Draw(); }
 
 		/// <summary>Number of works drawn by the last Draw.</summary>
-		public int DrawnWorks { get; private set; }
+		internal int DrawnWorks { get; private set; }
 
 		/// <summary>Issues the GL calls for the outline, the visible works (by state, selection and actual work) and the cursor.</summary>
 		internal void Draw()
