@@ -88,6 +88,8 @@ namespace RalneVo.CadPanelDraw.v2
 		public bool EnablePoint { get; set; }
 		public bool EnableGrid { get; set; }
 		public bool EnableCursor { get; set; }
+		/// <summary>Only the selected works are drawn.</summary>
+		public bool ShowOnlySelected { get; set; }
 		public bool EnableDisplayList { get; set; }
 		public bool LowDetails { get; set; }
 		public bool ViewPYY { get; set; }
@@ -566,7 +568,7 @@ namespace RalneVo.CadPanelDraw.v2
 		#region Geometry of the view
 		private bool IsVisible(PanelWork w)
 		{
-			if (w.State == enWorkState.Hide || w.State == enWorkState.Remove)
+			if (w.State == enWorkState.Hide || w.State == enWorkState.Remove || (ShowOnlySelected && !w.Selected))
 				return false;
 			return viewMode != enViewMode.enMode2D_XY || actualFace <= 0 || w.Face == actualFace;
 		}
