@@ -99,6 +99,12 @@ namespace RalneVo.CadPiece.v2
         FNZ_SIMYSIDE2 = 16,
         FNZ_CREPIECE = 17,
         FNZ_ALLSIDE = 18,
+        // Names 051 (CadOpti) uses for the same functions.
+        SettagPuntatori = FNZ_TECNO,
+        ModelLimitsLow = FNZ_PRMIN,
+        ModelLimitsHigh = FNZ_PRMAX,
+        ModelLinkingFees = FNZ_LINK,
+        ModelNeutralFees = FNZ_AUX,
     }
     /// <summary>
     /// The underlying type is int, unlike the short-based enums here. Every value still fits in a
@@ -378,6 +384,7 @@ namespace RalneVo.CadPiece.v2
         inst_slave = 0,
         inst_main = 1,
         inst_mainred = 2,
+        FountainMEasy = inst_main, // name 051 uses
     }
     /// <summary>
     /// These are single-bit flags meant to be OR-ed together. There is no [Flags] attribute, so
@@ -435,6 +442,15 @@ namespace RalneVo.CadPiece.v2
         enSectInfo = 10,
         enSectExe = 11,
         enSectModel = 12,
+        // Names 051 (CadOpti) uses for the same sectors.
+        SP1_OVARIABLES = enSectDims,
+        SP2_OOBJECT = enSectVarO,
+        SP3_OORIENT = enSectVarV,
+        SP4_OMACHINING = enSectVarR,
+        SP7_ODESCRIPTIVE = enSectSpec,
+        SP8_OOPTIMIZE = enSectOpti,
+        SP9_OLINKING = enSectLink,
+        SP10_OIMPORTING = enSectInfo,
     }
     /// <summary>
     /// This enum has no access modifier, so it is internal to the assembly, as is PieceError. The
@@ -460,6 +476,7 @@ namespace RalneVo.CadPiece.v2
         piece_sub = 2,
         piece_none = 3,
         enNoMill = piece_none,
+        Primary = piece_prg, // name 051 uses
     }
     public enum CAD_PIECE_TOOL : short
     {

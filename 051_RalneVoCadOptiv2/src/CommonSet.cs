@@ -81,7 +81,7 @@ namespace RalneVo.CadOpti.v2
 
         internal CadLic mCadLic;
         internal CadHWKey mCadKey;
-        internal CadTecno mCadTecno;
+        internal RalneVo.CadTecno.v2.CadTecno mCadTecno;
 
         internal CadDBModel mCadWorks;
         internal CadWModel mCadWork;
@@ -997,7 +997,7 @@ namespace RalneVo.CadOpti.v2
             {
                 try
                 {
-                    mCadTecno = new CadTecno(mClsTecno.stArgs);
+                    mCadTecno = new RalneVo.CadTecno.v2.CadTecno(mClsTecno.stArgs);
                 }
                 catch (Exception emex)
                 {

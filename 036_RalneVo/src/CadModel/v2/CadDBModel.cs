@@ -312,6 +312,17 @@ namespace RalneVo.CadModel.v2
 			Initialize(charSep,bSelectConfig);
 		}
 
+		// The forms 051 (CadOpti) calls: the decimal point is "." there.
+		public void Initialize(string newFolder,string newMachine)
+		{
+			Initialize(newFolder,newMachine,'.');
+		}
+
+		public void Initialize()
+		{
+			Initialize('.');
+		}
+
 		public void Initialize(char charSep)
 		{
 			Initialize(charSep,false);
