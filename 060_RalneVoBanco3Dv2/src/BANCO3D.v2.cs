@@ -1,4 +1,4 @@
-using Bench3D;
+// using Bench3D; (no file holds it; nothing of it is used)
 
 namespace RalneVo.Banco3D.v2
 {

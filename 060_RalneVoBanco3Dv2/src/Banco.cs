@@ -3,16 +3,16 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Bench3D;
+// using Bench3D; (no file holds it; nothing of it is used)
 using System.Drawing.Text;
-using RalneVo.Licensing.v2;
+// using RalneVo.Licensing.v2; (no file holds it; nothing of it is used)
 using RalneVo.Bench3DComponent.v2;
-using RalneVo.GLStandardPreview.v2;
+// using RalneVo.GLStandardPreview.v2; (no file holds it; nothing of it is used)
 using RalneVo.WorkBed.v2;
-using RalneVo.PrinefenLanguage.v2;
-using RalneVo.PrinefenIni.v2;
+// using RalneVo.PrinefenLanguage.v2; (no file holds it; nothing of it is used)
+// using RalneVo.PrinefenIni.v2; (no file holds it; nothing of it is used)
 using RalneVo.Tecno.v2;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 
 namespace RalneVo.Banco3D.v2
 {

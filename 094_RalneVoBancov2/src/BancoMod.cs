@@ -1,6 +1,12 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.Xml;
+using RalneVo.ClassLibraries;
+using RalneVo.Tecno.v2;
+using RalneVo.WorkBed.v2;
 
 namespace RalneVo.Banco.v2
 {
@@ -29,6 +35,226 @@ namespace RalneVo.Banco.v2
 
         /// <summary>The bench area views the controller asked for, by index: colour and height.</summary>
         public readonly Dictionary<int, double[]> areeViste = new Dictionary<int, double[]>();
+
+        public BenchData benchData;
+        /// <summary>The pod types by name (Banco.VentosaDaD).</summary>
+        public Hashtable ventTypeHash = new Hashtable();
+
+        /// <summary>
+        /// One rail per RailsParameters entry up to the rails of both areas (RailsNumber_SA +
+        /// RailsNumber_TR), placed at 0; the router table when either area has one; one pod type
+        /// per named PodsParameters entry (type n is entry n - 1). The first field of the first
+        /// machine gives the Y direction. A GL context must be current (display lists).
+        /// </summary>
+        public void Build(Banco banco, BenchData benchData, TecParameter parTech, bool viewGridLeft, bool viewGridRight)
+        {
+            this.benchData = benchData;
+            Banco._parTech = parTech;
+            direzione = parTech.ParMachine[0].Fields[0].YField == 0 ? -1 : 1;
+            BenchParameters glob = benchData.GlobalBenchParameters;
+
+            traverse.Clear();
+            int rails = Math.Min(glob.RailsNumber_SA + glob.RailsNumber_TR, benchData.RailsParameters.Length);
+            for (int i = 0; i < rails; i++)
+                traverse.Add(NewTraversa(i + 1, benchData.RailsParameters[i], glob, direzione));
+
+            piano = null;
+            if (glob.RouterTable_SA || glob.RouterTable_TR)
+            {
+                piano = new Piano(banco, this, parTech.ParMachine[0].Fields, benchData, glob.yBenchSize);
+                piano.ViewRouterGridTableLeft = viewGridLeft;
+                piano.ViewRouterGridTableRight = viewGridRight;
+            }
+
+            ventTypeHash.Clear();
+            for (int i = 0; i < benchData.PodsParameters.Length; i++)
+            {
+                PodParameters pp = benchData.PodsParameters[i];
+                if (!string.IsNullOrEmpty(pp.Name))
+                    ventTypeHash[pp.Name] = new Banco.VentosaDaD(pp, i, pp.Name, i + 1);
+            }
+        }
+
+        /// <summary>The rail a bench view shows; a view with its own rail type overrides it.</summary>
+        protected virtual Traversa NewTraversa(int index, RailParameters parametri, BenchParameters glob, int direzione)
+        {
+            return new Traversa(index, parametri, glob, 0, direzione);
+        }
+
+        protected virtual Ventosa NewVentosa(PodParameters parametri, double posizione, double angolo, int index, int type, string nome)
+        {
+            return new Ventosa(parametri, posizione, angolo, index, type, nome, this);
+        }
+
+        public Banco.VentosaDaD PodType(int type)
+        {
+            foreach (Banco.VentosaDaD vd in ventTypeHash.Values)
+                if (vd.type == type)
+                    return vd;
+            return null;
+        }
+
+        public void FillBenchPos(BenchPosition benchPos)
+        {
+            for (int i = 0; i < traverse.Count && i < benchPos.Rails.Length; i++)
+            {
+                Traversa trav = (Traversa)traverse[i];
+                RailData rail = benchPos.Rails[i];
+                rail.XRail = trav.Posizione;
+                rail.Length = trav.parametri.Length;
+                rail.TotalLength = trav.ingombroX();
+                rail.PodCount = (short)trav.ventose.Count;
+                for (int k = 0; k < trav.ventose.Count && k < rail.Pods.Length; k++)
+                {
+                    Ventosa pod = (Ventosa)trav.ventose[k];
+                    rail.Pods[k].YPod = pod.Posizione;
+                    rail.Pods[k].PodType = pod.type;
+                    rail.Pods[k].BaseAngle = pod.Angolo;
+                    rail.Pods[k].PodAngle = pod.AngoloVentosa;
+                }
+            }
+            benchPos.RouterTablePods.Clear();
+            if (piano != null)
+            {
+                foreach (Ventosa pod in piano.PodsList)
+                {
+                    PodData pd = new PodData();
+                    pd.Name = pod.nome;
+                    pd.XPod = pod.XPod;
+                    pd.YPod = pod.Posizione;
+                    pd.PodType = pod.type;
+                    pd.BaseAngle = pod.Angolo;
+                    pd.PodAngle = pod.AngoloVentosa;
+                    benchPos.RouterTablePods.Add(pd);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Puts the rails and pods where tsp says; pods of an unknown type are left off. With
+        /// clearPiece the pieces on the bench are removed too.
+        /// </summary>
+        public bool SetBench(BenchPosition tsp, bool clearPiece)
+        {
+            if (tsp == null)
+                return false;
+            if (clearPiece)
+            {
+                pezzi.Clear();
+                nomiPezzi.Clear();
+            }
+            for (int i = 0; i < traverse.Count && i < tsp.Rails.Length; i++)
+            {
+                Traversa trav = (Traversa)traverse[i];
+                RailData rail = tsp.Rails[i];
+                trav.Posizione = rail.XRail;
+                trav.ventose.Clear();
+                for (int k = 0; k < rail.PodCount && k < rail.Pods.Length; k++)
+                {
+                    Banco.VentosaDaD vd = PodType(rail.Pods[k].PodType);
+                    if (vd == null)
+                        continue;
+                    Ventosa pod = NewVentosa(vd.vent, rail.Pods[k].YPod, rail.Pods[k].BaseAngle, k + 1, vd.type, vd.nome);
+                    pod.AngoloVentosa = rail.Pods[k].PodAngle;
+                    trav.AddVentosa(pod);
+                }
+            }
+            if (piano != null)
+            {
+                piano.RemovePods();
+                foreach (PodData pd in tsp.RouterTablePods)
+                {
+                    Banco.VentosaDaD vd = PodType(pd.PodType);
+                    if (vd != null)
+                        piano.AddPod(pd.XPod, pd.YPod, pd.BaseAngle, pd.PodAngle, vd);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the rails and their pods in the bench layout file format that
+        /// BenchPosition.LoadBench reads (1-based indexes).
+        /// </summary>
+        public bool SaveBench(string fileName)
+        {
+            try
+            {
+                XmlWriterSettings settings = new XmlWriterSettings();
+                settings.Indent = true;
+                using (XmlWriter w = XmlWriter.Create(fileName, settings))
+                {
+                    w.WriteStartElement("Bench");
+                    for (int i = 0; i < traverse.Count; i++)
+                    {
+                        Traversa trav = (Traversa)traverse[i];
+                        w.WriteStartElement("Rail");
+                        w.WriteAttributeString("Index", (i + 1).ToString(CultureInfo.InvariantCulture));
+                        w.WriteAttributeString("Encumbrance", Conversion.DoubleToString(trav.ingombroX()));
+                        w.WriteAttributeString("Width", Conversion.DoubleToString(trav.parametri.Length));
+                        w.WriteAttributeString("Position", Conversion.DoubleToString(trav.Posizione));
+                        w.WriteAttributeString("Pods", trav.ventose.Count.ToString(CultureInfo.InvariantCulture));
+                        for (int k = 0; k < trav.ventose.Count; k++)
+                        {
+                            Ventosa pod = (Ventosa)trav.ventose[k];
+                            w.WriteStartElement("Pod");
+                            w.WriteAttributeString("Index", (k + 1).ToString(CultureInfo.InvariantCulture));
+                            w.WriteAttributeString("Type", pod.type.ToString(CultureInfo.InvariantCulture));
+                            w.WriteAttributeString("Degrees", Conversion.DoubleToString(pod.Angolo));
+                            w.WriteString(Conversion.DoubleToString(pod.Posizione));
+                            w.WriteEndElement();
+                        }
+                        w.WriteEndElement();
+                    }
+                    w.WriteEndElement();
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Turns a pod to the given angle (-180..180); refused for a pod that does not rotate, an
+        /// angle out of range, or when the pod would then overlap another pod on the router table.
+        /// </summary>
+        public bool RuotaVentosa(Ventosa pod, double angle)
+        {
+            if (pod == null || pod.parametri.PodRotation == WorkBed.v2.PodRotationMode.RotationNone)
+                return false;
+            double old = pod.AngoloVentosa;
+            pod.AngoloVentosa = angle;
+            if (pod.AngoloVentosa != angle || (piano != null && piano.PodsList.Contains(pod) && piano.IsPodOverPod(pod)))
+            {
+                pod.AngoloVentosa = old;
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Turns a pod's base; on the router table only where base rotation is enabled and when
+        /// the pod then overlaps no other pod.
+        /// </summary>
+        public bool RuotaBase(Ventosa pod, double angle)
+        {
+            if (pod == null)
+                return false;
+            bool onTable = piano != null && piano.PodsList.Contains(pod);
+            if (onTable && !piano.IsBaseRotationEnabled(pod.XPod))
+                return false;
+            double old = pod.Angolo;
+            pod.Angolo = angle;
+            if (onTable && piano.IsPodOverPod(pod))
+            {
+                pod.Angolo = old;
+                return false;
+            }
+            pod.MakeList();
+            return true;
+        }
 
         public void AddPezzo(Pezzo tp, string txtPiece)
         {
