@@ -8,8 +8,8 @@ using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
 
 using RalneVo.CsGL.OpenGL;
 using RalneVo.OpenGLViewport.v2;
-using RalneVo.Licensing.v2;
-using RalneVo.PrinefenIni.v2;
+// using RalneVo.Licensing.v2; (no file holds it; nothing of it is used)
+// using RalneVo.PrinefenIni.v2; (no file holds it; nothing of it is used)
 
 namespace RalneVo.PanelViewer.v2
 {

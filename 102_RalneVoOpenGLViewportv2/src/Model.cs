@@ -19,7 +19,31 @@ namespace RalneVo.OpenGLViewport.v2 {
 			RotateY,
 			RotateZ,
 			RotateXY,
-			Select
+			Select,
+			// Names the panel viewer's models use: the same modes under other names, and the
+			// modes only they handle.
+			arrow = NoOp,
+			None = NoOp,
+			MM_NONE = NoOp,
+			pan = Pan,
+			zoom = Zoom,
+			zoomWindow = ZoomFrame,
+			MM_ZOOM_SELECT = ZoomFrame,
+			rotate = RotateXY,
+			Spin = RotateXY,
+			MM_ROTATE = RotateXY,
+			Pick = Select,
+			MM_SELECT = Select,
+			workingInfo = Select + 1,
+			workingInfoStart,
+			addCarriage,
+			addCarriageLimitApproach,
+			addClosedPacketTop,
+			addOpenPacketTop,
+			XY,
+			ZX,
+			ZY,
+			Iso
 		}
 		
 		protected float nearClip;
