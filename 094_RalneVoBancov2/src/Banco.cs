@@ -59,7 +59,7 @@ namespace RalneVo.Banco.v2
         public bool Disabled, DisableSequence, DisableDisplayList, EnabledTurnbuckleHookupToProfile, ViewPanelTexture;
 
         private bool _modified;
-        private bool _viewGridLeft, _viewGridRight;
+        private bool _viewGridLeft = true, _viewGridRight = true;
 
         public bool Modified
         {

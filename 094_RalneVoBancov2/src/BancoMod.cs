@@ -109,7 +109,7 @@ namespace RalneVo.Banco.v2
                     Ventosa pod = (Ventosa)trav.ventose[k];
                     rail.Pods[k].YPod = pod.Posizione;
                     rail.Pods[k].PodType = pod.type;
-                    rail.Pods[k].BaseAngle = pod.Angolo;
+                    rail.Pods[k].BaseAngle = Gradi(pod);
                     rail.Pods[k].PodAngle = pod.AngoloVentosa;
                 }
             }
@@ -155,7 +155,8 @@ namespace RalneVo.Banco.v2
                     if (vd == null)
                         continue;
                     Ventosa pod = NewVentosa(vd.vent, rail.Pods[k].YPod, rail.Pods[k].BaseAngle, k + 1, vd.type, vd.nome);
-                    pod.AngoloVentosa = rail.Pods[k].PodAngle;
+                    if (vd.vent.PodRotation != PodRotationMode.Complete)
+                        pod.AngoloVentosa = rail.Pods[k].PodAngle;
                     trav.AddVentosa(pod);
                 }
             }
@@ -170,6 +171,18 @@ namespace RalneVo.Banco.v2
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// The angle a rail pod is stored with: for a freely rotating pod the base and pod angles
+        /// packed into one (Ventosa.FormAnglesToAngle, which its constructor unpacks), else the
+        /// base angle.
+        /// </summary>
+        private static double Gradi(Ventosa pod)
+        {
+            if (pod.parametri.PodRotation == PodRotationMode.Complete)
+                return Ventosa.FormAnglesToAngle(pod.Angolo, pod.AngoloVentosa);
+            return pod.Angolo;
         }
 
         /// <summary>
@@ -200,7 +213,7 @@ namespace RalneVo.Banco.v2
                             w.WriteStartElement("Pod");
                             w.WriteAttributeString("Index", (k + 1).ToString(CultureInfo.InvariantCulture));
                             w.WriteAttributeString("Type", pod.type.ToString(CultureInfo.InvariantCulture));
-                            w.WriteAttributeString("Degrees", Conversion.DoubleToString(pod.Angolo));
+                            w.WriteAttributeString("Degrees", Conversion.DoubleToString(Gradi(pod)));
                             w.WriteString(Conversion.DoubleToString(pod.Posizione));
                             w.WriteEndElement();
                         }
