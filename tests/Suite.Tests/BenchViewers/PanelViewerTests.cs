@@ -1,0 +1,81 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Reflection;
+using System.Windows.Forms;
+using RalneVo.PanelViewer.v2;
+using Xunit;
+
+namespace Suite.Tests.BenchViewers
+{
+    public class PanelViewerTests
+    {
+        private static FaceWorkings Face(PanelViewer viewer, int face)
+        {
+            ModelData data = (ModelData)typeof(PanelViewer).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+            foreach (FaceWorkings f in data.faces)
+                if (f.face == face)
+                    return f;
+            return null;
+        }
+
+        [Fact]
+        public void WorksAreAddedSelectedByFaceAndRemoved()
+        {
+            using (Form host = new Form())
+            {
+                PanelViewer viewer = new PanelViewer();
+                viewer.Dock = DockStyle.Fill;
+                host.Controls.Add(viewer);
+                host.Show();
+                viewer.PanelDimensions(600, 400, 18);
+                viewer.AddWorkDrill(1, 100, 100, 10, 8, 1, 1, false);
+                viewer.AddWorkDrill(1, 200, 100, 10, 8, 1, 2, false);
+                viewer.AddWorkLinear(1, 0, 0, 5, 300, 0, 5, 20, 2, 1, false);
+                viewer.AddWorkArc(1, 300, 0, 5, 300, 100, 5, 300, 50, 5, true, 0, 20, false, 2, 2, false);
+                viewer.AddWorkSaw(3, 0, 0, 0, 600, 0, 0, 4, 300, 3, 1, false);
+
+                FaceWorkings top = Face(viewer, 1);
+                Assert.Equal(2, top.drillings.Count);
+                // operations are grouped by work (primary key)
+                Assert.Equal(2, ((KeyWorkingPair)top.allworks[1]).workings.Count);
+                Assert.Equal(2, ((KeyWorkingPair)top.allworks[2]).workings.Count);
+                Assert.Equal(150.0, ((Saw)Face(viewer, 3).saws[0]).r);
+
+                viewer.SelectWorksByFace(1);
+                Assert.Equal(4, top.selected.Count);
+                viewer.RemoveWork(1, 1, 2);
+                viewer.RemoveWorksByFace(1);
+                Assert.Empty(top.drillings);
+                Assert.Empty(top.allworks);
+                Assert.Single(Face(viewer, 3).saws);
+
+                // a face picked in the face list is reported; one chosen by the host is not
+                int reported = 0;
+                viewer.OnSelectFace += f => reported = f;
+                viewer.SelectFace(3);
+                Assert.Equal(0, reported);
+                Assert.Equal(3, (int)((TreeView)viewer.Controls.Find("FaceList", true)[0]).SelectedNode.Tag);
+                TreeView list = (TreeView)viewer.Controls.Find("FaceList", true)[0];
+                list.SelectedNode = list.Nodes[0].Nodes[3];
+                Assert.Equal((int)list.Nodes[0].Nodes[3].Tag, reported);
+            }
+        }
+
+        [Fact]
+        public void DesignerUseNeedsTheLicence()
+        {
+            LicenseContext previous = LicenseManager.CurrentContext;
+            LicenseManager.CurrentContext = new DesigntimeLicenseContext();
+            try
+            {
+                Exception e = Record.Exception(() => new PanelViewer().Dispose());
+                Assert.IsType<LicenseException>(e);
+            }
+            finally
+            {
+                LicenseManager.CurrentContext = previous;
+            }
+        }
+    }
+}
