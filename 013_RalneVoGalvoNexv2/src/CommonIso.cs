@@ -21,7 +21,7 @@ namespace RalneVo.GalvoNex.v2
         /// <summary>
         /// Instance of CadTecno
         /// </summary>
-        private CadTecno mCadTecno;
+        private RalneVo.CadTecno.v2.CadTecno mCadTecno;
         private bool isValidTecno;
         /// <summary>
         /// Settings file
@@ -285,7 +285,7 @@ namespace RalneVo.GalvoNex.v2
                         mRealRTL = true;
             }
 
-            mCadTecno = new CadTecno();
+            mCadTecno = new RalneVo.CadTecno.v2.CadTecno();
             if (mCadTecno != null)
                 mCadTecno.NameCommand(StringTable.U43RJ2rilf(104), string.Empty);
 
