@@ -210,7 +210,7 @@ namespace RalneVo.PzaToTpa
                                 FlippedWork[Side].Add(Groove);
                                 break;
                             case "PROFILO":
-                                FILE_PZA.FRESATA Laser = (FILE_PZA.FRESATA)Work;
+                                FILE_PZA.PROFILO Laser = (FILE_PZA.PROFILO)Work;
                                 Laser.Side = Side;
                                 // Only X is mirrored for back-face items of this kind. Work on
                                 // other sides is re-keyed without changing coordinates.
