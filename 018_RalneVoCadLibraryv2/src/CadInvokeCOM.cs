@@ -45,6 +45,7 @@ namespace RalneVo.CadLibrary.v2
             try { this._objtype = Type.GetTypeFromProgID(this._objprogid); } catch (NotImplementedException) { }
             // Without COM activation (Mono) the ProgID "Library.Class" names the class Library.Class of assembly Library.
             if (this._objtype == null) this._objtype = Type.GetType(this._objprogid + ", " + this._objprogid.Split('.')[0], false);
+            if (this._objtype == null) this._objtype = FindLoadedType(this._objprogid);
             this._objinstance = Activator.CreateInstance(this._objtype);
           }
           catch (Exception ex)
