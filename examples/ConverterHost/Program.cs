@@ -57,11 +57,12 @@ namespace ConverterHost
             return Code(com.InvokeCOMMethod("Settings", new object[] { "", "", szConfig, szArgs }, Refs(4)));
         }
 
-        /// <summary>Export: ExportMatrix(matrix, ref out, args, config, ref error).</summary>
-        public static long Export(CadInvokeCOM com, string szMatrix, string szOut, string szArgs, string szConfig, out string szError)
+        /// <summary>Export: ExportMatrix (or the import converters' ExportFromAlb) with
+        /// (matrix, ref out, args, config, ref error).</summary>
+        public static long Export(CadInvokeCOM com, string szMatrix, string szOut, string szArgs, string szConfig, out string szError, string method = "ExportMatrix")
         {
             object[] a = { szMatrix, szOut, szArgs, szConfig, "" };
-            long n = Code(com.InvokeCOMMethod("ExportMatrix", a, Refs(5, 1, 4)));
+            long n = Code(com.InvokeCOMMethod(method, a, Refs(5, 1, 4)));
             szError = (a[4] ?? "").ToString();
             return n;
         }
@@ -75,12 +76,12 @@ namespace ConverterHost
 
     internal static class Program
     {
-        // ConverterHost import|settings|export|exportsettings <assembly.dll> <class> [file out config args]
+        // ConverterHost import|settings|export|exportfromalb|exportsettings <assembly.dll> <class> [file out config args]
         private static int Main(string[] args)
         {
             if (args.Length < 3)
             {
-                Console.WriteLine("ConverterHost import|settings|export|exportsettings <assembly.dll> <class> [file] [out] [config] [args]");
+                Console.WriteLine("ConverterHost import|settings|export|exportfromalb|exportsettings <assembly.dll> <class> [file] [out] [config] [args]");
                 return 2;
             }
             string Arg(int i) { return args.Length > i ? args[i] : ""; }
@@ -97,6 +98,7 @@ namespace ConverterHost
                 case "import": n = Host.Import(com, Arg(3), Arg(4), Arg(6), Arg(5), out info, out err); break;
                 case "settings": n = Host.Settings(com, Arg(3), Arg(4)); break;
                 case "export": n = Host.Export(com, Arg(3), Arg(4), Arg(6), Arg(5), out err); break;
+                case "exportfromalb": n = Host.Export(com, Arg(3), Arg(4), Arg(6), Arg(5), out err, "ExportFromAlb"); break;
                 case "exportsettings": n = Host.ExportSettings(com, Arg(3), Arg(4)); break;
                 default: Console.WriteLine("unknown call " + args[0]); return 2;
             }
