@@ -11,11 +11,11 @@ using DevComponents.DotNetBar.Controls;
 using RalneVo.DxfCad.v2.Properties;
 namespace RalneVo.DxfCad.v2
 {
-	public partial class Form1 : Office2007Form
+	public partial class frmSettingsIn : Office2007Form
 	{
 private void InitializeComponentPart3()
 {
-ComponentResourceManager resources = new ComponentResourceManager(typeof(Form1));
+ComponentResourceManager resources = new ComponentResourceManager(typeof(frmSettingsIn));
 this.MCRBLCPNTAPP.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 this.MCRBLCPNTAPP.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
 this.MCRBLCPNTAPP.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.DisplayedHeaders;

@@ -7,7 +7,7 @@ using RalneVo.DxfCad.v2.Properties;
 
 namespace RalneVo.DxfCad.v2
 {
-	public partial class Form1 : Office2007Form
+	public partial class frmSettingsIn : Office2007Form
 	{
   
  #region Component Designer generated code
@@ -16,7 +16,7 @@ namespace RalneVo.DxfCad.v2
 		/// Lays out import options and block grids; MinValue/MaxValue bound each numeric input.
 		/// </summary>
 		private void InitializeComponentPart6() {
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmSettingsIn));
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();

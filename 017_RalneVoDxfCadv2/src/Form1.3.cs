@@ -13,7 +13,7 @@ using RalneVo.DxfCad.v2.Properties;
 #endregion
 
 namespace RalneVo.DxfCad.v2 {
-	public partial class Form1 : Office2007Form {
+	public partial class frmSettingsIn : Office2007Form {
 		/// <summary>
 		/// Ends initialization and resumes layout for every control, so call it last.
 		/// </summary>

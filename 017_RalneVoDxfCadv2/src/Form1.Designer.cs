@@ -17,12 +17,12 @@ using RalneVo.DxfLibrary.v2;
 
 namespace RalneVo.DxfCad.v2
 {
-    public partial class Form1
+    public partial class frmSettingsIn
     {
         private void InitializeComponentPart2()
         {
 
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmSettingsIn));
             // dataGridViewTextBoxColumn47
             this.dataGridViewTextBoxColumn47.MaxInputLength = 80;
             this.dataGridViewTextBoxColumn47.MinimumWidth = 105;

@@ -10,14 +10,14 @@ using RalneVo.DxfCad.v2.Properties;
 
 namespace RalneVo.DxfCad.v2
 {
-  public partial class Form1:DevComponents.DotNetBar.Office2007Form
+  public partial class frmSettingsIn:DevComponents.DotNetBar.Office2007Form
   {
     /// <summary>
     /// Lays out the reference-system grids, prefix tables and the hidden, collapsed error list.
     /// </summary>
     private void InitializeComponentPart5()
     {
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof (Form1));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof (frmSettingsIn));
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
 			System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();

@@ -10,7 +10,7 @@ namespace RalneVo.DxfCad.v2 {
     /// <summary>
     /// Form principale del programma
     /// </summary>
-    public partial class Form1 : Office2007Form {
+    public partial class frmSettingsIn : Office2007Form {
 
         #region Codice generato da Progettazione Windows Form
 
@@ -20,7 +20,7 @@ namespace RalneVo.DxfCad.v2 {
         /// </summary>
         // ReSharper disable once RedundantAssignment
         private void InitializeComponentPart4() {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(Form1));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frmSettingsIn));
             DataGridViewCellStyle dataGridViewCellStyle14 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle15 = new DataGridViewCellStyle();
             DataGridViewCellStyle dataGridViewCellStyle16 = new DataGridViewCellStyle();
