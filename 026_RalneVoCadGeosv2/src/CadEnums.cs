@@ -167,6 +167,11 @@ namespace RalneVo.CadGeos.v2
 		DATA_NUM = 0,
 		DATA_ALFANUM = 1,
 		DATA_STRING = 2,
+		// 079's names: integers, names of works and parameters, standard text.
+		DATASTR_Int = DATA_NUM,
+		CAD_DATASTR_LAVNAME = DATA_ALFANUM,
+		CAD_DATASTR_PARNAME = DATA_ALFANUM,
+		CAD_DATASTR_LAVSTD = DATA_STRING,
 	}
 
 	/// <summary>

@@ -435,6 +435,9 @@ namespace RalneVo.CadPiece.v2
         enSectInfo = 10,
         enSectExe = 11,
         enSectModel = 12,
+        // 079's names of the R variables (parameters 8500..8799 read variables 0..299).
+        VARSATTR = enSectVarR,
+        csctPubAll = enSectVarR,
     }
     /// <summary>
     /// This enum has no access modifier, so it is internal to the assembly, as is PieceError. The

@@ -326,6 +326,8 @@ namespace RalneVo.CadPiece.v2
     /// </summary>
     public struct PieceOneVar
     {
+        /// <summary>079's name of Id.</summary>
+        public short nID { get { return Id; } set { Id = value; } }
         /// <summary>
         /// identificativo univoco della variabile
         /// </summary>

@@ -29,6 +29,15 @@ namespace RalneVo.RenraDexDev
 
         internal static char rleChar = '\u202b';                                // Right To Left Embedding
         internal static char lrmChar = '\u200e';                                // Left To Right Mark
+        internal static char rppChar = '\u202c';                                // Pop Directional Formatting (closes rleChar)
+        internal static string ddpSpazio = ": ";                                // between row number and parameter id
+        internal static string MarkLang = lrmChar.ToString();                   // direction mark that opens the command text
+        internal const string TXT_SIGN = "=";                                   // key sign of the auxiliary fields (TOP=, L4=, ...)
+        internal const string MESS_SIGN = "!";                                  // message id sign, read back by SplittaIdMsg
+        internal const string Titolo = "RenraDex";                              // title of the message boxes
+        internal const string TXT_CADMESSAGE = Titolo;
+        internal const string strDeb = "Help";                                  // trace category
+        internal static string m_PathSection { get { return RalneVo.RenraDexDev.Resources.Language.message_00174; } } // node of the works without group
         internal static string mInitCriticalError = String.Empty;               // Messaggio di errore critico all'inizializzazione
         internal static System.Windows.Forms.RightToLeft mRightToLeft = System.Windows.Forms.RightToLeft.No;        // Modo di visualizzazione delle Maschere
         internal static bool mRightToLeftLayout = false;                        // Cambio di ordine nella elencazione dei controlli

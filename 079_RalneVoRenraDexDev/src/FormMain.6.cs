@@ -301,7 +301,7 @@ namespace RalneVo.RenraDexDev
 					// requires view access.
 					CommonSet.m_bCanView = (string.IsNullOrEmpty(CommonSet.m_ActualNode.TagString) || CommonSet.m_ActualNode.TagString.IndexOf('*') < 0);
 					CommonSet.m_bCanWrite = (CommonSet.m_bCanView && CommonSet.CanWriteProgram());
-					this.ActualAttrWork(0u);
+					this.ActualAttrWork(0);
 					this.cadWork.EndRefresh();
 					int num = CommonSet.mActualWork.CountParameter;
 					int num2 = 0;

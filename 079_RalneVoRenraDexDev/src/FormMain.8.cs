@@ -415,7 +415,7 @@ namespace RalneVo.RenraDexDev {
             // Clears the current selection and the copy buffer, so nothing refers to a record from
             // the previous database.
             CommonSet.mActualWork = null;
-            CommonSet.m_CopWork = 0L;
+            CommonSet.m_CopWork = 0;
             ActualWork();
             return true;
         }

@@ -328,7 +328,7 @@ namespace RalneVo.RenraDexDev
 				// A login that sets neither password flag gets level 2. Otherwise the level comes
 				// from the current password. Level 2 on an enterprise account is raised to 3, and
 				// level 0 with the day password is raised to 2.
-				if (!frmLogin2.bPas32 && !frmLogin2.bPasDay)
+				if (!frmLogin2.MatchedUserTicket && !frmLogin2.bPasDay)
 				{
 					CommonSet.mLocalLevel = 2;
 					CommonSet.mLastLevel = 2;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.CadModel.v2;
 using RalneVo.CadDataWork.v2;
-using RalneVo.Common;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadGeos.v2;

@@ -60,7 +60,7 @@ namespace RalneVo.RenraDexDev
 			{
 				Dlg = new FrmWorkCode();
 				Dlg.Location = CommonSet.AdjustLocation(pt, Dlg.Bounds);
-				((FrmWorkCode)Dlg).SistemaForm(CommonSet.m_CopWork, CommonSet.m_nTipoWork);
+				((FrmWorkCode)Dlg).SistemaForm(CommonSet.m_CopWork, CommonSet.m_nTipoWork, false, false);
 				if (Dlg.ShowDialog(this) == DialogResult.OK && CommonSet.m_bCanWrite)
 				{
 					// The entry is rewritten only when the code or the type really changed, so
@@ -408,7 +408,7 @@ namespace RalneVo.RenraDexDev
 			{
 				// An invalid value is reported but not cancelled; the text as changed by
 				// TestStAlter is still written back.
-				if (!string.IsNullOrEmpty(stNew) && CommonSet.TestStAlter(ref stNew) == false)
+				if (!string.IsNullOrEmpty(stNew) && CommonSet.TestStAlter(ref stNew, string.Empty, true) == false)
 				{
 					CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio(212, p.Description , string.Empty),
 						@"RenraDex",
@@ -501,7 +501,7 @@ namespace RalneVo.RenraDexDev
 						// Each selected row gets the dialog text, then " = ", then its old value,
 						// and the result is normalised by TestStAlter.
 						string stTmp = stScr + @" = " + CadType.CastStFromObj(dataPars["clmFuncScanAux", nCur].Value);
-						CommonSet.TestStAlter(ref stTmp);
+						CommonSet.TestStAlter(ref stTmp, string.Empty, true);
 						dataPars["clmFuncScanAux", nCur].Value = stTmp;
 					}
 					++nCur;

@@ -196,7 +196,7 @@ namespace RalneVo.RenraDexDev
             cadWork.ResettaAllPar(stParKey.Trim(), "");
 
             // Imposta i Campi con valori iniziali
-            CommonSet.mActualWork.ClearParameters();
+            CommonSet.mActualWork.ClearParameters(0, 0);
             // Parameters are cleared first, so the string passed to the control starts from the
             // cleared state and not from values left by an earlier edit.
             StrParLimiti = CommonSet.mActualWork.GetDataString();
@@ -716,7 +716,7 @@ namespace RalneVo.RenraDexDev
             this.cadWork.Location = new Point(0, 0);
             this.cadWork.Margin = new Padding(0);
             this.cadWork.Name = "cadWork";
-            this.cadWork.PageState = Resources.LocalizedText0233;
+            this.cadWork.PageState = Properties.Resources.LocalizedText0233;
             this.cadWork.PropertyEntry = null;
             this.cadWork.PropertyLayout = "#2L#4L#1D#2X#2Xv#3X#6X#7L#7Bv#7Jv#7Ov#7Mv#7Kv#7Hv#9X#4X#5X#12X#13Xv#6X#8X#8L#8Bv#8Jv#8Ov#8Mv#8Kv#8Hv#0A";
             this.cadWork.PropertyLimits = null;

@@ -735,7 +735,7 @@ namespace RalneVo.RenraDexDev
         	this.tabPanel1.SuspendLayout();
         	this.SuspendLayout();
         	// cmdOk
-        	this.cmdOk.Image = ((System.Drawing.Image)(Resources.btnOk));
+        	this.cmdOk.Image = ((System.Drawing.Image)(Properties.Resources.btnOk));
         	this.cmdOk.Location = new System.Drawing.Point(148, 279);
         	this.cmdOk.Name = "cmdOk";
         	this.cmdOk.Size = new System.Drawing.Size(100, 23);
@@ -743,7 +743,7 @@ namespace RalneVo.RenraDexDev
         	this.cmdOk.Text = "Ok";
         	this.cmdOk.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
         	// cmdCancel
-        	this.cmdCancel.Image = ((System.Drawing.Image)(Resources.btnCancel));
+        	this.cmdCancel.Image = ((System.Drawing.Image)(Properties.Resources.btnCancel));
         	this.cmdCancel.Location = new System.Drawing.Point(250, 279);
         	this.cmdCancel.Name = "cmdCancel";
         	this.cmdCancel.Size = new System.Drawing.Size(100, 23);
@@ -777,15 +777,15 @@ namespace RalneVo.RenraDexDev
         	this.grpCodes.Style.BorderRightWidth = 1;
         	this.grpCodes.Style.BorderTop = DevComponents.DotNetBar.eStyleBorderType.Solid;
         	this.grpCodes.Style.BorderTopWidth = 1;
-        	this.grpCodes.Style.Class = Resources.LocalizedText0100;
+        	this.grpCodes.Style.Class = Properties.Resources.LocalizedText0100;
         	this.grpCodes.Style.CornerDiameter = 4;
         	this.grpCodes.Style.CornerType = DevComponents.DotNetBar.eCornerType.Rounded;
         	this.grpCodes.Style.TextAlignment = DevComponents.DotNetBar.eStyleTextAlignment.Center;
         	this.grpCodes.Style.TextColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
         	this.grpCodes.Style.TextLineAlignment = DevComponents.DotNetBar.eStyleTextAlignment.Near;
-        	this.grpCodes.StyleMouseDown.Class = Resources.LocalizedText0100;
+        	this.grpCodes.StyleMouseDown.Class = Properties.Resources.LocalizedText0100;
         	this.grpCodes.StyleMouseDown.CornerType = DevComponents.DotNetBar.eCornerType.Square;
-        	this.grpCodes.StyleMouseOver.Class = Resources.LocalizedText0100;
+        	this.grpCodes.StyleMouseOver.Class = Properties.Resources.LocalizedText0100;
         	this.grpCodes.StyleMouseOver.CornerType = DevComponents.DotNetBar.eCornerType.Square;
         	this.grpCodes.TabIndex = 2;
         	// opzCodeHight
@@ -907,7 +907,7 @@ namespace RalneVo.RenraDexDev
         	this.cntCode.UseVisualStyleBackColor = false;
         	// lblCode
         	this.lblCode.BackColor = System.Drawing.Color.Transparent;
-        	this.lblCode.BackgroundStyle.Class = Resources.LocalizedText0100;
+        	this.lblCode.BackgroundStyle.Class = Properties.Resources.LocalizedText0100;
         	this.lblCode.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
         	this.lblCode.Location = new System.Drawing.Point(173, 12);
         	this.lblCode.Name = "lblCode";

@@ -114,7 +114,7 @@ namespace RalneVo.RenraDexDev
             this.cmdCancel = new Button();
             this.txtKey = new TextBoxX();
             this.btnNok = new PictureBox();
-            this.btnNok.BeginInit();
+            ((System.ComponentModel.ISupportInitialize)this.btnNok).BeginInit();
             base.SuspendLayout();
             this.cmdOk.Image = Properties.Resources.btnOk;
             this.cmdOk.Location = new Point(0xca, 9);
@@ -164,7 +164,7 @@ namespace RalneVo.RenraDexDev
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Bejelentkezés";
-            this.btnNok.EndInit();
+            ((System.ComponentModel.ISupportInitialize)this.btnNok).EndInit();
             base.ResumeLayout(false);
         }
     }

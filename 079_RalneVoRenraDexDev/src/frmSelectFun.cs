@@ -150,7 +150,7 @@ namespace RalneVo.RenraDexDev {
             this.SuspendLayout();
             // cmdOk
             this.cmdOk.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-            this.cmdOk.Image = Resources.btnOk;
+            this.cmdOk.Image = Properties.Resources.btnOk;
             this.cmdOk.Location = new System.Drawing.Point(84, 376);
             this.cmdOk.Name = "cmdOk";
             this.cmdOk.Size = new System.Drawing.Size(100, 23);
@@ -159,7 +159,7 @@ namespace RalneVo.RenraDexDev {
             this.cmdOk.TextImageRelation = TextImageRelation.ImageBeforeText;
             // cmdCancel
             this.cmdCancel.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-            this.cmdCancel.Image = Resources.btnCancel;
+            this.cmdCancel.Image = Properties.Resources.btnCancel;
             this.cmdCancel.Location = new System.Drawing.Point(191, 376);
             this.cmdCancel.Name = "cmdCancel";
             this.cmdCancel.Size = new System.Drawing.Size(100, 23);
@@ -186,7 +186,7 @@ namespace RalneVo.RenraDexDev {
             // nodeConnector1
             this.nodeConnector1.LineColor = System.Drawing.SystemColors.ControlText;
             // elementStyle1
-            this.elementStyle1.Class = Resources.LocalizedText0100;
+            this.elementStyle1.Class = Properties.Resources.LocalizedText0100;
             this.elementStyle1.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.elementStyle1.Name = "elementStyle1";
             this.elementStyle1.TextColor = System.Drawing.SystemColors.ControlText;

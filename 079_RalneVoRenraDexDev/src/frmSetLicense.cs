@@ -225,7 +225,7 @@ namespace RalneVo.RenraDexDev {
             ((ISupportInitialize)(this.btnNok2)).BeginInit();
             this.SuspendLayout();
             // cmdOk
-            this.cmdOk.Image = Resources.btnOk;
+            this.cmdOk.Image = Properties.Resources.btnOk;
             this.cmdOk.Location = new Point(133, 69);
             this.cmdOk.Name = "cmdOk";
             this.cmdOk.Size = new Size(100, 23);
@@ -234,7 +234,7 @@ namespace RalneVo.RenraDexDev {
             this.cmdOk.TextImageRelation = TextImageRelation.ImageBeforeText;
             // cmdCancel
             this.cmdCancel.DialogResult = DialogResult.Cancel;
-            this.cmdCancel.Image = Resources.btnCancel;
+            this.cmdCancel.Image = Properties.Resources.btnCancel;
             this.cmdCancel.Location = new Point(235, 69);
             this.cmdCancel.Name = "cmdCancel";
             this.cmdCancel.Size = new Size(100, 23);
@@ -251,7 +251,7 @@ namespace RalneVo.RenraDexDev {
             this.txtPsw.TabIndex = 3;
             // lblPsw
             this.lblPsw.BackColor = Color.Transparent;
-            this.lblPsw.BackgroundStyle.Class = Resources.LocalizedText0233;
+            this.lblPsw.BackgroundStyle.Class = Properties.Resources.LocalizedText0233;
             this.lblPsw.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblPsw.Location = new Point(12, 12);
             this.lblPsw.Name = "lblPsw";
@@ -266,11 +266,11 @@ namespace RalneVo.RenraDexDev {
             this.btnNok.SizeMode = PictureBoxSizeMode.CenterImage;
             this.btnNok.TabIndex = 4;
             this.btnNok.TabStop = false;
-            this.btnNok.Tag = Resources.LocalizedText0233;
+            this.btnNok.Tag = Properties.Resources.LocalizedText0233;
             this.btnNok.Visible = false;
             // lblClient
             this.lblClient.BackColor = Color.Transparent;
-            this.lblClient.BackgroundStyle.Class = Resources.LocalizedText0233;
+            this.lblClient.BackgroundStyle.Class = Properties.Resources.LocalizedText0233;
             this.lblClient.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.lblClient.Location = new Point(12, 38);
             this.lblClient.Name = "lblClient";
@@ -293,7 +293,7 @@ namespace RalneVo.RenraDexDev {
             this.btnNok2.SizeMode = PictureBoxSizeMode.CenterImage;
             this.btnNok2.TabIndex = 7;
             this.btnNok2.TabStop = false;
-            this.btnNok2.Tag = Resources.LocalizedText0233;
+            this.btnNok2.Tag = Properties.Resources.LocalizedText0233;
             this.btnNok2.Visible = false;
             // frmSetLicense
             this.AcceptButton = this.cmdOk;

@@ -22,7 +22,13 @@ namespace RalneVo.CadModel.v2
         RINum = enVarFloat,
         Alfabetic = enVarString,
         Evt = enVarString,
-        VAR_STRING = enVarString
+        VAR_STRING = enVarString,
+        // 079's names: an empty format is the default, an extended or moved value is text,
+        // a coded integer is an integer.
+        tpeStatic = enVarFloat,
+        enCryptInt = enVarInteger,
+        V_ESTESO = enVarString,
+        tpeMovePos = enVarString
     }
     //---------------------------------------------------------------------|
 
@@ -58,7 +64,42 @@ namespace RalneVo.CadModel.v2
         lavNop = enTipoConfig,
         lavPrimaRif = enTipoConfig,
         // 027's name for the finished-profile works that a piece rotation or mirror rewrites.
-        PIECE_RFINISHED = enTipoGeoProfilo
+        PIECE_RFINISHED = enTipoGeoProfilo,
+        // 079's names. Unset and plain works (builder codes 1..1000) are the default kind; the
+        // code list's line and arc groups are the linear and arc kinds; macros and templates
+        // (1001..2000, 3001..5000, subs 2010..) are sub-programs; measures and functions
+        // (2701..2800), variables and evaluations are logic works; piece set-ups are set-ups.
+        Unknow = enPoint,
+        lav_none = enPoint,
+        tplNone = enPoint,
+        Normal = enPoint,
+        lav_Normale = enPoint,
+        mod_Coordinate2D = enPoint,
+        TC_FORATURA_8900 = enPoint,
+        FCO = enPoint,
+        CCD = enPoint,
+        Polyline = enLinear,
+        Groove = enLinear,
+        TC_CONTORNATURA_8300 = enLinear,
+        Fresa = enLinear,
+        FilaLamaVuota = enLinear,
+        FilaLavoro = enLinear,
+        LavMac = enLinear,
+        lav_Fuori = enLinear,
+        Arco = enArc,
+        lav_Finitura = enArc,
+        DifSemip = enArc,
+        DifParz = enArc,
+        Macro = enSub,
+        Template01 = enSub,
+        Misura = enLogic,
+        Variable = enLogic,
+        EvaluationProgram = enLogic,
+        enJolly = enLogic,
+        tplVettReale = enLogic,
+        ErroreMc = enLogic,
+        lavPezzoNuovo = enSetup,
+        lavPezzoOccasionale = enSetup
     }
     //---------------------------------------------------------------------|
 
@@ -111,6 +152,9 @@ namespace RalneVo.CadModel.v2
         NotShow = enHideWnd,
         HIDDEN_MODE = enHideWnd,
         K_CADWND_NO = enHideWnd,
-        K_CADWND_YES = enDisable
+        K_CADWND_YES = enDisable,
+        // 079's names of the two gear images.
+        WRK_SINGLE = enHideWnd,
+        WRK_DOUBLE = enDisable
     }
 }
