@@ -451,6 +451,9 @@ namespace RalneVo.CadPiece.v2
         SP8_OOPTIMIZE = enSectOpti,
         SP9_OLINKING = enSectLink,
         SP10_OIMPORTING = enSectInfo,
+        // 079's names of the R variables (parameters 8500..8799 read variables 0..299).
+        VARSATTR = enSectVarR,
+        csctPubAll = enSectVarR,
     }
     /// <summary>
     /// This enum has no access modifier, so it is internal to the assembly, as is PieceError. The
