@@ -459,10 +459,14 @@ namespace DevComponents.DotNetBar
     }
 
     /// <summary>Tabs (SuperTabItems) over their panels, like TabControl.</summary>
-    public class SuperTabControl : Control, IItemHost
+    public class SuperTabControl : Control, IItemHost, ISupportInitialize
     {
         private readonly TabRow row = new TabRow { Dock = DockStyle.Top };
         private SuperTabItem selected;
+
+        // Designer initialisation brackets (017 calls EndInit); nothing is deferred here.
+        public void BeginInit() { }
+        public void EndInit() { }
 
         public SuperTabControl()
         {

@@ -11,7 +11,7 @@ namespace RalneVo.DxfLibrary.v2
 	/// Public entry point. Every operation checks the licence first, then the arguments, and
 	/// reports failure through a numeric code string in stCodeEr.
 	/// </summary>
-	public sealed class Converte
+	public sealed partial class Converte
 	{
 		public Converte()
 		{
