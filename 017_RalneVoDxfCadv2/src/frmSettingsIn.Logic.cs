@@ -185,7 +185,7 @@ namespace RalneVo.DxfCad.v2
             foreach (Control c in parent.Controls)
             {
                 string key = c.Tag as string;
-                if (!string.IsNullOrEmpty(key) && !(c is Button) && !(c is DataGridView))
+                if (!string.IsNullOrEmpty(key) && IsField(c))
                 {
                     string v = mCommonSet.IniFile.IniReadValueString(mCommonSet.Section, key, null);
                     if (v != null)
@@ -193,6 +193,11 @@ namespace RalneVo.DxfCad.v2
                 }
                 LoadFields(c);
             }
+        }
+
+        private static bool IsField(Control c)
+        {
+            return c is CheckBox || c is NumericUpDown || c is ComboBox || c is TextBox;
         }
 
         private static void SetField(Control c, string v)
@@ -225,7 +230,7 @@ namespace RalneVo.DxfCad.v2
             foreach (Control c in parent.Controls)
             {
                 string key = c.Tag as string;
-                if (!string.IsNullOrEmpty(key) && !(c is Button) && !(c is DataGridView))
+                if (!string.IsNullOrEmpty(key) && IsField(c))
                     mCommonSet.IniFile.IniWriteValueString(mCommonSet.Section, key, GetField(c));
                 SaveFields(c);
             }

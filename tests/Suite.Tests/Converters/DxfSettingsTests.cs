@@ -66,6 +66,10 @@ namespace Suite.Tests.Converters
             Assert.Contains("LAVLIV2=FORO2_|W81|drill|5", saved);
             Assert.Contains("LAVLIV1_PAR1=D|8|0|10|1|diameter|x|1", saved);
             Assert.DoesNotContain("LAVLIV2_PAR1=D", saved);
+            // The fields keep their values under their Tag; panels are no fields.
+            Assert.Contains("Testo=1", saved);
+            Assert.Contains("Blocchi=0", saved);
+            Assert.DoesNotContain("!264", saved);
         }
 
         [Fact]
