@@ -198,10 +198,17 @@ namespace RalneVo.ClsShape.CadClipper
         public static Paths MinkowskiSum(Path pattern, Path path, bool pathIsClosed) =>
             FromLib(ClipperLib.Clipper.MinkowskiSum(ToLib(pattern), ToLib(path), pathIsClosed));
 
-        /// <summary>The form the geometry routines call: reference -1 (the path's own origin) and the
-        /// clipper options are those the library's MinkowskiSum uses itself, so they are handed on as is.</summary>
-        public static Paths MinkowskiSum(Path pattern, Path path, int reference, bool pathIsClosed, int InitOptions) =>
-            MinkowskiSum(pattern, path, pathIsClosed);
+        /// <summary>The form the no-fit routines call: the Minkowski sum of poly and sign × pattern (sign -1
+        /// gives the Minkowski difference poly ⊖ pattern), pattern swept along poly. Its paths come back
+        /// reversed: the callers take the main (outer) path as negative and an inner-fit region as positive.
+        /// The clipper options are kept for the callers; the library's sum makes its own clipper.</summary>
+        public static Paths MinkowskiSum(Path poly, Path pattern, int sign, bool pathIsClosed, int InitOptions)
+        {
+            Path signed = pattern.ConvertAll(p => new IntPoint(sign * p.X, sign * p.Y));
+            LibPaths sum = ClipperLib.Clipper.MinkowskiSum(ToLib(signed), ToLib(poly), pathIsClosed);
+            ClipperLib.Clipper.ReversePaths(sum);
+            return FromLib(sum);
+        }
 
         internal static Path TranslatePath(Path path, IntPoint delta) =>
             path.ConvertAll(p => new IntPoint(p.X + delta.X, p.Y + delta.Y));

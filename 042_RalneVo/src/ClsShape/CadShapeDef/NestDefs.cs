@@ -196,7 +196,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     partial class Polygon
     {
         internal int id { get => source; set => source = (short)value; }
-        internal int ID => source;
+        internal int ID => Math.Abs(source);           // sheets keep their id negated in source
         internal int idPart => source;
         internal int idxTyp => source;
         internal int _part => source;

@@ -351,7 +351,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                         {
                             outNfp = true;
                         }
-                        else if ((maxSteps > 0 && nite_7 >= maxSteps - 1) || (TimeOut || giroMulti >= ClassGeometry._angDoubleToInt(180.0, false, false)) && bestPosition.source > 0)
+                        else if ((maxSteps > 0 && nite_7 >= maxSteps - 1) || TimeOut || giroMulti >= ClassGeometry._angDoubleToInt(180.0, false, false) && bestPosition.source > 0)
                         {
                             outNfp = true; giroMulti = 0;
                         }
