@@ -10,8 +10,7 @@ using Xunit;
 
 namespace Suite.Tests.Nesting
 {
-    /// <summary>042 true-shape nesting (ClassShape) of an XML job. CadMulti hands the engine out only
-    /// with a licence, so these tests begin behind that check, making the engine as CadMulti does then.</summary>
+    /// <summary>042 true-shape nesting (ClassShape) of an XML job, behind the licence check (see NestingEngines).</summary>
     public class ShapeTests : IDisposable
     {
         readonly CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
@@ -25,12 +24,7 @@ namespace Suite.Tests.Nesting
             Directory.Delete(dir, true);
         }
 
-        static ClassShape Engine()
-        {
-            var sh = (ClassShape)Activator.CreateInstance(typeof(ClassShape), true);
-            typeof(ClassShape).GetProperty("IsLicenseKey", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sh, true);
-            return sh;
-        }
+        static ClassShape Engine() => NestingEngines.Make<ClassShape>();
 
         /// <summary>A 1000×500 sheet and four 300×200 parts (rectangular paths), 10 apart.</summary>
         string Job()

@@ -9,20 +9,14 @@ using Xunit;
 
 namespace Suite.Tests.Nesting
 {
-    /// <summary>042 rectangular nesting (ClassSquare). CadMulti hands the engine out only with a licence,
-    /// so these tests begin behind that check: they make the engine as CadMulti does once the key is granted.</summary>
+    /// <summary>042 rectangular nesting (ClassSquare), behind the licence check (see NestingEngines).</summary>
     public class SquareTests : IDisposable
     {
         // The engine sets its own number format on the calling thread (a hidden decimal separator).
         readonly System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
         public void Dispose() => System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
-        internal static ClassSquare Engine()
-        {
-            var sq = (ClassSquare)Activator.CreateInstance(typeof(ClassSquare), true);
-            typeof(ClassSquare).GetProperty("IsLicenseKey", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sq, true);
-            return sq;
-        }
+        static ClassSquare Engine() => NestingEngines.Make<ClassSquare>();
 
         static ClassSquare.NEST_ROW Row(short id, double l, double h, int n)
         {

@@ -323,6 +323,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                             nIDga = lstThreadMulti[nthr]._IDga;
                             if (lstThreadMulti[nthr].IsActive)
                             {   // still computing
+                                // the group's time-out goes on to its workers, which end with what they have
+                                if (stopped) lstThreadMulti[nthr].TimeOut = true;
                                 if (TimeStop)
                                 {
                                     lstThreadMulti[nthr].TimeStop = TimeStop;
