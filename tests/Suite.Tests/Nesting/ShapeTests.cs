@@ -26,7 +26,8 @@ namespace Suite.Tests.Nesting
 
         static ClassShape Engine() => NestingEngines.Make<ClassShape>();
 
-        /// <summary>A 1000×500 sheet and four 300×200 parts (rectangular paths), 10 apart.</summary>
+        /// <summary>Two 1000×500 sheets and six 300×200 parts (rectangular paths), 10 apart: four fit a sheet,
+        /// so the search for the last two on the first sheet ends only at the time-out (30 s).</summary>
         string Job()
         {
             string path = Path.Combine(dir, "job.xml");
@@ -34,22 +35,20 @@ namespace Suite.Tests.Nesting
                 "<root-square type=\"shape\">" +
                 "<Prod ID=\"1\"/><ListPolyg/><Id_Polygon_Data/>" +
                 "<config><unita>0</unita><interskip>10</interskip></config>" +
-                "<bin id=\"1\" num=\"1\" width=\"1000\" height=\"500\"/>" +
-                "<part id=\"1\" num=\"4\" angle=\"1\"><path width=\"300\" height=\"200\" left=\"0\" bottom=\"0\"/></part>" +
+                "<bin id=\"1\" num=\"2\" width=\"1000\" height=\"500\"/>" +
+                "<part id=\"1\" num=\"6\" angle=\"1\"><path width=\"300\" height=\"200\" left=\"0\" bottom=\"0\"/></part>" +
                 "</root-square>");
             return path;
         }
 
         /// <summary>The placed parts' boxes (left, right) of a result file. Numbers are read in the number
         /// format the engine set on this thread, which also wrote them.</summary>
-        static (double left, double right)[] Placed(string result)
+        static (double left, double right)[][] Placed(string result)
         {
             var fmt = System.Threading.Thread.CurrentThread.CurrentCulture;
-            var sheet = XDocument.Load(result).Root.Element("sourcesNum");
-            Assert.Equal("1", (string)sheet.Attribute("idSource"));
-            return sheet.Elements("nestingOut")
+            return XDocument.Load(result).Root.Elements("sourcesNum").Select(sheet => sheet.Elements("nestingOut")
                 .Select(e => (double.Parse((string)e.Attribute("rctLeft"), fmt), double.Parse((string)e.Attribute("rctRight"), fmt)))
-                .OrderBy(r => r.Item1).ToArray();
+                .OrderBy(r => r.Item1).ToArray()).ToArray();
         }
 
         [Fact(Timeout = 120000)]
@@ -60,14 +59,17 @@ namespace Suite.Tests.Nesting
             sh.CanRetry = true;
             string result = Path.Combine(dir, "result.xml");
             Assert.Equal(CadMulti.TYPE_ERROR_NEST.ERR_NONE, sh.Start(Job(), result));
-            var placed = Placed(result);
-            Assert.Equal(4, placed.Length);
-            for (int i = 1; i < placed.Length; i++)
-                Assert.True(placed[i].left >= placed[i - 1].right - 1e-3, "parts do not overlap");
-            Assert.All(placed, p => Assert.True(p.left >= -1e-3 && p.right <= 1000 + 1e-3, "inside the sheet"));
+            var sheets = Placed(result);
+            Assert.Equal(new[] { 4, 2 }, sheets.Select(p => p.Length));
+            foreach (var placed in sheets)
+            {
+                for (int i = 1; i < placed.Length; i++)
+                    Assert.True(placed[i].left >= placed[i - 1].right - 1e-3, "parts do not overlap");
+                Assert.All(placed, p => Assert.True(p.left >= -1e-3 && p.right <= 1000 + 1e-3, "inside the sheet"));
+            }
 
-            // Every part was placed at the first try, so no group stopped on its generation budget:
-            // the kept solution allows no retry, and the probe writes nothing.
+            // No group stopped on its generation budget, so the kept solution allows no retry; the probe
+            // writes nothing.
             string again = Path.Combine(dir, "retry.xml");
             Assert.Equal(CadMulti.TYPE_ERROR_NEST.ERR_NONE_SOLUTION, sh.Retry(again, true));
             Assert.False(File.Exists(again));
