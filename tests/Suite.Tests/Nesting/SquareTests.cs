@@ -70,6 +70,35 @@ namespace Suite.Tests.Nesting
         }
 
         [Fact]
+        public void ResultAndProjectFilesAreWrittenAndTheProjectReadsBack()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "square-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            try
+            {
+                var sq = Nested();
+                string result = System.IO.Path.Combine(dir, "result.xml"), project = System.IO.Path.Combine(dir, "project.xml");
+                Assert.True(sq.StoreResult(result));
+                var sheets = System.Xml.Linq.XDocument.Load(result).Root.Elements("SHEET").ToList();
+                Assert.Equal(new[] { 4, 3 }, sheets.Select(e => e.Elements("CSTEP").Count()));
+                Assert.Equal(0, sq.FileStore(project));
+
+                var back = Engine();
+                Assert.Equal(0, back.FileLoad(project, true, false));
+                Assert.Equal(1, back.NumSheet);
+                var sheet = new ClassSquare.NEST_SHEET(); var row = new ClassSquare.NEST_ROW();
+                // Sizes are written with the engine's hidden decimal separator, which 026's reader does
+                // not take; the counts come back.
+                Assert.True(back.GetIdxSheet(0, ref sheet));
+                Assert.Equal(5, sheet.N);
+                Assert.True(back.GetIdxRow(1, ref row));
+                Assert.Equal(3, row.N);
+                Assert.False(back.GetIdxRow(2, ref row));
+            }
+            finally { System.IO.Directory.Delete(dir, true); }
+        }
+
+        [Fact]
         public void CutLinesSeparateThePartsOfAPallet()
         {
             var sq = Nested();
