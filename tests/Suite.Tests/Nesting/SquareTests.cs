@@ -9,20 +9,14 @@ using Xunit;
 
 namespace Suite.Tests.Nesting
 {
-    /// <summary>042 rectangular nesting (ClassSquare). CadMulti hands the engine out only with a licence,
-    /// so these tests begin behind that check: they make the engine as CadMulti does once the key is granted.</summary>
+    /// <summary>042 rectangular nesting (ClassSquare), behind the licence check (see NestingEngines).</summary>
     public class SquareTests : IDisposable
     {
         // The engine sets its own number format on the calling thread (a hidden decimal separator).
         readonly System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
         public void Dispose() => System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 
-        internal static ClassSquare Engine()
-        {
-            var sq = (ClassSquare)Activator.CreateInstance(typeof(ClassSquare), true);
-            typeof(ClassSquare).GetProperty("IsLicenseKey", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sq, true);
-            return sq;
-        }
+        static ClassSquare Engine() => NestingEngines.Make<ClassSquare>();
 
         static ClassSquare.NEST_ROW Row(short id, double l, double h, int n)
         {
@@ -73,6 +67,35 @@ namespace Suite.Tests.Nesting
                 foreach (var b in first.Where(b => !b.Equals(a)))
                     Assert.True(a.qXu + 5 <= b.qX + 1e-6 || b.qXu + 5 <= a.qX + 1e-6 || a.qYu + 5 <= b.qY + 1e-6 || b.qYu + 5 <= a.qY + 1e-6, "tool gap kept");
             }
+        }
+
+        [Fact]
+        public void ResultAndProjectFilesAreWrittenAndTheProjectReadsBack()
+        {
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "square-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            try
+            {
+                var sq = Nested();
+                string result = System.IO.Path.Combine(dir, "result.xml"), project = System.IO.Path.Combine(dir, "project.xml");
+                Assert.True(sq.StoreResult(result));
+                var sheets = System.Xml.Linq.XDocument.Load(result).Root.Elements("SHEET").ToList();
+                Assert.Equal(new[] { 4, 3 }, sheets.Select(e => e.Elements("CSTEP").Count()));
+                Assert.Equal(0, sq.FileStore(project));
+
+                var back = Engine();
+                Assert.Equal(0, back.FileLoad(project, true, false));
+                Assert.Equal(1, back.NumSheet);
+                var sheet = new ClassSquare.NEST_SHEET(); var row = new ClassSquare.NEST_ROW();
+                // Sizes are written with the engine's hidden decimal separator, which 026's reader does
+                // not take; the counts come back.
+                Assert.True(back.GetIdxSheet(0, ref sheet));
+                Assert.Equal(5, sheet.N);
+                Assert.True(back.GetIdxRow(1, ref row));
+                Assert.Equal(3, row.N);
+                Assert.False(back.GetIdxRow(2, ref row));
+            }
+            finally { System.IO.Directory.Delete(dir, true); }
         }
 
         [Fact]
