@@ -240,6 +240,8 @@ namespace Bratelix.AutomaticBench.v2
                 return;
             }
             mCompilatore.mCaricaPosition(ref mGlobals.PianoMacchina, ref list);
+            // The zones of the bench without pieces, which the rail tests compare against.
+            mMain.CaricaVentoseSuTraverse();
             mGlobals.bSoloVentose = false;
             foreach (clCaratteristichePosizione piece in mGlobals.CollCaratt)
             {
@@ -271,6 +273,7 @@ namespace Bratelix.AutomaticBench.v2
             ProgList list = mGlobals.LocprogList;
             mCompilatore.Position = actual;
             mCompilatore.mCaricaPosition(ref mGlobals.PianoMacchina, ref list);
+            mMain.CaricaVentoseSuTraverse(nRail);
             mGlobals.bSoloVentose = true;
             try
             {

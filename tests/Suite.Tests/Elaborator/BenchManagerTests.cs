@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Bratelix.AutomaticBench.v2;
+using RalneVo.CncBoard.v2;
+using RalneVo.ClassLibraries;
+using RalneVo.Elaborator.v2;
+using RalneVo.FictitiousFields.v2;
+using RalneVo.ProgList.v2;
+using RalneVo.Tecno.v2;
+using RalneVo.WorkBed.v2;
+using Xunit;
+
+namespace Suite.Tests.Elaborator
+{
+    public class BenchManagerTests
+    {
+        private class Board : ICncBoard
+        {
+            public double StopsRadius
+            {
+                get { return 10; }
+            }
+        }
+
+        private static void Set(string name, object value)
+        {
+            AppDomain.CurrentDomain.SetData(name, value);
+        }
+
+        /// <summary>
+        /// A bench 1000 x 600 of four rails (two SA, two TR) with two pods each, at Y 0 and 300,
+        /// searched in 20 mm steps; one 300 x 200 piece in field N at list offset X 500.
+        /// </summary>
+        private static BenchManager Bench(out BenchPosition actual, out ProgList list)
+        {
+            string dir = (string)AppDomain.CurrentDomain.GetData("dir");
+            TecParameter tec = new TecParameter();
+            tec.ParMachine = new ParMachineStruct[] { new ParMachineStruct() };
+            tec.ParMachine[0].Fields = new FieldsStruct[2];
+            tec.ParMachine[0].Fields[0].MField.OffSetX = 1000;
+            tec.ParMachine[0].Fields[0].NField.OffSetY = 0;
+            tec.ParMachine[0].Fields[0].MField.OffSetY = 0;
+            tec.Save();
+            BenchData bench = new BenchData();
+            bench.GlobalBenchParameters.RailsNumber_SA = 2;
+            bench.GlobalBenchParameters.RailsNumber_TR = 2;
+            bench.GlobalBenchParameters.yBenchSize = 600;
+            PodParameters pod = new PodParameters { Name = "P", Length = 60, Height = 60, BaseLength = 70, BaseHeight = 70, PodRotation = PodRotationMode.RotationNone };
+            bench.PodsParameters = new PodParameters[] { pod };
+            actual = new BenchPosition();
+            for (int n = 0; n < 4; n++)
+            {
+                RailParameters r = bench.RailsParameters[n];
+                r.Length = 50; r.Height = 600; r.RailLimitXNeg = 0; r.RailLimitXPos = 950;
+                r.PodLimitYNeg = 0; r.PodLimitYPos = 540; r.YStepVacuumDispenser = 100; r.DiameterVacuumDispenser = 20;
+                actual.Rails[n].XRail = 50 + n * 250;
+                actual.Rails[n].Length = 50;
+                actual.Rails[n].PodCount = 2;
+                for (int k = 0; k < 2; k++)
+                {
+                    PodData p = actual.Rails[n].Pods[k];
+                    p.Length = 60; p.Height = 60; p.BaseLength = 70; p.BaseHeight = 70; p.PodType = 1;
+                    p.YPod = k * 300;
+                }
+            }
+            string program = Path.Combine(dir, "door.pgm");
+            File.WriteAllText(program, "NAME=Door\r\nL=300\r\nH=200\r\nS=18\r\nW=81;1;1;1;1001;100;50;0\r\n");
+            list = new ProgList();
+            list.Columns.AddRange(new[] { "SEL", "NAME", "OFFSET X", "OFFSET Y", "OFFSET Z", BenchManager.FIELD_COLUMN });
+            list.AddRow(program, true, "Door", 500, 0, 0, "N_Field");
+            Directory.CreateDirectory(RalbeNia.GetDirSystem() + "\\Plain");
+            File.WriteAllText(RalbeNia.GetDirSystem() + "\\Plain\\FldCOptimizer.xml",
+                "<clParameters><dYStepSearch>20</dYStepSearch><dXStepSearch>20</dXStepSearch></clParameters>");
+            File.WriteAllText(RalbeNia.GetDirSystem() + "\\Plain\\PoliParams.txt", "Check;BenchPositionOk;limits\r\n");
+            return new BenchManager(list, new Fields(), new Board(), bench, new Optimize(), new OutfitCollection(), new DBTools(), tec);
+        }
+
+        private static void PositionForAPiece()
+        {
+            BenchPosition actual, computed = null;
+            ProgList list;
+            BenchManager manager = Bench(out actual, out list);
+            manager.ComputeAutomaticPosition(actual, ref computed, null);
+            string rails = "";
+            for (int n = 0; n < 4; n++)
+            {
+                rails += computed.Rails[n].XRail.ToString(System.Globalization.CultureInfo.InvariantCulture) + ":" + computed.Rails[n].Pods[0].YPod + "/" + computed.Rails[n].Pods[1].YPod + " ";
+            }
+            Set("rails", rails);
+            string error = "";
+            Set("compiled", manager.InitializeScript(new string[0], ref error));
+            Set("error", error);
+            Set("policies", string.Join(",", manager.GetPolicyList().ToArray()));
+            manager.PolicyName = "Check";
+            BenchPosition checkedPos = null;
+            manager.ComputeAutomaticPosition(actual, ref checkedPos, null);
+            Set("policyKept", ReferenceEquals(checkedPos, manager.Position));
+        }
+
+        [Fact]
+        public void PodsArePlacedForAPieceAndTheUserScriptChecksThem()
+        {
+            Suite.Tests.ClassLibraries.IniDomain.Run(dir => "[prinefen]\r\nBin=" + dir + "\r\n[PARAMETER]\r\nPROGPARAMETER=1\r\n", PositionForAPiece, d =>
+            {
+                // The piece lies at X 500-800, Y 0-200 (the list's offset in field N); every rail
+                // comes under it and its two pods under the piece, clear of its edges.
+                Assert.Equal("522:20/120 591.33:20/120 660.67:20/120 730:20/120 ", d.GetData("rails"));
+                Assert.True((bool)d.GetData("compiled"), (string)d.GetData("error"));
+                Assert.Equal("Check", d.GetData("policies"));
+                Assert.True((bool)d.GetData("policyKept"));
+            }, typeof(BenchManager), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
+               typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(Bratelix.Algoritmic.v2.BitmapManager),
+               typeof(RalneVo.ElabSpline.v2.RowIsoProfile), typeof(RalneVo.TorriNia.Point3D), typeof(Infragistics.Win.UltraWinGrid.UltraGrid),
+               typeof(HwKey), typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Span<byte>),
+               typeof(System.Buffers.ArrayPool<byte>), typeof(System.Runtime.CompilerServices.Unsafe), typeof(System.Numerics.Vector<int>));
+        }
+    }
+}
