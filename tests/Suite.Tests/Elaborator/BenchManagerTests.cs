@@ -96,6 +96,15 @@ namespace Suite.Tests.Elaborator
             BenchPosition checkedPos = null;
             manager.ComputeAutomaticPosition(actual, ref checkedPos, null);
             Set("policyKept", ReferenceEquals(checkedPos, manager.Position));
+
+            // A 5-axis work of the program: its spline file, named as the Elaborator names it.
+            System.Collections.ArrayList points = new System.Collections.ArrayList();
+            points.Add(new RalneVo.ElabSpline.v2.RowIsoProfile(10, 20, 5, 0, 0));
+            points.Add(new RalneVo.ElabSpline.v2.RowIsoProfile(90, 20, 5, 0, 30));
+            new Header5Axis { Diameter = 12 }.WriteSplineFW(points, Header5Axis.GetBinarySplineFileName("door.pgm", AreaMode.Finish, 3));
+            FiveAxisWork work = new FiveAxisWork { FileName = "door.pgm" };
+            work.ReadCurve(3);
+            Set("curve", work.CurveId + ":" + work.Spline.Count + ":" + work.Header.MaxC);
         }
 
         [Fact]
@@ -109,6 +118,7 @@ namespace Suite.Tests.Elaborator
                 Assert.True((bool)d.GetData("compiled"), (string)d.GetData("error"));
                 Assert.Equal("Check", d.GetData("policies"));
                 Assert.True((bool)d.GetData("policyKept"));
+                Assert.Equal("3:2:30", d.GetData("curve"));
             }, typeof(BenchManager), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
                typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(Bratelix.Algoritmic.v2.BitmapManager),
                typeof(RalneVo.ElabSpline.v2.RowIsoProfile), typeof(RalneVo.TorriNia.Point3D), typeof(Infragistics.Win.UltraWinGrid.UltraGrid),
