@@ -88,6 +88,16 @@ namespace Suite.Tests.Elaborator
                 rails += computed.Rails[n].XRail.ToString(System.Globalization.CultureInfo.InvariantCulture) + ":" + computed.Rails[n].Pods[0].YPod + "/" + computed.Rails[n].Pods[1].YPod + " ";
             }
             Set("rails", rails);
+            // Rail 1 stays under the piece, its pods back where they were: the dynamic positioning
+            // brings them under the piece again.
+            computed.Rails[0].Pods[0].YPod = 0;
+            computed.Rails[0].Pods[1].YPod = 300;
+            BenchPosition dynamic = null;
+            Set("dynamic", manager.ComputeDinamicPosition(computed, 1, ref dynamic) ? dynamic.Rails[0].Pods[0].YPod + "/" + dynamic.Rails[0].Pods[1].YPod : "");
+            Set("apart", manager.CheckCupsCollision(actual, 1));
+            actual.Rails[0].Pods[1].YPod = 30;
+            Set("overlapping", manager.CheckCupsCollision(actual, 1));
+            actual.Rails[0].Pods[1].YPod = 300;
             string error = "";
             Set("compiled", manager.InitializeScript(new string[0], ref error));
             Set("error", error);
@@ -115,6 +125,9 @@ namespace Suite.Tests.Elaborator
                 // The piece lies at X 500-800, Y 0-200 (the list's offset in field N); every rail
                 // comes under it and its two pods under the piece, clear of its edges.
                 Assert.Equal("522:20/120 591.33:20/120 660.67:20/120 730:20/120 ", d.GetData("rails"));
+                Assert.Equal("20/120", d.GetData("dynamic"));
+                Assert.False((bool)d.GetData("apart"));
+                Assert.True((bool)d.GetData("overlapping"));
                 Assert.True((bool)d.GetData("compiled"), (string)d.GetData("error"));
                 Assert.Equal("Check", d.GetData("policies"));
                 Assert.True((bool)d.GetData("policyKept"));
