@@ -28,7 +28,10 @@ namespace Suite.Tests.Elaborator
             bench.RailsParameters[0].Height = 1600;
             bench.Save();
             File.WriteAllText(Fields.FilePath(), "<FictitiousFields><Field Name=\"Door\" SimilFields=\"m_field\" Value=\"101\" OffsetX=\"200\" OffsetY=\"50\" /></FictitiousFields>");
-            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\RalneVo\Lister").Close();
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\RalneVo\Lister"))
+            {
+                key.DeleteValue("ShowNames", false);
+            }
 
             FieldSelector selector = new FieldSelector(FieldSelector.FieldsType.FourFieldsX);
             Timer timer = new Timer { Interval = 200 };
@@ -41,6 +44,9 @@ namespace Suite.Tests.Elaborator
                     {
                         if (c is Button && c.Text == "Door")
                         {
+                            // F1 on a button shows the area names and keeps the choice for the user.
+                            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                                .Invoke(c, new object[] { new KeyEventArgs(Keys.F1) });
                             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                                 .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
                             ((Button)c).PerformClick();
@@ -55,6 +61,11 @@ namespace Suite.Tests.Elaborator
             IniDomainSet("field", selector.SelectedField);
             IniDomainSet("index", selector.SelectedIndex);
             IniDomainSet("areas", string.Join(",", selector.AreaNames));
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\RalneVo\Lister", true))
+            {
+                IniDomainSet("showNames", key.GetValue("ShowNames", "").ToString());
+                key.DeleteValue("ShowNames", false);
+            }
         }
 
         private static void IniDomainSet(string name, object value)
@@ -70,6 +81,7 @@ namespace Suite.Tests.Elaborator
                 Assert.True((bool)d.GetData("picked"));
                 Assert.Equal("Door", d.GetData("field"));
                 Assert.Equal(101, d.GetData("index"));
+                Assert.Equal("True", d.GetData("showNames"));
                 Assert.Equal("S,R,N,M,N/,R/,S/,M/,Door", (string)d.GetData("areas"));
             }, typeof(FieldSelector), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
                typeof(RalneVo.CadGeos.v2.CadArc), typeof(System.Resources.Extensions.DeserializingResourceReader),
