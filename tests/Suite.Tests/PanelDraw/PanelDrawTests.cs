@@ -131,15 +131,16 @@ namespace Suite.Tests.PanelDraw
                 panel.Simulation(enSimState.Create);
                 Assert.Equal(enSimState.Create, panel.SimState);
                 Assert.True(panel._worksFaceList.TrueForAll(w => w.State == enWorkState.Disable));
-                for (int i = 0; i < 10; i++)
-                    panel.SimulationSpeed(-1);
 
+                // one step a second at first, so the run is stopped before the next step
                 Func<int, enWorkState> state = key => panel._worksFaceList.Find(w => w.PrimaryKey == key).State;
                 panel.Simulation(enSimState.Start);
                 Pump(() => state(1) == enWorkState.Normal);
                 panel.Simulation(enSimState.Stop);
                 Assert.Equal(enWorkState.Disable, state(4));
                 Assert.Equal(300, panel._cursor.Value.x);
+                for (int i = 0; i < 10; i++)
+                    panel.SimulationSpeed(-1);
 
                 // resumed after Stop: key 2 has no work and is skipped, 3 and 4 follow, then the end
                 panel.Simulation(enSimState.Start);
