@@ -87,6 +87,7 @@ namespace RalneVo.CnCadOpti
       internal int CRF_Val { get { return (int)column[(int)C_PIECE.COL_6]; } set { column[(int)C_PIECE.COL_6] = value; } }
       internal double CRF_Radius { get { return column[(int)C_PIECE.COL_7]; } set { column[(int)C_PIECE.COL_7] = value; } }
       internal CAD_PNT3D EndPoint { get { return new CAD_PNT3D(column[(int)C_PIECE.COL_15], column[(int)C_PIECE.COL_16], column[(int)C_PIECE.COL_17]); } set { column[(int)C_PIECE.COL_15] = value.x; column[(int)C_PIECE.COL_16] = value.y; column[(int)C_PIECE.COL_17] = value.z; } }
+      internal CAD_PNT3D Qp { get { return EndPoint; } } // the work's point (a hole's position and depth)
       internal double AxisC { get { return column[(int)C_PIECE.COL_18]; } set { column[(int)C_PIECE.COL_18] = value; } }
       internal double AxisB { get { return column[(int)C_PIECE.COL_19]; } set { column[(int)C_PIECE.COL_19] = value; } }
       internal double VelRE { get { return column[(int)C_PIECE.COL_23]; } set { column[(int)C_PIECE.COL_23] = value; } }
@@ -226,6 +227,7 @@ namespace RalneVo.CnCadOpti
          if (bU == false) return Ltot;
          return Ltool;
       }
+      internal double Lunghezza(int numSide) { return Lunghezza(numSide, false); }
       internal double FulcroPunta { get { return _nasoF; } }
       internal double CorrettoreX(int numSide) { return qCorx; }
       internal double CorrettoreY(int numSide) { return qCory; }
@@ -317,7 +319,7 @@ namespace RalneVo.CnCadOpti
       private const long TOOL_FEEDIN = 2008;
       private const long TOOL_FEED = 2005;
 
-      internal CadTecno _CadTecno;
+      internal RalneVo.CadTecno.v2.CadTecno _CadTecno;
       internal ListaTecnoMandrini _lstTools;
       private short _pieceUnit;
       private double _oneUnit;

@@ -1,4 +1,5 @@
 using RalneVo.CadGeos.v2;
+using RalneVo.CadOpti.v2;
 
 
 namespace RalneVo.CnCadOpti
@@ -193,7 +194,7 @@ namespace RalneVo.CnCadOpti
                 depth = -RigaMx.Colonna((int)mxOP_R.COL_M_TRESPA_Y);
             }
             double rotC = 0.0;
-            CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY, CAD_ANGLE.ALFA, RigaMx.EndPoint, RigaMx.StartPoint, out rotC);
+            CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY, CAD_ANGLE.ALFA, RigaMx.EndPoint, RigaMx.StartPoint, ref rotC);
             RigaMx.AxisC = rotC;
             rotC = CadGeo.GeoAngle(CAD_ANGLE.ALFA, CAD_ANGLE.BETA, rotC);
             double bladeLen = TecnoMandr.Lunghezza(RigaMx.Faccia, true);

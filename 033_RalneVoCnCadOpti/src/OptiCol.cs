@@ -12,7 +12,7 @@ namespace RalneVo.CnCadOpti
    {
       private const int EXEC_MIRROR = 1;
 
-      internal int _numPRINEFEN;
+      internal int _numTPA;
       internal int _numFSimile;
       internal CAD_FACE3D face3D;
       internal CAD_PNT3D pntXY;
@@ -31,7 +31,7 @@ namespace RalneVo.CnCadOpti
          // direction cosines flip sign, points are mirrored, and the orientation flag toggles so
          // the face keeps its handedness. p2 and p3 are rebuilt from the mirrored p1 using the
          // lengths measured before the flip.
-         if (ProgrInfo._execType == EXEC_MIRROR && (_numPRINEFEN != 4 && _numPRINEFEN != 6))
+         if (ProgrInfo._execType == EXEC_MIRROR && (_numTPA != 4 && _numTPA != 6))
          {
             _matVersor.vectX.cx *= -1;
             _matVersor.vectY.cx *= -1;
@@ -134,7 +134,7 @@ namespace RalneVo.CnCadOpti
       private int _rifCOP;
       private int _rifX;
       internal bool _isPrimaBattuta;
-      internal int _numFacePRINEFENBattPrev;
+      internal int _numFaceTPABattPrev;
       internal CAD_PNT3D _posGroupsBattPrev;
       internal CommonSet _InfoProg;
       internal ListaTecnoMandrini _lstMandrGr_match;
@@ -185,7 +185,7 @@ namespace RalneVo.CnCadOpti
             return;
          }
          _posGroupsBattPrev.PntSet(_battPrevious._pos.x, _battPrevious._pos.y, _battPrevious._pos.z);
-         _numFacePRINEFENBattPrev = _battPrevious.NumFacePRINEFEN;
+         _numFaceTPABattPrev = _battPrevious.NumFacePRINEFEN;
       }
 
       private void ResolMatchGruppo(ListaFori Fori)
@@ -261,7 +261,7 @@ namespace RalneVo.CnCadOpti
                   // is closer to the previous one, which keeps head travel short. nDistMax starts
                   // at 0, so the first solution found can only win by count.
                   if (nTH.lstMatchSolution.Count > lstMatch.Count || (lstMatch.Count > 0 &&
-                     (nTH.lstMatchSolution.Count == lstMatch.Count && _isPrimaBattuta == false && _numFacePRINEFENBattPrev == _numFacePRINEFEN &&
+                     (nTH.lstMatchSolution.Count == lstMatch.Count && _isPrimaBattuta == false && _numFaceTPABattPrev == _numFacePRINEFEN &&
                         CadGeo.GeoDistancePntToPnt(CAD_PLANE.PLANE2D, nTH._posGroups, _posGroupsBattPrev) < nDistMax)))
                   {
                      _posGroups.PntSet(nTH._posGroups.x, nTH._posGroups.y, nTH._posGroups.z);

@@ -14,9 +14,13 @@ using RalneVo.CadPiece.v2;
 //
 // The library's public facade (no part held it): the members its callers (003, 033, 050, 087) use,
 // run on CommonSet (configuration, key, import plug-ins, labels, messages) and on 027's CadPezzo.
-// The optimiser's result is the piece matrix of the piece engine: one row a work, columns side,
-// progressive, key, work code, start X, Y, Z, end X, Y, Z; as a file it is tab-separated text
-// (binary: row count, column count, the values as doubles).
+// The optimiser's result is the input matrix its callers read (033 Elabora, 050/087): 43 columns
+// (column n of the callers is index n-1), header rows first (2500 release, 2501 piece: dimensions in
+// columns 10-12, unit 29, tolerance 34; 2502 one a face: number 2, orientation 3, plane points 10,
+// 13, 16), then one row a work (code 1, face 2 (+1000 for a work of side 0, kept on face 1),
+// progressive 3, kind 4 and sub-kind 5 from the works DB, start point 23-25, end point 26-28), and
+// the closing row 32000. As a file it is tab-separated text (binary: row count, column count, the
+// values as doubles).
 //
 
 namespace RalneVo.CadOpti.v2
@@ -74,7 +78,7 @@ namespace RalneVo.CadOpti.v2
             }
         }
 
-        private const int MatrixColumns = 10;
+        internal const int MatrixColumns = 43;
         private CommonSet mySett;
         private bool disposed;
         private string m_stReadFields; // fields of the last ReadDataField, in CAD_OPTIREAD order ('\n').
@@ -294,7 +298,7 @@ namespace RalneVo.CadOpti.v2
                 CollectPieceErrors(piece);
                 return Fail(-5, mySett.GetPieceError(nRet != 0 ? nRet : (short)-1), ref szError);
             }
-            object[,] matrix = piece.GetMatrixPiece(szSetting ?? "") as object[,];
+            object[,] matrix = BuildMatrix(piece, piece.GetMatrixPiece(szSetting ?? "") as object[,]);
             if (matrix == null)
                 return Fail(-6, mySett.LeggiMessaggio(6), ref szError);
             if (!string.IsNullOrEmpty(szFileStore))
@@ -349,7 +353,7 @@ namespace RalneVo.CadOpti.v2
             if (mySett.mCadPiece == null || nSide != m_faceSide)
                 return -1;
             short nErr = 0;
-            arrMatrix = mySett.mCadPiece.MatrixPieceFaceNext(nSide, ref nErr);
+            arrMatrix = BuildMatrix(mySett.mCadPiece, mySett.mCadPiece.MatrixPieceFaceNext(nSide, ref nErr) as object[,]);
             m_faceSide = -1;
             return arrMatrix == null ? (short)-1 : nErr;
         }
@@ -371,7 +375,10 @@ namespace RalneVo.CadOpti.v2
                         return -2;
                     }
                     for (int c = 0; c < MatrixColumns; c++)
-                        m[i, c] = c < 4 ? (object)CadType.CastToInt(cells[c], 0) : Num(cells[c]);
+                    {
+                        int n;
+                        m[i, c] = int.TryParse(cells[c], NumberStyles.Integer, CultureInfo.InvariantCulture, out n) ? (object)n : Num(cells[c]);
+                    }
                 }
                 arrMatrix = m;
                 return 0;
@@ -402,7 +409,7 @@ namespace RalneVo.CadOpti.v2
                         for (int c = 0; c < cols; c++)
                         {
                             double v = r.ReadDouble();
-                            m[i, c] = c < 4 ? (object)(int)v : v;
+                            m[i, c] = (v == Math.Floor(v) && Math.Abs(v) < int.MaxValue) ? (object)(int)v : v;
                         }
                     arrMatrix = m;
                 }
@@ -614,6 +621,65 @@ namespace RalneVo.CadOpti.v2
         private static string Clean(string s)
         {
             return (s ?? "").Replace('\t', ' ').Replace('\n', ' ').Replace('\r', ' ');
+        }
+
+        // The callers' matrix from the engine's rows (side, progressive, key, code, start X, Y, Z,
+        // end X, Y, Z) of the piece.
+        internal object[,] BuildMatrix(CadPezzo piece, object[,] works)
+        {
+            if (works == null)
+                return null;
+            short unit = 0;
+            double l = 0, h = 0, s = 0;
+            piece.GetDims(ref unit, ref l, ref h, ref s);
+            int nWorks = works.GetLength(0);
+            object[,] m = new object[8 + nWorks + 1, MatrixColumns];
+            for (int i = 0; i < m.GetLength(0); i++)
+                for (int c = 0; c < MatrixColumns; c++)
+                    m[i, c] = 0;
+            m[0, 0] = 2500; m[0, 1] = 1;
+            m[1, 0] = 2501; m[1, 3] = 1;
+            Put(m, 1, 10, l, h, s);
+            m[1, 28] = (int)unit; m[1, 33] = unit == 0 ? 0.001 : 0.0001;
+            // The six faces of the panel: plane points origin, X direction, Y direction.
+            double[][] faces =
+            {
+                new[] { 0, 0, s, l, 0, s, 0, h, s }, new[] { 0, 0, 0, l, 0, 0, 0, 0, s },
+                new[] { l, 0, 0, l, h, 0, l, 0, s }, new[] { l, h, 0, 0, h, 0, l, h, s },
+                new[] { 0, h, 0, 0, 0, 0, 0, h, s }, new[] { 0, h, 0, l, h, 0, 0, 0, 0 },
+            };
+            for (int f = 0; f < 6; f++)
+            {
+                m[2 + f, 0] = 2502; m[2 + f, 1] = f + 1;
+                Put(m, 2 + f, 10, faces[f][0], faces[f][1], faces[f][2]);
+                Put(m, 2 + f, 13, faces[f][3], faces[f][4], faces[f][5]);
+                Put(m, 2 + f, 16, faces[f][6], faces[f][7], faces[f][8]);
+            }
+            for (int i = 0; i < nWorks; i++)
+            {
+                int r = 8 + i;
+                int side = CadType.CastToInt(works[i, 0], 0);
+                short code = (short)CadType.CastToInt(works[i, 3], 0);
+                m[r, 0] = (int)code;
+                m[r, 1] = side <= 0 ? 1001 : side;
+                m[r, 2] = CadType.CastToInt(works[i, 1], 0);
+                RalneVo.CadModel.v2.CadWModel work = mySett.mCadWorks != null && mySett.mCadWorks.CountWorks > 0 ? mySett.mCadWorks.ReadWork(code) : null;
+                if (work != null)
+                {
+                    m[r, 3] = (int)work.Tipo;
+                    m[r, 4] = (int)work.SottoTipo;
+                }
+                Put(m, r, 23, CadType.CastToDbl(works[i, 4], 0), CadType.CastToDbl(works[i, 5], 0), CadType.CastToDbl(works[i, 6], 0));
+                Put(m, r, 26, CadType.CastToDbl(works[i, 7], 0), CadType.CastToDbl(works[i, 8], 0), CadType.CastToDbl(works[i, 9], 0));
+            }
+            m[8 + nWorks, 0] = 32000;
+            return m;
+        }
+
+        // Three values from column nColumn (the callers' numbering, from 1).
+        private static void Put(object[,] m, int row, int nColumn, double x, double y, double z)
+        {
+            m[row, nColumn - 1] = x; m[row, nColumn] = y; m[row, nColumn + 1] = z;
         }
 
         internal static string WriteMatrix(string path, object[,] matrix)

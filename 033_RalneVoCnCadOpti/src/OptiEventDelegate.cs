@@ -1,0 +1,5 @@
+namespace RalneVo.CnCadOpti
+{
+    // Type of Optimize's events (the client's reset button reaches HandleEventFromClient(string)).
+    public delegate void OptiEventDelegate(string sValue);
+}
