@@ -455,7 +455,7 @@ namespace RalneVo.CadOpti.v2
             short unit = 0;
             double l = 0, h = 0, s = 0;
             piece.GetDims(ref unit, ref l, ref h, ref s);
-            szDims = "Unit/" + unit + ";L/" + Txt(l) + ";H/" + Txt(h) + ";S/" + Txt(s);
+            szDims = "Unit=" + unit + "/L=" + Txt(l) + "/H=" + Txt(h) + "/S=" + Txt(s);
             szVarsO = ReadVars(piece, CAD_PIECESECT.enSectVarO);
             szVarsV = ReadVars(piece, CAD_PIECESECT.enSectVarV);
             szVarsR = ReadVars(piece, CAD_PIECESECT.enSectVarR);
@@ -483,7 +483,7 @@ namespace RalneVo.CadOpti.v2
             return 0;
         }
 
-        // Writes the fields into the piece program szPathFile (dimensions "Unit/u;L/x;H/y;S/z",
+        // Writes the fields into the piece program szPathFile (dimensions "Unit=u/L=x/H=y/S=z",
         // variables and CST sectors "name=value;...").
         public short WriteDataField(string szPathFile, string szModeExe,
             string szDims, string szVarsO, string szVarsV, string szVarsR,

@@ -7,10 +7,10 @@ using Microsoft.VisualBasic;
 
 namespace CadOptiHost
 {
-    static class Program
+    public static class Program
     {
         /// <summary>CadOptiHost &lt;folder&gt; &lt;machine&gt; &lt;piece file&gt; [result file]; exit code = Optimize's answer.</summary>
-        static int Main(string[] args)
+        public static int Main(string[] args)
         {
             if (args.Length < 3)
             {
