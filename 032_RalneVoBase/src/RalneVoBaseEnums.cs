@@ -60,6 +60,9 @@ namespace RalneVo.Base {
 	public enum LinearUnitsSystem {
 		SI		=		0,				// sistema di unità SI: micron, mm, metri
 		Anglo	=		1,				// sistema di unità inglese: thou, inches, feet
+		// the names other versions of the suite use for the same two systems
+		millimeters = SI, Millimeter = SI, Millimetric = SI, LUS_MM = SI,
+		inches = Anglo, Inch = Anglo, INCH = Anglo, INCHES = Anglo, Imperial = Anglo, ENGLISH = Anglo, LUS_INCH = Anglo,
 	}
 
 	////////////////////////////////////////////////////////////

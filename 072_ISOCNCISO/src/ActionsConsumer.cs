@@ -1,11 +1,6 @@
 using System;
-using ISOCNC.ISO.Codification;
-using ISOCNC.ISO.Exceptions;
 using ISOCNC.ISO.Instructions;
-using ISOCNC.ISO.MDI;
-using Params;
 using RalneVo.Base;
-using ISOCNC.ISO.Procedures;
 using ISOCNC.TRC;
 using ISOCNC.ISO.Instructions.Gs.Motion;
 
@@ -14,7 +9,7 @@ namespace ISOCNC.ISO
   /// <summary>
   /// Analysis is the default mode for a new consumer.
   /// </summary>
-  public enum ExecutionMode { Excecution, Analysis };
+  public enum ExecutionMode { Excecution, Analysis, Step, Continuous = Excecution };
 
   public abstract partial class ActionsConsumer : IDisposable
   {    

@@ -7,22 +7,18 @@ using RalneVo.Base.PlaneGeometry;
 using RalneVo.CadGeos.v2;
 
 
-using Kinematics;
+using static ISOCNC.ISO.Kinematics;
 using ISOCNC.ISO.Actions;
-using ISOCNC.ISO.Actions.ClosedContour;
 using ISOCNC.ISO.Errors;
 using ISOCNC.ISO.Instructions.Gs;
 using ISOCNC.ISO.Instructions.Gs.CoordinateSystem;
 using ISOCNC.ISO.Instructions;
 using ISOCNC.ISO.Instructions.Gs.Motion;
-using ISOCNC.ISO.Instructions.Gs.Motion.G2G3Control;
-using ISOCNC.ISO.Instructions.Gs.Motion.G2G3Control.Contextualized;
 using ISOCNC.ISO.Instructions.Gs.Settings;
 using ISOCNC.ISO.Instructions.Ms;
 using ISOCNC.Param;
-using ISOCNC.Param.ProgrammingStyle;
 using ISOCNC.TRC;
-using ISOCNC.TRC.ToolRadiusCorrector;
+using static ISOCNC.TRC.ToolRadiusCorrector;
 
 using System;
 using System.Collections.Generic;
@@ -30,7 +26,7 @@ using Action = ISOCNC.ISO.Actions.Action;
 
 namespace ISOCNC.ISO
 {
-	public sealed class ActionsPipe: ProcessingPipe<InstructionsBlock, Actions.Action>
+	public sealed partial class ActionsPipe: ProcessingPipe<InstructionsBlock, Actions.Action>
 	{
 		/// <summary>
 		/// Instruction Blocks Pipe reference
@@ -847,7 +843,7 @@ namespace ISOCNC.ISO
 					{
 						Displacement cd = ((Displacement)(curRes));
 						CAD_PNT2D EndPointSecondArc = ple[ 1 ].EndPoint;
-						CAD_PNT2D CenterPointSecondArc = ple[ 1 ].C;
+						CAD_PNT2D CenterPointSecondArc = ple[ 1 ].Center;
 						PointRepresentation PRSA = new PointRepresentation( cd.EndPointFPR.CS, EndPointSecondArc.x, EndPointSecondArc.y, cd.EndPointFPR.Z );
 						PointRepresentation PRSAC = new PointRepresentation( cd.EndPointFPR.CS, CenterPointSecondArc.x, CenterPointSecondArc.y, cd.EndPointFPR.Z );
 						RotationDirection SArcDir = ( ((PlaneArc)(ple[1])).Direction == PlaneArc.RotationDirection.CW ? RotationDirection.CW : RotationDirection.CCW );

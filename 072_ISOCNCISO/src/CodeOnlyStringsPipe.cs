@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 
 using RalneVo.Base.Supply;
-using RalneVo.Base.Comunica;
 using RalneVo.Base.Collections;
 
 using ISOCNC.TRC;
@@ -177,6 +176,8 @@ namespace ISOCNC.ISO
 			/// Throws an exception
 			/// </summary>
 			/// <exception cref="ISOException">What a surprise, throws an ISOException. :)</exception>
+			internal void throwIsoException(ISOExceptionCode ec) { this.Throw(ec); }
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void Throw(ISOExceptionCode ec)
 			{
@@ -451,7 +452,7 @@ namespace ISOCNC.ISO
 	/// <summary>
 	///Pipe that receives RawLine objects and distributes them as CodeOnlyString objects.
 	/// </summary>
-	public sealed class CodeOnlyStringsPipe : ProcessingPipe< RawLine, CodeOnlyString >
+	public sealed partial class CodeOnlyStringsPipe : ProcessingPipe< RawLine, CodeOnlyString >
 	{
 		#region Fields
 		

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using RalneVo;
 using RalneVo.Base;
 using RalneVo.Base.Compiler;
-using RalneVo.Base.Compiler.NC;
 using RalneVo.CadGeos.v2;
 
 using ISOCNC.ConfigXML;

@@ -5,7 +5,7 @@ using RalneVo.Base.ScintillaNET;
 using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
 
 using ISOCNC.Param;
-using PELRABEX;
+using CNCTPA;
 
 using RalneVo.ClassLibraries;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RalneVo.Base;
 using RalneVo.Base.Exceptions;
-using RalneVo.Base.Strings;
 using RalneVo.Base.Diagnostics;
 using RalneVo.Base.AlbatrosOLEInterface;
 using ISOCNC.ISO.Axes;
@@ -118,19 +117,14 @@ namespace ISOCNC.ISO
 
 		internal CompilableFunction fAutomaticRestart;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<ISOAxesRecord> CISOAxes => fAxis;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<ISOAxesRecord> CISOVirtualAxes => fVirtualAxis;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public List<ExplicitKinematics> ExplicitKinematics => fExplicitKinematics;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CompilableOutfitMatrixesSequence COutfitMatrixesSequence => fHeadHoldersTableSequence;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector MStatusGPLVector
 		{
 			get
@@ -141,7 +135,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector MSelectorGPLVector
 		{
 			get
@@ -150,7 +143,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector MSelector2GPLVector
 		{
 			get
@@ -163,7 +155,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Double SpindleSpeedGPLVariable
 		{
 			get
@@ -172,7 +163,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Double SpindleSpeedISOVariable
 		{
 			get
@@ -181,7 +171,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.IntegerVector OutfitStatusGPLVector
 		{
 			get
@@ -190,7 +179,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.DoubleVector RegistersGPLVector
 		{
 			get
@@ -199,7 +187,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Char ProgramAutoRestartVariable
 		{
 			get
@@ -211,7 +198,6 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Integer MachineStatusVariable
 		{
 			get
@@ -223,10 +209,8 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ISOAxesTargetCoordinates ISOAxesTargetCoords => fISOAxesTargetCoords;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Integer ISOCNC_RunningGPLVariable
 		{
 			get
@@ -238,10 +222,8 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyMatrix MFunctionsParametersGPLMatrix => (Devices.Variables.AlbyMatrix)fFunctionsParametersMatrix.Device;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.DoubleVector IFInstructionVariablesGPLVector
 		{
 			get
@@ -251,34 +233,25 @@ namespace ISOCNC.ISO
 		}
 
 		// Funciones
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.AlbyFunction InitializationFunction => (Devices.AlbyFunction)fInitializationFunction.Device;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CompilableFunction CInitializationFunction => fInitializationFunction;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.AlbyFunction EndFunction => (Devices.AlbyFunction)fEndFunction.Device;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CompilableFunction CEndFunction => fEndFunction;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.AlbyFunction ExecMFunction => (Devices.AlbyFunction)fExecMFunction.Device;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CompilableFunction CExecMFunction => fExecMFunction;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CompilableFunction CSelectorExecFunction => fSelectorExecFunction;
 
 		/// <summary>
 		/// The second cast repeats the first and has no extra effect.
 		/// </summary>
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.AlbyFunction AutomaticRestart => (Devices.AlbyFunction)(Devices.AlbyFunction)fAutomaticRestart.Device;
 
-		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public CompilableFunction CAutomaticRestart => fAutomaticRestart;
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

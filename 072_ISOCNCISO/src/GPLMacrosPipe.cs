@@ -7,7 +7,6 @@ using RalneVo.Base.Supply;
 
 using ISOCNC.ISO.Actions;
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ISO.XMLCycles;
 
 using Action = ISOCNC.ISO.Actions.Action;
 using dbg = ISOCNC.TRC.Dbg;

@@ -12,58 +12,25 @@ using RalneVo.Base;
 using RalneVo.Base.Timers;
 using RalneVo.Base.VectorAlgebra;
 
-using ExplicitKinematics;
+using static ISOCNC.ISO.ExplicitKinematics;
 
-using ISOCNC.ISO.Effectors;
 using ISOCNC.ISO.Instructions;
-using ISOCNC.ISO.Instructions.Gm.Cycles;
-using ISOCNC.ISO.Instructions.Gm.Cycles.SurfaceMilling;
-using ISOCNC.ISO.Instructions.Gm.Cycles.EngravingRoughingFinishing;
-using ISOCNC.ISO.Instructions.Gm.Cycles.Drilling.DrillingPeckDrillingCounterboring;
-using ISOCNC.ISO.Instructions.Gm;
 using ISOCNC.ISO.Instructions.Gs;
 using ISOCNC.ISO.Instructions.Gs.Motion;
 using ISOCNC.ISO.Instructions.Gs.StopCompiling;
-using ISOCNC.ISO.Instructions.Gs.LinearAxesInterpolation;
-using ISOCNC.ISO.Instructions.Gs.NonLinearAxesInterpolation.HelicalInterpolation;
-using ISOCNC.ISO.Instructions.Dfm;
-using ISOCNC.ISO.Instructions.Dfm.OutfitDeclarations;
-using ISOCNC.ISO.Instructions.Dfm.OutfitSelection;
-using ISOCNC.ISO.Instructions.MCodes;
-using ISOCNC.ISO.Instructions.MCodes.PartProgram;
-using ISOCNC.ISO.Instructions.MCodes.Coolant;
-using ISOCNC.ISO.Instructions.MCodes.Spindle;
-using ISOCNC.ISO.Instructions.MCodes.Gears;
 using ISOCNC.ISO.Instructions.OtherInstructions;
-using ISOCNC.ISO.Instructions.OtherInstructions.Setting;
-using ISOCNC.ISO.Instructions.OtherInstructions.Setting.SyntaxA;
-using ISOCNC.ISO.Instructions.OtherInstructions.Setting.SyntaxB;
 
-using ISOCNC.ISO.Functions;
-using ISOCNC.ISO.Functions.Environment.PreparatoryTransformation.Algebraic.Logic;
-using ISOCNC.ISO.Functions.Environment.PreparatoryTransformation.Algebraic.Arithmetic;
-using ISOCNC.ISO.Functions.Environment.PreparatoryTransformation.Algebraic.Trigonometric;
-using ISOCNC.ISO.Functions.Environment.PreparatoryTransformation.Algebraic.EXDX;
-using ISOCNC.ISO.Functions.Environment.PreparatoryTransformation.Exponential.Logarithmic;
 
 using ISOCNC.ISO.Actions;
-using ISOCNC.ISO.Actions.PreparatoryTransformation.LogicOperators;
-using ISOCNC.ISO.Actions.PreparatoryTransformation.ArithmeticOperators;
-using ISOCNC.ISO.Actions.PreparatoryTransformation.TrigonometricOperators;
-using ISOCNC.ISO.Actions.PreparatoryTransformation.EXDXOperators;
-using ISOCNC.ISO.Actions.PreparatoryTransformation.Logarithmic;
 
 using ISOCNC.ISO.Axes;
 
-using ISOAssemblyDefinitions = ISOCNC.ISO.Persistent.ISOAssemblyDefinitions;
 
 using ISOCNC.TRC;
-using ISOCNC.ISO.Persistent;
 using ISOCNC.Param;
 
 using RalneVo.Base.AlbatrosOLEInterface.Devices;
 using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.ControlPanel;
 
 using RalneVo.Base.ScintillaNET;
 

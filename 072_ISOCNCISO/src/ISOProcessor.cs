@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using RalneVo.Base.ScintillaNET;
 using RalneVo.Base.VectorAlgebra;
 using ISOCNC.ISO.Actions;
-using ISOCNC.ISO.Actions.Displacement;
+using static ISOCNC.ISO.Actions.Displacement;
 using ISOCNC.Param;
 
 #endregion

@@ -7,11 +7,10 @@ using ISOCNC.ISO.Instructions.Gs.StopCompiling;
 using ISOCNC.ISO.Instructions.OtherInstructions;
 using RalneVo.Base.ScintillaNET;
 using RalneVo.Base.Supply;
-using h;
 
 namespace ISOCNC.ISO
 {
-	public sealed class InstructionsBlocksPipe : ProcessingPipe<WordsBlock, InstructionsBlock>
+	public sealed partial class InstructionsBlocksPipe : ProcessingPipe<WordsBlock, InstructionsBlock>
 	{
 		private static ushort blockThresholdLow;
 		private static ushort blockThresholdHigh;
@@ -484,8 +483,6 @@ namespace ISOCNC.ISO
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static InstructionsBlocksPipe()
 		{
-			n.bu.kLjw4iIsCLsZtxc4lksN0j();
-			l.bs.beh();
 			blockThresholdLow = 5;
 			blockThresholdHigh = 10;
 		}

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 
 using ISOCNC.ISO.Instructions;
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ISO.Logics;
 using ISOCNC.Param;
 using RalneVo.Base.Compiler;
-using PELRABEX;
+using CNCTPA;
 using RalneVo.Base;
 
 namespace ISOCNC.ISO

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Collections.Generic;
 
-using RalneVo.Base.GPL;
 using RalneVo.Base.Compiler;
 
 using RalneVo.Base.Supply;
@@ -46,6 +45,9 @@ namespace ISOCNC.ISO
       void Dump()
       {
       }
+
+      // the name the pipes print their debugging lines by
+      internal void px(string msgStr) { ldPr(msgStr); }
 
       internal void ldPr(string msgStr)
       {

@@ -10,7 +10,7 @@ namespace ISOCNC.ISO
 	/// <summary>
 	///Pipe that receives ISO raw lines and distributes them as RawLine objects
 	/// </summary>
-	public sealed class RawLinesPipe : ProcessingPipe<SimpleLine,RawLine>
+	public sealed partial class RawLinesPipe : ProcessingPipe<SimpleLine,RawLine>
 	{
 		#region Fields
 		

@@ -3,20 +3,9 @@ using System.Xml.XPath;
 using ISOCNC.ISO.Instructions;
 using ISOCNC.ISO.Instructions.Gs;
 using ISOCNC.ISO.Instructions.Gs.Motion;
-using ISOCNC.ISO.Instructions.Gs.Coordinates_System;
-using ISOCNC.ISO.Instructions.Gs.Compensation;
-using ISOCNC.ISO.Instructions.Gs.Cycles;
-using ISOCNC.ISO.Instructions.Gs.RL;
 using ISOCNC.ISO.Instructions.Ms;
-using ISOCNC.ISO.MDI;
-using RalneVo.RCPControls;
-using Params;
 using RalneVo.CadGeos;
 using RalneVo.Base;
-using ISOCNC.ISO.Rigido;
-using ISOCNC.ISO.Codification;
-using ISOCNC.ISO.Exceptions;
-using ISOCNC.ISO.Procedures;
 using ISOCNC.TRC;
 
 namespace ISOCNC.ISO

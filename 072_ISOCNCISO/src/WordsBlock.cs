@@ -47,6 +47,19 @@ namespace ISOCNC.ISO
 
 		/// <summary>Lança uma ISOException</summary>
 		/// <param name="_ISOExceptionCode">Tipo de exceção ISO que será lançada</param>
+		private readonly List<ISOExceptionCode> tracedErrors = new List<ISOExceptionCode>();
+
+		/// <summary>The errors traced for this block, each once, in the order they were found.</summary>
+		public IList<ISOExceptionCode> TracedErrors { get { return this.tracedErrors; } }
+
+		/// <summary>Records an error of this block (once per code) without stopping the parsing.</summary>
+		internal void TraceErrorIfItDoesntExists(ISOExceptionCode code)
+		{
+			if (this.tracedErrors.Contains(code)) return;
+			this.tracedErrors.Add(code);
+			System.Diagnostics.Trace.WriteLine(ISOExceptionMessagesManager.GetMainMessageOf(ISOExceptionCode.ISOLINE) + (this.mOwnerISOLineIndex + 1) + " " + ISOExceptionMessagesManager.GetMainMessageOf(code));
+		}
+
 		internal void ThrowErrorException(ISOExceptionCode _ISOExceptionCode)
 		{
 			string TmpMessage;
@@ -123,6 +136,13 @@ namespace ISOCNC.ISO
 			/// <summary>Inicializa uma nova instância desta classe</summary>
 			/// <param name="_Parent">Objeto cuja sequência de palavras será representada pelo objeto que será criado</param>
 			internal WordsSequence(WordsBlock _Parent) { this.mParent = _Parent; }
+
+			// The names the instructions call ThrowErrorException by.
+			internal void ThrowISOException(ISOExceptionCode code) { this.ThrowErrorException(code); }
+			internal void ThrowISOException(ISOExceptionCode code, string extraMessageInfo) { this.ThrowErrorException(code, extraMessageInfo); }
+			internal void ThrowException(ISOExceptionCode code) { this.ThrowErrorException(code); }
+			internal void mm(ISOExceptionCode code) { this.ThrowErrorException(code); }
+			internal void mn(ISOExceptionCode code, string extraMessageInfo) { this.ThrowErrorException(code, extraMessageInfo); }
 
 			/// <summary>Lança uma ISOException</summary>
 			/// <param name="_ISOExceptionCode">Tipo de exceção ISO que será lançada</param>

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 namespace ISOCNC.ISO
 {
   // Mette gruppi di Word all'interno di WordsBlock  a seconda delle righe contenute in file ISO
-  public sealed class WordsBlocksPipe : ProcessingPipe<CodeOnlyString,WordsBlock>
+  public sealed partial class WordsBlocksPipe : ProcessingPipe<CodeOnlyString,WordsBlock>
   {
     //  COSTANTI DI CLASSE
     private static ushort lowerAccumulationThreshold = 5;
@@ -69,7 +69,7 @@ namespace ISOCNC.ISO
     /// Clears both end flags before forwarding the event, so listeners see the pipe as readable
     /// again.
     /// </summary>
-    [MethodImpl ( MethodImplOptions.NoInlining )] private void handle_SupplyAgainAvailable ( object sender, Supply.SupplyAgainAvailableEventArgs e )
+    [MethodImpl ( MethodImplOptions.NoInlining )] private void handle_SupplyAgainAvailable ( object sender, RalneVo.Base.Supply.SupplyAgainAvailableEventArgs e )
     {
       parentSupplyExhausted = false;
       eopr = false;

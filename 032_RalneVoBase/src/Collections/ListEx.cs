@@ -11,6 +11,9 @@ namespace RalneVo.Base.Collections {
 		public ListEx (string elementName)								: base()		{ this.elementName = elementName; }
 		public ListEx (string elementName, IEnumerable<T> collection)	: base(collection)	{ this.elementName = elementName; }
 		public ListEx (string elementName, int capacity)				: base(capacity)	{ this.elementName = elementName; }
+		// lists whose elements have no name (072)
+		public ListEx ()												: base()			{ this.elementName = ""; }
+		public ListEx (int capacity)									: base(capacity)	{ this.elementName = ""; }
 
 
 

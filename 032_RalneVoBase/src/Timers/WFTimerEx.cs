@@ -8,7 +8,7 @@ namespace RalneVo.Base.Timers {
     /// </summary>
     public class WFTimerEx: Timer {
 		
-		public enum WorkingState { Still, Running };
+		public enum WorkingState { Still, Running, Working = Running, Stopped = Still };
 
 		//---------------------------------------------------
 

@@ -5,7 +5,6 @@ using ISOCNC.ISO.Instructions;
 using RalneVo.CadGeos.v2;
 using ISOCNC.ISO.GPLMacros;
 using ISOCNC.ISO.Axes;
-using ISOCNC.ISO.Outfits;
 
 
 namespace ISOCNC.ISO.Actions

@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using RalneVo.Base;
-using RalneVo.Share;
 using RalneVo.Base.Compiler;
 using RalneVo.Base.AlbatrosOLEInterface;
-using ISOCNC.ParamTables;
 using ISOCNC.ISO.GPLMacros;
 using ISOCNC.TRC;
 

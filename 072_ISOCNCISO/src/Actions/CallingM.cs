@@ -1,5 +1,4 @@
 using RalneVo.Base.Compiler;
-using RalneVo.Base.CadGeos.v2;
 using RalneVo.Base.VectorAlgebra;
 using ISOCNC.ISO.GPLMacros;
 using RalneVo.Base.AlbatrosOLEInterface;
@@ -36,7 +35,7 @@ namespace ISOCNC.ISO.Actions
 
             // SETVALs are built only when there are assignments and the variable table exists;
             // otherwise only the call is emitted.
-            if ((Variables_To_Update != null) && (cci.IVF.of != null))
+            if ((Variables_To_Update != null) && (abi.IVF.of != null))
             {
                 setvals = new SETVAL[Variables_To_Update.Length];
                 for (int i = 0; i < Variables_To_Update.Length; i++)
@@ -44,11 +43,11 @@ namespace ISOCNC.ISO.Actions
                     // The table is indexed 0-based by M-code and variable, hence the minus 1 on
                     // each; for example, M-code 5 and variable 3 map to [4, 2]. An M-code or
                     // variable of 0 wraps to 65535 through the ushort cast.
-                    var cmefv1 = cci.IVF.of[(ushort)(_mcode - 1), (ushort)(Variables_To_Update[i].Variable - 1)];
+                    var cmefv1 = abi.IVF.of[(ushort)(_mcode - 1), (ushort)(Variables_To_Update[i].Variable - 1)];
                     CompilableDouble vevalor = 
                         new CompilableDouble(Variables_To_Update[i].Value);
                     setvals[i] = 
-                        new SETVAL(gmd, McrLoc, cci.SourceInstruction,cmefv1,vevalor);
+                        new SETVAL(gmd, McrLoc, abi.SourceInstruction,cmefv1,vevalor);
                 }
             }
 			else
@@ -56,9 +55,9 @@ namespace ISOCNC.ISO.Actions
 				setvals = null;
 			}
 
-			CompilableFunction cf = cci.IVF.ok;
+			CompilableFunction cf = abi.IVF.ok;
 			// The call passes the M-code and the ISO line index.
-			fcall = new FCALL(gmd, McrLoc, cci.SourceInstruction, cf, new ICompilable[] { cimcode, CISOLineIndex });
+			fcall = new FCALL(gmd, McrLoc, abi.SourceInstruction, cf, new ICompilable[] { cimcode, CISOLineIndex });
 		}
 
         public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary gmd)

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using RalneVo.Base;
 using RalneVo.Base.Compiler;
-using ISOCNC.ParamTables;
 using ISOCNC.ISO.GPLMacros;
 
 namespace ISOCNC.ISO.Actions

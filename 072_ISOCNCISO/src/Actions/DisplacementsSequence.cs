@@ -5,15 +5,7 @@ using RalneVo.Base.Compiler;
 using RalneVo.Base.VectorAlgebra;
 using ISOCNC.ISO.GPLMacros;
 using ISOCNC.ISO.Instructions;
-using ISOCNC.ISO.Instructions.M088;
-using ISOCNC.ISO.Instructions.M090;
-using ISOCNC.ISO.Instructions.M139;
-using ISOCNC.ISO.Instructions.M168;
-using ISOCNC.ISO.Instructions.M470;
 using RalneVo.Base.AlbatrosOLEInterface;
-using ISOCNC.ISO.Instructions.M144;
-using ISOCNC.ISO.Instructions.M143;
-using ISOCNC.ISO.Instructions.M089;
 
 namespace ISOCNC.ISO.Actions
 {

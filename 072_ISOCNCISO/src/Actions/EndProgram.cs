@@ -1,9 +1,6 @@
 using RalneVo.Base.Compiler;
 using RalneVo.Base.VectorAlgebra;
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ISO.Instructions.M155;
-using ISOCNC.ISO.Instructions.M140;
-using ISOCNC.ISO.Instructions.M090;
 using RalneVo.Base.AlbatrosOLEInterface;
 
 namespace ISOCNC.ISO.Actions
@@ -16,13 +13,13 @@ namespace ISOCNC.ISO.Actions
         {
             // The FCALL stays null when IVF.oi is null, and that null entry still goes into the
             // returned array.
-            fret = new FRET(gmd, McrLoc, cci.SourceInstruction);
+            fret = new FRET(gmd, McrLoc, abi.SourceInstruction);
 
             fcall = null;
-            var c = cci.IVF.oi;
+            var c = abi.IVF.oi;
             if (c != null)
             {
-                fcall = new FCALL(gmd, McrLoc, cci.SourceInstruction, c, null);
+                fcall = new FCALL(gmd, McrLoc, abi.SourceInstruction, c, null);
             }
         }
 
@@ -74,7 +71,7 @@ namespace ISOCNC.ISO.Actions
 
         public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary gmd)
         {
-            IntKinematicType kin = cci.CurrentIK;
+            InterpolationKind kin = abi.CurrentIK;
 
             // The current kinematic type is cast to the interpolation switch to pick the end
             // sequence.

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using RalneVo.Base;
 using RalneVo.Base.Compiler;
-using ISOCNC.ParamTables;
 using ISOCNC.ISO.GPLMacros;
 using ISOCNC.TRC;
 
@@ -41,7 +40,7 @@ namespace ISOCNC.ISO.Actions
 			#region Creates the isog9
 			// Explicit kinematics address the virtual axes; every other kinematic type uses the
 			// real axes record.
-			if (KinematicType == ParamTables.KinematicType.Explicit)
+			if (abi.KinematicType == KinematicType.Explicit)
 			{
 				G9 = new ISOG9(GPLMs, McrLoc, SourceInstruction,
 					CurrentVirtualAxesRecord.CIdentifierAxis);

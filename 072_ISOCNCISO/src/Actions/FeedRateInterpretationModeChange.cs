@@ -1,6 +1,4 @@
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ISO.Instructions.M094;
-using ISOCNC.ISO.Instructions.M093;
 using RalneVo.Base.Compiler;
 using RalneVo.Base.AlbatrosOLEInterface;
 
@@ -12,12 +10,12 @@ namespace ISOCNC.ISO.Actions
 
 		private void GetNeededMacros(GPLMacrosDictionary gmd, out ISOG94 isog94)
 		{
-			isog94 = new ISOG94(gmd, McrLoc, cci.SourceInstruction, cci.CurrentRealAxesRecord.CIdentifierAxis);
+			isog94 = new ISOG94(gmd, McrLoc, abi.SourceInstruction, abi.CurrentRealAxesRecord.CIdentifierAxis);
 		}
 
 		private void GetNeededMacros(GPLMacrosDictionary gmd, out ISOG93 isog93)
 		{
-			isog93 = new ISOG93(gmd, McrLoc, cci.SourceInstruction, cci.CurrentRealAxesRecord.CIdentifierAxis);
+			isog93 = new ISOG93(gmd, McrLoc, abi.SourceInstruction, abi.CurrentRealAxesRecord.CIdentifierAxis);
 		}
 
 		/// <summary>
@@ -26,7 +24,7 @@ namespace ISOCNC.ISO.Actions
 		/// </summary>
 		public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary gmd)
 		{
-			IntKinematicType kin = cci.CurrentIK;
+			InterpolationKind kin = abi.CurrentIK;
 
 			switch ((InterpolationKindSwitch)kin)
 			{

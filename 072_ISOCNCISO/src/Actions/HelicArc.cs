@@ -63,7 +63,7 @@ namespace ISOCNC.ISO.Actions
 			VectorRepresentation correspondingNormalizedVector3 = VectorRepresentation.CrossProduct(correspondingNormalizedVector, correspondingNormalizedVector2).GetCorrespondingNormalizedVector();
 			// Clockwise sweeps are negative and counter-clockwise sweeps are positive, always in
 			// the range 0 to 360 degrees in magnitude before conversion.
-			if (this.rotationDirection == RotationDirection.ClockWise)
+			if (this.rotationDirection == RotationDirection.CW)
 			{
 				if (VectorRepresentation.DotProduct(v4, correspondingNormalizedVector3) > 0.0)
 				{
@@ -285,7 +285,7 @@ namespace ISOCNC.ISO.Actions
 			// When the previous move is a starting positioning, the first segment contributes its
 			// leading macros as well as its motion macro. Each later segment contributes only its
 			// first macro.
-			if (this.abi.KinematicType == KinematicType.None)
+			if (this.abi.KinematicType == KinematicType.Implicit)
 			{
 				if (this.previousDisplacement is StartingPositioning)
 				{

@@ -117,7 +117,7 @@ namespace ISOCNC.ISO.Actions
         }
         if (owner.abi.CurrentRealAxesRecord.Linears.Units == LinearUnitsSystem.millimeters)
         {
-          if (owner.abi.CurrentIK == IllegalKinematicJumpPolicy.Three)
+          if (owner.abi.CurrentIK == InterpolationKind.ThreeAxes)
           {
             return num / 1000.0;
           }
@@ -125,7 +125,7 @@ namespace ISOCNC.ISO.Actions
         }
         else
         {
-          if (owner.abi.CurrentIK == IllegalKinematicJumpPolicy.Three)
+          if (owner.abi.CurrentIK == InterpolationKind.ThreeAxes)
           {
             return num / 60.0;
           }
@@ -144,7 +144,7 @@ namespace ISOCNC.ISO.Actions
         double num2 = owner.CalculateDisplacementDistance();
         if (lus == LinearUnitsSystem.millimeters)
         {
-          if (owner.abi.CurrentIK == IllegalKinematicJumpPolicy.Three)
+          if (owner.abi.CurrentIK == InterpolationKind.ThreeAxes)
           {
             return num2 * num / 1000.0;
           }
@@ -152,7 +152,7 @@ namespace ISOCNC.ISO.Actions
         }
         else
         {
-          if (owner.abi.CurrentIK == IllegalKinematicJumpPolicy.Three)
+          if (owner.abi.CurrentIK == InterpolationKind.ThreeAxes)
           {
             return num2 * num / 60.0;
           }
@@ -689,7 +689,7 @@ namespace ISOCNC.ISO.Actions
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary RoundingRules)
     {
-      if (abi.CurrentIK == IllegalKinematicJumpPolicy.Three)
+      if (abi.CurrentIK == InterpolationKind.ThreeAxes)
       {
         return GetGPLMacrosCorrespondingToThreeAxesInterpolationLine(RoundingRules);
       }

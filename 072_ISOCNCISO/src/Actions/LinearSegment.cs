@@ -1,5 +1,4 @@
 using System;
-using RalneVo.Share;
 using RalneVo.Base.VectorAlgebra;
 using RalneVo.Base.Compiler;
 using ISOCNC;
@@ -62,7 +61,7 @@ namespace ISOCNC.ISO.Actions
         {
             // Standard kinematics use G216 with M6 as the interpolation setup, while any other
             // kinematic type uses G217 followed by ten kinematic expression macros.
-            if (abi.KinematicType == CISOGlobals.TKinematicType.Standard)
+            if (abi.KinematicType == KinematicType.Implicit)
             {
                 ISOG1 g1;
                 GetNeededMacros(macrosDictionary, out g1);
@@ -365,7 +364,7 @@ namespace ISOCNC.ISO.Actions
         {
             // The label is appended to the base text so that linear segments can be told apart in
             // text output.
-            return base.ToString() + CISOGlobals.LINEAR_SEGMENT_LABEL;
+            return base.ToString() + " LinearSegment";
         }
     }
 }

@@ -4,9 +4,6 @@ using ISOCNC.ISO.GPLMacros;
 using ISOCNC.ISO.Instructions;
 using RalneVo.Base.Compiler;
 using ISOCNC.ISO.Instructions.Gs.CoordinateSystem;
-using ISOCNC.ISO.Instructions.M088;
-using ISOCNC.ISO.Instructions.M144;
-using ISOCNC.ISO.Instructions.M000_M030;
 
 namespace ISOCNC.ISO.Actions
 {
@@ -104,7 +101,7 @@ namespace ISOCNC.ISO.Actions
 
 		private void GetNeededMacros(GPLMacrosDictionary gmd, out RESRIFLOC resrifloc)
 		{
-			resrifloc = new RESRIFLOC(gmd, this.McrLoc, this.cci.SourceInstruction, this.cci.CurrentRealAxesRecord.Linears.CISOLinearISOAxesSequence);
+			resrifloc = new RESRIFLOC(gmd, this.McrLoc, this.abi.SourceInstruction, this.abi.CurrentRealAxesRecord.Linears.CISOLinearISOAxesSequence);
 		}
 
 		/// <summary>
@@ -116,7 +113,7 @@ namespace ISOCNC.ISO.Actions
 			GetNeededMacros(gmd, out waitstill);
 
 			// The kinematic type is read here but does not change the result.
-			IntKinematicType kin = this.cci.CurrentIK;
+			InterpolationKind kin = this.abi.CurrentIK;
 
 			return new GPLMacro[] { waitstill };
 		}

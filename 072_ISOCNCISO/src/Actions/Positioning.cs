@@ -1,7 +1,6 @@
 using RalneVo.Base.VectorAlgebra;
 using RalneVo.Base.Compiler;
 using ISOCNC.ISO.Instructions.Gs.CoordinateSystem;
-using RalneVo.PrinefenIni.v2.ISOCNC;
 using ISOCNC.ISO.GPLMacros;
 using RalneVo.Base;
 
@@ -84,7 +83,7 @@ namespace ISOCNC.ISO.Actions
             // With standard kinematics the set-up macros are WAIT, G216 and M6. The order of the
             // branches matters: a starting positioning comes first, then an interpolation, then
             // any other kind of previous move.
-            if (abi.KinematicType == KinematicsType.Standard) {
+            if (abi.KinematicType == KinematicType.Implicit) {
                 if (previousDisplacement is StartingPositioning) {
                     GetNeededMacros(dictionary, out WAITSTILL waitStill, out ISOG216 g216, out ISOM6 m6);
                     // The same WAITSTILL instance appears at both ends of the list.
@@ -255,7 +254,7 @@ namespace ISOCNC.ISO.Actions
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private GPLMacro[] GetMacrosForOtherIK(GPLMacrosDictionary dictionary) {
             CreatePositioningMacro(dictionary, out var g0); // ISOG0
-            if (abi.KinematicType == KinematicsType.Standard) {
+            if (abi.KinematicType == KinematicType.Implicit) {
                 if (previousDisplacement is StartingPositioning) {
                     GetNeededMacros(dictionary, out WAITSTILL waitStill, out ISOG216 g216, out ISOM6 m6);
                     return new GPLMacro[] { waitStill, g216, m6, g0, waitStill };
@@ -346,7 +345,7 @@ namespace ISOCNC.ISO.Actions
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary dictionary) {
-            if (abi.CurrentIK == ISOK.Normal) return GetMacrosForNormalIK(dictionary); else return GetMacrosForOtherIK(dictionary);
+            if (abi.CurrentIK == InterpolationKind.ThreeAxes) return GetMacrosForNormalIK(dictionary); else return GetMacrosForOtherIK(dictionary);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using ISOCNC.ISO.GPLMacros;
 using RalneVo.Base.Compiler;
 using RalneVo.Base.VectorAlgebra;
-using ISOCNC.ISO.Instructions.M155;
 using RalneVo.Base.AlbatrosOLEInterface;
 
 namespace ISOCNC.ISO.Actions

@@ -4,7 +4,6 @@ using RalneVo.Base;
 using RalneVo.Base.Compiler;
 using RalneVo.Base.AlbatrosOLEInterface;
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ParamTables;
 using VSE = RalneVo.Base.AlbatrosOLEInterface.CompilableVector.CompilableVectorElement;
 
 namespace ISOCNC.ISO.Actions

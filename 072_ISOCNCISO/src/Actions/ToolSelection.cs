@@ -1,8 +1,5 @@
 using RalneVo.Base.Compiler;
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ISO.Instructions.M503;
-using ISOCNC.ISO.Instructions.M504;
-using ISOCNC.ISO.Instructions.M505;
 using RalneVo.Base.AlbatrosOLEInterface;
 
 namespace ISOCNC.ISO.Actions
@@ -13,13 +10,13 @@ namespace ISOCNC.ISO.Actions
 
 		private void GetNeededMacros(GPLMacrosDictionary gmd, out FCALL fcall)
 		{
-			CompilableFunction cf = cci.IVF.ol;
+			CompilableFunction cf = abi.IVF.ol;
 			CompilableInt32 head = new CompilableInt32(_os.HeadNumber);
 			CompilableInt32 thn = new CompilableInt32(_os.ToolHolderNumber);
 			CompilableInt32 tn = new CompilableInt32(_os.ToolNumber);
 
 			// Argument order is head, tool holder, tool, then line index.
-			fcall = new FCALL(gmd, McrLoc, cci.SourceInstruction, cf, new ICompilable[] { head, thn, tn, CISOLineIndex});
+			fcall = new FCALL(gmd, McrLoc, abi.SourceInstruction, cf, new ICompilable[] { head, thn, tn, CISOLineIndex});
 		}
 
 		public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary gmd)
@@ -40,9 +37,9 @@ namespace ISOCNC.ISO.Actions
             // Implicit, virtual axes for Explicit. Head 0 skips the check.
             if (this._os.HeadNumber > 0)
             {
-                if ((cci.KinematicType == KinematicType.Implicit) && (cci.CurrentRealAxesRecord == null))
+                if ((abi.KinematicType == KinematicType.Implicit) && (abi.CurrentRealAxesRecord == null))
                     throw new Kinematics.UnconfiguredHeadException(this._os.HeadNumber);
-                else if ((cci.KinematicType == KinematicType.Explicit) && (cci.CurrentVirtualAxesRecord == null))
+                else if ((abi.KinematicType == KinematicType.Explicit) && (abi.CurrentVirtualAxesRecord == null))
                     throw new Kinematics.UnconfiguredHeadException(this._os.HeadNumber);
             }
 		}

@@ -5,7 +5,6 @@ using RalneVo.Base.Compiler;
 using RalneVo.Base.VectorAlgebra;
 using ISOCNC;
 using ISOCNC.ISO.GPLMacros;
-using ISOCNC.ParamTables;
 
 
 namespace ISOCNC.ISO.Actions

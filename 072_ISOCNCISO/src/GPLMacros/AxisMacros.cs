@@ -47,7 +47,7 @@ namespace ISOCNC.ISO.GPLMacros {
   }
 
 
-  public sealed class FRET: GPLMacro {
+  public sealed partial class FRET: GPLMacro {
   }
 
 

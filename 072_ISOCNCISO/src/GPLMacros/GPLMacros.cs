@@ -3,9 +3,7 @@ using ISOCNC.ISO.Actions;
 using ISOCNC.ISO.Instructions;
 using RalneVo.Base;
 using RalneVo.Base.Compiler;
-using RalneVo.Base.CADGeos;
 using RalneVo.Base.AlbatrosOLEInterface;
-using RalneVo.Base.ParametricCompiler;
 using RalneVo.Base.VectorAlgebra;
 
 namespace ISOCNC.ISO.GPLMacros
@@ -353,7 +351,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     //Stands for ISO G code 1, that which represents programmable feedrate movent.
     //Responsible for the generation of G1 macros and related G1 trajectory instructions.
-    public sealed class ISOG1 : LinearISOG
+    public sealed partial class ISOG1 : LinearISOG
     {
         #region Public members
 
@@ -382,7 +380,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     //Responsible for generating ISO extended code G216 wich represents Rotary Axes Enabling.
 
-    public sealed class ISOG216 : GPLMacro
+    public sealed partial class ISOG216 : GPLMacro
     {
         #region Public members
 
@@ -410,7 +408,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region ISOG217
 
     //Stands for ISO extended code G217, that which represents robot controller polymorphic activation.
-    public sealed class ISOG217 : GPLMacro
+    public sealed partial class ISOG217 : GPLMacro
     {
     }
 
@@ -419,7 +417,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region KINEMATICEXPR
 
     //Represents macro KINEMTICEXPR issued by the robot controller.
-    public sealed class KINEMATICEXPR : GPLMacro
+    public sealed partial class KINEMATICEXPR : GPLMacro
     {
     }
 
@@ -428,7 +426,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region ISOM6
 
     //Represents tool change ISO M6 macro sent to the MPGL-2 interpreter.
-    public sealed class ISOM6 : GPLMacro
+    public sealed partial class ISOM6 : GPLMacro
     {
         #region Public members
 
@@ -505,7 +503,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region ISOM2
 
     //Represents Program end ISO M2 macro implementation and genaration.
-    public sealed class ISOM2 : SingleArgumentAxisToGPLSendableInstruction
+    public sealed partial class ISOM2 : SingleArgumentAxisToGPLSendableInstruction
     {
     }
 
@@ -517,7 +515,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     //Stands for ISO G9, that which represents reduction of feedrate in a point of movement.
     //Responsible for generating M instruction issued by G9 xI for the ISO code to control the robot.
-    public sealed class ISOG9 : SingleArgumentAxisToGPLSendableInstruction
+    public sealed partial class ISOG9 : SingleArgumentAxisToGPLSendableInstruction
     {
     }
 
@@ -526,7 +524,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region ISOG93
 
     //Stands for ISO G93.
-    public sealed class ISOG93 : SingleArgumentAxisToGPLSendableInstruction
+    public sealed partial class ISOG93 : SingleArgumentAxisToGPLSendableInstruction
     {
     }
 
@@ -535,7 +533,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region ISOG94
 
     //Stands for ISO G94.
-    public sealed class ISOG94 : SingleArgumentAxisToGPLSendableInstruction
+    public sealed partial class ISOG94 : SingleArgumentAxisToGPLSendableInstruction
     {
     }
 
@@ -564,7 +562,7 @@ namespace ISOCNC.ISO.GPLMacros
     //Stands for stands for Linear Interpolated MOVement ABSolute.
     //Responsible for generating LINEARABS macros for the MPGL program within the robot
     //programs interpreter.
-    public sealed class LINEARABS : GPLMacro
+    public sealed partial class LINEARABS : GPLMacro
     {
         public int LineNumberLabel
         {
@@ -617,7 +615,7 @@ namespace ISOCNC.ISO.GPLMacros
     //Stands for Helical interpolated MOVement ABSolute;
     //Responsible for generating HELICABS macros for the MPGL program within the robot
     //programs interpreter.
-    public sealed class HELICABS : GPLMacro
+    public sealed partial class HELICABS : GPLMacro
     {
         #region Public members
 
@@ -669,7 +667,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     #region SETRIFLOC
 
-    public sealed class SETRIFLOC : GPLMacro
+    public sealed partial class SETRIFLOC : GPLMacro
     {
         #region Public Members
 
@@ -731,7 +729,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     #region SETRIFLOCORIGIN
 
-    public sealed class SETRIFLOCORIGIN : GPLMacro
+    public sealed partial class SETRIFLOCORIGIN : GPLMacro
     {
         #region Public Members
 
@@ -803,7 +801,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     #region RESRIFLOC
 
-    public sealed class RESRIFLOC : GPLMacro
+    public sealed partial class RESRIFLOC : GPLMacro
     {
     }
 
@@ -812,7 +810,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region SETVAL
 
     //SETVAL macro.
-    public sealed class SETVAL : GPLMacro
+    public sealed partial class SETVAL : GPLMacro
     {
         #region Internal members
 
@@ -829,7 +827,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     #region FCALL
 
-    public sealed class FCALL : GPLMacro
+    public sealed partial class FCALL : GPLMacro
     {
 
         #region FunctionArguments class
@@ -859,7 +857,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region DELAY
 
     //Encapsulates MPGL DELAY macro.
-    public sealed class DELAY : GPLMacro
+    public sealed partial class DELAY : GPLMacro
     {
         #region Public members
 
@@ -886,7 +884,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     #region WAITSTILL
 
-    public sealed class WAITSTILL : GPLMacro
+    public sealed partial class WAITSTILL : GPLMacro
     {
         #region Public Members
 

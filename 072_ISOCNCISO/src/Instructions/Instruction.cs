@@ -1,6 +1,6 @@
 using System;
 using RalneVo.Base;
-using RalneVo.Base.VectorAlgebra.GenericCoordinateSystem;
+using static RalneVo.Base.VectorAlgebra.GenericCoordinateSystem;
 using ISOCNC.Param;
 using ISOCNC.ISO.Actions;
 using ISOCNC.ISO.Errors;

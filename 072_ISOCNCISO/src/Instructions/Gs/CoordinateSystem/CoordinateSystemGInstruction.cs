@@ -1,13 +1,9 @@
 using System;
 using RalneVo.Base.Exceptions;
 using RalneVo.Base.VectorAlgebra;
-using RalneVo.TpaIni.v2;
-using RalneVo.Share.v2;
 using ISOCNC.ISO.Actions;
-using ISOCNC.ISO.Actions.GlobalActions;
-using ISOCNC.ISO.Actions.InterpolationDisplacement;
+using static ISOCNC.ISO.Actions.InterpolationDisplacement;
 using ISOCNC.ISO.Errors;
-using ISOCNC.ISO.Instructions.Es.OperationalModeKs;
 using ISOCNC.Param;
 
 namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem

@@ -6,10 +6,9 @@ using RalneVo.Base.VectorAlgebra;
 
 using ISOCNC.Param;
 using ISOCNC.TRC;
-using ISOCNC.CfgXml;
 using ISOCNC.ISO.Errors;
 
-using GCodes = ISOCNC.ISO.Instructions.Gs.GCodes;
+using GCodes = ISOCNC.ISO.GCodes;
 using Action = ISOCNC.ISO.Actions.Action;
 using Displacement = ISOCNC.ISO.Actions.Displacement;
 using FaceCoordinateSystemSetting = ISOCNC.ISO.Actions.FaceCoordinateSystemSetting;

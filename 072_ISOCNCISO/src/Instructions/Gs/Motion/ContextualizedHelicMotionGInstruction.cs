@@ -4,9 +4,8 @@ using RalneVo.Base.Exceptions;
 using RalneVo.Base.VectorAlgebra;
 using RalneVo.Base.PlaneGeometry;
 using ISOCNC.ISO.Actions;
-using ISOCNC.ISO.Actions.InterpolationDisplacement;
+using static ISOCNC.ISO.Actions.InterpolationDisplacement;
 using ISOCNC.ISO.Errors;
-using ISOCNC.ISO.Instructions.Es.OperationalModeKs;
 using ISOCNC.Param;
 
 namespace ISOCNC.ISO.Instructions.Gs.Motion

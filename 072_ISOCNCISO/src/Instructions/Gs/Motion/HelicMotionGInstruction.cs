@@ -2,7 +2,6 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 
 	using RalneVo.Base;
 	using RalneVo.Base.Exceptions;
-	using RalneVo.Share;
 	using RalneVo.Base.VectorAlgebra;
 
 	using ISOCNC.Param;

@@ -1,7 +1,6 @@
 using ISOCNC.ISO.Actions;
 using ISOCNC.Param;
 using RalneVo.Base;
-using RalneVo.Share;
 using ISOCNC.TRC;
 
 namespace ISOCNC.ISO.Instructions.Gs.Settings
