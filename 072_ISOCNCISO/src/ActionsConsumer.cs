@@ -98,10 +98,7 @@ namespace ISOCNC.ISO
 		// every later state call relies on the pipe being set.
 		if(pipe == null)
     {
-      QError qe = new QError(TRCConstants.ID_ISOCONSUMER);
-      qe.Add(1, "NULL");
-      qe.AddParamsModuleName(TRCConstants.ID_ISOCONSUMER);
-      ExceptionHandlingManager.Exception_ArgumentNullException(qe);      
+      throw new ArgumentNullException("pipe");
     }
     supplierActionsPipe = pipe;
   }

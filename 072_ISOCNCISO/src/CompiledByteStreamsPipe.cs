@@ -15,7 +15,7 @@ namespace ISOCNC.ISO
 	/// index, and keeps the compiled results in wipLL so callers can size, fetch, trim or insert
 	/// them before they are sent.
 	/// </summary>
-	public sealed class CompiledByteStreamsPipe : ProcessingPipe<GPLMacro, CompiledMacro>
+	public sealed partial class CompiledByteStreamsPipe : ProcessingPipe<GPLMacro, CompiledMacro>
 	{
 		// PIPE DATAMEMBERS
 		static ushort DefaultSequenceLength = 5;
@@ -735,7 +735,7 @@ namespace ISOCNC.ISO
 		
 		public override string ToString()
 		{
-			string iLETail = "iL" + Names.AllAlphabeticsRelated.Lred + addingMacroIndex;
+			string iLETail = "iL=" + addingMacroIndex;
 			
 			return base.ToString() +
 				";---+---+---+---+---+---+---+---+---+---+" + "\r\n" +

@@ -668,7 +668,7 @@ namespace ISOCNC.ISO
 					}
 					else if (PrefixExpr[i] is Operand)
 					{
-						CompilableOperand CompOprd = new CompilableOperand(PrefixExpr[i] as Operand);
+						CompilableOperand CompOprd = new CompilableOperand((Operand)PrefixExpr[i]);
 
 						Result.Add(CompOprd);
 					}
@@ -797,6 +797,15 @@ namespace ISOCNC.ISO
 			private string ArgVal;
 
 			#endregion Private Fields.
+
+			public EvaluationException(string expr, string numExpr, string arg, string argVal)
+				: base(expr + ": " + argVal)
+			{
+				this.Expr = expr;
+				this.NumExpr = numExpr;
+				this.Arg = arg;
+				this.ArgVal = argVal;
+			}
 
 			#region Public Properties.
 

@@ -3,6 +3,7 @@ using ISOCNC.CustomInfo;
 using RalneVo.Base.Exceptions;
 using RalneVo.Base.AlbatrosOLEInterface;
 
+
 namespace ISOCNC.ISO
 {
 	/// <summary>
@@ -65,5 +66,62 @@ namespace ISOCNC.ISO
 
 		/// <summary>The automatic restart function.</summary>
 		internal CompilableFunction OM { get { return this.fAutomaticRestart; } }
+	}
+}
+
+namespace ISOCNC.ISO
+{
+	public sealed partial class GPLISOVariablesAndFuctions
+	{
+		// The loaders of the controller functions the ISO processor calls (075's names). A function the
+		// configuration does not hold is left null; the loader answers whether it was found.
+
+		private static CompilableFunction LoadFunction(string name, AlbyApplication application)
+		{
+			try
+			{
+				return new CompilableFunction(new AlbyConfigurationDevicePath(name), application.Configuration);
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		private bool LoadISOExecMFunctionDevice(string structureName, AlbyApplication application)
+		{
+			this.fExecMFunction = LoadFunction(FunctionsInfo.ExecMFunctionInfo.Name, application);
+			return this.fExecMFunction != null;
+		}
+
+		private bool LoadISOAutomaticRestartFunctionDevice(string structureName, AlbyApplication application)
+		{
+			this.fAutomaticRestart = LoadFunction(FunctionsInfo.AutomaticRestartFunctionInfo.Name, application);
+			return this.fAutomaticRestart != null;
+		}
+
+		private bool LoadISOAdditionalFunctionDevice(string structureName, AlbyApplication application)
+		{
+			this.fAdditionalFunction = LoadFunction(FunctionsInfo.ExecM06FunctionInfo.Name, application);
+			return this.fAdditionalFunction != null;
+		}
+
+		private bool LoadISOInitializationFunctionDevice(string structureName, AlbyApplication application)
+		{
+			this.fInitializationFunction = LoadFunction(FunctionsInfo.InitializationFunctionInfo.Name, application);
+			return this.fInitializationFunction != null;
+		}
+
+		private bool LoadISOEndFunctionDevice(string structureName, AlbyApplication application)
+		{
+			this.fEndFunction = LoadFunction(FunctionsInfo.EndFunctionInfo.Name, application);
+			return this.fEndFunction != null;
+		}
+
+		private bool LoadISOSelectorExecFunctionDevice(string structureName, AlbyApplication application)
+		{
+			this.fSelectorExecFunction = LoadFunction(FunctionsInfo.SelectorExecFunctionInfo.Name, application);
+			return this.fSelectorExecFunction != null;
+		}
 	}
 }

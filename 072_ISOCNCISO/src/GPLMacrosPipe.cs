@@ -16,7 +16,7 @@ namespace ISOCNC.ISO
     /// <summary>
     /// Pipe that converts actions into the corresponding GPL macros.
     /// </summary>
-    public sealed class GPLMacrosPipe : ProcessingPipe<Action, GPLMacro>
+    public sealed partial class GPLMacrosPipe : ProcessingPipe<Action, GPLMacro>
     {
         /// <summary>
         ///			Return the actions pipe where this pipe is connected to.

@@ -122,6 +122,9 @@ namespace ISOCNC.ISO
       /// Strips the leading block-start opcode plus one token space and the trailing end-if opcode
       /// plus one token space; throws if the string is shorter than these prefixes and suffixes.
       /// </summary>
+      // the GPL code word that closes a conditional macro block
+      private const string GPLCodeEndIfOpCode = "ENDIF";
+
       private void RemoveBlockStart(ref string line)
          {
          line = line.Substring(GPLIfCondition.MacroBlockStartOpCode.Length + CompilableTokensList.GPLCodeStringInterTokenSpace.Length);
@@ -267,7 +270,7 @@ namespace ISOCNC.ISO
                      {
                      string hexCompWithLinesDivisors = currentMacro.GetHexCompiledString();
                      ClearLineFromRedundantCompiledSpace(ref hexCompWithLinesDivisors);
-                     string compiledNoSpaces = hexCompWithLinesDivisors.GetStringWithSpacesRemoved();
+                     string compiledNoSpaces = StringUtilities.GetStringWithSpacesRemoved(hexCompWithLinesDivisors);
                      InsertMacroTotalLengthInCompiledString(ref compiledNoSpaces);
                      string totalBytes = HexDebug.GetByteSequenceString(currentMacro.GetToGPLSendableCompiledByteStream());
                      // Takes the first four hex characters, the two-byte total length, then

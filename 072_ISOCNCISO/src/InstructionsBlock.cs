@@ -268,7 +268,7 @@ namespace ISOCNC.ISO {
                     // In G93 mode every non-rapid move needs a feed in the same block, from a
                     // standalone F or the motion itself. G00 is exempt.
                     if (Machine.Gs.FeedRateModeG == GCodes.FeedRateModeGs.G93) {
-                        if (_MotionInstruction.MotionG != GCodes.MotionGInstruction.Codes.G00) {
+                        if (_MotionInstruction.MotionG != GCodes.MotionGs.G00) {
                             if (!(_MFInstructionSpecified)) {
                                 if (_MotionInstruction.F == null) {
                                     _BlockWords.TraceErrorIfItDoesntExists(ISOCNC.ISO.Errors.ISOExceptionCode.ISO041);
@@ -526,7 +526,7 @@ namespace ISOCNC.ISO {
             throw new System.Exception("ATTENZIONE!! non e' stata trovata nessun'istruzione associata all'indice di Macro cercato attraverso il metodo CompareToMacroIndex.\nSi possono verificare questi casi " +
                 "in presenza di errori logici da parte dell'utente o di errori interni del software ISO.\n" +
                 "Notare che il compilatore dovrebbe comunque effettuare il parsing e il significato ISO di parole come la DOI o DTI anche se sono specificate come (" +
-                ISOCNC.ISO.Instructions.WarningsCounter.Constants.DOIIdentifier + ") o (" + ISOCNC.ISO.Instructions.WarningsCounter.Constants.DTIIdentifier + ")");
+                "DOI" + ") o (" + "DTI" + ")");
         }//fine di CompareToMacroIndex
 
 

@@ -264,7 +264,7 @@ namespace ISOCNC.ISO
                             intDisp.FeedRateChangedForced();
                             GPLMacrosDictionary GPLInstrDict = ((GPLMacrosProducingActionsConsumer)(isoProc_.actionsConsumer)).DefMacGPLDictionary;
                             // si deve costruire il macro SETVELI corrispondente al movimento come viene fatto dal movment_action_producer anche per feedrate disgiunti dal movimento (ossia errati)
-                            List<GPLMacro> gplMacroCollectionFromAct = intDisp.GetCorrespondingGPLMacros(GPLInstrDict);
+                            List<GPLMacro> gplMacroCollectionFromAct = new List<GPLMacro>(intDisp.GetCorrespondingGPLMacros(GPLInstrDict));
                             foreach (GPLMacro g in gplMacroCollectionFromAct)
                             {
                                 // Only the first SETVELI macro is kept; the other macros for the
@@ -294,7 +294,7 @@ namespace ISOCNC.ISO
 
                     // otteniamo le linee di codice in gpl corrispondenti all'azione
                     GPLMacrosDictionary GPLInstrDict2 = ((GPLMacrosProducingActionsConsumer)(isoProc_.actionsConsumer)).DefMacGPLDictionary;
-                    List<GPLMacro> gplMacroCollectionFromAct2 = myAct.GetCorrespondingGPLMacros(GPLInstrDict2);
+                    List<GPLMacro> gplMacroCollectionFromAct2 = new List<GPLMacro>(myAct.GetCorrespondingGPLMacros(GPLInstrDict2));
 
                     // aggiungiamo la GPLMacro alla lista
                     foreach (GPLMacro g in gplMacroCollectionFromAct2)

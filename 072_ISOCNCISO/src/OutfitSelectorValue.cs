@@ -242,7 +242,7 @@ namespace ISOCNC.ISO
 		/// <summary>
 		/// Inicializa uma nova instância desta classe com valores padrão e sem Equipamentos.
 		/// </summary>
-		public OutfitSelectorValue() : this(null) { }
+		public OutfitSelectorValue() : this((ISOCNC.Param.ISOOutfitPar)null) { }
 
 		/// <summary>
 		/// Converte uma string em objeto OutfitSelectorValue

@@ -685,6 +685,9 @@ namespace ISOCNC.ISO
     static string gplDictionaryEntryMinimalSchemaName;
 
     GPLMacrosDictionary gplDictionary;
+    // the name the processors read the dictionary by
+    internal GPLMacrosDictionary DefMacGPLDictionary { get { return gplDictionary; } }
+
     internal GPLMacrosDictionary GPLDictionary
     {
       get
@@ -699,21 +702,21 @@ namespace ISOCNC.ISO
     {
       switch (ve.Code)
       {
-        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.XMLParsingFailure:
+        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC001:
         {
           XmlException xme = (XmlException)ve.InnerException;
 
           break;
         }
 
-        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.SchemaValidationFailure:
+        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC002:
         {
           XmlSchemaValidationException xsvexc = (XmlSchemaValidationException)ve.InnerException;
 
           break;
         }
 
-        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.FileNotFound:
+        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC003:
         {
           FileNotFoundException fnfe = (FileNotFoundException)ve.InnerException;
 

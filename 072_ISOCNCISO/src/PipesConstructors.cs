@@ -60,3 +60,50 @@ namespace ISOCNC.ISO
 		}
 	}
 }
+
+namespace ISOCNC.ISO
+{
+	using ISOCNC.ISO.GPLMacros;
+	using RalneVo.Base;
+	using RalneVo.Base.Compiler;
+	using RalneVo.Base.Supply;
+
+	public sealed partial class GPLMacrosPipe
+	{
+		/// <summary>
+		/// The GPL macros of the actions. With an output file every macro's GPL code is also written
+		/// there (processAllIsoLines).
+		/// </summary>
+		public GPLMacrosPipe(ActionsPipe actionsPipe, GPLMacrosDictionary macrosDictionary, bool disableSynchroMachineSupport, StreamWriterExtended outFile)
+			: base(velocityMode, macroExchangeIndex, "GPLMacro")
+		{
+			this.actionsPipe = actionsPipe;
+			this.macrosDictionary = macrosDictionary;
+			this.gplOutputWriter = outFile;
+			this.processAllIsoLines = outFile != null;
+			this.nextMacroIndex = 0;
+			actionsPipe.SupplyAgainAvailable += new SupplyAgainAvailableHandler(this.HandleParentPipeSupplyAgainAvailableEvent);
+		}
+	}
+
+	public sealed partial class CompiledByteStreamsPipe
+	{
+		/// <summary>The compiled byte streams of the GPL macros, numbered from 0.</summary>
+		public CompiledByteStreamsPipe(GPLMacrosPipe gplMacrosPipe)
+			: base(DefaultSequenceLength, DefaultDynamicCyclesRequestLength, "CompiledMacro")
+		{
+			this.gplMacrosPipe = gplMacrosPipe;
+			this.addingMacroIndex = 0;
+			gplMacrosPipe.SupplyAgainAvailable += new SupplyAgainAvailableHandler(this.parentSupplyWasReset);
+		}
+	}
+
+	public sealed partial class TRCPipe
+	{
+		public TRCPipe(ActionsPipe actionsPipe) : base(chargeBase, chargeFactor, "Action")
+		{
+			this.actionsPipe = actionsPipe;
+			actionsPipe.SupplyAgainAvailable += new SupplyAgainAvailableHandler(this.OnParentSupplyAgainAvailable);
+		}
+	}
+}

@@ -54,6 +54,11 @@ namespace ISOCNC.ISO
 		{
 		}
 
+		/// <summary>A line typed in MDI: it has no line number in the program.</summary>
+		public RawLine(string text) : this(UnspecifiedLineNumber, text)
+		{
+		}
+
 		/// <summary>
 		/// Overrides Object.ToString
 		/// </summary>

@@ -4,7 +4,7 @@ using ISOCNC.ISO.Actions;
 
 namespace ISOCNC.ISO
 {
-    public sealed class TRCPipe : ProcessingPipe<Actions.Action, Actions.Action>
+    public sealed partial class TRCPipe : ProcessingPipe<Actions.Action, Actions.Action>
     {
         private static ushort
             chargeBase = 5,

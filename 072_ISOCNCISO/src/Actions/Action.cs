@@ -237,7 +237,7 @@ namespace ISOCNC.ISO.Actions
         /// <param name="gplsToImport">GPL macros dictionary</param>
         /// <param name="isom2">The ISOM2 (function of the moment)</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected void GetNeededMacros(GPLMacrosDictionary gplsToImport, out ISOM2 isom2)
+        protected internal void GetNeededMacros(GPLMacrosDictionary gplsToImport, out ISOM2 isom2)
         {
             // The M2 macro is tied to the identifier axis of the current head's real axes.
             isom2 = new ISOM2(gplsToImport, McrLoc, abi.SourceInstruction, abi.CurrentRealAxesRecord.CIdentifierAxis);

@@ -54,7 +54,7 @@ namespace ISOCNC.ISO.GPLMacros {
   /// <summary>
   /// Macro de asignación de la cota de un eje compilable.
   /// </summary>
-  public sealed class SETQUOTE: GPLMacro {
+  public sealed partial class SETQUOTE: GPLMacro {
 
     private ISOCNC.ISO.Axes.CompilableISOAxis axis;
     private CompilableDouble quote;

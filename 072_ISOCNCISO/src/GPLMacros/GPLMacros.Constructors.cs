@@ -140,7 +140,7 @@ namespace ISOCNC.ISO.GPLMacros
 
 	public sealed partial class SETRIFLOCORIGIN
 	{
-		public SETRIFLOCORIGIN(GPLMacrosDictionary dictionary, GPLMacroLocation ML, Instruction iL, CompilableDoubleTriple u1, CompilableDoubleTriple u2, CompilableDoubleTriple u3, CompilableDoubleTriple origin, CompilableLinearISOAxesSequence axes)
+		public SETRIFLOCORIGIN(GPLMacrosDictionary dictionary, GPLMacroLocation ML, Instruction iL, CompilableDoubleTriple u1, CompilableDoubleTriple u2, CompilableDoubleTriple u3, CompilableLinearISOAxesSequence axes, CompilableDoubleTriple origin)
 			: base(dictionary["SETRIFLOCORIGIN"], ML, iL)
 		{
 			this.acU1 = u1;
@@ -149,6 +149,63 @@ namespace ISOCNC.ISO.GPLMacros
 			this.acOrigin = origin;
 			ctl += new CompilableTokensList(u1, u2, u3, origin, axes, EndPlug);
 		}
+	}
+
+	public sealed partial class MOVABS
+	{
+		public MOVABS(GPLMacrosDictionary dictionary, GPLMacroLocation ML, Instruction iL, CompilableValuedLinearISOAxesSequence axes)
+			: base(dictionary["MOVABS"], ML, iL)
+		{
+			this.cvLISOAS = axes;
+			ctl += new CompilableTokensList(axes, EndPlug);
+		}
+	}
+
+	public sealed partial class FunctionHeader
+	{
+		public FunctionHeader(GPLMacrosDictionary dictionary, GPLMacroLocation ML, Instruction iL)
+			: base(dictionary["FunctionHeader"], ML, iL)
+		{
+			ctl += EndPlug;
+		}
+	}
+
+	public sealed partial class ISOSETPARAM
+	{
+		public ISOSETPARAM(GPLMacrosDictionary dictionary, GPLMacroLocation ML, Instruction iL)
+			: base(dictionary["ISOSETPARAM"], ML, iL)
+		{
+			ctl += EndPlug;
+		}
+	}
+
+	public sealed partial class SETQUOTE
+	{
+		public SETQUOTE(GPLMacrosDictionary dictionary, GPLMacroLocation ML, Instruction iL, CompilableISOAxis axis, double quote)
+			: base(dictionary["SETQUOTE"], ML, iL)
+		{
+			this.axis = axis;
+			this.quote = new CompilableDouble(quote);
+			ctl += new CompilableTokensList(axis, this.quote, EndPlug);
+		}
+	}
+
+	public abstract partial class GPLMacro
+	{
+		/// <summary>The length of the first token (the macro's 2-byte size) in the hex compiled string.</summary>
+		public const int GPLMacroHexFirstTokenStringLength = 4;
+
+		public partial class GPLMacroLocation
+		{
+			/// <summary>The location of no line (NOGPLML).</summary>
+			private GPLMacroLocation() : this(null) { }
+		}
+	}
+
+	/// <summary>The GPL code words that open and close a conditional macro block.</summary>
+	internal static class GPLIfCondition
+	{
+		public const string MacroBlockStartOpCode = "IF";
 	}
 
 	public sealed partial class RESRIFLOC

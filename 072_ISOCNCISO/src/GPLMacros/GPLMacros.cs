@@ -11,7 +11,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region GPLMacro
 
     //Represents a GPL macro.
-    public abstract class GPLMacro : CompilableTokensSequence, IToGPLSendable
+    public abstract partial class GPLMacro : CompilableTokensSequence, IToGPLSendable
     {
         #region Public members
 
@@ -202,7 +202,7 @@ namespace ISOCNC.ISO.GPLMacros
 
     #region FunctionHeader
 
-    public sealed class FunctionHeader : GPLMacro
+    public sealed partial class FunctionHeader : GPLMacro
     {
     }
 
@@ -473,7 +473,7 @@ namespace ISOCNC.ISO.GPLMacros
     #region ISOSETPARAM
 
     //Represents macro SETPARAM issued by the robot controller.
-    public sealed class ISOSETPARAM : GPLMacro
+    public sealed partial class ISOSETPARAM : GPLMacro
     {
     }
 
@@ -546,7 +546,7 @@ namespace ISOCNC.ISO.GPLMacros
     //Stands for MOVement ABSolute;
     //Responsible for generating MOVABS macros for the MPGL program within the robot
     //programs interpreter.
-    public sealed class MOVABS : GPLMacro
+    public sealed partial class MOVABS : GPLMacro
     {
         #region Internal members
 

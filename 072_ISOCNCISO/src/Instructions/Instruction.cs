@@ -20,6 +20,12 @@ namespace ISOCNC.ISO.Instructions
     /// </summary>
     public abstract class Instruction
 	{
+		/// <summary>The separator of the values in the instructions' texts.</summary>
+		protected const string ListSeparationString = ", ";
+
+		/// <summary>The handler called when the instruction is asked for (none is required).</summary>
+		protected internal EventHandler Requested;
+
 		#region Debug: activation flags
 		/// <summary>
 		/// Debug activation flags.
@@ -628,7 +634,7 @@ namespace ISOCNC.ISO.Instructions
 
 		protected Action.ActionBasicInfo GetActionABI(GPLISOVariablesAndFuctions inCPsConnectionVariables, OutfitSelectorValue inConstructionOSV)
 		{
-			return (new Action.ActionBasicInfo(iL, constructionIK, inCPsConnectionVariables, this, inConstructionOSV));
+			return (new Action.ActionBasicInfo(new Action.ActionLocation(iL), constructionIK, inCPsConnectionVariables, this, inConstructionOSV));
 		} // protected ActionBasicInfo GetActionABI(GPLISOVariablesAndFuctions inCPsConnectionVariables, OutfitSelectorValue inConstructionOSV)
 		////
 		//// method: GetActionABI

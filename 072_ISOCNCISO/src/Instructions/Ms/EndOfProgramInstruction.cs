@@ -34,7 +34,7 @@ namespace ISOCNC.ISO.Instructions.Ms
         public override string ToString()
         {
             // The trailing newline means the string of this instruction always ends its own line.
-            return base.ToString() + " EndProgram" + ISOCNC.Constants.strNewLine;
+            return base.ToString() + " EndProgram" + System.Environment.NewLine;
         }
 
         /// <summary>

@@ -62,6 +62,9 @@ namespace ISOCNC.ISO.Instructions.Ms
         /// <exception cref="System.ArgumentException">
         /// First "word" in WordsSequence is not M (ISO-???).
         /// </exception>
+        // the name Instruction.GetInstruction calls Analyze by
+        internal static MInstruction GetMInstruction(MachineStatus b, Instruction.InstructionLocation c, WordsBlock.WordsSequence e, ref UInt16 f) { return Analyze(b, c, e, ref f); }
+
         internal static MInstruction Analyze(MachineStatus b, Instruction.InstructionLocation c, WordsBlock.WordsSequence e, ref UInt16 f)
         {
             // First location is a M

@@ -17,6 +17,16 @@ namespace ISOCNC.ISO.Instructions.Ms
 	{
 		/// <summary>Valor do código tipo desta instrução (Outfit Selection)</summary>
 		internal static readonly VCode.CodeValue ossCVOfTypeMs=(VCode.CodeValue)6;
+
+		// the name MInstruction.Analyze reads the M6 code by
+		internal static readonly VCode.CodeValue codevToolChange = ossCVOfTypeMs;
+
+		/// <summary>M6 with the outfit its T word selects.</summary>
+		internal OutfitSelectionInstruction(MachineStatus machineStatus, Instruction.InstructionLocation instructionLocation, OutfitSelectorValue selected)
+			: base(machineStatus, instructionLocation, codevToolChange)
+		{
+			this.value = selected;
+		}
 		
 		/// <summary>
 		/// Selector value applied by this instruction; ApplyTo reads its head, tool holder and tool

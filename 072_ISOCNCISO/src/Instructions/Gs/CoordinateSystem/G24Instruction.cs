@@ -262,6 +262,11 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 	/// </summary>
 	public sealed class ContextualizedG24Instruction : G24Instruction
 	{
+		internal ContextualizedG24Instruction(MachineStatus machineStatus, Instruction.InstructionLocation instructionLocation, WordsBlock.WordsSequence words, ref ushort wordIndex)
+			: base(machineStatus, instructionLocation, words, ref wordIndex)
+		{
+		}
+
 		#region REGION<Definitions>
 		
 		private GenericCoordinateSystem _fcs = null;
@@ -296,7 +301,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 		{
 			// The kinematics object is built outside the try, so only evaluation failures raised
 			// inside the try are wrapped as ISO096.
-			var opt_kin = new TRC.Kinematics(p_oPar, currentOutfit, p_vf.ExplicitKinematics[currentOutfit.HeadNumber]);
+			var opt_kin = new Kinematics(p_oPar, currentOutfit, p_vf.ExplicitKinematics[currentOutfit.HeadNumber]);
 			try
 			{
 				OrientedPoint opt_PartR;
@@ -351,7 +356,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 
 				return new FaceCoordinateSystemSetting(GetActionABI(p_vf, currentOutfit), opt_kin, opt_PointRepresentationFCS, opt_PointRepresentationParentPCS);
 			}
-			catch(TRC.ExplicitKinematics.EvaluationException e)
+			catch(ExplicitKinematics.EvaluationException e)
 			{
 				throw new ISOException(ISOExceptionCode.ISO096, IL.BlockIndex, ISOExceptionMessagesManager.GetMainMessageOf(ISOExceptionCode.ISO096), e);
 			}

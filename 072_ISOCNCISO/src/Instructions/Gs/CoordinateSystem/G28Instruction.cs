@@ -211,6 +211,11 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 
 	public sealed class ContextualizedG28Instruction : G28Instruction
 	{
+		internal ContextualizedG28Instruction(MachineStatus machineStatus, Instruction.InstructionLocation instructionLocation, WordsBlock.WordsSequence words, ref ushort wordIndex)
+			: base(machineStatus, instructionLocation, words, ref wordIndex)
+		{
+		}
+
 		#region REGION<Definitions>
 		
 		private GenericCoordinateSystem _fcs = null;
@@ -243,7 +248,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override Action GetCorrespondingAction(GPLISOVariablesAndFuctions p_vf, Displacement p_dis, ISOOutfitPar p_oPar)
 		{
-			var opt_kin = new TRC.Kinematics(p_oPar, currentOutfit, p_vf.ExplicitKinematics[currentOutfit.HeadNumber]);
+			var opt_kin = new Kinematics(p_oPar, currentOutfit, p_vf.ExplicitKinematics[currentOutfit.HeadNumber]);
 			try
 			{
 				OrientedPoint opt_PartR;
@@ -296,7 +301,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 
 				return new FaceCoordinateSystemSetting(GetActionABI(p_vf, currentOutfit), opt_kin, opt_PointRepresentationFCS, opt_PointRepresentationParentPCS);
 			}
-			catch(TRC.ExplicitKinematics.EvaluationException e)
+			catch(ExplicitKinematics.EvaluationException e)
 			{
 				throw new ISOException(ISOExceptionCode.ISO096, IL.BlockIndex, ISOExceptionMessagesManager.GetMainMessageOf(ISOExceptionCode.ISO096), e);
 			}

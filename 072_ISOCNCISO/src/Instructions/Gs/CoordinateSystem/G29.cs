@@ -187,6 +187,11 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 	/// </summary>
 	public sealed class ContextualizedG29Instruction : G29Instruction
 	{
+		internal ContextualizedG29Instruction(MachineStatus machineStatus, Instruction.InstructionLocation instructionLocation, WordsBlock.WordsSequence words, ref ushort wordIndex)
+			: base(machineStatus, instructionLocation, words, ref wordIndex)
+		{
+		}
+
 		#region Properties
 		private EulerCoordinateSystem fcs;
 		#endregion Properties

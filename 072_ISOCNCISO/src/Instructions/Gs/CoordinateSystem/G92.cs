@@ -153,6 +153,11 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 	/// </summary>
 	public sealed class ContextualizedG92Instruction : G92Instruction
 	{
+		internal ContextualizedG92Instruction(MachineStatus machineStatus, Instruction.InstructionLocation instructionLocation, WordsBlock.WordsSequence words, ref ushort wordIndex)
+			: base(machineStatus, instructionLocation, words, ref wordIndex)
+		{
+		}
+
 		#region Properties
 		private PartCoordinateSystem pcs;
 		#endregion Properties

@@ -64,6 +64,25 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion
 		#endregion
 
 		/// <summary>
+		/// An arc (G02/G03) in the context of the machine status: the plane's axes and the centre words
+		/// are checked, the centre is worked out in the current system and the feed rate taken.
+		/// </summary>
+		internal ContextualizedHelicMotionGInstruction(MachineStatus pCurrentMS, Instruction.InstructionLocation pILocation, GCodes.MotionGs pMotionG,
+			WordsBlock.WordsSequence pWordsSequence, ref ushort pCurrentWArrayElementToProcess)
+			: base(pCurrentMS, pILocation, pMotionG, pWordsSequence, ref pCurrentWArrayElementToProcess)
+		{
+			GCodes.PlaneSelectionGs plane = pCurrentMS.Gs.PlaneSelectionG;
+			this.CheckPlaneSelectionAndExplicitAxes(plane);
+			this.CheckCenterPointIJK(plane);
+			this.currentOutfit = new OutfitSelectorValue(pCurrentMS.Outfit);
+			this.privilegedCS = pCurrentMS.CurrentCS;
+			this.CheckPlaneSelectionAndPrivilegedCS(plane, this.privilegedCS);
+			this.centerPointCST = new Triple();
+			this.ExplicitCenterToTriple(pCurrentMS.Gs);
+			this.UpdateFeedRateInformation(pCurrentMS);
+		}
+
+		/// <summary>
 		/// Checks that at least one axis of the selected plane is explicitly referenced.
 		/// </summary>
 		private void CheckPlaneSelectionAndExplicitAxes(GCodes.PlaneSelectionGs planeSelectionG) 

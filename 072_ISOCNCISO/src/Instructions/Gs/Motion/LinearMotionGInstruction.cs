@@ -46,13 +46,26 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 		private InterpolationDisplacement.FeedRateAndRelatedInfo feedRateUsed;
 
 		/// <summary>
+		/// A linear move (G00/G01) in the context of the machine status: the move is checked against the
+		/// interpolation kind, and the outfit and feed rate in force are taken.
+		/// </summary>
+		internal ContextualizedLinearMotionGInstruction(MachineStatus pCurrentMS, Instruction.InstructionLocation pILocation, GCodes.MotionGs pMotionG,
+			WordsBlock.WordsSequence pWordsSequence, ref ushort pCurrentWArrayElementToProcess)
+			: base(pCurrentMS, pILocation, pMotionG, pWordsSequence, ref pCurrentWArrayElementToProcess)
+		{
+			this.outfitSelectorUsed = new OutfitSelectorValue(pCurrentMS.Outfit);
+			this.VerifyCorrectnessOfDynamicMovement(pCurrentMS.Gs, pCurrentMS.ToolPointConfiguration.Orientation);
+			this.UpdateFeedRateInformation(pCurrentMS);
+		}
+
+		/// <summary>
 		/// Only G01 is checked. Under CS interpolation a G01 needs a linear axis word, and any
 		/// rotation must leave the orientation unchanged. G00 is never checked here.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void VerifyCorrectnessOfDynamicMovement(ActiveGs currentG, ToolOrientationData currentO) {
 			if (this.motionG == GCodes.MotionGs.G01) {
-				if (currentG.CurrentIK == GCodes.IKType.CS) { if (this.x.HasValue == false && this.y.HasValue == false && this.z.HasValue == false) { throw new ISOException(ISOExceptionCode.ISO047); } }
+				if (currentG.CurrentIK == InterpolationKind.Cinematic) { if (this.x.HasValue == false && this.y.HasValue == false && this.z.HasValue == false) { throw new ISOException(ISOExceptionCode.ISO047); } }
 				this.VerifyRequiredMovementSupportedByInterpolationType(currentG, currentO);
 			}
 		}

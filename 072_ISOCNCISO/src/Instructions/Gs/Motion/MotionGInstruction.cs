@@ -106,7 +106,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected void VerifyRequiredMovementSupportedByInterpolationType(ActiveGs pCurrentGs, ToolOrientationData pCurrentOrientation) {
-			if (pCurrentGs.CurrentIK == GCodes.IKType.CS) {
+			if (pCurrentGs.CurrentIK == InterpolationKind.Cinematic) {
 				bool lAbsoluteRotation = pCurrentGs.DistanceModeG == GCodes.DistanceModeGs.G90
 										 && ((this.c.HasValue && !RalneVo.Base.DoubleAccuracy.AreEqual(this.c.Value, pCurrentOrientation.C))
 											 || (this.b.HasValue && !RalneVo.Base.DoubleAccuracy.AreEqual(this.b.Value, pCurrentOrientation.B)));
@@ -142,7 +142,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 					return new ContextualizedHelicMotionGInstruction(pCurrentMS, pILocation, pMotionGAddressedInInstruction, 
 																	  pWordsSequence, ref pCurrentWArrayElementToProcess);
 				default:
-					throw new CaseDefaultException(TEXT.UNEXPECTED_CASE);
+					throw new CaseDefaultException("unexpected case");
 			}			
 		}
 		
