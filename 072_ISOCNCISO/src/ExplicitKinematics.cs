@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using RalneVo;
 using RalneVo.Base;
 using RalneVo.Base.Compiler;
-using RalneVo.Base.Compiler.NC;
 using RalneVo.CadGeos.v2;
 
 using ISOCNC.ConfigXML;
@@ -669,7 +668,7 @@ namespace ISOCNC.ISO
 					}
 					else if (PrefixExpr[i] is Operand)
 					{
-						CompilableOperand CompOprd = new CompilableOperand(PrefixExpr[i] as Operand);
+						CompilableOperand CompOprd = new CompilableOperand((Operand)PrefixExpr[i]);
 
 						Result.Add(CompOprd);
 					}
@@ -798,6 +797,15 @@ namespace ISOCNC.ISO
 			private string ArgVal;
 
 			#endregion Private Fields.
+
+			public EvaluationException(string expr, string numExpr, string arg, string argVal)
+				: base(expr + ": " + argVal)
+			{
+				this.Expr = expr;
+				this.NumExpr = numExpr;
+				this.Arg = arg;
+				this.ArgVal = argVal;
+			}
 
 			#region Public Properties.
 

@@ -4,7 +4,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Collections.Generic;
 
-using RalneVo.Base.GPL;
 using RalneVo.Base.Compiler;
 
 using RalneVo.Base.Supply;
@@ -46,6 +45,9 @@ namespace ISOCNC.ISO
       void Dump()
       {
       }
+
+      // the name the pipes print their debugging lines by
+      internal void px(string msgStr) { ldPr(msgStr); }
 
       internal void ldPr(string msgStr)
       {
@@ -683,6 +685,9 @@ namespace ISOCNC.ISO
     static string gplDictionaryEntryMinimalSchemaName;
 
     GPLMacrosDictionary gplDictionary;
+    // the name the processors read the dictionary by
+    internal GPLMacrosDictionary DefMacGPLDictionary { get { return gplDictionary; } }
+
     internal GPLMacrosDictionary GPLDictionary
     {
       get
@@ -697,21 +702,21 @@ namespace ISOCNC.ISO
     {
       switch (ve.Code)
       {
-        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.XMLParsingFailure:
+        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC001:
         {
           XmlException xme = (XmlException)ve.InnerException;
 
           break;
         }
 
-        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.SchemaValidationFailure:
+        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC002:
         {
           XmlSchemaValidationException xsvexc = (XmlSchemaValidationException)ve.InnerException;
 
           break;
         }
 
-        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.FileNotFound:
+        case ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC003:
         {
           FileNotFoundException fnfe = (FileNotFoundException)ve.InnerException;
 

@@ -47,14 +47,14 @@ namespace ISOCNC.ISO.GPLMacros {
   }
 
 
-  public sealed class FRET: GPLMacro {
+  public sealed partial class FRET: GPLMacro {
   }
 
 
   /// <summary>
   /// Macro de asignación de la cota de un eje compilable.
   /// </summary>
-  public sealed class SETQUOTE: GPLMacro {
+  public sealed partial class SETQUOTE: GPLMacro {
 
     private ISOCNC.ISO.Axes.CompilableISOAxis axis;
     private CompilableDouble quote;

@@ -4,9 +4,8 @@ using RalneVo.Base.Exceptions;
 using RalneVo.Base.VectorAlgebra;
 using RalneVo.Base.PlaneGeometry;
 using ISOCNC.ISO.Actions;
-using ISOCNC.ISO.Actions.InterpolationDisplacement;
+using static ISOCNC.ISO.Actions.InterpolationDisplacement;
 using ISOCNC.ISO.Errors;
-using ISOCNC.ISO.Instructions.Es.OperationalModeKs;
 using ISOCNC.Param;
 
 namespace ISOCNC.ISO.Instructions.Gs.Motion
@@ -63,6 +62,25 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion
 		/// </summary>
 		private FeedRateAndRelatedInfo feedRateAndRelatedInfo;
 		#endregion
+
+		/// <summary>
+		/// An arc (G02/G03) in the context of the machine status: the plane's axes and the centre words
+		/// are checked, the centre is worked out in the current system and the feed rate taken.
+		/// </summary>
+		internal ContextualizedHelicMotionGInstruction(MachineStatus pCurrentMS, Instruction.InstructionLocation pILocation, GCodes.MotionGs pMotionG,
+			WordsBlock.WordsSequence pWordsSequence, ref ushort pCurrentWArrayElementToProcess)
+			: base(pCurrentMS, pILocation, pMotionG, pWordsSequence, ref pCurrentWArrayElementToProcess)
+		{
+			GCodes.PlaneSelectionGs plane = pCurrentMS.Gs.PlaneSelectionG;
+			this.CheckPlaneSelectionAndExplicitAxes(plane);
+			this.CheckCenterPointIJK(plane);
+			this.currentOutfit = new OutfitSelectorValue(pCurrentMS.Outfit);
+			this.privilegedCS = pCurrentMS.CurrentCS;
+			this.CheckPlaneSelectionAndPrivilegedCS(plane, this.privilegedCS);
+			this.centerPointCST = new Triple();
+			this.ExplicitCenterToTriple(pCurrentMS.Gs);
+			this.UpdateFeedRateInformation(pCurrentMS);
+		}
 
 		/// <summary>
 		/// Checks that at least one axis of the selected plane is explicitly referenced.
