@@ -50,6 +50,7 @@ namespace RalneVo.Banco3D.v2
             view = new BenchView(mod);
             viewport.GrabContext();
             viewport.Model = view;
+            viewport.MouseUp += viewport_MouseUp;
             Controls.Add(viewport);
         }
 
@@ -236,14 +237,12 @@ namespace RalneVo.Banco3D.v2
             Scale(2);
         }
 
-        /// <summary>Moves the view by panVal of its size along X (the bench's length).</summary>
-        public void Pan(double panVal)
+        /// <summary>While on, a drag in the view moves it.</summary>
+        public void Pan(bool panVal)
         {
-            viewport.GrabContext();
-            PushZoom();
-            view.camXPos += view.Width * panVal;
-            view.Recenter();
-            viewport.Redraw();
+            view.MouseMode = panVal ? Model.MouseModeEnum.Pan : Model.MouseModeEnum.NoOp;
+            if (panVal)
+                PushZoom();
         }
 
         /// <summary>Goes back to the view before the last zoom or pan.</summary>
@@ -261,13 +260,20 @@ namespace RalneVo.Banco3D.v2
             viewport.Redraw();
         }
 
-        /// <summary>With zoomWin the next left drag in the view frames the area to zoom to.</summary>
+        /// <summary>With zoomWin the next left drag in the view frames the area to zoom to; the host hears when it is done.</summary>
         public void ZoomFinestra(bool zoomWin)
         {
             view.MouseMode = zoomWin ? Model.MouseModeEnum.ZoomFrame : Model.MouseModeEnum.NoOp;
             if (zoomWin)
                 PushZoom();
-            else if (ZoomWindowExecutedEv != null)
+        }
+
+        private void viewport_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (view.MouseMode != Model.MouseModeEnum.ZoomFrame || e.Button != MouseButtons.Left)
+                return;
+            view.MouseMode = Model.MouseModeEnum.NoOp;
+            if (ZoomWindowExecutedEv != null)
                 ZoomWindowExecutedEv();
         }
 

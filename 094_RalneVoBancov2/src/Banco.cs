@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
 using RalneVo.CsGL.OpenGL;
 using RalneVo.ClassLibraries;
@@ -106,6 +107,7 @@ namespace RalneVo.Banco.v2
             mod.Build(this, benchData, parTech, _viewGridLeft, _viewGridRight);
             ventTypeHash = mod.ventTypeHash;
             Loaded = true;
+            ZoomAll();
         }
 
         /// <summary>The drawing settings are the host's; nothing is kept apart from them.</summary>
@@ -187,8 +189,203 @@ namespace RalneVo.Banco.v2
             }
         }
 
+        /// <summary>The field stops a reference can be switched off by (ReferenceAbilitation): field name, enabled.</summary>
+        public readonly Dictionary<string, bool> riferimentiAbilitati = new Dictionary<string, bool>();
+
+        public void ReferenceAbilitation(string refToRemoved, bool enabled)
+        {
+            riferimentiAbilitati[refToRemoved] = enabled;
+            Refresh();
+        }
+
+        /// <summary>The bench position last sent to the machine's display (none is attached here).</summary>
+        public BenchPosition quoteDisplay;
+
+        public void SendQuoteToDisplay()
+        {
+            quoteDisplay = GetBench();
+        }
+
+        public void SendQuoteToDisplay(BenchPosition benchPosition)
+        {
+            quoteDisplay = benchPosition;
+        }
+
+        /// <summary>
+        /// The working sequence of the programs on the bench, one row a work: side, operation code,
+        /// program number, sequence at its five levels, tag and name; disabled marks the rows the
+        /// host disabled (CompileSequenceGrid).
+        /// </summary>
+        public readonly DataTable Sequence = NewSequenceTable();
+        public readonly List<string> ProgramsList = new List<string>();
+
+        public static DataTable NewSequenceTable()
+        {
+            DataTable t = new DataTable("Sequence");
+            t.Columns.Add("side", typeof(short));
+            t.Columns.Add("codeOp", typeof(int));
+            t.Columns.Add("nProg", typeof(int));
+            foreach (string c in new string[] { "seq", "seq1", "seq2", "seq3", "seq4", "tag" })
+                t.Columns.Add(c, typeof(int));
+            t.Columns.Add("name", typeof(string));
+            t.Columns.Add("disabled", typeof(bool));
+            return t;
+        }
+
+        public void NewSequence(int p)
+        {
+            Sequence.Rows.Clear();
+            mod.SelectedSequenceProg = p;
+        }
+
+        public void AddSequenceRow(short side, int codeOp, int nProg, int seq, int seq1, int seq2, int seq3, int seq4, int tag, string name)
+        {
+            Sequence.Rows.Add(side, codeOp, nProg, seq, seq1, seq2, seq3, seq4, tag, name, false);
+        }
+
+        /// <summary>Marks as disabled the rows whose tag the host lists, then shows the sequence.</summary>
+        public void CompileSequenceGrid(int index, List<int> disWorks)
+        {
+            foreach (DataRow r in Sequence.Rows)
+                r["disabled"] = disWorks != null && disWorks.Contains((int)r["tag"]);
+            ViewSequence = !DisableSequence;
+            mod.SelectedSequenceProg = index;
+        }
+
+        /// <summary>Shows the sequence already added.</summary>
+        public void LoadSequence()
+        {
+            ViewSequence = !DisableSequence && Sequence.Rows.Count > 0;
+        }
+
+        public void ClearSequence()
+        {
+            Sequence.Rows.Clear();
+        }
+
+        public void ClearProgramsList()
+        {
+            ProgramsList.Clear();
+        }
+
+        // the part of the bench in view: centre and size, and the views before (ZoomPrec)
+        private double _cx, _cy, _w, _h;
+        private readonly Stack<double[]> _zoomStack = new Stack<double[]>();
+        private bool _zoomFinestra, _pan;
+        private System.Drawing.Point _mouseDown;
+
+        /// <summary>The part of the bench in view: centre X, centre Y, width and height.</summary>
+        public double[] Vista
+        {
+            get { return new double[] { _cx, _cy, _w, _h }; }
+        }
+
+        /// <summary>Frames the whole bench: the M stop's X and the bench's Y size.</summary>
+        public void ZoomAll()
+        {
+            PushZoom();
+            double x = _parTech.ParMachine.Length > 0 ? _parTech.ParMachine[0].Fields[0].MField.OffSetX : 0;
+            double y = mod.benchData != null ? mod.benchData.GlobalBenchParameters.yBenchSize : 0;
+            foreach (Traversa trav in mod.traverse)
+            {
+                x = Math.Max(x, trav.Posizione + trav.ingombroX());
+                y = Math.Max(y, trav.parametri.Height);
+            }
+            _cx = x / 2;
+            _cy = BancoMod.direzione * y / 2;
+            _w = x * 1.1;
+            _h = y * 1.1;
+            Refresh();
+        }
+
+        public void ZoomIn()
+        {
+            PushZoom();
+            _w /= 2;
+            _h /= 2;
+            Refresh();
+        }
+
+        public void ZoomOut()
+        {
+            PushZoom();
+            _w *= 2;
+            _h *= 2;
+            Refresh();
+        }
+
+        public void ZoomPrec()
+        {
+            if (_zoomStack.Count == 0)
+                return;
+            double[] v = _zoomStack.Pop();
+            _cx = v[0]; _cy = v[1]; _w = v[2]; _h = v[3];
+            Refresh();
+        }
+
+        /// <summary>The next drag with the left button frames the area to zoom to.</summary>
+        public void ZoomFinestra()
+        {
+            _zoomFinestra = true;
+            _pan = false;
+        }
+
+        /// <summary>While on, a drag with the left button moves the view.</summary>
+        public void Pan(bool panVal)
+        {
+            _pan = panVal;
+            _zoomFinestra = false;
+        }
+
+        private void PushZoom()
+        {
+            _zoomStack.Push(new double[] { _cx, _cy, _w, _h });
+        }
+
+        /// <summary>The bench point under a pixel of the control.</summary>
+        public System.Drawing.PointF ToBench(System.Drawing.Point p)
+        {
+            double sx = _w / Math.Max(1, ClientSize.Width), sy = _h / Math.Max(1, ClientSize.Height);
+            return new System.Drawing.PointF((float)(_cx - _w / 2 + p.X * sx), (float)(_cy + _h / 2 - p.Y * sy));
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            _mouseDown = e.Location;
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            System.Drawing.PointF a = ToBench(_mouseDown), b = ToBench(e.Location);
+            if (e.Button == MouseButtons.Left && _zoomFinestra && a != b)
+            {
+                PushZoom();
+                _cx = (a.X + b.X) / 2;
+                _cy = (a.Y + b.Y) / 2;
+                _w = Math.Abs(b.X - a.X);
+                _h = Math.Abs(b.Y - a.Y);
+                _zoomFinestra = false;
+                Refresh();
+            }
+            else if (e.Button == MouseButtons.Left && _pan)
+            {
+                PushZoom();
+                _cx -= b.X - a.X;
+                _cy -= b.Y - a.Y;
+                Refresh();
+            }
+            base.OnMouseUp(e);
+        }
+
         public override void glDraw()
         {
+            OpenGL.glViewport(0, 0, ClientSize.Width, ClientSize.Height);
+            OpenGL.glMatrixMode(OpenGL.GL_PROJECTION);
+            OpenGL.glLoadIdentity();
+            OpenGL.glOrtho(_cx - _w / 2, _cx + _w / 2, _cy - _h / 2, _cy + _h / 2, -100, 100);
+            OpenGL.glMatrixMode(OpenGL.GL_MODELVIEW);
+            OpenGL.glLoadIdentity();
             OpenGL.glClear(OpenGL.GL_COLOR_BUFFER_BIT | OpenGL.GL_DEPTH_BUFFER_BIT);
             if (mod.piano != null && mod.drawTrav)
                 mod.piano.Draw();

@@ -269,6 +269,92 @@ namespace RalneVo.Banco.v2
             return true;
         }
 
+        /// <summary>The locked areas: field number and whether its second stop (field2) is the one locked.</summary>
+        public readonly List<KeyValuePair<int, bool>> blocchi = new List<KeyValuePair<int, bool>>();
+
+        /// <summary>Locks the table in a field (field2: at its second stop).</summary>
+        public void Blocca(int field, bool field2)
+        {
+            KeyValuePair<int, bool> b = new KeyValuePair<int, bool>(field, field2);
+            if (!blocchi.Contains(b))
+                blocchi.Add(b);
+        }
+
+        /// <summary>Unlocks a field at both its stops.</summary>
+        public void Sblocca(int field)
+        {
+            blocchi.RemoveAll(b => b.Key == field);
+        }
+
+        public void sbloccaTutte()
+        {
+            blocchi.Clear();
+        }
+
+        /// <summary>1 when the field is locked at that stop, else 0.</summary>
+        public double findBlocchi(int field, bool field2)
+        {
+            return blocchi.Contains(new KeyValuePair<int, bool>(field, field2)) ? 1 : 0;
+        }
+
+        /// <summary>
+        /// Parks every rail: a rail parked on the right (ParkingArea Dx, Dx_Cross) goes to the right
+        /// end of the bench (the M stop), the others to the left end, side by side in index order.
+        /// </summary>
+        public void parcheggia()
+        {
+            double left = 0;
+            double right = Banco._parTech.ParMachine[0].Fields[0].MField.OffSetX;
+            List<Traversa> destra = new List<Traversa>();
+            foreach (Traversa trav in traverse)
+            {
+                if (trav.parametri.ParkingArea == ParkingAreaMode.Dx || trav.parametri.ParkingArea == ParkingAreaMode.Dx_Cross)
+                    destra.Add(trav);
+                else
+                {
+                    trav.Posizione = left + trav.parametri.OverallDimensionXneg;
+                    left += trav.ingombroX();
+                }
+            }
+            for (int i = destra.Count - 1; i >= 0; i--)
+            {
+                destra[i].Posizione = right - destra[i].parametri.Length - destra[i].parametri.OverallDimensionXpos;
+                right -= destra[i].ingombroX();
+            }
+            foreach (Traversa trav in traverse)
+                foreach (Ventosa pod in trav.ventose)
+                    pod.MakeList();
+        }
+
+        /// <summary>
+        /// Whether a rail stands over the reference stop of baseField (N, T, A or M of the first
+        /// machine; dx/sin take the second stop of the right/left side instead): trav is the rail's
+        /// index (1-based), 0 when none.
+        /// </summary>
+        public bool sovrappRif(bool dx, bool sin, string baseField, double OffsetYFict, out int trav)
+        {
+            trav = 0;
+            FieldsStruct f = Banco._parTech.ParMachine[0].Fields[0];
+            double x;
+            switch ((baseField ?? "").ToUpperInvariant())
+            {
+                case "N": x = f.NField.OffSetX + (sin ? f.N2Field.OffSetX : 0); break;
+                case "T": x = f.TField.OffSetX + (dx ? f.T2Field.OffSetX : 0); break;
+                case "A": x = f.AField.OffSetX - (sin ? f.A2Field.OffSetX : 0); break;
+                case "M": x = f.MField.OffSetX - (dx ? f.M2Field.OffSetX : 0); break;
+                default: return false;
+            }
+            foreach (Traversa t in traverse)
+            {
+                if (x >= t.Posizione - t.parametri.OverallDimensionXneg && x <= t.Posizione + t.parametri.Length + t.parametri.OverallDimensionXpos)
+                {
+                    trav = t.index;
+                    return true;
+                }
+            }
+            return false;
+        }
+
         public void AddPezzo(Pezzo tp, string txtPiece)
         {
             pezzi.Add(tp);
@@ -321,6 +407,7 @@ namespace RalneVo.Banco.v2
         private BancoColor(int argb) { _argb = argb; }
 
         public static implicit operator BancoColor(uint argb) { return new BancoColor(unchecked((int)argb)); }
+        public static implicit operator BancoColor(int argb) { return new BancoColor(argb); }
         public static implicit operator BancoColor(Color c) { return new BancoColor(c.ToArgb()); }
         public static implicit operator Color(BancoColor c) { return Color.FromArgb(c._argb); }
         public static implicit operator uint(BancoColor c) { return unchecked((uint)c._argb); }
