@@ -114,6 +114,40 @@ namespace Suite.Tests.BenchViewers
         }
 
         [Fact]
+        public void RailsParkAndAreFoundOverAReferenceStop()
+        {
+            BenchData bd = RailBench();
+            bd.RailsParameters[1].ParkingArea = ParkingAreaMode.Dx;
+            using (Banco banco = new Banco())
+            {
+                banco.Init(bd, Machine());
+                BenchPosition layout = Layout();
+                layout.Rails[1].XRail = 1450;
+                banco.SetBench(layout, false);
+
+                // the A stop (X 1500) lies on the second rail (1450..1550)
+                int trav;
+                Assert.True(banco.mod.sovrappRif(false, false, "A", 0, out trav));
+                Assert.Equal(2, trav);
+
+                // parking sends the right-parked rail to the M stop's end, the other to the start
+                banco.mod.parcheggia();
+                Assert.Equal(0.0, ((Traversa)banco.mod.traverse[0]).Posizione);
+                Assert.Equal(2900.0, ((Traversa)banco.mod.traverse[1]).Posizione);
+                Assert.False(banco.mod.sovrappRif(false, false, "A", 0, out trav));
+                Assert.Equal(0, trav);
+
+                // the 2D view frames the bench, zooms and goes back
+                banco.ZoomAll();
+                Assert.Equal(3300.0, banco.Vista[2], 6);
+                banco.ZoomIn();
+                Assert.Equal(1650.0, banco.Vista[2], 6);
+                banco.ZoomPrec();
+                Assert.Equal(3300.0, banco.Vista[2], 6);
+            }
+        }
+
+        [Fact]
         public void PodsOnTheRouterTableSnapAvoidEncumbrancesAndRotate()
         {
             BenchData bd = new BenchData();
