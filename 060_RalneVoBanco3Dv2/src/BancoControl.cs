@@ -120,9 +120,29 @@ namespace RalneVo.Banco3D.v2
             ZoomAll();
         }
 
-        public void LoadSettings() { }
+        /// <summary>Where the view's own settings are kept (current user).</summary>
+        public const string REGISTRY_KEY = "Software\\RalneVo\\Banco3D.v2";
 
-        public void SaveSettings() { }
+        /// <summary>Reads which tabs the view shows, as SaveSettings left them.</summary>
+        public void LoadSettings()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_KEY))
+            {
+                ViewVentose = RegistryAPI.ReadRegBool(key, "ViewVentose", ViewVentose);
+                ViewProgramsList = RegistryAPI.ReadRegBool(key, "ViewProgramsList", ViewProgramsList);
+                ViewSequence = RegistryAPI.ReadRegBool(key, "ViewSequence", ViewSequence);
+            }
+        }
+
+        public void SaveSettings()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(REGISTRY_KEY))
+            {
+                RegistryAPI.WriteRegBool(key, "ViewVentose", ViewVentose);
+                RegistryAPI.WriteRegBool(key, "ViewProgramsList", ViewProgramsList);
+                RegistryAPI.WriteRegBool(key, "ViewSequence", ViewSequence);
+            }
+        }
 
         public BenchPosition GetBench()
         {

@@ -110,10 +110,33 @@ namespace RalneVo.Banco.v2
             ZoomAll();
         }
 
-        /// <summary>The drawing settings are the host's; nothing is kept apart from them.</summary>
-        public void LoadSettings() { }
+        /// <summary>Where the view's own settings are kept (current user).</summary>
+        public const string REGISTRY_KEY = "Software\\RalneVo\\Banco.v2";
 
-        public void SaveSettings() { }
+        /// <summary>Reads which tabs and grids the view shows, as SaveSettings left them.</summary>
+        public void LoadSettings()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_KEY))
+            {
+                ViewVentose = RegistryAPI.ReadRegBool(key, "ViewVentose", ViewVentose);
+                ViewProgramsList = RegistryAPI.ReadRegBool(key, "ViewProgramsList", ViewProgramsList);
+                ViewSequence = RegistryAPI.ReadRegBool(key, "ViewSequence", ViewSequence);
+                ViewRouterGridTableLeft = RegistryAPI.ReadRegBool(key, "ViewRouterGridTableLeft", ViewRouterGridTableLeft);
+                ViewRouterGridTableRight = RegistryAPI.ReadRegBool(key, "ViewRouterGridTableRight", ViewRouterGridTableRight);
+            }
+        }
+
+        public void SaveSettings()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(REGISTRY_KEY))
+            {
+                RegistryAPI.WriteRegBool(key, "ViewVentose", ViewVentose);
+                RegistryAPI.WriteRegBool(key, "ViewProgramsList", ViewProgramsList);
+                RegistryAPI.WriteRegBool(key, "ViewSequence", ViewSequence);
+                RegistryAPI.WriteRegBool(key, "ViewRouterGridTableLeft", ViewRouterGridTableLeft);
+                RegistryAPI.WriteRegBool(key, "ViewRouterGridTableRight", ViewRouterGridTableRight);
+            }
+        }
 
         /// <summary>Turns the pod under the context menu (mod.ventContext); see BancoMod.RuotaVentosa.</summary>
         public bool RotateVentosa(double angle)

@@ -87,6 +87,14 @@ namespace Suite.Tests.BenchViewers
                     Assert.Same(rail, ((Ventosa)rail.ventose[0]).traversa);
                     Assert.True(banco.mod.check1vent4trav());
 
+                    banco.ViewProgramsList = true;
+                    banco.SaveSettings();
+                    banco.ViewProgramsList = false;
+                    banco.LoadSettings();
+                    Assert.True(banco.ViewProgramsList);
+                    banco.ViewProgramsList = false;
+                    banco.SaveSettings();
+
                     Assert.True(banco.SaveBench(file));
                     Assert.False(banco.Modified);
                     BenchPosition back = new BenchPosition();
@@ -242,8 +250,20 @@ namespace Suite.Tests.BenchViewers
                     Assert.Equal(90.0, pod.AngoloVentosa);
 
                     banco3D.ventosaSelezionata = pod;
-                    Assert.True(banco3D.RotateVentosa(-30));
+                    using (RalneVo.Banco3D.v2.RotazioneVentosa dialog = new RalneVo.Banco3D.v2.RotazioneVentosa(banco3D, 5, 90, true))
+                    {
+                        ((NumericUpDown)dialog.Controls.Find("gradeUpDown", true)[0]).Value = -30;
+                    }
                     Assert.Equal(-30.0, pod.AngoloVentosa);
+
+                    // the tabs shown are kept for the user between sessions
+                    banco3D.ViewSequence = true;
+                    banco3D.SaveSettings();
+                    banco3D.ViewSequence = false;
+                    banco3D.LoadSettings();
+                    Assert.True(banco3D.ViewSequence);
+                    banco3D.ViewSequence = false;
+                    banco3D.SaveSettings();
 
                     // seen from above, the rails span X 200..1300 and Y 0..1500 (10 % border)
                     banco3D.SetStandardView(Bench3DClass.Standard3DView.YX);
