@@ -24,6 +24,9 @@ namespace PanelViewerHost
             host.Text = "PanelViewer";
             host.Size = new System.Drawing.Size(900, 600);
             PanelViewer viewer = new PanelViewer();
+            viewer.TabGeneralViewCaption = "General";
+            viewer.TabSingleFaceViewCaption = "Faces";
+            viewer.Tab3DViewCaption = "3D";
             viewer.Dock = DockStyle.Fill;
             host.Controls.Add(viewer);
             viewer.OnSelectFace += face => Console.WriteLine("face " + face);

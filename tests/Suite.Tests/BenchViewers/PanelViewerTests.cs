@@ -25,6 +25,10 @@ namespace Suite.Tests.BenchViewers
             using (Form host = new Form())
             {
                 PanelViewer viewer = new PanelViewer();
+                // the host names the pages; the views act on the page whose caption is shown
+                viewer.TabGeneralViewCaption = "General";
+                viewer.TabSingleFaceViewCaption = "Faces";
+                viewer.Tab3DViewCaption = "3D";
                 viewer.Dock = DockStyle.Fill;
                 host.Controls.Add(viewer);
                 host.Show();
@@ -34,6 +38,16 @@ namespace Suite.Tests.BenchViewers
                 viewer.AddWorkLinear(1, 0, 0, 5, 300, 0, 5, 20, 2, 1, false);
                 viewer.AddWorkArc(1, 300, 0, 5, 300, 100, 5, 300, 50, 5, true, 0, 20, false, 2, 2, false);
                 viewer.AddWorkSaw(3, 0, 0, 0, 600, 0, 0, 4, 300, 3, 1, false);
+
+                // the general view frames the unfolded panel, zooms in and goes back
+                EditorModel general = (EditorModel)typeof(PanelViewer).GetField("model", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+                viewer.ZoomExtends();
+                double extent = 600 + 2 * 18 + 2 * viewer.FacesDistance;
+                Assert.Equal(extent, general.Width, 6);
+                viewer.ZoomIn();
+                Assert.Equal(extent * 0.8, general.Width, 6);
+                viewer.ZoomPrevious();
+                Assert.Equal(extent, general.Width, 6);
 
                 FaceWorkings top = Face(viewer, 1);
                 Assert.Equal(2, top.drillings.Count);
