@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Reflection;
@@ -74,6 +76,41 @@ namespace Suite.Tests.BenchViewers
                 list.SelectedNode = list.Nodes[0].Nodes[3];
                 Assert.Equal((int)list.Nodes[0].Nodes[3].Tag, reported);
             }
+        }
+
+        private static void SplineFromIsoFile()
+        {
+            string product = Path.Combine(Suite.Tests.ClassLibraries.IniDomain.Dir, "PROD");
+            Directory.CreateDirectory(Path.Combine(product, "Iso5"));
+            File.WriteAllText(Path.Combine(product, "Iso5", "P1_2.iso"), "G1 X10 Y20 Z-5\nG1 X50 Y20 Z-5\n");
+            using (Form host = new Form())
+            {
+                PanelViewer viewer = new PanelViewer();
+                viewer.TabGeneralViewCaption = "General";
+                viewer.TabSingleFaceViewCaption = "Faces";
+                viewer.Tab3DViewCaption = "3D";
+                host.Controls.Add(viewer);
+                host.Show();
+                viewer.PanelDimensions(600, 400, 18);
+                viewer.ProgramName = "P1.pgm";
+                viewer.AddSpline5Axis(1, 2, 0, 0, 18, 10, 1, 1, false);
+                viewer.AddSpline5Axis(1, 3, 0, 0, 18, 10, 2, 1, false);
+                ArrayList splines = Face(viewer, 1).splines;
+                Suite.Tests.ClassLibraries.IniDomain.Set("withFile", ((Spline5Axis)splines[0]).glList3 != 0);
+                Suite.Tests.ClassLibraries.IniDomain.Set("withoutFile", ((Spline5Axis)splines[1]).glList3 != 0);
+            }
+        }
+
+        [Fact]
+        public void FiveAxisSplineIsReadFromTheProgramsIsoFile()
+        {
+            Suite.Tests.ClassLibraries.IniDomain.Run(dir => "[prinefen]\r\nBin=" + dir + "\r\n", SplineFromIsoFile, d =>
+            {
+                Assert.True((bool)d.GetData("withFile"));
+                Assert.False((bool)d.GetData("withoutFile"));
+            }, typeof(PanelViewer), typeof(RalneVo.OpenGLViewport.v2.OpenGLViewport), typeof(RalneVo.CsGL.OpenGL.GL),
+                typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Buffers.ArrayPool<byte>),
+                typeof(System.MemoryExtensions), typeof(System.Runtime.CompilerServices.Unsafe), typeof(Assert));
         }
 
         [Fact]
