@@ -234,6 +234,20 @@ namespace RalneVo.Banco3D.v2
             ZoomAll();
         }
 
+        private bool _view2D;
+
+        /// <summary>The bench seen flat from above (the top view), as the 2D view shows it.</summary>
+        public bool View2D
+        {
+            get { return _view2D; }
+            set
+            {
+                _view2D = value;
+                if (value)
+                    SetStandardView(Bench3DClass.Standard3DView.YX);
+            }
+        }
+
         /// <summary>Fits the whole bench (rails and pods) in the view.</summary>
         public void ZoomAll()
         {
