@@ -50,6 +50,7 @@ namespace RalneVo.Banco3D.v2
             view = new BenchView(mod);
             viewport.GrabContext();
             viewport.Model = view;
+            viewport.MouseUp += viewport_MouseUp;
             Controls.Add(viewport);
         }
 
@@ -119,9 +120,29 @@ namespace RalneVo.Banco3D.v2
             ZoomAll();
         }
 
-        public void LoadSettings() { }
+        /// <summary>Where the view's own settings are kept (current user).</summary>
+        public const string REGISTRY_KEY = "Software\\RalneVo\\Banco3D.v2";
 
-        public void SaveSettings() { }
+        /// <summary>Reads which tabs the view shows, as SaveSettings left them.</summary>
+        public void LoadSettings()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(REGISTRY_KEY))
+            {
+                ViewVentose = RegistryAPI.ReadRegBool(key, "ViewVentose", ViewVentose);
+                ViewProgramsList = RegistryAPI.ReadRegBool(key, "ViewProgramsList", ViewProgramsList);
+                ViewSequence = RegistryAPI.ReadRegBool(key, "ViewSequence", ViewSequence);
+            }
+        }
+
+        public void SaveSettings()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(REGISTRY_KEY))
+            {
+                RegistryAPI.WriteRegBool(key, "ViewVentose", ViewVentose);
+                RegistryAPI.WriteRegBool(key, "ViewProgramsList", ViewProgramsList);
+                RegistryAPI.WriteRegBool(key, "ViewSequence", ViewSequence);
+            }
+        }
 
         public BenchPosition GetBench()
         {
@@ -213,6 +234,20 @@ namespace RalneVo.Banco3D.v2
             ZoomAll();
         }
 
+        private bool _view2D;
+
+        /// <summary>The bench seen flat from above (the top view), as the 2D view shows it.</summary>
+        public bool View2D
+        {
+            get { return _view2D; }
+            set
+            {
+                _view2D = value;
+                if (value)
+                    SetStandardView(Bench3DClass.Standard3DView.YX);
+            }
+        }
+
         /// <summary>Fits the whole bench (rails and pods) in the view.</summary>
         public void ZoomAll()
         {
@@ -236,14 +271,12 @@ namespace RalneVo.Banco3D.v2
             Scale(2);
         }
 
-        /// <summary>Moves the view by panVal of its size along X (the bench's length).</summary>
-        public void Pan(double panVal)
+        /// <summary>While on, a drag in the view moves it.</summary>
+        public void Pan(bool panVal)
         {
-            viewport.GrabContext();
-            PushZoom();
-            view.camXPos += view.Width * panVal;
-            view.Recenter();
-            viewport.Redraw();
+            view.MouseMode = panVal ? Model.MouseModeEnum.Pan : Model.MouseModeEnum.NoOp;
+            if (panVal)
+                PushZoom();
         }
 
         /// <summary>Goes back to the view before the last zoom or pan.</summary>
@@ -261,13 +294,20 @@ namespace RalneVo.Banco3D.v2
             viewport.Redraw();
         }
 
-        /// <summary>With zoomWin the next left drag in the view frames the area to zoom to.</summary>
+        /// <summary>With zoomWin the next left drag in the view frames the area to zoom to; the host hears when it is done.</summary>
         public void ZoomFinestra(bool zoomWin)
         {
             view.MouseMode = zoomWin ? Model.MouseModeEnum.ZoomFrame : Model.MouseModeEnum.NoOp;
             if (zoomWin)
                 PushZoom();
-            else if (ZoomWindowExecutedEv != null)
+        }
+
+        private void viewport_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (view.MouseMode != Model.MouseModeEnum.ZoomFrame || e.Button != MouseButtons.Left)
+                return;
+            view.MouseMode = Model.MouseModeEnum.NoOp;
+            if (ZoomWindowExecutedEv != null)
                 ZoomWindowExecutedEv();
         }
 

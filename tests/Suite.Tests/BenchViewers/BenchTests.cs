@@ -87,6 +87,14 @@ namespace Suite.Tests.BenchViewers
                     Assert.Same(rail, ((Ventosa)rail.ventose[0]).traversa);
                     Assert.True(banco.mod.check1vent4trav());
 
+                    banco.ViewProgramsList = true;
+                    banco.SaveSettings();
+                    banco.ViewProgramsList = false;
+                    banco.LoadSettings();
+                    Assert.True(banco.ViewProgramsList);
+                    banco.ViewProgramsList = false;
+                    banco.SaveSettings();
+
                     Assert.True(banco.SaveBench(file));
                     Assert.False(banco.Modified);
                     BenchPosition back = new BenchPosition();
@@ -110,6 +118,40 @@ namespace Suite.Tests.BenchViewers
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void RailsParkAndAreFoundOverAReferenceStop()
+        {
+            BenchData bd = RailBench();
+            bd.RailsParameters[1].ParkingArea = ParkingAreaMode.Dx;
+            using (Banco banco = new Banco())
+            {
+                banco.Init(bd, Machine());
+                BenchPosition layout = Layout();
+                layout.Rails[1].XRail = 1450;
+                banco.SetBench(layout, false);
+
+                // the A stop (X 1500) lies on the second rail (1450..1550)
+                int trav;
+                Assert.True(banco.mod.sovrappRif(false, false, "A", 0, out trav));
+                Assert.Equal(2, trav);
+
+                // parking sends the right-parked rail to the M stop's end, the other to the start
+                banco.mod.parcheggia();
+                Assert.Equal(0.0, ((Traversa)banco.mod.traverse[0]).Posizione);
+                Assert.Equal(2900.0, ((Traversa)banco.mod.traverse[1]).Posizione);
+                Assert.False(banco.mod.sovrappRif(false, false, "A", 0, out trav));
+                Assert.Equal(0, trav);
+
+                // the 2D view frames the bench, zooms and goes back
+                banco.ZoomAll();
+                Assert.Equal(3300.0, banco.Vista[2], 6);
+                banco.ZoomIn();
+                Assert.Equal(1650.0, banco.Vista[2], 6);
+                banco.ZoomPrec();
+                Assert.Equal(3300.0, banco.Vista[2], 6);
             }
         }
 
@@ -208,8 +250,20 @@ namespace Suite.Tests.BenchViewers
                     Assert.Equal(90.0, pod.AngoloVentosa);
 
                     banco3D.ventosaSelezionata = pod;
-                    Assert.True(banco3D.RotateVentosa(-30));
+                    using (RalneVo.Banco3D.v2.RotazioneVentosa dialog = new RalneVo.Banco3D.v2.RotazioneVentosa(banco3D, 5, 90, true))
+                    {
+                        ((NumericUpDown)dialog.Controls.Find("gradeUpDown", true)[0]).Value = -30;
+                    }
                     Assert.Equal(-30.0, pod.AngoloVentosa);
+
+                    // the tabs shown are kept for the user between sessions
+                    banco3D.ViewSequence = true;
+                    banco3D.SaveSettings();
+                    banco3D.ViewSequence = false;
+                    banco3D.LoadSettings();
+                    Assert.True(banco3D.ViewSequence);
+                    banco3D.ViewSequence = false;
+                    banco3D.SaveSettings();
 
                     // seen from above, the rails span X 200..1300 and Y 0..1500 (10 % border)
                     banco3D.SetStandardView(Bench3DClass.Standard3DView.YX);

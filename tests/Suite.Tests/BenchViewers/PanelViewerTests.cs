@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Reflection;
@@ -25,6 +27,10 @@ namespace Suite.Tests.BenchViewers
             using (Form host = new Form())
             {
                 PanelViewer viewer = new PanelViewer();
+                // the host names the pages; the views act on the page whose caption is shown
+                viewer.TabGeneralViewCaption = "General";
+                viewer.TabSingleFaceViewCaption = "Faces";
+                viewer.Tab3DViewCaption = "3D";
                 viewer.Dock = DockStyle.Fill;
                 host.Controls.Add(viewer);
                 host.Show();
@@ -34,6 +40,16 @@ namespace Suite.Tests.BenchViewers
                 viewer.AddWorkLinear(1, 0, 0, 5, 300, 0, 5, 20, 2, 1, false);
                 viewer.AddWorkArc(1, 300, 0, 5, 300, 100, 5, 300, 50, 5, true, 0, 20, false, 2, 2, false);
                 viewer.AddWorkSaw(3, 0, 0, 0, 600, 0, 0, 4, 300, 3, 1, false);
+
+                // the general view frames the unfolded panel, zooms in and goes back
+                EditorModel general = (EditorModel)typeof(PanelViewer).GetField("model", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+                viewer.ZoomExtends();
+                double extent = 600 + 2 * 18 + 2 * viewer.FacesDistance;
+                Assert.Equal(extent, general.Width, 6);
+                viewer.ZoomIn();
+                Assert.Equal(extent * 0.8, general.Width, 6);
+                viewer.ZoomPrevious();
+                Assert.Equal(extent, general.Width, 6);
 
                 FaceWorkings top = Face(viewer, 1);
                 Assert.Equal(2, top.drillings.Count);
@@ -60,6 +76,41 @@ namespace Suite.Tests.BenchViewers
                 list.SelectedNode = list.Nodes[0].Nodes[3];
                 Assert.Equal((int)list.Nodes[0].Nodes[3].Tag, reported);
             }
+        }
+
+        private static void SplineFromIsoFile()
+        {
+            string product = Path.Combine(Suite.Tests.ClassLibraries.IniDomain.Dir, "PROD");
+            Directory.CreateDirectory(Path.Combine(product, "Iso5"));
+            File.WriteAllText(Path.Combine(product, "Iso5", "P1_2.iso"), "G1 X10 Y20 Z-5\nG1 X50 Y20 Z-5\n");
+            using (Form host = new Form())
+            {
+                PanelViewer viewer = new PanelViewer();
+                viewer.TabGeneralViewCaption = "General";
+                viewer.TabSingleFaceViewCaption = "Faces";
+                viewer.Tab3DViewCaption = "3D";
+                host.Controls.Add(viewer);
+                host.Show();
+                viewer.PanelDimensions(600, 400, 18);
+                viewer.ProgramName = "P1.pgm";
+                viewer.AddSpline5Axis(1, 2, 0, 0, 18, 10, 1, 1, false);
+                viewer.AddSpline5Axis(1, 3, 0, 0, 18, 10, 2, 1, false);
+                ArrayList splines = Face(viewer, 1).splines;
+                Suite.Tests.ClassLibraries.IniDomain.Set("withFile", ((Spline5Axis)splines[0]).glList3 != 0);
+                Suite.Tests.ClassLibraries.IniDomain.Set("withoutFile", ((Spline5Axis)splines[1]).glList3 != 0);
+            }
+        }
+
+        [Fact]
+        public void FiveAxisSplineIsReadFromTheProgramsIsoFile()
+        {
+            Suite.Tests.ClassLibraries.IniDomain.Run(dir => "[prinefen]\r\nBin=" + dir + "\r\n", SplineFromIsoFile, d =>
+            {
+                Assert.True((bool)d.GetData("withFile"));
+                Assert.False((bool)d.GetData("withoutFile"));
+            }, typeof(PanelViewer), typeof(RalneVo.OpenGLViewport.v2.OpenGLViewport), typeof(RalneVo.CsGL.OpenGL.GL),
+                typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Buffers.ArrayPool<byte>),
+                typeof(System.MemoryExtensions), typeof(System.Runtime.CompilerServices.Unsafe), typeof(Assert));
         }
 
         [Fact]
