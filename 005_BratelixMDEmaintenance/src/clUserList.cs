@@ -171,7 +171,7 @@ namespace Bratelix.MDE.maintenance
             x = new clUser();
             x.username = "MachineBase";
             x.password = clAlgoritmic.EncryptString("<MACHINE_BASE_PASSWORD>", "<USER_KEY_PREFIX>" + x.username);
-            x.userLevel = clAlgoritmic.EncryptString(Convert.ToString((int)userLevelEnum.FictiveMachine), "<USER_KEY_PREFIX>" + x.username);
+            x.userLevel = clAlgoritmic.EncryptString(Convert.ToString((int)userLevelEnum.FictiveUser), "<USER_KEY_PREFIX>" + x.username);
             standardData.listOfUsers.Add(x);
             x = null;
             standardData.SaveDataSecure(FileName, FinalFile);
