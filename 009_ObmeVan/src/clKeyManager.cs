@@ -26,14 +26,11 @@ namespace ObmeVan
 		public float ikAccessi2;
 		public float ikAccessi3;
 		public bool[] KeySW = new bool[64];
-		[System.Runtime.InteropServices.DllImport("user32", EntryPoint = "GetAsyncKeyState", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
-		static extern System.Int16 GetAsyncKeyState(System.Windows.Forms.Keys vKey);
+		static System.Int16 GetAsyncKeyState(System.Windows.Forms.Keys vKey) { return WinApi.User32.GetAsyncKeyState((int)vKey); }
 
-		[System.Runtime.InteropServices.DllImport("advapi32.dll", EntryPoint = "GetUserNameA", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
-		static extern int GetUserName([Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.VBByRefStr)]ref string lpBuffer, [Optional]ref int nSize);
+		static int GetUserName([Optional]ref string lpBuffer, [Optional]ref int nSize) { return WinApi.Advapi32.GetUserName(ref lpBuffer, ref nSize); }
 
-		[System.Runtime.InteropServices.DllImport("kernel32", EntryPoint = "GetComputerNameA", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
-		static extern int GetComputerName([Optional, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.VBByRefStr)]ref string lpBuffer, [Optional]ref int nSize);
+		static int GetComputerName([Optional]ref string lpBuffer, [Optional]ref int nSize) { return WinApi.Kernel32.GetComputerName(ref lpBuffer, ref nSize); }
 
 		private string GetUName()
 		{
