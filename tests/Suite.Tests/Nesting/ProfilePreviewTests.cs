@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -43,6 +44,28 @@ namespace Suite.Tests.Nesting
                 Application.DoEvents();
                 Assert.Equal(600, Get<double>(pp, "_lPan"), 6);
                 Assert.Equal(scale, Get<double>(pp, "_scale"), 9);
+            }
+        }
+
+        [Fact]
+        public void OnlyTheChosenPathSegmentIsHighlightedUntilReset()
+        {
+            using (var pp = new ProfilePreview())
+            {
+                pp.SetNewProfile(pp.ID_PEZZO, Rectangle(0, 0, 600, 200));
+                pp.SetNewProfile(pp.ID_CENTRO_FERSA, Rectangle(10, 10, 100, 50));
+                var path = Get<System.Collections.IList>(pp, "_percorsoCentroFresa");
+                Assert.Equal(4, path.Count);
+                Color Colour(object seg) => (Color)seg.GetType().GetProperty("Colore", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(seg);
+                int Id(object seg) => (int)seg.GetType().GetProperty("Id", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(seg);
+                Assert.Equal(4, path.Cast<object>().Select(Id).Distinct().Count());
+                int chosen = Id(path[2]);
+
+                pp.SetHighlight(pp.ID_CENTRO_FERSA, chosen, Color.Red);
+                foreach (var seg in path)
+                    Assert.Equal(Id(seg) == chosen ? Color.Red : pp.ColorePercorsoCentro, Colour(seg));
+                pp.ResetHighlight();
+                Assert.All(path.Cast<object>(), seg => Assert.Equal(pp.ColorePercorsoCentro, Colour(seg)));
             }
         }
     }
