@@ -14,7 +14,7 @@ using RalneVo.CadPiece.v2;
 //
 // The library's public facade (no part held it): the members its callers (003, 033, 050, 087) use,
 // run on CommonSet (configuration, key, import plug-ins, labels, messages) and on 027's CadPezzo.
-// The optimiser's result is the input matrix its callers read (033 Elabora, 050/087): 43 columns
+// The optimiser's result is the input matrix its callers read (033 Elabora, 050/087): 47 columns
 // (column n of the callers is index n-1), header rows first (2500 release, 2501 piece: dimensions in
 // columns 10-12, unit 29, tolerance 34; 2502 one a face: number 2, orientation 3, plane points 10,
 // 13, 16), then one row a work (code 1, face 2 (+1000 for a work of side 0, kept on face 1),
@@ -78,7 +78,7 @@ namespace RalneVo.CadOpti.v2
             }
         }
 
-        internal const int MatrixColumns = 43;
+        internal const int MatrixColumns = 47;
         private CommonSet mySett;
         private bool disposed;
         private string m_stReadFields; // fields of the last ReadDataField, in CAD_OPTIREAD order ('\n').

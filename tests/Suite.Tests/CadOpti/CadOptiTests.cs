@@ -30,6 +30,7 @@ namespace Suite.Tests.CadOpti
             File.WriteAllText(Path.Combine(config, "CAD_Config.dbs"),
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><CAD_DB Release=\"1.0\" Progressivo=\"1\">" +
                 "<Line Id=\"1\" Name=\"cut\" View=\"0\" Tipo=\"3\" Note=\"Cut\"><Param Id=\"3\" Name=\"z\" Default=\"-2\" /></Line>" +
+                "<Line Id=\"30\" Name=\"mark\" View=\"0\" Tipo=\"4\" />" +
                 "<Line Id=\"2205\" Name=\"hole\" View=\"0\" Tipo=\"0\" /></CAD_DB>");
             Xml("[CadDB]\r\nLoad=1;0;0\r\n", "CAD_Config.ini");
             Xml("[Init]\r\nInitGeneral=\r\n", "DatiCst.xml");
@@ -78,6 +79,12 @@ namespace Suite.Tests.CadOpti
         {
             var opti = new RalneVo.CadOpti.v2.CadOpti();
             opti.UpdateAll(root, "");
+            BehindLicence(opti, out sett);
+            return opti;
+        }
+
+        static void BehindLicence(RalneVo.CadOpti.v2.CadOpti opti, out object sett)
+        {
             sett = Field<object>(opti, "mySett");
             CadPezzo piece = Field<CadPezzo>(sett, "mCadPiece");
             Assert.NotNull(piece);
@@ -86,7 +93,6 @@ namespace Suite.Tests.CadOpti
             var works = Field<RalneVo.CadModel.v2.CadDBModel>(sett, "mCadWorks");
             Assert.True(piece.InitEnviron(ref ini, ref works, CAD_PIECEINST.inst_main, 0));
             SetField(sett, "mIsLoaded", true);
-            return opti;
         }
 
         [Fact]
@@ -101,7 +107,7 @@ namespace Suite.Tests.CadOpti
                 // configuration, CST settings, works DB and piece library are there ...
                 Assert.Equal(Custom, opti.PathPieceConfig().Replace('\\', '/').TrimEnd('/'));
                 Assert.NotNull(Field<CadIniFile>(sett, "mCadIni"));
-                Assert.Equal(2, Field<RalneVo.CadModel.v2.CadDBModel>(sett, "mCadWorks").CountWorks);
+                Assert.Equal(3, Field<RalneVo.CadModel.v2.CadDBModel>(sett, "mCadWorks").CountWorks);
                 Assert.NotNull(Field<CadPezzo>(sett, "mCadPiece"));
                 Assert.NotEqual("", opti.UpdateTime);
                 // ... but the piece library refuses the library's key (a hidden string), so it is not ready
@@ -151,7 +157,7 @@ namespace Suite.Tests.CadOpti
                 Assert.Equal(0, opti.OptimizePiece(file, "", store, "", "", "", "", "", "", "", "", "", "", ref error, ref res));
                 var m = (object[,])res;
                 Assert.Equal(8 + 2 + 1, m.GetLength(0));
-                Assert.Equal(43, m.GetLength(1));
+                Assert.Equal(47, m.GetLength(1));
                 Assert.Equal(2500, m[0, 0]);
                 Assert.Equal(new object[] { 2501, 800.0, 600.0, 18.0 }, new[] { m[1, 0], m[1, 9], m[1, 10], m[1, 11] });
                 Assert.Equal(2502, m[7, 0]);
@@ -166,7 +172,7 @@ namespace Suite.Tests.CadOpti
                 var b = (object[,])back;
                 Assert.Equal(m.GetLength(0), b.GetLength(0));
                 for (int i = 0; i < m.GetLength(0); i++)
-                    for (int c = 0; c < 43; c++)
+                    for (int c = 0; c < 47; c++)
                         Assert.Equal(Convert.ToDouble(m[i, c]), Convert.ToDouble(b[i, c]));
                 Assert.NotEqual(0, opti.GetMatrixFromBinaryFile(store, ref error, ref back));
 
@@ -247,6 +253,74 @@ namespace Suite.Tests.CadOpti
             // a matrix without works gives no drawing
             File.WriteAllLines(matrix, new[] { "2501|0|1|1|0|0|0|0|0|800|600|18|" });
             Assert.Equal(2, client.ExportCommand(matrix, ref dxf, "", Custom, ref error));
+        }
+
+        [Fact]
+        public void TheCnOptimiserRefusesWithoutKeyAndBehindItWritesTheOptimisedProgramAndItsDxf()
+        {
+            File.WriteAllText(Path.Combine(Custom, "cad_tecno.mac.xml"),
+                "<CadMacchina TimeLimit=\"5\" Unit=\"0\"><Impianto><Tool Nr=\"150\" Valore=\"2500\" /><Tool Nr=\"151\" Valore=\"-10\" /></Impianto>" +
+                "<Head Nr=\"1\"><Tool Nr=\"6\" Valore=\"1\" /><Tool Nr=\"1001\" Valore=\"1\" /><Tool Nr=\"1002\" Valore=\"8\" />" +
+                "<Tool Nr=\"110\" Valore=\"70\" /><Tool Nr=\"109\" Valore=\"40\" /></Head></CadMacchina>");
+            var opt = new RalneVo.CnCadOpti.Optimize();
+            Assert.True(opt.UpdateAll(root, ""));
+            var sett = Field<RalneVo.CnCadOpti.CommonSet>(opt, "mySett");
+            object inner;
+            BehindLicence(sett._CadOpti, out inner);
+            CadPezzo piece = Field<CadPezzo>(inner, "mCadPiece");
+            Assert.Equal(0, piece.FileNew(""));
+            Assert.Equal(0, piece.SetDims(0, 800, 600, 18));
+            string upd = "";
+            Assert.Equal(0, piece.InsertLav(1, 30, "1=300;2=200;3=-5", "", "mark", "", 0, 0, "", ref upd));
+            string file = Path.Combine(root, "door.pgm");
+            Assert.Equal(0, piece.FileStore(file, ""));
+
+            // the product's key (dongle) is refused: Compute and Settings stop there
+            string mode = "", dims = "", o = "", v = "", r = "", spec = "", cst = "", link = "", info = "", error = "";
+            Assert.Equal(-2, opt.Compute(file, "", ref mode, ref dims, ref o, ref v, ref r, ref spec, ref cst, ref link, ref info, "", ref error));
+            Assert.Equal(-2, opt.Settings(root, "", Custom, ""));
+
+            // behind the key: the engine's matrix of the program is worked out and stored
+            object matrix = null;
+            Assert.Equal(0, sett._CadOpti.OptimizePiece(file, "", "", "", "", "", "", "", "", "", "", "", "", ref error, ref matrix));
+            sett.tecMacc._CadTecno = sett._CadOpti.GetCadTecno;
+            Assert.NotNull(sett.tecMacc._CadTecno);
+            sett.InitForCompute(true);
+            sett._arrMatrix = matrix;
+            sett._szPathFile = file;
+            Assert.Equal(0, sett.Elabora());
+            string store = Path.Combine(root, "DataFX2m.chk");
+            Assert.Equal(0, sett.StoreFile(store, ""));
+            string work = Array.Find(File.ReadAllLines(store), l => l.StartsWith("30|"));
+            Assert.NotNull(work);
+            Assert.StartsWith("30|1|", work);
+
+            // the export plug-in turns it into a drawing with the mark
+            string dxf = "";
+            Assert.Equal(0, new RalneVo.DxfExport.Client().ExportCommand(store, ref dxf, "", Custom, ref error));
+            Assert.Contains("POINT\n  8\nF1\n 10\n300\n 20\n200\n 30\n-5\n", File.ReadAllText(dxf));
+        }
+
+        [Fact]
+        public void TheCnSettingsDialogSavesItsOptions()
+        {
+            var opt = new RalneVo.CnCadOpti.Optimize();
+            Assert.True(opt.UpdateAll(root, ""));
+            var sett = Field<RalneVo.CnCadOpti.CommonSet>(opt, "mySett");
+            // behind the key check of Settings: the options the dialog edits
+            sett.InitForCompute(true);
+            bool before = sett.mCommonOpti._enHoleSetup;
+            using (var form = new RalneVo.CnCadOpti.FrmSettingsIn(sett))
+            {
+                form.Show();
+                Field<System.Windows.Forms.CheckBox>(form, "chk_holesetup").Checked = !before;
+                Field<System.Windows.Forms.TextBox>(form, "txt_argsdll").Text = "";
+                Field<System.Windows.Forms.Button>(form, "cmdOk").PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, form.DialogResult);
+            }
+            // read back from its INI file
+            sett.InitForCompute(true);
+            Assert.Equal(!before, sett.mCommonOpti._enHoleSetup);
         }
     }
 }
