@@ -87,10 +87,6 @@ namespace RalneVo.CadOpti.v2
         public CadOpti()
         {
             mySett = new CommonSet();
-            mySett.mClsTecno.Initialize();
-            mySett.mClsTecnoPlane.Initialize();
-            mySett.mClsLabel.Initialize();
-            mySett.mImpApplModel.Initialize();
         }
 
         ~CadOpti()
