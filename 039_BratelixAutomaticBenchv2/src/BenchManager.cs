@@ -217,6 +217,8 @@ namespace Bratelix.AutomaticBench.v2
             ArrayList mxPezzo = new ArrayList();
             List<FieldsData> areas = new List<FieldsData>();
             ArrayList pieces = new ArrayList();
+            // The drawing takes the ticked rows: the rows left out are unticked meanwhile.
+            List<RowData> untick = new List<RowData>();
             foreach (RowData row in list.Rows)
             {
                 areas.Add(AreaOf(row));
@@ -226,14 +228,22 @@ namespace Bratelix.AutomaticBench.v2
                     mxPezzo.AddRange(CompilePiece(row, areas[areas.Count - 1]));
                     pieces.Add(row);
                 }
-                else
+                else if (ticked)
                 {
+                    untick.Add(row);
                     row.cells[0].value = false;
                 }
             }
             ResetPieceFlags();
             mCompilatore.Position = actual;
-            mMain.DisegnaBase(areas, ref list, mxPezzo, new Dictionary<RecMxPezzoOut, FiveAxisWork>());
+            try
+            {
+                mMain.DisegnaBase(areas, ref list, mxPezzo, new Dictionary<RecMxPezzoOut, FiveAxisWork>());
+            }
+            finally
+            {
+                untick.ForEach(row => row.cells[0].value = true);
+            }
             if (mGlobals.CollCaratt == null || mGlobals.CollCaratt.Count == 0)
             {
                 newPos = actual;
