@@ -93,6 +93,22 @@ namespace Suite.Tests.Elaborator
         }
 
         [Fact]
+        public void ControllerRequestLeavesOutDisabledWorksAndPutsSequencedFirst()
+        {
+            Optimize optimize = new Optimize();
+            optimize.ProgramInfo.pgmName = Program("81;1;1;1;1001;10;0;0", "82;1;1;1;1001;20;0;0", "83;1;1;1;1001;30;0;0");
+            optimize.ProgramInfo.L = 900;
+            Assert.True(optimize.OptimizeProgram(new System.Collections.Generic.List<int> { 8 }, new System.Collections.Generic.List<int> { 10 }));
+            Assert.Equal(new[] { 1, 83, 82 }, optimize.MxPezzoOut.ConvertAll(r => r.CodOp).ToArray());
+            Assert.Equal(900, optimize.MxPezzoOut[0].qX);
+            Assert.Equal(400, optimize.MxPezzoOut[0].qY);
+
+            optimize.ProgramInfo.pgmName = Path.Combine(_dir, "none.pgm");
+            Assert.False(optimize.OptimizeProgram(new System.Collections.Generic.List<int>(), new System.Collections.Generic.List<int>()));
+            Assert.Contains("none.pgm", optimize.ProgramInfo.compileError);
+        }
+
+        [Fact]
         public void PanelInfoFromTheControllerFillsProgramInfo()
         {
             RalneVo.ElabInterface.v2.Elaborator elaborator = new RalneVo.ElabInterface.v2.Elaborator();
