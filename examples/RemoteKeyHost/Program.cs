@@ -1,6 +1,7 @@
 // Example host: plays the key server that publishes 007's BratelixRemoteKey over .NET Remoting
 // (TCP, object name FldKeyServer) and receives its calls as the IObserver. It keeps what the
-// clients set and answers a start-up request with a machine number of its own count.
+// clients set and answers a start-up request with a machine number of its own count, which becomes
+// the machine it serves.
 using System;
 using System.Collections;
 using System.Runtime.Remoting;
@@ -18,6 +19,8 @@ namespace RemoteKeyHost
         {
             machines++;
             Console.WriteLine("request: " + text);
+            // The last machine to ask is the one the server serves.
+            Cache.GetInstance().SetMachineOnServer = "M" + machines;
             return "M" + machines;
         }
 

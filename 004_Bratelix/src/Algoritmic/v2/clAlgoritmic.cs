@@ -6,7 +6,8 @@ namespace Bratelix.Algoritmic.v2
 {
 	/// <summary>
 	/// Text encryption with a key text: Triple DES (ECB, PKCS7) under the MD5 hash of the key,
-	/// the result in Base64. Decrypting with another key fails with a CryptographicException.
+	/// the result in Base64. A text that does not decrypt with the key (another key, no Base64)
+	/// gives "", so a typed wrong password compares as wrong.
 	/// </summary>
 	public static class clAlgoritmic
 	{
@@ -21,10 +22,26 @@ namespace Bratelix.Algoritmic.v2
 
 		public static string DecryptString(string text, string key)
 		{
-			using (TripleDES des = Create(key))
+			try
 			{
-				byte[] cipher = Convert.FromBase64String(text);
-				return Encoding.UTF8.GetString(des.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length));
+				using (TripleDES des = Create(key))
+				{
+					byte[] cipher = Convert.FromBase64String(text);
+					return Encoding.UTF8.GetString(des.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length));
+				}
+			}
+			catch (FormatException)
+			{
+				return "";
+			}
+			catch (CryptographicException)
+			{
+				return "";
+			}
+			catch (ArgumentException)
+			{
+				// Mono reports a wrong padding this way.
+				return "";
 			}
 		}
 

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using Bratelix.MDE.maintenance;
+using Xunit;
+
+namespace Suite.Tests.Bratelix
+{
+    public class MaintenanceTests
+    {
+        /// <summary>The standard user file is written and read back: the administrator's password is its name, a wrong one is refused.</summary>
+        [Fact]
+        public void UsersSavedReadBackAndPasswordChecked()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Users" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string final = Path.Combine(dir, "Users.xml");
+                new clUserList().BuildStandardFile(Path.Combine(dir, "Users.tmp"), "boss", final);
+                Assert.False(File.Exists(Path.Combine(dir, "Users.tmp")));
+
+                clUserList users = new clUserList().LoadData(final);
+                Assert.Equal(3, users.listOfUsers.Count);
+                clUser boss = users.GetUser("boss");
+                Assert.Equal(userLevelEnum.Administrator, boss.GetRealUserLevel());
+                Assert.Equal(userLevelEnum.FictiveUser, users.GetUser("MachineBase").GetRealUserLevel());
+                Assert.True(boss.CheckPasswd("boss"));
+                Assert.False(boss.CheckPasswd("guess"));
+                Assert.Null(new clUserList().LoadData(Path.Combine(dir, "none.xml")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>A machine with a device and its maintenance is saved and read back; the maintenance shows near its limit.</summary>
+        [Fact]
+        public void MachineDataSavedAndReadBack()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Machine" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                clMachine machine = new clMachine { MachineName = "M1", ListOfUsers = new System.Collections.Generic.List<clUser>() };
+                clMachineDevice spindle = new clMachineDevice { code = "SP", descryption = "Spindle" };
+                spindle.maintenances.Add(new clMaintenanceData { maxTimeMaintenance = 1000, actualTimeMaintenance = 50 });
+                machine.listOfDecives.Add(spindle);
+                machine.ListOfUsers.Add(new clUser { username = "op", TimeInoperateTotal = 3600 });
+                machine.ListOfUsers.Add(new clUser { username = "op2", TimeInoperateTotal = 1800 });
+                string final = Path.Combine(dir, "Machine.xml");
+                machine.SaveDataSecure(Path.Combine(dir, "Machine.tmp"), final);
+
+                clMachine back = new clMachine().LoadData(final);
+                int index = 0;
+                clMachineDevice found = back.FindMachineDevice("SP", "", ref index);
+                Assert.Equal("Spindle", found.descryption);
+                Assert.True(found.maintenances[0].maintenanceIsVisible());
+                Assert.Equal(TimeSpan.FromMinutes(90), back.GetTotalTimeInoperate("All"));
+                Assert.Equal(TimeSpan.FromMinutes(30), back.GetTotalTimeInoperate("op2"));
+                found.maintenances[0].actualTimeMaintenance = 500;
+                Assert.False(found.maintenances[0].maintenanceIsVisible());
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
