@@ -107,6 +107,31 @@ namespace Suite.Tests.Bratelix
             Assert.Equal("' new", mGlobals.sUserCodeFile);
         }
 
+        private static frmExcelTools OpenExcelTools()
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f is frmExcelTools) return (frmExcelTools)f;
+            return null;
+        }
+
+        /// <summary>The tool export writes each tool with its toolID; the import reads changed ids back into the tool hash.</summary>
+        [Fact]
+        public void ToolsExportedAndImported()
+        {
+            mGlobals.WoodTech = new TecnoManager();
+            mGlobals.WoodTech.Tools.Tools.Add(MakeTool("D10", 1001.0));
+            string sheet = Path.Combine(dir, "Plain", "Tools.txt");
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                WhileOpen(OpenExcelTools, f => ((frmExcelTools)f).ExportTools.PerformClick(), main.ExcelTools);
+                Assert.Equal("D10\t1001", File.ReadAllText(sheet).Trim());
+                File.WriteAllText(sheet, "D10\t2002\r\n");
+                WhileOpen(OpenExcelTools, f => ((frmExcelTools)f).ImportTools.PerformClick(), main.ExcelTools);
+            }
+            Assert.Equal(2002.0, ((Tool)mGlobals.WoodDbToolHash["D10"])["toolID"].Value);
+        }
+
         private static Tool MakeTool(string key, object id)
         {
             Tool tool = new Tool { Key = key };
