@@ -79,6 +79,20 @@ namespace Suite.Tests.Bratelix
             Assert.Equal(2, back.GroupType[1]);
         }
 
+        /// <summary>A list element is read by its column; an unknown column gives null and -1.</summary>
+        [Fact]
+        public void ListElementReadByColumn()
+        {
+            RalneVo.ProgList.v2.ProgList list = new RalneVo.ProgList.v2.ProgList();
+            list.Columns.AddRange(new[] { "NAME", "QTY" });
+            RalneVo.ProgList.v2.RowData row = list.AddRow("p1.tpa", "P1", 4);
+            long column;
+            Assert.Equal("4", clWoodSupport.mReadDataElement(list, row, out column, 1));
+            Assert.Equal(1, column);
+            Assert.Null(clWoodSupport.mReadDataElement(list, row, out column, 5));
+            Assert.Equal(-1, column);
+        }
+
         /// <summary>Text encrypted with a key reads back with it; another key or a plain text gives "".</summary>
         [Fact]
         public void EncryptDecryptRoundTrip()
