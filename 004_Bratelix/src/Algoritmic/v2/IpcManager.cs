@@ -12,8 +12,8 @@ namespace Bratelix.Algoritmic.v2
 	/// <summary>
 	/// Message link between the flash-motor program and the GPL side, on a RalneVo.GplIpc.v2 channel.
 	/// Each message carries its command word; Check raises the event of each message waiting.
-	/// Positions travel per rail as PositionX, PodsNumber and the four PosYPod, each as a whole
-	/// number of hundredths in two shorts.
+	/// Values travel as ints, each in two shorts (low first); positions per rail as PositionX,
+	/// PodsNumber and the four PosYPod, the lengths in hundredths.
 	/// </summary>
 	public class IpcManager
 	{
