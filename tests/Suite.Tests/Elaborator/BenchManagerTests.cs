@@ -133,7 +133,7 @@ namespace Suite.Tests.Elaborator
                 Assert.True((bool)d.GetData("policyKept"));
                 Assert.Equal("3:2:30", d.GetData("curve"));
             }, typeof(BenchManager), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
-               typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(Bratelix.Algoritmic.v2.BitmapManager),
+               typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(global::Bratelix.Algoritmic.v2.BitmapManager),
                typeof(RalneVo.ElabSpline.v2.RowIsoProfile), typeof(RalneVo.TorriNia.Point3D), typeof(Infragistics.Win.UltraWinGrid.UltraGrid),
                typeof(HwKey), typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Span<byte>),
                typeof(System.Buffers.ArrayPool<byte>), typeof(System.Runtime.CompilerServices.Unsafe), typeof(System.Numerics.Vector<int>));

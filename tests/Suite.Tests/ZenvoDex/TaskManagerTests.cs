@@ -30,6 +30,9 @@ namespace Suite.Tests.ZenvoDex
             Process sleeper = Process.Start(new ProcessStartInfo(watched, "60") { UseShellExecute = false });
             try
             {
+                // the new process bears its own name only once it has started the program
+                for (int i = 0; i < 100 && File.ReadAllText("/proc/" + sleeper.Id + "/comm").Trim() != "zdxwatch"; i++)
+                    System.Threading.Thread.Sleep(50);
                 using (global::ZenvoDex.TaskManager form = new global::ZenvoDex.TaskManager(false))
                 {
                     Call(form, "CheckActiveProcesses");
