@@ -127,5 +127,20 @@ namespace Suite.Tests.Nesting
             // Serpentine: up the first column, down the second.
             Assert.Equal(new[] { (0.0, 0.0), (0.0, 205.0), (405.0, 205.0), (405.0, 0.0) }, Boxes(sq, 0).Select(b => (b.qX, b.qY)));
         }
+
+        [Fact]
+        public void AShapeAlternativeIsRefusedForARectangularJob()
+        {
+            // Alternatives come only from a true-shape nest; a rectangular one offers none and keeps its pallets.
+            var sq = Nested();
+            Assert.False(sq.CanRetryShape(false));
+            Assert.False(sq.RetryShape());
+            Assert.False(sq.RetryShape(0, true));
+            int n = -5, id = -5;
+            Assert.Equal(10, sq.RetryShapeInfo(ref n, ref id));
+            Assert.Equal((0, -1), (n, id));
+            Assert.Equal(2, sq.NumPallet);
+            Assert.Equal(4, Boxes(sq, 0).Count);
+        }
     }
 }

@@ -370,8 +370,8 @@ namespace RalneVo.ClsShape.CadShapeDef
         {
             if (!_pjData.m_canRetry || !IsSolution ) return false;
             if (_pjData.m_allGroup == null || _pjData.m_allGroup.Count == 0) return false;
-            // A retry needs at least one group marked _stopRetry.
-            if (_pjData.m_allGroup.FindIndex(item => item._stopRetry) < 0) return false;
+            // A retry needs at least one group that is not marked _stopRetry (LaunchWorkers reruns only those).
+            if (_pjData.m_allGroup.FindIndex(item => !item._stopRetry) < 0) return false;
             if (bTest) return true;
             // Each retry starts the global timer again with the full compute time.
             _timeAbs.StartTime(_pjData.m_TimeCompute);
