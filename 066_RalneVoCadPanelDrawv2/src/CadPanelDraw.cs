@@ -255,6 +255,38 @@ namespace RalneVo.CadPanelDraw.v2
 				primaryKey, groupKey, extendKey, color, forceColor, args);
 		}
 
+		/// <summary>A polygon of the first count points (closed back to the first when closed is set).</summary>
+		public enError AddWorkPoly(short faceNumber, short faceGeo, CAD_PNT3D[] points, int count, bool closed, double diameter,
+			int primaryKey, int groupKey, int extendKey, Color color, Color fillColor, bool forceColor, WorkArgs args)
+		{
+			if (points == null || count < 1 || count > points.Length)
+			{
+				OnGLError("invalid polygon in work " + primaryKey);
+				return enError.dpeInvalidGeometry;
+			}
+			CAD_PNT3D[] p = new CAD_PNT3D[count];
+			Array.Copy(points, p, count);
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Poly, Points = p,
+				Closed = closed, Diameter = diameter, PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey,
+				Color = color, ForceColor = forceColor });
+		}
+
+		public enError AddWorkPoly(short faceNumber, short faceGeo, CAD_PNT3D[] points, int count, bool closed, double diameter,
+			int primaryKey, int groupKey, int extendKey, Color color, bool forceColor, WorkArgs args)
+		{
+			return AddWorkPoly(faceNumber, faceGeo, points, count, closed, diameter, primaryKey, groupKey, extendKey,
+				color, Color.Empty, forceColor, args);
+		}
+
+		/// <summary>A sector: the arc from pointI to pointF round pointC, closed through the centre.</summary>
+		public enError AddWorkPie(short faceNumber, short faceGeo, CAD_PNT3D pointI, CAD_PNT3D pointF, CAD_PNT3D pointC,
+			short ccw, bool isCircle, byte plane, double diameter, int primaryKey, int groupKey, int extendKey, Color color)
+		{
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Arc,
+				Points = new[] { pointI, pointF, pointC }, Ccw = ccw, IsCircle = isCircle, Closed = true, Diameter = diameter,
+				PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey, Color = color });
+		}
+
 		public enError AddWorkRect(short faceNumber, short faceGeo, CAD_PNT2D lowCorner, CAD_PNT2D upCorner,
 			double diameter, int primaryKey, int groupKey, int extendKey, Color color, Color fillColor,
 			bool forceColor, enWorkState state)
@@ -610,6 +642,11 @@ namespace RalneVo.CadPanelDraw.v2
 						double t = a0 + sweep * i / n;
 						pts.Add(Project(new CAD_PNT3D(c.x + r * Math.Cos(t), c.y + r * Math.Sin(t), s.z + (e.z - s.z) * i / n)));
 					}
+					if (w.Closed && !w.IsCircle)
+					{
+						pts.Add(Project(new CAD_PNT3D(c.x, c.y, s.z)));
+						pts.Add(pts[0]);
+					}
 					break;
 				}
 				case PanelWorkKind.Rect:
@@ -622,6 +659,8 @@ namespace RalneVo.CadPanelDraw.v2
 				default:
 					foreach (CAD_PNT3D q in p)
 						pts.Add(Project(q));
+					if (w.Closed && pts.Count > 2)
+						pts.Add(pts[0]);
 					break;
 			}
 			return pts;

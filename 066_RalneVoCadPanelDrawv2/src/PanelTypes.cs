@@ -95,6 +95,7 @@ namespace RalneVo.CadPanelDraw.v2
 		internal CadGeos.v2.CAD_PNT3D[] Points;
 		internal short Ccw;
 		internal bool IsCircle;
+		internal bool Closed;
 		internal double Diameter;
 		internal Color Color;
 		internal bool ForceColor;

@@ -102,9 +102,19 @@ namespace Suite.Tests.PanelDraw
                 panel.GLErrors += m => message = m;
                 Assert.Equal(enError.dpeInvalidGeometry, panel.AddWorkLinear(1, 1, P(double.NaN, 0), P(1, 1), 0, 9, 0, 0, Color.Red, false, null));
                 Assert.Equal(enError.dpeInvalidFace, panel.AddWorkLinear(-2, 1, P(0, 0), P(1, 1), 0, 9, 0, 0, Color.Red, false, null));
+                Assert.Equal(enError.dpeInvalidGeometry, panel.AddWorkPoly(1, 1, new CAD_PNT3D[2], 3, true, 0, 9, 0, 0, Color.Red, false, null));
                 Assert.NotNull(message);
                 Assert.True(panel.GlError);
                 Assert.Equal(3, panel._worksFaceList.Count);
+
+                // a quarter sector closes through its centre, which then bounds the drawing
+                panel.RemoveAllWorks();
+                panel.AddWorkPie(1, 1, P(500, 400), P(400, 500), P(400, 400), 1, false, 0, 0, 5, 0, 0, Color.Red);
+                RectangleF box;
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(400, box.Left, 3);
+                Assert.Equal(400, box.Top, 3);
+                Assert.Equal(500, box.Right, 3);
             }
         }
 
