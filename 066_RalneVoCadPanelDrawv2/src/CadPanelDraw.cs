@@ -90,6 +90,21 @@ namespace RalneVo.CadPanelDraw.v2
 		public bool EnableCursor { get; set; }
 		/// <summary>Only the selected works are drawn.</summary>
 		public bool ShowOnlySelected { get; set; }
+		public bool ShowOriginalProfile { get; set; }
+		public bool ShowRules { get; set; }
+		public bool EnableFlags3D { get; set; }
+		public bool ViewLogo { get; set; }
+		public double DotLenght { get; set; }
+		public double Epslon { get; set; }
+		/// <summary>Color of the actual work when ActiveWorkActual gives none.</summary>
+		public Color ActualColor { get; set; }
+		public Color AirWorkColor { get; set; }
+		public Color BorderPanelColor { get; set; }
+		public Color GridColor { get; set; }
+		public Color GridPntColor { get; set; }
+		public Color GroupColor { get; set; }
+		/// <summary>While false, PushZoom keeps nothing.</summary>
+		public bool EnableZoomStack { get; set; } = true;
 		public bool EnableDisplayList { get; set; }
 		public bool LowDetails { get; set; }
 		public bool ViewPYY { get; set; }
@@ -360,6 +375,22 @@ namespace RalneVo.CadPanelDraw.v2
 			Redraw();
 		}
 
+		/// <summary>Selects the works of the face whose primary keys the list holds (";3;7;"); clear first deselects the others.</summary>
+		public void SelectWorkList(short faceNumber, string keys, bool clear)
+		{
+			string list = ";" + (keys ?? "") + ";";
+			foreach (PanelWork w in _worksFaceList)
+			{
+				if (w.Face != faceNumber || w.State == enWorkState.Hide)
+					continue;
+				if (list.Contains(";" + w.PrimaryKey + ";"))
+					w.Selected = true;
+				else if (clear)
+					w.Selected = false;
+			}
+			Redraw();
+		}
+
 		public void SelectWorkByFace(short faceNumber) { Select(w => w.Face == faceNumber, true); }
 		public void DeselectWorkByFace(short faceNumber) { Select(w => w.Face == faceNumber, false); }
 		public void SelectWork1Key(short faceNumber, int primaryKey) { Select(w => w.Face == faceNumber && w.PrimaryKey == primaryKey, true); }
@@ -487,7 +518,7 @@ namespace RalneVo.CadPanelDraw.v2
 		/// <summary>Keeps the zoom window; answers the depth of the stack.</summary>
 		public short PushZoom()
 		{
-			if (!window.IsEmpty)
+			if (!window.IsEmpty && EnableZoomStack)
 				zoomStack.Push(window);
 			return (short)zoomStack.Count;
 		}
@@ -723,7 +754,7 @@ namespace RalneVo.CadPanelDraw.v2
 			{
 				if (!IsVisible(w))
 					continue;
-				Color c = w == actualWork && !actualColor.IsEmpty ? actualColor
+				Color c = w == actualWork ? (actualColor.IsEmpty ? ActualColor : actualColor)
 					: w.Selected ? SelectColor
 					: w.State == enWorkState.Disable ? ControlPaint.Dark(w.Color.IsEmpty ? ForeColor : w.Color)
 					: w.Color;

@@ -66,6 +66,9 @@ namespace Suite.Tests.PanelDraw
 
                 panel.SelectWorkByFace(1);
                 Assert.True(panel._worksFaceList.TrueForAll(w => w.Selected == (w.Face == 1)));
+                // a list of keys replaces the selection of the face
+                panel.SelectWorkList(1, ";3;", true);
+                Assert.True(panel._worksFaceList.TrueForAll(w => w.Selected == (w.PrimaryKey == 3)));
                 panel.DeselectWorks();
                 Assert.True(panel._worksFaceList.TrueForAll(w => !w.Selected));
 
