@@ -32,6 +32,7 @@ namespace RalneVo.CadPanelDraw.v2
 
 		private readonly Simulatore sim = new Simulatore();
 		private readonly List<CAD_PNT2D[]> panelItems = new List<CAD_PNT2D[]>();
+		private readonly Dictionary<short, CAD_PNT3D[]> faces = new Dictionary<short, CAD_PNT3D[]>();
 		private readonly Stack<RectangleF> zoomStack = new Stack<RectangleF>();
 		private PanelWork actualWork;
 		private Color actualColor = Color.Empty;
@@ -212,6 +213,35 @@ namespace RalneVo.CadPanelDraw.v2
 			}
 		}
 
+		/// <summary>
+		/// The frame of a face in the piece: its origin p0, the ends of its X and Y edges (pX, pY) and
+		/// the point over the origin on its normal (pZ). The 3D view places the face's works with it.
+		/// A negative face number stands for the same face.
+		/// </summary>
+		public void FaceCorner(short faceNumber, CAD_PNT3D p0, CAD_PNT3D pX, CAD_PNT3D pXY, CAD_PNT3D pY, CAD_PNT3D pZ,
+			CAD_PNT3D p3, short orderZ, short kind)
+		{
+			faces[Math.Abs(faceNumber)] = new[] { p0, Unit(p0, pX), Unit(p0, pY), Unit(p0, pZ) };
+			Redraw();
+		}
+
+		/// <summary>Forgets the frame of a face (-1: of all faces).</summary>
+		public void RemoveFace(short faceNumber)
+		{
+			if (faceNumber < 0)
+				faces.Clear();
+			else
+				faces.Remove(faceNumber);
+			Redraw();
+		}
+
+		private static CAD_PNT3D Unit(CAD_PNT3D from, CAD_PNT3D to)
+		{
+			double x = to.x - from.x, y = to.y - from.y, z = to.z - from.z;
+			double l = Math.Sqrt(x * x + y * y + z * z);
+			return l == 0 ? new CAD_PNT3D(0, 0, 0) : new CAD_PNT3D(x / l, y / l, z / l);
+		}
+
 		/// <summary>Adds one edge of the panel outline (first starts a new contour).</summary>
 		public void PanelAddItem(CAD_PNT2D p1, CAD_PNT2D p2, bool first, bool faceEmpty, int nItem)
 		{
@@ -340,11 +370,12 @@ namespace RalneVo.CadPanelDraw.v2
 			Redraw();
 		}
 
-		/// <summary>Clears works, outline and zoom stack.</summary>
+		/// <summary>Clears works, outline, face frames and zoom stack.</summary>
 		public void Clear()
 		{
 			_worksFaceList.Clear();
 			panelItems.Clear();
+			faces.Clear();
 			zoomStack.Clear();
 			actualWork = null;
 			dimL = dimH = dimS = 0;
@@ -574,7 +605,7 @@ namespace RalneVo.CadPanelDraw.v2
 		{
 			if (window.IsEmpty || (viewMode == enViewMode.enMode2D_XY && actualFace > 0 && faceNumber != actualFace))
 				return -1;
-			PointF p = Project(point);
+			PointF p = Project(faceNumber, point);
 			screen = ToScreen(p);
 			return 0;
 		}
@@ -636,6 +667,17 @@ namespace RalneVo.CadPanelDraw.v2
 			return viewMode != enViewMode.enMode2D_XY || actualFace <= 0 || w.Face == actualFace;
 		}
 
+		/// <summary>A point of a face as seen in the view: flat in 2D; in 3D placed on the piece by the face's frame.</summary>
+		private PointF Project(short faceNumber, CAD_PNT3D p)
+		{
+			CAD_PNT3D[] f;
+			if (viewMode == enViewMode.enMode3D && faces.TryGetValue(faceNumber, out f))
+				p = new CAD_PNT3D(f[0].x + f[1].x * p.x + f[2].x * p.y + f[3].x * p.z,
+					f[0].y + f[1].y * p.x + f[2].y * p.y + f[3].y * p.z,
+					f[0].z + f[1].z * p.x + f[2].z * p.y + f[3].z * p.z);
+			return Project(p);
+		}
+
 		/// <summary>A point of the piece as seen in the view: flat in 2D, rotated by the angles in 3D.</summary>
 		private PointF Project(CAD_PNT3D p)
 		{
@@ -671,25 +713,25 @@ namespace RalneVo.CadPanelDraw.v2
 					for (int i = 0; i <= n; i++)
 					{
 						double t = a0 + sweep * i / n;
-						pts.Add(Project(new CAD_PNT3D(c.x + r * Math.Cos(t), c.y + r * Math.Sin(t), s.z + (e.z - s.z) * i / n)));
+						pts.Add(Project(w.Face, new CAD_PNT3D(c.x + r * Math.Cos(t), c.y + r * Math.Sin(t), s.z + (e.z - s.z) * i / n)));
 					}
 					if (w.Closed && !w.IsCircle)
 					{
-						pts.Add(Project(new CAD_PNT3D(c.x, c.y, s.z)));
+						pts.Add(Project(w.Face, new CAD_PNT3D(c.x, c.y, s.z)));
 						pts.Add(pts[0]);
 					}
 					break;
 				}
 				case PanelWorkKind.Rect:
-					pts.Add(Project(new CAD_PNT3D(p[0].x, p[0].y, 0)));
-					pts.Add(Project(new CAD_PNT3D(p[1].x, p[0].y, 0)));
-					pts.Add(Project(new CAD_PNT3D(p[1].x, p[1].y, 0)));
-					pts.Add(Project(new CAD_PNT3D(p[0].x, p[1].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[0].x, p[0].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[1].x, p[0].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[1].x, p[1].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[0].x, p[1].y, 0)));
 					pts.Add(pts[0]);
 					break;
 				default:
 					foreach (CAD_PNT3D q in p)
-						pts.Add(Project(q));
+						pts.Add(Project(w.Face, q));
 					if (w.Closed && pts.Count > 2)
 						pts.Add(pts[0]);
 					break;

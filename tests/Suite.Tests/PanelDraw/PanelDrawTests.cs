@@ -72,6 +72,16 @@ namespace Suite.Tests.PanelDraw
                 panel.DeselectWorks();
                 Assert.True(panel._worksFaceList.TrueForAll(w => !w.Selected));
 
+                // in 3D a face's works stand on the piece by its frame: face 2 is the front (X along the
+                // piece, Y up through the thickness), seen from above its works have no height
+                panel.FaceCorner(2, P(0, 0), P(800, 0), P(800, 0, 18), P(0, 0, 18), P(0, -1), P(0, 0), 0, 0);
+                panel.SetAngleRotorner(0, 0, 0);
+                panel.ViewMode = enViewMode.enMode3D;
+                panel.SetStateWorkByFace(2, enWorkState.Normal, enWorkState.HIDE);
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(700, box.Width, 3);
+                Assert.Equal(0, box.Height, 3);
+
                 // the other faces hidden: the 3D view of the piece shows face 1 alone
                 panel.SetStateWorkByFace(1, enWorkState.Normal, enWorkState.HIDE);
                 panel.ViewMode = enViewMode.enMode3D;
