@@ -32,6 +32,7 @@ namespace RalneVo.CadPanelDraw.v2
 
 		private readonly Simulatore sim = new Simulatore();
 		private readonly List<CAD_PNT2D[]> panelItems = new List<CAD_PNT2D[]>();
+		private readonly Dictionary<short, CAD_PNT3D[]> faces = new Dictionary<short, CAD_PNT3D[]>();
 		private readonly Stack<RectangleF> zoomStack = new Stack<RectangleF>();
 		private PanelWork actualWork;
 		private Color actualColor = Color.Empty;
@@ -90,6 +91,21 @@ namespace RalneVo.CadPanelDraw.v2
 		public bool EnableCursor { get; set; }
 		/// <summary>Only the selected works are drawn.</summary>
 		public bool ShowOnlySelected { get; set; }
+		public bool ShowOriginalProfile { get; set; }
+		public bool ShowRules { get; set; }
+		public bool EnableFlags3D { get; set; }
+		public bool ViewLogo { get; set; }
+		public double DotLenght { get; set; }
+		public double Epslon { get; set; }
+		/// <summary>Color of the actual work when ActiveWorkActual gives none.</summary>
+		public Color ActualColor { get; set; }
+		public Color AirWorkColor { get; set; }
+		public Color BorderPanelColor { get; set; }
+		public Color GridColor { get; set; }
+		public Color GridPntColor { get; set; }
+		public Color GroupColor { get; set; }
+		/// <summary>While false, PushZoom keeps nothing.</summary>
+		public bool EnableZoomStack { get; set; } = true;
 		public bool EnableDisplayList { get; set; }
 		public bool LowDetails { get; set; }
 		public bool ViewPYY { get; set; }
@@ -197,6 +213,35 @@ namespace RalneVo.CadPanelDraw.v2
 			}
 		}
 
+		/// <summary>
+		/// The frame of a face in the piece: its origin p0, the ends of its X and Y edges (pX, pY) and
+		/// the point over the origin on its normal (pZ). The 3D view places the face's works with it.
+		/// A negative face number stands for the same face.
+		/// </summary>
+		public void FaceCorner(short faceNumber, CAD_PNT3D p0, CAD_PNT3D pX, CAD_PNT3D pXY, CAD_PNT3D pY, CAD_PNT3D pZ,
+			CAD_PNT3D p3, short orderZ, short kind)
+		{
+			faces[Math.Abs(faceNumber)] = new[] { p0, Unit(p0, pX), Unit(p0, pY), Unit(p0, pZ) };
+			Redraw();
+		}
+
+		/// <summary>Forgets the frame of a face (-1: of all faces).</summary>
+		public void RemoveFace(short faceNumber)
+		{
+			if (faceNumber < 0)
+				faces.Clear();
+			else
+				faces.Remove(faceNumber);
+			Redraw();
+		}
+
+		private static CAD_PNT3D Unit(CAD_PNT3D from, CAD_PNT3D to)
+		{
+			double x = to.x - from.x, y = to.y - from.y, z = to.z - from.z;
+			double l = Math.Sqrt(x * x + y * y + z * z);
+			return l == 0 ? new CAD_PNT3D(0, 0, 0) : new CAD_PNT3D(x / l, y / l, z / l);
+		}
+
 		/// <summary>Adds one edge of the panel outline (first starts a new contour).</summary>
 		public void PanelAddItem(CAD_PNT2D p1, CAD_PNT2D p2, bool first, bool faceEmpty, int nItem)
 		{
@@ -255,6 +300,38 @@ namespace RalneVo.CadPanelDraw.v2
 				primaryKey, groupKey, extendKey, color, forceColor, args);
 		}
 
+		/// <summary>A polygon of the first count points (closed back to the first when closed is set).</summary>
+		public enError AddWorkPoly(short faceNumber, short faceGeo, CAD_PNT3D[] points, int count, bool closed, double diameter,
+			int primaryKey, int groupKey, int extendKey, Color color, Color fillColor, bool forceColor, WorkArgs args)
+		{
+			if (points == null || count < 1 || count > points.Length)
+			{
+				OnGLError("invalid polygon in work " + primaryKey);
+				return enError.dpeInvalidGeometry;
+			}
+			CAD_PNT3D[] p = new CAD_PNT3D[count];
+			Array.Copy(points, p, count);
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Poly, Points = p,
+				Closed = closed, Diameter = diameter, PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey,
+				Color = color, ForceColor = forceColor });
+		}
+
+		public enError AddWorkPoly(short faceNumber, short faceGeo, CAD_PNT3D[] points, int count, bool closed, double diameter,
+			int primaryKey, int groupKey, int extendKey, Color color, bool forceColor, WorkArgs args)
+		{
+			return AddWorkPoly(faceNumber, faceGeo, points, count, closed, diameter, primaryKey, groupKey, extendKey,
+				color, Color.Empty, forceColor, args);
+		}
+
+		/// <summary>A sector: the arc from pointI to pointF round pointC, closed through the centre.</summary>
+		public enError AddWorkPie(short faceNumber, short faceGeo, CAD_PNT3D pointI, CAD_PNT3D pointF, CAD_PNT3D pointC,
+			short ccw, bool isCircle, byte plane, double diameter, int primaryKey, int groupKey, int extendKey, Color color)
+		{
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Arc,
+				Points = new[] { pointI, pointF, pointC }, Ccw = ccw, IsCircle = isCircle, Closed = true, Diameter = diameter,
+				PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey, Color = color });
+		}
+
 		public enError AddWorkRect(short faceNumber, short faceGeo, CAD_PNT2D lowCorner, CAD_PNT2D upCorner,
 			double diameter, int primaryKey, int groupKey, int extendKey, Color color, Color fillColor,
 			bool forceColor, enWorkState state)
@@ -293,11 +370,12 @@ namespace RalneVo.CadPanelDraw.v2
 			Redraw();
 		}
 
-		/// <summary>Clears works, outline and zoom stack.</summary>
+		/// <summary>Clears works, outline, face frames and zoom stack.</summary>
 		public void Clear()
 		{
 			_worksFaceList.Clear();
 			panelItems.Clear();
+			faces.Clear();
 			zoomStack.Clear();
 			actualWork = null;
 			dimL = dimH = dimS = 0;
@@ -325,6 +403,22 @@ namespace RalneVo.CadPanelDraw.v2
 			foreach (PanelWork w in _worksFaceList)
 				if ((faceNumber < 0 || w.Face == faceNumber) && w.PrimaryKey == primaryKey)
 					w.State = state;
+			Redraw();
+		}
+
+		/// <summary>Selects the works of the face whose primary keys the list holds (";3;7;"); clear first deselects the others.</summary>
+		public void SelectWorkList(short faceNumber, string keys, bool clear)
+		{
+			string list = ";" + (keys ?? "") + ";";
+			foreach (PanelWork w in _worksFaceList)
+			{
+				if (w.Face != faceNumber || w.State == enWorkState.Hide)
+					continue;
+				if (list.Contains(";" + w.PrimaryKey + ";"))
+					w.Selected = true;
+				else if (clear)
+					w.Selected = false;
+			}
 			Redraw();
 		}
 
@@ -455,7 +549,7 @@ namespace RalneVo.CadPanelDraw.v2
 		/// <summary>Keeps the zoom window; answers the depth of the stack.</summary>
 		public short PushZoom()
 		{
-			if (!window.IsEmpty)
+			if (!window.IsEmpty && EnableZoomStack)
 				zoomStack.Push(window);
 			return (short)zoomStack.Count;
 		}
@@ -511,7 +605,7 @@ namespace RalneVo.CadPanelDraw.v2
 		{
 			if (window.IsEmpty || (viewMode == enViewMode.enMode2D_XY && actualFace > 0 && faceNumber != actualFace))
 				return -1;
-			PointF p = Project(point);
+			PointF p = Project(faceNumber, point);
 			screen = ToScreen(p);
 			return 0;
 		}
@@ -573,6 +667,17 @@ namespace RalneVo.CadPanelDraw.v2
 			return viewMode != enViewMode.enMode2D_XY || actualFace <= 0 || w.Face == actualFace;
 		}
 
+		/// <summary>A point of a face as seen in the view: flat in 2D; in 3D placed on the piece by the face's frame.</summary>
+		private PointF Project(short faceNumber, CAD_PNT3D p)
+		{
+			CAD_PNT3D[] f;
+			if (viewMode == enViewMode.enMode3D && faces.TryGetValue(faceNumber, out f))
+				p = new CAD_PNT3D(f[0].x + f[1].x * p.x + f[2].x * p.y + f[3].x * p.z,
+					f[0].y + f[1].y * p.x + f[2].y * p.y + f[3].y * p.z,
+					f[0].z + f[1].z * p.x + f[2].z * p.y + f[3].z * p.z);
+			return Project(p);
+		}
+
 		/// <summary>A point of the piece as seen in the view: flat in 2D, rotated by the angles in 3D.</summary>
 		private PointF Project(CAD_PNT3D p)
 		{
@@ -608,20 +713,27 @@ namespace RalneVo.CadPanelDraw.v2
 					for (int i = 0; i <= n; i++)
 					{
 						double t = a0 + sweep * i / n;
-						pts.Add(Project(new CAD_PNT3D(c.x + r * Math.Cos(t), c.y + r * Math.Sin(t), s.z + (e.z - s.z) * i / n)));
+						pts.Add(Project(w.Face, new CAD_PNT3D(c.x + r * Math.Cos(t), c.y + r * Math.Sin(t), s.z + (e.z - s.z) * i / n)));
+					}
+					if (w.Closed && !w.IsCircle)
+					{
+						pts.Add(Project(w.Face, new CAD_PNT3D(c.x, c.y, s.z)));
+						pts.Add(pts[0]);
 					}
 					break;
 				}
 				case PanelWorkKind.Rect:
-					pts.Add(Project(new CAD_PNT3D(p[0].x, p[0].y, 0)));
-					pts.Add(Project(new CAD_PNT3D(p[1].x, p[0].y, 0)));
-					pts.Add(Project(new CAD_PNT3D(p[1].x, p[1].y, 0)));
-					pts.Add(Project(new CAD_PNT3D(p[0].x, p[1].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[0].x, p[0].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[1].x, p[0].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[1].x, p[1].y, 0)));
+					pts.Add(Project(w.Face, new CAD_PNT3D(p[0].x, p[1].y, 0)));
 					pts.Add(pts[0]);
 					break;
 				default:
 					foreach (CAD_PNT3D q in p)
-						pts.Add(Project(q));
+						pts.Add(Project(w.Face, q));
+					if (w.Closed && pts.Count > 2)
+						pts.Add(pts[0]);
 					break;
 			}
 			return pts;
@@ -684,7 +796,7 @@ namespace RalneVo.CadPanelDraw.v2
 			{
 				if (!IsVisible(w))
 					continue;
-				Color c = w == actualWork && !actualColor.IsEmpty ? actualColor
+				Color c = w == actualWork ? (actualColor.IsEmpty ? ActualColor : actualColor)
 					: w.Selected ? SelectColor
 					: w.State == enWorkState.Disable ? ControlPaint.Dark(w.Color.IsEmpty ? ForeColor : w.Color)
 					: w.Color;

@@ -66,8 +66,21 @@ namespace Suite.Tests.PanelDraw
 
                 panel.SelectWorkByFace(1);
                 Assert.True(panel._worksFaceList.TrueForAll(w => w.Selected == (w.Face == 1)));
+                // a list of keys replaces the selection of the face
+                panel.SelectWorkList(1, ";3;", true);
+                Assert.True(panel._worksFaceList.TrueForAll(w => w.Selected == (w.PrimaryKey == 3)));
                 panel.DeselectWorks();
                 Assert.True(panel._worksFaceList.TrueForAll(w => !w.Selected));
+
+                // in 3D a face's works stand on the piece by its frame: face 2 is the front (X along the
+                // piece, Y up through the thickness), seen from above its works have no height
+                panel.FaceCorner(2, P(0, 0), P(800, 0), P(800, 0, 18), P(0, 0, 18), P(0, -1), P(0, 0), 0, 0);
+                panel.SetAngleRotorner(0, 0, 0);
+                panel.ViewMode = enViewMode.enMode3D;
+                panel.SetStateWorkByFace(2, enWorkState.Normal, enWorkState.HIDE);
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(700, box.Width, 3);
+                Assert.Equal(0, box.Height, 3);
 
                 // the other faces hidden: the 3D view of the piece shows face 1 alone
                 panel.SetStateWorkByFace(1, enWorkState.Normal, enWorkState.HIDE);
@@ -102,9 +115,19 @@ namespace Suite.Tests.PanelDraw
                 panel.GLErrors += m => message = m;
                 Assert.Equal(enError.dpeInvalidGeometry, panel.AddWorkLinear(1, 1, P(double.NaN, 0), P(1, 1), 0, 9, 0, 0, Color.Red, false, null));
                 Assert.Equal(enError.dpeInvalidFace, panel.AddWorkLinear(-2, 1, P(0, 0), P(1, 1), 0, 9, 0, 0, Color.Red, false, null));
+                Assert.Equal(enError.dpeInvalidGeometry, panel.AddWorkPoly(1, 1, new CAD_PNT3D[2], 3, true, 0, 9, 0, 0, Color.Red, false, null));
                 Assert.NotNull(message);
                 Assert.True(panel.GlError);
                 Assert.Equal(3, panel._worksFaceList.Count);
+
+                // a quarter sector closes through its centre, which then bounds the drawing
+                panel.RemoveAllWorks();
+                panel.AddWorkPie(1, 1, P(500, 400), P(400, 500), P(400, 400), 1, false, 0, 0, 5, 0, 0, Color.Red);
+                RectangleF box;
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(400, box.Left, 3);
+                Assert.Equal(400, box.Top, 3);
+                Assert.Equal(500, box.Right, 3);
             }
         }
 
