@@ -12,6 +12,7 @@ using System.Diagnostics;
 
 using RalneVo.ClassLibraries;
 using RalneVo.Elaborator.v2;
+using RalneVo.GplIpc.v2;
 
 namespace Optimizer
 {

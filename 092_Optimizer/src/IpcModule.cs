@@ -6,6 +6,8 @@ using System.Windows.Forms;
 
 using RalneVo.ClassLibraries;
 using RalneVo.Elaborator.v2;
+using RalneVo.MacTecno.v2;
+using RalneVo.GplIpc.v2;
 
 namespace Optimizer
 {

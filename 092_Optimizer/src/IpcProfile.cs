@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using RalneVo.ClassLibraries;
 using RalneVo.Elaborator.v2;
+using RalneVo.GplIpc.v2;
 
 namespace Optimizer
 {
