@@ -301,7 +301,7 @@ namespace Optimizer
 
             // Five-axis work is assumed only when the rotary span of the header exceeds 0.1. Below
             // that, no five-axis key is required.
-            if (deltaA > TOLERANCE_5AXISTEST && deltaA > TOLERANCE_5AXISTEST)
+            if (deltaC > TOLERANCE_5AXISTEST || deltaA > TOLERANCE_5AXISTEST)
             {
                 need5Axis = true;
             }
