@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using RalneVo.CadGeos.v2;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using RalneVo.Tecno.v2;
-using RalneVo.TpaLanguage.v2;
+// using RalneVo.TpaLanguage.v2; (no file holds it; nothing of it is used)
 using RalneVo.CadOpti.v2;
 using RalneVo.TorriNia;
 using RalneVo.DBConf.v2;

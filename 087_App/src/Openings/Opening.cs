@@ -4,9 +4,9 @@ using RalneVo.CadOpti.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.TorriNia;
-using RalneVo.TpaLanguage.v2;
+// using RalneVo.TpaLanguage.v2; (no file holds it; nothing of it is used)
 using System.Windows.Forms;
-using RalneVo.TpaIni.v2;
+// using RalneVo.TpaIni.v2; (no file holds it; nothing of it is used)
 
 namespace Openings
 {

@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
 using RalneVo.CadGeos.v2;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.Share.v2;
+// using RalneVo.TpaLanguage.v2; (no file holds it; nothing of it is used)
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using RalneVo.Tecno.v2;
-using RalneVo.TpaIni.v2;
+// using RalneVo.TpaIni.v2; (no file holds it; nothing of it is used)
 
 namespace Records
 {

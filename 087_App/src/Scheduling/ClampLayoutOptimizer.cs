@@ -1,5 +1,5 @@
 namespace Scheduling {
-    using ao;
+    // using ao; (an obfuscated namespace no file holds; nothing of it is used)
     using App.Diagnostics;
     using App.Layout;
     using Blocking;

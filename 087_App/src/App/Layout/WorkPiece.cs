@@ -13,8 +13,8 @@ using RalneVo.TorriNia;
 using Segments;
 using Cutting;
 using RalneVo.Tecno.v2;
-using RalneVo.PrinefenLanguage.v2;
-using RalneVo.Share.v2;
+// using RalneVo.PrinefenLanguage.v2; (no file holds it; nothing of it is used)
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using RalneVo.CadOpti.v2;
 using RalneVo.OptiCXP;
 using Geometry;
