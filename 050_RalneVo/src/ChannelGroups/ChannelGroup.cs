@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Limits;
 using Tracks;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 
 namespace ChannelGroups {
 	/// <summary>

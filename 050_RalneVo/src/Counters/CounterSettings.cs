@@ -1,5 +1,5 @@
 using System;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 
 namespace Counters {
 	/// <summary>

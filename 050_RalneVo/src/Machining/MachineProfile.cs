@@ -867,7 +867,7 @@ namespace Machining
 			this.machineId = index;
 			// baseLimit comes from the record with aku 2500: ala for index 0 and alc for index 1.
 			// Other indexes leave it at 0.
-			c.ConfigRecord record = this.job.GetEntities().Find((c.ConfigRecord delRow) => delRow.aku == 2500);
+			ConfigRecord record = this.job.GetEntities().Find((ConfigRecord delRow) => delRow.aku == 2500);
 			if (index == 0)
 			{
 				this.baseLimit = Convert.ToInt32(record.ala);

@@ -222,7 +222,7 @@ namespace Beams
         internal BeamElement()
         {
         }
-        internal BeamElement(App.Optimization.OptimizationJob solOpt, c.ConfigRecord lav, int kQta) : base(solOpt, lav, kQta)
+        internal BeamElement(App.Optimization.OptimizationJob solOpt, ConfigRecord lav, int kQta) : base(solOpt, lav, kQta)
         {
             this.Thickness2 = lav.amt;
         }
@@ -615,7 +615,7 @@ namespace Spacers
         public SpacerElement()
         {
         }
-        public SpacerElement(App.Optimization.OptimizationJob solOpt, c.ConfigRecord lav, int kQta)
+        public SpacerElement(App.Optimization.OptimizationJob solOpt, ConfigRecord lav, int kQta)
             : base(solOpt, lav, kQta)
         {
             this.Spacing = lav.alj;

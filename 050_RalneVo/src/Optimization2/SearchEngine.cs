@@ -17,11 +17,11 @@ namespace Optimization2
 		private Reporting.StatusReporter reporter;
 		private App.Optimization.OptimizationJob job;
 		private App.Planning.ToolpathPlanner planner;
-		private List<c.ConfigRecord> configs;
+		private List<ConfigRecord> configs;
 		private Modeling.ElementList pendingCuts;
 		private Modeling.ElementList cutList;
 		private Cutting.Lists.CutList lineCuts;
-		private bb.PieceList pieceCuts;
+		private PieceCollections.PieceList pieceCuts;
 		private List<Paths.PathGroup>[] solutions;
 		private List<short>[] modeOptions;
 		private List<int> ids;

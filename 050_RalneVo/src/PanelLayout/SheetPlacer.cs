@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using RalneVo.CadOpti.v2;
-using RalneVo.TpaLanguage.v2;
+// using RalneVo.TpaLanguage.v2; (no file holds it; nothing of it is used)
 using RalneVo.CadGeos.v2;
 using RalneVo.Tecno.v2;
-using RalneVo.Share.v2;
-using RalneVo.TpaIni.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
+// using RalneVo.TpaIni.v2; (no file holds it; nothing of it is used)
 
 namespace PanelLayout
 {

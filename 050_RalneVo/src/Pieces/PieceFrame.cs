@@ -1,7 +1,7 @@
 using System;
 using RalneVo.TorriNia;
 using RalneVo.OptiK2.v35;
-using c;
+// using c; (no file holds it; nothing of it is used)
 
 namespace Pieces
 {

@@ -1,4 +1,4 @@
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 
 namespace Sections {
 	internal class SectionBuilder {

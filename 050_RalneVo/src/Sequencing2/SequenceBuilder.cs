@@ -20,7 +20,7 @@ namespace Sequencing2
 			this.index = index;
 			this.placements = new List<Paths.PathGroup>(10);
 			this.occupied = new Modeling.ElementList();
-			this.excludedPieces = new bb.PieceList();
+			this.excludedPieces = new PieceCollections.PieceList();
 			this.placers = new List<PanelLayout.SheetPlacer>(this.profile.GetSegments().Count);
 
 			for (int i = 0; i < this.profile.GetSegments().Count; ++i)
@@ -41,7 +41,7 @@ namespace Sequencing2
 		private List<Paths.PathGroup> placements;
 		private List<PanelLayout.SheetPlacer> placers;
 		private Modeling.ElementList occupied;
-		private bb.PieceList excludedPieces;
+		private PieceCollections.PieceList excludedPieces;
 		private int index;
 
 		#endregion
@@ -66,7 +66,7 @@ namespace Sequencing2
 		/// <param name="elements">lista delle intersezioni</param>
 		/// <param name="pieces">sovrapposizioni orizzontali</param>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal void Build(Modeling.ElementList elements, bb.PieceList pieces)
+		internal void Build(Modeling.ElementList elements, PieceCollections.PieceList pieces)
 		{
 			int type = 0;
 
@@ -132,7 +132,7 @@ namespace Sequencing2
 		/// <param name="pieces">overlap esclusion</param>
 		/// <returns>true ok false vp incompatibile</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool TryPlacePieces(bb.PieceList pieces)
+		private bool TryPlacePieces(PieceCollections.PieceList pieces)
 		{
 			foreach (PanelLayout.SheetPlacer placer in this.placers)
 			{
@@ -205,7 +205,7 @@ namespace Sequencing2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void AddPieces(bb.PieceList pieces)
+		private void AddPieces(PieceCollections.PieceList pieces)
 		{
 			for (int i = 0; i < this.current.GetSegments().Count; ++i)
 			{
@@ -229,7 +229,7 @@ namespace Sequencing2
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RemovePieces(bb.PieceList pieces)
+		private void RemovePieces(PieceCollections.PieceList pieces)
 		{
 			for (int i = 0; i < this.current.GetSegments().Count; ++i)
 			{

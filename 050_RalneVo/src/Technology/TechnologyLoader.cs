@@ -1,10 +1,10 @@
 using System.Windows.Forms;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using RalneVo.Tecno.v2;
 using RalneVo.CadGeos.v2;
-using RalneVo.PrinefenIni.v2;
+// using RalneVo.PrinefenIni.v2; (no file holds it; nothing of it is used)
 using RalneVo.CadOpti.v2;
-using RalneVo.PrinefenLanguage.v2;
+// using RalneVo.PrinefenLanguage.v2; (no file holds it; nothing of it is used)
 using RalneVo.ClassLibraries;
 
 namespace Technology

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Limits;
 using Machining.Collections;
 using RalneVo.Tecno.v2;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using Machining2;
 
 namespace Tracks {

@@ -3,7 +3,7 @@ namespace App.Optimization
     using ad;
     using App.Planning;
     using Beams;
-    using c;
+    // using c; (no file holds it; nothing of it is used)
     using CadMemberModel;
     using Cutting.Lists;
     using Cutting.Profiles;

@@ -1,24 +1,24 @@
 namespace Machining.Rows
 {
-   using au;
-   using ax;
-   using az;
-   using ar;
-   using c;
+   // using au; (no file holds it; nothing of it is used)
+   // using ax; (no file holds it; nothing of it is used)
+   // using az; (no file holds it; nothing of it is used)
+   // using ar; (no file holds it; nothing of it is used)
+   // using c; (no file holds it; nothing of it is used)
    using p;
-   using t;
-   using bd;
-   using b;
-   using d;
-   using g;
-   using be;
-   using ba;
-   using h;
-   using w;
-   using v;
-   using am;
-   using aq;
-   using ak;
+   // using t; (no file holds it; nothing of it is used)
+   // using bd; (no file holds it; nothing of it is used)
+   // using b; (no file holds it; nothing of it is used)
+   // using d; (no file holds it; nothing of it is used)
+   // using g; (no file holds it; nothing of it is used)
+   // using be; (no file holds it; nothing of it is used)
+   // using ba; (no file holds it; nothing of it is used)
+   // using h; (no file holds it; nothing of it is used)
+   // using w; (no file holds it; nothing of it is used)
+   // using v; (no file holds it; nothing of it is used)
+   // using am; (no file holds it; nothing of it is used)
+   // using aq; (no file holds it; nothing of it is used)
+   // using ak; (no file holds it; nothing of it is used)
    using aw;
    using System;
    using System.Collections.Generic;

@@ -11,9 +11,9 @@ using System.Collections.Generic;
 
 using RalneVo.CadGeos.v2;
 using RalneVo.ClassLibraries;
-using RalneVo.Share.v2;
+// using RalneVo.Share.v2; (no file holds it; nothing of it is used)
 using RalneVo.Tecno.v2;
-using RalneVo.TpaLanguage.v2;
+// using RalneVo.TpaLanguage.v2; (no file holds it; nothing of it is used)
 
 namespace RalneVo.OptiK2.v35
 {
