@@ -71,6 +71,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion
 			WordsBlock.WordsSequence pWordsSequence, ref ushort pCurrentWArrayElementToProcess)
 			: base(pCurrentMS, pILocation, pMotionG, pWordsSequence, ref pCurrentWArrayElementToProcess)
 		{
+			this.RetrieveStartingAndEndPointStatuses(pCurrentMS);
 			GCodes.PlaneSelectionGs plane = pCurrentMS.Gs.PlaneSelectionG;
 			this.CheckPlaneSelectionAndExplicitAxes(plane);
 			this.CheckCenterPointIJK(plane);

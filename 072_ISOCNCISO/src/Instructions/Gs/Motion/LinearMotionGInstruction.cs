@@ -53,6 +53,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 			WordsBlock.WordsSequence pWordsSequence, ref ushort pCurrentWArrayElementToProcess)
 			: base(pCurrentMS, pILocation, pMotionG, pWordsSequence, ref pCurrentWArrayElementToProcess)
 		{
+			this.RetrieveStartingAndEndPointStatuses(pCurrentMS);
 			this.outfitSelectorUsed = new OutfitSelectorValue(pCurrentMS.Outfit);
 			this.VerifyCorrectnessOfDynamicMovement(pCurrentMS.Gs, pCurrentMS.ToolPointConfiguration.Orientation);
 			this.UpdateFeedRateInformation(pCurrentMS);
