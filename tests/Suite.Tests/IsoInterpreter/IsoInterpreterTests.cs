@@ -45,6 +45,24 @@ namespace Suite.Tests.IsoInterpreter
             var e = Assert.Throws<ISOException>(() => Blocks(Lines("G90", "G90 ((")));
             Assert.Equal(ISOExceptionCode.ISO001, e.Code);
             Assert.Equal(2, e.LineNumber);
+            Assert.Equal("unavailable message for ISO001M", e.Message);
+
+            // with the Spanish add-on (078) in the Bin folder the message is its text
+            string root = Suite.Tests.IsoConfig.IsoConfigTests.Install();
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                string spanish = typeof(ISOCNC.ISO.ISOErrorsMessages_ESP.Languages).Assembly.Location;
+                File.Copy(spanish, Path.Combine(root, Path.GetFileName(spanish)));
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("es");
+                e = Assert.Throws<ISOException>(() => Blocks(Lines("G90 ((")));
+                Assert.Equal(ISOCNC.ISO.ISOErrorsMessages_ESP.Languages.ReadMessage("ISO001M"), e.Message);
+                Assert.Equal(ISOCNC.ISO.ISOErrorsMessages_ESP.Languages.ReadMessage("ISO001D"), ISOExceptionMessagesManager.GetDetailedMessageOf(e.Code));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
         }
 
         static RalneVo.Base.VectorAlgebra.Triple EndPoint(InstructionsBlock block)
