@@ -91,5 +91,20 @@ namespace Suite.Tests.IsoInterpreter
             var e = Assert.Throws<ISOException>(() => Blocks(Lines("G90 G17", "G2 Z4 I1 J0")));
             Assert.Equal(ISOExceptionCode.ISO027, e.Code);
         }
+    
+        [Fact]
+        public void TheDebugProcessorLoadsTheShippedGplDictionaryAndRefusesAFolderWithout()
+        {
+            string gpl = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gpl");
+            string output = Path.Combine(Path.GetTempPath(), "i1_dbg_" + Guid.NewGuid().ToString("N"));
+            var settings = new GPLMacrosSequenceDebugFileCreator.GPLMacrosSequenceDebugFileCreatorSettings(output, true, false);
+            var processor = new DebugISOProcessor(Lines("G90", "M2"), null, null, new MachineStatus((ISOCNC.Param.ISOOutfitPar)null), gpl, settings);
+            Assert.Equal(OperatingState.Unspecified, processor.OperatingState);
+
+            string empty = Path.Combine(Path.GetTempPath(), "i1_nogpl_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(empty);
+            Assert.Throws<GPLMacrosProducingActionsConsumer.GPLInstructionsDictionaryLoadigFailureException>(
+                () => new DebugISOProcessor(Lines("G90"), null, null, new MachineStatus((ISOCNC.Param.ISOOutfitPar)null), empty, settings));
+        }
     }
 }
