@@ -76,11 +76,11 @@ namespace ISOCNC.ISO
 		// The loaders of the controller functions the ISO processor calls (075's names). A function the
 		// configuration does not hold is left null; the loader answers whether it was found.
 
-		private static CompilableFunction LoadFunction(string name, AlbyApplication application)
+		private static CompilableFunction LoadFunction(string structureName, string name, AlbyApplication application)
 		{
 			try
 			{
-				return new CompilableFunction(new AlbyConfigurationDevicePath(name), application.Configuration);
+				return new CompilableFunction(new AlbyConfigurationDevicePath(structureName + name), application.Configuration);
 			}
 			catch (Exception)
 			{
@@ -90,37 +90,37 @@ namespace ISOCNC.ISO
 
 		private bool LoadISOExecMFunctionDevice(string structureName, AlbyApplication application)
 		{
-			this.fExecMFunction = LoadFunction(FunctionsInfo.ExecMFunctionInfo.Name, application);
+			this.fExecMFunction = LoadFunction(structureName, FunctionsInfo.ExecMFunctionInfo.Name, application);
 			return this.fExecMFunction != null;
 		}
 
 		private bool LoadISOAutomaticRestartFunctionDevice(string structureName, AlbyApplication application)
 		{
-			this.fAutomaticRestart = LoadFunction(FunctionsInfo.AutomaticRestartFunctionInfo.Name, application);
+			this.fAutomaticRestart = LoadFunction(structureName, FunctionsInfo.AutomaticRestartFunctionInfo.Name, application);
 			return this.fAutomaticRestart != null;
 		}
 
 		private bool LoadISOAdditionalFunctionDevice(string structureName, AlbyApplication application)
 		{
-			this.fAdditionalFunction = LoadFunction(FunctionsInfo.ExecM06FunctionInfo.Name, application);
+			this.fAdditionalFunction = LoadFunction(structureName, FunctionsInfo.ExecM06FunctionInfo.Name, application);
 			return this.fAdditionalFunction != null;
 		}
 
 		private bool LoadISOInitializationFunctionDevice(string structureName, AlbyApplication application)
 		{
-			this.fInitializationFunction = LoadFunction(FunctionsInfo.InitializationFunctionInfo.Name, application);
+			this.fInitializationFunction = LoadFunction(structureName, FunctionsInfo.InitializationFunctionInfo.Name, application);
 			return this.fInitializationFunction != null;
 		}
 
 		private bool LoadISOEndFunctionDevice(string structureName, AlbyApplication application)
 		{
-			this.fEndFunction = LoadFunction(FunctionsInfo.EndFunctionInfo.Name, application);
+			this.fEndFunction = LoadFunction(structureName, FunctionsInfo.EndFunctionInfo.Name, application);
 			return this.fEndFunction != null;
 		}
 
 		private bool LoadISOSelectorExecFunctionDevice(string structureName, AlbyApplication application)
 		{
-			this.fSelectorExecFunction = LoadFunction(FunctionsInfo.SelectorExecFunctionInfo.Name, application);
+			this.fSelectorExecFunction = LoadFunction(structureName, FunctionsInfo.SelectorExecFunctionInfo.Name, application);
 			return this.fSelectorExecFunction != null;
 		}
 	}

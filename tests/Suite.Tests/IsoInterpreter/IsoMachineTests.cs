@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Albatros32;
+using ISOCNC.ConfigXML;
+using ISOCNC.ISO;
+using RalneVo.Base.AlbatrosOLEInterface;
+using RalneVo.Base.ScintillaNET;
+using Xunit;
+
+namespace Suite.Tests.IsoInterpreter
+{
+    /// <summary>
+    /// 072 ISOCNC.ISO bound to a module of the stand-in NC supervisor (stubs/Albatros32) that holds the
+    /// ISO variables and functions 075 names, with the shipped module configuration of 058.
+    /// </summary>
+    [Collection("Albatros32")]
+    public class IsoMachineTests
+    {
+        internal const string Structure = "1.";
+
+        static string MachineConfig()
+        {
+            var c = new List<string>
+            {
+                "application Name=Albatros32 Version=5.1.0.0 Language=ESP AccessLevel=2 Connected=true Show=1",
+                "module Other Address=0 Connected=true",
+                "module Machine Address=1 Connected=true",
+                "group \"\"", "subgroup \"\"",
+                "axis X 1 AxType=1 MU=0 PosLimit=5000 NegLimit=-5000",
+                "axis Y 2 AxType=1 MU=0 PosLimit=5000 NegLimit=-5000",
+                "axis Z 3 AxType=1 MU=0 PosLimit=5000 NegLimit=-5000",
+                "axis C 4 AxType=4 MU=2 PosLimit=360 NegLimit=-360",
+                "axis B 5 AxType=3 MU=2 PosLimit=360 NegLimit=-360",
+                "vector MStatus 10 char 1000", "vector MSelector 11 char 5",
+                "variable SValue 12 double 0", "variable S_Visualized_Value 13 double 0",
+                "vector TValues 14 integer 3", "vector Registers 15 double 30",
+                "variable Auto_Restart 16 char 0", "variable Machine_Status 17 integer 0",
+                "variable X_ISOAxis_Target 18 float 0", "variable Y_ISOAxis_Target 19 float 0", "variable Z_ISOAxis_Target 20 float 0",
+                "variable C_ISOAxis_Target 21 float 0", "variable B_ISOAxis_Target 22 float 0",
+                "variable ISOCNC_Running 23 integer 0",
+                "matrix MxMFunParams 24 999 " + string.Join(" ", Enumerable.Range(1, 30).Select(i => "double:P" + i)),
+                "vector Var_IF 25 double 1",
+                "function StartPath 26", "function EndPath 27", "function ExecM 28", "function SelectorExec 29",
+                "function ExecM06 30", "function AutomaticRestart 31",
+                "matrix Heads 32 10 " + string.Join(" ", Enumerable.Range(1, 8).Select(i => "double:H" + i)),
+                "matrix ToolHolders 33 100 " + string.Join(" ", Enumerable.Range(1, 5).Select(i => "double:T" + i)),
+                "matrix Tools 34 999 double:Length double:Diameter",
+            };
+            string file = Path.Combine(Path.GetTempPath(), "i1_nc_" + Guid.NewGuid().ToString("N") + ".cfg");
+            File.WriteAllText(file, string.Join("\n", c) + "\n");
+            return file;
+        }
+
+        internal static GPLISOVariablesAndFuctions Bind(out ISOCNCConfigFile config)
+        {
+            Suite.Tests.IsoConfig.IsoConfigTests.Install();
+            Machine.Start(MachineConfig());
+            var app = new AlbyApplication();
+            // the shipped configuration with the names of the outfit matrices
+            string folder = Path.Combine(Path.GetTempPath(), "i1_xconf_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string shipped = Suite.Tests.IsoConfig.IsoConfigTests.Shipped;
+            File.Copy(Path.Combine(shipped, "ISOCNCConfigXMLSchema.xsd"), Path.Combine(folder, "ISOCNCConfigXMLSchema.xsd"));
+            File.WriteAllText(Path.Combine(folder, "ISOCNC.xconf"), File.ReadAllText(Path.Combine(shipped, "ISOCNC.xconf"))
+                .Replace("<HeadsMatrixCustomName></HeadsMatrixCustomName>", "<HeadsMatrixCustomName>Heads</HeadsMatrixCustomName>")
+                .Replace("<ToolHoldersMatrixCustomName></ToolHoldersMatrixCustomName>", "<ToolHoldersMatrixCustomName>ToolHolders</ToolHoldersMatrixCustomName>")
+                .Replace("<ToolsMatrixCustomName></ToolsMatrixCustomName>", "<ToolsMatrixCustomName>Tools</ToolsMatrixCustomName>"));
+            config = new ISOCNCConfigFile("ISOCNC", folder, 1);
+            var axes = new ISOCNC.ISO.Axes.Configuration(config.AlbyConfiguration, app.Configuration, config.AppConfiguration);
+            return new GPLISOVariablesAndFuctions(axes.AxesRecord, axes.VirtualAxesRecord, Structure, app,
+                config.AlbyConfiguration.OutfitMatrixes, axes.ExplKineDef);
+        }
+
+        [Fact]
+        public void TheIsoVariablesAndFunctionsAreBoundToTheModulesDevices()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            Assert.NotNull(vf.CISOAxes[0]);
+            Assert.Null(vf.CISOAxes[1]);
+            Assert.NotNull(vf.CExecMFunction);
+            Assert.NotNull(vf.CInitializationFunction);
+
+            // the dump names every bound device with its address
+            string dump = Path.Combine(Path.GetTempPath(), "i1_dump_" + Guid.NewGuid().ToString("N") + ".txt");
+            using (var writer = new RalneVo.Base.StreamWriterExtended(dump))
+                vf.AddDevicesLogicAddressesInfoTo(writer);
+            string text = File.ReadAllText(dump);
+            Assert.Contains(GPLISOVariablesAndFuctionsUtil.ISOVariablesLogicAdresses, text);
+            Assert.Contains("MStatus", text);
+        }
+    }
+}
