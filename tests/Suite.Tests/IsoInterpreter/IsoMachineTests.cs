@@ -53,6 +53,20 @@ namespace Suite.Tests.IsoInterpreter
             return file;
         }
 
+        /// <summary>The outfit (heads, tool holders, tools) of module 1 from 019's sample files.</summary>
+        internal static ISOCNC.Param.ISOOutfitPar Outfit()
+        {
+            string moduleConfig = Path.Combine(RalneVo.ClassLibraries.RalbeNia.GetDirBin(), "Mod.1", "CONFIG");
+            Directory.CreateDirectory(moduleConfig);
+            foreach (string name in new[] { "ISOCNCGroupsListChanged.xml", "ISOCNCGroupsListStandard.xml", "ISOCNCGroupsListRemoved.xml" })
+                File.Copy(Path.Combine(Suite.Tests.IsoConfig.IsoConfigTests.Shipped, name), Path.Combine(moduleConfig, name), true);
+            File.Copy(Path.Combine(Suite.Tests.IsoConfig.IsoConfigTests.Shipped, "ISOCNC.Param.xlng"),
+                Path.Combine(RalneVo.ClassLibraries.RalbeNia.GetDirSystem(), "ISOCNC.Param.xlng"), true);
+            var outfit = new ISOCNC.Param.ISOOutfitPar();
+            outfit.LoadDataFromOutfitFiles(new RalneVo.Base.AlbatrosOLEInterface.ModuleIndex(1));
+            return outfit;
+        }
+
         internal static GPLISOVariablesAndFuctions Bind(out ISOCNCConfigFile config)
         {
             Suite.Tests.IsoConfig.IsoConfigTests.Install();
@@ -90,6 +104,28 @@ namespace Suite.Tests.IsoInterpreter
             string text = File.ReadAllText(dump);
             Assert.Contains(GPLISOVariablesAndFuctionsUtil.ISOVariablesLogicAdresses, text);
             Assert.Contains("MStatus", text);
+        }
+    
+        static SimpleLinesCollection Lines(params string[] lines)
+        {
+            var editor = new Scintilla();
+            editor.Text = string.Join("\n", lines);
+            return new SimpleLinesCollection(editor);
+        }
+
+        [Fact]
+        public void TheSimulationProcessorTurnsMotionsIntoActions()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            var processor = new SimulationISOProcessor(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "G2 X30 Y10 I30 J0", "M2"), outfit, vf,
+                new MachineStatus(outfit));
+            var actions = new List<string>();
+            ISOCNC.ISO.Actions.Action action;
+            while ((action = processor.ActionsPipe.RemoveHeadElement()) != null)
+                actions.Add(action.GetType().Name);
+            Assert.Equal("Positioning,LinearSegment,HelicArc,EndProgram", string.Join(",", actions));
         }
     }
 }
