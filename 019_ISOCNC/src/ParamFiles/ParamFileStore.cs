@@ -389,9 +389,7 @@ namespace ParamFiles
             if (System.IO.File.Exists(filePath))
                 System.IO.File.Delete(filePath);
 
-            // File names on Windows are case-insensitive, so the upper-cased name opens the same
-            // file the StreamWriter opens afterwards.
-            using (FileStream fs = System.IO.File.Create(filePath.ToUpper()))
+            using (FileStream fs = System.IO.File.Create(filePath))
             {
             }
         }

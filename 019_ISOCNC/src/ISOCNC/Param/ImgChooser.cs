@@ -486,7 +486,7 @@ namespace ISOCNC.Param
             this.btnCancel.TabIndex = 26;
             this.btnCancel.Text = "&2";
 
-            this.btnCancel.Click += new EventHandler(this.btnOk_Click);
+            this.btnCancel.Click += new EventHandler(this.btnClose_Click);
             // 
             // btnOk
             // 
@@ -505,7 +505,7 @@ namespace ISOCNC.Param
             this.btnOk.TabIndex = 25;
             this.btnOk.Text = "Load";
 
-            this.btnOk.Click += new EventHandler(this.btnClose_Click);
+            this.btnOk.Click += new EventHandler(this.btnOk_Click);
             // 
             // panel1
             // 
