@@ -937,7 +937,7 @@ namespace ParamFiles
         }
 
         /// <summary>
-        /// Only the first "DLG" child and its first "Columns" element are read, because the loops
+        /// Only the first "Params/DLG" child and its first "Columns" element are read, because the loops
         /// end with break. If there is no DLG child, null is returned.
         /// </summary>
         ISOCNC.Param.Dialog CreateDialog(System.Xml.XmlNode xmlNode)
@@ -945,7 +945,7 @@ namespace ParamFiles
             bool enabled = NodeIsEnabled(xmlNode);
             int num = TakeNumber(xmlNode);
 
-            string columnSelectionString = "DLG";
+            string columnSelectionString = "Params/DLG";
             ISOCNC.Param.Dialog dlg = null;
 
             foreach (System.Xml.XmlNode dlgxmlNode in xmlNode.SelectNodes(columnSelectionString))

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ISOCNC.Param;
 using RalneVo.Base.AlbatrosOLEInterface;
+using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
 using Xunit;
 
 namespace Suite.Tests.IsoConfig
@@ -83,6 +84,76 @@ namespace Suite.Tests.IsoConfig
                 {
                     Assert.Equal(100.25, par.Tools[2].Length);
                     Assert.Equal(120.0, par.Tools[1].Length);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void HeadEditedInTheGridIsAppliedAndSavedToTheHeadsFile()
+        {
+            Install();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                using (ISOOutfitPar par = Open())
+                {
+                    par.IsTouchScreen = false;   // values are typed in the grid, no keyboard window
+                    object heads = Field<object>(par, "headsDataManager");
+                    var grid = Field<DataGridView>(heads, "dataGridView");
+                    Assert.Equal(8, grid.Columns.Count);
+                    Assert.Equal("Delta", grid.Columns[6].HeaderText);
+                    Touch(Field<Control>(heads, "editButton"));
+                    grid[6, 0].Value = 12.5;
+                    Touch(Field<Control>(heads, "applyButton"));
+                    Assert.Equal(12.5, par.Heads[1].Delta);
+                    ISOOutfitPar.ParametricType saved = ISOOutfitPar.ParametricType.eTool;
+                    par.SaveOutfitCmd += type => saved = type;
+                    Touch(Field<Control>(heads, "saveCmdButton"));
+                    Assert.Equal(ISOOutfitPar.ParametricType.eHead, saved);
+                }
+                using (ISOOutfitPar par = Open())
+                {
+                    Assert.Equal(12.5, par.Heads[1].Delta);
+                    Assert.Equal(250.0, par.Heads[2].Offsets.Y);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void EditorTakesTheOutfitBackFromTheControllerMatrices()
+        {
+            Install();
+            string cfg = Path.Combine(Path.GetTempPath(), "i2_alby_" + Guid.NewGuid().ToString("N") + ".cfg");
+            File.WriteAllText(cfg, "application Name=Albatros32 Version=5.1.0.0 Language=ENU AccessLevel=2 Connected=true Show=1\n" +
+                "module Machine Address=1 Connected=true\ngroup Outfit\nsubgroup \"\"\n" +
+                "matrix Heads 10 2 double:X double:Y double:Z double:DX double:DY double:DZ double:Delta double:Gamma\n" +
+                "matrix Tools 11 2 double:Length double:Diameter\n");
+            Albatros32.Machine.Start(cfg);
+            var app = new AlbyApplication();
+            AlbyConfiguration.MissingElement missing;
+            var headsMatrix = (AlbyMatrix)app.Configuration.GetDevice(new AlbyConfigurationDevicePath("0.Outfit.Heads"), out missing);
+            var toolsMatrix = (AlbyMatrix)app.Configuration.GetDevice(new AlbyConfigurationDevicePath("0.Outfit.Tools"), out missing);
+            headsMatrix[1, "Z"] = -30.0;
+            toolsMatrix[1, "Length"] = 77.0;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                using (ISOOutfitPar par = Open())
+                {
+                    par.UpdateHeadsDataManager(headsMatrix);
+                    par.UpdateToolsDataManager(toolsMatrix);
+                    Assert.Equal(-30.0, par.Heads[2].Offsets.Z);
+                    Assert.Equal(0.0, par.Heads[2].Offsets.Y);
+                    Assert.Equal(77.0, par.Tools[2].Length);
+                    Assert.Equal(0.0, par.Tools[1].Diameter);
                 }
             }
             finally
