@@ -389,9 +389,7 @@ namespace ParamFiles
             if (System.IO.File.Exists(filePath))
                 System.IO.File.Delete(filePath);
 
-            // File names on Windows are case-insensitive, so the upper-cased name opens the same
-            // file the StreamWriter opens afterwards.
-            using (FileStream fs = System.IO.File.Create(filePath.ToUpper()))
+            using (FileStream fs = System.IO.File.Create(filePath))
             {
             }
         }
@@ -939,7 +937,7 @@ namespace ParamFiles
         }
 
         /// <summary>
-        /// Only the first "DLG" child and its first "Columns" element are read, because the loops
+        /// Only the first "Params/DLG" child and its first "Columns" element are read, because the loops
         /// end with break. If there is no DLG child, null is returned.
         /// </summary>
         ISOCNC.Param.Dialog CreateDialog(System.Xml.XmlNode xmlNode)
@@ -947,7 +945,7 @@ namespace ParamFiles
             bool enabled = NodeIsEnabled(xmlNode);
             int num = TakeNumber(xmlNode);
 
-            string columnSelectionString = "DLG";
+            string columnSelectionString = "Params/DLG";
             ISOCNC.Param.Dialog dlg = null;
 
             foreach (System.Xml.XmlNode dlgxmlNode in xmlNode.SelectNodes(columnSelectionString))
