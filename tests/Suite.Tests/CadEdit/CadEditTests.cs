@@ -7,6 +7,7 @@ using RalneVo.CadDataWork.v2;
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadModel.v2;
+using RalneVo.CadViewTecno.v2;
 using Xunit;
 
 namespace Suite.Tests.CadEdit
@@ -121,6 +122,45 @@ namespace Suite.Tests.CadEdit
                 Assert.Equal(Path.Combine(dir, "new.tpv"), chosen);
             }
             finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void TecnoViewSelectsAToolFromASmallTechnology()
+        {
+            string root = Suite.Tests.Piece.TecnoTests.Installation();
+            File.WriteAllText(Path.Combine(root, "bin", "system", "config", "mycst", "cad_tecno.mac.xml"),
+                "<CadMacchina Unit=\"0\"><Head Nr=\"1\" /><Head Nr=\"2\" /></CadMacchina>");
+            var tecno = new RalneVo.CadTecno.v2.CadTecno();
+            tecno.NameMachine(root, "");
+            Assert.True(tecno.UpdatePar());
+            var view = new TecnoView();
+            Assert.True(view.UpdateAll(ref tecno, "", "PRINEFEN"));
+
+            // the chooser opens on the given tool; the user picks tool 2 of head 1 and presses OK
+            var seen = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            int ticks = 0;
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (f == null) { if (++ticks > 100) timer.Stop(); return; }
+                timer.Stop();
+                TreeView tree = f.Controls.OfType<TreeView>().Single();
+                seen.Add(tree.SelectedNode?.Text);
+                tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[1];
+                f.AcceptButton.PerformClick();
+            };
+            int mac = 1, group = 1, sub = 0, tool = 1, type = 7;
+            timer.Start();
+            Assert.True(view.SelectTecno("/M0/ANone/MCTrue/GPTrue/SGFalse/ETTrue/TTFalse/X0/Y1/Z0 /L0x09 /K0x09", ref mac, ref group, ref sub, ref tool, ref type));
+            Assert.Equal(new[] { "T1" }, seen);
+            Assert.Equal(new[] { 1, 1, 0, 2, 7 }, new[] { mac, group, sub, tool, type });
+
+            // no technology: no chooser, and the reason is given
+            RalneVo.CadTecno.v2.CadTecno none = null;
+            view.UpdateAll(ref none, "", "");
+            Assert.False(view.SelectTecno("/M0", ref mac, ref group, ref sub, ref tool, ref type));
+            Assert.NotEqual("", view.ErrorMessage);
         }
     }
 }
