@@ -183,10 +183,8 @@ namespace RalneVo.CadEditControl.v2
         public enum ExecPlanMode { Prinefen = 1, Custom = 2 }
     }
 
-    /// <summary>A value of an XML child node, as a settings reader keeps it.</summary>
+    /// <summary>A value of an XML settings node. 035 names it only in a using alias and reads no member.</summary>
     public class XmlChildValueItem
     {
-        public string Name { get; set; }
-        public string Value { get; set; }
     }
 }
