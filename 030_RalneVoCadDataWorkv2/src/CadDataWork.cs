@@ -126,7 +126,7 @@ namespace RalneVo.CadDataWork.v2
         public string NumToolTip { get; set; }
         public string ParToolTip { get; set; }
         public ImageList ButtonImageList { get; set; }
-        public int PasswordLevel { get; private set; } = -1;
+        private int PasswordLevel { get; set; } = -1;
 
         /// <summary>The current field's id, kept by the callers between sessions.</summary>
         public string PageState

@@ -47,7 +47,7 @@ namespace RalneVo.CadEditControl.v2
         public Dictionary<int, Category> Categories { get; } = new Dictionary<int, Category>();
 
         #region settings
-        public int RowHeight { get; set; } = 20;
+        internal int RowHeight { get; set; } = 20;
         public int LabelWidthPercent { get; set; } = 50;
         public int LabelMaxWidthPercent { get; set; } = 100;
         public bool ShowToolBar { get; set; }

@@ -58,7 +58,7 @@ namespace RalneVo.CadEditControl.v2
 
         #region values kept for the callers
         public int Id { get; set; }
-        public new string Label { get => lbl.Text; set { lbl.Text = value; PerformLayout(); } }
+        public string Label { get => lbl.Text; set { lbl.Text = value; PerformLayout(); } }
         public string Description { get; set; } = "";
         public Category Category { get; internal set; }
         public MaskString MaskString { get; set; } = MaskString.NoMask;
@@ -261,7 +261,7 @@ namespace RalneVo.CadEditControl.v2
         }
 
         /// <summary>Whether a whole text is a value the field takes.</summary>
-        public bool IsValid(string s)
+        private bool IsValid(string s)
         {
             if (string.IsNullOrEmpty(s)) return AllowNull;
             if (!s.All(IsCharAllowed)) return false;
