@@ -317,5 +317,89 @@ namespace Suite.Tests.Converte
 			Assert.True((bool)Call(dwg, "Decompress_r2007", run, 0, run.Length, outp, 16));
 			Assert.Equal("ABCDEFGHIJKLMNOP", System.Text.Encoding.ASCII.GetString(outp));
 		}
+	
+		// R2004 compressed form of 19 to 273 bytes: one literal run and the end mark.
+		static byte[] Literal(byte[] data)
+		{
+			byte[] r = new byte[data.Length + 3];
+			r[1] = (byte)(data.Length - 18);
+			data.CopyTo(r, 2);
+			r[r.Length - 1] = 0x11;
+			return r;
+		}
+
+		static byte[] Padded(byte[] data, int n)
+		{
+			Array.Resize(ref data, n);
+			return data;
+		}
+
+		static void Put(byte[] f, int at, params int[] longs)
+		{
+			for (int i = 0; i < longs.Length; i++) BitConverter.GetBytes(longs[i]).CopyTo(f, at + 4 * i);
+		}
+
+		// An R2004 file of four 0x200-byte pages from 0x100: the page map, the section map
+		// (objects and handles sections, found by name), the objects page with a layer CUT and
+		// the handles page.
+		string WriteDwg2004()
+		{
+			byte[] f = new byte[0x900];
+			System.Text.Encoding.ASCII.GetBytes("AC1018").CopyTo(f, 0);
+			byte[] head = new byte[108];
+			Put(head, 0x54, 0, 0, 2);                       // page map at 0x100, section map page 2
+			int seed = 1;
+			for (int i = 0; i < 108; i++)
+			{
+				seed = unchecked(seed * 214013 + 2531011);
+				f[0x80 + i] = (byte)(head[i] ^ (seed >> 16));
+			}
+			byte[] map = new byte[32];
+			Put(map, 0, 1, 0x200, 2, 0x200, 3, 0x200, 4, 0x200);
+			byte[] c = Literal(map);
+			Put(f, 0x100, 0x41630E3B, map.Length, c.Length, 2, 0);
+			c.CopyTo(f, 0x114);
+
+			byte[] info = new byte[20 + 2 * 112];
+			Put(info, 0, 2, 2, 0x7400, 0, 2);
+			string[] names = { "AcDb:AcDbObjects", "AcDb:Handles" };
+			for (int k = 0; k < 2; k++)
+			{
+				int at = 20 + 112 * k;
+				Put(info, at, k == 0 ? 32 : 10, 0, 1, 32, 1, 2, 99 - k, 0);
+				System.Text.Encoding.ASCII.GetBytes(names[k]).CopyTo(info, at + 32);
+				Put(info, at + 96, 3 + k, 32, 0, 0);
+			}
+			c = Literal(info);
+			Put(f, 0x300, 0x41630E3B, info.Length, c.Length, 2, 0);
+			c.CopyTo(f, 0x314);
+
+			byte[] layer = new Bits().B(2, 1).RC(0x33).RL(0).H(0, 0x10).B(2, 2).B(2, 2).B(1, 1).T("CUT").Bytes();
+			byte[] objects = new byte[32];
+			objects[0] = (byte)layer.Length;
+			layer.CopyTo(objects, 2);
+			byte[] handles = Padded(new byte[] { 0, 4, 0x10, 0x00, 0, 0, 0, 2, 0, 0 }, 32);
+			byte[][] data = { objects, handles };
+			for (int k = 0; k < 2; k++)
+			{
+				int address = 0x500 + 0x200 * k;
+				c = Literal(data[k]);
+				int[] ph = { 0x4163043B, k + 1, c.Length, 32, 0, 0, 0, 0 };
+				for (int i = 0; i < 8; i++) ph[i] ^= 0x4164536B ^ address;
+				Put(f, address, ph);
+				c.CopyTo(f, address + 32);
+			}
+			string p = Path.Combine(dir, "b.dwg");
+			File.WriteAllBytes(p, f);
+			return p;
+		}
+
+		[Fact]
+		public void Dwg2004SectionsAreFoundAndDecompressed()
+		{
+			string lay = Path.Combine(dir, "l.txt");
+			Assert.True((bool)Call(dwg, "ReadTABLES", WriteDwg2004(), lay, ""));
+			Assert.Equal(new[] { "CUT" }, File.ReadAllLines(lay));
+		}
 	}
 }
