@@ -401,5 +401,70 @@ namespace Suite.Tests.Converte
 			Assert.True((bool)Call(dwg, "ReadTABLES", WriteDwg2004(), lay, ""));
 			Assert.Equal(new[] { "CUT" }, File.ReadAllLines(lay));
 		}
+	
+		// Data bytes of Reed-Solomon blocks written interleaved (the parity bytes stay zero).
+		static void PutRs(byte[] f, int pos, byte[] data, int k)
+		{
+			int blocks = (data.Length + k - 1) / k;
+			for (int n = 0; n < data.Length; n++)
+				f[pos + n / k + (n % k) * blocks] = data[n];
+		}
+
+		static void PutLongs(byte[] f, int at, params long[] longs)
+		{
+			for (int i = 0; i < longs.Length; i++) BitConverter.GetBytes(longs[i]).CopyTo(f, at + 8 * i);
+		}
+
+		// An R2007 file, stored uncompressed: the file header at 0x80, four 0x400-byte pages from
+		// 0x480 (page map, section map, objects with a layer CUT whose name is in the object's
+		// string stream, handles).
+		string WriteDwg2007()
+		{
+			byte[] f = new byte[0x1480];
+			System.Text.Encoding.ASCII.GetBytes("AC1021").CopyTo(f, 0);
+			byte[] pe = new byte[3 * 239];
+			BitConverter.GetBytes(-0x110).CopyTo(pe, 24);
+			byte[] pages = new byte[64];
+			PutLongs(pages, 0, 0x400, 1, 0x400, 2, 0x400, 3, 0x400, 4);
+
+			string[] names = { "AcDb:AcDbObjects", "AcDb:Handles" };
+			byte[] sections = new byte[2 * 120 + 2 * (names[0].Length + names[1].Length + 2)];
+			int at = 0;
+			for (int k = 0; k < 2; k++)
+			{
+				int len = 2 * names[k].Length + 2, size = k == 0 ? 32 : 10;
+				PutLongs(sections, at, size, 0x7400, 0, 0, len, 0, 1, 1);
+				System.Text.Encoding.Unicode.GetBytes(names[k]).CopyTo(sections, at + 64);
+				PutLongs(sections, at + 64 + len, 0, 0x400, 3 + k, size, size, 0, 0);
+				at += 120 + len;
+			}
+			PutLongs(pe, 32 + 24, 1);                                   // page map repeat
+			PutLongs(pe, 32 + 80, pages.Length, pages.Length);         // page map sizes
+			PutLongs(pe, 32 + 176, sections.Length, 0, 2, sections.Length, 0, 1);
+			PutRs(f, 0x80, pe, 239);
+			PutRs(f, 0x480, pages, 239);
+			PutRs(f, 0x880, sections, 239);
+
+			Bits layer = new Bits().B(2, 1).RC(0x33);
+			int sizeAt = layer.Count;
+			layer.RL(0).H(0, 0x10).B(2, 2).B(2, 2).B(1, 1);
+			layer.B(2, 1).RC(3).RS('C').RS('U').RS('T').RS(58).B(1, 1);
+			layer.Patch(sizeAt, layer.Count);
+			byte[] lb = layer.Bytes();
+			f[0xC80] = (byte)lb.Length;
+			lb.CopyTo(f, 0xC82);
+			new byte[] { 0, 4, 0x10, 0x00, 0, 0, 0, 2, 0, 0 }.CopyTo(f, 0x1080);
+			string p = Path.Combine(dir, "c.dwg");
+			File.WriteAllBytes(p, f);
+			return p;
+		}
+
+		[Fact]
+		public void Dwg2007PagesAndSectionsAreReadFromTheirMaps()
+		{
+			string lay = Path.Combine(dir, "l.txt");
+			Assert.True((bool)Call(dwg, "ReadTABLES", WriteDwg2007(), lay, ""));
+			Assert.Equal(new[] { "CUT" }, File.ReadAllLines(lay));
+		}
 	}
 }
