@@ -143,6 +143,24 @@ namespace Suite.Tests.Converte
 		}
 
 		[Fact]
+		public void IniSettingsTurnAnInchDrawingIntoInches()
+		{
+			// UNITS_MEASURE 2: the drawing's own unit decides; INSUNITS 1 is inches
+			string f = Write("a.dxf", Drawing.Replace("$INSUNITS\n70\n4", "$INSUNITS\n70\n1"));
+			string ini = Write("dxf.ini", "[DXF]\r\n!UNITS_MEASURE=2\r\n");
+			Call(setting, "InitEnviron", ini, "DXF", (short)0);
+			Assert.True((bool)Call(dxf, "VerificaDXF", f));
+			Assert.True((bool)Call(dxf, "LoadDXF", f, (short)0));
+			Assert.True((bool)Call(dxf, "ExameDXF"));
+			object[] info = { "", (short)0, 0.0, 0.0, 0.0 };
+			Call(dxf, "ReadInfo", info);
+			// the size stays in the drawing's unit, the tolerances (mm) are converted
+			Assert.Equal((short)1, info[1]);
+			Assert.Equal(200.0, (double)info[2], 6);
+			Assert.Equal(0.001 / 25.4, (double)Field(setting, "mEpsQuote"), 9);
+		}
+
+		[Fact]
 		public void TablesListLayersAndBlocks()
 		{
 			string f = Write("a.dxf", Drawing);
