@@ -25,7 +25,6 @@ namespace RalneVo.DxfLibrary.v2
             ERR_PRGNOTFOUND = 6,
             ERR_PRGACCESS = 59,
             ERR_PRGEMPTY = 41,
-            OK = ERR_NONE,
         }
 
         /// <summary>
@@ -86,11 +85,6 @@ namespace RalneVo.DxfLibrary.v2
 
 
         /// <summary>
-        /// One machining parameter. nID &gt; 0 is a program field, and a negative nID is a property
-        /// tag. stDef uses '~' in the INI for ';'. nRULE is 0 or a 1-based rule index. bUse marks
-        /// parameters already emitted during a block pass.
-        /// </summary>
-        /// <summary>
         /// X, Y and Z values written with a text (codes 8033-8035).
         /// </summary>
         internal struct StQuota
@@ -100,6 +94,11 @@ namespace RalneVo.DxfLibrary.v2
             internal Double dValoreZ;
         }
 
+        /// <summary>
+        /// One machining parameter. nID &gt; 0 is a program field, and a negative nID is a property
+        /// tag. stDef uses '~' in the INI for ';'. nRULE is 0 or a 1-based rule index. bUse marks
+        /// parameters already emitted during a block pass.
+        /// </summary>
         internal struct StParWork
         {
             internal string stNAME;

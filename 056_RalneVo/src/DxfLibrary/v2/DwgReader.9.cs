@@ -289,7 +289,7 @@ namespace RalneVo.DxfLibrary.v2 {
                     // _obj_handle   = after: object offset from position.
 
                     Dwg_object_add_from_chain(ref st_bit_chain, _obj_handle); //Data pointer
-                    if (m_setObj.NumError != CommonSet.Err_num.OK) {
+                    if (m_setObj.NumError != CommonSet.Err_num.ERR_NONE) {
                         error = 1;//RETCODE_ERROR;
                     }
                 } //End of: while (st_bit_chain.s_byte - previous_address < size && error == RETCODE_SUCCESS)

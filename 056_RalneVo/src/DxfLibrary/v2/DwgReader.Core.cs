@@ -173,7 +173,7 @@ namespace RalneVo.DxfLibrary.v2
 				case DWG_SECTION_TYPE.SECTION_CLASSES: return "AcDb:Classes";
 				case DWG_SECTION_TYPE.SECTION_HANDLES: return "AcDb:Handles";
 				case DWG_SECTION_TYPE.SECTION_DBOBJECTS: return "AcDb:AcDbObjects";
-				default: return "AcDb:" + type.ToString().Substring(8);
+				default: return null;
 			}
 		}
 
