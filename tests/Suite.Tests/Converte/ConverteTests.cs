@@ -143,6 +143,24 @@ namespace Suite.Tests.Converte
 		}
 
 		[Fact]
+		public void IniSettingsTurnAnInchDrawingIntoInches()
+		{
+			// UNITS_MEASURE 2: the drawing's own unit decides; INSUNITS 1 is inches
+			string f = Write("a.dxf", Drawing.Replace("$INSUNITS\n70\n4", "$INSUNITS\n70\n1"));
+			string ini = Write("dxf.ini", "[DXF]\r\n!UNITS_MEASURE=2\r\n");
+			Call(setting, "InitEnviron", ini, "DXF", (short)0);
+			Assert.True((bool)Call(dxf, "VerificaDXF", f));
+			Assert.True((bool)Call(dxf, "LoadDXF", f, (short)0));
+			Assert.True((bool)Call(dxf, "ExameDXF"));
+			object[] info = { "", (short)0, 0.0, 0.0, 0.0 };
+			Call(dxf, "ReadInfo", info);
+			// the size stays in the drawing's unit, the tolerances (mm) are converted
+			Assert.Equal((short)1, info[1]);
+			Assert.Equal(200.0, (double)info[2], 6);
+			Assert.Equal(0.001 / 25.4, (double)Field(setting, "mEpsQuote"), 9);
+		}
+
+		[Fact]
 		public void TablesListLayersAndBlocks()
 		{
 			string f = Write("a.dxf", Drawing);
@@ -316,6 +334,155 @@ namespace Suite.Tests.Converte
 			byte[] run = System.Text.Encoding.ASCII.GetBytes("\bIJKLMNOPABCDEFGH");
 			Assert.True((bool)Call(dwg, "Decompress_r2007", run, 0, run.Length, outp, 16));
 			Assert.Equal("ABCDEFGHIJKLMNOP", System.Text.Encoding.ASCII.GetString(outp));
+		}
+	
+		// R2004 compressed form of 19 to 273 bytes: one literal run and the end mark.
+		static byte[] Literal(byte[] data)
+		{
+			byte[] r = new byte[data.Length + 3];
+			r[1] = (byte)(data.Length - 18);
+			data.CopyTo(r, 2);
+			r[r.Length - 1] = 0x11;
+			return r;
+		}
+
+		static byte[] Padded(byte[] data, int n)
+		{
+			Array.Resize(ref data, n);
+			return data;
+		}
+
+		static void Put(byte[] f, int at, params int[] longs)
+		{
+			for (int i = 0; i < longs.Length; i++) BitConverter.GetBytes(longs[i]).CopyTo(f, at + 4 * i);
+		}
+
+		// An R2004 file of four 0x200-byte pages from 0x100: the page map, the section map
+		// (objects and handles sections, found by name), the objects page with a layer CUT and
+		// the handles page.
+		string WriteDwg2004()
+		{
+			byte[] f = new byte[0x900];
+			System.Text.Encoding.ASCII.GetBytes("AC1018").CopyTo(f, 0);
+			byte[] head = new byte[108];
+			Put(head, 0x54, 0, 0, 2);                       // page map at 0x100, section map page 2
+			int seed = 1;
+			for (int i = 0; i < 108; i++)
+			{
+				seed = unchecked(seed * 214013 + 2531011);
+				f[0x80 + i] = (byte)(head[i] ^ (seed >> 16));
+			}
+			byte[] map = new byte[32];
+			Put(map, 0, 1, 0x200, 2, 0x200, 3, 0x200, 4, 0x200);
+			byte[] c = Literal(map);
+			Put(f, 0x100, 0x41630E3B, map.Length, c.Length, 2, 0);
+			c.CopyTo(f, 0x114);
+
+			byte[] info = new byte[20 + 2 * 112];
+			Put(info, 0, 2, 2, 0x7400, 0, 2);
+			string[] names = { "AcDb:AcDbObjects", "AcDb:Handles" };
+			for (int k = 0; k < 2; k++)
+			{
+				int at = 20 + 112 * k;
+				Put(info, at, k == 0 ? 32 : 10, 0, 1, 32, 1, 2, 99 - k, 0);
+				System.Text.Encoding.ASCII.GetBytes(names[k]).CopyTo(info, at + 32);
+				Put(info, at + 96, 3 + k, 32, 0, 0);
+			}
+			c = Literal(info);
+			Put(f, 0x300, 0x41630E3B, info.Length, c.Length, 2, 0);
+			c.CopyTo(f, 0x314);
+
+			byte[] layer = new Bits().B(2, 1).RC(0x33).RL(0).H(0, 0x10).B(2, 2).B(2, 2).B(1, 1).T("CUT").Bytes();
+			byte[] objects = new byte[32];
+			objects[0] = (byte)layer.Length;
+			layer.CopyTo(objects, 2);
+			byte[] handles = Padded(new byte[] { 0, 4, 0x10, 0x00, 0, 0, 0, 2, 0, 0 }, 32);
+			byte[][] data = { objects, handles };
+			for (int k = 0; k < 2; k++)
+			{
+				int address = 0x500 + 0x200 * k;
+				c = Literal(data[k]);
+				int[] ph = { 0x4163043B, k + 1, c.Length, 32, 0, 0, 0, 0 };
+				for (int i = 0; i < 8; i++) ph[i] ^= 0x4164536B ^ address;
+				Put(f, address, ph);
+				c.CopyTo(f, address + 32);
+			}
+			string p = Path.Combine(dir, "b.dwg");
+			File.WriteAllBytes(p, f);
+			return p;
+		}
+
+		[Fact]
+		public void Dwg2004SectionsAreFoundAndDecompressed()
+		{
+			string lay = Path.Combine(dir, "l.txt");
+			Assert.True((bool)Call(dwg, "ReadTABLES", WriteDwg2004(), lay, ""));
+			Assert.Equal(new[] { "CUT" }, File.ReadAllLines(lay));
+		}
+	
+		// Data bytes of Reed-Solomon blocks written interleaved (the parity bytes stay zero).
+		static void PutRs(byte[] f, int pos, byte[] data, int k)
+		{
+			int blocks = (data.Length + k - 1) / k;
+			for (int n = 0; n < data.Length; n++)
+				f[pos + n / k + (n % k) * blocks] = data[n];
+		}
+
+		static void PutLongs(byte[] f, int at, params long[] longs)
+		{
+			for (int i = 0; i < longs.Length; i++) BitConverter.GetBytes(longs[i]).CopyTo(f, at + 8 * i);
+		}
+
+		// An R2007 file, stored uncompressed: the file header at 0x80, four 0x400-byte pages from
+		// 0x480 (page map, section map, objects with a layer CUT whose name is in the object's
+		// string stream, handles).
+		string WriteDwg2007()
+		{
+			byte[] f = new byte[0x1480];
+			System.Text.Encoding.ASCII.GetBytes("AC1021").CopyTo(f, 0);
+			byte[] pe = new byte[3 * 239];
+			BitConverter.GetBytes(-0x110).CopyTo(pe, 24);
+			byte[] pages = new byte[64];
+			PutLongs(pages, 0, 0x400, 1, 0x400, 2, 0x400, 3, 0x400, 4);
+
+			string[] names = { "AcDb:AcDbObjects", "AcDb:Handles" };
+			byte[] sections = new byte[2 * 120 + 2 * (names[0].Length + names[1].Length + 2)];
+			int at = 0;
+			for (int k = 0; k < 2; k++)
+			{
+				int len = 2 * names[k].Length + 2, size = k == 0 ? 32 : 10;
+				PutLongs(sections, at, size, 0x7400, 0, 0, len, 0, 1, 1);
+				System.Text.Encoding.Unicode.GetBytes(names[k]).CopyTo(sections, at + 64);
+				PutLongs(sections, at + 64 + len, 0, 0x400, 3 + k, size, size, 0, 0);
+				at += 120 + len;
+			}
+			PutLongs(pe, 32 + 24, 1);                                   // page map repeat
+			PutLongs(pe, 32 + 80, pages.Length, pages.Length);         // page map sizes
+			PutLongs(pe, 32 + 176, sections.Length, 0, 2, sections.Length, 0, 1);
+			PutRs(f, 0x80, pe, 239);
+			PutRs(f, 0x480, pages, 239);
+			PutRs(f, 0x880, sections, 239);
+
+			Bits layer = new Bits().B(2, 1).RC(0x33);
+			int sizeAt = layer.Count;
+			layer.RL(0).H(0, 0x10).B(2, 2).B(2, 2).B(1, 1);
+			layer.B(2, 1).RC(3).RS('C').RS('U').RS('T').RS(58).B(1, 1);
+			layer.Patch(sizeAt, layer.Count);
+			byte[] lb = layer.Bytes();
+			f[0xC80] = (byte)lb.Length;
+			lb.CopyTo(f, 0xC82);
+			new byte[] { 0, 4, 0x10, 0x00, 0, 0, 0, 2, 0, 0 }.CopyTo(f, 0x1080);
+			string p = Path.Combine(dir, "c.dwg");
+			File.WriteAllBytes(p, f);
+			return p;
+		}
+
+		[Fact]
+		public void Dwg2007PagesAndSectionsAreReadFromTheirMaps()
+		{
+			string lay = Path.Combine(dir, "l.txt");
+			Assert.True((bool)Call(dwg, "ReadTABLES", WriteDwg2007(), lay, ""));
+			Assert.Equal(new[] { "CUT" }, File.ReadAllLines(lay));
 		}
 	}
 }
