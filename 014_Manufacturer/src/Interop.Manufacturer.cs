@@ -63,7 +63,7 @@ namespace Manufacturer {
         }
         
         public void Dispose() {
-            this.Finalize();
+            typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             // Keeps the finalizer from running a second time after Dispose.
             System.GC.SuppressFinalize(this);
         }

@@ -23,11 +23,29 @@ namespace ElbeDex
         /// </summary>
         [DispId(1)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        public virtual extern void OpenSyn([MarshalAs(UnmanagedType.BStr)] string pathSyn, [MarshalAs(UnmanagedType.BStr)] string pathTpaIni);
+        public virtual extern int OpenSyn([MarshalAs(UnmanagedType.BStr)] string pathSyn, [MarshalAs(UnmanagedType.BStr)] string pathTpaIni);
         
         [DispId(2)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void EnableTooltip(int abilita);
+        
+        [DispId(3)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        public virtual extern string GetSynPathName();
+        
+        [DispId(4)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        public virtual extern string GetSynPage();
+        
+        [DispId(5)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void CloseSyn();
+        
+        [DispId(6)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern int OpenSynAndPage([MarshalAs(UnmanagedType.BStr)] string pathSyn, [MarshalAs(UnmanagedType.BStr)] string pathTpaIni, [MarshalAs(UnmanagedType.BStr)] string page);
     }
     
     [ComImport()]
@@ -38,11 +56,25 @@ namespace ElbeDex
     {
         [DispId(1)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        void OpenSyn([MarshalAs(UnmanagedType.BStr)] string pathSyn, [MarshalAs(UnmanagedType.BStr)] string pathTpaIni);
+        int OpenSyn([MarshalAs(UnmanagedType.BStr)] string pathSyn, [MarshalAs(UnmanagedType.BStr)] string pathTpaIni);
         
         [DispId(2)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         void EnableTooltip(int abilita);
+        
+        [DispId(3)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetSynPathName();
+        
+        [DispId(4)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string GetSynPage();
+        
+        [DispId(5)]
+        void CloseSyn();
+        
+        [DispId(6)]
+        int OpenSynAndPage([MarshalAs(UnmanagedType.BStr)] string pathSyn, [MarshalAs(UnmanagedType.BStr)] string pathTpaIni, [MarshalAs(UnmanagedType.BStr)] string page);
     }
 
     [TypeLibType(TypeLibTypeFlags.FHidden)]
