@@ -24,8 +24,7 @@ namespace RalneVo.SelveZo
 		/// </summary>
 		internal static string LOG_FILE = RalneVo.ClassLibraries.PrinefenIni.GetDirTmp() + "\\SelveZo.log";
 
-		[DllImport("kernel32")]
-		private static extern int GetPrivateProfileString(string section,string key,string def,StringBuilder retVal,int size,string filePath);
+		private static int GetPrivateProfileString(string section,string key,string def,StringBuilder retVal,int size,string filePath) { return WinApi.Kernel32.GetPrivateProfileString(section, key, def, retVal, size, filePath); }
 	
 		#endregion
 
