@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 
@@ -23,7 +24,7 @@ namespace RalneVo.WSC.v2
 	#endregion
 
 	#region Interfaces
-	internal interface IintCollection
+	internal interface IintCollection : ICollection
 	{
 		int Count { get; }
 		bool IsSynchronized { get; }
@@ -33,7 +34,7 @@ namespace RalneVo.WSC.v2
 		IintEnumerator GetEnumerator();
 	}
 
-	internal interface IintEnumerator
+	internal interface IintEnumerator : IEnumerator
 	{
 		int Current { get; }
 
@@ -41,7 +42,7 @@ namespace RalneVo.WSC.v2
 		void Reset();
 	}
 
-	internal interface IIpcCommCollection
+	internal interface IIpcCommCollection : ICollection
 	{
 		int Count { get; }
 		bool IsSynchronized { get; }
@@ -51,7 +52,7 @@ namespace RalneVo.WSC.v2
 		IIpcCommEnumerator GetEnumerator();
 	}
 
-	internal interface IIpcCommEnumerator
+	internal interface IIpcCommEnumerator : IEnumerator
 	{
 		IpcComm Current { get; }
 
@@ -59,7 +60,7 @@ namespace RalneVo.WSC.v2
 		void Reset();
 	}
 
-	internal interface IintIpcCommCollection
+	internal interface IintIpcCommCollection : ICollection
 	{
 		int Count { get; }
 		bool IsSynchronized { get; }

@@ -7,13 +7,14 @@ using System.Globalization;
 using System.Windows.Forms;
 using RalneVo.ClassLibraries;
 using System.Drawing;
-using RalneVo.Share.v2;
 using RalneVo.Elaborator.v2;
 using System.Threading;
 using Infragistics.Win.UltraWinGrid;
 
 namespace RalneVo.WSC.v2
 {
+	using GplIpc = RalneVo.GplIpc.v2.GplIpc;
+	using RalneVo.GplIpc.v2;
 	internal partial class IpcComm
 	{
 		#region File di Conectività

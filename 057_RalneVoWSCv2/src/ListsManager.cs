@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using RalneVo.ProgList.v2;
 using RalneVo.WorkBench.v2;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.Labeling.v2;
 using RalneVo.ClassLibraries;
 using Microsoft.Win32;
