@@ -16,7 +16,7 @@ namespace RalneVo.WSC.v2
 			public double Y;
 			public double MaxL;
 			public double MaxH;
-			public string Field = "";
+			public int Field;
 			public bool Mirror;
 		}
 
@@ -51,13 +51,13 @@ namespace RalneVo.WSC.v2
 		{
 			MessageBox.Show(this, message, machine, buttons, icon, defButton);
 		}
-		internal string GetToolInfo(string tool, string key, bool forceTable) { throw Wip("GetToolInfo"); }
-		internal string GetToolAttrInfo(string tool, string key, string phase, string attr, bool forceTable) { throw Wip("GetToolAttrInfo"); }
-		internal string GetHeadInfo(string machine, string key, string head) { throw Wip("GetHeadInfo"); }
-		internal string GetGrippersInfo(string machine, string grippers) { throw Wip("GetGrippersInfo"); }
-		internal string GetCorrInfo(string machine, string phase, string profile) { throw Wip("GetCorrInfo"); }
-		internal string GetAirQuoteInfo(string machine, string key) { throw Wip("GetAirQuoteInfo"); }
-		internal string GetAggrInfo(string machine, string phase, string profile) { throw Wip("GetAggrInfo"); }
+		internal string GetToolInfo(string tool, string key, int forceTable) { throw Wip("GetToolInfo"); }
+		internal string GetToolAttrInfo(short tool, int key, int phase, string attr, int forceTable) { throw Wip("GetToolAttrInfo"); }
+		internal string GetHeadInfo(int machine, int key, string head) { throw Wip("GetHeadInfo"); }
+		internal string GetGrippersInfo(int machine, string grippers) { throw Wip("GetGrippersInfo"); }
+		internal string GetCorrInfo(int machine, int phase, int profile) { throw Wip("GetCorrInfo"); }
+		internal string GetAirQuoteInfo(int machine, string key) { throw Wip("GetAirQuoteInfo"); }
+		internal string GetAggrInfo(int machine, int phase, int profile) { throw Wip("GetAggrInfo"); }
 		internal bool GetActualMxTrav(int module, string machine) { throw Wip("GetActualMxTrav"); }
 		internal void MakeGplBlocMx(out ListUserCtrl.GplBlocchiTrav mx) { throw Wip("MakeGplBlocMx"); }
 		internal bool IsTechnologyChanged() { throw Wip("IsTechnologyChanged"); }
@@ -80,6 +80,7 @@ namespace RalneVo.WSC.v2
 		internal void SetAbilitationsRef(bool real, string references) { throw Wip("SetAbilitationsRef"); }
 		internal void SetAreaWiew(int index, int r, int g, int b, int alpha, double z) { BenchCtrl?.SetAreaWiew(index, r, g, b, alpha, z); }
 		internal void ResetAreaWiew() { BenchCtrl?.ResetAreaWiew(); }
+		internal void ResetAreaWiew(int index) { BenchCtrl?.ResetAreaWiew(index); }
 		internal void DisableBenchMenus(bool disable) { throw Wip("DisableBenchMenus"); }
 		#endregion
 

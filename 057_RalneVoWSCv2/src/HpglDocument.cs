@@ -578,7 +578,7 @@ namespace RalneVo.WSC.v2
             int limit = 0;
             int start = 0;
 
-            SerialPort port = new SerialPort("COM" + serial.Port.ToString(), serial.BaudRate, serial.Parity, serial.DataBit);
+            SerialPort port = new SerialPort("COM" + serial.Port.ToString(), serial.BaudRate, (Parity)serial.Parity, serial.DataBit);
 
             try
             {

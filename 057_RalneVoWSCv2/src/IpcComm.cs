@@ -13,6 +13,7 @@ using Infragistics.Win.UltraWinGrid;
 
 namespace RalneVo.WSC.v2
 {
+	using RalneVo.MacTecno.v2;
 	using GplIpc = RalneVo.GplIpc.v2.GplIpc;
 	using RalneVo.GplIpc.v2;
 	internal partial class IpcComm

@@ -1,3 +1,4 @@
+using RalneVo.MacTecno.v2;
 namespace RalneVo.WSC.v2;
 
 using System;
