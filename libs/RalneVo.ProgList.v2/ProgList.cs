@@ -21,7 +21,7 @@ namespace RalneVo.ProgList.v2
     /// One row of the list: a program (or a sub-list, islist, or a row that belongs to the
     /// program above it, isChild).
     /// </summary>
-    public class RowData
+    public partial class RowData
     {
         public CellData[] cells;
         public bool islist;
@@ -42,7 +42,7 @@ namespace RalneVo.ProgList.v2
     /// <summary>
     /// The list control: its columns by name and its rows.
     /// </summary>
-    public class ProgList : UserControl
+    public partial class ProgList : UserControl
     {
         /// <summary>
         /// Column names, in cell order (e.g. "NAME", "OFFSET X", "OFFSET Y", "OFFSET Z", "VARIABLES").
