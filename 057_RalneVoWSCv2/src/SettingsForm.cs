@@ -2654,7 +2654,7 @@ namespace RalneVo.WSC.v2
             _settings.OpenLastListAtStartup = chkOpenPreviousList.Checked;
             // Pushes the new value to the static ProgListCtrl setting at once, before the dialog
             // closes.
-            RalneVo.ProgList.v2.ProgListCtrl.SaveDevicesInList = _settings.SaveInList;
+            RalneVo.ProgList.v2.ProgList.SaveDevicesInList = _settings.SaveInList;
             // Page Bench Options
             _settings.FieldsColor = colorAree.Color;
             _settings.PodsBaseColor = colorBasi.Color;
