@@ -57,7 +57,6 @@ namespace RalneVo.ProgList.v2
         public bool ShowFieldForm { get; set; }
         public bool LockPrograms { get; set; }
         public bool EnabledGraphics { get; set; }
-        public RalneVo.FieldSelector.v2.FieldSelector.FieldsType FieldType { get; set; }
 
         public string FileName { get; set; } = "";
         /// <summary>The bench positioning policy of the list.</summary>
