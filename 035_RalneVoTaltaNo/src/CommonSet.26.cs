@@ -6,9 +6,7 @@ using RalneVo.DxfLibrary.v2;
 
 using RalneVo.CadPanelDraw.v2;
 using RalneVo.CadEditControl.v2;
-using RalneVo.CadSquare.v2;
 using RalneVo.CadModel.v2;
-using RalneVo.CadLabel.v2;
 using System.Windows.Forms;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadViewTecno.v2;

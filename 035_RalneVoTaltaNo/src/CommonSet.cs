@@ -43,7 +43,6 @@ namespace RalneVo.TaltaNo
 		/// Null until assigned. Nothing shown ties its length to any panel or sheet count, so
 		/// indexing code has to check bounds itself.
 		/// </summary>
-		internal static Color[] arrNestingColor;
 		internal static string[] mNestingMRU;
 		internal static int mNestNumPanels;
 		/// <summary>
@@ -61,7 +60,6 @@ namespace RalneVo.TaltaNo
 		internal static short mCopLABEL;
 		internal static short mCopSUBNEST;
 		internal static short mCopCUTRECT;
-		internal static CadMulti m_CadNesting;
 		internal static CadMulti m_ToolNesting;
 		internal static bool mProjectSquare;
 		internal static bool mProjectTrueShape;
@@ -88,7 +86,6 @@ namespace RalneVo.TaltaNo
 		internal static bool mNest_TSoverrun;
 		internal static bool mNest_Binoverrun;
 		internal static double mNest_secureOverrun;
-		internal static byte bNest_PieceGeo;
 		internal static bool bNest_Color;
 		internal static bool bNest_Order;
 		internal static bool bNest_OrderSheet;
@@ -117,7 +114,6 @@ namespace RalneVo.TaltaNo
 		internal static bool bNest_OrderWorkType;
 		internal static bool bNest_OrderTools;
 		internal static bool bNest_Step;
-		internal static bool bNest_CreateFolder;
 		internal static bool bNest_TcnOptimize;
 		internal static bool bNest_TcnExport;
 		internal static bool bNest_SaveWsc;
@@ -129,8 +125,6 @@ namespace RalneVo.TaltaNo
 		internal static string mNest_PdfPrinter;
 		internal static bool bNest_OkPdfPrinter;
 		internal static int bNest_MaskSaveAux;
-		internal static SET_LABEL bNest_Label;
-		internal static ClassLabel mNest_ProtoLabel;
 		internal static string mNest_TecnoName;
 		internal static double mNest_TecnoFi;
 		internal static double mNest_CutZover;
@@ -195,7 +189,6 @@ namespace RalneVo.TaltaNo
 		internal static double mNest_FeedIN;
 		internal static TECNO_CODE mNest_CutSmallTecno;
 		internal static double mNest_CutSmallFi;
-		internal static bool mViewNesting;
 		internal static bool mNest_ViewCut;
 		internal static bool mNest_ViewID;
 		internal static bool mNest_ViewND;
@@ -230,9 +223,6 @@ namespace RalneVo.TaltaNo
 		internal static string m_NestPathName;
 		internal static string m_NestPathWSC;
 		internal static string m_NestPathReportCRM;
-		internal static string mNest_TcnPath;
-		internal static string mNest_TcnSubPath;
-		internal static string mNest_TcnName;
 		internal static string mNest_TcnPrefix;
 		internal static string mNest_LabelPath;
 		internal static string m_TcnOpenNesting;
@@ -265,7 +255,6 @@ namespace RalneVo.TaltaNo
 		internal static bool ToRestart;
 		internal static string mInitCriticalError;
 		internal static bool _validClose;
-		internal static CadIni mCadSystem;
 		internal static bool bChangedMachine;
 		internal static string sz_PrinefenIniMainSection;
 		internal static bool bChangedIni;
@@ -512,10 +501,6 @@ namespace RalneVo.TaltaNo
 		internal static byte mSettingMachine;
 		internal static byte mSettingConfig;
 		internal static byte mLevelConfig;
-		internal static double mDPI;
-		internal static RightToLeft mRightToLeft;
-		internal static bool mRightToLeftLayout;
-		internal static bool mRealRTL;
 		internal static short[] mExeVersion;
 		internal static string mPrimaryVersion;
 		internal static bool mDemoTest;

@@ -73,31 +73,6 @@ namespace RalneVo.TaltaNo
         private int usedPiece;
         private int addedPiece;
         private double timeCompute;
-        private IContainer components;
-        private AdvTree treeSheet;
-        private NodeConnector nodeConnector1;
-        private ElementStyle elementStyle1;
-        private SplitContainer splitContainer1;
-        private CadEditBox cntPath;
-        private CadEditBox cntPrefix;
-        private Panel panel1;
-        private ProgressBarX progresSheet;
-        private ImageList imageList1;
-        private TableLayoutPanel tableLayoutBotton;
-        private LabelX lblPrg;
-        private CadEditBox cntPrg;
-        private LabelX lblSheet;
-        private CadEditBox cntSheet;
-        private TableLayoutPanel tableLayoutTop;
-        private LabelX labelPrefix;
-        private ExpandableSplitter cntImage;
-        private PictureBox picImage;
-        private LabelX lblPercent;
-        private CadEditBox cntPercent;
-        private LabelX lblTime;
-        private CadEditBox cntTime;
-        private CadEditBox cntGroup;
-        private LabelX lblGroup;
 
         public event ChangeInfoDelegate ChangeInfo
         {

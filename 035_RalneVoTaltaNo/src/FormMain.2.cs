@@ -11,7 +11,6 @@ using RalneVo.CadOpti.v2;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadGeos.v2;
-using RalneVo.CadMarker;
 using RalneVo.CadViewTecno.v2;
 using RalneVo.CadSquare;
 using RalneVo.CadModel.v2;

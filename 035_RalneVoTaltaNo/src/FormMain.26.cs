@@ -20,7 +20,6 @@ using RalneVo.CadGeos.v2;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadOpti.v2;
 using RalneVo.CadDialogs.v2;
-using SplashAboutv2;
 using DevComponents.DotNetBar;
 using Tao.Platform.Windows;
 

@@ -8,7 +8,6 @@ namespace RalneVo.TaltaNo
 	using global::System.Windows.Forms;
 	using global::RalneVo.CadLibrary.v2;
 	using global::RalneVo.CadPanelDraw.v2;
-	using global::RalneVo.ClsHookCadFolder;
 	using global::RalneVo.ClsSquare;
 
 	public partial class FormMain : Office2007RibbonForm

@@ -18,12 +18,7 @@ namespace RalneVo.TaltaNo
 {
     public partial class FormMain : Office2007RibbonForm
     {
-        private Bar barReport;
 
-        internal ctrlDraw cntDraw;
-        internal ctrlCommand cntCommand;
-        private ctrlNesting cntNesting;
-        internal ctrlSheet cntSheet;
         private ButtonItem idNestStart;
         private ButtonItem idNestStop;
         private ButtonItem idNestPause;

@@ -4,9 +4,7 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Xml;
 using RalneVo.CadLibrary.v2;
-using RalneVo.ClsFont;
 using RalneVo.ClsSquare;
-using RalneVo.ClsPiece;
 using RalneVo.CadLabel;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadTecno.v2;
@@ -16,12 +14,9 @@ using RalneVo.CadPanelDraw.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.SplashAbout.v2;
 using RalneVo.DxfLibrary.v2;
-using RalneVo.CadPieceCntr.v2;
-using RalneVo.CadPieceView.v2;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadOpti.v2;
 using DevComponents.DotNetBar;
-using RalneVo.Cad2d;
 
 namespace RalneVo.TaltaNo
 {

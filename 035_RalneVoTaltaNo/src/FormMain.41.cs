@@ -15,25 +15,15 @@ using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.Layout;
 using DevComponents.Editors;
 using RalneVo.ClsSquare;
-using RalneVo.OpenGLPlot;
-using RalneVo.RenWal;
-using RalneVo.PrinefenOpti;
-using RalneVo.CadCommon;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadDialogs.v2;
-using RalneVo.CadDsnModel.v2;
-using RalneVo.CadDxfModel.v2;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadLibrary.v2;
-using RalneVo.CadLicence;
-using RalneVo.CadLicenceData;
 using RalneVo.CadModel.v2;
 using RalneVo.CadOpti.v2;
 using RalneVo.CadPanelDraw.v2;
 using RalneVo.CadPiece.v2;
-using RalneVo.CadPrint.v2;
-using RalneVo.CadReports;
 using RalneVo.CadTecno.v2;
 
 namespace RalneVo.TaltaNo

@@ -10,25 +10,17 @@ using DevComponents.Editors;
 using System.Xml.Serialization;
 using DevComponents.AdvTree;
 using RalneVo.CadGeos.v2;
-using RalneVo.CadGeos.v2.BaseGeo;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadEditControl.v2;
-using RalneVo.CadEditControl.v2.PropProgBar;
 using RalneVo.CadModel.v2;
 using RalneVo.CadDialogs.v2;
 using RalneVo.DxfLibrary.v2;
-using RalneVo.DxfLibrary.v2.Import;
-using RalneVo.DxfLibrary.v2.Export;
-using RalneVo.DxfLibrary.v2.Export.Entities;
 
-using FloatValidatorControl;
 using RalneVo.CadSquare;
 
 using RalneVo.CadPiece.v2;
 using RalneVo.CadPanelDraw.v2;
 using RalneVo.CadOpti.v2;
-using RalneVo.CadOpti.v2.Utils;
-using RalneVo.CadOpti.v2.FormOutput;
 using RalneVo.CadTecno.v2;
 using RalneVo.CadViewTecno.v2;
 using RalneVo.CadDataWork.v2;

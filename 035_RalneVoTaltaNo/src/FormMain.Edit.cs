@@ -4,7 +4,6 @@ using System.Security;
 using System.Security.Principal;
 using System.Windows.Forms;
 
-using LanleRio2DrawNs;
 using RalneVo;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadPiece.v2;
@@ -12,7 +11,6 @@ using RalneVo.TaltaNo;
 
 using DevComponents.DotNetBar;
 
-using RalneVo.CadDxfConv.v2;
 using RalneVo.SplashAbout.v2;
 using RalneVo.CadOpti.v2;
 

@@ -9,16 +9,13 @@ using System.Windows.Forms;
 
 
 using RalneVo.CadLibrary.v2;
-using RalneVo.CadLibrary.v2.Messaggi;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadModel.v2;
 using RalneVo.CadPanelDraw.v2;
-using RalneVo.CadSquare.v2;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadTecno.v2;
 using RalneVo.CadViewTecno.v2;
-using RalneVo.CadLabel.v2;
 using RalneVo.DxfLibrary.v2;
 using RalneVo.SplashAbout.v2;
 using RalneVo.CadEditControl.v2;

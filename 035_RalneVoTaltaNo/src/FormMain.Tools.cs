@@ -4,13 +4,6 @@ using System.Windows.Forms;
 using RalneVo.DxfLibrary.v2;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadGeos.v2;
-using RalneVo.CadGeos.v2.ArcGeos;
-using RalneVo.CadGeos.v2.CntGeos;
-using RalneVo.CadGeos.v2.LineGeos;
-using RalneVo.CadGeos.v2.PntGeos;
-using RalneVo.CadGeos.v2.PolGeos;
-using RalneVo.CadOpti.v2.OptiOne;
-using RalneVo.CadOpti.v2.OptiProf;
 using RalneVo.CadPiece.v2;
 
 

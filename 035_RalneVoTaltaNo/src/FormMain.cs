@@ -38,7 +38,6 @@ namespace RalneVo.TaltaNo
 		/// state through it as well as the form itself.
 		/// </summary>
 		internal DevComponents.DotNetBar.DotNetBarManager dotNetBarManager1;
-		private DevComponents.DotNetBar.RibbonControl menuMain;
 		private DevComponents.DotNetBar.RibbonPanel ribbonPanelEdit;
 		private DevComponents.DotNetBar.RibbonBar barClip;
 		private DevComponents.DotNetBar.RibbonPanel ribbonPanelView;
@@ -106,7 +105,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idInsertMax;
 		private DevComponents.DotNetBar.ButtonItem idInsertLink;
 		private DevComponents.DotNetBar.ButtonItem idFieldM;
-		private DevComponents.DotNetBar.ButtonItem idFieldK;
 		private DevComponents.DotNetBar.ButtonItem idFieldN;
 		private DevComponents.DotNetBar.ButtonItem idFieldF;
 		private DevComponents.DotNetBar.ItemContainer itemContainer11;
@@ -114,7 +112,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idFieldC;
 		private DevComponents.DotNetBar.ButtonItem idFieldL;
 		private DevComponents.DotNetBar.ButtonItem idFieldB;
-		private DevComponents.DotNetBar.ButtonItem idFieldO;
 		private DevComponents.DotNetBar.ItemContainer itemContainer13;
 		private DevComponents.DotNetBar.RibbonPanel ribbonPanelTools;
 		private DevComponents.DotNetBar.RibbonTabItem cadTools;
@@ -291,11 +288,8 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idSetFnz;
 		private DevComponents.DotNetBar.ExpandablePanel expandablePanel1;
 		private DevComponents.DotNetBar.DockSite dockSite4;
-		private DevComponents.DotNetBar.Bar barReport;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoVarsR;
-		private DevComponents.DotNetBar.DockContainerItem barVarsR;
 		private DevComponents.DotNetBar.DockSite dockSiteWork;
-		private DevComponents.DotNetBar.DockContainerItem barDim;
 		private DevComponents.DotNetBar.DockSite dockSite2;
 		private DevComponents.DotNetBar.DockSite dockSite3;
 		private DevComponents.DotNetBar.DockSite dockSite5;
@@ -304,8 +298,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.DockSite dockSite8;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoDim;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoGeo;
-		private DevComponents.DotNetBar.DockContainerItem barGeos;
-		private DevComponents.DotNetBar.Bar statusBar;
 		private DevComponents.DotNetBar.LabelItem qidXYZmouse;
 		private DevComponents.DotNetBar.ButtonItem qidInsert;
 		private DevComponents.DotNetBar.ItemContainer itemContainer14;
@@ -313,32 +305,18 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.LabelItem qidXYZ;
 		private DevComponents.DotNetBar.ButtonItem qidBtnXYZ;
 		private DevComponents.DotNetBar.LabelItem qidLines;
-		private DevComponents.DotNetBar.ButtonItem qidLightG;
 		private DevComponents.DotNetBar.ButtonItem buttonItem12;
 		private DevComponents.DotNetBar.PanelDockContainer panelReportSeq;
-		private DevComponents.DotNetBar.DockContainerItem barSeq;
 		private DevComponents.DotNetBar.PanelDockContainer panelReportVarsJ;
-		private DevComponents.DotNetBar.DockContainerItem barVarsJ;
 		private DevComponents.DotNetBar.PanelDockContainer panelReportErrors;
 		private DevComponents.DotNetBar.PanelDockContainer panelReportCommand;
 		private DevComponents.DotNetBar.PanelDockContainer panelReportDebug;
-		private DevComponents.DotNetBar.DockContainerItem barErrors;
-		private DevComponents.DotNetBar.DockContainerItem barCommand;
-		private DevComponents.DotNetBar.DockContainerItem barDebug;
-		private DevComponents.DotNetBar.DockContainerItem barMarker;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoV;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoO;
-		private DevComponents.DotNetBar.DockContainerItem barVarsO;
-		private DevComponents.DotNetBar.DockContainerItem barVarsV;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoSezS;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoSezI;
-		private DevComponents.DotNetBar.DockContainerItem barSezS;
-		private DevComponents.DotNetBar.DockContainerItem barSezI;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoSezO;
-		private DevComponents.DotNetBar.DockContainerItem barSezO;
 		private DevComponents.DotNetBar.PanelDockContainer panelInfoSezL;
-		private DevComponents.DotNetBar.DockContainerItem barSezL;
-		private DevComponents.DotNetBar.TabStrip tabFaces;
 		/// <summary>
 		/// The face tabs are declared out of numeric order, with idFace6 right after idFace0 and
 		/// idFaceG later; only their own names identify them, not the order of declaration.
@@ -355,7 +333,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.DockContainerItem cntInfoExe;
 		private DevComponents.DotNetBar.DockContainerItem dockContainerItem2;
 		private DevComponents.DotNetBar.DockContainerItem dockContainerItem1;
-		private DevComponents.DotNetBar.Bar barWork;
 		private DevComponents.DotNetBar.PanelDockContainer panelDockContainer1;
 		private DevComponents.DotNetBar.DockContainerItem dockContainerWork;
 		private DevComponents.DotNetBar.ButtonItem idFileMru5;
@@ -384,7 +361,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idViewXY4;
 		private DevComponents.DotNetBar.ButtonItem idViewXY5;
 		private DevComponents.DotNetBar.ButtonItem idViewXY6;
-		private DevComponents.DotNetBar.ItemContainer galleryMRU;
 		private System.Windows.Forms.ImageList imageList1;
 		private DevComponents.DotNetBar.ItemContainer itemContainer42;
 		private DevComponents.DotNetBar.ItemContainer itemContainer43;
@@ -459,7 +435,6 @@ namespace RalneVo.TaltaNo
 		#endregion
 		private DevComponents.DotNetBar.ItemContainer itemContainer48;
 		private DevComponents.DotNetBar.ButtonItem idSetMac;
-		private System.Windows.Forms.ContextMenuStrip locMenuFaces;
 		private System.Windows.Forms.ToolStripMenuItem idRename;
 		private DevComponents.DotNetBar.RibbonBar barBlock;
 		private DevComponents.DotNetBar.ItemContainer itemContainer47;
@@ -475,9 +450,7 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idFileExport6;
 		private DevComponents.DotNetBar.ButtonItem idFileExport7;
 		private DevComponents.DotNetBar.ButtonItem idFileExport8;
-		private DevComponents.DotNetBar.ButtonItem idFieldH;
 		private DevComponents.DotNetBar.ItemContainer itemContainer28;
-		private DevComponents.DotNetBar.ButtonItem idFieldJ;
 
 		private DevComponents.DotNetBar.ItemContainer itemContainer49;
 		private DevComponents.DotNetBar.ItemContainer itemContainer53;
@@ -583,7 +556,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.LabelItem idLc29;
 		private DevComponents.DotNetBar.ButtonItem idHelp;
 		private DevComponents.DotNetBar.LabelItem idBtnPRINEFEN;
-		private System.Windows.Forms.ContextMenuStrip locMenuAdded;
 		private System.Windows.Forms.ToolStripMenuItem idUp;
 		private System.Windows.Forms.ToolStripMenuItem idDown;
 		private System.Windows.Forms.ToolStripMenuItem idDel;
@@ -600,7 +572,6 @@ namespace RalneVo.TaltaNo
 		private System.Windows.Forms.ToolStripSeparator locFaceSep1;
 		#region
 		DevComponents.DotNetBar.PanelDockContainer panelInfoModel;
-		private DevComponents.DotNetBar.DockContainerItem barModel;
 		private DevComponents.DotNetBar.ButtonItem idBuildModel;
 		private DevComponents.DotNetBar.ButtonItem idViewModel;
 		private DevComponents.DotNetBar.ButtonItem idFileOpenMulti;
@@ -670,7 +641,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idMisuraY;
 		private DevComponents.DotNetBar.ButtonItem idMisuraZ;
 		private DevComponents.DotNetBar.ItemContainer itemContainer60;
-		private System.Windows.Forms.ContextMenuStrip locMenuSplit;
 		private System.Windows.Forms.ToolStripMenuItem idSplitBottom;
 		private System.Windows.Forms.ToolStripMenuItem idSplitLeft;
 		private System.Windows.Forms.ToolStripMenuItem idSplitRight;
@@ -701,7 +671,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ColorPickerDropDown qidStyleColor;
 		private DevComponents.DotNetBar.ButtonItem idEditGroup;
 		private DevComponents.DotNetBar.ButtonItem idIfElseIf;
-		internal DevComponents.DotNetBar.Bar barInfo;
 		private DevComponents.DotNetBar.ButtonItem idDrawArcR;
 		private DevComponents.DotNetBar.ButtonItem idDrawCircle2p;
 		private DevComponents.DotNetBar.ButtonItem idDrawCircle3p;
@@ -742,14 +711,12 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.RibbonTabItem cadNesting;
 		private DevComponents.DotNetBar.RibbonBar barNestFile;
 		private DevComponents.DotNetBar.ButtonItem idNestNew;
-		private DevComponents.DotNetBar.ButtonItem idNestOpen;
 		private DevComponents.DotNetBar.ButtonItem idNestSave;
 		private DevComponents.DotNetBar.ButtonItem idNestSaveAs;
 		private DevComponents.DotNetBar.ButtonItem idNestActive;
 		private DevComponents.DotNetBar.RibbonBar barNestCompute;
 		private DevComponents.DotNetBar.ItemContainer itemContainer66;
 		private DevComponents.DotNetBar.PanelDockContainer panelNesting;
-		private DevComponents.DotNetBar.DockContainerItem barNesting;
 		private DevComponents.DotNetBar.ButtonItem idNestTCN;
 		private DevComponents.DotNetBar.ButtonItem idNestWSC;
 		private DevComponents.DotNetBar.ItemContainer itemContainer67;
@@ -757,8 +724,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.RibbonBar ribbonBar2;
 		private DevComponents.DotNetBar.ButtonItem idNestReport;
         private DevComponents.DotNetBar.ItemContainer itemContainer63;
-        private DevComponents.DotNetBar.ButtonItem idNestStart;
-		private DevComponents.DotNetBar.ButtonItem idNestStop;
 		/// <summary>
 		/// The nesting level is a slider, with lblNestLevel placed next to it inside the
 		/// barNestLevel container.
@@ -816,7 +781,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idInsertRotate;
 		private DevComponents.DotNetBar.ButtonItem idInsertMirror;
 		private DevComponents.DotNetBar.ButtonItem idInsertTurn;
-		private System.Windows.Forms.ContextMenuStrip locMenuMru;
 		private System.Windows.Forms.ToolStripMenuItem idMruOpen;
 		private System.Windows.Forms.ToolStripMenuItem idMruPath;
 		private System.Windows.Forms.ToolStripMenuItem idMruCopy;
@@ -838,7 +802,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idDrawStar;
 		private DevComponents.DotNetBar.ItemContainer itemContainer80;
 		private DevComponents.DotNetBar.ItemContainer itemContainer81;
-		private DevComponents.DotNetBar.ButtonItem idNestPause;
 		private DevComponents.DotNetBar.ButtonItem idNestRestart;
 		private DevComponents.DotNetBar.ItemContainer barNestTyp;
 		private DevComponents.DotNetBar.ButtonItem idNestRct;
@@ -850,7 +813,6 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idNestPrev;
 		private DevComponents.DotNetBar.ButtonItem idNestNext;
 		private DevComponents.DotNetBar.ItemContainer itemContainer82;
-		private DevComponents.DotNetBar.MicroChartItem idNestChart;
 		private DevComponents.DotNetBar.ItemContainer barNestMode;
 		private DevComponents.DotNetBar.ButtonItem idNestPair;
 		private DevComponents.DotNetBar.ButtonItem idNestGrid;

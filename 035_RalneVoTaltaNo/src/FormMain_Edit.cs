@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using RalneVo.Dxf.v2;
 using RalneVo.CadGeos.v2;
 
 namespace RalneVo.TaltaNo{

@@ -14,7 +14,6 @@ using RalneVo.CadViewTecno.v2;
 using RalneVo.GalriVia;
 using RalneVo.CadLibrary.v2;
 using RalneVo.ClsSquare;
-using RalneVo.CS_FunzioniMouse;
 
 namespace RalneVo.TaltaNo
 {

@@ -3,26 +3,9 @@ using System.Drawing;
 using System.IO.Compression;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using RalneVo.AboutBoxControl;
-using RalneVo.CAD_PrintPiece;
-using RalneVo.CadControl;
 using RalneVo.CadDataWork;
 using RalneVo.CadEditControl;
 using RalneVo.CadGeos.v2;
-using RalneVo.CadLibrary.v2.Utils;
-using RalneVo.CadLibrary.v2.DataWork;
-using RalneVo.CadLibrary.v2.DxfWork;
-using RalneVo.CadLibrary.v2.PieceData;
-using RalneVo.CadLibrary.v2.PieceData.Utils;
-using RalneVo.CadModel.v2.Models;
-using RalneVo.CadOpti.v2.Optimizers;
-using RalneVo.CadPiece.v2.EntityPiece;
-using RalneVo.CadPiece.v2.PanelsPiece;
-using RalneVo.CadPiece.v2.PanelsPiece.Utils;
-using RalneVo.DxfLibrary.v2.EntitiesDxf;
-using RalneVo.LanleRio.Database;
-using RalneVo.LanleRio.Utils;
-using RalneVo.TaltaNo.UtilsDev;
 
 namespace RalneVo.TaltaNo
 {

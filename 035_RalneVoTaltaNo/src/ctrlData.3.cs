@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using RalneVo.CadLibrary.v2;
-using RalneVo.CadSquare.v2;
 using RalneVo.CadPiece.v2;
-using RalneVo.CadBasic.v2;
 using RalneVo.CadModel.v2;
 using RalneVo.CadPanelDraw.v2;
 using RalneVo.CadGeos.v2;

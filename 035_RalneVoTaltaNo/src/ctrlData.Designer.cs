@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using RalneVo.Global;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadDataWork.v2;

@@ -9,20 +9,11 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using CadConnect;
 using DevComponents.DotNetBar.Ribbon;
 
-using RalneVo.Cad_Lib_v2;
-using RalneVo.CadView_Tecno;
-using RalneVo.CadData_Work;
-using RalneVo.CadDLL_OPTIMIZE;
-using RalneVo.CadLib;
 using RalneVo.CadGeos.v2;
-using RalneVo.CadMultiLang;
 using RalneVo.CadDialogs;	
 
-using RalneVo.ARA;
-using RalneVo.OLE;
 
 using ClassSquare = RalneVo.ClsSquare.ClassSquare;
 

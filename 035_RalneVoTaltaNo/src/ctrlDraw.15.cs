@@ -11,9 +11,6 @@ namespace RalneVo.TaltaNo
     {
         internal RalneVo.CadPanelDraw.v2.CadPanelDraw locPanel;
         private bool mIsInEvent;
-        internal ctrlDraw.MODE_DRAW AttivaVista { get; set; }
-
-        public short AttivaPiece { get; set; }
 
         private int mClickMouseWheel;
         private bool bPntMove;

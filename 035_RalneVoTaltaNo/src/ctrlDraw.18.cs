@@ -1,22 +1,16 @@
 using System;
 using System.Windows.Forms;
 
-using RalneVo.CadApplication.v2;
-using RalneVo.CadBox;
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadLabel;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadModel.v2;
-using RalneVo.CadPainter;
 using RalneVo.CadPanelDraw.v2;
 using RalneVo.CadPiece.v2;
-using RalneVo.CadQuotaSolverV2;
 using RalneVo.CadSquare;
 using RalneVo.CadTecno.v2;
-using RalneVo.CadTransform;
-using RalneVo.CadView;
 
 namespace RalneVo.TaltaNo
 {
@@ -24,33 +18,12 @@ namespace RalneVo.TaltaNo
 	{
 		#region Members
 
-		internal CadPanelDraw locPanel;
 
 		CadPezzo myPiece;
-		bool mIsInEvent;
-		bool bViewMarker;
-		bool bSlaveMarker;
 
 	    internal System.Windows.Forms.ContextMenuStrip locMenu;
         internal System.Windows.Forms.ContextMenuStrip locMenuEdit;
         internal System.Windows.Forms.ContextMenuStrip locMenuEx;
-        internal bool IsOuterControl
-        {
-            set; get;
-        }
-
-        internal MODE_DRAW AttivaVista
-        {
-            set; get;
-        }
-        public bool EnableMenu
-        {
-            set; get;
-        }
-        public bool EnableMenuEx
-        {
-            set; get;
-        }
 
         /// <summary>
 		/// Impedisce apertura o richiesta alberi dove non previsto

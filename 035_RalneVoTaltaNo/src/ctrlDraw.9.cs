@@ -9,8 +9,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 
 using DevComponents.DotNetBar;
-using PrinefenLibrary.Drawing;
-using PrinefenLibrary.Serialization;
 using RalneVo.CadLabel;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadPanelDraw.v2;
@@ -19,7 +17,6 @@ using RalneVo.CadModel.v2;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadViewTecno.v2;
-using RalneVo.CadControl.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadOpti.v2;
 using RalneVo.CadDialogs.v2;

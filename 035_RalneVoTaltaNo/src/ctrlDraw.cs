@@ -2,7 +2,6 @@ using RalneVo.CadModel.v2;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.ClsSquare;
-using RalneVo.ClsTecno.v2;
 
 using System.Drawing;
 using System.Windows.Forms;
@@ -13,11 +12,8 @@ namespace RalneVo.TaltaNo
 {
 	public partial class ctrlDraw : System.Windows.Forms.UserControl
 	{
-		internal RalneVo.CadPanelDraw.v2.CadPanelDraw locPanel;
 		internal RalneVo.CadPanelDraw.v2.CadPanelDraw panelGeos;
 		private MODE_DRAW mActualMode;
-		private short mActualPiece;
-		private CadPezzo myPiece;
 		private bool bIsGLErrors;
 		private bool bDraw_addWorks;
 		private short mActualModel;
@@ -36,11 +32,7 @@ namespace RalneVo.TaltaNo
 		/// A flag of this kind is typically used to suppress re-entrant event handling. Keep any
 		/// code that sets it paired with code that clears it on every exit path.
 		/// </summary>
-		private bool mIsInEvent;
 		private CAD_PNT2D pntMouse;
-		private int mClickMouseWheel;
-		private bool bPntMove;
-		private CAD_PNT3D strPmove;
 		private CAD_PIECETYPE prgTipo;
 		private double mEpsilon;
 		private short mUnit;
@@ -61,8 +53,6 @@ namespace RalneVo.TaltaNo
 		private PieceOneLav stcLav;
 		private PieceAddressLav stcAddrLav;
 		private PieceOnePar strOnePar;
-		private CAD_PNT3D strP0;
-		private CAD_PNT3D strPX;
 		private CAD_PNT3D strPXY;
 		private CAD_PNT3D strPY;
 		private CAD_PNT3D strPZ;
@@ -132,10 +122,7 @@ namespace RalneVo.TaltaNo
 		private SET_DRAWAUX drawSettings;
 		private bool bDropDownSlave;
 		private bool bDropDownReset;
-		private bool mKeyDrawClose;
 		private Color mColorSignal;
-		private bool bViewMarker;
-		private bool bSlaveMarker;
 		/// <summary>
 		/// Both fields are internal, so other classes in the assembly can read or set the timing
 		/// values directly.
@@ -212,7 +199,6 @@ namespace RalneVo.TaltaNo
 		private ToolStripMenuItem idTan;
 		private ToolStripMenuItem idZeta;
 		private ToolStripSeparator toolSepAdd;
-		private ContextMenuStrip locMenuSnap;
 		private ToolStripMenuItem idSpnt;
 		private ToolStripMenuItem idSloc;
 		private ToolStripMenuItem idSmid;
@@ -236,7 +222,6 @@ namespace RalneVo.TaltaNo
 		/// The context menus are internal so the host can reach them directly. Edits to their items
 		/// from outside bypass this control.
 		/// </summary>
-		internal ContextMenuStrip locMenuDraw;
 		private ToolStripSeparator toolStripSeparator3;
 		private ToolStripMenuItem idXYZset;
 		private ToolStripMenuItem idExit;
@@ -251,7 +236,6 @@ namespace RalneVo.TaltaNo
 		private ToolStripMenuItem idGridH;
 		private ToolStripMenuItem idGridV;
 		private ToolStripMenuItem idModel;
-		internal ContextMenuStrip locMenu;
 		private ToolStripMenuItem idQx0;
 		private ToolStripMenuItem idQy0;
 		private ToolStripMenuItem idQz0;
@@ -260,7 +244,6 @@ namespace RalneVo.TaltaNo
 		private ToolStripSeparator toolStripSeparator1;
 		private ToolStripMenuItem toolStripMenuItem3;
 		private ToolStripMenuItem toolStripMenuItem4;
-		internal ContextMenuStrip locMenuEdit;
 		private ToolStripSeparator toolTabSep4;
 		private ToolStripMenuItem idIniPrSel;
 		private ToolStripMenuItem idEndPrSel;
@@ -294,7 +277,6 @@ namespace RalneVo.TaltaNo
 		private ToolStripMenuItem idRotate;
 		private ToolStripMenuItem idMove;
 		private ToolStripMenuItem idAuto;
-		internal ContextMenuStrip locMenuEx;
 		private ToolStripMenuItem idViewArrow;
 		private ToolStripMenuItem idViewPoint;
 		private ToolStripMenuItem idViewTool3d;

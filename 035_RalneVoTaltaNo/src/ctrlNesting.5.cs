@@ -9,7 +9,6 @@ using RalneVo.TaltaNo;
 
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadGeos.v2;
-using RalneVo.ClsPieceWork.v2;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadOpti.v2;
 using RalneVo.ClsSquare;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using RalneVo.CadGeos.v2;
-using RalneVo.Dxf;
 using RalneVo.ClsSquare;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadModel.v2;

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using RalneVo.ClsSquare;
 using CadType = RalneVo.CadGeos.v2.CadType;
-using CadFunction = RalneVo.CadGeos.v2.CadFunction;
-using CadConst = RalneVo.CadGeos.v2.CadConst;
 
 using RalneVo.CadEditControl.v2;
 

@@ -15,7 +15,6 @@ using RalneVo.CadModel.v2;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadTecno.v2;
 using RalneVo.CadViewTecno.v2;
-using RalneVo.OpenGL;
 using RalneVo.DxfLibrary.v2;
 
 

@@ -9,7 +9,6 @@ using RalneVo.CadLabel;
 using RalneVo.CadModel.v2;
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadTecno.v2;
-using RalneVo.Object3D;
 using RalneVo.CadPanelDraw.v2;
 using System.IO;
 

@@ -6,8 +6,6 @@ using RalneVo.CadLibrary.v2;
 using RalneVo.CadViewTecno.v2;
 using RalneVo.CadTecno.v2;
 using RalneVo.CadPiece.v2;
-using RalneVo.CadLabel.v2;
-using RalneVo.CadSquare.v2;
 using RalneVo.CadModel.v2;
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadPanelDraw.v2;

@@ -30,7 +30,6 @@ namespace RalneVo.TaltaNo
         string sFindPropString;
         string sFindVarString;
 
-        private enum REPLACE_MODE { REPLACE_WORK, REPLACE_PAR, REPLACE_PROP };
 
         private REPLACE_MODE gReplaceMode;
         string sRepString;

@@ -8,7 +8,6 @@ using RalneVo.CadOpti.v2;
 using RalneVo.CadPiece.v2;
 using RalneVo.SplashAbout.v2;
 using RalneVo.CadDataWork.v2;
-using RalneVo.CadGeos.v2.Classi;
 using DevComponents.DotNetBar;
 
 namespace RalneVo.TaltaNo

@@ -18,9 +18,7 @@ using RalneVo.CadModel.v2;
 
 using RalneVo.CadEditControl.v2;
 
-using RalneVo.CadWorkModel;
 
-using RalneVo.CadViewport.v2;
 
 using RalneVo.CadViewTecno.v2;
 

@@ -13,8 +13,6 @@ namespace RalneVo.TaltaNo
 {
     public partial class frmGeoPnt : System.Windows.Forms.Form
     {
-        private PieceSideSet stSideSet;
-        private PieceSideGet stSideGet;
 
         private void lblXYZ_SelectedIndexChanged(object sender, EventArgs e)
         {

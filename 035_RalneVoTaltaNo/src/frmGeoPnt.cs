@@ -6,7 +6,6 @@ using System.IO;
 using System.Diagnostics;
 
 using RalneVo.CadPiece.v2;
-using RalneVo.CadLib.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadEditControl.v2;
 

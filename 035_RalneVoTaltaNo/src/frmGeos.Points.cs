@@ -3,7 +3,7 @@
 using System.Windows.Forms;
 
 using System.Resources;
-using LanleRioConst = RalneVo.LanleRio.Support.Constants;
+using LanleRioConst = RalneVo.TaltaNo.Constants;
 
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadPiece.v2;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.CadEditControl.v2;
-using RalneVo.CadEditControl.v2.Kernel;
 
 namespace RalneVo.TaltaNo
 {

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.CadDialogs.v2;
-using RalneVo.CadOpti.v2.Common;
-using RalneVo.CadOpti.v2.Common.OptiContext;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadGeos.v2;

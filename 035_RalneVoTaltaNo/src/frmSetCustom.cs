@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using RalneVo.CadEditControl.v2;
-using RalneVo.CadEditControl.v2.Hotkeys;
 using RalneVo.CadDataWork.v2;
 
 namespace RalneVo.TaltaNo

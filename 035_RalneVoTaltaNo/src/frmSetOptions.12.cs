@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors.DateTimeAdv;
-using DevComponents.Editors.IntegerInput;
 using RalneVo.CadEditControl.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.DxfLibrary.v2;

@@ -11,11 +11,10 @@ using RalneVo.CadEditControl.v2;
 
 namespace RalneVo.TaltaNo
 {
-    public class frmSetOptions : Form
+    public partial class frmSetOptions : Form
     {
         private int nRow, nBtnPalette;
         private bool isLoad, bCanWrite, isOleChanged;
-        public bool CanWrite { get; set; }
         private CommonSet.SETBUTTON_SET[] locPaletteDB;
         private string itemBtnName;
 

@@ -10,9 +10,6 @@ using RalneVo.CadModel.v2;
 using RalneVo.CadTecno.v2;
 using RalneVo.CadGeos.v2;
 using RalneVo.CadDataWork.v2;
-using Common;
-using CommonSet;
-using PrinefenDataManager;
 
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadEditControl.v2;
@@ -31,13 +28,10 @@ namespace RalneVo.TaltaNo
 		/// nRow and nCol are separate ints with no bounds check in this class. Any code that uses
 		/// them as indexes must keep them inside the target's dimensions.
 		/// </summary>
-		private int nRow;
 		private int nCol;
 
 		///TAB01 et AL.
-		bool isLoad;		
 		short nLivello;
-		bool bCanWrite;
 		byte locSettingInch;
 		DecimalSeparator decSep;
 		double convFatt;
@@ -47,13 +41,9 @@ namespace RalneVo.TaltaNo
 		Property locProp;
 		Category locCat;
 		string nameTabVars;
-		bool isOleChanged;
 
 		///TAB02
 		bool isPaletteChanged;
-		int nBtnPalette;
-		SETBUTTON_SET[] locPaletteDB;
-		string itemBtnName;
 
 		///TAB03
 		bool isTabsChanged;
@@ -144,7 +134,6 @@ namespace RalneVo.TaltaNo
 		private System.Windows.Forms.CheckBox cntEditSub;
 		private System.Windows.Forms.CheckBox cntDebug;
 		private System.Windows.Forms.CheckBox cntFilterSpec;
-		private CadPropertyList tabOle;
 		private System.Windows.Forms.CheckBox cntSetInch;
 		private DevComponents.DotNetBar.TabControlPanel tabControlPanel7;
 		private DevComponents.DotNetBar.TabItem tab15;
@@ -209,8 +198,6 @@ private DevComponents.DotNetBar.LabelX lblCRF_chg;
 private DevComponents.DotNetBar.Controls.ComboBoxEx cntCRF_zp;
 private DevComponents.DotNetBar.LabelX lblCRF_zp;
 private System.Windows.Forms.CheckBox cntWsintax;
-private System.Windows.Forms.Button btnDown;
-private System.Windows.Forms.Button btnUp;
 private DevComponents.DotNetBar.Controls.GroupPanel grpGEO;
 private System.Windows.Forms.CheckBox cntGEO_simil;
 private System.Windows.Forms.CheckBox cntGEO_xy;
@@ -246,8 +233,6 @@ private System.Windows.Forms.CheckBox cntMXaz;
 private System.Windows.Forms.CheckBox cntMXaxyz;
 private System.Windows.Forms.CheckBox cntMXarcs;
 private System.Windows.Forms.CheckBox cntMXbeta;
-private CadPropertyList propPalette;
-		private System.Windows.Forms.PictureBox picPalette;
 		private CadEditBox cntEpsMult;
 		private System.Windows.Forms.ImageList imageList1;
 private DevComponents.DotNetBar.Controls.ComboBoxEx cntSectors;
@@ -267,8 +252,6 @@ private CadPropertyList propList2;
 private DevComponents.DotNetBar.Controls.ComboBoxEx cntCstTipo;
 private System.Windows.Forms.Button btnCstDel;
 private DevComponents.DotNetBar.ItemPanel lstSector;
-private System.Windows.Forms.ImageList imgSector;
-private DevComponents.DotNetBar.ItemPanel lstPalette;
 private DevComponents.DotNetBar.TabControl tabVars;
 private DevComponents.DotNetBar.TabControlPanel tabControlPanel14;
 private DevComponents.DotNetBar.TabItem tabVarO;

@@ -12,12 +12,6 @@ namespace RalneVo.TaltaNo
     public partial class frmToolText : Form
     {
 
-        public frmToolText() : base()
-        {
-            //This call is required by the Windows Form Designer.
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the layout. tabGeo and tabFonts hide their tabs, so only code can switch their
         /// panels.
