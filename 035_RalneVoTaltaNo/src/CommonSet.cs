@@ -299,7 +299,7 @@ namespace RalneVo.TaltaNo
 		internal static short mLastLevel;
 		internal static short mLocalLevel;
 		internal static bool mLevelDay;
-		internal static CadTecno mCadTecno;
+		internal static RalneVo.CadTecno.v2.CadTecno mCadTecno;
 		internal static TecnoView mCadViewTecno;
 		internal static bool mTecnoLocal;
 		internal static bool mViewTecnoLocal;
@@ -816,8 +816,8 @@ namespace RalneVo.TaltaNo
 		internal static string mTextureFace;
 		internal static bool mViewActive;
 		internal static bool mViewFinder;
-		internal static enViewMode mLastDrawNoSide;
-		internal static enViewMode mDrawViewSide;
+		internal static RalneVo.CadPanelDraw.v2.enViewMode mLastDrawNoSide;
+		internal static RalneVo.CadPanelDraw.v2.enViewMode mDrawViewSide;
 		internal static bool mViewArrowProfile;
 		internal static bool mViewPointProfile;
 		internal static bool mViewQuoteWork;

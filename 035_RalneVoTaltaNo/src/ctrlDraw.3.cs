@@ -379,7 +379,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 		//
 		//
 	}
-	internal void DrawPiece3d(bool bOnlySides, enViewMode ViewMode, short actSideGeo, short actItemGeo, bool bDrawSidesModel)
+	internal void DrawPiece3d(bool bOnlySides, RalneVo.CadPanelDraw.v2.enViewMode ViewMode, short actSideGeo, short actItemGeo, bool bDrawSidesModel)
 	{
 		//
 		locPanel.Enabled = false;
@@ -676,7 +676,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 		locPanel.EndUpdate();
 		//
 	}
-	internal void DrawPiece(bool bDrawPanel, enViewMode ViewMode)
+	internal void DrawPiece(bool bDrawPanel, RalneVo.CadPanelDraw.v2.enViewMode ViewMode)
 	{
 		this.DrawPiece(false, false, bDrawPanel, ViewMode, false);
 	}

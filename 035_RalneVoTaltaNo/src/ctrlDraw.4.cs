@@ -27,7 +27,7 @@ namespace RalneVo.TaltaNo
         /// <param name="bDrawPanel"></param>
         /// <param name="ViewMode"></param>
         /// <param name="bZoomAll"></param>
-        internal void DrawPiece(bool bInitFlags, bool bInitMin, Boolean bDrawPanel, enViewMode ViewMode, Boolean bZoomAll)
+        internal void DrawPiece(bool bInitFlags, bool bInitMin, Boolean bDrawPanel, RalneVo.CadPanelDraw.v2.enViewMode ViewMode, Boolean bZoomAll)
         {
             if (!myPiece.IsPiece) return;
 

@@ -21,7 +21,6 @@ using RalneVo.CadSquare;
 using static RalneVo.ClsSquare.ClassSquare.TYPE_NEST;
 using static RalneVo.ClsSquare.ClassSquare.TYPE_ROW_NEST;
 using static RalneVo.TaltaNo.CommonSet;
-using static RalneVo.CadLibrary.v2.CadMrConst;
 
 namespace RalneVo.TaltaNo
 {

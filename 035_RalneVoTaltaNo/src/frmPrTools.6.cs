@@ -1,4 +1,4 @@
-extern alias CommonMacr;
+// DevLib (the command-macro constants) is held in this program: TaltaNo.Constants.cs
 
 using System;
 using System.Windows.Forms;
@@ -25,7 +25,7 @@ namespace RalneVo.TaltaNo
             // The multi-operation variant keeps its state as a grid of setups rather than a single
             // tool's options, so it is loaded by its own routine and the per-tool parsing below is
             // skipped.
-            if (nameKey == CommonMacr::DevLib.dlComun.multTag)
+            if (nameKey == global::DevLib.dlComun.multTag)
             {
                 LoadSetupMultState();
                 return;
@@ -38,15 +38,15 @@ namespace RalneVo.TaltaNo
             // section, so each tool remembers separate options per unit. The key is the state tag
             // followed by this tool's nameKey.
             string s = this.CommonSet.mCadIni[0].IniReadValueString((this.CommonSet.mPrgUnit == 0)
-                ? CommonMacr::DevLib.dlComun.tagOSetInch : CommonMacr::DevLib.dlComun.tagOSetMm,
-                CommonMacr::DevLib.dlComun.tagState + this.nameKey, string.Empty);
+                ? global::DevLib.dlComun.tagOSetInch : global::DevLib.dlComun.tagOSetMm,
+                global::DevLib.dlComun.tagState + this.nameKey, string.Empty);
             // A missing or empty entry leaves every control untouched.
             if (string.IsNullOrEmpty(s))
                 return;
 
             // The alternate separator is normalised to the standard one before splitting, so both
             // stored forms parse the same way.
-            s = s.Replace(CommonMacr::DevLib.dlComun.confSepK, CommonMacr::DevLib.dlComun.confSep);
+            s = s.Replace(global::DevLib.dlComun.confSepK, global::DevLib.dlComun.confSep);
             // Tag names are compared with an ordinal, case-sensitive string.Compare below, so
             // lowering the whole entry makes matching case-insensitive only if the tag constants
             // are themselves lower case.
@@ -74,7 +74,7 @@ namespace RalneVo.TaltaNo
                 // Only names beginning with the "use" tag are read as flags. Any integer above 0
                 // means true, and text that does not parse leaves the flag false. Every other
                 // value is read as a number, with 0 when it does not parse.
-                if (n.StartsWith(CommonMacr::DevLib.dlComun.tagUse))
+                if (n.StartsWith(global::DevLib.dlComun.tagUse))
                 {
                     if (int.TryParse(s2, out pos))
                         b = pos > 0;
@@ -86,17 +86,17 @@ namespace RalneVo.TaltaNo
                 // continue to keep a name from matching another page's controls.
                 if (this.nidTab == 0)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                         this.txtMinA.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntMinAngle.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInL) == 0)
                         this.cntMinL.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinL) == 0)
                         this.txtMinL.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInArc) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInArc) == 0)
                         this.cntMinArc.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInChord) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInChord) == 0)
                         this.cntMinChord.Checked = b;
                     continue;
                 }
@@ -105,25 +105,25 @@ namespace RalneVo.TaltaNo
                 // goes to txtMaxL and tagMinL to txtMaxCord.
                 if (this.nidTab == 1)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                         this.txtMaxL.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntMaxCord.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinL) == 0)
                         this.txtMaxCord.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxRes) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxRes) == 0)
                         this.cntMaxRes.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInArc) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInArc) == 0)
                         this.cntMaxArc.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInL) == 0)
                         this.cntMaxLine.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxPnt) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxPnt) == 0)
                         this.chkMaxNum.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxNum) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxNum) == 0)
                         this.txtMaxNum.Value = (int)v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagIn3d) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagIn3d) == 0)
                         this.cntMax3d.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxDir) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxDir) == 0)
                     {
                         // Exactly one direction option ends up checked. Any value outside 1..2
                         // selects option 0.
@@ -131,9 +131,9 @@ namespace RalneVo.TaltaNo
                         opzMaxDir1.Checked = (pos == 1);
                         opzMaxDir2.Checked = (pos == 2);
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxRad) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxRad) == 0)
                         this.chkMaxRad.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxRad1) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxRad1) == 0)
                         this.txtMaxRad.Value = v;
 
                     // Names not matched on this page are ignored.
@@ -141,11 +141,11 @@ namespace RalneVo.TaltaNo
                 }
                 if (this.nidTab == 2)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                         this.txtLinkL.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntLinkInv.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagIn3d) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagIn3d) == 0)
                         this.cntLink3d.Checked = b;
 
                     continue;
@@ -153,9 +153,9 @@ namespace RalneVo.TaltaNo
 
                 if (this.nidTab == 3)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                         this.txtSplineN.Value = (int)v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {
                         // One of four spline options is checked. Any value outside 1..3 falls back
                         // to option 0.
@@ -164,20 +164,20 @@ namespace RalneVo.TaltaNo
                         opzSpline2.Checked = (pos == 2);
                         opzSpline3.Checked = (pos == 3);
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInChord) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInChord) == 0)
                         this.cntSpline3d.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalEps) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalEps) == 0)
                     {
                         // The two evaluation modes are mutually exclusive, so one flag sets both:
                         // true chooses the tolerance mode and false the count mode.
                         this.cntSplineEps.Checked = b;
                         this.cntSplineN.Checked = !b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinL) == 0)
                         this.txtSplineF.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalT) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalT) == 0)
                         this.txtSplineT.Value = v;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalEps0) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalEps0) == 0)
                         this.txtSplineEps.Value = v;
                     continue;
                 }
@@ -187,37 +187,37 @@ namespace RalneVo.TaltaNo
                     // From this page on, values go to the controls as text rather than through
                     // CastToDbl, so the stored string is kept as given.
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                         this.txtStretchN.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {   //  Stretch_Rotate
                         // A single flag drives the pair of options, so exactly one of them is
                         // always checked.
                         this.opzStretch0.Checked = !b;
                         this.opzStretch1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinL) == 0)
                     {   //  Radii
                         // One stored radius value feeds both the R and the X field, so they always
                         // load with the same value.
                         this.txtStretchR.Value = s2;
                         this.txtStretchX.Value = s2;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalT) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalT) == 0)
                     {   //  LineDist
                         // Likewise one line-distance value fills both the L and the Y field.
                         this.txtStretchL.Value = s2;
                         this.txtStretchY.Value = s2;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInRect) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInRect) == 0)
                         this.cntStretchRect.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQx) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQx) == 0)
                         this.txtStretchQx.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQy) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQy) == 0)
                         this.txtStretchQy.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagIn3d) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagIn3d) == 0)
                         this.cntStretch3d.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxDir) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxDir) == 0)
                         this.cntStretchDirect.Checked = b;
                     continue;
                 }
@@ -226,14 +226,14 @@ namespace RalneVo.TaltaNo
                 if (this.nidTab == 6)
                 {
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {   //  LinearIntersect
                         this.opzLinez0.Checked = !b;
                         this.opzLinez1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinL) == 0)
                         this.txtLinezZ1.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalT) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalT) == 0)
                         this.txtLinezZ2.Value = s2;
                     continue;
                 }
@@ -241,13 +241,13 @@ namespace RalneVo.TaltaNo
                 if (nidTab == 7)
                 {
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntDeltazInv.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinL) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinL) == 0)
                         this.txtDeltazZ2.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalT) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalT) == 0)
                         this.txtDeltazStep.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagDltZInvRef) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagDltZInvRef) == 0)
                         this.cntDeltazInvRf.Checked = b;
                     continue;
                 }
@@ -255,17 +255,17 @@ namespace RalneVo.TaltaNo
                 if (nidTab == 8)
                 {
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {   //  1 = Fillet, 2 = Smusso
                         this.opzSmusso0.Checked = !b;
                         this.opzSmusso1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                     {   //  1
                         this.txtFilletU.Value = s2;
                         this.txtSmussoU.Value = s2;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMaxDir) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMaxDir) == 0)
                     {   //  2.. fillet dir arc
                         // Fillet arc direction: any value outside 1..2 selects option 0.
                         this.opzFilletDir0.Checked = (pos <= 0 || pos > 2);
@@ -277,7 +277,7 @@ namespace RalneVo.TaltaNo
 
                 if (this.nidTab == 9)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {
                         // Corner mode has four options. Any value outside 1..3 selects option 0.
                         this.opzCorner0.Checked = (pos <= 0 || pos > 3);
@@ -290,7 +290,7 @@ namespace RalneVo.TaltaNo
 
                 if (this.nidTab == 10)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {   //  N.B. 0=close tutti, 1=open tutti, 2=toggle
                         // Any value outside 1..2 is treated as 0.
                         this.opzClose0.Checked = (pos <= 0 || pos > 2);
@@ -303,17 +303,17 @@ namespace RalneVo.TaltaNo
                 if (this.nidTab == 11)
                 {
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                         this.txtPrfilletU.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntPrfilletRed.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagPrflWMode) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagPrflWMode) == 0)
                     {
                         // Mode and side are each stored as one flag that picks one of two options.
                         this.opzPrfilletMode0.Checked = !b;
                         this.opzPrfilletMode1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagPrflWSide) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagPrflWSide) == 0)
                     {
                         this.opzPrfilletSide0.Checked = !b;
                         this.opzPrfilletSide1.Checked = b;
@@ -324,17 +324,17 @@ namespace RalneVo.TaltaNo
                 if (this.nidTab == 12)
                 {
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQx) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagStrtQx) == 0)
                         this.txtBreakX.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQy) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQy) == 0)
                         this.txtBreakY.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagBreakX2) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagBreakX2) == 0)
                         this.txtBreakX2.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagBreakY2) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagBreakY2) == 0)
                         this.txtBreakY2.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntBreak.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagBreakCut) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagBreakCut) == 0)
                         this.cntBreakCut.Checked = b;
 
                     continue;
@@ -343,7 +343,7 @@ namespace RalneVo.TaltaNo
                 if (this.nidTab == 13)
                 {
                     s2 = CommonSet.CastStringParameter(s2, string.Empty);
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {
                         // Extend has five options. Any value outside 1..4 selects option 0.
                         cntExtend0.Checked = (pos <= 0 || pos > 4);
@@ -352,27 +352,27 @@ namespace RalneVo.TaltaNo
                         cntExtend3.Checked = (pos == 3);
                         cntExtend4.Checked = (pos == 4);
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInChord) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInChord) == 0)
                     {
                         this.cntExtMode0.Checked = !b;
                         this.cntExtMode1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQx) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQx) == 0)
                     {   //  QX
                         // One QX value seeds the X field of every extend variant that uses it.
                         this.txtExtendX0.Value = s2;
                         this.txtExtendX1.Value = s2;
                         this.txtExtendX20.Value = s2;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQy) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQy) == 0)
                     {   //  QY
                         // One QY value seeds the Y fields of variants 0 and 2.
                         this.txtExtendY0.Value = s2;
                         this.txtExtendY20.Value = s2;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagBreakX2) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagBreakX2) == 0)
                         this.txtExtendX21.Value = s2;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagBreakY2) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagBreakY2) == 0)
                         this.txtExtendY21.Value = s2;
 
                     continue;
@@ -380,17 +380,17 @@ namespace RalneVo.TaltaNo
 
                 if (this.nidTab == 14)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalEps) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalEps) == 0)
                     {   //  0=line, 1=close -> Mode
                         this.cntAttacM0.Checked = !b;
                         this.cntAttacM1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                     {   //  Before, After
                         this.cntAttac0.Checked = !b;
                         this.cntAttac1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInChord) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInChord) == 0)
                     {   //  include Chains -> Group, IncResultErr, IncOnlyContour
                         this.cntAttacRes.Checked = b;
                         // Inner and outer are complementary: a value of 1 or less checks inner,
@@ -398,20 +398,20 @@ namespace RalneVo.TaltaNo
                         this.cntAttacInner.Checked = (pos <= 1);
                         this.cntAttacOuter.Checked = (pos > 1);
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagMinA) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagMinA) == 0)
                     {   //  Fra gruppi
                         // The count is truncated, not rounded, for example 3.9 loads as 3.
                         this.txtAttacN.Value = (int)v;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagPercentH) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagPercentH) == 0)
                     {   //  % Steel
                         this.txtAttacQ.Value = v;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQx) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQx) == 0)
                     {   //  L Hook.
                         this.txtAttacL.Value = v;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagStrtQy) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagStrtQy) == 0)
                     {   //  Z Max.
                         this.txtAttacZ.Value = v;
                     }
@@ -427,14 +427,14 @@ namespace RalneVo.TaltaNo
 
                 if (this.nidTab == 16)
                 {
-                    if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInA) == 0)
+                    if (string.Compare(n, global::DevLib.dlComun.tagInA) == 0)
                         this.cntPlanePnt.Checked = b;
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagInChord) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagInChord) == 0)
                     {
                         this.opzPlane0.Checked = !b;
                         this.opzPlane1.Checked = b;
                     }
-                    else if (string.Compare(n, CommonMacr::DevLib.dlComun.tagSlpEvalEps) == 0)
+                    else if (string.Compare(n, global::DevLib.dlComun.tagSlpEvalEps) == 0)
                     {
                         this.opzPlaneSgn0.Checked = !b;
                         this.opzPlaneSgn1.Checked = b;
@@ -461,7 +461,7 @@ namespace RalneVo.TaltaNo
                 // Each row is reset first, so stale values never survive a reload.
                 this.dtbSetups[this.clmCheck.Name, i].Value = false;
                 this.dtbSetups[this.clmArea.Name, i].Value = string.Empty;
-                this.dtbSetups[this.clmOk.Name, i].Value = CommonMacr::DevLib.dlComun.generalNO;
+                this.dtbSetups[this.clmOk.Name, i].Value = global::DevLib.dlComun.generalNO;
                 this.dtbSetups[this.clmWork.Name, i].Value = string.Empty;
                 this.dtbSetups[this.clmParams.Name, i].Value = string.Empty;
 
@@ -472,18 +472,18 @@ namespace RalneVo.TaltaNo
                 // Each setup is stored under the state tag + nameKey + index, for example index 1,
                 // 2, … in the unit section currently in use.
                 string s = this.CommonSet.mCadIni[0].IniReadValueString((this.CommonSet.mPrgUnit == 0)
-                    ? CommonMacr::DevLib.dlComun.tagOSetInch : CommonMacr::DevLib.dlComun.tagOSetMm,
-                    CommonMacr::DevLib.dlComun.tagState + this.nameKey + (workInd).ToString(), string.Empty);
+                    ? global::DevLib.dlComun.tagOSetInch : global::DevLib.dlComun.tagOSetMm,
+                    global::DevLib.dlComun.tagState + this.nameKey + (workInd).ToString(), string.Empty);
                 if (string.IsNullOrEmpty(s))
                     continue;
 
                 short work = 0;
                 string pars = string.Empty;
 
-                s = s.Replace(CommonMacr::DevLib.dlComun.confSepK, CommonMacr::DevLib.dlComun.confSep);
+                s = s.Replace(global::DevLib.dlComun.confSepK, global::DevLib.dlComun.confSep);
                 // This routine splits on confSep itself and lower-cases only the names, so
                 // parameter strings keep their case.
-                string[] data = s.Split(CommonMacr::DevLib.dlComun.confSep.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                string[] data = s.Split(global::DevLib.dlComun.confSep.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 foreach (string value in data)
                 {
                     int pos = value.IndexOf('=');
@@ -496,14 +496,14 @@ namespace RalneVo.TaltaNo
 
                     switch (value.Substring(0, pos).ToLowerInvariant())
                     {
-                        case CommonMacr::DevLib.dlMultT.tagChk:
+                        case global::DevLib.dlMultT.tagChk:
                             // The check value must be an integer above 0; text that does not parse
                             // leaves the box unchecked.
                             if (int.TryParse(s2, out pos))
                                 this.dtbSetups[this.clmCheck.Name, i].Value = (pos > 0);
                             break;
 
-                        case CommonMacr::DevLib.dlMultT.tagWork:
+                        case global::DevLib.dlMultT.tagWork:
                             // A work code that is not valid leaves the work column and area as
                             // they were reset.
                             pos = CadType.CastToInt(s2, 0);
@@ -520,14 +520,14 @@ namespace RalneVo.TaltaNo
                             this.dtbSetups[this.clmArea.Name, i].Value = CommonSet.mCadWork.FormatoAscii;
                             break;
 
-                        case CommonMacr::DevLib.dlMultT.tagName:
+                        case global::DevLib.dlMultT.tagName:
                             // The name overwrites the work column and is also kept as the
                             // parameter string for the refresh.
                             this.dtbSetups[this.clmWork.Name, i].Value = s2;
                             pars = s2;
                             break;
 
-                        case CommonMacr::DevLib.dlMultT.tagParams:
+                        case global::DevLib.dlMultT.tagParams:
                             this.dtbSetups[this.clmParams.Name, i].Value = s2;
                             break;
                     }

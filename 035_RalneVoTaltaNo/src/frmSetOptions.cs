@@ -13,6 +13,7 @@ using RalneVo.CadDataWork.v2;
 
 using RalneVo.CadDialogs.v2;
 using RalneVo.CadEditControl.v2;
+using static RalneVo.TaltaNo.CommonSet;
 
 #endregion Using directives
 

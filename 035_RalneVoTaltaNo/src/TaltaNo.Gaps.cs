@@ -1,0 +1,70 @@
+// Types of RalneVo.TaltaNo that the program's files use and no file declares:
+// the command-source and info/report page enums, the event delegates some controls raise,
+// and ctrlVars, the variable page (a section page like ctrlSector for one kind of variable).
+using System.Windows.Forms;
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>Where a command comes from (FormMain.MenuItemClick).</summary>
+	public enum ITEM_FROM { ITEM_FORM_MAIN, ITEM_MENU, ITEM_STATUS }
+
+	/// <summary>Pages of the info bar (barInfo).</summary>
+	public enum BARINFO_TAB
+	{
+		TAB_START, TAB_DIM, TAB_GEO, TAB_MODEL, TAB_SEQ, TAB_VARO, TAB_VARV, TAB_VARR, TAB_SPEC,
+		TAB_INFO, TAB_LINK, TAB_OPTI, TAB_MACRO, TAB_NESTING, TAB_WNEST, TAB_WORK,
+		Nesting = TAB_NESTING, Dev_Nest = TAB_WNEST
+	}
+
+	/// <summary>Pages of the report bar (barReport).</summary>
+	public enum BARREPORT_TAB { TAB_CMD, TAB_ERR, TAB_DEBUG, TAB_MARKER, TAB_VARJ, TAB_PIECEERRORS, TAB_CONSOLE_BOTTOM }
+
+	public partial class ctrlDim
+	{
+		public delegate void ChangeStateDelegate(int nState);
+		public delegate void ChangeInfoDelegate();
+		public delegate void QueryInfoDelegate(ref DialogResult vbRes);
+		public delegate void UpdateInfoDelegate(bool bInfo, bool bLoopUpdate);
+		public delegate void UpdateReportDelegate();
+	}
+
+	public partial class ctrlSheet
+	{
+		public delegate void ChangeInfoDelegate(bool bRemoveResult);
+		public delegate void OpenFileDelegate(string stPathName, string stNameTcn);
+		public delegate void ReportMessageDelegate(string stMessage, bool cAdd);
+	}
+
+	public partial class ctrlDraw
+	{
+		public delegate void ItemCommandDelegate(string nameCommand, bool isOuterControl);
+		public delegate void OutCommandDelegate(MouseEventArgs e);
+		public delegate void EditCommandDelegate(string nameCommand, string txtCommand, ref bool bCancel);
+	}
+
+	public partial class ctrlMarker
+	{
+		public delegate void NewMarkerDelegate(ref bool bCancel);
+		public delegate void DrawMarkerDelegate(bool bDraw);
+	}
+
+	/// <summary>Variable page of the info bar: a section page of one kind of variable ("O", "V", "R").</summary>
+	public class ctrlVars : ctrlSector
+	{
+		internal readonly string KindVars;
+
+		public ctrlVars(string kind) : base()
+		{
+			KindVars = kind;
+		}
+
+		/// <summary>The row the program's current line points at.</summary>
+		internal int RowClick { get; set; }
+
+		/// <summary>True after the page was read from a hooked program.</summary>
+		internal bool ReadHooked { get; set; }
+
+		/// <summary>True while the page holds edits not written to the piece.</summary>
+		internal bool IsChanged { get; set; }
+	}
+}
