@@ -1,5 +1,6 @@
 #region USING
 
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using System;
 using System.Security;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using System;
 using System.IO;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using System;

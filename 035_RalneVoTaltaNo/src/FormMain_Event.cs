@@ -1,5 +1,6 @@
 namespace RalneVo.TaltaNo
 {
+	using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 	using System;
 	using System.Drawing;
 	using System.Collections;

@@ -51,7 +51,7 @@ namespace RalneVo.TaltaNo
 			// auxiliary work colour, and finally the per-type defaults.
 			if(stcLav.fieldE>0)
 			{
-				rCol=RalneVo.CadModel.v2.CommonSet.mColors[19].num_value;
+				rCol=CommonSet.mColors[19].num_value;
 				// A fieldE value above 1 draws the same base colour passed through CambiaColore
 				// with factor 0.5.
 				if(stcLav.fieldE>1)

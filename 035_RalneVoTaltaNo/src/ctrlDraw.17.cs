@@ -1,5 +1,6 @@
 #region USING directives
 
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using System;
 using System.Windows.Forms;
 

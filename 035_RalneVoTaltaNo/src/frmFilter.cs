@@ -60,8 +60,8 @@ namespace RalneVo.TaltaNo
         {
             // RightToLeft must be set before InitializeComponent so the child controls are created
             // with it.
-            RightToLeft = CadModel.v2.CommonSet.mRightToLeft;
-            RightToLeftLayout = CadModel.v2.CommonSet.mRightToLeftLayout;
+            RightToLeft = CommonSet.mRightToLeft;
+            RightToLeftLayout = CommonSet.mRightToLeftLayout;
 
             InitializeComponent();
 
@@ -97,9 +97,9 @@ namespace RalneVo.TaltaNo
 
         void frmFilter_Load(object sender, EventArgs e)
         {
-            CadModel.v2.CommonSet.ApplyMessagesToForm(this, true, false);
+            CommonSet.ApplyMessagesToForm(this, true, false);
 
-            this.Text = CadModel.v2.CommonSet.m_stCommandCaption;
+            this.Text = CommonSet.m_stCommandCaption;
 
             // The edit boxes' context menus are removed.
             txtCop.ContextMenuStrip = null;
@@ -107,21 +107,21 @@ namespace RalneVo.TaltaNo
 
             // The tab captions are read only for fields that have values; otherwise they keep
             // their designer text.
-            if (CadModel.v2.CommonSet.mFieldO.nValMax > 0)
+            if (CommonSet.mFieldO.nValMax > 0)
             {
-                To.Text = CadModel.v2.CommonSet.LeggiMessaggioField('O', -1, false);
+                To.Text = CommonSet.LeggiMessaggioField('O', -1, false);
             }
-            if (CadModel.v2.CommonSet.mFieldK.nValMax > 0)
+            if (CommonSet.mFieldK.nValMax > 0)
             {
-                Tk.Text = CadModel.v2.CommonSet.LeggiMessaggioField('K', -1, false);
+                Tk.Text = CommonSet.LeggiMessaggioField('K', -1, false);
             }
-            if (CadModel.v2.CommonSet.mFieldK1.nValMax > 0)
+            if (CommonSet.mFieldK1.nValMax > 0)
             {
-                Tk1.Text = CadModel.v2.CommonSet.LeggiMessaggioField('H', -1, false);
+                Tk1.Text = CommonSet.LeggiMessaggioField('H', -1, false);
             }
-            if (CadModel.v2.CommonSet.mFieldK2.nValMax > 0)
+            if (CommonSet.mFieldK2.nValMax > 0)
             {
-                Tk2.Text = CadModel.v2.CommonSet.LeggiMessaggioField('J', -1, false);
+                Tk2.Text = CommonSet.LeggiMessaggioField('J', -1, false);
             }
 
             nCommand = 0;
@@ -133,20 +133,20 @@ namespace RalneVo.TaltaNo
 
             // The plain filter-set command edits only drawing layers, so all tabs are hidden and
             // only dtbL with its hide and lock columns is used.
-            if (CadModel.v2.CommonSet.CommandIs(CadModel.v2.CommonSet.m_KeyTool, CadModel.v2.CommonDev.m_ToolFilterSet))
+            if (CommonSet.CommandIs(CommonSet.m_KeyTool, CadModel.v2.CommonDev.m_ToolFilterSet))
             {
                 tabField.TabsVisible = false;
                 cmdExec.Visible = false;
                 cmdExec.Enabled = false;
-                dtbL.Columns[0].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(334, false);
-                dtbL.Columns[1].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(335, false);
+                dtbL.Columns[0].ToolTipText = CommonSet.LeggiMessaggio(334, false);
+                dtbL.Columns[1].ToolTipText = CommonSet.LeggiMessaggio(335, false);
 
                 dtbL.Columns[0].HeaderText = string.Empty;
                 dtbL.Columns[1].HeaderText = string.Empty;
-                CadModel.v2.CommonSet.AdapteColumnWidth(V);
-                CadModel.v2.CommonSet.AdapteColumnWidth(K);
+                CommonSet.AdapteColumnWidth(V);
+                CommonSet.AdapteColumnWidth(K);
             }
-            else if (CadModel.v2.CommonSet.CommandIs(CadModel.v2.CommonSet.m_KeyTool, CadModel.v2.CommonDev.m_ToolFilter))
+            else if (CommonSet.CommandIs(CommonSet.m_KeyTool, CadModel.v2.CommonDev.m_ToolFilter))
             {
                 // nCommand 1 is the geometry filter. Each tab is shown only when its field has
                 // values and its filter is enabled. The profile tab is also hidden when nEnProfilo
@@ -156,34 +156,34 @@ namespace RalneVo.TaltaNo
                 cmdExec.Enabled = false;
 
                 nToolTag = 98612;
-                tabField.Tabs[Tl.Name].Text = CadModel.v2.CommonSet.LeggiMessaggio(634, false);
+                tabField.Tabs[Tl.Name].Text = CommonSet.LeggiMessaggio(634, false);
 
-                if (CadModel.v2.CommonSet.mFieldB.nValMax == 0 || CadModel.v2.CommonSet.mEnFilterB == 0)
+                if (CommonSet.mFieldB.nValMax == 0 || CommonSet.mEnFilterB == 0)
                     tabField.Tabs[Tl.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldO.nValMax == 0 || CadModel.v2.CommonSet.mEnFilterO == 0 || CadModel.v2.CommonSet.mFieldO.nEnProfilo > 0)
+                if (CommonSet.mFieldO.nValMax == 0 || CommonSet.mEnFilterO == 0 || CommonSet.mFieldO.nEnProfilo > 0)
                     tabField.Tabs[To.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldK.nValMax == 0 || CadModel.v2.CommonSet.mEnFilterK == 0)
+                if (CommonSet.mFieldK.nValMax == 0 || CommonSet.mEnFilterK == 0)
                     tabField.Tabs[Tk.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldK1.nValMax == 0 || CadModel.v2.CommonSet.mEnFilterK1 == 0)
+                if (CommonSet.mFieldK1.nValMax == 0 || CommonSet.mEnFilterK1 == 0)
                     tabField.Tabs[Tk1.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldK2.nValMax == 0 || CadModel.v2.CommonSet.mEnFilterK2 == 0)
+                if (CommonSet.mFieldK2.nValMax == 0 || CommonSet.mEnFilterK2 == 0)
                     tabField.Tabs[Tk2.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mEnFilterTec == 0)
+                if (CommonSet.mEnFilterTec == 0)
                     tabField.Tabs[Ttecno.Name].Visible = false;
                 else
-                    if (CadModel.v2.CommonSet.mCadPiece == null || !CadModel.v2.CommonSet.mCadPiece.IsPiece || CadModel.v2.CommonSet.IsFaceNoSIDE || CadModel.v2.CommonSet.stcActualLine.nCode <= 0)
+                    if (CommonSet.mCadPiece == null || !CommonSet.mCadPiece.IsPiece || CommonSet.IsFaceNoSIDE || CommonSet.stcActualLine.nCode <= 0)
                     btnPicFind.Visible = false;
 
-                dtbL.Columns[0].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(334, false);
-                dtbL.Columns[1].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(335, false);
-                dtbO.Columns[0].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(334, false);
-                dtbO.Columns[1].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(335, false);
-                dtbK.Columns[0].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(334, false);
-                dtbK.Columns[1].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(335, false);
-                dtbK1.Columns[0].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(334, false);
-                dtbK1.Columns[1].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(335, false);
-                dtbK2.Columns[0].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(334, false);
-                dtbK2.Columns[1].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(335, false);
+                dtbL.Columns[0].ToolTipText = CommonSet.LeggiMessaggio(334, false);
+                dtbL.Columns[1].ToolTipText = CommonSet.LeggiMessaggio(335, false);
+                dtbO.Columns[0].ToolTipText = CommonSet.LeggiMessaggio(334, false);
+                dtbO.Columns[1].ToolTipText = CommonSet.LeggiMessaggio(335, false);
+                dtbK.Columns[0].ToolTipText = CommonSet.LeggiMessaggio(334, false);
+                dtbK.Columns[1].ToolTipText = CommonSet.LeggiMessaggio(335, false);
+                dtbK1.Columns[0].ToolTipText = CommonSet.LeggiMessaggio(334, false);
+                dtbK1.Columns[1].ToolTipText = CommonSet.LeggiMessaggio(335, false);
+                dtbK2.Columns[0].ToolTipText = CommonSet.LeggiMessaggio(334, false);
+                dtbK2.Columns[1].ToolTipText = CommonSet.LeggiMessaggio(335, false);
 
                 dtbL.Columns[0].HeaderText = string.Empty;
                 dtbL.Columns[1].HeaderText = string.Empty;
@@ -195,18 +195,18 @@ namespace RalneVo.TaltaNo
                 dtbK1.Columns[1].HeaderText = string.Empty;
                 dtbK2.Columns[0].HeaderText = string.Empty;
                 dtbK2.Columns[1].HeaderText = string.Empty;
-                CadModel.v2.CommonSet.AdapteColumnWidth(V);
-                CadModel.v2.CommonSet.AdapteColumnWidth(K);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VO);
-                CadModel.v2.CommonSet.AdapteColumnWidth(KO);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VK);
-                CadModel.v2.CommonSet.AdapteColumnWidth(KK);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VK1);
-                CadModel.v2.CommonSet.AdapteColumnWidth(KK1);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VK2);
-                CadModel.v2.CommonSet.AdapteColumnWidth(KK2);
+                CommonSet.AdapteColumnWidth(V);
+                CommonSet.AdapteColumnWidth(K);
+                CommonSet.AdapteColumnWidth(VO);
+                CommonSet.AdapteColumnWidth(KO);
+                CommonSet.AdapteColumnWidth(VK);
+                CommonSet.AdapteColumnWidth(KK);
+                CommonSet.AdapteColumnWidth(VK1);
+                CommonSet.AdapteColumnWidth(KK1);
+                CommonSet.AdapteColumnWidth(VK2);
+                CommonSet.AdapteColumnWidth(KK2);
             }
-            else if (CadModel.v2.CommonSet.CommandIs(CadModel.v2.CommonSet.m_KeyTool, CadModel.v2.CommonDev.m_ToolExclude))
+            else if (CommonSet.CommandIs(CommonSet.m_KeyTool, CadModel.v2.CommonDev.m_ToolExclude))
             {
                 // nCommand 2 is the exclude mode. Only column 0 is used, holding the exclude flag.
                 // The profile and technology tabs never show here.
@@ -221,13 +221,13 @@ namespace RalneVo.TaltaNo
                 
                 nToolTag = 98613;
 
-                if (CadModel.v2.CommonSet.mFieldL.nValMax == 0 || CadModel.v2.CommonSet.mEnEsclL == 0)
+                if (CommonSet.mFieldL.nValMax == 0 || CommonSet.mEnEsclL == 0)
                     tabField.Tabs[Tl.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldK.nValMax == 0 || CadModel.v2.CommonSet.mEnEsclK == 0)
+                if (CommonSet.mFieldK.nValMax == 0 || CommonSet.mEnEsclK == 0)
                     tabField.Tabs[Tk.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldK1.nValMax == 0 || CadModel.v2.CommonSet.mEnEsclK1 == 0)
+                if (CommonSet.mFieldK1.nValMax == 0 || CommonSet.mEnEsclK1 == 0)
                     tabField.Tabs[Tk1.Name].Visible = false;
-                if (CadModel.v2.CommonSet.mFieldK2.nValMax == 0 || CadModel.v2.CommonSet.mEnEsclK2 == 0)
+                if (CommonSet.mFieldK2.nValMax == 0 || CommonSet.mEnEsclK2 == 0)
                     tabField.Tabs[Tk2.Name].Visible = false;
 
                 dtbL.Columns[1].Visible = false;
@@ -239,10 +239,10 @@ namespace RalneVo.TaltaNo
                 dtbK.Columns[0].HeaderText = string.Empty;
                 dtbK1.Columns[0].HeaderText = string.Empty;
                 dtbK2.Columns[0].HeaderText = string.Empty;
-                CadModel.v2.CommonSet.AdapteColumnWidth(V);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VK);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VK1);
-                CadModel.v2.CommonSet.AdapteColumnWidth(VK2);
+                CommonSet.AdapteColumnWidth(V);
+                CommonSet.AdapteColumnWidth(VK);
+                CommonSet.AdapteColumnWidth(VK1);
+                CommonSet.AdapteColumnWidth(VK2);
 
                 tabField.Tabs[To.Name].Visible = false;
                 tabField.Tabs[Ttecno.Name].Visible = false;
@@ -262,33 +262,33 @@ namespace RalneVo.TaltaNo
                 // At most 16 layers are listed. The grid gets nValMax + 1 rows, so layer 0 is
                 // included. For example, nValMax 20 gives 17 rows, 00 to 16, and nValMax 5 gives 6
                 // rows, 00 to 05.
-                nLine = (CadModel.v2.CommonSet.mFieldL.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldL.nValMax : 16);
+                nLine = (CommonSet.mFieldL.nValMax <= 16 ? CommonSet.mFieldL.nValMax : 16);
 
                 dtbL.RowCount = (nLine + 1);
                 nLine++;
                 for (i = 0; i < dtbL.RowCount; i++)
                 {
-                    stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('L', i, false);
+                    stLayerAttr = CommonSet.LeggiMessaggioField('L', i, false);
                     dtbL.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
                     // The layer numbered mLevelNoGraf is always shown as hidden and cannot be
                     // edited while bApplyLNoGraf is set. Layer 0 is never treated this way because
                     // the test needs mLevelNoGraf > 0.
-                    if (CadModel.v2.CommonSet.mLevelNoGraf > 0 && i == CadModel.v2.CommonSet.mLevelNoGraf && CadModel.v2.CommonSet.bApplyLNoGraf)
+                    if (CommonSet.mLevelNoGraf > 0 && i == CommonSet.mLevelNoGraf && CommonSet.bApplyLNoGraf)
                     {
                         dtbL[0, i].Value = true;
                         dtbL[0, i].ReadOnly = true;
-                        dtbL[0, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(345, false);
+                        dtbL[0, i].ToolTipText = CommonSet.LeggiMessaggio(345, false);
                     }
                     else
-                        dtbL[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldL[i].mHide == 0 ? false : true);
-                    dtbL[1, i].Value = (CadModel.v2.CommonSet.mDrawFieldL[i].mLock == 0 ? false : true);
+                        dtbL[0, i].Value = (CommonSet.mDrawFieldL[i].mHide == 0 ? false : true);
+                    dtbL[1, i].Value = (CommonSet.mDrawFieldL[i].mLock == 0 ? false : true);
                     // A lock value above 1 is not the user's to change. Such a cell shows as
                     // locked and is read-only, and cmdOk_Click skips it on save, so the original
                     // value above 1 is kept.
-                    if (CadModel.v2.CommonSet.mDrawFieldL[i].mLock > 1)
+                    if (CommonSet.mDrawFieldL[i].mLock > 1)
                     {
                         dtbL[1, i].ReadOnly = true;
-                        dtbL[1, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(344, false);
+                        dtbL[1, i].ToolTipText = CommonSet.LeggiMessaggio(344, false);
                     }
                 }
             }
@@ -296,173 +296,173 @@ namespace RalneVo.TaltaNo
             else if (nCommand == 1)
             {
                 // ----------------- Livelli Faccia
-                if (CadModel.v2.CommonSet.mFieldB.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterB > 0)
+                if (CommonSet.mFieldB.nValMax > 0 && CommonSet.mEnFilterB > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldB.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldB.nValMax : 16);
+                    nLine = (CommonSet.mFieldB.nValMax <= 16 ? CommonSet.mFieldB.nValMax : 16);
 
                     dtbL.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbL.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('B', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('B', i, false);
                         dtbL.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        if (CadModel.v2.CommonSet.mBuildNoGraf > 0 && i == CadModel.v2.CommonSet.mBuildNoGraf && CadModel.v2.CommonSet.bApplyBNoGraf)
+                        if (CommonSet.mBuildNoGraf > 0 && i == CommonSet.mBuildNoGraf && CommonSet.bApplyBNoGraf)
                         {
                             dtbL[0, i].Value = true;
                             dtbL[0, i].ReadOnly = true;
-                            dtbL[0, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(345, false);
+                            dtbL[0, i].ToolTipText = CommonSet.LeggiMessaggio(345, false);
                         }
                         else
-                            dtbL[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldB[i].mHide == 0 ? false : true);
-                        dtbL[1, i].Value = (CadModel.v2.CommonSet.mDrawFieldB[i].mLock == 0 ? false : true);
-                        if (CadModel.v2.CommonSet.mDrawFieldB[i].mLock > 1)
+                            dtbL[0, i].Value = (CommonSet.mDrawFieldB[i].mHide == 0 ? false : true);
+                        dtbL[1, i].Value = (CommonSet.mDrawFieldB[i].mLock == 0 ? false : true);
+                        if (CommonSet.mDrawFieldB[i].mLock > 1)
                         {
                             dtbL[1, i].ReadOnly = true;
-                            dtbL[1, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(344, false);
+                            dtbL[1, i].ToolTipText = CommonSet.LeggiMessaggio(344, false);
                         }
                     }
                 }
                 // ----------------- Livelli Profilo
-                if (CadModel.v2.CommonSet.mFieldO.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterO > 0 && CadModel.v2.CommonSet.mFieldO.nEnProfilo == 0)
+                if (CommonSet.mFieldO.nValMax > 0 && CommonSet.mEnFilterO > 0 && CommonSet.mFieldO.nEnProfilo == 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldO.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldO.nValMax : 16);
+                    nLine = (CommonSet.mFieldO.nValMax <= 16 ? CommonSet.mFieldO.nValMax : 16);
 
                     dtbO.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbO.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('O', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('O', i, false);
                         dtbO.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbO[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldO[i].mHide == 0 ? false : true);
-                        dtbO[1, i].Value = (CadModel.v2.CommonSet.mDrawFieldO[i].mLock == 0 ? false : true);
-                        if (CadModel.v2.CommonSet.mDrawFieldO[i].mLock > 1)
+                        dtbO[0, i].Value = (CommonSet.mDrawFieldO[i].mHide == 0 ? false : true);
+                        dtbO[1, i].Value = (CommonSet.mDrawFieldO[i].mLock == 0 ? false : true);
+                        if (CommonSet.mDrawFieldO[i].mLock > 1)
                         {
                             dtbO[1, i].ReadOnly = true;
-                            dtbO[1, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(344, false);
+                            dtbO[1, i].ToolTipText = CommonSet.LeggiMessaggio(344, false);
                         }
                     }
                 }
                 // ----------------- Livelli Componenti
-                if (CadModel.v2.CommonSet.mFieldK.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterK > 0)
+                if (CommonSet.mFieldK.nValMax > 0 && CommonSet.mEnFilterK > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldK.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldK.nValMax : 16);
+                    nLine = (CommonSet.mFieldK.nValMax <= 16 ? CommonSet.mFieldK.nValMax : 16);
 
                     dtbK.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbK.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('K', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('K', i, false);
                         dtbK.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbK[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldK[i].mHide == 0 ? false : true);
-                        dtbK[1, i].Value = (CadModel.v2.CommonSet.mDrawFieldK[i].mLock == 0 ? false : true);
-                        if (CadModel.v2.CommonSet.mDrawFieldK[i].mLock > 1)
+                        dtbK[0, i].Value = (CommonSet.mDrawFieldK[i].mHide == 0 ? false : true);
+                        dtbK[1, i].Value = (CommonSet.mDrawFieldK[i].mLock == 0 ? false : true);
+                        if (CommonSet.mDrawFieldK[i].mLock > 1)
                         {
                             dtbK[1, i].ReadOnly = true;
-                            dtbK[1, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(344, false);
+                            dtbK[1, i].ToolTipText = CommonSet.LeggiMessaggio(344, false);
                         }
                     }
                 }
                 // ----------------- Livelli Funzioni 1
-                if (CadModel.v2.CommonSet.mFieldK1.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterK1 > 0)
+                if (CommonSet.mFieldK1.nValMax > 0 && CommonSet.mEnFilterK1 > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldK1.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldK1.nValMax : 16);
+                    nLine = (CommonSet.mFieldK1.nValMax <= 16 ? CommonSet.mFieldK1.nValMax : 16);
 
                     dtbK1.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbK1.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('H', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('H', i, false);
                         dtbK1.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbK1[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldK1[i].mHide == 0 ? false : true);
-                        dtbK1[1, i].Value = (CadModel.v2.CommonSet.mDrawFieldK1[i].mLock == 0 ? false : true);
-                        if (CadModel.v2.CommonSet.mDrawFieldK1[i].mLock > 1)
+                        dtbK1[0, i].Value = (CommonSet.mDrawFieldK1[i].mHide == 0 ? false : true);
+                        dtbK1[1, i].Value = (CommonSet.mDrawFieldK1[i].mLock == 0 ? false : true);
+                        if (CommonSet.mDrawFieldK1[i].mLock > 1)
                         {
                             dtbK1[1, i].ReadOnly = true;
-                            dtbK1[1, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(344, false);
+                            dtbK1[1, i].ToolTipText = CommonSet.LeggiMessaggio(344, false);
                         }
                     }
                 }
                 // ----------------- Livelli Funzioni 2
-                if (CadModel.v2.CommonSet.mFieldK2.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterK2 > 0)
+                if (CommonSet.mFieldK2.nValMax > 0 && CommonSet.mEnFilterK2 > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldK2.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldK2.nValMax : 16);
+                    nLine = (CommonSet.mFieldK2.nValMax <= 16 ? CommonSet.mFieldK2.nValMax : 16);
 
                     dtbK2.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbK2.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('J', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('J', i, false);
                         dtbK2.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbK2[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldK2[i].mHide == 0 ? false : true);
-                        dtbK2[1, i].Value = (CadModel.v2.CommonSet.mDrawFieldK2[i].mLock == 0 ? false : true);
-                        if (CadModel.v2.CommonSet.mDrawFieldK2[i].mLock > 1)
+                        dtbK2[0, i].Value = (CommonSet.mDrawFieldK2[i].mHide == 0 ? false : true);
+                        dtbK2[1, i].Value = (CommonSet.mDrawFieldK2[i].mLock == 0 ? false : true);
+                        if (CommonSet.mDrawFieldK2[i].mLock > 1)
                         {
                             dtbK2[1, i].ReadOnly = true;
-                            dtbK2[1, i].ToolTipText = CadModel.v2.CommonSet.LeggiMessaggio(344, false);
+                            dtbK2[1, i].ToolTipText = CommonSet.LeggiMessaggio(344, false);
                         }
                     }
                 }
                 // ----------------- Livelli Tecnologia
-                if (CadModel.v2.CommonSet.mEnFilterTec > 0)
+                if (CommonSet.mEnFilterTec > 0)
                 {
-                    txtCop.Value = (CadModel.v2.CommonSet.mstFilterTec.stCop != null ? CadModel.v2.CommonSet.mstFilterTec.stCop : string.Empty);
-                    txtPar.Value = (CadModel.v2.CommonSet.mstFilterTec.stPars != null ? CadModel.v2.CommonSet.mstFilterTec.stPars : string.Empty);
-                    cntDirection.Checked = (CadModel.v2.CommonSet.mstFilterTec.bMatchExp == 0 ? false : true);
+                    txtCop.Value = (CommonSet.mstFilterTec.stCop != null ? CommonSet.mstFilterTec.stCop : string.Empty);
+                    txtPar.Value = (CommonSet.mstFilterTec.stPars != null ? CommonSet.mstFilterTec.stPars : string.Empty);
+                    cntDirection.Checked = (CommonSet.mstFilterTec.bMatchExp == 0 ? false : true);
                 }
             }
             // ----------------- Livelli Escludi
             else
             {
-                if (CadModel.v2.CommonSet.mFieldL.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclL > 0)
+                if (CommonSet.mFieldL.nValMax > 0 && CommonSet.mEnEsclL > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldL.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldL.nValMax : 16);
+                    nLine = (CommonSet.mFieldL.nValMax <= 16 ? CommonSet.mFieldL.nValMax : 16);
 
                     dtbL.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbL.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('L', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('L', i, false);
                         dtbL.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbL[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldL[i].mExclude == 0 ? false : true);
+                        dtbL[0, i].Value = (CommonSet.mDrawFieldL[i].mExclude == 0 ? false : true);
                     }
                 }
-                if (CadModel.v2.CommonSet.mFieldK.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclK > 0)
+                if (CommonSet.mFieldK.nValMax > 0 && CommonSet.mEnEsclK > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldK.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldK.nValMax : 16);
+                    nLine = (CommonSet.mFieldK.nValMax <= 16 ? CommonSet.mFieldK.nValMax : 16);
 
                     dtbK.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbK.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('K', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('K', i, false);
                         dtbK.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbK[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldK[i].mExclude == 0 ? false : true);
+                        dtbK[0, i].Value = (CommonSet.mDrawFieldK[i].mExclude == 0 ? false : true);
                     }
                 }
-                if (CadModel.v2.CommonSet.mFieldK1.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclK1 > 0)
+                if (CommonSet.mFieldK1.nValMax > 0 && CommonSet.mEnEsclK1 > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldK1.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldK1.nValMax : 16);
+                    nLine = (CommonSet.mFieldK1.nValMax <= 16 ? CommonSet.mFieldK1.nValMax : 16);
 
                     dtbK1.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbK1.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('H', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('H', i, false);
                         dtbK1.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbK1[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldK1[i].mExclude == 0 ? false : true);
+                        dtbK1[0, i].Value = (CommonSet.mDrawFieldK1[i].mExclude == 0 ? false : true);
                     }
                 }
-                if (CadModel.v2.CommonSet.mFieldK2.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclK2 > 0)
+                if (CommonSet.mFieldK2.nValMax > 0 && CommonSet.mEnEsclK2 > 0)
                 {
-                    nLine = (CadModel.v2.CommonSet.mFieldK2.nValMax <= 16 ? CadModel.v2.CommonSet.mFieldK2.nValMax : 16);
+                    nLine = (CommonSet.mFieldK2.nValMax <= 16 ? CommonSet.mFieldK2.nValMax : 16);
 
                     dtbK2.RowCount = (nLine + 1);
                     nLine++;
                     for (i = 0; i < dtbK2.RowCount; i++)
                     {
-                        stLayerAttr = CadModel.v2.CommonSet.LeggiMessaggioField('J', i, false);
+                        stLayerAttr = CommonSet.LeggiMessaggioField('J', i, false);
                         dtbK2.Rows[i].HeaderCell.Value = i.ToString("00") + new string(' ', 2) + stLayerAttr;
-                        dtbK2[0, i].Value = (CadModel.v2.CommonSet.mDrawFieldK2[i].mExclude == 0 ? false : true);
+                        dtbK2[0, i].Value = (CommonSet.mDrawFieldK2[i].mExclude == 0 ? false : true);
                     }
                 }
             }
@@ -491,12 +491,12 @@ namespace RalneVo.TaltaNo
         {
             // Help opens only when the help file exists and a topic id was set in Tag. Any failure
             // while opening help is ignored.
-            if (File.Exists(CadModel.v2.CommonSet.sz_LanleRioHelp) && this.Tag != null && !string.IsNullOrEmpty(this.Tag.ToString()))
+            if (File.Exists(CommonSet.sz_LanleRioHelp) && this.Tag != null && !string.IsNullOrEmpty(this.Tag.ToString()))
             {
-                Trace.WriteLineIf(CadModel.v2.CommonSet.mDebugTrace, CadModel.v2.CommonSet.sz_LanleRioHelp + " -- Topic = " + this.Tag.ToString(), this.GetType().Name);
+                Trace.WriteLineIf(CommonSet.mDebugTrace, CommonSet.sz_LanleRioHelp + " -- Topic = " + this.Tag.ToString(), this.GetType().Name);
                 try
                 {
-                    Help.ShowHelp(this, CadModel.v2.CommonSet.sz_LanleRioHelp, HelpNavigator.TopicId, this.Tag.ToString());
+                    Help.ShowHelp(this, CommonSet.sz_LanleRioHelp, HelpNavigator.TopicId, this.Tag.ToString());
                 }
                 catch { }
             }
@@ -526,20 +526,20 @@ namespace RalneVo.TaltaNo
                     // row. The row index also matches the layer index, because rows were created
                     // from 0 upward.
                     v = (byte)((bool)(dtbL[0, iRow].Value) ? 1 : 0);
-                    if (v != CadModel.v2.CommonSet.mDrawFieldL[iRow].mHide)
+                    if (v != CommonSet.mDrawFieldL[iRow].mHide)
                     {
                         bNew = true;
-                        CadModel.v2.CommonSet.mDrawFieldL[iRow].mHide = v;
+                        CommonSet.mDrawFieldL[iRow].mHide = v;
                     }
                     // Only lock values 0 and 1 are written back. Rows whose stored value is above
                     // 1 were read-only in the grid and keep their stored value.
-                    if (CadModel.v2.CommonSet.mDrawFieldL[iRow].mLock <= 1)
+                    if (CommonSet.mDrawFieldL[iRow].mLock <= 1)
                     {
                         v = (byte)((bool)(dtbL[1, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldL[iRow].mLock)
+                        if (v != CommonSet.mDrawFieldL[iRow].mLock)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldL[iRow].mLock = v;
+                            CommonSet.mDrawFieldL[iRow].mLock = v;
                         }
                     }
                 }
@@ -548,113 +548,113 @@ namespace RalneVo.TaltaNo
             else if (nCommand == 1)
             {
                 // ----------------- Livelli Faccia
-                if (CadModel.v2.CommonSet.mFieldB.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterB > 0)
+                if (CommonSet.mFieldB.nValMax > 0 && CommonSet.mEnFilterB > 0)
                 {
                     // This loop and the others in this method only run under the same enable test
                     // used in Load, so they read exactly the rows that Load filled.
                     for (iRow = 0; iRow < dtbL.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbL[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldB[iRow].mHide)
+                        if (v != CommonSet.mDrawFieldB[iRow].mHide)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldB[iRow].mHide = v;
+                            CommonSet.mDrawFieldB[iRow].mHide = v;
                         }
-                        if (CadModel.v2.CommonSet.mDrawFieldB[iRow].mLock <= 1)
+                        if (CommonSet.mDrawFieldB[iRow].mLock <= 1)
                         {
                             v = (byte)((bool)(dtbL[1, iRow].Value) ? 1 : 0);
-                            if (v != CadModel.v2.CommonSet.mDrawFieldB[iRow].mLock)
+                            if (v != CommonSet.mDrawFieldB[iRow].mLock)
                             {
                                 bNew = true;
-                                CadModel.v2.CommonSet.mDrawFieldB[iRow].mLock = v;
+                                CommonSet.mDrawFieldB[iRow].mLock = v;
                             }
                         }
                     }
                 }
                 // ----------------- Livelli Profilo
-                if (CadModel.v2.CommonSet.mFieldO.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterO > 0 && CadModel.v2.CommonSet.mFieldO.nEnProfilo == 0)
+                if (CommonSet.mFieldO.nValMax > 0 && CommonSet.mEnFilterO > 0 && CommonSet.mFieldO.nEnProfilo == 0)
                 {
                     for (iRow = 0; iRow < dtbO.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbO[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldO[iRow].mHide)
+                        if (v != CommonSet.mDrawFieldO[iRow].mHide)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldO[iRow].mHide = v;
+                            CommonSet.mDrawFieldO[iRow].mHide = v;
                         }
-                        if (CadModel.v2.CommonSet.mDrawFieldO[iRow].mLock <= 1)
+                        if (CommonSet.mDrawFieldO[iRow].mLock <= 1)
                         {
                             v = (byte)((bool)(dtbO[1, iRow].Value) ? 1 : 0);
-                            if (v != CadModel.v2.CommonSet.mDrawFieldO[iRow].mLock)
+                            if (v != CommonSet.mDrawFieldO[iRow].mLock)
                             {
                                 bNew = true;
-                                CadModel.v2.CommonSet.mDrawFieldO[iRow].mLock = v;
+                                CommonSet.mDrawFieldO[iRow].mLock = v;
                             }
                         }
                     }
                 }
                 // ----------------- Livelli Componenti
-                if (CadModel.v2.CommonSet.mFieldK.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterK > 0)
+                if (CommonSet.mFieldK.nValMax > 0 && CommonSet.mEnFilterK > 0)
                 {
                     for (iRow = 0; iRow < dtbK.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbK[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldK[iRow].mHide)
+                        if (v != CommonSet.mDrawFieldK[iRow].mHide)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldK[iRow].mHide = v;
+                            CommonSet.mDrawFieldK[iRow].mHide = v;
                         }
-                        if (CadModel.v2.CommonSet.mDrawFieldK[iRow].mLock <= 1)
+                        if (CommonSet.mDrawFieldK[iRow].mLock <= 1)
                         {
                             v = (byte)((bool)(dtbK[1, iRow].Value) ? 1 : 0);
-                            if (v != CadModel.v2.CommonSet.mDrawFieldK[iRow].mLock)
+                            if (v != CommonSet.mDrawFieldK[iRow].mLock)
                             {
                                 bNew = true;
-                                CadModel.v2.CommonSet.mDrawFieldK[iRow].mLock = v;
+                                CommonSet.mDrawFieldK[iRow].mLock = v;
                             }
                         }
                     }
                 }
                 // ----------------- Livelli Funzioni 1
-                if (CadModel.v2.CommonSet.mFieldK1.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterK1 > 0)
+                if (CommonSet.mFieldK1.nValMax > 0 && CommonSet.mEnFilterK1 > 0)
                 {
                     for (iRow = 0; iRow < dtbK1.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbK1[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldK1[iRow].mHide)
+                        if (v != CommonSet.mDrawFieldK1[iRow].mHide)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldK1[iRow].mHide = v;
+                            CommonSet.mDrawFieldK1[iRow].mHide = v;
                         }
-                        if (CadModel.v2.CommonSet.mDrawFieldK1[iRow].mLock <= 1)
+                        if (CommonSet.mDrawFieldK1[iRow].mLock <= 1)
                         {
                             v = (byte)((bool)(dtbK1[1, iRow].Value) ? 1 : 0);
-                            if (v != CadModel.v2.CommonSet.mDrawFieldK1[iRow].mLock)
+                            if (v != CommonSet.mDrawFieldK1[iRow].mLock)
                             {
                                 bNew = true;
-                                CadModel.v2.CommonSet.mDrawFieldK1[iRow].mLock = v;
+                                CommonSet.mDrawFieldK1[iRow].mLock = v;
                             }
                         }
                     }
                 }
                 // ----------------- Livelli Funzioni 2
-                if (CadModel.v2.CommonSet.mFieldK2.nValMax > 0 && CadModel.v2.CommonSet.mEnFilterK2 > 0)
+                if (CommonSet.mFieldK2.nValMax > 0 && CommonSet.mEnFilterK2 > 0)
                 {
                     for (iRow = 0; iRow < dtbK2.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbK2[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldK2[iRow].mHide)
+                        if (v != CommonSet.mDrawFieldK2[iRow].mHide)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldK2[iRow].mHide = v;
+                            CommonSet.mDrawFieldK2[iRow].mHide = v;
                         }
-                        if (CadModel.v2.CommonSet.mDrawFieldK2[iRow].mLock <= 1)
+                        if (CommonSet.mDrawFieldK2[iRow].mLock <= 1)
                         {
                             v = (byte)((bool)(dtbK2[1, iRow].Value) ? 1 : 0);
-                            if (v != CadModel.v2.CommonSet.mDrawFieldK2[iRow].mLock)
+                            if (v != CommonSet.mDrawFieldK2[iRow].mLock)
                             {
                                 bNew = true;
-                                CadModel.v2.CommonSet.mDrawFieldK2[iRow].mLock = v;
+                                CommonSet.mDrawFieldK2[iRow].mLock = v;
                             }
                         }
                     }
@@ -664,82 +664,82 @@ namespace RalneVo.TaltaNo
                 // the settings as changed. The hide, lock and exclude flags of the technology
                 // filter are reset to 0 on every confirm, whether or not anything changed, and
                 // this reset alone does not set bNew.
-                if (CadModel.v2.CommonSet.mEnFilterTec > 0)
+                if (CommonSet.mEnFilterTec > 0)
                 {
                     // ----------------- Livelli Tecnologia
-                    string stCur = CadModel.v2.CommonSet.mstFilterTec.stCop;
+                    string stCur = CommonSet.mstFilterTec.stCop;
                     string stNew = RalneVo.CadGeos.v2.CadType.CastStFromObj(txtCop.Value);
                     if (string.Compare(stCur, stNew) != 0)
                     {
                         bNew = true;
-                        CadModel.v2.CommonSet.mstFilterTec.stCop = stNew;
+                        CommonSet.mstFilterTec.stCop = stNew;
                     }
-                    stCur = CadModel.v2.CommonSet.mstFilterTec.stPars;
+                    stCur = CommonSet.mstFilterTec.stPars;
                     stNew = RalneVo.CadGeos.v2.CadType.CastStFromObj(txtPar.Value);
                     if (string.Compare(stCur, stNew) != 0)
                     {
                         bNew = true;
-                        CadModel.v2.CommonSet.mstFilterTec.stPars = stNew;
+                        CommonSet.mstFilterTec.stPars = stNew;
                     }
                     v = (byte)(cntDirection.Checked ? 1 : 0);
-                    if (v != CadModel.v2.CommonSet.mstFilterTec.bMatchExp)
+                    if (v != CommonSet.mstFilterTec.bMatchExp)
                     {
                         bNew = true;
-                        CadModel.v2.CommonSet.mstFilterTec.bMatchExp = v;
+                        CommonSet.mstFilterTec.bMatchExp = v;
                     }
-                    CadModel.v2.CommonSet.mstFilterTec.mHide = 0;
-                    CadModel.v2.CommonSet.mstFilterTec.mLock = 0;
-                    CadModel.v2.CommonSet.mstFilterTec.mExclude = 0;
+                    CommonSet.mstFilterTec.mHide = 0;
+                    CommonSet.mstFilterTec.mLock = 0;
+                    CommonSet.mstFilterTec.mExclude = 0;
                 }
             }
                 // ----------------- Livelli Escludi
             else
             {
-                if (CadModel.v2.CommonSet.mFieldL.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclL > 0)
+                if (CommonSet.mFieldL.nValMax > 0 && CommonSet.mEnEsclL > 0)
                 {
                     for (iRow = 0; iRow < dtbL.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbL[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldL[iRow].mExclude)
+                        if (v != CommonSet.mDrawFieldL[iRow].mExclude)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldL[iRow].mExclude = v;
+                            CommonSet.mDrawFieldL[iRow].mExclude = v;
                         }
                     }
                 }
-                if (CadModel.v2.CommonSet.mFieldK.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclK > 0)
+                if (CommonSet.mFieldK.nValMax > 0 && CommonSet.mEnEsclK > 0)
                 {
                     for (iRow = 0; iRow < dtbK.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbK[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldK[iRow].mExclude)
+                        if (v != CommonSet.mDrawFieldK[iRow].mExclude)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldK[iRow].mExclude = v;
+                            CommonSet.mDrawFieldK[iRow].mExclude = v;
                         }
                     }
                 }
-                if (CadModel.v2.CommonSet.mFieldK1.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclK1 > 0)
+                if (CommonSet.mFieldK1.nValMax > 0 && CommonSet.mEnEsclK1 > 0)
                 {
                     for (iRow = 0; iRow < dtbK1.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbK1[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldK1[iRow].mExclude)
+                        if (v != CommonSet.mDrawFieldK1[iRow].mExclude)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldK1[iRow].mExclude = v;
+                            CommonSet.mDrawFieldK1[iRow].mExclude = v;
                         }
                     }
                 }
-                if (CadModel.v2.CommonSet.mFieldK2.nValMax > 0 && CadModel.v2.CommonSet.mEnEsclK2 > 0)
+                if (CommonSet.mFieldK2.nValMax > 0 && CommonSet.mEnEsclK2 > 0)
                 {
                     for (iRow = 0; iRow < dtbK2.RowCount; iRow++)
                     {
                         v = (byte)((bool)(dtbK2[0, iRow].Value) ? 1 : 0);
-                        if (v != CadModel.v2.CommonSet.mDrawFieldK2[iRow].mExclude)
+                        if (v != CommonSet.mDrawFieldK2[iRow].mExclude)
                         {
                             bNew = true;
-                            CadModel.v2.CommonSet.mDrawFieldK2[iRow].mExclude = v;
+                            CommonSet.mDrawFieldK2[iRow].mExclude = v;
                         }
                     }
                 }
@@ -994,9 +994,9 @@ namespace RalneVo.TaltaNo
         {
             // Without an actual line carrying a positive code there is nothing to copy into the
             // code box.
-            if (CadModel.v2.CommonSet.stcActualLine.nCode <= 0)
+            if (CommonSet.stcActualLine.nCode <= 0)
                 return;
-            txtCop.Value = CadModel.v2.CommonSet.actNameASCII;
+            txtCop.Value = CommonSet.actNameASCII;
         }
 
 

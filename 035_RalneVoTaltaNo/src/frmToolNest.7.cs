@@ -1,5 +1,6 @@
 #region Using directives
 
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
