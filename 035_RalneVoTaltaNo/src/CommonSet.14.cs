@@ -312,7 +312,7 @@ namespace RalneVo.TaltaNo
                 // %EXE% directory.
                 if (mClsPreview.bEnable && string.IsNullOrEmpty(mClsPreview.stCommand))
                 {
-                    mClsPreview.stCommand = ExamePathSimb("%EXE%PrinefenPvTecno.Exe", false, false);
+                    mClsPreview.stCommand = mCadSystem.ExamePathSimb("%EXE%PrinefenPvTecno.Exe", false, false);
                 }
                 // The COM object is created and destroyed straight away, before any later use.
                 mClsPreview.CreateCom("ClsPreview", true, true);

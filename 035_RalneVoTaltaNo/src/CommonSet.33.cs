@@ -50,7 +50,7 @@ namespace RalneVo.TaltaNo
                         stMenu      =       val; break;
 
                     case "lccommand":
-                        stCommand   = ExamePathSimb(val, false, false); break;
+                        stCommand   = mCadSystem.ExamePathSimb(val, false, false); break;
                         
                     case "lcargs":
                         stArgs      = TestStringArgs(val); break;
@@ -121,7 +121,7 @@ namespace RalneVo.TaltaNo
                     + "LCEnabled="              + (bEnable ? "1" : "0") + "|"
                     + "LCMenu="                 + (nIdMenu > 0 ? "*" + nIdMenu.ToString() : string.Empty) + stMenu + "|"
 
-                    + "LCCommand="              + ExamePathSimb(stCommand, true, false) + "|"
+                    + "LCCommand="              + mCadSystem.ExamePathSimb(stCommand, true, false) + "|"
                     + "LCExecEnable="           + (bEnableExe ? "1" : "0") + "|"
                     + "LCImportSMarkers="       + (bImportSub ? "1" : "0") + "|"
                     + "LCApplySetting="         + (bExternalSetting ? "1" : "0") + "|"
@@ -308,7 +308,7 @@ namespace RalneVo.TaltaNo
                         stMenu      =       val; break;
 
                     case "lccommand":
-                        stCommand   = ExamePathSimb(val, false, false); break;
+                        stCommand   = mCadSystem.ExamePathSimb(val, false, false); break;
 
                     case "lcargs":
                         stArgs      = TestStringArgs(val); break;
@@ -364,7 +364,7 @@ namespace RalneVo.TaltaNo
                     + "LCEnabled="      + (bEnable ? "1" : "0") + "|"
                     + "LCMenu="     + (nIdMenu > 0 ? "*" + nIdMenu.ToString() : string.Empty) + stMenu + "|"
 
-                    + "LCCommand="  + ExamePathSimb(stCommand, true, false) + "|"
+                    + "LCCommand="  + mCadSystem.ExamePathSimb(stCommand, true, false) + "|"
                     + "LCArgs="     + stArgs + "|"
                     + "LCOutPath="  + stOutPath + "|"
                     + "LCSaveToConfig=" + (mEnSaveTo ? "1" : "0") + "|"          //$-80_14_11_2013

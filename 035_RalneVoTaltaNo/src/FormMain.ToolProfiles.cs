@@ -37,7 +37,7 @@ namespace RalneVo.TaltaNo
          if (!CommonSet.mCadPiece.IsPiece || CommonSet.IsFaceNoSIDE)
             return;
 
-         cntCommand.ReportCommand(Messaggi.LeggiMessaggio((int)MESSID.msgPRESEL) + CommonSet.m_stCommandCaption + Messaggi.LeggiMessaggio((int)MESSID.msgSIMP2), false, false, false);
+         cntCommand.ReportCommand(CommonSet.LeggiMessaggio((int)MESSID.msgPRESEL) + CommonSet.m_stCommandCaption + CommonSet.LeggiMessaggio((int)MESSID.msgSIMP2), false, false, false);
          // With no free machining on the active face there is nothing to apply the profile to.
          if (CommonSet.nLavActFace_Free == 0)
             {
@@ -132,7 +132,7 @@ namespace RalneVo.TaltaNo
                if (bOkTecno && Math.Abs(pnt0.z - pnt1.z) > CommonSet.EpsilonQuota()) nMoveDir = 3;
                if (nMoveDir == 0)
                   {
-                  CommonSet.MessageShow(this, CommonSet.LeggiMessaggio((int)MESSID.msgMovQuotaKO) + Messaggi.LeggiMessaggio((int)MESSID.msgSIMP1), CommonSet.LeggiMessaggio((int)MESSID.msgError), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
+                  CommonSet.MessageShow(this, CommonSet.LeggiMessaggio((int)MESSID.msgMovQuotaKO) + CommonSet.LeggiMessaggio((int)MESSID.msgSIMP1), CommonSet.LeggiMessaggio((int)MESSID.msgError), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
                   CommonExitTool(-1, false, false, false, 0, false, false);
                   return;
                   }
@@ -159,43 +159,43 @@ namespace RalneVo.TaltaNo
          switch (szTypeTool)
             {
             case STR_MENU_ID_SEL_PR_LINE:
-               frm = new RalneVo.CadDialogs.v2.frmSetWork();
-               ((RalneVo.CadDialogs.v2.frmSetWork)frm).InitializeFlags(true, true, false);
-               ((RalneVo.CadDialogs.v2.frmSetWork)frm).InitializeMode(true, CommonSet.mSetupWorks);
-               ((RalneVo.CadDialogs.v2.frmSetWork)frm).ActiveCurLav("", "", true);
+               frm = new frmSetWork();
+               ((frmSetWork)frm).InitializeFlags(true, true, false);
+               ((frmSetWork)frm).InitializeMode(true, CommonSet.mSetupWorks);
+               ((frmSetWork)frm).ActiveCurLav("", "", true);
                if (frm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                   {
-                  short nCode = ((RalneVo.CadDialogs.v2.frmSetWork)frm).numCode;
-                  strSetup = Messaggi.LeggiMessaggio((int)MESSID.msgParam) + nCode.ToString();
-                  strSetup += "," + ((RalneVo.CadDialogs.v2.frmSetWork)frm).stActParams;
-                  strSetup += "," + ((RalneVo.CadDialogs.v2.frmSetWork)frm).stActPropertyW;
-                  bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmSetWork)frm).m_bTecno;
+                  short nCode = ((frmSetWork)frm).numCode;
+                  strSetup = CommonSet.LeggiMessaggio((int)MESSID.msgParam) + nCode.ToString();
+                  strSetup += "," + ((frmSetWork)frm).stActParams;
+                  strSetup += "," + ((frmSetWork)frm).stActPropertyW;
+                  bEnableApplyCopia = ((frmSetWork)frm).m_bTecno;
 
                   // m_bTecno is read into bEnableApplyCopia only as a temporary, to choose nDirect
                   // (1 without tecno, 2 with it). The next line overwrites it with the dialog's
                   // m_bIns.
                   nDirect = !bEnableApplyCopia ? 1 : 2;
-                  bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmSetWork)frm).m_bIns;
+                  bEnableApplyCopia = ((frmSetWork)frm).m_bIns;
                   }
                else
                   bExit = true;
 
-               try { ((RalneVo.CadDialogs.v2.frmSetWork)frm).Dispose(); frm = null; }
+               try { ((frmSetWork)frm).Dispose(); frm = null; }
                catch { }
                break;
 
             case STR_MENU_ID_SEL_PR_LINED:
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bEnableDirect = nFlagT_F;
+               frm = new frmPrTools();
+               ((frmPrTools)frm).m_bEnableDirect = nFlagT_F;
                if (frm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                   {
                   nCount = 0;
                   // This takes two passes: count the non-empty plane strings, then copy them into
                   // an array of exactly that size. If none are filled the command is abandoned.
-                  ret = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlaneMult.GetLength(0);
+                  ret = ((frmPrTools)frm).mbsPlaneMult.GetLength(0);
                   for (int i = 0; i < ret; i++)
                      {
-                     strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlaneMult[i];
+                     strSetup = ((frmPrTools)frm).mbsPlaneMult[i];
                      if (!string.IsNullOrEmpty(strSetup))
                         nCount++;
                      }
@@ -204,17 +204,17 @@ namespace RalneVo.TaltaNo
                   nCount = 0;
                   for (int i = 0; i < ret; i++)
                      {
-                     strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlaneMult[i];
+                     strSetup = ((frmPrTools)frm).mbsPlaneMult[i];
                      if (!string.IsNullOrEmpty(strSetup))
                         { sbAnaPlaneMembers[nCount] = strSetup; nCount++; }
                      }
 
-                  bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bIns;
+                  bEnableApplyCopia = ((frmPrTools)frm).m_bIns;
                   }
                else
                   bExit = true;
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
@@ -259,19 +259,19 @@ namespace RalneVo.TaltaNo
             case STR_MENU_ID_SEL_PR_ARCDL:
             case STR_MENU_ID_SEL_PR_ARCCL:
             case STR_MENU_ID_SEL_PR_ARCDP:
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bEnableDirect = nFlagT_F;
+               frm = new frmPrTools();
+               ((frmPrTools)frm).m_bEnableDirect = nFlagT_F;
                DRValue = frm.ShowDialog(this);
                if (DRValue == System.Windows.Forms.DialogResult.OK)
                   {
-                  strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                  bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bIns;
-                  nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                  strSetup = ((frmPrTools)frm).mbsPlane;
+                  bEnableApplyCopia = ((frmPrTools)frm).m_bIns;
+                  nDirect = ((frmPrTools)frm).m_bDirect;
                   }
                else
                   bExit = true;
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
@@ -281,7 +281,7 @@ namespace RalneVo.TaltaNo
                // holds the centre, rows 1 and 2 the lower and upper corners, row 3 the direct and
                // move flags at m_idAdd, and row 4 starts as 0/1 pairs read back after a wheel
                // move.
-               CommonSet.mCadPiece.GetRectLavs(Messaggi.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgSelFilter) + (!CommonSet.mViewInOut ? "" : Messaggi.LeggiMessaggio((int)MESSID.msgFlagInOut)), "", ref rect3);
+               CommonSet.mCadPiece.GetRectLavs(CommonSet.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgSelFilter) + (!CommonSet.mViewInOut ? "" : CommonSet.LeggiMessaggio((int)MESSID.msgFlagInOut)), "", ref rect3);
                CommonSet.InitAuxSnap(9, CommonSet.ConvertiQuota(CommonSet.mMarkerDim.num_value, 0) * 0.5, rect3);
                CommonSet.mquoteBuildXY[0, 0] = rect3.MC.x;
                CommonSet.mquoteBuildXY[0, 1] = rect3.MC.y;
@@ -294,8 +294,8 @@ namespace RalneVo.TaltaNo
                CommonSet.mquoteBuildXY[4, 0] = CommonSet.mquoteBuildXY[4, 2] = 0;
                CommonSet.mquoteBuildXY[4, 1] = CommonSet.mquoteBuildXY[4, 3] = 1;
 
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bEnableDirect = nFlagT_F;
+               frm = new frmPrTools();
+               ((frmPrTools)frm).m_bEnableDirect = nFlagT_F;
                // The dialog closes without OK when the user asks to pick a point (IsQuotaXY). The
                // loop performs the pick and reopens the same dialog. Any other non-OK close
                // cancels the command.
@@ -304,26 +304,26 @@ namespace RalneVo.TaltaNo
                   DRValue = frm.ShowDialog(this);
                   if (DRValue == System.Windows.Forms.DialogResult.OK)
                      {
-                     strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                     bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bIns;
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                     strSetup = ((frmPrTools)frm).mbsPlane;
+                     bEnableApplyCopia = ((frmPrTools)frm).m_bIns;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
                      break;
                      }
-                  else if (((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY)
+                  else if (((frmPrTools)frm).IsQuotaXY)
                      {
-                     if (!((RalneVo.CadDialogs.v2.frmPrTools)frm).IsMouseWhell)
+                     if (!((frmPrTools)frm).IsMouseWhell)
                         {
                         // Row 0 is saved so it can be restored if the pick is abandoned, since
                         // ApprendiOnCommand may have moved it.
                         dExtY = CommonSet.mquoteBuildXY[0, 0];
                         dExtZ = CommonSet.mquoteBuildXY[0, 1];
-                        if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValQuotaP, ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY,
-                                              Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota), Messaggi.LeggiMessaggio((int)MESSID.msgSIMP3),
+                        if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValQuotaP, ((frmPrTools)frm).CounterQuotaXY,
+                                              CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota), CommonSet.LeggiMessaggio((int)MESSID.msgSIMP3),
                                               false, true, ref strSetup))
                            {
-                           CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
-                           CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
-                           ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
+                           CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                           CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
+                           ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
                            }
                         else
                            {
@@ -333,11 +333,11 @@ namespace RalneVo.TaltaNo
                         }
                      else
                         {
-                        CommonSet.mquoteBuildXY[3, CommonSet.m_idAdd] = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                        CommonSet.mquoteBuildXY[3, CommonSet.m_idAdd] = ((frmPrTools)frm).m_bDirect;
                         // Movement is horizontal (0) for LINEP or when the dialog counter is 3,
                         // and vertical (1) otherwise. The value is stored for the picking code and
                         // also chooses the cursor.
-                        nMoveDir = szTypeTool == STR_MENU_ID_SEL_PR_LINEP || ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY == 3 ? 0 : 1;
+                        nMoveDir = szTypeTool == STR_MENU_ID_SEL_PR_LINEP || ((frmPrTools)frm).CounterQuotaXY == 3 ? 0 : 1;
                         CommonSet.mquoteBuildXY[3, CommonSet.m_idAdd + 1] = nMoveDir;
 
                         // Mouse-wheel handling is enabled only for the duration of this pick and
@@ -353,12 +353,12 @@ namespace RalneVo.TaltaNo
                            // from the returned setup string.
                            strDirectQuotaY = CommonSet.mquoteBuildXY[4, 1].ToString();
                            strDirectQuotaZ = CommonSet.mquoteBuildXY[4, 3].ToString();
-                           ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
+                           ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
                            }
                         CommonSet.mHandleMouseWhell = false;
                         }
 
-                     ((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY = false;
+                     ((frmPrTools)frm).IsQuotaXY = false;
                      // Only the first pick of a command is flagged as first; every later reopening
                      // passes false.
                      bFirstQuotaXAss = false;
@@ -368,7 +368,7 @@ namespace RalneVo.TaltaNo
                   }
                while (!bExit);
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
@@ -381,33 +381,33 @@ namespace RalneVo.TaltaNo
                if (szTypeTool == STR_MENU_ID_SEL_PR_LINEA || CommonSet.actIsExt > 0 && CommonSet.actArcLineMode == 0)
                   strSetup = ((int)RalneVo.CadSquare.v2.MccCadTools.EN_MCC_LINE_PTR.MCC_LINE_TANG_ATTACK).ToString();
 
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane = strSetup;
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bEnableDirect = nFlagT_F;
+               frm = new frmPrTools();
+               ((frmPrTools)frm).mbsPlane = strSetup;
+               ((frmPrTools)frm).m_bEnableDirect = nFlagT_F;
                do
                   {
                   DRValue = frm.ShowDialog(this);
                   if (DRValue == System.Windows.Forms.DialogResult.OK)
                      {
-                     strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                     bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bIns;
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                     strSetup = ((frmPrTools)frm).mbsPlane;
+                     bEnableApplyCopia = ((frmPrTools)frm).m_bIns;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
                      break;
                      }
-                  else if (((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY)
+                  else if (((frmPrTools)frm).IsQuotaXY)
                      {
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
                      CommonSet.mSnap3D = true;
 
-                     if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValLine, ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY, Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota),
-                                           Messaggi.LeggiMessaggio((int)MESSID.msgSIMP5), false, true, ref strSetup))
+                     if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValLine, ((frmPrTools)frm).CounterQuotaXY, CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota),
+                                           CommonSet.LeggiMessaggio((int)MESSID.msgSIMP5), false, true, ref strSetup))
                         {
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
                         // A second point is asked for only when direct mode is on, the first
                         // coordinate is being picked, and the tool is not LINEA or an external
                         // arc-line profile. For example, the counter is 0 and nDirect is 1.
-                        if (szTypeTool != STR_MENU_ID_SEL_PR_LINEA && nDirect > 0 && ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY == 0 &&
+                        if (szTypeTool != STR_MENU_ID_SEL_PR_LINEA && nDirect > 0 && ((frmPrTools)frm).CounterQuotaXY == 0 &&
                             (CommonSet.actIsExt <= 0 || CommonSet.actArcLineMode != 0))
                            {
                            pnt0.PntSet(CadType.CastToDbl(strDirectQuotaY, 0), CadType.CastToDbl(strDirectQuotaZ, 0), 0);
@@ -417,29 +417,29 @@ namespace RalneVo.TaltaNo
                            // When the first pick lies on an existing machining, its snapped
                            // coordinates replace the picked ones. Row 0 is moved there so the
                            // second pick starts from that point.
-                           if (CommonSet.mCadPiece.MatchLav(Messaggi.LeggiMessaggio((int)MESSID.msgSelFilter), pnt0, 0, ref ret, ref nResp, ref szRet, ref szRetY, ref szRetZ) == 0)
+                           if (CommonSet.mCadPiece.MatchLav(CommonSet.LeggiMessaggio((int)MESSID.msgSelFilter), pnt0, 0, ref ret, ref nResp, ref szRet, ref szRetY, ref szRetZ) == 0)
                               {
-                              CadStr.SbufToOneField(szRetZ, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
-                              CadStr.SbufToOneField(szRetZ, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
+                              CadStr.SbufToOneField(szRetZ, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                              CadStr.SbufToOneField(szRetZ, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
                               CommonSet.mquoteBuildXY[0, 0] = CadType.CastToDbl(strDirectQuotaY, 0);
                               CommonSet.mquoteBuildXY[0, 1] = CadType.CastToDbl(strDirectQuotaZ, 0);
                               }
 
                            bFirstQuotaXAss = false;
                            CommonSet.mSnap3D = true;
-                           if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValLine, (short)(((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY + 1), Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota),
-                                                 Messaggi.LeggiMessaggio((int)MESSID.msgSIMP5), false, true, ref strSetup))
+                           if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValLine, (short)(((frmPrTools)frm).CounterQuotaXY + 1), CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota),
+                                                 CommonSet.LeggiMessaggio((int)MESSID.msgSIMP5), false, true, ref strSetup))
                               {
-                              CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaY);
-                              CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaZ);
-                              ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, strAuxQuotaY, strAuxQuotaZ);
+                              CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaY);
+                              CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaZ);
+                              ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, strAuxQuotaY, strAuxQuotaZ);
                               }
                            }
                         else
-                           ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
+                           ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
                         }
 
-                     ((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY = false;
+                     ((frmPrTools)frm).IsQuotaXY = false;
                      bFirstQuotaXAss = false;
                      }
                   else
@@ -447,74 +447,74 @@ namespace RalneVo.TaltaNo
                   }
                while (!bExit);
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
             case STR_MENU_ID_SEL_PR_ARCAX:
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
+               frm = new frmPrTools();
                do
                   {
                   DRValue = frm.ShowDialog(this);
                   if (DRValue == System.Windows.Forms.DialogResult.OK)
                      {
-                     strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
-                     bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bIns;
+                     strSetup = ((frmPrTools)frm).mbsPlane;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
+                     bEnableApplyCopia = ((frmPrTools)frm).m_bIns;
                      break;
                      }
-                  else if (((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY)
+                  else if (((frmPrTools)frm).IsQuotaXY)
                      {
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
                      Boolean bAssigned = false;
 
                      // Row 0, column 0 carries the arc mode to the picking code, and the prompt
                      // text depends on whether it is 0.
                      CommonSet.mquoteBuildXY[0, 0] = nDirect;
                      if (nDirect == 0)
-                        bAssigned = ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCenterAbsolute, ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY, Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota),
-                                                      Messaggi.LeggiMessaggio((int)MESSID.msgSIMP4D), false, true, ref strSetup);
+                        bAssigned = ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCenterAbsolute, ((frmPrTools)frm).CounterQuotaXY, CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota),
+                                                      CommonSet.LeggiMessaggio((int)MESSID.msgSIMP4D), false, true, ref strSetup);
                      else
-                        bAssigned = ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCenterAbsolute, ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY, Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota),
-                                                      Messaggi.LeggiMessaggio((int)MESSID.msgSIMP4E), false, true, ref strSetup);
+                        bAssigned = ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCenterAbsolute, ((frmPrTools)frm).CounterQuotaXY, CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota),
+                                                      CommonSet.LeggiMessaggio((int)MESSID.msgSIMP4E), false, true, ref strSetup);
 
                      if (bAssigned)
                         {
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
                         // Mode 4 needs a second point, requested with the counter advanced by one.
                         // The other modes assign the single point.
                         if (nDirect != 4)
-                           ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
+                           ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, "");
                         else
                            {
                            bFirstQuotaXAss = false;
-                           if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCenterAbsolute, (short)(((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY + 1), Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota),
-                                                 Messaggi.LeggiMessaggio((int)MESSID.msgSIMP4E), false, true, ref strSetup))
+                           if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCenterAbsolute, (short)(((frmPrTools)frm).CounterQuotaXY + 1), CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota),
+                                                 CommonSet.LeggiMessaggio((int)MESSID.msgSIMP4E), false, true, ref strSetup))
                               {
-                              CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaY);
-                              CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaZ);
-                              ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, strAuxQuotaY, strAuxQuotaZ);
+                              CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaY);
+                              CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strAuxQuotaZ);
+                              ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, strAuxQuotaY, strAuxQuotaZ);
                               }
                            }
                         }
 
-                     ((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY = false; bFirstQuotaXAss = false;
+                     ((frmPrTools)frm).IsQuotaXY = false; bFirstQuotaXAss = false;
                      }
                   else
                      { bExit = true; break; }
                   }
                while (!bExit);
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
             case STR_MENU_ID_SEL_PR_CIRCLE_CID:
-               ss = Messaggi.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgFlagProfile);
+               ss = CommonSet.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgFlagProfile);
                // CIRCLE_CID first runs the tool as a check. A non-zero code is shown and ends the
                // command before any dialog appears.
-               nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTARCPXYA, ss, "", Messaggi.LeggiMessaggio((int)MESSID.msgParCid), CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
+               nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTARCPXYA, ss, "", CommonSet.LeggiMessaggio((int)MESSID.msgParCid), CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                if (nRetCode != 0)
                   {
                   CommonSet.ShowError(this, nRetCode, "", "", "", true);
@@ -532,33 +532,33 @@ namespace RalneVo.TaltaNo
                   break;
                   }
 
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
+               frm = new frmPrTools();
                do
                   {
                   DRValue = frm.ShowDialog(this);
                   if (DRValue == System.Windows.Forms.DialogResult.OK)
                      {
-                     strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                     strSetup = ((frmPrTools)frm).mbsPlane;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
                      break;
                      }
-                  else if (((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY)
+                  else if (((frmPrTools)frm).IsQuotaXY)
                      {
-                     nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                     nDirect = ((frmPrTools)frm).m_bDirect;
                      CommonSet.mquoteBuildXY[0, 0] = nDirect;
 
                      // The prompt shows the preselection caption except in the tangent-angle modes
                      // 2 and 3.
-                     if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCircle, ((RalneVo.CadDialogs.v2.frmPrTools)frm).CounterQuotaXY, (nDirect != 2 && nDirect != 3) ? Messaggi.LeggiMessaggio((int)MESSID.msgPRESEL) : Messaggi.LeggiMessaggio((int)MESSID.msgProgQuota),
-                                           Messaggi.LeggiMessaggio((int)MESSID.msgSIMP3), true, true, ref strSetup))
+                     if (ApprendiOnCommand(bFirstQuotaXAss, (int)MESSID.msgXValCircle, ((frmPrTools)frm).CounterQuotaXY, (nDirect != 2 && nDirect != 3) ? CommonSet.LeggiMessaggio((int)MESSID.msgPRESEL) : CommonSet.LeggiMessaggio((int)MESSID.msgProgQuota),
+                                           CommonSet.LeggiMessaggio((int)MESSID.msgSIMP3), true, true, ref strSetup))
                         {
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
-                        CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarZ), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strQuotaZ);
-                        ((RalneVo.CadDialogs.v2.frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, nDirect == 0 ? strQuotaZ : string.Empty);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
+                        CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarZ), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strQuotaZ);
+                        ((frmPrTools)frm).AssignPoint(strDirectQuotaY, strDirectQuotaZ, nDirect == 0 ? strQuotaZ : string.Empty);
                         }
 
-                     ((RalneVo.CadDialogs.v2.frmPrTools)frm).IsQuotaXY = false;
+                     ((frmPrTools)frm).IsQuotaXY = false;
                      bFirstQuotaXAss = false;
                      }
                   else
@@ -566,7 +566,7 @@ namespace RalneVo.TaltaNo
                   }
                while (!bExit);
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
@@ -581,7 +581,7 @@ namespace RalneVo.TaltaNo
 
                // nResp encodes the circle variant for the check: 0 for plain, 2 for CO, 3 for
                // TECNO.
-               ss = Messaggi.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgFlagDirect) + nResp.ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgFlagProfile);
+               ss = CommonSet.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgFlagDirect) + nResp.ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgFlagProfile);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTCRECT, ss, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                if (nRetCode != 0)
                   {
@@ -592,7 +592,7 @@ namespace RalneVo.TaltaNo
                // The dialog is preset with the Z of the first and last points, both filled at the
                // top of the command for this group. ",90" is added for TECNO and for a closed CO
                // profile, and ",T" when inversion is enabled.
-               strSetup = Messaggi.LeggiMessaggio((int)MESSID.msgVarZ) + pnt0.z.ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgParam) + pnt1.z.ToString();
+               strSetup = CommonSet.LeggiMessaggio((int)MESSID.msgVarZ) + pnt0.z.ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgParam) + pnt1.z.ToString();
                if (szTypeTool == STR_MENU_ID_SEL_PR_CIRCLE_CO && CadPnt.PntEQPnt(pnt0, pnt1, CommonSet.EpsilonQuota()))
                   strSetup += ",90";
                else if (szTypeTool == STR_MENU_ID_SEL_PR_CIRCLE_TECNO)
@@ -600,17 +600,17 @@ namespace RalneVo.TaltaNo
                if (CommonSet.mEnRfInverte > 0)
                   strSetup += ",T";
 
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane = strSetup;
-               if (((RalneVo.CadDialogs.v2.frmPrTools)frm).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+               frm = new frmPrTools();
+               ((frmPrTools)frm).mbsPlane = strSetup;
+               if (((frmPrTools)frm).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                   {
-                  strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                  nDirect = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bDirect;
+                  strSetup = ((frmPrTools)frm).mbsPlane;
+                  nDirect = ((frmPrTools)frm).m_bDirect;
                   }
                else
                   bExit = true;
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
@@ -618,7 +618,7 @@ namespace RalneVo.TaltaNo
             case STR_MENU_ID_SEL_PR_CIRCLE_P:
                if (szTypeTool == STR_MENU_ID_SEL_PR_CIRCLE_PD)
                   {
-                  ss = Messaggi.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgFlagPD);
+                  ss = CommonSet.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgFlagPD);
                   // For PD the tool fills strSetup itself, and the dialog then opens with that
                   // text.
                   nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTPFCERCH, ss, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref strSetup);
@@ -630,16 +630,16 @@ namespace RalneVo.TaltaNo
                      }
                   }
 
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane = strSetup;
-               if (((RalneVo.CadDialogs.v2.frmPrTools)frm).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+               frm = new frmPrTools();
+               ((frmPrTools)frm).mbsPlane = strSetup;
+               if (((frmPrTools)frm).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                   {
-                  strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
+                  strSetup = ((frmPrTools)frm).mbsPlane;
                   }
                else
                   bExit = true;
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
 
@@ -649,17 +649,17 @@ namespace RalneVo.TaltaNo
                break;
 
             case STR_MENU_ID_SEL_PR_ARCA:
-               frm = new RalneVo.CadDialogs.v2.frmPrTools();
-               ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane = strSetup;
-               if (((RalneVo.CadDialogs.v2.frmPrTools)frm).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+               frm = new frmPrTools();
+               ((frmPrTools)frm).mbsPlane = strSetup;
+               if (((frmPrTools)frm).ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                   {
-                  strSetup = ((RalneVo.CadDialogs.v2.frmPrTools)frm).mbsPlane;
-                  bEnableApplyCopia = ((RalneVo.CadDialogs.v2.frmPrTools)frm).m_bIns;
+                  strSetup = ((frmPrTools)frm).mbsPlane;
+                  bEnableApplyCopia = ((frmPrTools)frm).m_bIns;
                   }
                else
                   bExit = true;
 
-               try { ((RalneVo.CadDialogs.v2.frmPrTools)frm).Dispose(); frm = null; }
+               try { ((frmPrTools)frm).Dispose(); frm = null; }
                catch { }
                break;
             }
@@ -684,27 +684,27 @@ namespace RalneVo.TaltaNo
 
          // The report title names the command and the selection. A matched selection is reported
          // as CAD_SELLAV_TRUE even when stSel differs.
-         szComplTitle = CommonSet.LeggiMessaggio((int)MESSID.msgPRESEL_OP).Replace(Messaggi.LeggiMessaggio((int)MESSID.msgVarCLO), Messaggi.LeggiMessaggio((int)MESSID.msgPRESEL) + CommonSet.m_stCommandCaption + Messaggi.LeggiMessaggio((int)MESSID.msgSIMP2)) +
-                        Messaggi.LeggiMessaggio((int)MESSID.msgParam) + CommonSet.SelectLavMessaggio(CommonSet.bSelectedMatch ? CAD_SELLAV.CAD_SELLAV_TRUE : stSel);
-         if (bEnableApplyCopia) szComplTitle += Messaggi.LeggiMessaggio((int)MESSID.msgCR) + CommonSet.LeggiMessaggio((int)MESSID.msgApplyCopiaAct);
+         szComplTitle = CommonSet.LeggiMessaggio((int)MESSID.msgPRESEL_OP).Replace(CommonSet.LeggiMessaggio((int)MESSID.msgVarCLO), CommonSet.LeggiMessaggio((int)MESSID.msgPRESEL) + CommonSet.m_stCommandCaption + CommonSet.LeggiMessaggio((int)MESSID.msgSIMP2)) +
+                        CommonSet.LeggiMessaggio((int)MESSID.msgParam) + CommonSet.SelectLavMessaggio(CommonSet.bSelectedMatch ? CAD_SELLAV.CAD_SELLAV_TRUE : stSel);
+         if (bEnableApplyCopia) szComplTitle += CommonSet.LeggiMessaggio((int)MESSID.msgCR) + CommonSet.LeggiMessaggio((int)MESSID.msgApplyCopiaAct);
          cntCommand.ReportCommand(szComplTitle, false, false, false);
          SetAllStatusFree(1, true);
 
          ssBuff = "";
          // The flag string is rebuilt from the selection. Each case below appends its own flags
          // before calling the piece tool.
-         ss = Messaggi.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString();
-         if (bEnableApplyCopia) ss += Messaggi.LeggiMessaggio((int)MESSID.msgFARCOPIA);
+         ss = CommonSet.LeggiMessaggio((int)MESSID.msgFlagSel) + ((short)stSel).ToString();
+         if (bEnableApplyCopia) ss += CommonSet.LeggiMessaggio((int)MESSID.msgFARCOPIA);
 
          switch (szTypeTool)
             {
             case STR_MENU_ID_SEL_PR_LINE:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagDirect) + nDirect.ToString();
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagDirect) + nDirect.ToString();
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTLINDEF, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_LINED:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagMult);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagMult);
                Object objAppo = sbAnaPlaneMembers;
                nRetCode = CommonSet.mCadPiece.SetupMult(ss, "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff, ref objAppo);
                break;
@@ -717,7 +717,7 @@ namespace RalneVo.TaltaNo
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTLINPQ, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                // The tool reports in ssBuff how many lines it affected. Only a positive count is
                // shown, both in the report and in a message box.
-               CadStr.SbufToOneField(ssBuff, Messaggi.LeggiMessaggio((int)MESSID.msgFlagCount), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref nCount);
+               CadStr.SbufToOneField(ssBuff, CommonSet.LeggiMessaggio((int)MESSID.msgFlagCount), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref nCount);
                if (nCount > 0)
                   {
                   szComplTitle = CommonSet.ReplaceMultMessaggio((int)MESSID.msgLinQPBefore, nCount.ToString(), "");
@@ -727,7 +727,7 @@ namespace RalneVo.TaltaNo
                break;
 
             case STR_MENU_ID_SEL_PR_ARC:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagArcDir) + nDirect.ToString();
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagArcDir) + nDirect.ToString();
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTARC, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
@@ -741,28 +741,28 @@ namespace RalneVo.TaltaNo
                break;
 
             case STR_MENU_ID_SEL_PR_CIRCLE:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagDirect) + nDirect.ToString();
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagDirect) + nDirect.ToString();
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTCRECT, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_CIRCLE_CO:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagMult);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagMult);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTCRECT, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_CIRCLE_TECNO:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagTecno);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagTecno);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTCRECT, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_ARCDL:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagArcDir) + nDirect.ToString();
-               strSetup += Messaggi.LeggiMessaggio((int)MESSID.msgFlagArcDL);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagArcDir) + nDirect.ToString();
+               strSetup += CommonSet.LeggiMessaggio((int)MESSID.msgFlagArcDL);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTARCDL, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_ARCCL:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagArcDir) + nDirect.ToString();
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagArcDir) + nDirect.ToString();
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTARCCL, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
@@ -771,7 +771,7 @@ namespace RalneVo.TaltaNo
                break;
 
             case STR_MENU_ID_SEL_PR_SLOT2:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagSlot);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagSlot);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTPFCERCH, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
@@ -784,24 +784,24 @@ namespace RalneVo.TaltaNo
                break;
 
             case STR_MENU_ID_SEL_PR_NDXY:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagDirect) + nDirect.ToString();
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagDirect) + nDirect.ToString();
                // In NDXY, direct mode 2 switches to CAD_PRTTLINAC, and every other mode uses
                // CAD_PRTTLINXY.
                nRetCode = CommonSet.mCadPiece.PrTool(nDirect != 2 ? CAD_PRTOOL.CAD_PRTTLINXY : CAD_PRTOOL.CAD_PRTTLINAC, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_SLOT:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagMult);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagMult);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTLINXY, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_LINECL:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagLineCL);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagLineCL);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTLINAC, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
             case STR_MENU_ID_SEL_PR_LINEA:
-               ss += Messaggi.LeggiMessaggio((int)MESSID.msgFlagLineA);
+               ss += CommonSet.LeggiMessaggio((int)MESSID.msgFlagLineA);
                nRetCode = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.CAD_PRTTLINA, ss, "", strSetup, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ssBuff);
                break;
 
@@ -824,11 +824,11 @@ namespace RalneVo.TaltaNo
                   CommonSet.mCadPiece.DataFromLav(1, ref szLavData, ref szComplTitle);
                   // The end point (parameters 1 and 2) is cleared from the current data so each
                   // branch can add its own values.
-                  ss = Messaggi.LeggiMessaggio((int)MESSID.msgParam) + szLavData;
+                  ss = CommonSet.LeggiMessaggio((int)MESSID.msgParam) + szLavData;
                   ss = ProfileParRemove(ss, 1);
                   ss = ProfileParRemove(ss, 2);
 
-                  string szSepar = Messaggi.LeggiMessaggio((int)MESSID.msgParSepar);
+                  string szSepar = CommonSet.LeggiMessaggio((int)MESSID.msgParSepar);
                   string szCaption = CommonSet.m_stCommandCaption.Replace(' ', '_');
                   double dAngle = 0;
                   double dValue = 0;
@@ -841,7 +841,7 @@ namespace RalneVo.TaltaNo
                   // Values are formatted with the decimals of the active program unit, millimetre
                   // or inch.
                   short nDec = CommonSet.mPrgUnit == 0 ? CommonSet.mDecMM : CommonSet.mDecINCH;
-                  string szFormat = Messaggi.LeggiMessaggio((int)MESSID.msgNumFormat) + nDec.ToString();
+                  string szFormat = CommonSet.LeggiMessaggio((int)MESSID.msgNumFormat) + nDec.ToString();
                   short nGeo = 0;
                   bool bFormula = false;
                   // Parameter 8015 with a positive value makes the rewritten coordinates be
@@ -856,7 +856,7 @@ namespace RalneVo.TaltaNo
                      // Mode 2 sets the start tangent and mode 3 the end tangent. The default angle
                      // is the current one, and a typed angle replaces it.
                      dAngle = nDirect == 2 ? CommonSet.actIniTg : CommonSet.actEndTg;
-                     CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarAngle), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                     CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarAngle), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
                      // With no typed angle in mode 2, the program is walked back from the previous
                      // line down to the setup. Lines flagged in fieldC, setup and logic lines, and
                      // lines without readable geometry are skipped. The end tangent of the first
@@ -873,7 +873,7 @@ namespace RalneVo.TaltaNo
                               CommonSet.stcAddrLav.numProg--;
                            else
                               {
-                              CadStr.SbufToOneField(strDirectQuotaZ, Messaggi.LeggiMessaggio((int)MESSID.msgVarEndTg), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                              CadStr.SbufToOneField(strDirectQuotaZ, CommonSet.LeggiMessaggio((int)MESSID.msgVarEndTg), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
                               CommonSet.TestStringParameter(strDirectQuotaY, 0, "", false, this, ref dAngle);
                               break;
                               }
@@ -886,7 +886,7 @@ namespace RalneVo.TaltaNo
                      // (start) or 8046 (end).
                      if (CommonSet.actSpline > 0)
                         {
-                        ss = Messaggi.LeggiMessaggio((int)MESSID.msgParam) + szLavData;
+                        ss = CommonSet.LeggiMessaggio((int)MESSID.msgParam) + szLavData;
                         if (nDirect == 2)
                            {
                            ss = ProfileParRemove(ss, 8044);
@@ -943,9 +943,9 @@ namespace RalneVo.TaltaNo
                      }
                   else
                      {
-                     CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarX), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
-                     CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarY), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
-                     CadStr.SbufToOneField(strSetup, Messaggi.LeggiMessaggio((int)MESSID.msgVarZ), Messaggi.LeggiMessaggio((int)MESSID.msgParam), ref strQuotaZ);
+                     CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarX), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaY);
+                     CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarY), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strDirectQuotaZ);
+                     CadStr.SbufToOneField(strSetup, CommonSet.LeggiMessaggio((int)MESSID.msgVarZ), CommonSet.LeggiMessaggio((int)MESSID.msgParam), ref strQuotaZ);
                      if (nDirect == 0 && CommonSet.stcActualLine.nTipo == enTipoLav.Linea)
                         {
                         ss = ProfileParRemove(ss, 1);
@@ -1047,7 +1047,7 @@ namespace RalneVo.TaltaNo
                            // The remaining modes keep the original data and replace parameters
                            // 8020 and 8021 with the picked values. Parameter 8019 is dropped and
                            // the machining is saved as 2104.
-                           ss = Messaggi.LeggiMessaggio((int)MESSID.msgParam) + szLavData;
+                           ss = CommonSet.LeggiMessaggio((int)MESSID.msgParam) + szLavData;
                            ss = ProfileParRemove(ss, 8020);
                            ss = ProfileParRemove(ss, 8021);
                            ss = ProfileParAdd(ss, 8020, bFormula, strDirectQuotaY);
@@ -1073,7 +1073,7 @@ namespace RalneVo.TaltaNo
       /// </summary>
       private static string ProfileParKey(int nPar)
          {
-         return Messaggi.LeggiMessaggio((int)MESSID.msgParPrefix) + nPar.ToString() + Messaggi.LeggiMessaggio((int)MESSID.msgParSepar);
+         return CommonSet.LeggiMessaggio((int)MESSID.msgParPrefix) + nPar.ToString() + CommonSet.LeggiMessaggio((int)MESSID.msgParSepar);
          }
 
       /// <summary>
@@ -1082,7 +1082,7 @@ namespace RalneVo.TaltaNo
       /// </summary>
       private static string ProfileParRemove(string ss, int nPar)
          {
-         return ss.Replace(ProfileParKey(nPar), Messaggi.LeggiMessaggio((int)MESSID.msgParRemoved));
+         return ss.Replace(ProfileParKey(nPar), CommonSet.LeggiMessaggio((int)MESSID.msgParRemoved));
          }
 
       /// <summary>
@@ -1091,7 +1091,7 @@ namespace RalneVo.TaltaNo
       /// </summary>
       private static string ProfileParAdd(string ss, int nPar, bool bFormula, string szValue)
          {
-         return ss + ProfileParKey(nPar) + (bFormula ? Messaggi.LeggiMessaggio((int)MESSID.msgParFormula) : "") + szValue;
+         return ss + ProfileParKey(nPar) + (bFormula ? CommonSet.LeggiMessaggio((int)MESSID.msgParFormula) : "") + szValue;
          }
 
       /// <summary>

@@ -635,5 +635,47 @@ namespace RalneVo.TaltaNo.Str
 		internal const string _VAR_TEST_U = "_VAR_TEST_U";
 		internal const string _VAR_TEST_W = "_VAR_TEST_W";
 	}
+	internal static class FixedStr
+	{
+		internal const string _0 = "0";
+		internal const string _1 = "1";
+		internal const string _s = "s";
+	}
+	internal static class HashId
+	{
+		internal const string _CS = "_CS";
+		internal const string _CV = "_CV";
+		internal const string _DIR = "_DIR";
+		internal const string _NCOP = "_NCOP";
+		internal const string _NOME = "_NOME";
+		internal const string _NPAR = "_NPAR";
+		internal const string _NPROP = "_NPROP";
+		internal const string _NREP = "_NREP";
+		internal const string _NREPPAR = "_NREPPAR";
+		internal const string _NREPPROP = "_NREPPROP";
+		internal const string _NREPVAR = "_NREPVAR";
+		internal const string _NTYP = "_NTYP";
+		internal const string _NVAR = "_NVAR";
+	}
+	internal static class MatchId
+	{
+		internal const string _TAG_IF = "_TAG_IF";
+		internal const string _TAG_MAIN = "_TAG_MAIN";
+		internal const string _TAG_NAME = "_TAG_NAME";
+		internal const string _TAG_NUMBER = "_TAG_NUMBER";
+		internal const string _TAG_SEL = "_TAG_SEL";
+		internal const string _TAG_SEL_ANY = "_TAG_SEL_ANY";
+		internal const string _TAG_SIDE = "_TAG_SIDE";
+		internal const string _TAG_SIDE_AVG = "_TAG_SIDE_AVG";
+		internal const string _TAG_VALZ = "_TAG_VALZ";
+		internal const string _TAG_VIEW = "_TAG_VIEW";
+		internal const string _TAG_WORK = "_TAG_WORK";
+		internal const string _TAG_ZIP = "_TAG_ZIP";
+	}
+	internal static class ToolKey
+	{
+		internal const string _key_tKY_Assign = "_key_tKY_Assign";
+		internal const string _key_tKY_AssignExp = "_key_tKY_AssignExp";
+	}
 }
 
