@@ -416,7 +416,7 @@ namespace RalneVo.CadPiece.v2
     /// <summary>
     /// struttura dati per la gestione delle variabili parametriche configurazione
     /// </summary>
-    public struct PieceOnePar
+    public partial struct PieceOnePar
     {
         /// <summary>
         /// Id code parametro
@@ -474,7 +474,7 @@ namespace RalneVo.CadPiece.v2
     /// <summary>
     /// struttura dati per l'identificazione di un lato per l'uso in funzioni di riscontro (nome lato/nome riferimento) -- gestione facce uniche
     /// </summary>
-    public struct PieceSideSet
+    public partial struct PieceSideSet
     {
         /// <summary>
         /// numero lato
@@ -613,7 +613,7 @@ namespace RalneVo.CadPiece.v2
     /// <summary>
     /// struttura dati per l'identificazione di un lato per l'uso post rigenerazione )
     /// </summary>
-    public struct PieceSideGet
+    public partial struct PieceSideGet
     {
         /// <summary>
         /// numero lato

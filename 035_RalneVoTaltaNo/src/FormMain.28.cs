@@ -178,7 +178,7 @@ namespace RalneVo.TaltaNo
 			CadTaskDialog.ShowTaskStruct.Initialize();
 			CadTaskDialog.ShowTaskStruct.Title = CommonSet.m_stCommandCaption;
 			string text3 = "";
-			if (mKeyTool == CadConst.CMD.CADKEY_PTOOLSWORKCAD)
+			if (mKeyTool == CMD.CADKEY_PTOOLSWORKCAD)
 			{
 				// value5 is filled here and decides whether the second setup pass runs.
 				CommonSet.mCadPiece.GetGeosWorks(-1, ref value3, ref value4, ref value5);
@@ -229,17 +229,17 @@ namespace RalneVo.TaltaNo
 					i++;
 				}
 			}
-			else if (mKeyTool == CadConst.CMD.CADKEY_PTOOLSNOTTOTALCOVER || mKeyTool == CadConst.CMD.CADKEY_PTOOLSSHIFTMERGEZONE || mKeyTool == CadConst.CMD.CADKEY_PTOOLSMARKCUTCHECK || mKeyTool == CadConst.CMD.CADKEY_PTOOLSTRYLINE)
+			else if (mKeyTool == CMD.CADKEY_PTOOLSNOTTOTALCOVER || mKeyTool == CMD.CADKEY_PTOOLSSHIFTMERGEZONE || mKeyTool == CMD.CADKEY_PTOOLSMARKCUTCHECK || mKeyTool == CMD.CADKEY_PTOOLSTRYLINE)
 			{
-				if (CommonSet.CommandIs(mKeyTool, CadConst.CMD.CADKEY_PTOOLSNOTTOTALCOVER))
+				if (CommonSet.CommandIs(mKeyTool, CMD.CADKEY_PTOOLSNOTTOTALCOVER))
 				{
 					e = CAD_FNZTOOL.NOTTOTALCOVER;
 				}
-				else if (CommonSet.CommandIs(mKeyTool, CadConst.CMD.CADKEY_PTOOLSSHIFTMERGEZONE))
+				else if (CommonSet.CommandIs(mKeyTool, CMD.CADKEY_PTOOLSSHIFTMERGEZONE))
 				{
 					e = CAD_FNZTOOL.SHIFTMERGEZONE;
 				}
-				else if (CommonSet.CommandIs(mKeyTool, CadConst.CMD.CADKEY_PTOOLSMARKCUTCHECK))
+				else if (CommonSet.CommandIs(mKeyTool, CMD.CADKEY_PTOOLSMARKCUTCHECK))
 				{
 					e = CAD_FNZTOOL.MARKCUTCHECK;
 				}
@@ -259,7 +259,7 @@ namespace RalneVo.TaltaNo
 					}
 				}
 			}
-			else if (mKeyTool == CadConst.CMD.CADKEY_PTOOLSHOWTRACE)
+			else if (mKeyTool == CMD.CADKEY_PTOOLSHOWTRACE)
 			{
 				CommonSet.mstFilterMatch.Initialize();
 				e = CAD_FNZTOOL.GEOPIECE;
@@ -296,7 +296,7 @@ namespace RalneVo.TaltaNo
 					flag4 = false;
 				}
 			}
-			else if (mKeyTool == CadConst.CMD.CADKEY_PTOOLSEVALSQUARE)
+			else if (mKeyTool == CMD.CADKEY_PTOOLSEVALSQUARE)
 			{
 				// Square evaluation needs no dialog of its own; it goes straight to the filter
 				// options, which get Tag 98211 for it.
@@ -310,7 +310,7 @@ namespace RalneVo.TaltaNo
 			{	
 				using (frmFindOpt frmFindOpt = new frmFindOpt())
 				{
-					if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSEVALSQUARE))
+					if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSEVALSQUARE))
 					{	
 						frmFindOpt.Tag = 98211;
 					}
@@ -405,7 +405,7 @@ namespace RalneVo.TaltaNo
 			CommonSet.mstFilterMatch.Initialize();
 			// For example, 12 machinings before and 9 after reports 3 removed. No message is shown
 			// when the count did not drop.
-			if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSNOTTOTALCOVER) && num3 < pretAll)
+			if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSNOTTOTALCOVER) && num3 < pretAll)
 			{	
 				pretAll -= num3;
 				string text4 = CommonSet.ReplaceMultMessaggio(220, pretAll.ToString(), "");
@@ -415,7 +415,7 @@ namespace RalneVo.TaltaNo
 			// After the trace tool, the piece is reloaded and the info bar is forced back to the
 			// dimensions tab. Other tools only redraw the piece, and only when CompareRelPezzo(-3,
 			// true) returns false.
-			if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSHOWTRACE))
+			if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSHOWTRACE))
 			{	
 				CommonSet.ReadActualPezzo(false);
 				CommonSet.SetMenuViewForPiece();
@@ -455,11 +455,11 @@ namespace RalneVo.TaltaNo
 			// These numbers are passed as the help parameter of the axis dialog, one per mix
 			// command.
 			int mKeyTool = 98420;
-			if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSMIXPIECER))
+			if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSMIXPIECER))
 			{	
 				mKeyTool = 98421;
 			}
-			else if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSMIXPIECET))
+			else if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSMIXPIECET))
 			{	
 				mKeyTool = 98422;
 			}
@@ -467,7 +467,7 @@ namespace RalneVo.TaltaNo
 			cntCommand.ReportCommand((CommonSet.mInWatcherCommand ? (CommonSet.LeggiMessaggio(1310, false) + "\n") : "") + "..." + CommonSet.m_stCommandCaption + "...", false, false, false);
 			short value = 0;
 			short num = 0;
-			if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSMIXPIECER) || CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSMIXPIECET))
+			if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSMIXPIECER) || CommonSet.CommandIs(CMD.CADKEY_PTOOLSMIXPIECET))
 			{
 				// With numAxe below 0, the user picks the axis; above 0, value is forced to 1;
 				// exactly 0 keeps 0. Command button 1 also selects value 1.
@@ -510,12 +510,12 @@ namespace RalneVo.TaltaNo
 				}
 			}
 			CAD_PIECE_TOOL cad_PIECE_TOOL = CAD_PIECE_TOOL.MIXLV;
-			if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSMIXPIECER))
+			if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSMIXPIECER))
 			{
 				// value 0 selects the H variant of the tool and value 1 the V variant.
 				cad_PIECE_TOOL = ((value == 0) ? CAD_PIECE_TOOL.MIXLRH : CAD_PIECE_TOOL.MIXLRV);
 			}
-			else if (CommonSet.CommandIs(CadConst.CMD.CADKEY_PTOOLSMIXPIECET))
+			else if (CommonSet.CommandIs(CMD.CADKEY_PTOOLSMIXPIECET))
 			{
 				cad_PIECE_TOOL = ((value == 0) ? CAD_PIECE_TOOL.MIXLTH : CAD_PIECE_TOOL.MIXLTV);
 			}

@@ -357,6 +357,159 @@ namespace RalneVo.TaltaNo
 		internal const string REG_0044 = "REG_0044";
 		internal const string REG_0045 = "REG_0045";
 	}
+	/// <summary>Command keys of the drawing and profile tools (CommonSet.m_KeyTool): the button keys.</summary>
+	internal static class CMD
+	{
+		internal const string ARCSP2 = "ARCSP2";
+		internal const string CADKEY_PTOOLSEVALSQUARE = "CADKEY_PTOOLSEVALSQUARE";
+		internal const string CADKEY_PTOOLSHOWTRACE = "CADKEY_PTOOLSHOWTRACE";
+		internal const string CADKEY_PTOOLSMARKCUTCHECK = "CADKEY_PTOOLSMARKCUTCHECK";
+		internal const string CADKEY_PTOOLSMIXPIECER = "CADKEY_PTOOLSMIXPIECER";
+		internal const string CADKEY_PTOOLSMIXPIECET = "CADKEY_PTOOLSMIXPIECET";
+		internal const string CADKEY_PTOOLSNOTTOTALCOVER = "CADKEY_PTOOLSNOTTOTALCOVER";
+		internal const string CADKEY_PTOOLSSHIFTMERGEZONE = "CADKEY_PTOOLSSHIFTMERGEZONE";
+		internal const string CADKEY_PTOOLSTRYLINE = "CADKEY_PTOOLSTRYLINE";
+		internal const string CADKEY_PTOOLSWORKCAD = "CADKEY_PTOOLSWORKCAD";
+		internal const string FUNCTA1 = "FUNCTA1";
+		internal const string FUNCTA10 = "FUNCTA10";
+		internal const string FUNCTA11 = "FUNCTA11";
+		internal const string FUNCTA12 = "FUNCTA12";
+		internal const string FUNCTA13 = "FUNCTA13";
+		internal const string FUNCTA14 = "FUNCTA14";
+		internal const string FUNCTA15 = "FUNCTA15";
+		internal const string FUNCTA16 = "FUNCTA16";
+		internal const string FUNCTA17 = "FUNCTA17";
+		internal const string FUNCTA18 = "FUNCTA18";
+		internal const string FUNCTA19 = "FUNCTA19";
+		internal const string FUNCTA2 = "FUNCTA2";
+		internal const string FUNCTA20 = "FUNCTA20";
+		internal const string FUNCTA20B = "FUNCTA20B";
+		internal const string FUNCTA20C = "FUNCTA20C";
+		internal const string FUNCTA21 = "FUNCTA21";
+		internal const string FUNCTA22 = "FUNCTA22";
+		internal const string FUNCTA23 = "FUNCTA23";
+		internal const string FUNCTA24 = "FUNCTA24";
+		internal const string FUNCTA25 = "FUNCTA25";
+		internal const string FUNCTA26 = "FUNCTA26";
+		internal const string FUNCTA27 = "FUNCTA27";
+		internal const string FUNCTA28 = "FUNCTA28";
+		internal const string FUNCTA29 = "FUNCTA29";
+		internal const string FUNCTA3 = "FUNCTA3";
+		internal const string FUNCTA30 = "FUNCTA30";
+		internal const string FUNCTA31 = "FUNCTA31";
+		internal const string FUNCTA32 = "FUNCTA32";
+		internal const string FUNCTA33 = "FUNCTA33";
+		internal const string FUNCTA34 = "FUNCTA34";
+		internal const string FUNCTA35 = "FUNCTA35";
+		internal const string FUNCTA36 = "FUNCTA36";
+		internal const string FUNCTA37 = "FUNCTA37";
+		internal const string FUNCTA38 = "FUNCTA38";
+		internal const string FUNCTA39 = "FUNCTA39";
+		internal const string FUNCTA4 = "FUNCTA4";
+		internal const string FUNCTA40 = "FUNCTA40";
+		internal const string FUNCTA41 = "FUNCTA41";
+		internal const string FUNCTA42 = "FUNCTA42";
+		internal const string FUNCTA43 = "FUNCTA43";
+		internal const string FUNCTA44 = "FUNCTA44";
+		internal const string FUNCTA45 = "FUNCTA45";
+		internal const string FUNCTA46 = "FUNCTA46";
+		internal const string FUNCTA47 = "FUNCTA47";
+		internal const string FUNCTA48 = "FUNCTA48";
+		internal const string FUNCTA49 = "FUNCTA49";
+		internal const string FUNCTA5 = "FUNCTA5";
+		internal const string FUNCTA50 = "FUNCTA50";
+		internal const string FUNCTA6 = "FUNCTA6";
+		internal const string FUNCTA7 = "FUNCTA7";
+		internal const string FUNCTA8 = "FUNCTA8";
+		internal const string FUNCTA9 = "FUNCTA9";
+	}
+	internal static class CadPieceToolKey
+	{
+		internal const string DefConfigKey = "DefConfigKey";
+		internal const string MMConfigKey = "MMConfigKey";
+		internal const string Nest90 = "Nest90";
+		internal const string NestConfigKey = "NestConfigKey";
+		internal const string NestDxDy = "NestDxDy";
+		internal const string NestExtra = "NestExtra";
+		internal const string NestLev = "NestLev";
+		internal const string NestMaxLim = "NestMaxLim";
+		internal const string NestOnX = "NestOnX";
+		internal const string NestOnXMax = "NestOnXMax";
+		internal const string NestOnY = "NestOnY";
+		internal const string NestOnYMax = "NestOnYMax";
+		internal const string NestPiece = "NestPiece";
+		internal const string NestPieceIsPar = "NestPieceIsPar";
+		internal const string NestPieceIsPro = "NestPieceIsPro";
+		internal const string NestPiecePar = "NestPiecePar";
+		internal const string NestPieceProp = "NestPieceProp";
+		internal const string NestRandAng = "NestRandAng";
+		internal const string NestRandAngCnt = "NestRandAngCnt";
+		internal const string NestRandAngInc = "NestRandAngInc";
+		internal const string NestRandNampX = "NestRandNampX";
+		internal const string NestRandNampY = "NestRandNampY";
+		internal const string NestSlideVer = "NestSlideVer";
+		internal const string NestSymMir = "NestSymMir";
+		internal const string NestSymPer = "NestSymPer";
+		internal const string NestTotArea = "NestTotArea";
+		internal const string NestTotPerc = "NestTotPerc";
+		internal const string NestTrueShapeGrid = "NestTrueShapeGrid";
+		internal const string NestTrueShapeIm = "NestTrueShapeIm";
+		internal const string NestTrueShapeIp = "NestTrueShapeIp";
+		internal const string NestTrueShapeIs = "NestTrueShapeIs";
+		internal const string NestTrueShapePair = "NestTrueShapePair";
+	}
+	internal static class tacStock
+	{
+		internal const string FaceType = "FaceType";
+		internal const string NameFilter = "NameFilter";
+		internal const string NameFilterPars = "NameFilterPars";
+		internal const string NameFilterTemp = "NameFilterTemp";
+		internal const string NameFormMain = "NameFormMain";
+		internal const string NameFormMain1 = "NameFormMain1";
+		internal const string NameFormMain2 = "NameFormMain2";
+		internal const string NameFormMain3 = "NameFormMain3";
+		internal const string NameFormMain4 = "NameFormMain4";
+		internal const string NameFormMain5 = "NameFormMain5";
+		internal const string NamePropEx = "NamePropEx";
+		internal const string NameRangeOpen = "NameRangeOpen";
+		internal const string TitleError = "TitleError";
+		internal const string WorkType = "WorkType";
+	}
+	internal static class clsStrings
+	{
+		internal const string _ADD_GEOM_ELLIPSE_ = "_ADD_GEOM_ELLIPSE_";
+		internal const string _GEOMETRY_ = "_GEOMETRY_";
+		internal const string _STR_ = "_STR_";
+		internal const string _Z_00 = "_Z_00";
+		internal const string _Z_1_ = "_Z_1_";
+		internal const string _Z_2_C = "_Z_2_C";
+		internal const string _Z_9PRIME_ = "_Z_9PRIME_";
+	}
+	internal static class ToolKeys
+	{
+		internal const string CmdTools_PARM = "CmdTools_PARM";
+		internal const string PARM_ARC = "PARM_ARC";
+		internal const string PARM_ATTAC = "PARM_ATTAC";
+		internal const string PARM_BREAK = "PARM_BREAK";
+		internal const string PARM_CHANGE = "PARM_CHANGE";
+		internal const string PARM_CIRCLE = "PARM_CIRCLE";
+		internal const string PARM_CUT = "PARM_CUT";
+		internal const string PARM_DIR = "PARM_DIR";
+		internal const string PARM_EXTEND = "PARM_EXTEND";
+		internal const string PARM_FILLET = "PARM_FILLET";
+		internal const string PARM_LINEZ = "PARM_LINEZ";
+		internal const string PARM_LINK = "PARM_LINK";
+		internal const string PARM_LINK_S = "PARM_LINK_S";
+		internal const string PARM_PART = "PARM_PART";
+		internal const string PARM_PLANE = "PARM_PLANE";
+		internal const string PARM_PRFILLET = "PARM_PRFILLET";
+		internal const string PARM_SEG = "PARM_SEG";
+		internal const string PARM_SPLINE = "PARM_SPLINE";
+		internal const string PARM_STRETCH = "PARM_STRETCH";
+		internal const string PARM_STRETCH_RECT = "PARM_STRETCH_RECT";
+		internal const string PARM_STRETCH_X = "PARM_STRETCH_X";
+		internal const string PARM_STRETCH_Y = "PARM_STRETCH_Y";
+	}
 	internal enum MESSID
 	{
 		msgApplyCopia,
