@@ -10,5 +10,6 @@ namespace RalneVo.TaltaNo
 		internal const string Stg_Section_BarLoc = "BarLocation";
 		internal const string mIniSectionNesting = "Nesting";
 		internal const string mIniGrigio = "Grigio";
+		internal const string sLEAD = "LEAD";
 	}
 }

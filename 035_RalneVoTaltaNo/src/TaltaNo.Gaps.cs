@@ -19,6 +19,14 @@ namespace RalneVo.TaltaNo
 	/// <summary>Pages of the report bar (barReport).</summary>
 	public enum BARREPORT_TAB { TAB_CMD, TAB_ERR, TAB_DEBUG, TAB_MARKER, TAB_VARJ, TAB_PIECEERRORS, TAB_CONSOLE_BOTTOM }
 
+	/// <summary>Error bits of one row of the nesting list (OR'd into its mask; 0 = no error).</summary>
+	[System.Flags]
+	public enum TYPE_ERR_NEST : short
+	{
+		FileIsNull = 1, FileLoadFail = 2, DimUnitErr = 4, DimSizeErr_X = 8, DimSizeErr_Y = 16, DimSizeErr_S = 32,
+		NoMirrorx = 64, NoRotable = 128
+	}
+
 	public partial class ctrlDim
 	{
 		public delegate void ChangeStateDelegate(int nState);

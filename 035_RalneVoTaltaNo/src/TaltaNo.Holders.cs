@@ -510,6 +510,22 @@ namespace RalneVo.TaltaNo
 		internal const string PARM_STRETCH_X = "PARM_STRETCH_X";
 		internal const string PARM_STRETCH_Y = "PARM_STRETCH_Y";
 	}
+	internal static class CostCST
+	{
+		internal const string CST_EL_FMT_BOX_LOWER_X = "CST_EL_FMT_BOX_LOWER_X";
+		internal const string CST_EL_FMT_BOX_LOWER_Y = "CST_EL_FMT_BOX_LOWER_Y";
+		internal const string CST_EL_FMT_BOX_UPPER_X = "CST_EL_FMT_BOX_UPPER_X";
+		internal const string CST_EL_FMT_BOX_UPPER_Y = "CST_EL_FMT_BOX_UPPER_Y";
+		internal const string CST_EL_FMT_EXCLUSION = "CST_EL_FMT_EXCLUSION";
+		internal const string CST_EL_FMT_IS_SMALL = "CST_EL_FMT_IS_SMALL";
+		internal const string CST_EL_FMT_NOMIRRORX = "CST_EL_FMT_NOMIRRORX";
+		internal const string CST_EL_FMT_ROTABLE = "CST_EL_FMT_ROTABLE";
+		internal const string CST_EL_FMT_SLOT_BOX = "CST_EL_FMT_SLOT_BOX";
+		internal const string CST_EL_FMT_SLOT_BOX_LOWER_Y = "CST_EL_FMT_SLOT_BOX_LOWER_Y";
+		internal const string CST_EL_FMT_SLOT_BOX_UPPER_X = "CST_EL_FMT_SLOT_BOX_UPPER_X";
+		internal const string CST_EL_FMT_SLOT_BOX_UPPER_Y = "CST_EL_FMT_SLOT_BOX_UPPER_Y";
+		internal const string CST_EL_FMT_TOOL_THICK = "CST_EL_FMT_TOOL_THICK";
+	}
 	internal enum MESSID
 	{
 		msgApplyCopia,
