@@ -467,7 +467,7 @@ namespace RalneVo.TaltaNo
       /// non-positive code clears the cache. With bView set, operations enabled as YES are refused
       /// as well as disabled ones.
       /// </summary>
-      static internal bool IsValidWork(Int16 codOp, bool bView)
+      static internal bool IsValidWork(Int16 codOp, bool bView = false)
       {
          if (codOp <= 0)
          {

@@ -28,7 +28,7 @@ namespace RalneVo.TaltaNo
         /// A state of 0 clears the busy cursor and light; any other value sets them. The points
         /// report is written only for a positive state with bPoints set.
         /// </summary>
-        internal void SetAllStatusFree(short state, bool bPoints = false)
+        internal void SetAllStatusFree(short state = 0, bool bPoints = false)
         {
             base.UseWaitCursor = state != 0;
             Cursor.Current = state == 0 ? Cursors.Default : Cursors.WaitCursor;
