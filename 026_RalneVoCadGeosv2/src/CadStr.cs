@@ -6,7 +6,7 @@ namespace RalneVo.CadGeos.v2
 	/// <summary>
 	/// Elaborazioni su stringhe
 	/// </summary>
-	public static class CadStr
+	public static partial class CadStr
 	{
         /// <summary>
         /// Marker standing for "every custom function" in a list of function codes (027 stores it
