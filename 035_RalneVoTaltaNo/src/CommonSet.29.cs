@@ -1,3 +1,4 @@
+using enViewMode = RalneVo.CadModel.v2.enViewMode;
 using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -466,7 +467,7 @@ namespace RalneVo.TaltaNo
       /// non-positive code clears the cache. With bView set, operations enabled as YES are refused
       /// as well as disabled ones.
       /// </summary>
-      static internal bool IsValidWork(Int16 codOp, bool bView)
+      static internal bool IsValidWork(Int16 codOp, bool bView = false)
       {
          if (codOp <= 0)
          {

@@ -1,3 +1,4 @@
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -20,7 +21,6 @@ using RalneVo.CadGeos.v2;
 using RalneVo.CadDataWork.v2;
 using RalneVo.CadOpti.v2;
 using RalneVo.CadDialogs.v2;
-using SplashAboutv2;
 using DevComponents.DotNetBar;
 using Tao.Platform.Windows;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using RalneVo.CadGeos.v2;
-using RalneVo.Dxf;
 using RalneVo.ClsSquare;
 using RalneVo.CadPiece.v2;
 using RalneVo.CadModel.v2;
@@ -22,7 +21,6 @@ using RalneVo.CadSquare;
 using static RalneVo.ClsSquare.ClassSquare.TYPE_NEST;
 using static RalneVo.ClsSquare.ClassSquare.TYPE_ROW_NEST;
 using static RalneVo.TaltaNo.CommonSet;
-using static RalneVo.CadLibrary.v2.CadMrConst;
 
 namespace RalneVo.TaltaNo
 {

@@ -1,3 +1,4 @@
+using enViewMode = RalneVo.CadPanelDraw.v2.enViewMode;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -30,7 +31,6 @@ namespace RalneVo.TaltaNo
         string sFindPropString;
         string sFindVarString;
 
-        private enum REPLACE_MODE { REPLACE_WORK, REPLACE_PAR, REPLACE_PROP };
 
         private REPLACE_MODE gReplaceMode;
         string sRepString;
