@@ -27,10 +27,9 @@ namespace HandWheel
         private System.Windows.Forms.Timer q2RepeatTimer;
         private System.Windows.Forms.Timer pollTimer;
         private System.Windows.Forms.Timer displayTimer;
-        [System.Runtime.InteropServices.DllImport("PHB04B.dll", EntryPoint = "XGetInput")]
-        private static extern unsafe int XGetInput(int* data, string reserved);
-        [System.Runtime.InteropServices.DllImport("PHB04B.dll", EntryPoint = "XSendOutput", CharSet=System.Runtime.InteropServices.CharSet.Ansi)]
-        public static extern int XSendOutput(string output, string target);
+        // PHB04B.dll: the pendant driver, here the stand-in in stubs/PHB04B.
+        private static unsafe int XGetInput(int* data, string reserved) { return PHB04B.Pendant.XGetInput(data, reserved); }
+        public static int XSendOutput(string output, string target) { return PHB04B.Pendant.XSendOutput(output, target); }
 
         public HandWheelForm()
         {
@@ -552,6 +551,19 @@ namespace HandWheel
                 return error.CreateError(0);
             }
             return error.CreateError(1000);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The timers are not components of the form: stop them so a closed handwheel stops polling.
+            if (disposing)
+            {
+                this.pollTimer.Stop();
+                this.displayTimer.Stop();
+                this.q1RepeatTimer.Stop();
+                this.q2RepeatTimer.Stop();
+            }
+            base.Dispose(disposing);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using RalneVo.ClassLibraries;
+using RalneVo.GplIpc.v2;
 
 namespace Ipc
 {
