@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using RalneVo.ClassLibraries;
-using ISOCNC.ISO.CNC_API;
 using ISOCNC.Remoting;
 using ISOCNC.Param;
 using System.Drawing;

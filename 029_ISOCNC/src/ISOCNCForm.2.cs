@@ -4,13 +4,6 @@ using ISOCNC.ISOFileManagement;
 using ISOCNC.ISOFluxes;
 using ISOCNC.Param;
 using ISOCNC.Remoting;
-using ISOCNC.UnitElements.ISOAxes;
-using ISOCNC.UnitElements.UnitRecords;
-using ISOCNC.UnitElements.UnitRecords.CutTec;
-using ISOCNC.UnitElements.UnitRecords.ISOCycles;
-using ISOCNC.UnitElements.UnitRecords.ISOGCodes;
-using ISOCNC.UnitElements.UnitRecords.SubRoutines;
-using ISOCNC.UnitElements.UnitsList;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,12 +17,11 @@ using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Remoting.Lifetime;
 using System.Windows.Forms;
 using RalneVo.Base;
-using RalneVo.Base.AlbatrosOLEInterface.COMObjectManager;
+using static RalneVo.Base.AlbatrosOLEInterface.COMObjectManager;
 using RalneVo.Base.RCPControls;
 using RalneVo.ClassLibraries;
 using RalneVo.GplIpc.v2;
 using RalneVo.HandWheel;
-using RalneVo.Share.v2;
 using RalneVo.SplashAbout.v2;
 
 

@@ -15,7 +15,6 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Lifetime;
 using RalneVo.Base.VectorAlgebra;
-using RalneVo.Base.VectorAlgebra.StringUtilities;
 using RalneVo.Base.Compiler;
 using ISOCNC.Controls;
 

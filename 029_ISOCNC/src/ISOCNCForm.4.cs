@@ -10,7 +10,6 @@ using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using AlbatrosOLE = RalneVo.Base.AlbatrosOLEInterface;
-using RalneVo.TpaIni.v2;
 using RalneVo.Base.VectorAlgebra;
 using ISOCNC.Remoting;
 using ISOCNC.ConfigXML;

@@ -10,18 +10,13 @@ namespace ISOCNC
 	using ISOCNC.Param;
 	using ISOCNC.Remoting;
 	using ISOCNC.ISOFileManagement;
-	using RalneVo.ErrorHandler;
 	using RalneVo.Base.RCPControls;
 	using ISOCNC.ConfigXML;
 	using ISOCNC.Controls;
 	using RalneVo.Base.AlbatrosOLEInterface;
-	using RalneVo.Base.AlbatrosOLEInterface.Globals;
 	using RalneVo.GplIpc.v2;
-	using RalneVo.Share.v2;
 	using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
 	using RalneVo.Base.AlbatrosOLEInterface.Devices;
-	using RalneVo.Base.AlbatrosOLEInterface.ProcessControl;
-	using RalneVo.Share.v2.TpaModuleSet;
 	using RalneVo.Base.Compiler;
 
 

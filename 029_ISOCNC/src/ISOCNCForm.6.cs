@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using RalneVo.Base.ModuleWalker;
 using RalneVo.ClassLibraries;
-using AlbatrosComuniazioni;
 using ISOCNC.ISOFileManagement;
 
 namespace ISOCNC

@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using RalneVo.Base.VectorAlgebra;
 
 using RalneVo.Base;
-using RalneVo.Share.v2;
 
 using RalneVo.Base.Compiler;
 
 using RalneVo.Base.RCPControls.Buttons;
 
-using RalneVo.PrinefenIni.v2;
 using RalneVo.Base.ScintillaNET;
 
 using RalneVo.SplashAbout.v2;
@@ -24,18 +22,12 @@ using ISOCNC.Param;
 using ISOCNC.ConfigXML;
 using ISOCNC.ISO;
 
-using UPPERBRIDGE;
 
 using ISOCNC.ISOFileManagement;
 using RalneVo.HandWheel;
-using ISOCNC.Controls.Base;
 using ISOCNC.Controls;
-using ISOCNC.Controls.MachiningAreaBase;
 
-using RalneVo.Base.RCPControls.ScintillaFastCodeEditor;
-using UpperBridge;
 using RalneVo.Base.RCPControls;
-using RalneVo.Base.RCPControls.WindowsControls;
 
 ///////////////////////////////////////////////////////////////////////////////
 namespace ISOCNC

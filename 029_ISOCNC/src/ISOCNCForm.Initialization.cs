@@ -18,7 +18,6 @@ using RalneVo.Base.RCPControls.Buttons;
 using RalneVo.ClassLibraries;
 using RalneVo.GplIpc.v2;
 using RalneVo.SplashAbout.v2;
-using RalneVo.TpaIni.v2;
 using ISOCNC.Controls.Albatros;
 
 #endregion

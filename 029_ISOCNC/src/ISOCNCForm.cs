@@ -14,7 +14,6 @@ using UBQManagement;
 using RalneVo.Base;
 using RalneVo.Base.AlbatrosOLEInterface;
 using RalneVo.Base.RegistryManagement;
-using RalneVo.Base.WindowManagement;
 using RalneVo.Base.AccessLevelManagement;
 
 using ISOCNC.ConfigXML;
@@ -25,11 +24,10 @@ using ISOCNC.Remoting;
 using ISOCNC.ISO.Axes;
 using ISOCNC.ISOFluxes;
 using ISOCNC.ISO;
-using ISOCNC.ISO.ActionsConsumer;
+using static ISOCNC.ISO.ActionsConsumer;
 using ISOCNC.Controls;
 using ISOCNC.Controls.Albatros;
 
-using IpcMngForAlby; 
 using RalneVo.HandWheel;
 
 namespace ISOCNC

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Win32;
 using RalneVo.Base.RegistryManagement;
-using RalneVo.Base.ISOKernel;
 using System.Windows.Forms;
 
 namespace ISOCNC

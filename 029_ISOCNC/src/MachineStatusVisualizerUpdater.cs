@@ -1,12 +1,12 @@
 using System;
 
 using RalneVo.Base;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable;
+using static RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
+using static RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable;
 
 using ISOCNC.Controls;
 using ISOCNC.ISO;
-using ISOCNC.ISOFluxes.FWManagedISOFlux;
+using static ISOCNC.ISOFluxes.FWManagedISOFlux;
 
 namespace ISOCNC
 {

@@ -11,18 +11,15 @@ using ISOCNC.Controls;
 using ISOCNC.Param;
 using ISOCNC.ISO;
 using ISOCNC.ISO.Errors;
-using ISOCNCForm;
+using static ISOCNC.ISOCNCForm;
 
-using RalneVo.Composite.BaseConfig;
 using RalneVo.Base.AlbatrosOLEInterface.Devices;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
-using RalneVo.Base.AlbatrosOLEInterface.Configuration;
+using static RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
 using RalneVo.Base.AlbatrosOLEInterface;
 using RalneVo.Base.VectorAlgebra;
 using RalneVo.Base.RCPControls;
 using RalneVo.Base.RCPControls.Buttons;
 using RalneVo.Base.Exceptions;
-using RalneVo.ScintillaNetUtilities;
 
 namespace ISOCNC.ISOFluxes
 {

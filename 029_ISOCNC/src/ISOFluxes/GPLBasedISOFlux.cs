@@ -5,7 +5,7 @@ using ISOCNC.ISO;
 using ISOCNC.ISO.Axes;
 using RalneVo.Base.AlbatrosOLEInterface;
 using RalneVo.Base.Exceptions;
-using ISOCNC.ConfigXML.ISOCNCConfigFile.AlbyConfigurationData;
+using static ISOCNC.ConfigXML.ISOCNCConfigFile.AlbyConfigurationData;
 
 namespace ISOCNC.ISOFluxes
 {

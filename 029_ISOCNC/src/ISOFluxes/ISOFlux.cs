@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using ISOCNC.Controls.MDIControl;
-using ISOCNC.Controls.PRCNCControl;
-using ISOCNC.Interaction.PRCNCInteraction;
+using static ISOCNC.Controls.MDIControl;
 using ISOCNC.ISO;
 using ISOCNC.ISOFileManagement;
 using RalneVo.Base.RCPControls.Buttons;
-using ISOCNCForm;
+using static ISOCNC.ISOCNCForm;
 
 
 namespace ISOCNC.ISOFluxes {

@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+
+namespace ISOCNC
+{
+	internal static class Program
+	{
+		/// <summary>Starts the operator window for the CNC module given on the command line (0 when none).</summary>
+		[STAThread]
+		private static void Main(string[] args)
+		{
+			ushort module = 0;
+			if (args.Length > 0)
+				ushort.TryParse(args[0], out module);
+			Application.EnableVisualStyles();
+			Application.Run(new ISOCNCForm(module));
+		}
+	}
+}
