@@ -1,4 +1,5 @@
 using System;
+using ISOCNC.Remoting;
 
 using Microsoft.Win32.SafeHandles;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using RalneVo.ClassLibraries;
+using RalneVo.GplIpc.v2;
 
 namespace ISOCNC
 {

@@ -1,4 +1,5 @@
 using System;
+using ISOCNC.Remoting;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.ComponentModel;

@@ -42,6 +42,18 @@ namespace ISOCNC.ISOFluxes
 			internal SimulationSSSESActuator(ISOCNCForm.SSSESButtons ssseButtons) : base(ssseButtons)
 			{
 			}
+
+			/// <summary>
+			/// A simulation moves nothing, so every run button stays available.
+			/// </summary>
+			protected override void SetButtonsEnableStates()
+			{
+				sssesButtons.SetPoint.Enabled = true;
+				sssesButtons.Start.Enabled = true;
+				sssesButtons.Stop.Enabled = true;
+				sssesButtons.End.Enabled = true;
+				sssesButtons.Step.Enabled = true;
+			}
 		}
 	}
 }
