@@ -78,7 +78,7 @@ namespace ISOCNC
                 //--- Client side remote object activation ---
                 isocnc_server = (Remoting_Server)Activator.GetObject(typeof(ISOCNC.Remoting.Remoting_Server), serverURI);
 
-                isocnc_server.ModuleNumber = _CncPRINEFEN_ModuleNumber;
+                isocnc_server.ModuleNumber = _CncTPA_ModuleNumber;
                 isocnc_server.ResetAllFieldOnServerStart();
 
                 //Registered all event handler
@@ -227,7 +227,7 @@ namespace ISOCNC
 #endregion
 
 #region GPLIPC for open synoptic page
-                _Ipc = new IPC(_CncPRINEFEN_ModuleNumber);
+                _Ipc = new IPC(_CncTPA_ModuleNumber);
                 _Ipc.OpenSynPage += new IPC.OpenSynPageEventHandler(this._IPC_OpenSynPage);
 #endregion
 
@@ -246,7 +246,7 @@ namespace ISOCNC
                 SplashScreen.Close();
 
                 //Create the file to indicate the end of the elaboration
-                System.IO.File.Create(PrinefenIni.GetDirReport() + @"\ISOCNC_" + this._CncPRINEFEN_ModuleNumber.ToString() + ".txt");
+                System.IO.File.Create(PrinefenIni.GetDirReport() + @"\ISOCNC_" + this._CncTPA_ModuleNumber.ToString() + ".txt");
 
                 return true;
             }
@@ -284,9 +284,9 @@ namespace ISOCNC
         {
             try
             {
-                if (System.IO.File.Exists(PrinefenIni.GetDirReport() + @"\RemotingCommand_" + _CncPRINEFEN_ModuleNumber.ToString()+ ".txt"))
+                if (System.IO.File.Exists(PrinefenIni.GetDirReport() + @"\RemotingCommand_" + _CncTPA_ModuleNumber.ToString()+ ".txt"))
                 {
-                    File.Delete(PrinefenIni.GetDirReport() + @"\RemotingCommand_" + _CncPRINEFEN_ModuleNumber.ToString()+ ".txt");
+                    File.Delete(PrinefenIni.GetDirReport() + @"\RemotingCommand_" + _CncTPA_ModuleNumber.ToString()+ ".txt");
                 }
 
                 return true;
@@ -318,7 +318,7 @@ namespace ISOCNC
                         case 2:
                             {
                                 debugRemotingCommand = true;
-                                _debugRemotingFilePath = PrinefenIni.GetDirReport() + @"\RemotingCommand_" + _CncPRINEFEN_ModuleNumber + ".txt";
+                                _debugRemotingFilePath = PrinefenIni.GetDirReport() + @"\RemotingCommand_" + _CncTPA_ModuleNumber + ".txt";
 
                                 File.Delete(_debugRemotingFilePath);
                             }
@@ -554,7 +554,7 @@ namespace ISOCNC
                 this.Text = this.applicationProductName +
                                 "  V." + System.Windows.Forms.Application.ProductVersion.ToString() +
 
-                                " M" + this._CncPRINEFEN_ModuleNumber.ToString() + " - ISO: " + newISOFileName;
+                                " M" + this._CncTPA_ModuleNumber.ToString() + " - ISO: " + newISOFileName;
             }
 
         }

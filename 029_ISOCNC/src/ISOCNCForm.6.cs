@@ -98,7 +98,7 @@ namespace ISOCNC
 			// first.
 			if (isocnc_loaded && configFile.AppConfiguration.ISOCNCHiddenForUser)
 			{
-				switch (tpaPass.CurrentAccessLevel)
+				switch (prinefenPass.CurrentAccessLevel)
 				{
 					case RalneVo.Base.AccessLevelManagement.AccessLevel.Protected:
 					case RalneVo.Base.AccessLevelManagement.AccessLevel.Factory:

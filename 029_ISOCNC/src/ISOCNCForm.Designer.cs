@@ -390,8 +390,8 @@ namespace ISOCNC
             // pbPrinefenLogo
             // 
             this.pbPrinefenLogo.BackColor = System.Drawing.Color.Transparent;
-            this.pbPrinefenLogo.Image = global::ISOCNC.Properties.Resources.LogoPrinefen3;
-            this.pbPrinefenLogo.InitialImage = global::ISOCNC.Properties.Resources.LogoPrinefen3;
+            this.pbPrinefenLogo.Image = global::ISOCNC.Properties.Resources.LogoTpa3;
+            this.pbPrinefenLogo.InitialImage = global::ISOCNC.Properties.Resources.LogoTpa3;
             this.pbPrinefenLogo.Location = new System.Drawing.Point(41, 10);
             this.pbPrinefenLogo.Margin = new System.Windows.Forms.Padding(41, 10, 3, 3);
             this.pbPrinefenLogo.Name = "pbPrinefenLogo";

@@ -232,9 +232,9 @@ namespace ISOCNC
 			// mark the ISO Component instantiation process
 			performanceTracer.NewOperationInterval("Instantiate ISO Component");
 
-			// The access level used by InitializeControls comes from tpaPass, so this step must
+			// The access level used by InitializeControls comes from prinefenPass, so this step must
 			// succeed before controls are drawn.
-			if (!IstantiateTpaPass(ref errorMessage))
+			if (!IstantiatePrinefenPass(ref errorMessage))
 			{
 				throw new Exception(errorMessage);
 			}
@@ -251,7 +251,7 @@ namespace ISOCNC
 		{
 			// custom buttons----------------------------------------------------------------------------
 			customButtonsToolbar.Initialize(configFile.CustomButtons);
-			customButtonsToolbar.ReDraw(tpaPass.CurrentAccessLevel);
+			customButtonsToolbar.ReDraw(prinefenPass.CurrentAccessLevel);
 			// \custom buttons---------------------------------------------------------------------------
 
 			if (isocncMode == ISOCNCMode.FWManaged)
@@ -263,7 +263,7 @@ namespace ISOCNC
 					// the second selector toolbox is hidden: FIRST SELECTOR TOOLBOX RESIZE
 					selectorsToolbar2.Visible = false;
 					selectorsToolbar.Dock = DockStyle.Fill;
-					selectorsToolbar.ReDraw(tpaPass.CurrentAccessLevel);
+					selectorsToolbar.ReDraw(prinefenPass.CurrentAccessLevel);
 				}
 				else
 				{
@@ -295,8 +295,8 @@ namespace ISOCNC
 					//	adjust the sizes (for balancing the toolboxes widths) then adjust the locations
 					selectorsToolbar.Size = new Size(selectorsToolbar2Size.Width, selectorsToolbar.Height);
 					selectorsToolbar2.Location = new Point(selectorsToolbar.Location.X + selectorsToolbar.Size.Width + 4 , selectorsToolbar2.Location.Y);
-					selectorsToolbar.ReDraw(tpaPass.CurrentAccessLevel);
-					selectorsToolbar2.ReDraw(tpaPass.CurrentAccessLevel);
+					selectorsToolbar.ReDraw(prinefenPass.CurrentAccessLevel);
+					selectorsToolbar2.ReDraw(prinefenPass.CurrentAccessLevel);
 					RightPanel.Invalidate();
 					// ------------------------------------------------------------ SECOND SELECTOR TOOLBOX //
 

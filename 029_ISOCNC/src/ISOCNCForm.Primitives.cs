@@ -389,9 +389,9 @@ namespace ISOCNC
 			//***BASIC MFA ACCESS LEVEL
 			if(this.configFile.AppConfiguration.ISOCNCHiddenForUser == true)
 			{
-				// This switch reads tpaPass.CurrentAccessLevel, not alcEA.UpdatedLevel, so it
-				// depends on tpaPass already holding the new level when the event is raised.
-				switch(this.tpaPass.CurrentAccessLevel)
+				// This switch reads prinefenPass.CurrentAccessLevel, not alcEA.UpdatedLevel, so it
+				// depends on prinefenPass already holding the new level when the event is raised.
+				switch(this.prinefenPass.CurrentAccessLevel)
 				{
 					case AccessLevel.CustomerAccount:
 					case AccessLevel.MaintenanceAccount:

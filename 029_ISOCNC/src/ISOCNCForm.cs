@@ -63,7 +63,7 @@ namespace ISOCNC
 		//Nome della libreria ISO
 		private static string ISOLibraryName = "ISOLibrary";
 		// Numero del modulo CncPRINEFEN
-		private ushort _CncPRINEFEN_ModuleNumber=1; // NB mettere qua il default se non compare nessun argomento nel comando.
+		private ushort _CncTPA_ModuleNumber=1; // NB mettere qua il default se non compare nessun argomento nel comando.
 		#endregion Costanti private		
 
 		#region Campi privati
@@ -259,7 +259,7 @@ namespace ISOCNC
 			{
 				// The access-level handler is detached so that a late event cannot reach a form
 				// that is closing.
-				prinefenPass.AccessLevelChanged -= new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
+				prinefenPass.AccessLevelChanged -= new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(tpaPass_AccessLevelChanged);
 				prinefenPass = null;
 			}
 
@@ -427,7 +427,7 @@ namespace ISOCNC
 				return false;
 			}
 			// The handler is attached only after a successful construction; AppExit detaches it.
-			prinefenPass.AccessLevelChanged += new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(prinefenPass_AccessLevelChanged);
+			prinefenPass.AccessLevelChanged += new RalneVo.Base.AccessLevelManagement.TpaPass.AccessLevelChangeEventHandler(tpaPass_AccessLevelChanged);
 			return true;
 		}
 

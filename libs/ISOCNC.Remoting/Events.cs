@@ -37,6 +37,8 @@ namespace ISOCNC.Remoting
 		String = 5,
 		Char = 6,
 		Null = 7,
+		LinearAxis = 8,
+		RotaryAxis = 9,
 		// Names of the other version, on the same values.
 		UNDEFINED = Undefined,
 		INT = Int32,
@@ -45,6 +47,8 @@ namespace ISOCNC.Remoting
 		STRING = String,
 		CHAR = Char,
 		NULL = Null,
+		LINEAR_AXIS = LinearAxis,
+		ROT_AXIS = RotaryAxis,
 	}
 
 	[Serializable]

@@ -170,6 +170,18 @@ namespace ISOCNC.Remoting
 			this.ClientConnected = connected;
 		}
 
+		/// <summary>An axis (0 X, 1 Y, 2 Z, 3 C, 4 B ...) moved: clients hear AxisCoordinatesUpdate.</summary>
+		public void UpdateAxis(int axisIndex, double axisValue)
+		{
+			Raise(this.AxisCoordinatesUpdate, h => h(axisValue, axisIndex));
+		}
+
+		/// <summary>The program line now executed: clients hear RPCUpdate.</summary>
+		public void UpdateRPC(int lineIndex)
+		{
+			Raise(this.RPCUpdate, h => h((uint)lineIndex));
+		}
+
 		public void UpdateMachineOperatingState(MachineOperatingState state)
 		{
 			this.MachineOperativeStatus = (int)state;
