@@ -2933,7 +2933,7 @@ namespace ISOCNC.ISOFluxes
 		/// <summary>
 		/// The operating state the inner ISOProcessor is at.
 		/// </summary>
-		public ISOCNC.ISO.OperatingState IsoProcessorOpState
+		public override ISOCNC.ISO.OperatingState IsoProcessorOpState
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
@@ -2959,7 +2959,7 @@ namespace ISOCNC.ISOFluxes
 
 		// Forces the processor into END status.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceEndMDI_ServerMode()
+		public override Boolean ForceEndMDI_ServerMode()
 		{
 			// The three MDI server-mode calls go through the MDI actuator's own checks and return
 			// its result.
@@ -2967,19 +2967,19 @@ namespace ISOCNC.ISOFluxes
 		}
 		// Forces the processor into HOLD status.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceStopMDI_ServerMode()
+		public override Boolean ForceStopMDI_ServerMode()
 		{
 			return this.mdiSSESActuator.ManageMDIStop();
 		}
 		// Forces the processor into START status.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceStartMDI_ServerMode()
+		public override Boolean ForceStartMDI_ServerMode()
 		{
 			return this.mdiSSESActuator.ManageMDIStart();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceEnd_ServerMode()
+		public override Boolean ForceEnd_ServerMode()
 		{
 			// Checks whether the current operating mode is the "MDI mode".
 			if (this.mdiExecutionMode)
@@ -3002,7 +3002,7 @@ namespace ISOCNC.ISOFluxes
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceHold_ServerMode()
+		public override Boolean ForceHold_ServerMode()
 		{
 			return ((FWManagedISOFlux.FWManagedSSSESActuator) this.sssesActuator).RequestStop();
 		}
@@ -3020,7 +3020,7 @@ namespace ISOCNC.ISOFluxes
 		/// </summary>
 		/// <returns>Whether the request has been granted by the embedded FW.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceStart_ServerMode()
+		public override Boolean ForceStart_ServerMode()
 		{
 			// Due to the request method semantics, the FW scope note can just be mimiced.
 			return ((FWManagedISOFlux.FWManagedSSSESActuator) this.sssesActuator).RequestStart();
@@ -3037,7 +3037,7 @@ namespace ISOCNC.ISOFluxes
 		/// </summary>
 		/// <returns>Whether the request has been granted by the embedded FW.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Boolean ForceSetPoint_ServerMode()
+		public override Boolean ForceSetPoint_ServerMode()
 		{
 			// A set point request is checked against the Run_Exec rules before being sent to the
 			// firmware.

@@ -31,6 +31,7 @@ namespace ISOCNC.ISOFluxes
         public sealed partial class ISOFluxException : CodedException<ISOFluxExceptionCode>
         {
             public ISOFluxException(ISOFluxExceptionCode code) : this(code, null) { }
+            public ISOFluxException(ISOFluxExceptionCode code, System.Exception innerException) : base(code, innerException) { }
         }
 
         /// <summary>
@@ -94,7 +95,7 @@ namespace ISOCNC.ISOFluxes
         #endregion
         #region Instance properties
 
-        public GPLISOVariablesAndFuctions VariablesAndFunctions { get { return variablesAndFunctions; } }
+        public override GPLISOVariablesAndFuctions VariablesAndFunctions { get { return variablesAndFunctions; } }
 
         #endregion
 

@@ -1218,5 +1218,26 @@ namespace ISOCNC.ISOFluxes {
         }
 
         #endregion
+
+        #region Server mode (remote commands)
+
+        // The remote commands are given to every flux; one that cannot run them from a server
+        // (no firmware behind it) refuses them.
+
+        /// <summary>The operating state of the flux's ISO processor.</summary>
+        public virtual OperatingState IsoProcessorOpState { get { return default(OperatingState); } }
+
+        /// <summary>The ISO variables and functions of the machine the flux runs on; null without one.</summary>
+        public virtual GPLISOVariablesAndFuctions VariablesAndFunctions { get { return null; } }
+
+        public virtual Boolean ForceStart_ServerMode() { return false; }
+        public virtual Boolean ForceHold_ServerMode() { return false; }
+        public virtual Boolean ForceEnd_ServerMode() { return false; }
+        public virtual Boolean ForceSetPoint_ServerMode() { return false; }
+        public virtual Boolean ForceStartMDI_ServerMode() { return false; }
+        public virtual Boolean ForceStopMDI_ServerMode() { return false; }
+        public virtual Boolean ForceEndMDI_ServerMode() { return false; }
+
+        #endregion
 	}
 }
