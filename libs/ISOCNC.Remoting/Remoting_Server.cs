@@ -177,9 +177,9 @@ namespace ISOCNC.Remoting
 		}
 
 		/// <summary>The program line now executed: clients hear RPCUpdate.</summary>
-		public void UpdateRPC(int lineIndex)
+		public void UpdateRPC(uint lineIndex)
 		{
-			Raise(this.RPCUpdate, h => h((uint)lineIndex));
+			Raise(this.RPCUpdate, h => h(lineIndex));
 		}
 
 		public void UpdateMachineOperatingState(MachineOperatingState state)

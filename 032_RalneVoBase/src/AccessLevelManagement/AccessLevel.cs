@@ -7,5 +7,13 @@ namespace RalneVo.Base.AccessLevelManagement {
 		Service		=	1,			// accesso service level (processo JOB)
 		Manufacturer=	2,			// accesso costruttore (processo TC)
 		Prinefen			=	3,			// accesso assistenza PRINEFEN (processo TC)
+		// names of the other version that the ISO operator program (029) uses
+		CustomerAccount	=	User,
+		MaintenanceAccount	=	Service,
+		ConstructorAccount	=	Manufacturer,
+		PETRAConstructorAccount	=	Prinefen,
+		Protected	=	Service,
+		Factory	=	Manufacturer,
+		Configurator	=	Prinefen,
 	}
 }

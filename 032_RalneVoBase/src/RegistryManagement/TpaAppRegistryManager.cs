@@ -12,7 +12,7 @@ namespace RalneVo.Base.RegistryManagement {
 
 		//-------------------------------------------------
 
-		protected enum AccessMode { WriteTo, ReadFrom };
+		protected enum AccessMode { WriteTo, ReadFrom, Write = WriteTo, Read = ReadFrom };
 
 		//-------------------------------------------------
 
