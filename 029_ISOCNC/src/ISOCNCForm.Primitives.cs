@@ -271,7 +271,9 @@ namespace ISOCNC
 			ISOFileManager, 
 			ISOPar, 
 			ISODiagnostic, 
-			MDI
+			MDI,
+			// name of the other version
+			ISOFile = ISOFileManager
 		}
 		
 		/// <summary>

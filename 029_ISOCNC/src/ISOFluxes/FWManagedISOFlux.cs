@@ -2954,7 +2954,7 @@ namespace ISOCNC.ISOFluxes
 		{
 			// The MDI actuator is told how many MDI lines there are at each update request from
 			// the MDI control.
-			mdiSSESActuator.MDIIsoLines = isocncDSCs.MDIManager.ISOLines.Count;
+			mdiSSESActuator.MDIIsoLines = (uint)isocncDSCs.MDIManager.ISOLines.Count;
 		}
 
 		// Forces the processor into END status.
@@ -3155,7 +3155,7 @@ namespace ISOCNC.ISOFluxes
 				{
 					// On failure the validation method fills isoValidationMessage. On success the
 					// message is replaced with the localized OK text.
-					isValidateOk = ((FWManagedISOProcessor) this.processor).ValidateISOProgram(ref isoValidationMessage);
+					isValidateOk = ((FWManagedISOProcessor) this.processor).ValidateISOProgram(out isoValidationMessage);
 					if (isValidateOk)
 					{
 						isoValidationMessage = MessagesResourceManager.GetMessageOf(MessagesCodes.isoValidationOK);

@@ -56,6 +56,14 @@ namespace ISOCNC.ISOFluxes {
                 // not when processing starts.
                 startingProcessingFrontMS = new MachineStatus(this.isocncDSCs.ISOPar);
             }
+
+            /// <summary>The same data, for a derived data class that adds its own.</summary>
+            protected ISOFluxData( ISOFluxData isoFluxData ) {
+                this.isocncDSCs = isoFluxData.isocncDSCs;
+                this.isocncVAICs = isoFluxData.isocncVAICs;
+                this.isocncSSSESButtons = isoFluxData.isocncSSSESButtons;
+                this.startingProcessingFrontMS = isoFluxData.startingProcessingFrontMS;
+            }
         }
 
         #endregion
