@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using RalneVo.Base.ModuleWalker;
 using RalneVo.ClassLibraries;
-using AlbatrosComuniazioni;
 using ISOCNC.ISOFileManagement;
 
 namespace ISOCNC
@@ -100,7 +98,7 @@ namespace ISOCNC
 			// first.
 			if (isocnc_loaded && configFile.AppConfiguration.ISOCNCHiddenForUser)
 			{
-				switch (tpaPass.CurrentAccessLevel)
+				switch (prinefenPass.CurrentAccessLevel)
 				{
 					case RalneVo.Base.AccessLevelManagement.AccessLevel.Protected:
 					case RalneVo.Base.AccessLevelManagement.AccessLevel.Factory:

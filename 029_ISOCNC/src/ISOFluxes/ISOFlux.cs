@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using ISOCNC.Controls.MDIControl;
-using ISOCNC.Controls.PRCNCControl;
-using ISOCNC.Interaction.PRCNCInteraction;
+using static ISOCNC.Controls.MDIControl;
 using ISOCNC.ISO;
 using ISOCNC.ISOFileManagement;
 using RalneVo.Base.RCPControls.Buttons;
-using ISOCNCForm;
+using static ISOCNC.ISOCNCForm;
 
 
 namespace ISOCNC.ISOFluxes {
@@ -57,6 +55,14 @@ namespace ISOCNC.ISOFluxes {
                 // The starting machine status is built once from ISOPar when the data is created,
                 // not when processing starts.
                 startingProcessingFrontMS = new MachineStatus(this.isocncDSCs.ISOPar);
+            }
+
+            /// <summary>The same data, for a derived data class that adds its own.</summary>
+            protected ISOFluxData( ISOFluxData isoFluxData ) {
+                this.isocncDSCs = isoFluxData.isocncDSCs;
+                this.isocncVAICs = isoFluxData.isocncVAICs;
+                this.isocncSSSESButtons = isoFluxData.isocncSSSESButtons;
+                this.startingProcessingFrontMS = isoFluxData.startingProcessingFrontMS;
             }
         }
 
@@ -1218,6 +1224,27 @@ namespace ISOCNC.ISOFluxes {
                 endPointChanged -= value;
             }
         }
+
+        #endregion
+
+        #region Server mode (remote commands)
+
+        // The remote commands are given to every flux; one that cannot run them from a server
+        // (no firmware behind it) refuses them.
+
+        /// <summary>The operating state of the flux's ISO processor.</summary>
+        public virtual OperatingState IsoProcessorOpState { get { return default(OperatingState); } }
+
+        /// <summary>The ISO variables and functions of the machine the flux runs on; null without one.</summary>
+        public virtual GPLISOVariablesAndFuctions VariablesAndFunctions { get { return null; } }
+
+        public virtual Boolean ForceStart_ServerMode() { return false; }
+        public virtual Boolean ForceHold_ServerMode() { return false; }
+        public virtual Boolean ForceEnd_ServerMode() { return false; }
+        public virtual Boolean ForceSetPoint_ServerMode() { return false; }
+        public virtual Boolean ForceStartMDI_ServerMode() { return false; }
+        public virtual Boolean ForceStopMDI_ServerMode() { return false; }
+        public virtual Boolean ForceEndMDI_ServerMode() { return false; }
 
         #endregion
 	}
