@@ -76,6 +76,8 @@ namespace Bratelix.NesterInterface.v2
             // started.
             int retVal = 0;
 
+            NesterCallbacksRegistration.Register(rns_Options());
+
             //run the DLL
             RNS_RetEnum retEnum = rns_RunNester();
 

@@ -74,3 +74,45 @@ namespace Bratelix.NesterInterface.v2
         }
     }
 }
+
+namespace Bratelix.NesterInterface.v2
+{
+    /// <summary>
+    /// Hands the callbacks above to the engine's options before a run (nothing else registered them).
+    /// </summary>
+    internal static class NesterCallbacksRegistration
+    {
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private unsafe delegate bool Interrupt(void* callbackData);
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private unsafe delegate void Error(void* callbackData, RNS_ErrorEnum code, char* message);
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private unsafe delegate void PreparationProgress(void* callbackData, double fractionDone, bool finished);
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private unsafe delegate RNS_RetEnum BeginSearch(void* callbackData, int nestIndex);
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private unsafe delegate RNS_RetEnum EndSearch(void* callbackData, int nestIndex, bool resultDefined, RNS_NestResult* nestResult);
+        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private unsafe delegate void NestingProgress(void* callbackData, int nestIndex, double fractionDone, int numCandidates, bool bestCandidateDefined, RNS_NestResult* bestCandidate);
+
+        // kept here so the collector leaves them while the engine holds their pointers
+        private static System.Delegate[] registered;
+
+        internal static unsafe void Register(RNS_OptionsInterface* options)
+        {
+            Interrupt interrupt = NesterCallbacks.InterruptCallback;
+            Error error = NesterCallbacks.ErrorCallback;
+            PreparationProgress preparation = NesterCallbacks.PreparationProgressCallback;
+            BeginSearch begin = NesterCallbacks.BeginSearchCallback;
+            EndSearch end = NesterCallbacks.EndSearchCallback;
+            NestingProgress progress = NesterCallbacks.NestingProgressCallback;
+            registered = new System.Delegate[] { interrupt, error, preparation, begin, end, progress };
+            options->interruptCallback = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(interrupt);
+            options->errorCallback = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(error);
+            options->preparationProgressCallback = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(preparation);
+            options->beginSearchCallback = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(begin);
+            options->endSearchCallback = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(end);
+            options->nestingProgressCallback = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(progress);
+        }
+    }
+}

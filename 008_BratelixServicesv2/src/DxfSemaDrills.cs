@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using RalneVo.Share.v2;
 
 
 namespace Bratelix.Services.v2

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.VisualBasic;
-using RalneVo.Share.v2;
 
 
 namespace Bratelix.Services.v2

@@ -4,9 +4,7 @@ using Microsoft.VisualBasic;
 using System.Collections.Generic;
 
 using System.Windows.Forms;
-using RalneVo.Share.v2;
 
-using RalneVo.TpaIni.v2;
 
 
 namespace Bratelix.Services.v2

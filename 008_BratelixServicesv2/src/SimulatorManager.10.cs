@@ -8,8 +8,6 @@ using RalneVo.Tecno.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.WorkBed.v2;
 using RalneVo.CncBoard.v2;
-using RalneVo.TpaLanguage.v2;
-using INISpace = RalneVo.TpaIni.v2;
 
 namespace Bratelix.Services.v2 {
     public partial class SimulatorManager {

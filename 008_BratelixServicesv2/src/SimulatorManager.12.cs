@@ -1,5 +1,4 @@
 using System;
-using RalneVo.Share.v2;
 using RalneVo.CncBoard.v2;
 using System.Windows.Forms;
 using Bratelix.Algoritmic.v2;

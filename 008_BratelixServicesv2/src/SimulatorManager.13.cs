@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Bratelix.Services.v2.My.Resources;
 using Microsoft.VisualBasic;
 using RalneVo.ProgList.v2;
-using RalneVo.Share.v2;
 using RalneVo.Tecno.v2;
 using RalneVo.WorkBed.v2;
 

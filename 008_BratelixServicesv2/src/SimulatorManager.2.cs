@@ -12,7 +12,7 @@ namespace Bratelix.Services.v2
 	/// in gWoodTech. Each output file is written only when its target folder already exists, so a
 	/// missing folder skips that file without error.
 	/// </summary>
-	public class SimulatorManager
+	public partial class SimulatorManager
 	{
 		private TecParameter gWoodTech;
 		private bool AxeC_Exist;

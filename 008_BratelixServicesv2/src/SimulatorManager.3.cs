@@ -6,7 +6,6 @@ namespace Bratelix.Services.v2
     using Microsoft.VisualBasic;
     using RalneVo.CncBoard.v2;
     using RalneVo.ProgList.v2;
-    using RalneVo.Share.v2;
     using RalneVo.Tecno.v2;
     using RalneVo.WorkBed.v2;
     using FileIO = Microsoft.VisualBasic.FileIO;

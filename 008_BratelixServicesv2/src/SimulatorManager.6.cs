@@ -3,15 +3,9 @@ using Microsoft.VisualBasic;
 using Bratelix.Algoritmic.v2;
 using Microsoft.VisualBasic.CompilerServices;
 using RalneVo.CncBoard.v2;
-using RalneVo.Language.v2;
-using RalneVo.LangSpa.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.Tecno.v2;
-using RalneVo.TpaLanguage.v2;
-using RalneVo.TpaTypes;
 using static Bratelix.Services.v2.My.Resources.Resources;
-using RalneVo.TpaIni.v2;
-using static Bratelix.Services.v2.Utility;
 using System.IO;
 using System.Windows.Forms;
 

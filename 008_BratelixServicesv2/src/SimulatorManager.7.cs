@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Bratelix.Algoritmic.v2;
 using Bratelix.Services.v2.My.Resources;
 using System.IO;
-using RalneVo.TpaIni.v2;
 using RalneVo.ProgList.v2;
 using RalneVo.Tecno.v2;
 
