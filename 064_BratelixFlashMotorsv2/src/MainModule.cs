@@ -505,7 +505,7 @@ namespace Bratelix.FlashMotors.v2
                 Array Ar = Strings.Split( OriginalStr, "-", -1, CompareMethod.Binary );
                 if ( Information.IsNumeric( Ar.GetValue( 0 ) ) )
                 {
-                    int MsgNumInt = (int)Math.Round( Conversion.Val( Ar.GetValue( 0 ) ) );
+                    int MsgNumInt = (int)Math.Round( Microsoft.VisualBasic.Conversion.Val( Ar.GetValue( 0 ) ) );
                     string Str = MainModule.MsgServer.GetMessage( MsgNumInt );
                     if ( Operators.CompareString( Strings.Mid( Str, 1, 3 ), "???", false ) != 0 )
                     {
@@ -542,7 +542,7 @@ namespace Bratelix.FlashMotors.v2
                 foreach ( Button btn in MainModule.MainForm.GroupAxes.Controls )
                 {
                     GetButtonAxeRet = btn;
-                    if ( Conversion.Val( Strings.Replace( btn.Name, "Ax", "", 1, -1, CompareMethod.Binary ) ) == Index )
+                    if ( Microsoft.VisualBasic.Conversion.Val( Strings.Replace( btn.Name, "Ax", "", 1, -1, CompareMethod.Binary ) ) == Index )
                     {
                         break;
                     }
@@ -847,7 +847,7 @@ namespace Bratelix.FlashMotors.v2
             Angl2 = Angl - (90.0d - Angl);
             // Conversion.Int floors, so the result is truncated to 3 decimals downwards: 12.34567
             // gives 12.345 and -1.2345 gives -1.235.
-            Ric_Raggio = Conversion.Int( (TGD( Angl2 ) * (Larg / 2.0d) + Lung) * 1000.0d ) / 1000.0d;
+            Ric_Raggio = Microsoft.VisualBasic.Conversion.Int( (TGD( Angl2 ) * (Larg / 2.0d) + Lung) * 1000.0d ) / 1000.0d;
             return Ric_Raggio;
         }
 
@@ -1189,7 +1189,7 @@ namespace Bratelix.FlashMotors.v2
                 // In bench-file mode the rail count is the number of leading OldPlain entries with
                 // a non-zero TotalXDimension, up to 16. It is split in half with the fraction
                 // dropped, so 7 rails give SARails = TRRails = 3.
-                MainModule.SARails = (int)Math.Round( Conversion.Int( NumRail / 2.0d ) );
+                MainModule.SARails = (int)Math.Round( Microsoft.VisualBasic.Conversion.Int( NumRail / 2.0d ) );
                 MainModule.TRRails = MainModule.SARails;
             }
 
@@ -1917,7 +1917,10 @@ namespace Bratelix.FlashMotors.v2
             cmdSETPOSLIMIT = 50,
             cmdSETNEGLIMIT = 51,
             cmd1STORESYNC = 86,
-            cmd1STARTSYNC = 80
+            cmd1STARTSYNC = 80,
+            // the jog commands of the manual window: jog is a scan, its stop the scan's stop
+            cmdJOGN = cmdSCAN,
+            cmdJOGSTOP = cmdSTOPSCAN
         }
 
         internal enum RtaPlusLCommandType

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
+using Bratelix.Algoritmic.v2;
 
 namespace Bratelix.FlashMotors.v2
 {

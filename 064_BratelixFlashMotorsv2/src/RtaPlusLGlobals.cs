@@ -9,7 +9,7 @@ using static Microsoft.VisualBasic.Strings;
 
 namespace Bratelix.FlashMotors.v2
 {
-    internal static class RtaPlusLGlobals
+    internal static partial class RtaPlusLGlobals
     {
         private const int T1 = 4;
 

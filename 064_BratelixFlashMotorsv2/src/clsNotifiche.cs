@@ -4,7 +4,6 @@ using FlexCell;
 using Bratelix.Algoritmic.v2;
 using RalneVo.WorkBed.v2;
 using RalneVo.Tecno.v2;
-using RalneVo.TpaLanguage.v2;
 
 
 namespace Bratelix.FlashMotors.v2

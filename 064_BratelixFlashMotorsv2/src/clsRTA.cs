@@ -10,7 +10,6 @@ using System.IO.Ports;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Drawing;
-using RalneVo.TpaLanguage.v2;
 using RalneVo.WorkBed.v2;
 using Bratelix.Algoritmic.v2;
 

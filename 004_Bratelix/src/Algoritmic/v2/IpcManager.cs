@@ -131,5 +131,20 @@ namespace Bratelix.Algoritmic.v2
 		public int _DispEVHOOK;
 		public int _DispEVSBLT;
 		public int _DispEVBLTC;
+
+		// Device bits by number (rail or pod, from 1): bit number-1 of each mask.
+		public bool this[int pod]
+		{
+			get { return GetBit(_DispEVSBLV, pod); }
+			set { _DispEVSBLV = SetBit(_DispEVSBLV, pod, value); }
+		}
+		public void set_EVHOOK(int rail, bool value) { _DispEVHOOK = SetBit(_DispEVHOOK, rail, value); }
+		public void set_EVSBLT(int rail, bool value) { _DispEVSBLT = SetBit(_DispEVSBLT, rail, value); }
+		public void set_EVBLTC(int rail, bool value) { _DispEVBLTC = SetBit(_DispEVBLTC, rail, value); }
+		public int EVSBLVVal { get { return _DispEVSBLV; } }
+		public int EVSBLTVal { get { return _DispEVSBLT; } }
+
+		private static bool GetBit(int mask, int number) { return (mask & (1 << (number - 1))) != 0; }
+		private static int SetBit(int mask, int number, bool value) { return value ? mask | (1 << (number - 1)) : mask & ~(1 << (number - 1)); }
 	}
 }
