@@ -44,6 +44,12 @@ namespace Bratelix.FlashMotors.v2
                     break;
                 }
             }
+            // an alarm read answers the drive's alarm code (the comReturn values after ComOk)
+            if (ComRet == MainModule.comReturn.ComOk && cmd == MainModule.RtaCommand.cmdRDALARMCODE
+                && m_StrReceive != null && m_StrReceive.Length >= 5 && m_StrReceive[3] != 0)
+            {
+                return (MainModule.comReturn)m_StrReceive[3];
+            }
             if (ComRet == MainModule.comReturn.ComOk && cmd == MainModule.RtaCommand.cmdRDABSPOS
                 && m_StrReceive != null && m_StrReceive.Length >= 9 && MainModule.MxQuoteAx != null && SlaveRef < MainModule.MxQuoteAx.Length)
             {

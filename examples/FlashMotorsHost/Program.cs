@@ -1,0 +1,48 @@
+// Plays the host program of 064 Bratelix.FlashMotors.v2 (not in the tree): it makes the flash-motor link
+// (004's IpcManager), creates MotorsManager with the bench and technology data, shows its window and
+// hands the link's messages to it until the window is closed.
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Bratelix.Algoritmic.v2;
+using Bratelix.FlashMotors.v2;
+
+namespace FlashMotorsHost
+{
+    internal static class Program
+    {
+        /// <summary>
+        /// FlashMotorsHost.exe [work folder] [link name] [SA rails] [TR rails]: the work folder holds
+        /// Bin (the main folder), System/Plain (bench, matrix and logs), FlashMotors.xml (the motor
+        /// parameters: SerialSimulation true when new) and FlashMotors.xmlng (messages).
+        /// </summary>
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            string work = Path.GetFullPath(args.Length > 0 ? args[0] : "FlashMotorsWork");
+            string link = args.Length > 1 ? args[1] : "FlashMotors";
+            Directory.CreateDirectory(Path.Combine(work, "Bin"));
+            Directory.CreateDirectory(Path.Combine(work, "System", "Plain"));
+            string settings = Path.Combine(work, "FlashMotors.xml");
+            if (!File.Exists(settings))
+                File.WriteAllText(settings, "<?xml version=\"1.0\"?><MotorsParameters><SerialSimulation>true</SerialSimulation><PortNumber>1</PortNumber><BaudRate>9600</BaudRate><DataBits>8</DataBits><ResponseTime>500</ResponseTime></MotorsParameters>");
+            string language = Path.Combine(work, "FlashMotors.xmlng");
+            if (!File.Exists(language))
+                File.WriteAllText(language, "<?xml version=\"1.0\"?><languages><language code=\"0x09\"/></languages>");
+
+            var bench = new RalneVo.WorkBed.v2.BenchData();
+            bench.GlobalBenchParameters.RailsNumber_SA = (short)(args.Length > 2 ? int.Parse(args[2]) : 2);
+            bench.GlobalBenchParameters.RailsNumber_TR = (short)(args.Length > 3 ? int.Parse(args[3]) : 0);
+
+            var ipc = new IpcManager(link);
+            var motors = new MotorsManager(language, 0, settings, Path.Combine(work, "Bin"), bench, new RalneVo.Tecno.v2.TecParameter(), ipc);
+            motors.OpenInterfaceMotors();
+            Console.WriteLine("Flash motors on link " + link + ", work folder " + work);
+
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => ipc.Check();
+            timer.Start();
+            Application.Run(Application.OpenForms.Count > 0 ? Application.OpenForms[0] : new Form());
+        }
+    }
+}
