@@ -452,7 +452,7 @@ namespace Bratelix.Services.v2
                 Collection TangentiLlPath = new Collection();
                 // The compensation is passed as an int under the name TmpToolId, and the called
                 // methods may change it.
-                int TmpToolId = Conversion.Int((int)myWork.RadiusCompensation);
+                int TmpToolId = Microsoft.VisualBasic.Conversion.Int((int)myWork.RadiusCompensation);
                 DxfPoint StartPoint;
                 if (myWork.ToolId != 0)
                 {
@@ -484,7 +484,7 @@ namespace Bratelix.Services.v2
                 StringToAdd = Strings.Replace(StringToAdd, "[RADIUS]", "", 1, -1, CompareMethod.Binary);
                 // The compensation enum is written as its integer value, and the same value is
                 // passed to the entry and exit calls as TmpToolId.
-                StringToAdd = Strings.Replace(StringToAdd, "[COMP]", Strings.Trim(Conversion.Int((int)myWork.RadiusCompensation).ToString()), 1, -1, CompareMethod.Binary);
+                StringToAdd = Strings.Replace(StringToAdd, "[COMP]", Strings.Trim(Microsoft.VisualBasic.Conversion.Int((int)myWork.RadiusCompensation).ToString()), 1, -1, CompareMethod.Binary);
                 MachineLanguageString = Strings.Replace(MachineLanguageString, "[SIDE1]", StringToAdd + "\r\n[SIDE1]", 1, -1, CompareMethod.Binary);
                 DxfPoint LastPoint = (DxfPoint)NewLateBinding.LateGet(Curr, null, "StartPoint", new object[] { }, null, null, null);
                 if (TangentiLlPath.Count > 0)
@@ -766,7 +766,7 @@ namespace Bratelix.Services.v2
                         // The depth is encoded in the layer name with '_' as the decimal point.
                         // Val reads leading digits and stops at the first character that is not
                         // part of a number, giving 0 when there is none.
-                        MyHBoring.ZPosition = Conversion.Val(Strings.Replace(TmpStr, "_", ".", 1, -1, CompareMethod.Binary));
+                        MyHBoring.ZPosition = Microsoft.VisualBasic.Conversion.Val(Strings.Replace(TmpStr, "_", ".", 1, -1, CompareMethod.Binary));
                         MyHBoring.Geometries = OttieniGeometrieLayer(FileName, Layer);
                         SubProgramId = MyHBoring.Geometries.SetSequences(SubProgramId);
                         PieceDim.Works.Add(MyHBoring);
@@ -813,7 +813,7 @@ namespace Bratelix.Services.v2
             Dxfgeometry OriginalGeometry, MyLocalGeometry;
             double Lmax, Wmax, Lmin, Wmin;
             object Seg;
-            MyThickness = Conversion.Val(Strings.Replace(Strings.Replace(FullString, StringToReplace, "", 1, -1, CompareMethod.Binary), "_", ".", 1, -1, CompareMethod.Binary));
+            MyThickness = Microsoft.VisualBasic.Conversion.Val(Strings.Replace(Strings.Replace(FullString, StringToReplace, "", 1, -1, CompareMethod.Binary), "_", ".", 1, -1, CompareMethod.Binary));
             DimPan.Thickness = MyThickness;
             OriginalGeometry = OttieniGeometrieLayer(FileName, FullString);
             MyLocalGeometry = OriginalGeometry;
@@ -879,7 +879,7 @@ namespace Bratelix.Services.v2
                 Row = Strings.LCase(rd.ReadLine());
                 if (IsFirst)
                 {
-                    CurrCode = (int)Math.Round(Conversion.Val(Row));
+                    CurrCode = (int)Math.Round(Microsoft.VisualBasic.Conversion.Val(Row));
                 }
                 else
                 {
@@ -917,7 +917,7 @@ namespace Bratelix.Services.v2
                 Row = Strings.LCase(rd.ReadLine());
                 if (IsFirst)
                 {
-                    CurrCode = (int)Math.Round(Conversion.Val(Row));
+                    CurrCode = (int)Math.Round(Microsoft.VisualBasic.Conversion.Val(Row));
                 }
                 else
                 {
@@ -970,17 +970,17 @@ namespace Bratelix.Services.v2
                         if (NewLineTemp is object)
                         {
                             if (CurrCode == 10)
-                                NewLineTemp.StartPoint.X = Conversion.Val(Row);
+                                NewLineTemp.StartPoint.X = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 20)
-                                NewLineTemp.StartPoint.Y = Conversion.Val(Row);
+                                NewLineTemp.StartPoint.Y = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 30)
-                                NewLineTemp.StartPoint.Z = Conversion.Val(Row);
+                                NewLineTemp.StartPoint.Z = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 11)
-                                NewLineTemp.EndPoint.X = Conversion.Val(Row);
+                                NewLineTemp.EndPoint.X = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 21)
-                                NewLineTemp.EndPoint.Y = Conversion.Val(Row);
+                                NewLineTemp.EndPoint.Y = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 31)
-                                NewLineTemp.EndPoint.Z = Conversion.Val(Row);
+                                NewLineTemp.EndPoint.Z = Microsoft.VisualBasic.Conversion.Val(Row);
                         }
                     }
                     if (NewArcTemp is object)
@@ -999,16 +999,16 @@ namespace Bratelix.Services.v2
                         if (NewArcTemp is object)
                         {
                             if (CurrCode == 10)
-                                NewArcTemp.CenterPoint.X = Conversion.Val(Row);
+                                NewArcTemp.CenterPoint.X = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 20)
-                                NewArcTemp.CenterPoint.Y = Conversion.Val(Row);
+                                NewArcTemp.CenterPoint.Y = Microsoft.VisualBasic.Conversion.Val(Row);
                             NewArcTemp.CenterPoint.Z = 0d;
                             if (CurrCode == 40)
-                                NewArcTemp.Radius = Conversion.Val(Row);
+                                NewArcTemp.Radius = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 50)
-                                NewArcTemp.StartAngle = Conversion.Val(Row);
+                                NewArcTemp.StartAngle = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 51)
-                                NewArcTemp.EndAngle = Conversion.Val(Row);
+                                NewArcTemp.EndAngle = Microsoft.VisualBasic.Conversion.Val(Row);
                         }
                     }
                     if (NewCircleTemp is object)
@@ -1027,12 +1027,12 @@ namespace Bratelix.Services.v2
                         if (NewCircleTemp is object)
                         {
                             if (CurrCode == 10)
-                                NewCircleTemp.CenterPoint.X = Conversion.Val(Row);
+                                NewCircleTemp.CenterPoint.X = Microsoft.VisualBasic.Conversion.Val(Row);
                             if (CurrCode == 20)
-                                NewCircleTemp.CenterPoint.Y = Conversion.Val(Row);
+                                NewCircleTemp.CenterPoint.Y = Microsoft.VisualBasic.Conversion.Val(Row);
                             NewCircleTemp.CenterPoint.Z = 0d;
                             if (CurrCode == 40)
-                                NewCircleTemp.Radius = Conversion.Val(Row);
+                                NewCircleTemp.Radius = Microsoft.VisualBasic.Conversion.Val(Row);
                         }
                     }
                 }
@@ -1069,7 +1069,7 @@ namespace Bratelix.Services.v2
                 /// cosa leggiamo, la prima volta il codice, la seconda il relativo contenuto
                 if (IsFirst)
                 {
-                    CurrCode = (int)Math.Round(Conversion.Val(Row));
+                    CurrCode = (int)Math.Round(Microsoft.VisualBasic.Conversion.Val(Row));
                 }
                 else
                 {
@@ -1101,17 +1101,17 @@ namespace Bratelix.Services.v2
                         if (NewLine is object)
                         {
                             if (CurrCode == 10)
-                                NewLine.StartPoint.X = Conversion.Val(CurrText);
+                                NewLine.StartPoint.X = Microsoft.VisualBasic.Conversion.Val(CurrText);
                             if (CurrCode == 20)
-                                NewLine.StartPoint.Y = Conversion.Val(CurrText);
+                                NewLine.StartPoint.Y = Microsoft.VisualBasic.Conversion.Val(CurrText);
                             if (CurrCode == 30)
-                                NewLine.StartPoint.Z = Conversion.Val(CurrText);
+                                NewLine.StartPoint.Z = Microsoft.VisualBasic.Conversion.Val(CurrText);
                             if (CurrCode == 11)
-                                NewLine.EndPoint.X = Conversion.Val(CurrText);
+                                NewLine.EndPoint.X = Microsoft.VisualBasic.Conversion.Val(CurrText);
                             if (CurrCode == 21)
-                                NewLine.EndPoint.Y = Conversion.Val(CurrText);
+                                NewLine.EndPoint.Y = Microsoft.VisualBasic.Conversion.Val(CurrText);
                             if (CurrCode == 31)
-                                NewLine.EndPoint.Z = Conversion.Val(CurrText);
+                                NewLine.EndPoint.Z = Microsoft.VisualBasic.Conversion.Val(CurrText);
                         }
                     }
                 }

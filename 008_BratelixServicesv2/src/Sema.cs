@@ -191,7 +191,7 @@ namespace Bratelix.Services.v2
                         RalneVo.ClassLibraries.VariableList myVariables ;
                         myVariables = new VariableList();
                         myRow.LoadDataFromProgram(fileName, out myVariables);
-                        BenchList.AddRow(Conversion.Int(iRows), myRow.GetRowData());
+                        BenchList.AddRow(Microsoft.VisualBasic.Conversion.Int(iRows), myRow.GetRowData());
                     }
                     BenchList.WriteListXml(Main.ProductFolder + "\\lsx\\SemaExit.xmlst", BenchList.BenchData, true, false);
                 }
@@ -951,7 +951,7 @@ namespace Bratelix.Services.v2
                     myGeom = geomLine;
                 }
                 Microsoft.VisualBasic.Collection oWayLine = new Microsoft.VisualBasic.Collection();
-                int iCompensationType = Conversion.Int((int)myWork.RadiusCompensation);
+                int iCompensationType = Microsoft.VisualBasic.Conversion.Int((int)myWork.RadiusCompensation);
                 // recupera il punto di entrata dell'utensile 
                 if (myWork.ToolId != 0)
                 {
@@ -969,7 +969,7 @@ namespace Bratelix.Services.v2
                         VerticalMill = Strings.Replace(VerticalMill, "[T]", myWork.ToolId.ToString().Trim()  , 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
                         VerticalMill = Strings.Replace(VerticalMill, "[RADIUS]", "" , 1,-1, Microsoft.VisualBasic.CompareMethod.Binary);
                         VerticalMill = Strings.Replace(VerticalMill, "W$="        , "W$=" + Strings.LCase(Main.SemaPars.SemaIdWork[Main.SemaPars.GetNameId(Strings.UCase(myWork.LayerName))].ToString().Trim() + "-" + myWork.LayerName) , 1,-1, Microsoft.VisualBasic.CompareMethod.Binary);
-                        VerticalMill = Strings.Replace(VerticalMill, "[COMP]"     , Strings.Trim(Conversion.Int((int)myWork.RadiusCompensation).ToString()) , 1,-1, Microsoft.VisualBasic.CompareMethod.Binary);
+                        VerticalMill = Strings.Replace(VerticalMill, "[COMP]"     , Strings.Trim(Microsoft.VisualBasic.Conversion.Int((int)myWork.RadiusCompensation).ToString()) , 1,-1, Microsoft.VisualBasic.CompareMethod.Binary);
                         VerticalMill = VerticalMill + "\r\n" + Main.LineMill ;
                         VerticalMill = Strings.Replace(VerticalMill, "[F]", "" , 1,-1, Microsoft.VisualBasic.CompareMethod.Binary);
                         VerticalMill = Strings.Replace(VerticalMill, "[X]", "cos[" +Math.Round(CurrentLine.Alpha,5).ToString().Trim() + "]*prfi[" + myWork.ToolId.ToString().Trim() + "]/2+" + Math.Round(CurrentLine.GlobalMidPoint.X + Main.CSD(CurrentLine.Alpha) *CurrentLine.ZDepth, 3), 1,-1, Microsoft.VisualBasic.CompareMethod.Binary);
@@ -1194,7 +1194,7 @@ namespace Bratelix.Services.v2
                             myGeom = geomLine;
                         }
                         Microsoft.VisualBasic.Collection oWayLine = new Microsoft.VisualBasic.Collection();
-                        int iCompensationType = Conversion.Int((int)myWork.RadiusCompensation);
+                        int iCompensationType = Microsoft.VisualBasic.Conversion.Int((int)myWork.RadiusCompensation);
                         // recupera il punto di entrata dell'utensile 
                         DxfPoint mPoint = null;
                         if (myWork.ToolId != 0)
@@ -1273,7 +1273,7 @@ namespace Bratelix.Services.v2
                             NewString = Strings.Replace(NewString, "WS=", "WB=1 WS=", 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
                         }
                         NewString = Strings.Replace(NewString, "W$=", "W$=" + Strings.LCase(Main.SemaPars.SemaIdWork[Main.SemaPars.GetNameId(Strings.UCase(myWork.LayerName))].ToString().Trim() + "-" + myWork.LayerName), 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
-                        NewString = Strings.Replace(NewString, "[COMP]", Strings.Trim(Conversion.Int((int)myWork.RadiusCompensation).ToString()), 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
+                        NewString = Strings.Replace(NewString, "[COMP]", Strings.Trim(Microsoft.VisualBasic.Conversion.Int((int)myWork.RadiusCompensation).ToString()), 1, -1, Microsoft.VisualBasic.CompareMethod.Binary);
                         // assegnazione in preparazione della daga
                         if (FaceIndex == 1)
                         {
@@ -2120,7 +2120,7 @@ namespace Bratelix.Services.v2
                 RowLette = Strings.LCase(reader.ReadLine());
                 if (FirstStep)
                 {
-                    Group = Conversions.ToInteger(Math.Round(Conversion.Val(RowLette)));
+                    Group = Conversions.ToInteger(Math.Round(Microsoft.VisualBasic.Conversion.Val(RowLette)));
                 }
                 else
                 {
@@ -2167,7 +2167,7 @@ namespace Bratelix.Services.v2
                 RowLette = Strings.LCase(reader.ReadLine());
                 if (FirstStep)
                 {
-                    GroupNumber = Conversions.ToInteger(Math.Round(Conversion.Val(RowLette)));
+                    GroupNumber = Conversions.ToInteger(Math.Round(Microsoft.VisualBasic.Conversion.Val(RowLette)));
                 }
                 else
                 {
@@ -2275,33 +2275,33 @@ namespace Bratelix.Services.v2
                         {
                             if ((int)GroupNumber == 30)
                             {
-                                lobjPolyline.PlainElevation = Conversion.Val(StringOut);
+                                lobjPolyline.PlainElevation = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             // Group 39 overwrites the caller's thickness through the ref
                             // parameter. The last polyline or circle on the layer that carries a
                             // thickness wins.
                             if ((int)GroupNumber == 39)
                             {
-                                lobjPolyline.Thickness = Conversion.Val(StringOut);
+                                lobjPolyline.Thickness = Microsoft.VisualBasic.Conversion.Val(StringOut);
                                 GeometryThickness = lobjPolyline.Thickness;
                             }
                             if ((int)GroupNumber == 70)
                             {
-                                lobjPolyline.PolylineType = Conversions.ToInteger(Math.Round(Conversion.Val(StringOut)));
+                                lobjPolyline.PolylineType = Conversions.ToInteger(Math.Round(Microsoft.VisualBasic.Conversion.Val(StringOut)));
                             }
                             // Groups 210/220/230 are the extrusion direction. The rest of the
                             // class reads CosZ != 1 as a plane other than the top face.
                             if ((int)GroupNumber == 210)
                             {
-                                lobjPolyline.CosX = Conversion.Val(StringOut);
+                                lobjPolyline.CosX = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 220)
                             {
-                                lobjPolyline.CosY = Conversion.Val(StringOut);
+                                lobjPolyline.CosY = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 230)
                             {
-                                lobjPolyline.CosZ = Conversion.Val(StringOut);
+                                lobjPolyline.CosZ = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                         }
                     }
@@ -2322,19 +2322,19 @@ namespace Bratelix.Services.v2
                         {
                             if ((int)GroupNumber == 10)
                             {
-                                lobjVertex.Point.X = Conversion.Val(StringOut);
+                                lobjVertex.Point.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 20)
                             {
-                                lobjVertex.Point.Y = Conversion.Val(StringOut);
+                                lobjVertex.Point.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 30)
                             {
-                                lobjVertex.Point.Z = Conversion.Val(StringOut);
+                                lobjVertex.Point.Z = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 42)
                             {
-                                lobjVertex.Bulge = Conversion.Val(StringOut);
+                                lobjVertex.Bulge = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                         }
                     }
@@ -2355,27 +2355,27 @@ namespace Bratelix.Services.v2
                         {
                             if ((int)GroupNumber == 10)
                             {
-                                lobjLine.StartPoint.X = Conversion.Val(StringOut);
+                                lobjLine.StartPoint.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 20)
                             {
-                                lobjLine.StartPoint.Y = Conversion.Val(StringOut);
+                                lobjLine.StartPoint.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 30)
                             {
-                                lobjLine.StartPoint.Z = Conversion.Val(StringOut);
+                                lobjLine.StartPoint.Z = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 11)
                             {
-                                lobjLine.EndPoint.X = Conversion.Val(StringOut);
+                                lobjLine.EndPoint.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 21)
                             {
-                                lobjLine.EndPoint.Y = Conversion.Val(StringOut);
+                                lobjLine.EndPoint.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 31)
                             {
-                                lobjLine.EndPoint.Z = Conversion.Val(StringOut);
+                                lobjLine.EndPoint.Z = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                         }
                     }
@@ -2396,25 +2396,25 @@ namespace Bratelix.Services.v2
                         {
                             if ((int)GroupNumber == 10)
                             {
-                                lobjArc.CenterPoint.X = Conversion.Val(StringOut);
+                                lobjArc.CenterPoint.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 20)
                             {
-                                lobjArc.CenterPoint.Y = Conversion.Val(StringOut);
+                                lobjArc.CenterPoint.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             // Arc centres are always forced to Z 0, whatever the file says.
                             lobjArc.CenterPoint.Z = 0;
                             if ((int)GroupNumber == 40)
                             {
-                                lobjArc.Radius = Conversion.Val(StringOut);
+                                lobjArc.Radius = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 50)
                             {
-                                lobjArc.StartAngle = Conversion.Val(StringOut);
+                                lobjArc.StartAngle = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 51)
                             {
-                                lobjArc.EndAngle = Conversion.Val(StringOut);
+                                lobjArc.EndAngle = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                         }
                     }
@@ -2435,37 +2435,37 @@ namespace Bratelix.Services.v2
                         {
                             if ((int)GroupNumber == 10)
                             {
-                                lobjCircle.CenterPoint.X = Conversion.Val(StringOut);
+                                lobjCircle.CenterPoint.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 20)
                             {
-                                lobjCircle.CenterPoint.Y = Conversion.Val(StringOut);
+                                lobjCircle.CenterPoint.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 30)
                             {
-                                lobjCircle.PlainElevation = Conversion.Val(StringOut);
+                                lobjCircle.PlainElevation = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 39)
                             {
-                                lobjCircle.Thickness = Conversion.Val(StringOut);
+                                lobjCircle.Thickness = Microsoft.VisualBasic.Conversion.Val(StringOut);
                                 GeometryThickness = lobjCircle.Thickness;
                             }
                             lobjCircle.CenterPoint.Z = 0;
                             if ((int)GroupNumber == 40)
                             {
-                                lobjCircle.Radius = Conversion.Val(StringOut);
+                                lobjCircle.Radius = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 210)
                             {
-                                lobjCircle.CosX = Conversion.Val(StringOut);
+                                lobjCircle.CosX = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 220)
                             {
-                                lobjCircle.CosY = Conversion.Val(StringOut);
+                                lobjCircle.CosY = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 230)
                             {
-                                lobjCircle.CosZ = Conversion.Val(StringOut);
+                                lobjCircle.CosZ = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                         }
                     }
@@ -2516,7 +2516,7 @@ namespace Bratelix.Services.v2
                 Linea = currentLinaLoopVariable;
                 if (FirstStep)
                 {
-                    GroupNumber = Conversions.ToInteger(Math.Round(Conversion.Val(Linea)));
+                    GroupNumber = Conversions.ToInteger(Math.Round(Microsoft.VisualBasic.Conversion.Val(Linea)));
                 }
                 else
                 {
@@ -2549,27 +2549,27 @@ namespace Bratelix.Services.v2
                         {
                             if ((int)GroupNumber == 10)
                             {
-                                lobjVal.StartPoint.X = Conversion.Val(StringOut);
+                                lobjVal.StartPoint.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 20)
                             {
-                                lobjVal.StartPoint.Y = Conversion.Val(StringOut);
+                                lobjVal.StartPoint.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 30)
                             {
-                                lobjVal.StartPoint.Z = Conversion.Val(StringOut);
+                                lobjVal.StartPoint.Z = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 11)
                             {
-                                lobjVal.EndPoint.X = Conversion.Val(StringOut);
+                                lobjVal.EndPoint.X = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 21)
                             {
-                                lobjVal.EndPoint.Y = Conversion.Val(StringOut);
+                                lobjVal.EndPoint.Y = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                             if ((int)GroupNumber == 31)
                             {
-                                lobjVal.EndPoint.Z = Conversion.Val(StringOut);
+                                lobjVal.EndPoint.Z = Microsoft.VisualBasic.Conversion.Val(StringOut);
                             }
                         }
                     }

@@ -26,7 +26,7 @@ namespace Bratelix.Services.v2
         bool contr;
 
         path = Main.gSysFolder + @"\SIMULMODEL\" + "machine.xml";
-        sData = Resources.Resources.machine;
+        sData = My.Resources.Resources.machine;
 
         // x_s, y_s and z_s are the reference spindle position, the head zero offset plus the
         // Spindle[1] correction. Example: Offs0X 100 and CorrectorX 2.5 give x_s 102.5.
@@ -42,7 +42,7 @@ namespace Bratelix.Services.v2
         // This is only a placeholder substitution into the template; the marker is replaced in its
         // first occurrence only, because string.Replace replaces all of them and there is one
         // marker.
-        sData = sData.Replace("[machinetype]", Resources.Resources.sRailsBench);
+        sData = sData.Replace("[machinetype]", My.Resources.Resources.sRailsBench);
         if (Directory.Exists(Path.GetDirectoryName(path)))
         {
             // Save filtred machine file with spindle axis
@@ -58,7 +58,7 @@ namespace Bratelix.Services.v2
 
         // RAILS BECH
 
-        sData = Resources.Resources.rails_bench;
+        sData = My.Resources.Resources.rails_bench;
         path = Main.gSysFolder + @"\SIMULMODEL\workbed\rails_table\" + "rails_bench.xml";
 
         // Remove Chip Conveyer
@@ -76,17 +76,17 @@ namespace Bratelix.Services.v2
             {
                 if ((FullHood != 1))
                 {
-                    sData = Strings.Replace(sData, "[plinth]", Resources.Resources.sPlinthH20, 1, -1, CompareMethod.Binary);
+                    sData = Strings.Replace(sData, "[plinth]", My.Resources.Resources.sPlinthH20, 1, -1, CompareMethod.Binary);
                 }
                 else
                 {
-                    sData = Strings.Replace(sData, "[plinth]", Resources.Resources.sPlinthH20_V2, 1, -1, CompareMethod.Binary);
+                    sData = Strings.Replace(sData, "[plinth]", My.Resources.Resources.sPlinthH20_V2, 1, -1, CompareMethod.Binary);
                     sData = Strings.Replace(sData, "../logo/logoBratelix.wrl", "", 1, -1, CompareMethod.Binary);
                 }
             }
             else
             {
-                sData = Strings.Replace(sData, "[plinth]", Resources.Resources.sEmptySolid, 1, -1, CompareMethod.Binary);
+                sData = Strings.Replace(sData, "[plinth]", My.Resources.Resources.sEmptySolid, 1, -1, CompareMethod.Binary);
             }
 
         }
@@ -96,17 +96,17 @@ namespace Bratelix.Services.v2
             {
                 if ((FullHood != 1))
                 {
-                    sData = Strings.Replace(sData, "[plinth]", Resources.Resources.sPlinthH20L, 1, -1, CompareMethod.Binary);
+                    sData = Strings.Replace(sData, "[plinth]", My.Resources.Resources.sPlinthH20L, 1, -1, CompareMethod.Binary);
                 }
                 else
                 {
-                    sData = Strings.Replace(sData, "[plinth]", Resources.Resources.sPlinthH20L_V2, 1, -1, CompareMethod.Binary);
+                    sData = Strings.Replace(sData, "[plinth]", My.Resources.Resources.sPlinthH20L_V2, 1, -1, CompareMethod.Binary);
                     sData = Strings.Replace(sData, "../logo/logoBratelix.wrl", "", 1, -1, CompareMethod.Binary);
                 }
             }
             else
             {
-                sData = Strings.Replace(sData, "[plinth]", Resources.Resources.sEmptySolid, 1, -1, CompareMethod.Binary);
+                sData = Strings.Replace(sData, "[plinth]", My.Resources.Resources.sEmptySolid, 1, -1, CompareMethod.Binary);
             }
 
         }
@@ -121,7 +121,7 @@ namespace Bratelix.Services.v2
         AttachGroup(true, y_b, x_b, z_b, ref sData, "attach_field");
 
         // Fictive position
-        AttachGroup(FictivePosition, PosXFictivePosition, PosYFictivePosition, PosZFictivePosition, ref sData, "attach_fictive_position", "[fictiveposition]", Resources.Resources.sFictivePosition);
+        AttachGroup(FictivePosition, PosXFictivePosition, PosYFictivePosition, PosZFictivePosition, ref sData, "attach_fictive_position", "[fictiveposition]", My.Resources.Resources.sFictivePosition);
 
         // array12
         y_b = -PosYArray12 + ZeroY + gWoodTech.ParCorrector[0].Spindle[1].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
@@ -134,11 +134,11 @@ namespace Bratelix.Services.v2
         x_b = -ZeroX - PosXArray12 - (-gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         if (LightSimulation == 0)
         {
-            AttachGroup(Array12Exist, y_b, z_b, x_b, ref sData, "attach_array12", "[array12_pos]", Resources.Resources.sArray12);
+            AttachGroup(Array12Exist, y_b, z_b, x_b, ref sData, "attach_array12", "[array12_pos]", My.Resources.Resources.sArray12);
         }
         else
         {
-            AttachGroup(Array12Exist, y_b, z_b, x_b, ref sData, "attach_array12", "[array12_pos]", Resources.Resources.sArray12_Hidden);
+            AttachGroup(Array12Exist, y_b, z_b, x_b, ref sData, "attach_array12", "[array12_pos]", My.Resources.Resources.sArray12_Hidden);
         }
 
         // array24 Lat
@@ -147,11 +147,11 @@ namespace Bratelix.Services.v2
         x_b = -ZeroX - PosXArray24Lat - (-gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         if (LightSimulation == 0)
         {
-            AttachGroup(Array24LatExist, y_b, z_b, x_b, ref sData, "attach_array24_lat", "[array24_pos_lat]", Resources.Resources.sArray24lat);
+            AttachGroup(Array24LatExist, y_b, z_b, x_b, ref sData, "attach_array24_lat", "[array24_pos_lat]", My.Resources.Resources.sArray24lat);
         }
         else
         {
-            AttachGroup(Array24LatExist, y_b, z_b, x_b, ref sData, "attach_array24_lat", "[array24_pos_lat]", Resources.Resources.sArray24lat_Hidden);
+            AttachGroup(Array24LatExist, y_b, z_b, x_b, ref sData, "attach_array24_lat", "[array24_pos_lat]", My.Resources.Resources.sArray24lat_Hidden);
         }
 
         // cuffia
@@ -161,7 +161,7 @@ namespace Bratelix.Services.v2
         // Passing false means the bench hood group is never attached in this file; its placeholder
         // is still handled by AttachGroup. The hood actually shown is the one on the Y axis
         // further down.
-        AttachGroup(false, y_b, z_b, x_b, ref sData, "attach_cuffia", "[array_cuffia]", Resources.Resources.sArrayCuffia_H200);
+        AttachGroup(false, y_b, z_b, x_b, ref sData, "attach_cuffia", "[array_cuffia]", My.Resources.Resources.sArrayCuffia_H200);
 
         //piece
         y_b = ZeroY;
@@ -195,7 +195,7 @@ namespace Bratelix.Services.v2
         }
 
         // AXE Y ==================================================================================================================
-        sData = Resources.Resources.axe_x;
+        sData = My.Resources.Resources.axe_x;
         path = Main.gSysFolder + @"\SimulModel\axe_x\" + "axe_x.xml";
         if (LightSimulation == 0)
         {
@@ -218,7 +218,7 @@ namespace Bratelix.Services.v2
         {
             if (LightSimulation == 0)
             {
-                sData = Strings.Replace(sData, "[carter_h22]", Resources.Resources.sCarterMontH22, 1, -1, CompareMethod.Binary);
+                sData = Strings.Replace(sData, "[carter_h22]", My.Resources.Resources.sCarterMontH22, 1, -1, CompareMethod.Binary);
             }
             else
             {
@@ -231,19 +231,19 @@ namespace Bratelix.Services.v2
             {
                 case 24:
                     {
-                        sData = Strings.Replace(sData, "[carter_h22]", Resources.Resources.sCarterMontH24, 1, -1, CompareMethod.Binary);
+                        sData = Strings.Replace(sData, "[carter_h22]", My.Resources.Resources.sCarterMontH24, 1, -1, CompareMethod.Binary);
                         break;
                     }
                 default:
                     {
-                        sData = Strings.Replace(sData, "[carter_h22]", Resources.Resources.sCarterMontH20H22, 1, -1, CompareMethod.Binary);
+                        sData = Strings.Replace(sData, "[carter_h22]", My.Resources.Resources.sCarterMontH20H22, 1, -1, CompareMethod.Binary);
                         break;
                     }
             }
         }
         else
         {
-            sData = Strings.Replace(sData, "[carter_h22]", Resources.Resources.sCarterMontH20H22_Hidden, 1, -1, CompareMethod.Binary);
+            sData = Strings.Replace(sData, "[carter_h22]", My.Resources.Resources.sCarterMontH20H22_Hidden, 1, -1, CompareMethod.Binary);
         }
 
 
@@ -255,11 +255,11 @@ namespace Bratelix.Services.v2
         x_b = -dz - (ZeroX - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         if (LightSimulation == 0)
         {
-            AttachGroup(Array1Exist, y_b, z_b, x_b, ref sData, "attach_array_1", "[array1_pos]", Resources.Resources.sArray1);
+            AttachGroup(Array1Exist, y_b, z_b, x_b, ref sData, "attach_array_1", "[array1_pos]", My.Resources.Resources.sArray1);
         }
         else
         {
-            AttachGroup(Array1Exist, y_b, z_b, x_b, ref sData, "attach_array_1", "[array1_pos]", Resources.Resources.sArray1_Hidden);
+            AttachGroup(Array1Exist, y_b, z_b, x_b, ref sData, "attach_array_1", "[array1_pos]", My.Resources.Resources.sArray1_Hidden);
         }
 
 
@@ -268,7 +268,7 @@ namespace Bratelix.Services.v2
         y_b = -PosYArray8 + ZeroY + gWoodTech.ParCorrector[0].Spindle[1].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
         z_b = PosZArray8 + ZeroZ - gWoodTech.ParCorrector[0].Spindle[1].CorrectorZ - gWoodTech.ParMachine[0].ParHead[0].Offs0Z;
         x_b = -dz - (ZeroX - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
-        AttachGroup(Array8Exist, y_b, z_b, x_b, ref sData, "attach_array_8", "[array8_pos]", Resources.Resources.sArray8);
+        AttachGroup(Array8Exist, y_b, z_b, x_b, ref sData, "attach_array_8", "[array8_pos]", My.Resources.Resources.sArray8);
 
         // Rotary 18
         y_b = -PosYArray18 + ZeroY + gWoodTech.ParCorrector[0].Spindle[1].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
@@ -276,11 +276,11 @@ namespace Bratelix.Services.v2
         x_b = -dz - (ZeroX - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         if (LightSimulation == 0)
         {
-            AttachGroup(Array18Exist, y_b, z_b, x_b, ref sData, "attach_rotary18", "[array18_pos]", Resources.Resources.sArray18);
+            AttachGroup(Array18Exist, y_b, z_b, x_b, ref sData, "attach_rotary18", "[array18_pos]", My.Resources.Resources.sArray18);
         }
         else
         {
-            AttachGroup(Array18Exist, y_b, z_b, x_b, ref sData, "attach_rotary18", "[array18_pos]", Resources.Resources.sArray18_Hidden);
+            AttachGroup(Array18Exist, y_b, z_b, x_b, ref sData, "attach_rotary18", "[array18_pos]", My.Resources.Resources.sArray18_Hidden);
         }
 
         // rotary24 back
@@ -289,11 +289,11 @@ namespace Bratelix.Services.v2
         x_b = -dz - (ZeroX - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         if (LightSimulation == 0)
         {
-            AttachGroup(Array24BackExist, y_b, z_b, x_b, ref sData, "attach_rotary24_back", "[array24_pos_back]", Resources.Resources.sArray24Back);
+            AttachGroup(Array24BackExist, y_b, z_b, x_b, ref sData, "attach_rotary24_back", "[array24_pos_back]", My.Resources.Resources.sArray24Back);
         }
         else
         {
-            AttachGroup(Array24BackExist, y_b, z_b, x_b, ref sData, "attach_rotary24_back", "[array24_pos_back]", Resources.Resources.sArray24Back_Hidden);
+            AttachGroup(Array24BackExist, y_b, z_b, x_b, ref sData, "attach_rotary24_back", "[array24_pos_back]", My.Resources.Resources.sArray24Back_Hidden);
         }
 
         // array blade lama  H50
@@ -301,7 +301,7 @@ namespace Bratelix.Services.v2
         z_b = PosZArrayLama + ZeroZ - gWoodTech.ParCorrector[0].Spindle[1].CorrectorZ - gWoodTech.ParMachine[0].ParHead[0].Offs0Z;
         x_b = -dz - (ZeroX - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         // Passing false means the H50 blade is never attached here.
-        AttachGroup(false, y_b, z_b, x_b, ref sData, "attach_blade_h50", "[array_blade_h50]", Resources.Resources.sArrayBlade_H50);
+        AttachGroup(false, y_b, z_b, x_b, ref sData, "attach_blade_h50", "[array_blade_h50]", My.Resources.Resources.sArrayBlade_H50);
 
         // cuffia
         y_b = -PosYArrayCuffia + ZeroY + gWoodTech.ParCorrector[0].Spindle[1].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
@@ -310,7 +310,7 @@ namespace Bratelix.Services.v2
         contr = ArrayCuffiaExist;
         // The hood is attached on the carriage only when ArrayCuffiaExist is set; its bench copy
         // above is always off.
-        AttachGroup(contr, y_b, z_b, x_b, ref sData, "attach_cuffia", "[array_cuffia]", Resources.Resources.sArrayCuffia_H200);
+        AttachGroup(contr, y_b, z_b, x_b, ref sData, "attach_cuffia", "[array_cuffia]", My.Resources.Resources.sArrayCuffia_H200);
 
         // indexer
         y_b = ZeroY + gWoodTech.ParCorrector[0].Spindle[1].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
@@ -336,7 +336,7 @@ namespace Bratelix.Services.v2
 
 
         // AXE Z ============================================================================================================          
-        sData = Resources.Resources.axe_y;
+        sData = My.Resources.Resources.axe_y;
         path = Main.gSysFolder + @"\SimulModel\axe_y\" + "axe_y.xml";
 
         y_b = 0.0;
@@ -365,7 +365,7 @@ namespace Bratelix.Services.v2
                     {
                         if (LightSimulation == 0)
                         {
-                            sData = Strings.Replace(sData, "[ycarter]", Resources.Resources.sYCarterH20, 1, -1, CompareMethod.Binary);
+                            sData = Strings.Replace(sData, "[ycarter]", My.Resources.Resources.sYCarterH20, 1, -1, CompareMethod.Binary);
                         }
                         else
                         {
@@ -381,7 +381,7 @@ namespace Bratelix.Services.v2
                         {
                             if (LightSimulation == 0)
                             {
-                                sData = Strings.Replace(sData, "[ycarter]", Resources.Resources.sYCarterH22, 1, -1, CompareMethod.Binary);
+                                sData = Strings.Replace(sData, "[ycarter]", My.Resources.Resources.sYCarterH22, 1, -1, CompareMethod.Binary);
                             }
                             else
                             {
@@ -390,7 +390,7 @@ namespace Bratelix.Services.v2
                         }
                         else if (LightSimulation == 0)
                         {
-                            sData = Strings.Replace(sData, "[ycarter]", Resources.Resources.sYCarterH20, 1, -1, CompareMethod.Binary);
+                            sData = Strings.Replace(sData, "[ycarter]", My.Resources.Resources.sYCarterH20, 1, -1, CompareMethod.Binary);
                         }
                         else
                         {
@@ -411,11 +411,11 @@ namespace Bratelix.Services.v2
         }
         if (LightSimulation == 0)
         {
-            sData = Strings.Replace(sData, "[axe_y]", Resources.Resources.sAxe_Y, 1, -1, CompareMethod.Binary);
+            sData = Strings.Replace(sData, "[axe_y]", My.Resources.Resources.sAxe_Y, 1, -1, CompareMethod.Binary);
         }
         else
         {
-            sData = Strings.Replace(sData, "[axe_y]", Resources.Resources.sEmptySolid, 1, -1, CompareMethod.Binary);
+            sData = Strings.Replace(sData, "[axe_y]", My.Resources.Resources.sEmptySolid, 1, -1, CompareMethod.Binary);
         }
 
         // Save filtred machine file with axis Z
@@ -431,7 +431,7 @@ namespace Bratelix.Services.v2
         // ===============================================
         // ==TOOL=CHANGER+OPERAGHE+NO+DXF==================
         // ===============================================
-        sData = Resources.Resources.axe_z;
+        sData = My.Resources.Resources.axe_z;
         path = Main.gSysFolder + @"\SimulModel\axe_z\" + "axe_z.xml";
 
         // These values cancel the axe_x and axe_y offsets. -205.31 undoes +205.31, and -dx - 33.5
@@ -450,11 +450,11 @@ namespace Bratelix.Services.v2
                     // elmann 1
                     if (LightSimulation == 0)
                     {
-                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", Resources.Resources.sPiastraH20);
+                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", My.Resources.Resources.sPiastraH20);
                     }
                     else
                     {
-                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", Resources.Resources.sEmtyUri);
+                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", My.Resources.Resources.sEmtyUri);
                     }
 
                     break;
@@ -466,20 +466,20 @@ namespace Bratelix.Services.v2
                     {
                         if (LightSimulation == 0)
                         {
-                            AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", Resources.Resources.sPiastraH22);
+                            AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", My.Resources.Resources.sPiastraH22);
                         }
                         else
                         {
-                            AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", Resources.Resources.sEmtyUri);
+                            AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", My.Resources.Resources.sEmtyUri);
                         }
                     }
                     else if (LightSimulation == 0)
                     {
-                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", Resources.Resources.sPiastraH20);
+                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", My.Resources.Resources.sPiastraH20);
                     }
                     else
                     {
-                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", Resources.Resources.sEmtyUri);
+                        AttachGroup(Elman2Exist, y_b, z_b, x_b, ref sData, "ini_pos_mill2", "[piastra_mod]", My.Resources.Resources.sEmtyUri);
                     }
 
                     break;
@@ -497,7 +497,7 @@ namespace Bratelix.Services.v2
         }
 
         // Caricatore utensili
-        sData = Resources.Resources.array8;
+        sData = My.Resources.Resources.array8;
         path = Main.gSysFolder + @"\SimulModel\tool_changer\array8_pos\" + "array8.xml";
         if (Directory.Exists(Path.GetDirectoryName(path)))
         {
@@ -512,13 +512,13 @@ namespace Bratelix.Services.v2
 
         // Indexer =========================================================
 
-        sData = Resources.Resources.mill2;
+        sData = My.Resources.Resources.mill2;
 
         // Remove H22 Indexer
-        AttachGroup(IndexerExist, 0.0, 0.0, 0.0, ref sData, "empty_frame", "[indexer]", Resources.Resources.sIndexerH20);
+        AttachGroup(IndexerExist, 0.0, 0.0, 0.0, ref sData, "empty_frame", "[indexer]", My.Resources.Resources.sIndexerH20);
 
         // Indexer H20 , This indexer is for H20-H22
-        AttachGroup(AxeC_Exist, 0.0, 0.0, 0.0, ref sData, "empty_frame", "[caxe]", Resources.Resources.sCAxeH20);
+        AttachGroup(AxeC_Exist, 0.0, 0.0, 0.0, ref sData, "empty_frame", "[caxe]", My.Resources.Resources.sCAxeH20);
 
 
         // Remove Axe 
@@ -537,12 +537,12 @@ namespace Bratelix.Services.v2
             if (YBLADE)
             {
                 // 12x4
-                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", Resources.Resources.sDH_20_8_2);
+                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", My.Resources.Resources.sDH_20_8_2);
             }
             else
             {
                 // 12x4
-                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", Resources.Resources.sDH_20_8_1);
+                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", My.Resources.Resources.sDH_20_8_1);
             }
         }
 
@@ -551,19 +551,19 @@ namespace Bratelix.Services.v2
             if (YBLADE)
             {
                 // 14x3
-                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", Resources.Resources.sDH_20_6_2);
+                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", My.Resources.Resources.sDH_20_6_2);
             }
             else
             {
                 // 14x3
-                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", Resources.Resources.sDH_20_6_1);
+                AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", My.Resources.Resources.sDH_20_6_1);
             }
         }
 
         if (DH35)
         {
             // 35C
-            AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", Resources.Resources.sDH_35);
+            AttachGroup(!NODH, y_b, z_b, x_b, ref sData, "attach_drill_head", "[dh_type]", My.Resources.Resources.sDH_35);
         }
 
         // nessuno
@@ -586,7 +586,7 @@ namespace Bratelix.Services.v2
             z_b = 783.1 + z_s - gWoodTech.ParCorrector[0].Spindle[rspindle - 1].CorrectorZ;
             x_b = -1118.51 - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX + gWoodTech.ParCorrector[0].Spindle[rspindle - 1].CorrectorX;
         }
-        AttachGroup(HorMillExist, y_b, z_b, x_b, ref sData, "ini_pos_omill", "[hmill]", Resources.Resources.sHorMill);
+        AttachGroup(HorMillExist, y_b, z_b, x_b, ref sData, "ini_pos_omill", "[hmill]", My.Resources.Resources.sHorMill);
         // Save filtred machine file with axis Z
         if (Directory.Exists(Path.GetDirectoryName(path)))
         {
@@ -597,7 +597,7 @@ namespace Bratelix.Services.v2
         }
 
         // RAILS ==============================================================================================
-        sData = Resources.Resources.fields;
+        sData = My.Resources.Resources.fields;
         path = Main.gSysFolder + @"\SimulModel\workbed\rails_table\fields\" + "fields.xml";
         if (LightSimulation == 0)
         {
@@ -641,11 +641,11 @@ namespace Bratelix.Services.v2
         x_b = -1085.0 + ZeroX - PosXArray2 - (ZeroX - gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
         if (LightSimulation == 0)
         {
-            AttachGroup(Array2Exist, y_b, z_b, x_b, ref sData, "attach_array2", "[array2_pos]", Resources.Resources.sArray2);
+            AttachGroup(Array2Exist, y_b, z_b, x_b, ref sData, "attach_array2", "[array2_pos]", My.Resources.Resources.sArray2);
         }
         else
         {
-            AttachGroup(Array2Exist, y_b, z_b, x_b, ref sData, "attach_array2", "[array2_pos]", Resources.Resources.sArray2_Hidden);
+            AttachGroup(Array2Exist, y_b, z_b, x_b, ref sData, "attach_array2", "[array2_pos]", My.Resources.Resources.sArray2_Hidden);
         }
 
         y_b = 0.0;
@@ -666,7 +666,7 @@ namespace Bratelix.Services.v2
 
 
         // Rails
-        sData = Resources.Resources.rails;
+        sData = My.Resources.Resources.rails;
         path = Main.gSysFolder + @"\SimulModel\workbed\rails_table\rails\" + "rails.xml";
         // AddRails fills the rails template in place before the save.
         AddRails(ref sData);
