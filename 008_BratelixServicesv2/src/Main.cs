@@ -607,7 +607,7 @@ namespace Bratelix.Services.v2
 
                 if (Versioned.IsNumeric(RuntimeHelpers.GetObjectValue(array[0])))
                 {
-                    int CodeID = (int)Math.Round(Conversion.Val(RuntimeHelpers.GetObjectValue(array[0])));
+                    int CodeID = (int)Math.Round(Microsoft.VisualBasic.Conversion.Val(RuntimeHelpers.GetObjectValue(array[0])));
                     string Message = Main.MsgServer.GetMessage(CodeID);
 
                     if (Operators.CompareString(Strings.Mid(Message, 1, 3), "???", false) != 0)
