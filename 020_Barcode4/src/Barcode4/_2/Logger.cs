@@ -72,7 +72,11 @@ namespace Barcode4._2
             ManagementObjectSearcher os = new ManagementObjectSearcher("select * from Win32_OperatingSystem");
             // If several instances come back, the last one wins. A missing property leaves its
             // header line empty.
-            foreach (ManagementObject os_1 in os.Get())
+            // Mono has no WMI on Linux: the header then names the system from Environment.
+            ManagementObjectCollection found = null;
+            try { found = os.Get(); } catch (NotImplementedException) { osDesc = "Operating System Name  :  " + Environment.OSVersion; }
+            if (found != null)
+            foreach (ManagementObject os_1 in found)
             {
                 if (os_1["Caption"] != null)
                 {
