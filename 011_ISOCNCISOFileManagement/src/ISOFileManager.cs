@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using RalneVo.Base;
 using RalneVo.ClassLibraries;
-using RalneVo.Base.UserApps;
 using RalneVo.Base.RCPControls;
 using RalneVo.Base.RCPControls.Buttons;
-using RalneVo.Base.RCPControls.SelectManageFile;
 using RalneVo.Base.ScintillaNET;
 namespace ISOCNC.ISOFileManagement
 {
@@ -889,7 +887,7 @@ namespace ISOCNC.ISOFileManagement
         {
 
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ISOFileManager));
-            this.isoLinesManager = new RalneVo.Base.ScintillaNET.GestioneSorgenteBase.ISOLinesManager(onlyReadMode);
+            this.isoLinesManager = new ISOLinesManager(onlyReadMode);
             this.leftButtonsPanel_ = new RalneVo.Base.RCPControls.RoundedCornersPanel();
             this.saveAsOpenFileButtonBar_ = new RalneVo.Base.RCPControls.Buttons.RCPImageButton();
             this.openFileFolderButton_ = new RalneVo.Base.RCPControls.Buttons.RCPImageButton();
@@ -911,7 +909,7 @@ namespace ISOCNC.ISOFileManagement
             | System.Windows.Forms.AnchorStyles.Right)));
             this.isoLinesManager.BackColor = System.Drawing.Color.Transparent;
             this.isoLinesManager.Location = new System.Drawing.Point(76, 3);
-            this.isoLinesManager.Mode = RalneVo.Base.InteractionMode.Free;
+            this.isoLinesManager.Mode = InteractionMode.Free;
             this.isoLinesManager.Name = "isoLinesManager_";
             this.isoLinesManager.Size = new System.Drawing.Size(610, 466);
             this.isoLinesManager.TabIndex = 7;
@@ -939,7 +937,7 @@ namespace ISOCNC.ISOFileManagement
             this.saveAsOpenFileButtonBar_.Background.Color2 = System.Drawing.Color.DodgerBlue;
             this.saveAsOpenFileButtonBar_.Border.Width = ((ushort)(0));
             this.saveAsOpenFileButtonBar_.DirectClick = false;
-            this.saveAsOpenFileButtonBar_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph17();
+            this.saveAsOpenFileButtonBar_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph17;
             this.saveAsOpenFileButtonBar_.Location = new System.Drawing.Point(3, 127);
             this.saveAsOpenFileButtonBar_.Margin = new System.Windows.Forms.Padding(1);
             this.saveAsOpenFileButtonBar_.Name = "saveAsOpenFileButtonBar_";
@@ -955,7 +953,7 @@ namespace ISOCNC.ISOFileManagement
             this.openFileFolderButton_.Background.Color2 = System.Drawing.Color.DodgerBlue;
             this.openFileFolderButton_.Border.Width = ((ushort)(0));
             this.openFileFolderButton_.DirectClick = false;
-            this.openFileFolderButton_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph10();
+            this.openFileFolderButton_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph10;
             this.openFileFolderButton_.Location = new System.Drawing.Point(3, 3);
             this.openFileFolderButton_.Margin = new System.Windows.Forms.Padding(1);
             this.openFileFolderButton_.Name = "openFileFolderButton_";
@@ -987,7 +985,7 @@ namespace ISOCNC.ISOFileManagement
             this.saveOpenFileButton_.Background.Color2 = System.Drawing.Color.DodgerBlue;
             this.saveOpenFileButton_.Border.Width = ((ushort)(0));
             this.saveOpenFileButton_.DirectClick = false;
-            this.saveOpenFileButton_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph13();
+            this.saveOpenFileButton_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph13;
             this.saveOpenFileButton_.Location = new System.Drawing.Point(3, 65);
             this.saveOpenFileButton_.Margin = new System.Windows.Forms.Padding(1);
             this.saveOpenFileButton_.Name = "saveOpenFileButton_";
@@ -1015,7 +1013,7 @@ namespace ISOCNC.ISOFileManagement
             this.vectorialy_.Background.Color2 = System.Drawing.Color.DodgerBlue;
             this.vectorialy_.Border.Width = ((ushort)(0));
             this.vectorialy_.DirectClick = false;
-            this.vectorialy_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph07();
+            this.vectorialy_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph07;
             this.vectorialy_.Location = new System.Drawing.Point(3, 3);
             this.vectorialy_.Margin = new System.Windows.Forms.Padding(1);
             this.vectorialy_.Name = "vectorialy_";
@@ -1044,7 +1042,7 @@ namespace ISOCNC.ISOFileManagement
             this.on_server_openFile_.Background.Color2 = System.Drawing.Color.DodgerBlue;
             this.on_server_openFile_.Border.Width = ((ushort)(0));
             this.on_server_openFile_.DirectClick = false;
-            this.on_server_openFile_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph10();
+            this.on_server_openFile_.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph10;
             this.on_server_openFile_.Location = new System.Drawing.Point(3, 3);
             this.on_server_openFile_.Margin = new System.Windows.Forms.Padding(1);
             this.on_server_openFile_.Name = "on_server_openFile_";
@@ -1121,7 +1119,7 @@ namespace ISOCNC.ISOFileManagement
         /// <summary>
         /// Editor Iso file.
         /// </summary>
-        private RalneVo.Base.ScintillaNET.GestioneSorgenteBase.ISOLinesManager isoLinesManager;
+        private ISOLinesManager isoLinesManager;
 
         #endregion
 

@@ -912,7 +912,7 @@ namespace ISOCNC.ISOFileManagement
             this.btn_ScrollUp.Background.Color2 = System.Drawing.Color.FromArgb(6, 78, 136);
             this.btn_ScrollUp.Border.Width = 0;
             this.btn_ScrollUp.Enabled = false;
-            this.btn_ScrollUp.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImagePrevious();
+            this.btn_ScrollUp.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImagePrevious;
             this.btn_ScrollUp.Location = new System.Drawing.Point(3, 3);
             this.btn_ScrollUp.Margin = new Padding(1);
             this.btn_ScrollUp.Name = "btn_ScrollUp";
@@ -929,7 +929,7 @@ namespace ISOCNC.ISOFileManagement
             this.btn_ScrollDown.Background.Color2 = System.Drawing.Color.FromArgb(6, 78, 136);
             this.btn_ScrollDown.Border.Width = 0;
             this.btn_ScrollDown.Enabled = false;
-            this.btn_ScrollDown.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageNext();
+            this.btn_ScrollDown.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageNext;
             this.btn_ScrollDown.Location = new System.Drawing.Point(3, 65);
             this.btn_ScrollDown.Margin = new Padding(1);
             this.btn_ScrollDown.Name = "btn_ScrollDown";
@@ -945,7 +945,7 @@ namespace ISOCNC.ISOFileManagement
             this.btn_NewLine.Background.Color2 = System.Drawing.Color.FromArgb(6, 78, 136);
             this.btn_NewLine.Border.Width = 0;
             this.btn_NewLine.Enabled = false;
-            this.btn_NewLine.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph01();
+            this.btn_NewLine.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph01;
             this.btn_NewLine.Location = new System.Drawing.Point(3, 65);
             this.btn_NewLine.Margin = new Padding(1);
             this.btn_NewLine.Name = "btn_NewLine";
@@ -961,7 +961,7 @@ namespace ISOCNC.ISOFileManagement
             this.btn_EraseLine.Background.Color2 = System.Drawing.Color.FromArgb(6, 78, 136);
             this.btn_EraseLine.Border.Width = 0;
             this.btn_EraseLine.Enabled = false;
-            this.btn_EraseLine.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph03();
+            this.btn_EraseLine.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph03;
             this.btn_EraseLine.Location = new System.Drawing.Point(3, 128);
             this.btn_EraseLine.Margin = new Padding(1);
             this.btn_EraseLine.Name = "btn_EraseLine";
@@ -977,7 +977,7 @@ namespace ISOCNC.ISOFileManagement
             this.btn_EditLine.Background.Color2 = System.Drawing.Color.FromArgb(6, 78, 136);
             this.btn_EditLine.Border.Width = 0;
             this.btn_EditLine.Enabled = false;
-            this.btn_EditLine.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph08();
+            this.btn_EditLine.Image = ISOCNC.ISOFileManagement.Properties.Resources.ImageGlyph08;
             this.btn_EditLine.Location = new System.Drawing.Point(3, 3);
             this.btn_EditLine.Margin = new Padding(1);
             this.btn_EditLine.Name = "btn_EditLine";

@@ -86,5 +86,12 @@ namespace RalneVo.Base {
 		/// </summary>
 		Machine		= +0,
 		Office		= +1,
+		// names the ISO operator controls (011, 046) use for the same two uses
+		Default		= Machine,
+		Touch		= Machine,
+		Bound		= Machine,
+		Free		= Office,
+		Desktop		= Office,
+		Designer	= Office,
 	}
 }

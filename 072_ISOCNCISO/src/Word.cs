@@ -17,7 +17,8 @@ namespace ISOCNC.ISO
     //  CLASS SCOPE DEFINITIONS
     public enum WordAddress { A, B, C, F, G, I, J, K, M, P, Q, R, S, T, U, V,
                               W, X, Y, Z, N, EqualSign, SmallerSign, LargerSign, IF, GOTO, VGPL,
-                              SmallerEqualSign, LargerEqualSign, DifferentSign};
+                              SmallerEqualSign, LargerEqualSign, DifferentSign,
+                              H, L, q, r};
 
     [MethodImpl( MethodImplOptions.NoInlining ) ]
     public static WordAddress GetWA ( char c ) {

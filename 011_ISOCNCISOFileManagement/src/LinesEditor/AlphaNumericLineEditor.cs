@@ -107,7 +107,7 @@ namespace ISOCNC.ISOFileManagement.LinesEditor {
         /// </summary>
         private void RaiseDoSomethingWithISOLineEvent(ActionType t, string l) {
             if (DoSomethingWithISOLine != null) {
-                DoSomethingWithISOLineEventArgs arg = new ISOFileManagement.DoSomethingWithISOLineEventArgs(t, l);
+                DoSomethingWithISOLineEventArgs arg = new DoSomethingWithISOLineEventArgs(t, l);
                 DoSomethingWithISOLine(this, arg);
             }
         }
