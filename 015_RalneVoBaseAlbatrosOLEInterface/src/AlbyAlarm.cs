@@ -10,7 +10,11 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 	/// Cycle error
 	CycleError,
 	/// System error
-	SystemError
+	SystemError,
+	// names of the other version that the ISO operator controls (046) use
+	Generic = Message,
+	message = Message,
+	systemError = SystemError
     }
 
     /// <summary>

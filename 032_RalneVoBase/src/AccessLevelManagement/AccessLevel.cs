@@ -7,5 +7,10 @@ namespace RalneVo.Base.AccessLevelManagement {
 		Service		=	1,			// accesso service level (processo JOB)
 		Manufacturer=	2,			// accesso costruttore (processo TC)
 		Prinefen			=	3,			// accesso assistenza PRINEFEN (processo TC)
+		// names of the other version that the ISO operator controls (046) use
+		OPERATOR	=	User,
+		SUBSUPER	=	Service,
+		MACHINE_TOOLS_MANUFACTURER	=	Manufacturer,
+		MODEL_BUILDER	=	Prinefen,
 	}
 }

@@ -13,6 +13,10 @@ namespace GaugePanels
 		/// </summary>
 		public class GaugeValues
 		{
+			// names of the other version that MachineStatusVisualizer calls: head, tool holder, tool
+			public void SetMachineHeadValue( ushort value ) { SetFirstValue( value ); }
+			public void SetToolHolderValue( ushort value ) { SetSecondValue( value ); }
+			public void SetToolValue( ushort value ) { SetThirdValue( value ); }
 			public ushort GetFirstValue()
 			{
 				// The indicator names used here must match the Name values set in

@@ -193,6 +193,9 @@ namespace RegisterPanels
 
 		public class RegisterValues
 		{
+			// names of the other version that MachineStatusVisualizer calls
+			public void SetRegistryValue( ushort index, double value ) { SetValue( index, value ); }
+			public int GetRegistryValuesLength() { return GetCount(); }
 			public double GetValue( ushort index )
 			{
 				return values[ index ];

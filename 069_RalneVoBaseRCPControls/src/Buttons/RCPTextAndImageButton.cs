@@ -325,6 +325,6 @@ namespace RalneVo.Base.RCPControls.Buttons
             return "IMAGE & TEXT BUTTON" + base.ToString();
         }
 
-        public enum ImageActivationStatus { ON, OFF }
+        public enum ImageActivationStatus { ON, OFF, Enabled = ON /* name of the other version (046) */ }
     }
 }

@@ -20,7 +20,7 @@ namespace RalneVo.Base.RCPControls.Buttons
         /// Complementare riferita ad un solo colore.
         /// Definita dallo Utente ottiene i colori secndo i parametri specifici.
         /// </remarks>
-        public enum TextColorMode { Complementary, UserDefined }
+        public enum TextColorMode { Complementary, UserDefined, TOGGLE_BUTTON_TEXT_COLOR_MODE = Complementary /* name of the other version (046) */ }
 
         /// <remarks>
         /// Rappresentazione del colore sul pulsante

@@ -6,7 +6,7 @@ namespace ISOCNC.Controls {
     using RalneVo.Base.RCPControls.Buttons;
 
     using RalneVo.Base.AccessLevelManagement;
-    using ISOCNC.ConfigXML.ISOCNCConfigFile;
+    using static ISOCNC.ConfigXML.ISOCNCConfigFile;
 
     /// <summary>The View utilized to define (execute) the available Work Methods
     /// in the User Interface.</summary>

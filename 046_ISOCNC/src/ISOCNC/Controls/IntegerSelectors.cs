@@ -9,9 +9,6 @@ using RalneVo.Base.RCPControls.Buttons;
 using RalneVo.Base.AlbatrosOLEInterface;
 using RalneVo.Base.AlbatrosOLEInterface.Devices;
 using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.CNCs;
-using RalneVo.Base.AlbatrosOLEInterface.DataInterfaces;
-using RalneVo.Base.AlbatrosOLEInterface.DataInterfaces.GenericRemoteObjects;
 
 using ISOCNC.ConfigXML;
 

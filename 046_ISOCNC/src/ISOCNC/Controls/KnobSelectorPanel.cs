@@ -80,7 +80,7 @@ namespace ISOCNC.Controls
             // Getting associated variable and module from argument AlbyApplication instance:
             AlbyConfigurationVariablePath associatedVariablePath = data.AssociatedGPLVariablePath;
             AlbyConfiguration.MissingElement missingElement = default(AlbyConfiguration.MissingElement);
-            associatedVariable = (AlbySimpleVariable)app.Configuration.GetVariable(associatedVariablePath, ref missingElement);
+            associatedVariable = (AlbySimpleVariable)app.Configuration.GetVariable(associatedVariablePath, out missingElement);
             if (associatedVariable == null)
                 throw new AssociatedVariableLackException(associatedVariablePath, missingElement);
             associatedModule = app.Configuration.Modules[associatedVariablePath.ModuleIndex]; 

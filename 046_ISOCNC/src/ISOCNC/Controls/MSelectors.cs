@@ -9,7 +9,6 @@ using RalneVo.Base.RCPControls.Buttons;
 using RalneVo.Base.AlbatrosOLEInterface;
 using RalneVo.Base.AlbatrosOLEInterface.Devices;
 using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.CNCs;
 
 using ISOCNC.ConfigXML;
 
@@ -608,7 +607,7 @@ namespace ISOCNC.Controls
                         // the buttons as they are. The stored value has already been updated.
                         default:
                             // In qualsiasi altro caso invalido segnalo errore
-                            NotifySelErrorNotifierIfNeeded("Info Posizione Stabile", MessagesResourceManager.GetMessageOf(RalneVo.Base.AlbatrosOLEInterface.MessagesCodes.MStatusNotValid));
+                            NotifySelErrorNotifierIfNeeded("Info Posizione Stabile", MessagesResourceManager.GetMessageOf(MessagesCodes.MStatusNotValid));
                             break;
                     }
                 }

@@ -1,5 +1,5 @@
 using System;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
+using static RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
 using System.Drawing;
 using RalneVo.Base.RCPControls.Buttons;
 using RalneVo.Base.AlbatrosOLEInterface.Devices;

@@ -8,9 +8,8 @@ using RalneVo.Base;
 using RalneVo.Base.AccessLevelManagement;
 using RalneVo.Base.AlbatrosOLEInterface;
 using RalneVo.Base.RCPControls;
-using RalneVo.Base.AlbatrosOLEInterface.NC;
 using RalneVo.Base.AlbatrosOLEInterface.Devices;
-using RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
+using static RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector;
 using RalneVo.ClassLibraries;
 using ISOCNC.ConfigXML;
 

@@ -234,7 +234,7 @@ namespace ISOCNC.Controls.Albatros
             this.AlbyButtonSyn.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.AlbyButtonSyn.Background.Color1 = Color.FromArgb(7, 0x5b, 160);
             this.AlbyButtonSyn.Background.Color2 = Color.FromArgb(6, 0x4e, 0x88);
-            this.AlbyButtonSyn.Image = Properties.Resources.ImageResource24;
+            this.AlbyButtonSyn.Image = Properties.Resources.ImageResource24();
             this.AlbyButtonSyn.Location = new Point(3, 2);
             this.AlbyButtonSyn.Margin = new Padding(4);
             this.AlbyButtonSyn.Name = "AlbyButtonSyn";
@@ -255,7 +255,7 @@ namespace ISOCNC.Controls.Albatros
             this.AlbyButton1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.AlbyButton1.Background.Color1 = Color.FromArgb(7, 0x5b, 160);
             this.AlbyButton1.Background.Color2 = Color.FromArgb(6, 0x4e, 0x88);
-            this.AlbyButton1.Image = Properties.Resources.ImageResource04;
+            this.AlbyButton1.Image = Properties.Resources.ImageResource04();
             this.AlbyButton1.Location = new Point(3, 2);
             this.AlbyButton1.Margin = new Padding(4);
             this.AlbyButton1.Name = "AlbyButton1";

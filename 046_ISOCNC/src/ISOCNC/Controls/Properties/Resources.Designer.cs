@@ -9,7 +9,7 @@ namespace ISOCNC.Controls.Properties
     using System.Runtime.CompilerServices;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0"), DebuggerNonUserCode]
-    internal class Resources
+    internal partial class Resources
     {
         private static ResourceManager resourceMan;
         private static CultureInfo resourceCulture;
