@@ -15,5 +15,10 @@ namespace RalneVo.Base.AccessLevelManagement {
 		Protected	=	Service,
 		Factory	=	Manufacturer,
 		Configurator	=	Prinefen,
+		// names of the other version that the ISO operator controls (046) use
+		OPERATOR	=	User,
+		SUBSUPER	=	Service,
+		MACHINE_TOOLS_MANUFACTURER	=	Manufacturer,
+		MODEL_BUILDER	=	Prinefen,
 	}
 }
