@@ -93,14 +93,14 @@ namespace ISOCNC.Controls
 
         /// <summary>
         /// Sulla mia thread posso lavorare direttamente con il controllo gaugeContainer, 
-        /// ma su un diversa devo passare da Invoke/BeginInvoke perche' gaugeContainer.Values[3850] (per tutti i controlli) e' gestito da thread del form padre
+        /// ma su un diversa devo passare da Invoke/BeginInvoke perche' gaugeContainer.Values[0] (per tutti i controlli) e' gestito da thread del form padre
         /// cfr.: http://msdn.microsoft.com/en-us/library/ms171728 (Control.InvokeRequired Property)
         /// </summary>
         private void setKnValue()
         {
             // This is the only knob write used through BeginInvoke, so it must run on the thread
             // that owns gaugeContainer.
-            gaugeContainer.Values[3850].Value = Convert.ToInt32(associatedVariable.Value);
+            gaugeContainer.Values[0].Value = Convert.ToInt32(associatedVariable.Value);
         }
 
         /// <summary>
@@ -129,14 +129,14 @@ namespace ISOCNC.Controls
              * agli stessi metodi.
              * 
              * It.: metodo di aggioranamento effettuato per l' inzializzazione del knob (all' apertura della pagina di appartenenza) (per il costruttore lo scrivo
-             * inline per il timer di ritorno in base a InvokeRequired scrivo ad aggiorno la variabile con Knob.Value o Gauge.Values[3850].Value
+             * inline per il timer di ritorno in base a InvokeRequired scrivo ad aggiorno la variabile con Knob.Value o Gauge.Values[0].Value
              * */
             {
                 // Controllo su chi deve sollevare gli eventi di sincronizzazione dei valori
                 if (gaugeContainer.InvokeRequired)
                     gaugeContainer.BeginInvoke(new NoParamsDelegate(this.setKnValue));
                 else
-                    gaugeContainer.Values[3850].Value = Convert.ToInt32(associatedVariable.Value);
+                    gaugeContainer.Values[0].Value = Convert.ToInt32(associatedVariable.Value);
 
                 // The flag is cleared even when the write was only queued with BeginInvoke.
                 // Initialisation therefore happens once, and the next tick already copies knob to
@@ -144,7 +144,7 @@ namespace ISOCNC.Controls
                 needKnobInitialize = false;
             }
             else
-                associatedVariable.Value = Convert.ToInt32(gaugeContainer.Values[3850].Value);
+                associatedVariable.Value = Convert.ToInt32(gaugeContainer.Values[0].Value);
         }
 
         // ISOCNC.Controls.IntegerKnobSelector.assoVarChanged
@@ -159,7 +159,7 @@ namespace ISOCNC.Controls
             // Otherwise incoming values would fight the drag, while the timer is writing the knob
             // back to the variable.
             if (!rotatingKnob)
-                gaugeContainer.Values[3850].Value = Convert.ToInt32(e.NewValue);
+                gaugeContainer.Values[0].Value = Convert.ToInt32(e.NewValue);
         }
 
         /// <summary>
@@ -257,12 +257,12 @@ namespace ISOCNC.Controls
 
         /// <summary>
         /// Sulla mia thread posso lavorare direttamente con il controllo gaugeContainer, 
-        /// ma su un diversa devo passare da Invoke/BeginInvoke perche' gaugeContainer.Values[3850] (per tutti i controlli) e' gestito da thread del form padre
+        /// ma su un diversa devo passare da Invoke/BeginInvoke perche' gaugeContainer.Values[0] (per tutti i controlli) e' gestito da thread del form padre
         /// cfr.: http://msdn.microsoft.com/en-us/library/ms171728 (Control.InvokeRequired Property)
         /// </summary>
         private void setKnValue()
         {
-            gaugeContainer.Values[3850].Value = Convert.ToDouble(associatedVariable.Value);
+            gaugeContainer.Values[0].Value = Convert.ToDouble(associatedVariable.Value);
         }
 
         /// <summary>
@@ -293,14 +293,14 @@ namespace ISOCNC.Controls
                 if (gaugeContainer.InvokeRequired)
                     gaugeContainer.BeginInvoke(new NoParamsDelegate(this.setKnValue));
                 else
-                    gaugeContainer.Values[3850].Value = Convert.ToDouble(associatedVariable.Value);
+                    gaugeContainer.Values[0].Value = Convert.ToDouble(associatedVariable.Value);
 
                 // The flag is cleared even if the write was only queued, so this initialisation
                 // runs once.
                 needKnobInitialize = false;
             }
             else
-                associatedVariable.Value = Convert.ToDouble(gaugeContainer.Values[3850].Value);
+                associatedVariable.Value = Convert.ToDouble(gaugeContainer.Values[0].Value);
         }
 
         // ISOCNC.Controls.DoubleKnobSelector.assoVarChanged
@@ -314,7 +314,7 @@ namespace ISOCNC.Controls
             // Variable changes are not shown while the knob is being rotated, so they do not
             // conflict with the value the operator is dragging.
             if (!rotatingKnob)
-                gaugeContainer.Values[3850].Value = Convert.ToDouble(e.NewValue);
+                gaugeContainer.Values[0].Value = Convert.ToDouble(e.NewValue);
         }
 
         /// <summary>
