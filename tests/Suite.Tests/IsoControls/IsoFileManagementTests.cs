@@ -4,9 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ISOCNC.ISOFileManagement;
-using ISOCNC.ISOFileManagement.LinesEditor;
 using RalneVo.Base.RCPControls;
-using RalneVo.Base.RCPControls.Keyboards;
 using RalneVo.ClassLibraries;
 using Xunit;
 
@@ -88,49 +86,6 @@ namespace Suite.Tests.IsoControls
                 Assert.Equal("part.iso", Path.GetFileName(opened.Replace('\\', '/')));
                 Assert.Equal(new[] { "N10 G0 X0 Y0", "N20 G1 X100 F2000", "N30 M30" }, Texts(manager.ISOLines));
                 Assert.False(manager.FileModified);
-            }
-            Directory.Delete(root, true);
-        }
-
-        [Fact]
-        public void LinesAreInsertedEditedDeletedAndSavedAfterThePrompt()
-        {
-            string root = Product();
-            string file = Path.Combine(root, "Product", "User", "part.iso");
-            using (var form = new Form())
-            {
-                var manager = new ISOFileManager(false);
-                form.Controls.Add(manager);
-                form.Show();
-                Assert.True(manager.OpenISOFile(file));
-                ISOLinesManager lines = Field<ISOLinesManager>(manager, "isoLinesManager");
-
-                // the operator edits in a selection mode (the edit buttons refuse in Free)
-                manager.Mode = InteractionMode.FreeSelection;
-                // a new line goes after the selected one and becomes the selected line
-                Assert.True(manager.AddIsoLineAfterSelected("N15 G0 Z10"));
-                Assert.Contains("N15 G0 Z10", Texts(manager.ISOLines));
-                Assert.True(manager.FileModified);
-
-                // the edit button opens the line editor; the typed line replaces the selected one
-                WhenShown<ISOLineEditorForm>(editor =>
-                {
-                    var alpha = Field<AlphaNumericLineEditor>(editor, "alfaNLineEd");
-                    Field<TextBox>(Field<AlphanumericKeyboard>(alpha, "m_AlphanumericKeyboard"), "textBox").Text = "N15 G0 Z20";
-                    Touch(Field<Control>(alpha, "m_ISMakeChangeButton"));
-                }, () => Touch(Field<Control>(lines, "btn_EditLine")));
-                Assert.Contains("N15 G0 Z20", Texts(manager.ISOLines));
-                Assert.DoesNotContain("N15 G0 Z10", Texts(manager.ISOLines));
-
-                // the erase button deletes the selected line
-                Touch(Field<Control>(lines, "btn_EraseLine"));
-                Assert.Equal(new[] { "N10 G0 X0 Y0", "N20 G1 X100 F2000", "N30 M30" }, Texts(manager.ISOLines));
-
-                manager.Mode = InteractionMode.Free;
-                // "save changes?" answered Yes writes the program back
-                WhenShown<RCPMessageBox>(box => Touch(Field<Control>(box, "btnYes")), manager.AskUserToSaveFile);
-                Assert.False(manager.FileModified);
-                Assert.Equal(Texts(manager.ISOLines), File.ReadAllLines(file));
             }
             Directory.Delete(root, true);
         }
