@@ -44,7 +44,7 @@ namespace ISOCNC.TRC
 					throw new RadiusNullException();
 				throw new ArcRadiusLessThanToolRadiusException();
 			}
-			return this.Make(element, this.OffsetPoint(element, element.Tail, true), this.OffsetPoint(element, element.Head, false));
+			return this.Make(element, this.OffsetPoint(element, element.Tail), this.OffsetPoint(element, element.Head));
 		}
 
 		/// <summary>
@@ -77,15 +77,15 @@ namespace ISOCNC.TRC
 				return null;
 			}
 			if (start == null)
-				start = this.OffsetPoint(first, first.Tail, true);
+				start = this.OffsetPoint(first, first.Tail);
 
-			PlanePoint end1 = this.OffsetPoint(first, first.Head, false);
-			PlanePoint start2 = this.OffsetPoint(second, second.Tail, true);
+			PlanePoint end1 = this.OffsetPoint(first, first.Head);
+			PlanePoint start2 = this.OffsetPoint(second, second.Tail);
 			if (end1.CoincideWith(start2))
 				return new PlaneElement[] { this.Make(first, start, end1) };
 
-			double[] t1 = Tangent(first, first.Head, false);
-			double[] t2 = Tangent(second, second.Tail, true);
+			double[] t1 = Tangent(first, first.Head);
+			double[] t2 = Tangent(second, second.Tail);
 			double turn = t1[0] * t2[1] - t1[1] * t2[0];
 			bool inner = this.Side * turn > 0;
 			bool sharp = !inner && this.settings.NoInternalArc && !(first is PlaneArc) && !(second is PlaneArc);
@@ -95,7 +95,7 @@ namespace ISOCNC.TRC
 				if (joint == null)
 				{
 					code = 3;
-					return new PlaneElement[] { this.Make(first, start, end1), this.Make(second, start2, this.OffsetPoint(second, second.Head, false)) };
+					return new PlaneElement[] { this.Make(first, start, end1), this.Make(second, start2, this.OffsetPoint(second, second.Head)) };
 				}
 				return new PlaneElement[] { this.Make(first, start, joint) };
 			}
@@ -118,7 +118,7 @@ namespace ISOCNC.TRC
 		/// <summary>
 		/// Unit tangent in the direction of travel at a point of the element.
 		/// </summary>
-		private static double[] Tangent(PlaneElement element, PlanePoint at, bool atTail)
+		private static double[] Tangent(PlaneElement element, PlanePoint at)
 		{
 			PlaneArc arc = element as PlaneArc;
 			double x, y;
@@ -142,9 +142,9 @@ namespace ISOCNC.TRC
 		/// <summary>
 		/// The point at the tool radius from a point of the element, on the correction side.
 		/// </summary>
-		private PlanePoint OffsetPoint(PlaneElement element, PlanePoint at, bool atTail)
+		private PlanePoint OffsetPoint(PlaneElement element, PlanePoint at)
 		{
-			double[] t = Tangent(element, at, atTail);
+			double[] t = Tangent(element, at);
 			double r = this.settings.Radius * this.Side;
 			return new PlanePoint(at.X - t[1] * r, at.Y + t[0] * r);
 		}
@@ -172,8 +172,8 @@ namespace ISOCNC.TRC
 			PlaneArc arc = element as PlaneArc;
 			if (arc != null)
 				return new double[] { arc.CenterPoint.X, arc.CenterPoint.Y, 0, 0, radius };
-			PlanePoint p = this.OffsetPoint(element, element.Tail, true);
-			double[] t = Tangent(element, element.Tail, true);
+			PlanePoint p = this.OffsetPoint(element, element.Tail);
+			double[] t = Tangent(element, element.Tail);
 			return new double[] { p.X, p.Y, t[0], t[1], 0 };
 		}
 
