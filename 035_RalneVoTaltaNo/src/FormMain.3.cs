@@ -744,7 +744,7 @@ namespace RalneVo.TaltaNo
             }
         }
 
-		protected bool WindowsMessageNCActivate(ref Message m)
+		protected override bool WindowsMessageNCActivate(ref Message m)
 		{
 			// Forces visual styles back on for both client and non-client areas each time the
 			// caption is activated.

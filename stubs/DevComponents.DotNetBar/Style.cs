@@ -28,6 +28,16 @@ namespace DevComponents.DotNetBar
                 return null;
             }
         }
+
+        /// <summary>Called on WM_NCACTIVATE; false keeps the message from the form.</summary>
+        protected virtual bool WindowsMessageNCActivate(ref Message m) => true;
+
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_NCACTIVATE = 0x0086;
+            if (m.Msg == WM_NCACTIVATE && !WindowsMessageNCActivate(ref m)) return;
+            base.WndProc(ref m);
+        }
     }
 
     /// <summary>Style of a panel, label or item (kept, not drawn).</summary>
