@@ -358,11 +358,15 @@ namespace DevComponents.DotNetBar
         public RibbonBar()
         {
             Controls.Add(title);
+            title.Click += (s, e) => LaunchDialog?.Invoke(this, EventArgs.Empty);
             strip = new ItemStrip(this, this, DockStyle.Fill);
             strip.Strip.BringToFront();
         }
 
         public SubItemsCollection Items => strip.Items;
+
+        /// <summary>Raised by a click on the bar's title (its dialog launcher).</summary>
+        public event EventHandler LaunchDialog;
 
         public void BeginUpdate() => strip.BeginUpdate();
 
