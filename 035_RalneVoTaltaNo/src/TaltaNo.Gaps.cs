@@ -11,13 +11,14 @@ namespace RalneVo.TaltaNo
 	/// <summary>Pages of the info bar (barInfo).</summary>
 	public enum BARINFO_TAB
 	{
-		TAB_START, TAB_DIM, TAB_GEO, TAB_MODEL, TAB_SEQ, TAB_VARO, TAB_VARV, TAB_VARR, TAB_SPEC,
-		TAB_INFO, TAB_LINK, TAB_OPTI, TAB_MACRO, TAB_NESTING, TAB_WNEST, TAB_WORK,
+		// the first twelve in the order of barInfo's pages (their Tag): the page index is the value
+		TAB_DIM, TAB_VARO, TAB_VARV, TAB_VARR, TAB_SPEC, TAB_INFO, TAB_MODEL, TAB_GEO, TAB_OPTI,
+		TAB_LINK, TAB_SEQ, TAB_NESTING, TAB_START, TAB_MACRO, TAB_WNEST, TAB_WORK,
 		Nesting = TAB_NESTING, Dev_Nest = TAB_WNEST
 	}
 
-	/// <summary>Pages of the report bar (barReport).</summary>
-	public enum BARREPORT_TAB { TAB_CMD, TAB_ERR, TAB_DEBUG, TAB_MARKER, TAB_VARJ, TAB_PIECEERRORS, TAB_CONSOLE_BOTTOM }
+	/// <summary>Pages of the report bar (barReport), in the order of its pages (their Tag).</summary>
+	public enum BARREPORT_TAB { TAB_ERR, TAB_CMD, TAB_VARJ, TAB_DEBUG, TAB_MARKER, TAB_PIECEERRORS, TAB_CONSOLE_BOTTOM }
 
 	/// <summary>Error bits of one row of the nesting list (OR'd into its mask; 0 = no error).</summary>
 	[System.Flags]
@@ -66,13 +67,11 @@ namespace RalneVo.TaltaNo
 			KindVars = kind;
 		}
 
-		/// <summary>The row the program's current line points at.</summary>
-		internal int RowClick { get; set; }
-
-		/// <summary>True after the page was read from a hooked program.</summary>
-		internal bool ReadHooked { get; set; }
-
-		/// <summary>True while the page holds edits not written to the piece.</summary>
-		internal bool IsChanged { get; set; }
+		/// <summary>The variable the program's current line points at: the row of that number is
+		/// the one a double click goes to (the section page's RowClick).</summary>
+		internal new int RowClick
+		{
+			set { base.RowClick = value.ToString(); }
+		}
 	}
 }
