@@ -83,3 +83,19 @@ namespace RalneVo.TaltaNo
 		}
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>Puts the controls of the generated dialog layouts (frmPrTools, frmSetCustom,
+	/// frmSetOptions) on their holder, one a row, in columns of fourteen.</summary>
+	internal static class LayoutRows
+	{
+		internal static void Put(Control parent, object item, string name, int row)
+		{
+			if (!(item is Control c)) return;
+			c.Name = name;
+			c.Location = new System.Drawing.Point(8 + 210 * (row / 14), 8 + 28 * (row % 14));
+			parent.Controls.Add(c);
+		}
+	}
+}
