@@ -34,13 +34,14 @@ namespace RalneVo.TaltaNo
 		private DevComponents.DotNetBar.ButtonItem idBtnTPA;
 
 		/// <summary>Makes a ribbon item named by its key, with a text from the key, puts it into
-		/// parent (if any) and sends its click to MenuMain_ItemClick.</summary>
+		/// parent (if any) and sends its click to MenuMain_ItemClick (the status bar hands its
+		/// items' clicks to StatusBar_ItemClick itself).</summary>
 		private T Item<T>(SubItemsCollection parent, string name) where T : BaseItem, new()
 		{
 			T item = new T { Name = name };
 			if (item is ButtonItem || item is LabelItem)
 				item.Text = System.Text.RegularExpressions.Regex.Replace(name, "^(q?id|lng|barWork|lblWorks|RibbonBtn|MAIN_)", "");
-			if (item is ButtonItem)
+			if (item is ButtonItem && parent != this.statusBar.Items)
 				item.Click += new System.EventHandler(this.MenuMain_ItemClick);
 			parent?.Add(item);
 			return item;
