@@ -136,6 +136,7 @@ namespace RalneVo.TaltaNo
 				case "idEditFind":
 				case "idEditRepVar":
 				case "idEditRepParam": FindReplaceWork(); break;
+				case "idInsertTurn": ToolPieceTurn(); break;
 				case "idIfElseIf":
 				case "idIfElse":
 				case "idIfEnd":
