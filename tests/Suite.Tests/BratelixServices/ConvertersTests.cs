@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using Bratelix.Services.v2;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Suite.Tests.BratelixServices
+{
+    public class ConvertersTests : IDisposable
+    {
+        // lower case: the converters lower-case the file names they write
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "converters" + Guid.NewGuid().ToString("N"));
+        internal const string Template = "::UN[unit] DL=[L] DH=[H] DS=[S]\r\nSIDE#1{\r\n[SIDE1]\r\n}SIDE\r\n";
+
+        public void Dispose()
+        {
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>A DXF file (code/value lines) of LINE and CIRCLE entities.</summary>
+        internal static string Dxf(params string[] entities)
+        {
+            return "0\nSECTION\n2\nENTITIES\n" + string.Concat(entities) + "0\nENDSEC\n0\nEOF\n";
+        }
+
+        internal static string Line(string layer, double x1, double y1, double x2, double y2)
+        {
+            return $"0\nLINE\n8\n{layer}\n10\n{x1}\n20\n{y1}\n30\n0\n11\n{x2}\n21\n{y2}\n31\n0\n";
+        }
+
+        internal static string Circle(string layer, double x, double y, double r)
+        {
+            return $"0\nCIRCLE\n8\n{layer}\n10\n{x}\n20\n{y}\n30\n0\n40\n{r}\n";
+        }
+
+        internal static string Panel(string layer, double l, double h)
+        {
+            return Line(layer, 0, 0, l, 0) + Line(layer, l, 0, l, h) + Line(layer, l, h, 0, h) + Line(layer, 0, h, 0, 0);
+        }
+
+        /// <summary>
+        /// Runs the converter's folder conversion as its Start does after the folder dialog (Mono's
+        /// folder dialog can not be answered from a test): the template and product folder as
+        /// ConvertFolder sets them, then every file of the folder.
+        /// </summary>
+        internal static void ConvertFolderAsStartDoes(object converter, string product, string folder, object parameters)
+        {
+            const System.Reflection.BindingFlags Hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            converter.GetType().GetField("StartProgram", Hidden).SetValue(converter, Template);
+            Type main = converter.GetType().Assembly.GetType("Bratelix.Services.v2.Main");
+            main.GetField("ProductFolder").SetValue(null, product);
+            converter.GetType().GetMethod("ConvertiFiles", Hidden).Invoke(converter, new[] { folder, parameters });
+        }
+
+        private string Product(out string dxfFolder, out string language)
+        {
+            string product = Path.Combine(dir, "Product");
+            Directory.CreateDirectory(Path.Combine(product, "lsx"));
+            Directory.CreateDirectory(Path.Combine(dir, "System"));
+            dxfFolder = Path.Combine(dir, "dxf");
+            Directory.CreateDirectory(dxfFolder);
+            language = Path.Combine(dir, "Services.xmlng");
+            File.WriteAllText(language, "<?xml version=\"1.0\"?><languages><language code=\"0x09\"/></languages>");
+            Registry.CurrentUser.CreateSubKey("SOFTWARE\\Bratelix\\BenchManager").SetValue("DxfFolder", dxfFolder);
+            return product;
+        }
+
+        /// <summary>
+        /// Pytha: the settings window's Start asks for the folder and writes one program per DXF
+        /// panel: its sizes from the panel layer (werkstk_<thickness>), a vertical drill from a
+        /// v_bohr<mode>_<depth> circle; other files are passed over.
+        /// </summary>
+        [Fact]
+        public void PythaFolderBecomesPrograms()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"),
+                Dxf(Panel("werkstk_18", 800, 400) + Circle("v_bohrls_12", 100, 50, 4)));
+            File.WriteAllText(Path.Combine(dxfFolder, "notes.txt"), "not a drawing");
+
+            ConvertFolderAsStartDoes(new Pytha(), product, dxfFolder, new PyhaParameters());
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.StartsWith("::UNmm DL=800 DH=400 DS=18\r\nSIDE#1{\r\n", program);
+            Assert.Contains("#1=100 #2=50 #3=-6 #1002=8 #201=1 #203=1 #1001=0 #9012=2 #9013=3 }W", program);
+            Assert.DoesNotContain("[SIDE1]", program);
+            Assert.Single(Directory.GetFiles(dxfFolder, "*.tcn"));
+        }
+    }
+}
