@@ -1580,7 +1580,7 @@ namespace Bratelix.Services.v2
                         myMainGeom = lSegments[0];
                         // A zero or negative radius stops the whole method and returns what has
                         // been built so far; later holes on the layer are not written.
-                        if (Conversions.ToBoolean(myMainGeom.isCircle))
+                        if (Conversions.ToBoolean(myMainGeom.IsCircle))
                         {
                             if (((DxfCircle) myMainGeom).Radius <= 0)
                             {

@@ -87,5 +87,42 @@ namespace Suite.Tests.BratelixServices
             Assert.DoesNotContain("[SIDE1]", program);
             Assert.Single(Directory.GetFiles(dxfFolder, "*.tcn"));
         }
+
+        /// <summary>
+        /// Sema: the layers configured in its parameters make the program (panel sizes and
+        /// thickness from the panel polyline, the drill with its tool and priority) and the bench
+        /// list: the template list's row, filled for the program with its area, saved as SemaExit.
+        /// </summary>
+        [Fact]
+        public void SemaFolderBecomesProgramsAndBenchList()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string panel = "0\nPOLYLINE\n8\npanel\n66\n1\n39\n18\n70\n1\n";
+            foreach (var p in new[] { "0|0", "800|0", "800|400", "0|400" })
+                panel += "0\nVERTEX\n8\npanel\n10\n" + p.Split('|')[0] + "\n20\n" + p.Split('|')[1] + "\n30\n0\n";
+            panel += "0\nSEQEND\n";
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(panel + Circle("drill", 100, 50, 4)));
+            File.WriteAllText(Path.Combine(product, "lsx", "SemaBase.xmlst"),
+                "<ProgList><Row File=\"base.tcn\"><Cell /><Cell /><Cell>base.tcn</Cell><Cell /><Cell /><Cell>N</Cell></Row></ProgList>");
+            var pars = new SemaParameters();
+            pars.Name.AddRange(new[] { "PANEL", "DRILL" });
+            pars.SemaIdWork.AddRange(new[] { 1, 2 });
+            pars.SemaWorkType.AddRange(new[] { SemaWorkType.PieceDimension, SemaWorkType.VerticalDrill });
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer>());
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 5, Priority = 2, ZDepth = "-10", SingleCentredSetup = true } });
+            pars.Offsets.Add(new SemaOffsets { Name = "door", Area = 2 });
+            typeof(Sema).Assembly.GetType("Bratelix.Services.v2.Main").GetField("SemaPars").SetValue(null, pars);
+
+            ConvertFolderAsStartDoes(new Sema(), product, dxfFolder, pars);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.StartsWith("::UNmm DL=800 DH=400 DS=18\r\n", program);
+            Assert.Contains("W#89{ ::WTs WS=2  W$=2-drill #8015=0 #1=100 #2=50 #3=-10 #201=1 #203=1 #205=5 ", program);
+            var list = new RalneVo.ProgList.v2.ProgList();
+            Assert.True(list.ReadListXml(Path.Combine(product, "lsx", "SemaExit.xmlst")));
+            Assert.Single(list.Rows);
+            Assert.Equal(Path.Combine(dxfFolder, "door.tcn"), list.Rows[0].fullFileName);
+            Assert.Equal("M", list.Rows[0].cells[5].value);
+        }
     }
 }
