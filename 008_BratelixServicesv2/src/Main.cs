@@ -23,21 +23,31 @@ namespace Bratelix.Services.v2
     internal sealed partial class Main
     {
 
-        [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileStringA", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern int GetPrivateProfileString([MarshalAs(UnmanagedType.VBByRefStr)] ref string lpApplicationName, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpKeyName, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpDefault, StringBuilder lpReturnedString, int nSize, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpFileName);
+        // The kernel32 INI calls, in managed code (stubs/WinApi).
+        public static int GetPrivateProfileString(ref string lpApplicationName, ref string lpKeyName, ref string lpDefault, StringBuilder lpReturnedString, int nSize, ref string lpFileName)
+        {
+            return WinApi.Kernel32.GetPrivateProfileString(lpApplicationName, lpKeyName, lpDefault, lpReturnedString, nSize, lpFileName);
+        }
 
-        [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileStringA", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern int WritePrivateProfileString([MarshalAs(UnmanagedType.VBByRefStr)] ref string lpApplicationName, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpKeyName, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpString, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpFileName);
+        public static int WritePrivateProfileString(ref string lpApplicationName, ref string lpKeyName, ref string lpString, ref string lpFileName)
+        {
+            return WinApi.Kernel32.WritePrivateProfileString(lpApplicationName, lpKeyName, lpString, lpFileName);
+        }
 
-        [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileIntA", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern int GetPrivateProfileInt([MarshalAs(UnmanagedType.VBByRefStr)] ref string lpApplicationName, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpKeyName, int nDefault, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpFileName);
+        public static int GetPrivateProfileInt(ref string lpApplicationName, ref string lpKeyName, int nDefault, ref string lpFileName)
+        {
+            return WinApi.Kernel32.GetPrivateProfileInt(lpApplicationName, lpKeyName, nDefault, lpFileName);
+        }
 
         /// <summary>
         /// This maps to WritePrivateProfileString with integer arguments. Passing zeros marshals
         /// them as null pointers, which makes Windows flush its cached profile file.
         /// </summary>
-        [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileStringA", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        public static extern int FlushPrivateProfileString(int lpApplicationName, int lpKeyName, int lpString, [MarshalAs(UnmanagedType.VBByRefStr)] ref string lpFileName);
+        public static int FlushPrivateProfileString(int lpApplicationName, int lpKeyName, int lpString, ref string lpFileName)
+        {
+            // the managed INI file is written at every call: nothing is cached to flush
+            return 1;
+        }
 
         public static TpaLanguage MsgServer;
         public static string LanguageFile;
