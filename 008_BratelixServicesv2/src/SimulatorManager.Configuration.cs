@@ -1,3 +1,5 @@
+using System.Reflection;
+using RalneVo.Tecno.v2;
 using RalneVo.WorkBed.v2;
 
 namespace Bratelix.Services.v2
@@ -125,5 +127,61 @@ namespace Bratelix.Services.v2
         public double ZeroZ;
         public BenchData gRailsPar;
         public string sRailUsed;
+
+        /// <summary>
+        /// Generates the simulation model of the configured machine under &lt;sysFolder&gt;\SIMULMODEL (only into the
+        /// folders that exist there): the configuration is read from the INI's "3D Configurator" section, each
+        /// field of this class under its own name (the configurator's switches MainHood and Pressers fill
+        /// MainHoodEnabled and Presser); then the machine type's builder runs and the collision file is written.
+        /// Machine types: 8 H08, 10 H10, 20 and 22 H20/H22 rails, 24 H24, 30 H30, 50 H50, 80 H80, 200 H20MT,
+        /// 300 and 350 H350, 500 H500, 9999 CXP, MT (when set) H500MT.
+        /// </summary>
+        public void CreateSimulationModel(string sysFolder, string iniFile, TecParameter woodTech, BenchData rails)
+        {
+            Main.gSysFolder = sysFolder;
+            gWoodTech = woodTech;
+            gRailsPar = rails;
+            foreach (FieldInfo field in typeof(SimulatorManager).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                string key = field.Name == "MainHoodEnabled" ? "MainHood" : field.Name == "Presser" ? "Pressers" : field.Name;
+                string value = IniValue(iniFile, key);
+                if (value == null)
+                    continue;
+                if (field.FieldType == typeof(int))
+                    field.SetValue(this, (int)Microsoft.VisualBasic.Conversion.Val(value));
+                else if (field.FieldType == typeof(double))
+                    field.SetValue(this, Microsoft.VisualBasic.Conversion.Val(value));
+                else if (field.FieldType == typeof(bool))
+                    field.SetValue(this, Microsoft.VisualBasic.Conversion.Val(value) != 0);
+                else if (field.FieldType == typeof(string))
+                    field.SetValue(this, value);
+            }
+            if (MT != 0 && MachineType == MT)
+                H500MT();
+            else
+                switch (MachineType)
+                {
+                    case 8: H08(); break;
+                    case 10: H10(); break;
+                    case 20: case 22: H20H22Rails(); break;
+                    case 24: H24(); break;
+                    case 30: H30(); break;
+                    case 50: H50(); break;
+                    case 80: H80(); break;
+                    case 200: H20MT(); break;
+                    case 300: case 350: H350(); break;
+                    case 500: H500(); break;
+                    case 9999: CXP_Machine(); break;
+                }
+            GeneraFileCollisioni();
+        }
+
+        private static string IniValue(string iniFile, string key)
+        {
+            string section = "3D Configurator", missing = "\u0001";
+            var text = new System.Text.StringBuilder(256);
+            Main.GetPrivateProfileString(ref section, ref key, ref missing, text, text.Capacity, ref iniFile);
+            return text.ToString() == missing ? null : text.ToString();
+        }
     }
 }
