@@ -8,7 +8,6 @@ namespace FlashNest {
   using System.Data.OleDb;
   using System.IO;
   using Bratelix.Services.v2;
-  using Bratelix.PDFManager.v2;
 
   [DesignerGenerated()]
 	internal partial class frmNesting : Form
