@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Suite.Tests.BratelixServices
+{
+    [Collection("NestingCallBack")]
+    public class FlashNestTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "FlashNest" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// FlashNest opens, a part is added to the list, the project saved, the parts nested on the
+        /// sheet through the engine (its stand-in) and the programs list made on request; the project
+        /// opens again. Without a sheet nothing is nested.
+        /// </summary>
+        [Fact]
+        public void PartsListNestedAndSaved()
+        {
+            Directory.CreateDirectory(dir);
+            Assembly flashNest = Assembly.Load("FlashNest");
+            // the test host runs a shadow copy of the assemblies: the engine goes beside it
+            string copy = Path.Combine(Path.GetDirectoryName(typeof(global::Bratelix.NesterInterface.v2.Nester).Assembly.Location), "libnester_engine.so");
+            if (!File.Exists(copy))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libnester_engine.so"), copy);
+            Type type = flashNest.GetType("FlashNest.frmNesting");
+            var answer = new Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                Form request = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "frmMakeProgramsRequest" && f.Visible);
+                if (request != null)
+                    Find<Button>(request, "Yes").PerformClick();
+            };
+            using (var form = (Form)Activator.CreateInstance(type, true))
+            {
+                form.Show();
+                var grid = Find<FlexCell.Grid>(form, "ListGrid");
+                Find<Button>(form, "ok").PerformClick();
+                Assert.Equal("Sheet dimensions missing", ((StatusStrip)form.Controls.Find("StatusStrip", true)[0]).Items["MessageError"].Text);
+
+                Find<TextBox>(form, "LS").Text = "2800";
+                Find<TextBox>(form, "HS").Text = "2070";
+                Find<TextBox>(form, "SS").Text = "18";
+                Find<Button>(form, "AddLine").PerformClick();
+                Assert.Equal(2, grid.Rows);
+                grid.Cell(1, 1).Text = Path.Combine(dir, "door.tcn");
+                grid.Cell(1, 2).Text = "4";
+                grid.Cell(1, 3).Text = "800";
+                grid.Cell(1, 4).Text = "400";
+
+                string project = Path.Combine(dir, "kitchen.nst");
+                type.GetMethod("SaveNesting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { project });
+
+                answer.Start();
+                Find<Button>(form, "ok").PerformClick();
+                answer.Stop();
+                Assert.Equal("Programs list " + Path.Combine(dir, "kitchen.xmlst"), ((StatusStrip)form.Controls.Find("StatusStrip", true)[0]).Items["MessageError"].Text);
+                Find<ToolStrip>(form, "ToolMenu").Items["bNew"].PerformClick();
+                Assert.Equal(1, grid.Rows);
+                type.GetMethod("OpenNesting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { project });
+                Assert.Equal("2800", Find<TextBox>(form, "LS").Text);
+                Assert.Equal(2, grid.Rows);
+                Assert.Equal("4", grid.Cell(1, 2).Text);
+            }
+            answer.Dispose();
+            var list = new RalneVo.ProgList.v2.ProgList();
+            Assert.True(list.ReadListXml(Path.Combine(dir, "kitchen.xmlst")));
+            Assert.Equal(Path.Combine(dir, "door.tcn"), list.Rows[0].fullFileName);
+            Assert.Equal("4", list.Rows[0].cells[1].value);
+        }
+    }
+}
