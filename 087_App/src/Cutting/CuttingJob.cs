@@ -611,7 +611,7 @@ namespace Cutting
             int err = 0;
             // Automatic execution stays on only if it was requested and the first machine also
             // allows it. A runner with no machines throws here.
-            getOptEsec &= runner.GetMachines()[0].aor();
+            getOptEsec &= runner.GetMachines()[0].HasModeOne();
             // An X or Y offset of more than 5 in either direction stops the check before any
             // element is validated. The Z offset is not checked.
             if (Math.Abs(OffsetX) > 5d)
@@ -654,7 +654,7 @@ namespace Cutting
                 err = piece.CheckPlacement(this, runner, tech);
                 if (err > 0)
                 {
-                    alm.SetFullError(err, piece.uh, piece.ui, piece.uj, piece.ug, piece.ue);
+                    alm.SetFullError(err, piece.uh, piece.ui, piece.uj, piece.ug, piece.Face);
                     return;
                 }
                 if (piece.up == 1)
@@ -665,7 +665,7 @@ namespace Cutting
                 err = element.ValidateAndPlace(this, runner, tech);
                 if (err > 0)
                 {
-                    alm.SetFullError(err, element.uh, element.ui, element.uj, element.ug, element.ue);
+                    alm.SetFullError(err, element.uh, element.ui, element.uj, element.ug, element.Face);
                     return;
                 }
                 if (element.up == 1)
@@ -699,13 +699,13 @@ namespace Cutting
             // Slots are zeroed first so a run with one machine leaves no value from an earlier
             // call in the second slot.
             Array.Clear(profiliRichiesti, 0, profiliRichiesti.Length);
-            profiliRichiesti[0] = runner.GetMachines()[0].aou();
+            profiliRichiesti[0] = runner.GetMachines()[0].ConfiguredValue();
             for (short i = 1; i < runner.GetMachines().Count; i++)
             {
                 // Each slot after the first is this machine's value XORed with the previous slot,
                 // so slot i folds machines 0..i together. With values 5 and 3 the slots become 5
                 // and 6. The array has two slots, so a third machine would index past its end.
-                profiliRichiesti[i] = runner.GetMachines()[i].aou() ^ profiliRichiesti[i - 1];
+                profiliRichiesti[i] = runner.GetMachines()[i].ConfiguredValue() ^ profiliRichiesti[i - 1];
             }
         }
 
@@ -1001,7 +1001,7 @@ namespace Cutting
             //se c'è tagli cresc/decresc;
             if (HasFront())
             {
-                alm.SetFullError(153, ci.uh, ci.ui, ci.uj, ci.ug, ci.ue);
+                alm.SetFullError(153, ci.uh, ci.ui, ci.uj, ci.ug, ci.Face);
                 return false;
             }
             if (lstvCtrQuoteSemp.Count > 0)
@@ -1016,14 +1016,14 @@ namespace Cutting
             }
             if (lstvScoperto.Count > 0)
             {
-                alm.SetFullError(171, 0, 0, 0, lstvScoperto[0].ug, lstvScoperto[0].ue);
+                alm.SetFullError(171, 0, 0, 0, lstvScoperto[0].ug, lstvScoperto[0].Face);
                 return false;
             }
             foreach(WorkPiece chk in lstvSemplici)
             {
                 if(chk.ut != StrTagl)
                 {
-                    alm.SetFullError(172, 0, 0, 0, chk.ug, chk.ue);
+                    alm.SetFullError(172, 0, 0, 0, chk.ug, chk.Face);
                     return false;
                 }
             }

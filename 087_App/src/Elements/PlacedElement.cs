@@ -199,7 +199,7 @@ namespace Elements
 					return true;
 				case 3:
 					// tile on bottom must be visible completely
-					return end.y <= setup.Axes()[0].auo();
+					return end.y <= setup.Axes()[0].Pitch();
 				case 4:
 				case 6:
 					// it is actually no serial button, but we can use same logic
@@ -208,7 +208,7 @@ namespace Elements
 			}
 			// radius of slot at cross section of rectangle, not at right/bottom corner
 			radius = radius/2d;
-			return end.y - radius <= setup.Axes()[0].auo();
+			return end.y - radius <= setup.Axes()[0].Pitch();
 		}
 
 		internal bool IsAboveGround(Cutting.CuttingJob job,  Machining.Setup.MachineSetup setup,  Spindle.Correction.ToolCorrection correction)
@@ -401,22 +401,22 @@ namespace Elements
 			// check location
 			CAD_PNT3D top = ComputeTopPoint(setup,slot,correction);
 			CAD_PNT3D bottom = ComputeBottomPoint(setup, slot, correction);
-			if (bottom.y < slot.LowerRange.asi)
+			if (bottom.y < slot.LowerRange.Min)
 			{
 				// bottom left corner of tile is off bottom edge of rectangle
 				return 108;
 			}
-			if (top.y > slot.LowerRange.ash)
+			if (top.y > slot.LowerRange.Max)
 			{
 				// top/right corner of tile is off top edge of rectangle
 				return 109;
 			}
-			if (bottom.z < slot.UpperRange.asi)
+			if (bottom.z < slot.UpperRange.Min)
 			{
 				// bottom left corner of tile is off left edge of rectangle
 				return 110;
 			}
-			if (top.z > slot.UpperRange.ash)
+			if (top.z > slot.UpperRange.Max)
 			{
 				// top/right corner of tile is off right edge of rectangle
 				return 111;

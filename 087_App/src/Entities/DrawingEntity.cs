@@ -335,14 +335,14 @@ namespace Entities
             CAD_PNT3D start = ComputeStartPoint(setup, slot, correction);
             CAD_PNT3D end = ComputeEndPoint(setup, slot, correction);
 
-            if (end.y < slot.LowerRange.asi)
+            if (end.y < slot.LowerRange.Min)
                 return 108;
-            else if (start.y > slot.LowerRange.ash)
+            else if (start.y > slot.LowerRange.Max)
                 return 109;
 
-            if (end.z < slot.UpperRange.asi)
+            if (end.z < slot.UpperRange.Min)
                 return 110;
-            else if (start.z > slot.UpperRange.ash)
+            else if (start.z > slot.UpperRange.Max)
                 return 111;
 
             return 0;

@@ -268,31 +268,31 @@ namespace PieceSequencing {
 				// inside the slot's lower range; if it does not, error 108 (below the range) or
 				// 109 (above it) is raised and collection stops.
 				if (entity.dimensionType == 1058) {
-					slot = msMachine.Sections()[0].arv()[0];
+					slot = msMachine.Sections()[0].Slots()[0];
 					CAD_PNT3D start = entity.ComputeStartPoint(msMachine, slot, correction);
 					CAD_PNT3D offset = entity.GetOffsetVector(slot, correction);
 					rowAppo.Qx = cjJob.GetPieceWidth() + msMachine.SafeHeight() + msMachine.KerfWidth() / 2d + 1d;
 					rowAppo.Qy = start.y - offset.y + msMachine.EntryDepth();
-					if (rowAppo.Qy < slot.LowerRange.asi) {
+					if (rowAppo.Qy < slot.LowerRange.Min) {
 						erReport.SetFullError(108, msMachine.ModuleNumber(), 0, 0, entity.revisionNo, entity.sectionIndex);
 						return;
 					}
-					if (rowAppo.Qy > slot.LowerRange.ash) {
+					if (rowAppo.Qy > slot.LowerRange.Max) {
 						erReport.SetFullError(109, msMachine.ModuleNumber(), 0, 0, entity.revisionNo, entity.sectionIndex);
 						return;
 					}
 				}
 				if (entity.dimensionType == 1059 || entity.dimensionType == 1060) {
-					slot = msMachine.Sections()[0].arv()[0];
+					slot = msMachine.Sections()[0].Slots()[0];
 					CAD_PNT3D start = entity.ComputeStartPoint(msMachine, slot, correction);
 					CAD_PNT3D offset = entity.GetOffsetVector(slot, correction);
 					rowAppo.Qx = start.x - offset.x + msMachine.SafeHeight();
 					rowAppo.Qy = start.y - offset.y + msMachine.EntryDepth();
-					if (rowAppo.Qy < slot.LowerRange.asi) {
+					if (rowAppo.Qy < slot.LowerRange.Min) {
 						erReport.SetFullError(108, msMachine.ModuleNumber(), 0, 0, entity.revisionNo, entity.sectionIndex);
 						return;
 					}
-					if (rowAppo.Qy > slot.LowerRange.ash) {
+					if (rowAppo.Qy > slot.LowerRange.Max) {
 						erReport.SetFullError(109, msMachine.ModuleNumber(), 0, 0, entity.revisionNo, entity.sectionIndex);
 						return;
 					}
@@ -316,8 +316,8 @@ namespace PieceSequencing {
 				piece.vt(msMachine, correction);
 				rowAppo = new RowMxPezzoOut(cjJob, msMachine);
 				rowAppo.Codop = 89;
-				rowAppo.Faccia = piece.ue;
-				dSpacing = msMachine.GetDefaultSpacing(piece.un, piece.ue, correction);
+				rowAppo.Faccia = piece.Face;
+				dSpacing = msMachine.GetDefaultSpacing(piece.Code, piece.Face, correction);
 				rowAppo.Orig = piece.up;
 				rowAppo.NMacc = msMachine.ModuleNumber();
 				rowAppo.NGruppo = correction.GetWorkNumber();
@@ -332,7 +332,7 @@ namespace PieceSequencing {
 				}
 				// A piece with un equal to 206 is marked in column 14, and the child rows and
 				// lead-in rows copy that column.
-				if (piece.un == 206) {
+				if (piece.Code == 206) {
 					rowAppo.ColTn[14] = 1u;
 				}
 				rowAppo.ColTn[15] = (UInt32)piece.um;
@@ -341,7 +341,7 @@ namespace PieceSequencing {
 				FillPieceData(piece, correction, rowAppo);
 				if (erReport.GetErrorCode() != 0) return;
 				rowAppo.VLav = (Single)piece.vo(msMachine, correction);
-				rowAppo.Diametro = correction.GetPrimaryAngle(piece.ue);
+				rowAppo.Diametro = correction.GetPrimaryAngle(piece.Face);
 				rowAppo.RotMand = piece.vp(msMachine, correction);
 				rowAppo.GDoub06 = piece.vq(msMachine, correction);
 				rowAppo.GDoub07 = correction.GetBaseLength();
@@ -362,8 +362,8 @@ namespace PieceSequencing {
 					rowChild.ColTn[9] = rowAppo.ColTn[9];
 					rowChild.ColTn[10] = rowAppo.ColTn[10];
 					rowChild.ColTn[14] = rowAppo.ColTn[14];
-					rowChild.Qx = seg.start.x - piece.tu.x;
-					rowChild.Qy = seg.start.y - piece.tu.y;
+					rowChild.Qx = seg.start.x - piece.Origin.x;
+					rowChild.Qy = seg.start.y - piece.Origin.y;
 					rowChild.QLav = seg.start.z - dSpacing;
 					rowChild.Rf = seg.start.x;
 					rowChild.QUsp = seg.start.y;
@@ -400,11 +400,11 @@ namespace PieceSequencing {
 			ToolCorrection correction;
 			foreach (App.Layout2.PlacedElement frame in cjJob.GetFrames().FindAll(IsFrameOnMachine)) {
 				correction = msMachine.FindAltOperation(frame.uj);
-				frame.ToggleSide(cjJob, msMachine.ModuleIndex());
+				frame.Flip(cjJob, msMachine.ModuleIndex());
 				frame.vt(msMachine, correction);
 				rowAppo = new RowMxPezzoOut(cjJob, msMachine);
-				rowAppo.Codop = frame.un;
-				rowAppo.Faccia = frame.ue;
+				rowAppo.Codop = frame.Code;
+				rowAppo.Faccia = frame.Face;
 				rowAppo.Orig = frame.up;
 				rowAppo.NMacc = msMachine.ModuleNumber();
 				rowAppo.NGruppo = correction.GetWorkNumber();
@@ -428,7 +428,7 @@ namespace PieceSequencing {
 				rowAppo.GDoub06 = frame.vq(msMachine, correction);
 				rowAppo.GDoub07 = correction.GetBaseLength();
 				rowAppo.GDoub08 = correction.GetThirdLength();
-				rowAppo.GDoub14 = correction.GetPrimaryAngle(frame.ue);
+				rowAppo.GDoub14 = correction.GetPrimaryAngle(frame.Face);
 				Array.Copy(frame.vg, rowAppo.SeqLevels, frame.vg.Length);
 				PathSegment first = frame.vh[0];
 				rowLead = new RowMxPezzoOut(cjJob, msMachine);
@@ -531,7 +531,7 @@ namespace PieceSequencing {
 					// This check is against the raised height, so error 111 can come from the zone
 					// offset added just above. The error is recorded but the loop goes on, and
 					// BuildRows only checks the error code once the whole method has finished.
-					if (row.GDoub01 > slot.UpperRange.ash) {
+					if (row.GDoub01 > slot.UpperRange.Max) {
 						erReport.SetFullError(111, msMachine.ModuleNumber(), slot.SubNumber(), 0, row.Marker1, row.Faccia);
 					}
 				}
@@ -663,9 +663,9 @@ namespace PieceSequencing {
 			if (!msMachine.IsAlternate()) {
 				dReserve += cjJob.GetPieceWidth();
 			}
-			double dZone = msMachine.Axes()[0].Bounds.ash;
+			double dZone = msMachine.Axes()[0].Bounds.Max;
 			if (msMachine.Axes()[1].IsEnabled()) {
-				dZone = msMachine.Axes()[1].Bounds.ash;
+				dZone = msMachine.Axes()[1].Bounds.Max;
 			}
 			// The end Y position is the smaller of the reserve and the axis upper bound, adjusted
 			// by piece width minus axis width. The second axis's bound is used in place of the
@@ -769,23 +769,23 @@ namespace PieceSequencing {
 				App.Layout2.PlacedElement frame = row.GetItems()[0].SourceC();
 				ToolCorrection correction = row.GetItems()[0].Parameters();
 				HeadSlot slot = msMachine.FindItemByCode(correction.GetWorkNumber());
-				double dSpacing = msMachine.GetDefaultSpacing(frame.un, frame.ue, correction);
-				double dZ = correction.GetPrimaryAngle(frame.ue) / 2d + dSpacing;
+				double dSpacing = msMachine.GetDefaultSpacing(frame.Code, frame.Face, correction);
+				double dZ = correction.GetPrimaryAngle(frame.Face) / 2d + dSpacing;
 				double dX = frame.vh[0].start.x;
 				double dY = frame.vh[0].start.y;
 				// When column 16 is 1, the exit is taken at the frame's tu point instead of at the
 				// first segment's start.
 				if (row.ColTn[16] == 1u) {
-					dX = frame.tu.x;
-					dY = frame.tu.y;
+					dX = frame.Origin.x;
+					dY = frame.Origin.y;
 				}
-				CAD_PNT3D pnt = frame.vm(dX, dY, dZ);
+				CAD_PNT3D pnt = frame.ToWorld(dX, dY, dZ);
 				pnt.PntAdd(frame.GetOffsetPoint(slot, correction));
 				rowLead.Qx = pnt.x;
 				rowLead.Qy = pnt.y;
 				rowLead.Qz = pnt.z;
 				rowLead.VLav = row.VLav;
-				dSpacing = msMachine.GetDefaultSpacing(frame.un, 1, correction);
+				dSpacing = msMachine.GetDefaultSpacing(frame.Code, 1, correction);
 				double dDepth = cjJob.GetPieceDepth() + zone.Offset() + dSpacing + correction.GetPrimaryAngle(row.Faccia) / 2d;
 				rowLead.GDoub04 = frame.GetOffsetPoint(slot, correction).z + dDepth + frame.vf;
 				// The lead-out row goes after the frame row and its single lead row. This method
@@ -818,7 +818,7 @@ namespace PieceSequencing {
 				dLimit += correction.GetCorrectedSecondaryAngle(element.Orientation);
 			}
 			r.GDoub01 = element.GetOffset(slot, correction).z + dLimit;
-			if (r.GDoub01 > slot.UpperRange.ash) {
+			if (r.GDoub01 > slot.UpperRange.Max) {
 				erReport.SetFullError(111, msMachine.ModuleNumber(), slot.SubNumber(), correction.GetCorrectorKey(), r.Marker1, r.Faccia);
 			}
 			dSpacing = msMachine.GetDefaultSpacing(element.MaterialIndex, element.Orientation, null);
@@ -874,15 +874,15 @@ namespace PieceSequencing {
 				dLimit += correction.GetLimitC() + zone.Offset();
 			}
 			r.GDoub01 = element.GetOffset(slot, correction).z + dLimit;
-			if (r.GDoub01 > slot.UpperRange.ash) {
+			if (r.GDoub01 > slot.UpperRange.Max) {
 				erReport.SetFullError(111, msMachine.ModuleNumber(), slot.SubNumber(), correction.GetCorrectorKey(), r.Marker1, r.Faccia);
 			}
 		}
 		//-------------------------------------------------------------------------
 		private void FillApproachData(ToolCorrection _correction, PathSegment _first, RowMxPezzoOut r, App.Layout2.PlacedElement _frame, RowMxPezzoOut _parent) {
 			HeadSlot slot = msMachine.FindItemByCode(_correction.GetWorkNumber());
-			double dZ = _frame.tu.z + _correction.GetPrimaryAngle(_frame.ue) / 2d;
-			CAD_PNT3D pnt = _frame.vm(_first.start.x, _first.start.y, dZ);
+			double dZ = _frame.Origin.z + _correction.GetPrimaryAngle(_frame.Face) / 2d;
+			CAD_PNT3D pnt = _frame.ToWorld(_first.start.x, _first.start.y, dZ);
 			pnt.PntAdd(_frame.GetOffsetPoint(slot, _correction));
 			r.Qx = pnt.x;
 			r.Qy = pnt.y;
@@ -892,8 +892,8 @@ namespace PieceSequencing {
 			// sets that column to the clamp mode.
 			if (_frame.ClampMode == 1) {
 				r.ColTn[16] = 1u;
-				dZ = _frame.LimitZ + _correction.GetPrimaryAngle(_frame.ue) / 2d;
-				pnt = _frame.vm(_first.start.x, _first.start.y, dZ);
+				dZ = _frame.LimitZ + _correction.GetPrimaryAngle(_frame.Face) / 2d;
+				pnt = _frame.ToWorld(_first.start.x, _first.start.y, dZ);
 				pnt.PntAdd(_frame.GetOffsetPoint(slot, _correction));
 				r.Qi = pnt.x;
 				r.Qj = pnt.y;
@@ -910,7 +910,7 @@ namespace PieceSequencing {
 			r.Qx = top.x;
 			r.Qy = top.y;
 			r.Qz = top.z;
-			r.Qa = _correction.GetAngleSequence(_piece.ue) + _piece.uy + _correction.GetOffsetC();
+			r.Qa = _correction.GetAngleSequence(_piece.Face) + _piece.uy + _correction.GetOffsetC();
 			// Qa is brought into the range [0, 360). For example, 370 becomes 10 and -30 becomes
 			// 330.
 			while (r.Qa >= 360d) {
@@ -929,12 +929,12 @@ namespace PieceSequencing {
 			r.GDoub03 = _piece.ud.X;
 			r.GDoub04 = -_piece.ud.Y;
 			r.GDoub05 = _piece.ud.Z;
-			double dAx = _piece.tv.x - _piece.tu.x;
-			double dAy = _piece.tv.y - _piece.tu.y;
-			double dAz = _piece.tv.z - _piece.tu.z;
-			double dBx = _piece.tw.x - _piece.tu.x;
-			double dBy = _piece.tw.y - _piece.tu.y;
-			double dBz = _piece.tw.z - _piece.tu.z;
+			double dAx = _piece.End.x - _piece.Origin.x;
+			double dAy = _piece.End.y - _piece.Origin.y;
+			double dAz = _piece.End.z - _piece.Origin.z;
+			double dBx = _piece.tw.x - _piece.Origin.x;
+			double dBy = _piece.tw.y - _piece.Origin.y;
+			double dBz = _piece.tw.z - _piece.Origin.z;
 			// These are the X components of the two edge vectors in the piece frame, measured from
 			// tu. VRe takes the smaller of the two and VRu the larger, each rounded to 3 decimals,
 			// so VRe <= VRu whatever order the vertices come in.
@@ -947,33 +947,33 @@ namespace PieceSequencing {
 			// and the row is flagged. Because of the pin, the range check that follows can never
 			// fire for these codes.
 			if (_correction.GetSubWorkCode() == 43 || _correction.GetSubWorkCode() == 59) {
-				r.GDoub01 = slot.UpperRange.ash;
+				r.GDoub01 = slot.UpperRange.Max;
 				r.ColTn[7] = 1u;
 			}
-			if (r.GDoub01 > slot.UpperRange.ash) {
+			if (r.GDoub01 > slot.UpperRange.Max) {
 				erReport.SetFullError(111, msMachine.ModuleNumber(), slot.SubNumber(), _correction.GetCorrectorKey(), r.Marker1, r.Faccia);
 			}
-			double dSpacing = msMachine.GetDefaultSpacing(_piece.un, _piece.ue, _correction);
-			r.QLav = -dSpacing + _piece.tu.z;
-			r.Rf = _piece.tu.x;
-			r.QUsp = _piece.tu.y;
-			r.GDoub09 = _piece.tu.z;
+			double dSpacing = msMachine.GetDefaultSpacing(_piece.Code, _piece.Face, _correction);
+			r.QLav = -dSpacing + _piece.Origin.z;
+			r.Rf = _piece.Origin.x;
+			r.QUsp = _piece.Origin.y;
+			r.GDoub09 = _piece.Origin.z;
 			r.GDoub15 = _piece.tx.z;
 			r.GDoub16 = _piece.ty.z;
-			r.GDoub17 = _piece.tv.y;
+			r.GDoub17 = _piece.End.y;
 			r.GDoub18 = _piece.tw.y;
-			r.GDoub19 = _piece.tv.z;
+			r.GDoub19 = _piece.End.z;
 			r.GDoub20 = _piece.tw.z;
 		}
 		//-------------------------------------------------------------------------
 		private void FillFrameData(App.Layout2.PlacedElement _frame, ToolCorrection _correction, RowMxPezzoOut r) {
 			HeadSlot slot = msMachine.FindItemByCode(_correction.GetWorkNumber());
 			ZoneLimits zone = msMachine.Axes()[0];
-			CAD_PNT3D pnt = _frame.GetAnchorPoint(msMachine, slot, _correction);
+			CAD_PNT3D pnt = _frame.GetTopPoint(msMachine, slot, _correction);
 			r.Qx = pnt.x;
 			r.Qy = pnt.y;
 			r.Qz = pnt.z;
-			r.Qa = _correction.GetAngleSequence(_frame.ue) + _frame.uy + _correction.GetOffsetC();
+			r.Qa = _correction.GetAngleSequence(_frame.Face) + _frame.uy + _correction.GetOffsetC();
 			while (r.Qa >= 360d) {
 				r.Qa -= 360d;
 			}
@@ -981,15 +981,15 @@ namespace PieceSequencing {
 				r.Qa += 360d;
 			}
 			r.Qb = _frame.uz + _correction.GetOffsetB();
-			pnt = _frame.__nead8e8439be5dd34a7bf2805(slot, _correction);
+			pnt = _frame.GetSurfacePoint(slot, _correction);
 			r.Qi = pnt.x;
 			r.Qj = pnt.y;
 			r.Qk = pnt.z;
-			r.GDoub01 = _frame.tu.x;
-			r.GDoub02 = _frame.tu.y;
-			r.GDoub03 = _frame.tu.z;
-			r.GDoub04 = _frame.GetElevation(msMachine, slot, _correction) + zone.Offset();
-			if (r.GDoub04 > slot.UpperRange.ash) {
+			r.GDoub01 = _frame.Origin.x;
+			r.GDoub02 = _frame.Origin.y;
+			r.GDoub03 = _frame.Origin.z;
+			r.GDoub04 = _frame.GetHeight(msMachine, slot, _correction) + zone.Offset();
+			if (r.GDoub04 > slot.UpperRange.Max) {
 				erReport.SetFullError(111, msMachine.ModuleNumber(), slot.SubNumber(), _correction.GetCorrectorKey(), r.Marker1, r.Faccia);
 			}
 			r.GDoub05 = _frame.LimitZ;

@@ -92,9 +92,9 @@ namespace Planning
             // same elements are not matched again.
             for (int i = 0; i < this.currentPass.Segments().Count; i = (short) (i + 1))
             {
-                for (int j = 0; j < this.currentPass.Segments()[i].fp().Count; j = (short) (j + 1))
+                for (int j = 0; j < this.currentPass.Segments()[i].Points().Count; j = (short) (j + 1))
                 {
-                    e.RemoveByRecords(this.currentPass.Segments()[i].fp()[j].fu());
+                    e.RemoveByRecords(this.currentPass.Segments()[i].Points()[j].Items());
                 }
             }
         }

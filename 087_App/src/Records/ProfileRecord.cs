@@ -73,6 +73,13 @@ namespace Records
         internal double Duration;
         #endregion
 
+        // Kinds of a path record, arc direction and arc plane, named by PathSegment (no file holds
+        // them): the arc is 026's circular type; the directions follow Arc.Ccw = sweep != 0 and the
+        // planes PathSegment's own comment (1 XZ, 2 YZ).
+        internal enum TipoGeo { TIPOLINEA = 10, TIPOARCO = 11 }
+        internal enum TipoArco { ARCO_CW = 0, ARCO_CCW = 1 }
+        internal enum TipoPlano { XY = 0, XZ = 1, YZ = 2 }
+
         /// <summary>
         /// Reads one row of the table into this record, choosing the columns by the row's type code
         /// in column 0. Returns false when any cell cannot be converted. Fields assigned before the

@@ -1,5 +1,5 @@
 namespace Scheduling {
-    // using ao; (an obfuscated namespace no file holds; nothing of it is used)
+    using ao;
     using App.Diagnostics;
     using App.Layout;
     using Blocking;
@@ -62,7 +62,7 @@ namespace Scheduling {
             double headSize = 0.0;
             double travel = 0.0;
             this.ResetSingleClamp();
-            this.clampStroke = this.frontClamp.CurrentLayout().auk.ash - this.frontClamp.CurrentLayout().auk.asi;
+            this.clampStroke = this.frontClamp.CurrentLayout.Bounds.Max - this.frontClamp.CurrentLayout.Bounds.Min;
             this.outputRows = new List<RowMxPezzoOut>();
             this.outputRows.Add(this.rows[0].Clone());
             this.InsertStartMarker();
@@ -163,7 +163,7 @@ namespace Scheduling {
                             else
                             {
                                 //verifica se supero il massimo
-                                if (this.rearClamp.CurrentLayout().aul())
+                                if (this.rearClamp.CurrentLayout.IsEnabled())
                                 {
                                     this.FlushRows(prec, i - 1);
                                     prec = i;
@@ -265,7 +265,7 @@ namespace Scheduling {
                             else
                             {
                                 //verifica se supero il massimo
-                                if (this.rearClamp.CurrentLayout().aul() && !this.setup.IsAltMode() && (rowPez.M2 != 0xc7))
+                                if (this.rearClamp.CurrentLayout.IsEnabled() && !this.setup.IsAltMode() && (rowPez.M2 != 0xc7))
                                 {
                                     headSize = 0.0;
                                     // headSize is the half-size of the head, taken from the item,
@@ -274,7 +274,7 @@ namespace Scheduling {
                                     // clamping is never chosen for that face.
                                     if (rowPez.Faccia == 1)
                                     {
-                                        headSize = Math.Max(rowPez.GetItems()[0].gj().GetPrimaryAngle((int)rowPez.Faccia), (double)rowPez.GetItems()[0].gj().GetSecondLength());
+                                        headSize = Math.Max(rowPez.GetItems()[0].Parameters().GetPrimaryAngle((int)rowPez.Faccia), (double)rowPez.GetItems()[0].Parameters().GetSecondLength());
                                         headSize = Math.Max(headSize, this.setup.BaseHeight()) / 2.0;
                                     }
                                     else if (rowPez.Faccia == 5)
@@ -284,7 +284,7 @@ namespace Scheduling {
                                     // Stepped clamping is used only when the start point minus the
                                     // head half-size is still beyond this limit of the front clamp
                                     // layout.
-                                    if ((rowPez.GetItems()[0].gh().tx.y - headSize) > this.frontClamp.CurrentLayout().auo())
+                                    if ((rowPez.GetItems()[0].SourceB().tx.y - headSize) > this.frontClamp.CurrentLayout.Pitch())
                                     {
                                         this.FlushRows(prec, i - 1);
                                         prec = i;
@@ -376,8 +376,8 @@ namespace Scheduling {
                 this.UpdateClampRow(0);
                 this.clampsStarted = true;
 
-                this.frontClamp.LowerLimit = this.setup.Axes()[0].auk.asi;
-                this.rearClamp.LowerLimit = this.setup.Axes()[1].auk.asi;
+                this.frontClamp.LowerLimit = this.setup.Axes()[0].Bounds.Min;
+                this.rearClamp.LowerLimit = this.setup.Axes()[1].Bounds.Min;
             }
             for (int i = dal; i <= al; i++)
             {
@@ -498,7 +498,7 @@ namespace Scheduling {
                         {
                             candidate = frontOffset + this.stepLength;
                             distance = (startQx + offset) - candidate;
-                            if (((candidate + this.frontClamp.CurrentLayout().aum()) < (this.job.GetPieceWidth() + 1.0)) && (distance > (this.frontClamp.LowerLimit + this.safetyMargin)))
+                            if (((candidate + this.frontClamp.CurrentLayout.Width()) < (this.job.GetPieceWidth() + 1.0)) && (distance > (this.frontClamp.LowerLimit + this.safetyMargin)))
                             {
                                 frontOffset += this.stepLength;
                             }
@@ -542,7 +542,7 @@ namespace Scheduling {
                         {
                             candidate = frontOffset + this.stepLength;
                             distance = (startQx + offset) - candidate;
-                            if (((candidate + this.frontClamp.CurrentLayout().aum()) < (this.job.GetPieceWidth() + 1.0)) && (distance > (this.frontClamp.LowerLimit + this.safetyMargin)))
+                            if (((candidate + this.frontClamp.CurrentLayout.Width()) < (this.job.GetPieceWidth() + 1.0)) && (distance > (this.frontClamp.LowerLimit + this.safetyMargin)))
                             {
                                 frontOffset += this.stepLength;
                             }
@@ -592,15 +592,15 @@ namespace Scheduling {
             double bestRear = 0.0;
             if (row.IsCode89Or206())
             {
-                element = row.GetItems()[0].gh();
+                element = row.GetItems()[0].SourceB();
             }
             else
             {
-                element = row.GetItems()[0].gi();
+                element = row.GetItems()[0].SourceC();
             }
             // limit is the X value returned by vm for this element. The search stops at the first
             // valid layout whose rear shift is below it.
-            limit = element.vm(element.tu.x, element.tu.y, 0.0).x;
+            limit = element.ToWorld(element.Origin.x, element.Origin.y, 0.0).x;
             // The search runs from the largest shift down and keeps the last layout that is valid.
             // The result is therefore the smallest valid shift, or the first one found below
             // limit. The front clamp always sits one step further back than the rear clamp.
@@ -673,7 +673,7 @@ namespace Scheduling {
                         // is kept.
                         if ((this.setup.ApproachDistance() > 0.0) && (row2.VLav > this.setup.ApproachDistance()))
                         {
-                            this.alarmMessage = this.errorReport.FormatError(0xc6, this.setup.ModuleNumber(), apiRow.NGruppo, (int)apiRow.GetItems()[0].gj().GetToolNumber(), (int)apiRow.Marker1, (int)apiRow.Faccia);
+                            this.alarmMessage = this.errorReport.FormatError(0xc6, this.setup.ModuleNumber(), apiRow.NGruppo, (int)apiRow.GetItems()[0].Parameters().GetToolNumber(), (int)apiRow.Marker1, (int)apiRow.Faccia);
                         }
                     }
                     maxTravel = Math.Max(maxTravel, (double)Math.Abs((double)(apiRow.VRu - apiRow.VRe)));
@@ -685,7 +685,7 @@ namespace Scheduling {
                     {
                         if ((this.setup.ApproachDistance() > 0.0) && (row3.VLav > this.setup.ApproachDistance()))
                         {
-                            this.alarmMessage = this.errorReport.FormatError(0xc6, this.setup.ModuleNumber(), apiRow.NGruppo, (int)apiRow.GetItems()[0].gj().GetToolNumber(), (int)apiRow.Marker1, (int)apiRow.Faccia);
+                            this.alarmMessage = this.errorReport.FormatError(0xc6, this.setup.ModuleNumber(), apiRow.NGruppo, (int)apiRow.GetItems()[0].Parameters().GetToolNumber(), (int)apiRow.Marker1, (int)apiRow.Faccia);
                         }
                     }
                     maxTravel = Math.Max(maxTravel, Math.Abs((double)(apiRow.Qx - apiRow.GetChildren()[0].Qx)));
@@ -693,18 +693,18 @@ namespace Scheduling {
             }
             // A step length is only needed when some travel exceeds the clamp stroke and the rear
             // layout check passes. In every other case stepLength and stepCount stay 0.
-            if ((maxTravel > this.clampStroke) && this.rearClamp.CurrentLayout().aul())
+            if ((maxTravel > this.clampStroke) && this.rearClamp.CurrentLayout.IsEnabled())
             {
                 RowMxPezzoOut row = this.outputRows[this.outputRows.Count - 1];
                 double step = 0.0;
-                double minStep = this.frontClamp.CurrentLayout().aum() + this.frontClamp.CurrentLayout().aus();
-                double maxStep = Math.Abs((double)(this.frontClamp.CurrentLayout().auk.asi + 2.0));
+                double minStep = this.frontClamp.CurrentLayout.Width() + this.frontClamp.CurrentLayout.Height();
+                double maxStep = Math.Abs((double)(this.frontClamp.CurrentLayout.Bounds.Min + 2.0));
                 // The first divisor from 3 up gives the largest step inside [minStep, maxStep].
                 // For example, if the piece width less aum is 3000, i = 3 gives 1000 and i = 4
                 // gives 750. stepCount is one more than the number of intervals.
                 for (int i = 3; i <= 1000; i++)
                 {
-                    step = (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout().aum()) / ((double)i);
+                    step = (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout.Width()) / ((double)i);
                     if ((step >= minStep) && (step <= maxStep))
                     {
                         this.stepLength = step;
@@ -853,7 +853,7 @@ namespace Scheduling {
             // midpoint of its range is used only when the rear layout check passes.
             double frontMiddle = this.frontClamp.LowerLimit - 100.0;
             double rearMiddle = (this.rearClamp.UpperLimit + this.rearClamp.LowerLimit) / 2.0;
-            if (this.rearClamp.CurrentLayout().aul())
+            if (this.rearClamp.CurrentLayout.IsEnabled())
             {
                 frontMiddle = (this.frontClamp.UpperLimit + this.frontClamp.LowerLimit) / 2.0;
             }
@@ -899,7 +899,7 @@ namespace Scheduling {
                     target = actualEndPos + shift;
                     // The front clamp position is set so the front clamp stays within the piece
                     // width less aum, and never below its lower limit.
-                    this.frontClamp.BaseOffset = Math.Max(this.frontClamp.LowerLimit, (double)(target - (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout().aum())));
+                    this.frontClamp.BaseOffset = Math.Max(this.frontClamp.LowerLimit, (double)(target - (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout.Width())));
                     this.frontClamp.Offset = target - this.frontClamp.BaseOffset;
                     this.frontClamp.IsAdjusted = true;
                     this.rearClamp.IsAdjusted = false;
@@ -924,7 +924,7 @@ namespace Scheduling {
                         this.rearClamp.BaseOffset = this.rearClamp.UpperLimit;
                         shift = this.frontClamp.UpperLimit - clampPos;
                         target = actualEndPos + shift;
-                        this.frontClamp.Offset = target - Math.Max(this.frontClamp.LowerLimit, (double)(target - (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout().aum())));
+                        this.frontClamp.Offset = target - Math.Max(this.frontClamp.LowerLimit, (double)(target - (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout.Width())));
                         this.frontClamp.IsAdjusted = true;
                         this.rearClamp.IsAdjusted = false;
                     }
@@ -962,7 +962,7 @@ namespace Scheduling {
                     shift = actualEndPos - this.rows[rowIndex].Qx;
                     shift = Math.Min(shift, room);
                     target = actualEndPos - shift;
-                    if (this.rearClamp.CurrentLayout().aul())
+                    if (this.rearClamp.CurrentLayout.IsEnabled())
                     {
                         this.rearClamp.BaseOffset = Math.Min(this.rearClamp.UpperLimit, target);
                         this.rearClamp.Offset = target - this.rearClamp.BaseOffset;
@@ -1194,24 +1194,24 @@ namespace Scheduling {
                 startPos = this.setup.TailLength();
             }
             // The lower limits get a margin of 2. FlushRows later resets it to the raw axis value.
-            this.frontClamp.LowerLimit = this.frontClamp.CurrentLayout().auk.asi + 2.0;
-            this.frontClamp.UpperLimit = this.frontClamp.CurrentLayout().auk.ash;
+            this.frontClamp.LowerLimit = this.frontClamp.CurrentLayout.Bounds.Min + 2.0;
+            this.frontClamp.UpperLimit = this.frontClamp.CurrentLayout.Bounds.Max;
             this.frontClamp.IsAdjusted = true;
             // The front clamp holds the piece as far forward as the piece width less aum allows,
             // but not below its lower limit.
-            this.frontClamp.Offset = startPos - Math.Max(this.frontClamp.LowerLimit, (double)(startPos - (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout().aum())));
-            this.rearClamp.LowerLimit = this.rearClamp.CurrentLayout().auk.asi + 2.0;
-            this.rearClamp.UpperLimit = this.rearClamp.CurrentLayout().auk.ash;
+            this.frontClamp.Offset = startPos - Math.Max(this.frontClamp.LowerLimit, (double)(startPos - (this.job.GetPieceWidth() - this.frontClamp.CurrentLayout.Width())));
+            this.rearClamp.LowerLimit = this.rearClamp.CurrentLayout.Bounds.Min + 2.0;
+            this.rearClamp.UpperLimit = this.rearClamp.CurrentLayout.Bounds.Max;
             this.rearClamp.NextSlot();
-            if (this.rearClamp.CurrentLayout().aul())
+            if (this.rearClamp.CurrentLayout.IsEnabled())
             {
                 if (this.stepCount == 0)
                 {
                     // Without stepping, the rear clamp closes only when the gap from the front
                     // offset leaves room for it. Its offset is capped at 30.
-                    if ((this.frontClamp.Offset - this.rearClamp.CurrentLayout().aus()) >= this.rearClamp.CurrentLayout().aur())
+                    if ((this.frontClamp.Offset - this.rearClamp.CurrentLayout.Height()) >= this.rearClamp.CurrentLayout.Depth())
                     {
-                        rearOffset = Math.Min((double)30.0, (double)((this.frontClamp.Offset - this.rearClamp.CurrentLayout().aus()) - this.rearClamp.CurrentLayout().aum()));
+                        rearOffset = Math.Min((double)30.0, (double)((this.frontClamp.Offset - this.rearClamp.CurrentLayout.Height()) - this.rearClamp.CurrentLayout.Width()));
                         if ((startPos - rearOffset) >= this.rearClamp.LowerLimit)
                         {
                             this.rearClamp.IsAdjusted = true;
@@ -1327,7 +1327,7 @@ namespace Scheduling {
                 // For each reposition row that opens one clamp while the other stays closed, the
                 // opening clamp's "before" position is limited so the two clamps keep aum plus aus
                 // apart.
-                if (this.rearClamp.CurrentLayout().aul())
+                if (this.rearClamp.CurrentLayout.IsEnabled())
                 {
                     for (int j = 1; j < this.outputRows.Count; j++)
                     {
@@ -1339,13 +1339,13 @@ namespace Scheduling {
                             {
                                 clampPos = row2.Qx - row2.qxPPostDopoPosPan;
                                 frontLimit = Math.Min(this.PreviousClampPosition(row3, true), (double)(row3.Qx - clampPos));
-                                row3.qxPAntPrimaDiPosPan = Math.Min((double)row3.qxPAntDopoPosPan, (double)((frontLimit - this.rearClamp.CurrentLayout().aum()) - this.rearClamp.CurrentLayout().aus()));
+                                row3.qxPAntPrimaDiPosPan = Math.Min((double)row3.qxPAntDopoPosPan, (double)((frontLimit - this.rearClamp.CurrentLayout.Width()) - this.rearClamp.CurrentLayout.Height()));
                             }
                             if ((row3.maskClampsToOpen == 2) && BitUtils.IsBitSetInt32(row3.maskClampsToClose, 1))
                             {
                                 clampPos = row2.Qx - row2.qxPAntDopoPosPan;
                                 rearLimit = Math.Max(this.PreviousClampPosition(row3, false), (double)(row3.Qx - clampPos));
-                                row3.qxPPostPrimaDiPosPan = Math.Max((double)row3.qxPPostDopoPosPan, (double)((rearLimit + this.rearClamp.CurrentLayout().aum()) + this.rearClamp.CurrentLayout().aus()));
+                                row3.qxPPostPrimaDiPosPan = Math.Max((double)row3.qxPPostDopoPosPan, (double)((rearLimit + this.rearClamp.CurrentLayout.Width()) + this.rearClamp.CurrentLayout.Height()));
                             }
                         }
                     }
@@ -1403,7 +1403,7 @@ namespace Scheduling {
                 }
             }
             // The last try moves the front clamp to its next slot and fits the rear clamp first.
-            if (this.setup.Axes()[1].aul())
+            if (this.setup.Axes()[1].IsEnabled())
             {
                 front.CopyFrom(this.frontClamp);
                 rear.CopyFrom(this.rearClamp);
@@ -1431,7 +1431,7 @@ namespace Scheduling {
         private void ResetSingleClamp()
         {
             this.singleClampAllowed = false;
-            if (this.setup.Axes()[1].aul())
+            if (this.setup.Axes()[1].IsEnabled())
             {
                 // When the axis check passes, single-clamp holding is allowed only for pieces no
                 // wider than Extent. Otherwise it is always allowed.
@@ -1458,7 +1458,7 @@ namespace Scheduling {
             RowMxPezzoOut iRowCand = null;
             RowMxPezzoOut iRow = this.rows[rowIndex];
             RowMxPezzoOut item = iRow.Clone();
-            ToolCorrection header = iRow.GetItems()[0].gj();
+            ToolCorrection header = iRow.GetItems()[0].Parameters();
             HeadSlot holeGrp = this.setup.FindItemByCode(header.GetWorkNumber());
             List<BlockSpan> list = new List<BlockSpan>();
             double valueMin = 0.0;
@@ -1466,8 +1466,8 @@ namespace Scheduling {
             double clampPos = 0.0;
             double offset = 0.0;
             int index = 0;
-            WorkPiece piece1 = iRow.GetItems()[0].gh();
-            WorkPiece piece2 = item.GetItems()[0].gh();
+            WorkPiece piece1 = iRow.GetItems()[0].SourceB();
+            WorkPiece piece2 = item.GetItems()[0].SourceB();
             iRow.AddPrimarySegment(rowIndex, list);
             // Nothing is split when the first segment is already blocked by a closed clamp.
             if (!this.SpansBlocked(list))
@@ -1510,16 +1510,16 @@ namespace Scheduling {
                 // last kept child so its offsets start from there.
                 piece1.vh.RemoveRange(index, iRow.GetChildren().Count - index);
                 iRow.GetChildren().RemoveRange(index, iRow.GetChildren().Count - index);
-                piece2.tu.x = piece1.tu.x + iRow.GetChildren()[iRow.GetChildren().Count - 1].Qx;
-                piece2.tu.y = piece1.tu.y + iRow.GetChildren()[iRow.GetChildren().Count - 1].Qy;
-                piece2.tu.z = iRow.GetChildren()[iRow.GetChildren().Count - 1].QLav;
+                piece2.Origin.x = piece1.Origin.x + iRow.GetChildren()[iRow.GetChildren().Count - 1].Qx;
+                piece2.Origin.y = piece1.Origin.y + iRow.GetChildren()[iRow.GetChildren().Count - 1].Qy;
+                piece2.Origin.z = iRow.GetChildren()[iRow.GetChildren().Count - 1].QLav;
                 CAD_PNT3D topPoint = piece2.GetTopPoint(this.setup, holeGrp, header);
                 item.Qx = topPoint.x;
                 item.Qy = topPoint.y;
                 item.Qz = topPoint.z;
                 item.QLav = iRow.GetChildren()[iRow.GetChildren().Count - 1].QLav;
-                item.Rf = piece2.tu.x;
-                item.QUsp = piece2.tu.y;
+                item.Rf = piece2.Origin.x;
+                item.QUsp = piece2.Origin.y;
                 valueMin = valueMax = 0.0;
                 item.GetChildren().RemoveRange(0, index);
                 piece2.vh.RemoveRange(0, index);
@@ -1592,16 +1592,16 @@ namespace Scheduling {
             // The first row now ends at Qx plus shift. The clone starts there and keeps the
             // original first child as its end.
             row.GetChildren()[0].Qx = row.Qx + shift;
-            row.GetItems()[0].gi().vh[0].ps.x = row.GetItems()[0].gi().tu.x + shift;
-            row.GetChildren()[0].Rf = row.GetItems()[0].gi().vh[0].ps.x;
+            row.GetItems()[0].SourceC().vh[0].start.x = row.GetItems()[0].SourceC().Origin.x + shift;
+            row.GetChildren()[0].Rf = row.GetItems()[0].SourceC().vh[0].start.x;
             if (row.ColTn[16] == 1)
             {
                 row.GetChildren()[0].Qi = row.GetChildren()[0].Qx;
             }
             item.Qx = row.GetChildren()[0].Qx;
             item.Qi = item.Qx;
-            item.GDoub01 = row.GetItems()[0].gi().vh[0].ps.x;
-            item.GetItems()[0].gi().tu.x = row.GetItems()[0].gi().vh[0].ps.x;
+            item.GDoub01 = row.GetItems()[0].SourceC().vh[0].start.x;
+            item.GetItems()[0].SourceC().Origin.x = row.GetItems()[0].SourceC().vh[0].start.x;
             if (item.ColTn[16] == 1)
             {
                 item.GetChildren()[0].QRe = item.Qx;
@@ -1664,7 +1664,7 @@ namespace Scheduling {
             }
             // The combinations with the front slot moved are tried only when the axis check
             // passes.
-            if (!found && !this.setup.Axes()[1].aul())
+            if (!found && !this.setup.Axes()[1].IsEnabled())
             {
                 return false;
             }
@@ -1768,7 +1768,7 @@ namespace Scheduling {
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool HasPendingClamp()
         {
-            if (this.setup.Axes()[1].aul())
+            if (this.setup.Axes()[1].IsEnabled())
             {
                 foreach (RowMxPezzoOut iRowDoDop in this.outputRows)
                 {

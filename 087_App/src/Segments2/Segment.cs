@@ -26,7 +26,7 @@ namespace Segments2
             this.points = new List<CutPoint>();
             // The counter is a short, so a section with more than 32767 positions would overflow
             // the counter and never end the loop.
-            for (short i = 0; i < dataInput.Sections()[colNum].Positions().Count; i++)
+            for (short i = 0; i < dataInput.Sections()[colNum].Slots().Count; i++)
             {
                 this.points.Add(new CutPoint());
             }

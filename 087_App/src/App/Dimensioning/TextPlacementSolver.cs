@@ -106,10 +106,10 @@ namespace App.Dimensioning
                 }
                 // The head X comes from slot 0 only. The Y and Z of each slot feed its lower and
                 // upper range positions.
-                this.layout.Bounds.Position = this.placedPoints[0].x;
+                this.layout.Bounds.Origin = this.placedPoints[0].x;
                 for (short li_i = 0; li_i < this.layout.Slots().Count; li_i++) {
-                    this.layout.Slots()[li_i].LowerRange.Position = this.placedPoints[li_i].y;
-                    this.layout.Slots()[li_i].UpperRange.Position = this.placedPoints[li_i].z;
+                    this.layout.Slots()[li_i].LowerRange.Origin = this.placedPoints[li_i].y;
+                    this.layout.Slots()[li_i].UpperRange.Origin = this.placedPoints[li_i].z;
                 }
             }
         }
@@ -139,9 +139,9 @@ namespace App.Dimensioning
                         this.previousPoints[li_i].z = this.placedPoints[li_i].z;
                     }
                     else {
-                        this.previousPoints[li_i].x = this.previousPass.Segments()[this.sectionIndex].GetPosition();
-                        this.previousPoints[li_i].y = this.previousPass.Segments()[this.sectionIndex].GetSlots()[li_i].GetPoint().y;
-                        this.previousPoints[li_i].z = this.previousPass.Segments()[this.sectionIndex].GetSlots()[li_i].GetPoint().z;
+                        this.previousPoints[li_i].x = this.previousPass.Segments()[this.sectionIndex].Rate();
+                        this.previousPoints[li_i].y = this.previousPass.Segments()[this.sectionIndex].Points()[li_i].Position().y;
+                        this.previousPoints[li_i].z = this.previousPass.Segments()[this.sectionIndex].Points()[li_i].Position().z;
                         this.previousVersion = this.previousPass.Version();
                     }
                 }

@@ -41,7 +41,7 @@ namespace App.Layout
 
                 // Orders operations by face code first, then by X, then by Y, treating coordinates
                 // within 0.001 as equal, so nearby points do not flip order from rounding noise.
-                if (o1.ue == o2.ue)
+                if (o1.Face == o2.Face)
                 {
                     if (Math.Abs(o1.tx.x - o2.tx.x) < 0.001)
                     {
@@ -57,7 +57,7 @@ namespace App.Layout
                     else
                         va = -1;
                 }
-                else if (o1.ue > o2.ue)
+                else if (o1.Face > o2.Face)
                     va = 1;
                 else
                     va = -1;
@@ -77,6 +77,13 @@ namespace App.Layout
         #endregion
 
         #region Costruttore e distruttore
+        internal WorkPiece()
+        {
+        }
+
+        internal WorkPiece(CuttingJob job, List<Records.ProfileRecord> records, int index) : base(job, records, index)
+        {
+        }
         #endregion
 
         #region Metodi
@@ -86,7 +93,7 @@ namespace App.Layout
         {
             // Face codes 4 and 6 are left untouched; the segments are only split for the other
             // faces.
-            if (ue == 4 || ue == 6)
+            if (Face == 4 || Face == 6)
             {
                 // Il resto in su non è valido
                 return;
@@ -96,28 +103,28 @@ namespace App.Layout
             // fR is the absolute span between the two reference values of the row; it is compared
             // with the first axis span below.
             double fR = Math.Abs(info.VRu - info.VRe);
-            if (ue == 1)
+            if (Face == 1)
             {
                 // On face 1 the clearance is half the largest of uv, the base height and the
                 // tool's second length, e.g. max(20, 30, 40) / 2 = 20.
                 diam = Math.Max(uv, listino.BaseHeight());
                 diam = Math.Max(diam, tl.GetSecondLength()) / 2;
             }
-            else if (ue == 5)
+            else if (Face == 5)
                 diam = 9999;
 
             List<PathSegment> daAggiungere = new List<PathSegment>();
 
             // If the span fits the first axis and the point minus the clearance lies beyond the
             // first axis limit, the path is kept as it is.
-            if ((fR - listino.FirstAxisSpan() < 0.001) && ((tx.y - diam) > listino.Axes()[0].auo()))
+            if ((fR - listino.FirstAxisSpan() < 0.001) && ((tx.y - diam) > listino.Axes()[0].Pitch()))
             {
                 return;
             }
 
             // Each segment is split against the end of the previous piece, starting from tu, so p
             // must be moved to the segment start after each split.
-            Point3D p = new Point3D(tu.x, tu.y, tu.z);
+            Point3D p = new Point3D(Origin.x, Origin.y, Origin.z);
             foreach (PathSegment fb in vh)
             {
                 foreach (PathSegment tes in fb.SplitPath(p))
@@ -150,11 +157,11 @@ namespace App.Layout
             // Metodo genitore
             o1.uz = uz;
             o1.uy = uy;
-            o1.un = un;
+            o1.Code = Code;
             o1.um = um;
             o1.uw = uw;
             o1.uv = uv;
-            o1.ue = ue;
+            o1.Face = Face;
             o1.vb = vb;
             o1.uj = uj;
             o1.uq = uq;
@@ -180,7 +187,7 @@ namespace App.Layout
 
             // Questo metodo
             o1.sensorRotation = sensorRotation;
-            o1.uk = uk;
+            o1.Kind = Kind;
             o1.vc = vc;
             // Array.Copy writes into the clone's own vg, which must already be at least vg.Length
             // long or this throws.
@@ -191,8 +198,8 @@ namespace App.Layout
             o1.fixedSize = fixedSize;
 
             o1.tt.PntSet(tt.x, tt.y, tt.z);
-            o1.tu.PntSet(tu.x, tu.y, tu.z);
-            o1.tv.PntSet(tv.x, tv.y, tv.z);
+            o1.Origin.PntSet(Origin.x, Origin.y, Origin.z);
+            o1.End.PntSet(End.x, End.y, End.z);
             o1.tw.PntSet(tw.x, tw.y, tw.z);
             o1.ub.X = ub.X;
             o1.ub.Y = ub.Y;
@@ -235,26 +242,26 @@ namespace App.Layout
             // Clearance is half the largest of the tool's primary angle value, the base height and
             // the second length; face 5 always passes, and face 3 checks the point alone with no
             // clearance.
-            double rP = Math.Max(tl.GetPrimaryAngle(ue), listino.BaseHeight());
-            CAD_PNT3D tp = vm(tu.x, tu.y, tu.z);
-            if (ue == 5)
+            double rP = Math.Max(tl.GetPrimaryAngle(Face), listino.BaseHeight());
+            CAD_PNT3D tp = ToWorld(Origin.x, Origin.y, Origin.z);
+            if (Face == 5)
             {
                 return true;
             }
-            else if (ue == 3)
+            else if (Face == 3)
             {
-                return tp.y <= listino.Axes()[0].auo();
+                return tp.y <= listino.Axes()[0].Pitch();
             }
-            else if (ue == 4 || ue == 6)
+            else if (Face == 4 || Face == 6)
             {
                 // tl is checked for null here only, but it is already used above and below, so
                 // callers must pass a tool.
                 if (null != tl)
-                    rP = Math.Max(tl.GetPrimaryAngle(ue), tl.GetLimitB());
+                    rP = Math.Max(tl.GetPrimaryAngle(Face), tl.GetLimitB());
             }
             rP = Math.Max(rP, tl.GetSecondLength()) / 2;
 
-            return (tp.y - rP) <= listino.Axes()[0].auo();
+            return (tp.y - rP) <= listino.Axes()[0].Pitch();
         }
 
         // Controllo a 0
@@ -263,20 +270,20 @@ namespace App.Layout
         {
             // Same clearance rule as IsInsideBounds, tested against zero instead of the first axis
             // limit.
-            double rP = Math.Max(tl.GetPrimaryAngle(ue), listino.BaseHeight());
-            CAD_PNT3D tp = vm(tu.x, tu.y, tu.z);
-            if (ue == 5)
+            double rP = Math.Max(tl.GetPrimaryAngle(Face), listino.BaseHeight());
+            CAD_PNT3D tp = ToWorld(Origin.x, Origin.y, Origin.z);
+            if (Face == 5)
             {
                 return true;
             }
-            else if (ue == 3)
+            else if (Face == 3)
             {
                 return tp.y <= 0;
             }
-            else if (ue == 4 || ue == 6)
+            else if (Face == 4 || Face == 6)
             {
                 if (null != tl)
-                    rP = Math.Max(tl.GetPrimaryAngle(ue), tl.GetLimitB());
+                    rP = Math.Max(tl.GetPrimaryAngle(Face), tl.GetLimitB());
             }
             rP = Math.Max(rP, tl.GetSecondLength()) / 2;
 
@@ -289,7 +296,7 @@ namespace App.Layout
         {
             // l1 keeps the face before any change; a swap makes it differ from ue, and then the
             // face is restored and the mirror is refused.
-            int l1 = ue;
+            int l1 = Face;
 
             if (tc.HasFront())
             {
@@ -305,15 +312,15 @@ namespace App.Layout
 
                 up = 1 - up;
 
-                if (ue == 4)
+                if (Face == 4)
                 {
-                    l1 = ue;
-                    ue = 6;
+                    l1 = Face;
+                    Face = 6;
                 }
-                else if (ue == 6)
+                else if (Face == 6)
                 {
-                    l1 = ue;
-                    ue = 4;
+                    l1 = Face;
+                    Face = 4;
                 }
             }
 
@@ -329,23 +336,23 @@ namespace App.Layout
                 uy *= -1;
                 vj();
 
-                if (ue == 3)
+                if (Face == 3)
                 {
-                    l1 = ue;
-                    ue = 5;
+                    l1 = Face;
+                    Face = 5;
                 }
-                else if (ue == 5)
+                else if (Face == 5)
                 {
-                    l1 = ue;
-                    ue = 3;
+                    l1 = Face;
+                    Face = 3;
                 }
             }
 
             // The coordinates stay mirrored even when false is returned; only the face is put
             // back.
-            if (l1 != ue)
+            if (l1 != Face)
             {
-                ue = l1;
+                Face = l1;
                 return false; // Non è possibile
             }
             return true;
@@ -362,7 +369,7 @@ namespace App.Layout
             ToolCorrection tl = null;
 
             // Controllo angolo di foratura minore di 90° (42)
-            if ((un == 206) && (uz < -90 || uz > 0))            
+            if ((Code == 206) && (uz < -90 || uz > 0))            
                 return 124;
             
             // Collego la tabella delle impronte
@@ -384,7 +391,7 @@ namespace App.Layout
             else
             {
                 // Verifico che l'utensile sia possibile
-                if (tl.GetCorrectedSecondaryAngle(ue) <= 0)
+                if (tl.GetCorrectedSecondaryAngle(Face) <= 0)
                     return 105; // Impronta non trovata
             }
 
@@ -414,12 +421,12 @@ namespace App.Layout
 
             // Code 42 lowers the point and all segment Z values by the saved height. This happens
             // before the mirror, so every later check sees the lowered values.
-            uk = (int)tl.GetSubWorkCode();
+            Kind = (int)tl.GetSubWorkCode();
 
             // Pezzo rovescio
             if (tl.GetSubWorkCode() == 42)
             {
-                tu.z -= tl.GetSavedHeight();
+                Origin.z -= tl.GetSavedHeight();
                 foreach (PathSegment ln in vh)
                 {
                     ln.start.z -= tl.GetSavedHeight();
@@ -434,12 +441,12 @@ namespace App.Layout
                 return 153; // Operazione di troncatura non ammessa dal pezzo
 
             // ApplyMirror may have changed ue, so the face range is checked after it.
-            if (ue > 6)
+            if (Face > 6)
             {
                 return 185; // Tipo di lavorazione non supportato
             }
            
-            if (ue == 6)
+            if (Face == 6)
                 up = 0;
 
             // Se non è un taglio diritto non ho il senso di rotazione
@@ -453,26 +460,26 @@ namespace App.Layout
             if ((tl.GetSubWorkCode()) != 42)
             {
                 if (v1 == 0)
-                    v1 = tl.GetCorrectedSecondaryAngle(ue);
-                if (v1 > tl.GetCorrectedSecondaryAngle(ue))
+                    v1 = tl.GetCorrectedSecondaryAngle(Face);
+                if (v1 > tl.GetCorrectedSecondaryAngle(Face))
                     return 152;
-                if (-tv.z > v1)
+                if (-End.z > v1)
                     return 119;
             }
 
-            if (tl.GetPrimaryAngle(ue) <= 0)
+            if (tl.GetPrimaryAngle(Face) <= 0)
                 return 104; // Utensile non trovato
 
             // Angled operations need the tool lengths and diameters that the tilt geometry uses
             // later.
             if (uz != 0) // Angolare
             {
-                if (ue == 3 || ue == 5)
+                if (Face == 3 || Face == 5)
                 {
                     if (tl.GetSubWorkCode() == 49 && tl.GetLimitA() <= 0)
                         return 195; // Lunghezza mancante per la taglierina e angolare           
                 }
-                if (tl.GetSubWorkCode() != 49 || (ue == 4 || ue == 6))
+                if (tl.GetSubWorkCode() != 49 || (Face == 4 || Face == 6))
                 {
                     if (tl.GetLimitB() <= 0)
                         return 196; // Diametro mancante per la trapanatura
@@ -481,13 +488,13 @@ namespace App.Layout
                     return 197; // Lunghezza finale mancante per la trapanatura
             }
 
-            if (un == 206 && ue == 1)
+            if (Code == 206 && Face == 1)
             {
                 return 185; // Tipo di lavorazione non supportato    
             }
 
             // Every face except 1 only accepts spindle angles of 0, 90, 180 or 270.
-            if (ue != 1)
+            if (Face != 1)
             {
                 if ((uy != 0) && (uy != 90) && (uy != 180) && (uy != 270))
                 {
@@ -507,24 +514,24 @@ namespace App.Layout
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override double GetHeight(MachineSetup listino, HeadSlot tb, ToolCorrection tl)
         {
-            CAD_PNT3D tn = null;
+            CAD_PNT3D tn;
             double l1 = 0, z = 0;
             double rP, rN;
 
             // This first call discards its result; the spacing is requested again on the next
             // line.
-            listino.GetDefaultSpacing(un, 1, tl);
+            listino.GetDefaultSpacing(Code, 1, tl);
             tn = GetOffsetPoint(tb, tl);
 
             z = vc;
-            z += listino.GetDefaultSpacing(un, 1, tl);
+            z += listino.GetDefaultSpacing(Code, 1, tl);
 
-            rP = Math.Max(tl.GetPrimaryAngle(ue), tl.GetSecondLength()) / 2;
+            rP = Math.Max(tl.GetPrimaryAngle(Face), tl.GetSecondLength()) / 2;
             // The tilted reach is max(limit C, L·cos a + r·sin a); for example L = 100, r = 10 and
             // a = 30° gives 86.6 + 5 = 91.6.
             rN = Math.Abs(Angle.DegreesToRadian(uz));
 
-            l1 = Math.Max(tl.GetLimitC(), tl.GetCorrectedSecondaryAngle(ue) * Math.Cos(rN) + rP * Math.Sin(rN));
+            l1 = Math.Max(tl.GetLimitC(), tl.GetCorrectedSecondaryAngle(Face) * Math.Cos(rN) + rP * Math.Sin(rN));
             z += l1;
 
             return tn.z + z;
@@ -534,15 +541,15 @@ namespace App.Layout
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override CAD_PNT3D GetTopPoint(MachineSetup listino, HeadSlot tb, ToolCorrection tl)
         {
-            CAD_PNT3D tp = null;
+            CAD_PNT3D tp;
             double l1 = 0;
 
             // The Z value is absolute: the saved first value plus the corrected secondary value
             // plus the spacing, ignoring tu.z. This is unlike the next method, which adds tu.z.
-            l1 = tl.GetSavedFirstValue() + tl.GetCorrectedSecondaryAngle(ue);
-            l1 += listino.GetDefaultSpacing(un, ue, tl);
+            l1 = tl.GetSavedFirstValue() + tl.GetCorrectedSecondaryAngle(Face);
+            l1 += listino.GetDefaultSpacing(Code, Face, tl);
 
-            tp = vm(tu.x, tu.y, l1);
+            tp = ToWorld(Origin.x, Origin.y, l1);
             tp.PntAdd(GetOffsetPoint(tb, tl));
 
             return tp;
@@ -550,13 +557,13 @@ namespace App.Layout
 
         // Converto un punto di inizio codice in assoluto
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override CAD_PNT3D __nead8e8439be5dd34a7bf2805(HeadSlot tb, ToolCorrection tl)
+        internal override CAD_PNT3D GetSurfacePoint(HeadSlot tb, ToolCorrection tl)
         {
-            CAD_PNT3D tp = null;
+            CAD_PNT3D tp;
             double l1 = 0;
 
-            l1 = tu.z + tl.GetSavedFirstValue() + tl.GetCorrectedSecondaryAngle(ue);
-            tp = vm(tu.x, tu.y, l1);
+            l1 = Origin.z + tl.GetSavedFirstValue() + tl.GetCorrectedSecondaryAngle(Face);
+            tp = ToWorld(Origin.x, Origin.y, l1);
             tp.PntAdd(GetOffsetPoint(tb, tl));
 
             return tp;
@@ -566,15 +573,15 @@ namespace App.Layout
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override CAD_PNT3D GetNextPoint(MachineSetup listino, HeadSlot tb, ToolCorrection tl)
         {
-            CAD_PNT3D tp = null;
+            CAD_PNT3D tp;
             double x, y, z = 0, l1 = 0;
 
-            z = listino.GetDefaultSpacing(un, ue, tl);
+            z = listino.GetDefaultSpacing(Code, Face, tl);
 
-            x = tu.x;
-            y = tu.y;
+            x = Origin.x;
+            y = Origin.y;
 
-            l1 = tl.GetSavedFirstValue() + tl.GetCorrectedSecondaryAngle(ue) + z;
+            l1 = tl.GetSavedFirstValue() + tl.GetCorrectedSecondaryAngle(Face) + z;
 
             // With segments present, the point is taken at the start of the last segment instead
             // of tu.
@@ -584,7 +591,7 @@ namespace App.Layout
                 y = vh[vh.Count - 1].start.y;
             }
 
-            tp = vm(x, y, l1);
+            tp = ToWorld(x, y, l1);
             tp.PntAdd(GetOffsetPoint(tb, tl));
             return tp;
         }
@@ -597,9 +604,9 @@ namespace App.Layout
 
             // The offset is the sum of the head slot offset, the tool offset and the face-specific
             // tool weight on each axis.
-            tn.x = tb.OffsetX + tl.OffsetX + tl.GetWeightFirst(ue);
-            tn.y = tb.OffsetY + tl.OffsetY + tl.GetWeightSecond(ue);
-            tn.z = tb.OffsetZ + tl.OffsetZ + tl.GetWeightThird(ue);
+            tn.x = tb.OffsetX + tl.OffsetX + tl.GetWeightFirst(Face);
+            tn.y = tb.OffsetY + tl.OffsetY + tl.GetWeightSecond(Face);
+            tn.z = tb.OffsetZ + tl.OffsetZ + tl.GetWeightThird(Face);
 
             return tn;
         }
@@ -616,14 +623,14 @@ namespace App.Layout
             if (tc.GetChecksums()[i] != uq)
             {
                 uq = 1 - uq;
-                switch (ue)
+                switch (Face)
                 {
                     case 1:
-                        ue = 2;
+                        Face = 2;
                         ua = true;
                         break;
                     case 2:
-                        ue = 1;
+                        Face = 1;
                         ua = true;
                         break;
                     case 3:
@@ -632,11 +639,11 @@ namespace App.Layout
                         fe = true;
                         break;
                     case 4:
-                        ue = 6;
+                        Face = 6;
                         fe = true;
                         break;
                     case 6:
-                        ue = 4;
+                        Face = 4;
                         fe = true;
                         break;
                 }
@@ -645,16 +652,16 @@ namespace App.Layout
                 {
                     // Mirrors across the width and swaps tv and tw, so tv stays the minimum and tw
                     // the maximum.
-                    tu.x = tc.GetPieceWidth() - tu.x;
-                    fi = tc.GetPieceWidth() - tv.x;
-                    tv.x = tc.GetPieceWidth() - tw.x;
+                    Origin.x = tc.GetPieceWidth() - Origin.x;
+                    fi = tc.GetPieceWidth() - End.x;
+                    End.x = tc.GetPieceWidth() - tw.x;
                     tw.x = fi;
                 }
                 if (fe == true)
                 {
-                    tu.y = tc.GetPieceDepth() - tu.y;
-                    ll = tc.GetPieceDepth() - tv.y;
-                    tv.y = tc.GetPieceDepth() - tw.y;
+                    Origin.y = tc.GetPieceDepth() - Origin.y;
+                    ll = tc.GetPieceDepth() - End.y;
+                    End.y = tc.GetPieceDepth() - tw.y;
                     tw.y = ll;
                 }
 
@@ -679,71 +686,71 @@ namespace App.Layout
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal override int CheckBounds(MachineSetup listino, ToolCorrection pezzoLav, CuttingJob tc)
         {
-            FaceGeometry tspes = tc.GetReportById(ue);
-            double rP = Math.Max(pezzoLav.GetPrimaryAngle(ue), pezzoLav.GetSecondLength()) / 2;
-            double l1 = tv.x, l2 = tw.x, ff = tv.y, fa = tw.y;
+            FaceGeometry tspes = tc.GetReportById(Face);
+            double rP = Math.Max(pezzoLav.GetPrimaryAngle(Face), pezzoLav.GetSecondLength()) / 2;
+            double l1 = End.x, l2 = tw.x, ff = End.y, fa = tw.y;
 
             // The limits are mirrored to match the turned sheet, so that the bounds are tested in
             // machine coordinates.
-            if (tc.HasFront() && ue != 4 && ue != 6)
+            if (tc.HasFront() && Face != 4 && Face != 6)
             {
                 l1 = tc.GetPieceWidth() - tw.x;
-                l2 = tc.GetPieceWidth() - tv.x;
+                l2 = tc.GetPieceWidth() - End.x;
             }
 
             if (tc.HasBack())
             {
-                if (ue == 4 || ue == 6)
+                if (Face == 4 || Face == 6)
                 {
                     l1 = tc.GetPieceHeight() - tw.x;
-                    l2 = tc.GetPieceHeight() - tv.x;
+                    l2 = tc.GetPieceHeight() - End.x;
                 }
-                else if (ue == 3 || ue == 5)
+                else if (Face == 3 || Face == 5)
                 {
                     // Nulla di fatto
                 }
                 else
                 {
                     ff = tc.GetPieceHeight() - tw.y;
-                    fa = tc.GetPieceHeight() - tv.y;
+                    fa = tc.GetPieceHeight() - End.y;
                 }
             }
 
             // A limit of 0 means the check for that side is turned off; the clearance rP widens
             // the operation on each side.
-            double fs = listino.GetValueA(ue);
+            double fs = listino.GetValueA(Face);
             if (fs != 0)
             {
                 if (l1 - rP < -fs)
                     return 191;
             }
-            fs = listino.GetValueB(ue);
+            fs = listino.GetValueB(Face);
             if (fs != 0)
             {
                 if (l2 + rP > (tspes.SideAb() + fs))
                     return 192;
             }
-            fs = listino.GetValueC(ue);
+            fs = listino.GetValueC(Face);
             if (fs != 0)
             {
               if (ff - rP < -fs)
                     return 193;
             }
-            fs = listino.GetValueD(ue);
+            fs = listino.GetValueD(Face);
             if (fs != 0)
             {
                 if (fa + rP > (tspes.SideAc() + fs))
                     return 194;
             }
 
-            fs = listino.GetValueE(ue);
+            fs = listino.GetValueE(Face);
             if (fs != 0)
             {
                 // Faces 1 and 2 test vc + tv.z against the minimum; the other faces test the depth
                 // tw.z against the maximum.
-                if (ue <= 2)
+                if (Face <= 2)
                 {
-                    if ((vc + tv.z) < fs)
+                    if ((vc + End.z) < fs)
                         return 190;
                 }
                 else
@@ -802,7 +809,7 @@ namespace App.Layout
             }
             else if (sensorRotation == WorkPiece.TipoSensoRotaz.Sx04)
             {
-                if (tl.GetRotationSense() == ToolCorrection.SensoRotazInv.DEFAULT)
+                if (tl.GetRotationSense() == ToolCorrection.SensoRotazInv.M03_DX)
                     return 189;
 
                 tl.SetRotationSense(ToolCorrection.SensoRotazInv.M04_SX);

@@ -41,23 +41,27 @@ namespace App.Layout2
         {
         }
 
+        internal PlacedElement(CuttingJob job, List<Records.ProfileRecord> records, int index) : base(job, records, index)
+        {
+        }
+
         /// <summary>
         /// Orientation codes 80, 81 and 84 share their values with the tool sub-work codes, so
         /// CheckOrientation compares them directly.
         /// </summary>
         internal bool IsHorizontal() //quadratura horizontal
         {
-            return this.uk == 80;
+            return this.Kind == 80;
         }
 
         internal bool IsVertical() //quadratura vertical
         {
-            return this.uk == 81;
+            return this.Kind == 81;
         }
 
         internal bool IsFree()//diagonal
         {
-            return this.uk == 84;
+            return this.Kind == 84;
         }
         /// <summary>
         /// Path segments are copied one by one through CopySegment, and vg is copied element by
@@ -71,11 +75,11 @@ namespace App.Layout2
             copy.ClampMode = this.ClampMode;
             copy.uz = this.uz;
             copy.uy = this.uy;
-            copy.un = this.un;
+            copy.Code = this.Code;
             copy.um = this.um;
             copy.uw = this.uw;
             copy.uv = this.uv;
-            copy.ue = this.ue;
+            copy.Face = this.Face;
             copy.vb = this.vb;
             copy.uj = this.uj;
             copy.uq = this.uq;
@@ -96,7 +100,7 @@ namespace App.Layout2
             copy.vf = this.vf;
             copy.up = this.up;
             copy.uo = this.uo;
-            copy.uk = this.uk;
+            copy.Kind = this.Kind;
             copy.vc = this.vc;
             Array.Copy(this.vg, copy.vg, this.vg.Length);
             copy.ul = this.ul;
@@ -104,8 +108,8 @@ namespace App.Layout2
             copy.uu = this.uu;
             copy.BaseZ = this.BaseZ;
             copy.tt.PntSet(this.tt.x, this.tt.y, this.tt.z);
-            copy.tu.PntSet(this.tu.x, this.tu.y, this.tu.z);
-            copy.tv.PntSet(this.tv.x, this.tv.y, this.tv.z);
+            copy.Origin.PntSet(this.Origin.x, this.Origin.y, this.Origin.z);
+            copy.End.PntSet(this.End.x, this.End.y, this.End.z);
             copy.tw.PntSet(this.tw.x, this.tw.y, this.tw.z);
             copy.LimitZ = this.LimitZ;
             copy.ub.X = this.ub.X;
@@ -127,8 +131,8 @@ namespace App.Layout2
         internal bool CanFit(CuttingJob job, MachineSetup setup, ToolCorrection correction)
         {
             double halfWidth;
-            halfWidth = Math.Max(correction.GetPrimaryAngle(this.ue), correction.GetLimitB()) / 2d;
-            return this.vm(this.tu.x, this.tu.y, this.tv.z).y - halfWidth <= setup.Axes()[0].auo();
+            halfWidth = Math.Max(correction.GetPrimaryAngle(this.Face), correction.GetLimitB()) / 2d;
+            return this.ToWorld(this.Origin.x, this.Origin.y, this.End.z).y - halfWidth <= setup.Axes()[0].Pitch();
         }
         /// <summary>
         /// Mirrors the end point, the start point and the min/max box across the piece width
@@ -141,11 +145,11 @@ namespace App.Layout2
             {
                 // A front flip inverts up, which is 0 or 1.
                 this.up = 1 - this.up;
-                double mirrored = job.GetPieceWidth() - this.tu.x;
-                this.tu.x = job.GetPieceWidth() - this.vh[0].start.x;
+                double mirrored = job.GetPieceWidth() - this.Origin.x;
+                this.Origin.x = job.GetPieceWidth() - this.vh[0].start.x;
                 this.vh[0].start.x = mirrored;
-                double mirroredMin = job.GetPieceWidth() - this.tv.x;
-                this.tv.x = job.GetPieceWidth() - this.tw.x;
+                double mirroredMin = job.GetPieceWidth() - this.End.x;
+                this.End.x = job.GetPieceWidth() - this.tw.x;
                 this.tw.x = mirroredMin;
                 if (this.IsVertical())
                 {
@@ -165,18 +169,18 @@ namespace App.Layout2
                     // Mirroring in X turns angle a into -a. The Y coordinates of the two ends are
                     // also exchanged, so the cut keeps running from start to end.
                     this.uy *= -1d;
-                    mirrored = this.tu.y;
-                    this.tu.y = this.vh[0].start.y;
+                    mirrored = this.Origin.y;
+                    this.Origin.y = this.vh[0].start.y;
                     this.vh[0].start.y = mirrored;
                 }
             }
             if (job.HasBack())
             {
-                double mirrored = job.GetPieceHeight() - this.tu.y;
-                this.tu.y = job.GetPieceHeight() - this.vh[0].start.y;
+                double mirrored = job.GetPieceHeight() - this.Origin.y;
+                this.Origin.y = job.GetPieceHeight() - this.vh[0].start.y;
                 this.vh[0].start.y = mirrored;
-                double mirroredMin = job.GetPieceHeight() - this.tv.y;
-                this.tv.y = job.GetPieceHeight() - this.tw.y;
+                double mirroredMin = job.GetPieceHeight() - this.End.y;
+                this.End.y = job.GetPieceHeight() - this.tw.y;
                 this.tw.y = mirroredMin;
                 if (this.IsHorizontal())
                 {
@@ -197,8 +201,8 @@ namespace App.Layout2
                 {
                     // Mirroring in Y turns angle a into 180 - a; for example, 30 becomes 150.
                     this.uy = 180d - this.uy;
-                    mirrored = this.tu.x;
-                    this.tu.x = this.vh[0].start.x;
+                    mirrored = this.Origin.x;
+                    this.Origin.x = this.vh[0].start.x;
                     this.vh[0].start.x = mirrored;
                 }
             }
@@ -253,7 +257,7 @@ namespace App.Layout2
             }
             this.MirrorAcross(job);
             // Face 6, or a manual job, always forces up to 0, even after the mirror above.
-            if (this.ue == 6)
+            if (this.Face == 6)
             {
                 this.up = 0;
             }
@@ -291,44 +295,44 @@ namespace App.Layout2
             }
             return result;
         }
-        internal override double GetElevation(MachineSetup setup, HeadSlot slot, ToolCorrection correction)
+        internal override double GetHeight(MachineSetup setup, HeadSlot slot, ToolCorrection correction)
         {
             double height;
             // Rises to at least LimitC, or half the tool width, whichever is greater, plus the
             // default spacing.
-            height = Math.Max(correction.GetLimitC(), correction.GetPrimaryAngle(this.ue) / 2d);
-            height += setup.GetDefaultSpacing(this.un, this.ue, correction);
-            CAD_PNT3D Pnt = this.vm(this.tu.x, this.tu.y, height);
+            height = Math.Max(correction.GetLimitC(), correction.GetPrimaryAngle(this.Face) / 2d);
+            height += setup.GetDefaultSpacing(this.Code, this.Face, correction);
+            CAD_PNT3D Pnt = this.ToWorld(this.Origin.x, this.Origin.y, height);
             Pnt.PntAdd(this.GetOffsetPoint(slot, correction));
             return Pnt.z;
         }
-        internal override CAD_PNT3D GetAnchorPoint(MachineSetup setup, HeadSlot slot, ToolCorrection correction)
+        internal override CAD_PNT3D GetTopPoint(MachineSetup setup, HeadSlot slot, ToolCorrection correction)
         {
             double height;
-            height = correction.GetPrimaryAngle(this.ue) / 2d;
-            height += setup.GetDefaultSpacing(this.un, this.ue, correction);
-            CAD_PNT3D Pnt = this.vm(this.tu.x, this.tu.y, height);
+            height = correction.GetPrimaryAngle(this.Face) / 2d;
+            height += setup.GetDefaultSpacing(this.Code, this.Face, correction);
+            CAD_PNT3D Pnt = this.ToWorld(this.Origin.x, this.Origin.y, height);
             Pnt.PntAdd(this.GetOffsetPoint(slot, correction));
             return Pnt;
         }
         internal override CAD_PNT3D GetSurfacePoint(HeadSlot slot, ToolCorrection correction)
         {
-            double z = this.tu.z;
+            double z = this.Origin.z;
             CAD_PNT3D Pnt;
-            z += correction.GetPrimaryAngle(this.ue) / 2d;
-            Pnt = this.vm(this.tu.x, this.tu.y, z);
+            z += correction.GetPrimaryAngle(this.Face) / 2d;
+            Pnt = this.ToWorld(this.Origin.x, this.Origin.y, z);
             Pnt.PntAdd(this.GetOffsetPoint(slot, correction));
             return Pnt;
         }
 
-        internal override CAD_PNT3D GetStartPoint(MachineSetup setup, HeadSlot slot, ToolCorrection correction)
+        internal override CAD_PNT3D GetNextPoint(MachineSetup setup, HeadSlot slot, ToolCorrection correction)
         {
             double height;
-            height = correction.GetPrimaryAngle(this.ue) / 2d;
-            height += setup.GetDefaultSpacing(this.un, this.ue, correction);
+            height = correction.GetPrimaryAngle(this.Face) / 2d;
+            height += setup.GetDefaultSpacing(this.Code, this.Face, correction);
             double x = this.vh[0].start.x;
             double y = this.vh[0].start.y;
-            CAD_PNT3D Pnt = this.vm(x, y, height);
+            CAD_PNT3D Pnt = this.ToWorld(x, y, height);
             Pnt.PntAdd(this.GetOffsetPoint(slot, correction));
             return Pnt;
         }
@@ -341,7 +345,7 @@ namespace App.Layout2
         {
             double angle;
             CAD_PNT3D dette;
-            angle = Angle.DegreesToRadian(correction.GetAngleSequence(this.ue));
+            angle = Angle.DegreesToRadian(correction.GetAngleSequence(this.Face));
             dette = default(CAD_PNT3D);
             dette.x = (correction.GetSavedFirstValue() + correction.GetExtraValue() / 2d) * Math.Cos(angle);
             dette.y = -(correction.GetSavedFirstValue() + correction.GetExtraValue() / 2d) * Math.Sin(angle);
@@ -355,18 +359,18 @@ namespace App.Layout2
         /// swaps um for every orientation except horizontal, mirrors X, and then recomputes through
         /// vk.
         /// </summary>
-        internal override void ToggleSide(CuttingJob job, int side)
+        internal override void Flip(CuttingJob job, int side)
         {
             if (job.GetChecksums()[side] != this.uq)
             {
                 this.uq = 1 - this.uq;
-                switch (this.ue)
+                switch (this.Face)
                 {
                     case 1:
-                        this.ue = 2;
+                        this.Face = 2;
                         break;
                     case 2:
-                        this.ue = 1;
+                        this.Face = 1;
                         break;
                 }
                 if (!this.IsHorizontal())
@@ -382,11 +386,11 @@ namespace App.Layout2
                 }
                 double mirrored;
                 double mirroredMin;
-                mirrored = job.GetPieceWidth() - this.tu.x;
-                this.tu.x = job.GetPieceWidth() - this.vh[0].start.x;
+                mirrored = job.GetPieceWidth() - this.Origin.x;
+                this.Origin.x = job.GetPieceWidth() - this.vh[0].start.x;
                 this.vh[0].start.x = mirrored;
-                mirroredMin = job.GetPieceWidth() - this.tv.x;
-                this.tv.x = job.GetPieceWidth() - this.tw.x;
+                mirroredMin = job.GetPieceWidth() - this.End.x;
+                this.End.x = job.GetPieceWidth() - this.tw.x;
                 this.tw.x = mirroredMin;
                 this.vk(job);
             }
@@ -395,11 +399,11 @@ namespace App.Layout2
         /// Both angles are reduced below 180 by repeated subtraction, and the tool angle becomes
         /// its complement, so a 0° tool lines up with a 90° cut, within 0.001.
         /// </summary>
-        internal override bool IsAxisAligned(ToolCorrection correction)
+        internal override bool IsAvailable(ToolCorrection correction)
         {
             double angulodeposicao;
             double werroangulo;
-            angulodeposicao = correction.GetAngleSequence(this.ue);
+            angulodeposicao = correction.GetAngleSequence(this.Face);
             werroangulo = this.uy;
             for (; angulodeposicao >= 180d; angulodeposicao -= 180d)
             {
@@ -416,7 +420,7 @@ namespace App.Layout2
         /// tool width across it. Each side is then checked against the face limits. A limit of 0
         /// turns that check off.
         /// </summary>
-        internal override int CheckClearance(MachineSetup setup, ToolCorrection correction, CuttingJob job)
+        internal override int CheckBounds(MachineSetup setup, ToolCorrection correction, CuttingJob job)
         {
             FaceGeometry face;
             double angle;
@@ -429,13 +433,13 @@ namespace App.Layout2
             double depth;
             double top;
 
-            face = job.GetReportById(this.ue);
+            face = job.GetReportById(this.Face);
             angle = Angle.DegreesToRadian(this.uy);
             extentX = Math.Abs(this.ArcChord * Math.Cos(angle));
             extentX += Math.Abs(correction.GetFirstPrimaryAngle() / 2d * Math.Sin(angle));
             extentY = Math.Abs(this.ArcChord * Math.Sin(angle));
             extentY += Math.Abs(correction.GetFirstPrimaryAngle() / 2d * Math.Cos(angle));
-            toolAngle = Angle.DegreesToRadian(correction.GetAngleSequence(this.ue));
+            toolAngle = Angle.DegreesToRadian(correction.GetAngleSequence(this.Face));
             offset = (correction.GetSavedFirstValue() + correction.GetLimitA() / 2d) * Math.Sin(toolAngle);
             // The top offset is subtracted only when the sine offset is clearly positive.
             if (offset > 0.001)
@@ -449,35 +453,35 @@ namespace App.Layout2
                     return 159;
                 }
             }
-            limit = setup.GetValueA(this.ue);
-            if (limit != 0d && this.tv.x - extentX < -limit)
+            limit = setup.GetValueA(this.Face);
+            if (limit != 0d && this.End.x - extentX < -limit)
             {
                 return 191;
             }
-            limit = setup.GetValueB(this.ue);
+            limit = setup.GetValueB(this.Face);
             if (limit != 0d && this.tw.x + extentX > face.SideAb() + limit)
             {
                 return 192;
             }
-            limit = setup.GetValueC(this.ue);
-            if (limit != 0d && this.tv.y - extentY < -limit)
+            limit = setup.GetValueC(this.Face);
+            if (limit != 0d && this.End.y - extentY < -limit)
             {
                 return 193;
             }
-            limit = setup.GetValueD(this.ue);
+            limit = setup.GetValueD(this.Face);
             if (limit != 0d && this.tw.y + extentY > face.SideAc() + limit)
             {
                 return 194;
             }
-            limit = setup.GetValueE(this.ue);
+            limit = setup.GetValueE(this.Face);
             if (limit != 0d)
             {
                 // On faces 1 and 2 the bottom is vc plus the depth, which must stay at or above
                 // the limit. On the other faces the top Z must not exceed it.
-                if (this.ue <= 2)
+                if (this.Face <= 2)
                 {
                     bottom = this.vc;
-                    depth = this.tv.z;
+                    depth = this.End.z;
                     bottom += depth;
                     if (bottom < limit)
                     {
@@ -507,7 +511,7 @@ namespace App.Layout2
             double largura;
             double deltax;
             double deltay;
-            tempalt = -this.tu.z;
+            tempalt = -this.Origin.z;
             if (this.ClampMode == 1)
             {
                 tempalt = -this.LimitZ;
@@ -515,7 +519,7 @@ namespace App.Layout2
             if (tempalt > 0)
             {
                 angulo = Angle.DegreesToRadian(this.uy);
-                largura = correction.GetPrimaryAngle(this.ue); //largura no sentido Z
+                largura = correction.GetPrimaryAngle(this.Face); //largura no sentido Z
                 largura = largura / 2d;
                 this.ArcChord = Math.Sqrt(Math.Pow(largura, 2) - Math.Pow(largura - tempalt, 2));
                 deltax = this.ArcChord * Math.Cos(angulo);
@@ -525,17 +529,17 @@ namespace App.Layout2
                 // always rebuilt.
                 if (this.MirrorMode == 1)
                 {
-                    this.tu.x -= deltax;
-                    this.tu.y -= deltay;
+                    this.Origin.x -= deltax;
+                    this.Origin.y -= deltay;
 
                     this.vh[0].start.x += deltax;
                     this.vh[0].start.y += deltay;
                 }
 
-                this.tv.x = Math.Min(this.tu.x, this.vh[0].start.x);
-                this.tw.x = Math.Max(this.tu.x, this.vh[0].start.x);
-                this.tv.y = Math.Min(this.tu.y, this.vh[0].start.y);
-                this.tw.y = Math.Max(this.tu.y, this.vh[0].start.y);
+                this.End.x = Math.Min(this.Origin.x, this.vh[0].start.x);
+                this.tw.x = Math.Max(this.Origin.x, this.vh[0].start.x);
+                this.End.y = Math.Min(this.Origin.y, this.vh[0].start.y);
+                this.tw.y = Math.Max(this.Origin.y, this.vh[0].start.y);
             }
         }
 
@@ -552,11 +556,11 @@ namespace App.Layout2
             if (correction.GetSubWorkCode() == 80)
             {
                 correction.SetRotationAngle(90.0);
-                correction.SetAngleOverride(-90.0, this.ue);
+                correction.SetAngleOverride(-90.0, this.Face);
             }
             else if (correction.GetSubWorkCode() == 84 && !correction.HasExtraFlag())
             {
-                if (this.uk == 80)
+                if (this.Kind == 80)
                 {
                     // An existing override that disagrees with the required angle cannot be
                     // changed, so the cut is rejected with 174.
@@ -565,19 +569,19 @@ namespace App.Layout2
                         return 174;
                     }
                     correction.SetRotationAngle(90.0);
-                    correction.SetAngleOverride(90.0, this.ue);
+                    correction.SetAngleOverride(90.0, this.Face);
                 }
-                else if (this.uk == 81)
+                else if (this.Kind == 81)
                 {
                     if (correction.IsAngleOverridden() && correction.GetRotationAngle() != 90.0 && correction.GetAngleSequence(0) != 180.0)
                     {
                         return 174;
                     }
                     correction.SetRotationAngle(90.0);
-                    correction.SetAngleOverride(180.0, this.ue);
+                    correction.SetAngleOverride(180.0, this.Face);
                 }
             }
-            double direction = correction.GetAngleSequence(this.ue);
+            double direction = correction.GetAngleSequence(this.Face);
             if (correction.GetFeedClass() == 1)
             {
                 direction += 90.0;
@@ -596,25 +600,25 @@ namespace App.Layout2
             }
             if (direction != currentAngle)
             {
-                swap = this.tu.x;
-                this.tu.x = this.vh[0].start.x;
+                swap = this.Origin.x;
+                this.Origin.x = this.vh[0].start.x;
                 this.vh[0].start.x = swap;
-                swap = this.tu.y;
-                this.tu.y = this.vh[0].start.y;
+                swap = this.Origin.y;
+                this.Origin.y = this.vh[0].start.y;
                 this.vh[0].start.y = swap;
             }
             
             // A clamped cut lying at surface Z is reversed again and dropped to LimitZ. ClampMode
             // is then cleared, so this runs only once.
-            if (this.ClampMode == 1 && this.tu.z == 0)
+            if (this.ClampMode == 1 && this.Origin.z == 0)
             {
-                swap = this.tu.x;
-                this.tu.x = this.vh[0].start.x;
+                swap = this.Origin.x;
+                this.Origin.x = this.vh[0].start.x;
                 this.vh[0].start.x = swap;
-                swap = this.tu.y;
-                this.tu.y = this.vh[0].start.y;
+                swap = this.Origin.y;
+                this.Origin.y = this.vh[0].start.y;
                 this.vh[0].start.y = swap;
-                this.tu.z = this.LimitZ;
+                this.Origin.z = this.LimitZ;
                 this.vh[0].start.z = this.LimitZ;
                 this.ClampMode = 0;
                 this.vh[0].radiusValue = this.BaseZ;
@@ -634,23 +638,23 @@ namespace App.Layout2
             double shiftY = halfWidth * Math.Cos(angle);
             if (this.um == 1)
             {
-                this.tu.x += shiftX;
-                this.tu.y -= shiftY;
+                this.Origin.x += shiftX;
+                this.Origin.y -= shiftY;
                 this.vh[0].start.x += shiftX;
                 this.vh[0].start.y -= shiftY;
             }
             else if (this.um == 2)
             {
-                this.tu.x -= shiftX;
-                this.tu.y += shiftY;
+                this.Origin.x -= shiftX;
+                this.Origin.y += shiftY;
                 this.vh[0].start.x -= shiftX;
                 this.vh[0].start.y += shiftY;
             }
             //POR CONTA DO ANGULO (INCLINAÇÃO) ALTEROU A COTA X E Y
-            this.tv.x = Math.Min(this.tu.x, this.vh[0].start.x);
-            this.tw.x = Math.Max(this.tu.x, this.vh[0].start.x);
-            this.tv.y = Math.Min(this.tu.y, this.vh[0].start.y);
-            this.tw.y = Math.Max(this.tu.y, this.vh[0].start.y);
+            this.End.x = Math.Min(this.Origin.x, this.vh[0].start.x);
+            this.tw.x = Math.Max(this.Origin.x, this.vh[0].start.x);
+            this.End.y = Math.Min(this.Origin.y, this.vh[0].start.y);
+            this.tw.y = Math.Max(this.Origin.y, this.vh[0].start.y);
         }
 
         /// <summary>
@@ -659,15 +663,15 @@ namespace App.Layout2
         /// </summary>
         private void DetectOrientation()
         {
-            this.uk = 84;
-            if (Math.Abs(this.tu.x - this.vh[0].start.x) < 0.001)
+            this.Kind = 84;
+            if (Math.Abs(this.Origin.x - this.vh[0].start.x) < 0.001)
             {
-                this.uk = 81;
+                this.Kind = 81;
                 return;
             }
-            if (Math.Abs(this.tu.y - this.vh[0].start.y) < 0.001)
+            if (Math.Abs(this.Origin.y - this.vh[0].start.y) < 0.001)
             {
-                this.uk = 80;
+                this.Kind = 80;
             }
         }
         private int CheckDepth(ToolCorrection correction)
@@ -675,29 +679,29 @@ namespace App.Layout2
             double maxDepth = correction.GetEffectiveHeight();
             if (maxDepth == 0.0)
             {
-                maxDepth = correction.GetPrimaryAngle(this.ue) / 2.0;
+                maxDepth = correction.GetPrimaryAngle(this.Face) / 2.0;
             }
             // The usable depth is capped at half the tool width less LimitC.
-            maxDepth = Math.Min(maxDepth, correction.GetPrimaryAngle(this.ue) / 2.0 - correction.GetLimitC());
-            if (maxDepth > correction.GetPrimaryAngle(this.ue) / 2.0)
+            maxDepth = Math.Min(maxDepth, correction.GetPrimaryAngle(this.Face) / 2.0 - correction.GetLimitC());
+            if (maxDepth > correction.GetPrimaryAngle(this.Face) / 2.0)
             {
                 return 152;
             }
             if (this.ClampMode == 1)
             {
                 // LimitZ above the surface Z would mean a depth that rises above the cut.
-                if (this.LimitZ > this.tu.z)
+                if (this.LimitZ > this.Origin.z)
                 {
                     return 184;
                 }
-                this.tv.z = this.LimitZ;
+                this.End.z = this.LimitZ;
             }
             // Depth is measured as a negative Z, so a value of zero or above means no cut.
-            if (-this.tv.z <= 0.0)
+            if (-this.End.z <= 0.0)
             {
                 return 156;
             }
-            if (-this.tv.z > maxDepth)
+            if (-this.End.z > maxDepth)
             {
                 return 119;
             }
@@ -718,7 +722,7 @@ namespace App.Layout2
             {
                 return 0;
             }
-            if (correction.GetSubWorkCode() == this.uk)
+            if (correction.GetSubWorkCode() == this.Kind)
             {
                 return 0;
             }
@@ -734,7 +738,7 @@ namespace App.Layout2
             int IComparer<PlacedElement>.Compare(PlacedElement first, PlacedElement second)
             {
                 int result = 0;
-                if (first.ue == second.ue)
+                if (first.Face == second.Face)
                 {
                     if (Math.Abs(first.tx.x - second.tx.x) < 0.001)
                     {
@@ -760,7 +764,7 @@ namespace App.Layout2
                         result = -1;
                     }
                 }
-                else if (first.ue > second.ue)
+                else if (first.Face > second.Face)
                 {
                     result = 1;
                 }

@@ -246,7 +246,7 @@ namespace Machining.Setup
         /// </summary>
         internal double FirstAxisSpan()
         {
-            return lstAxes[0].Bounds.ash - lstAxes[0].Bounds.asi;
+            return lstAxes[0].Bounds.Max - lstAxes[0].Bounds.Min;
         }
 
         internal double HeadLength()
@@ -711,29 +711,29 @@ namespace Machining.Setup
 
             if (second.IsEnabled())
             {
-                second.Bounds.ash -= 0.1;
+                second.Bounds.Max -= 0.1;
                 // The first zone's upper end stays at least the second zone's width plus height
                 // below the second zone's upper end.
-                first.Bounds.ash = System.Math.Min(first.Bounds.ash, second.Bounds.ash - second.Width() - second.Height());
-                first.Bounds.asi += 0.1;
+                first.Bounds.Max = System.Math.Min(first.Bounds.Max, second.Bounds.Max - second.Width() - second.Height());
+                first.Bounds.Min += 0.1;
                 // Symmetric rule: the second zone starts at least that same distance above the
                 // first zone's lower end.
-                second.Bounds.asi = System.Math.Max(second.Bounds.asi, first.Bounds.asi + second.Width() + second.Height());
+                second.Bounds.Min = System.Math.Max(second.Bounds.Min, first.Bounds.Min + second.Width() + second.Height());
             }
             else
             {
-                first.Bounds.asi += 0.1;
-                first.Bounds.ash -= 0.1;
+                first.Bounds.Min += 0.1;
+                first.Bounds.Max -= 0.1;
             }
 
             // With the cut flag set, each zone loses half the kerf at both ends. For a kerf of 4,
             // each end moves in by 2.
             if (cfgSect.GetCutFlag() == 1)
             {
-                first.Bounds.asi += kerfWidth / 2;
-                first.Bounds.ash -= kerfWidth / 2;
-                second.Bounds.asi += kerfWidth / 2;
-                second.Bounds.ash -= kerfWidth / 2;
+                first.Bounds.Min += kerfWidth / 2;
+                first.Bounds.Max -= kerfWidth / 2;
+                second.Bounds.Min += kerfWidth / 2;
+                second.Bounds.Max -= kerfWidth / 2;
             }
 
             // The extent is only ever widened to what the zones require, never reduced.

@@ -383,7 +383,7 @@ namespace RalneVo.OptiCXP
                 }
                 // The 0.5 adds clearance to the head height before the comparison, so a top only
                 // 0.5 above the head still counts as blocking.
-                if (slotY < setup.Axes()[0].GetLimitY() && topZ <= slot.HeadHeight() + job.GetPieceDepth() + setup.Axes()[0].GetBaseZ() + 0.5)
+                if (slotY < setup.Axes()[0].Pitch() && topZ <= slot.HeadHeight() + job.GetPieceDepth() + setup.Axes()[0].Offset() + 0.5)
                 {
                     found = true;
                     // Both bounds subtract from the same point: BaseDepth sets the low side and
@@ -520,7 +520,7 @@ namespace RalneVo.OptiCXP
             }
             // A span is added only when its lowest y reaches the first axis's Y limit. It counts
             // as above ground when that lowest y is at or below zero.
-            if (bottomY <= setup.Axes()[0].GetLimitY())
+            if (bottomY <= setup.Axes()[0].Pitch())
             {
                 span = new BlockSpan(index, bottomY <= 0.0, workPiece.IsAtTopLevel());
                 span.SetTightBounds(startX, endX);
@@ -569,7 +569,7 @@ namespace RalneVo.OptiCXP
                     extentLeft = extentRight;
                     startX = Math.Max(0.0, point.x - extentLeft);
                     endX = Math.Min(job.GetPieceWidth(), point.x + extentRight);
-                    if (point.y - extentY <= setup.Axes()[0].GetLimitY())
+                    if (point.y - extentY <= setup.Axes()[0].Pitch())
                     {
                         span = new BlockSpan(index, true, element.IsAtTopLevel());
                         span.SetTightBounds(startX, endX);
@@ -620,7 +620,7 @@ namespace RalneVo.OptiCXP
                 }
                 // For faces above 2, bottomY stays at 0, so the span is added whenever the Y limit
                 // is at least zero.
-                if (bottomY <= setup.Axes()[0].GetLimitY())
+                if (bottomY <= setup.Axes()[0].Pitch())
                 {
                     span = new BlockSpan(index, true, element.IsAtTopLevel());
                     span.SetTightBounds(startX, endX);
