@@ -122,8 +122,8 @@ namespace CadMemberModel
 
 		internal abstract void WriteRow(MachineProfile profile, ToolPass pass, RowMxPezzoOut row);
 		internal abstract SectionElement CreateCopy();
-		internal abstract bool IsSameAs(SectionElement other);
-		internal abstract bool CanShareWith(MachineProfile profile, ToolPass pass, SectionElement other, ToolPass otherPass);
+		internal abstract bool MatchesLiftAndDrop(SectionElement other);
+		internal abstract bool IsCompatibleWith(MachineProfile profile, ToolPass pass, SectionElement other, ToolPass otherPass);
 		internal abstract bool OverlapsWith(SectionElement other);
 		internal abstract bool IsAbove(SectionElement other);
 

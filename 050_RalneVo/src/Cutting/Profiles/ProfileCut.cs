@@ -3,7 +3,7 @@ namespace Cutting.Profiles
     using App.Optimization;
     using App.Planning;
     using App.Startup;
-    using aw;
+    using OperationModel;
     using CadBeamGeometry;
     using ChannelGroups;
     using Machining;
@@ -321,7 +321,7 @@ namespace Cutting.Profiles
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void FillOutput(MachineProfile machine, RowMxPezzoOut output)
+        internal override void WriteOutputRow(MachineProfile machine, RowMxPezzoOut output)
         {
             ToolPass toolPass = machine.FindSegmentToolByKind(this.xx);
             TrackSlot slot = machine.FindSegmentNode(toolPass.GetChannelNumber());
@@ -377,7 +377,7 @@ namespace Cutting.Profiles
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void __n7d17edde6c8460e6425be35a(MachineProfile machine, RowMxPezzoOut output)
+        internal override void WriteOutputDepth(MachineProfile machine, RowMxPezzoOut output)
         {
             ToolPass toolPass = machine.FindSegmentToolByKind(this.xx);
             TrackSlot slot = machine.FindSegmentNode(toolPass.GetChannelNumber());
@@ -388,7 +388,7 @@ namespace Cutting.Profiles
         } // __n7d17edde6c8460e6425be35a
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override double __n2b35d18c01413146dacb39e9(MachineProfile machine, TrackSlot slot, ToolPass toolPass)
+        internal override double ComputeTopZ(MachineProfile machine, TrackSlot slot, ToolPass toolPass)
         {
             double height = 0.0;
             double feed = machine.GetDefaultFeed(this.ya, 1, toolPass);
@@ -402,7 +402,7 @@ namespace Cutting.Profiles
         } // __n2b35d18c01413146dacb39e9
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CAD_PNT3D ComputeOrigin(MachineProfile machine, TrackSlot slot, ToolPass toolPass)
+        internal override CAD_PNT3D ComputeAnchorPoint(MachineProfile machine, TrackSlot slot, ToolPass toolPass)
         {
             CAD_PNT3D origin;
             // Origin Z ignores xh.z and adds the face feed. ComputeAnchor does the opposite.
@@ -413,7 +413,7 @@ namespace Cutting.Profiles
         } // ComputeOrigin
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CAD_PNT3D ComputeAnchor(TrackSlot slot, ToolPass toolPass)
+        internal override CAD_PNT3D ComputeStartPoint(TrackSlot slot, ToolPass toolPass)
         {
             CAD_PNT3D anchor;
             double z = this.xh.z + toolPass.GetCapturedAngleA() + toolPass.GetEndPosition(this.xr);
@@ -423,7 +423,7 @@ namespace Cutting.Profiles
         } // ComputeAnchor
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CAD_PNT3D ComputeStartPoint(MachineProfile machine, TrackSlot slot, ToolPass toolPass)
+        internal override CAD_PNT3D ComputeOppositePoint(MachineProfile machine, TrackSlot slot, ToolPass toolPass)
         {
             CAD_PNT3D start;
             double feed = machine.GetDefaultFeed(this.ya, this.xr, toolPass);
@@ -443,7 +443,7 @@ namespace Cutting.Profiles
         } // ComputeStartPoint
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override CAD_PNT3D ComputeOffset(TrackSlot slot, ToolPass toolPass)
+        internal override CAD_PNT3D ComputeOffsetPoint(TrackSlot slot, ToolPass toolPass)
         {
             CAD_PNT3D offset;
             offset = new CAD_PNT3D();
@@ -471,7 +471,7 @@ namespace Cutting.Profiles
         } // ComputeOffset
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override bool __n44bcddab41dbac6876f7292f(OptimizationJob job)
+        internal override bool MirrorFaces(OptimizationJob job)
         {
             // Always returns true. The front and back blocks may both run, with front first.
             bool result = true;
@@ -519,7 +519,7 @@ namespace Cutting.Profiles
         } // __n44bcddab41dbac6876f7292f
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void RotateIfNeeded(OptimizationJob job, int index)
+        internal override void RotateNinety(OptimizationJob job, int index)
         {
             // Acts only when the checksum differs from yd. yd is then flipped, so a second call
             // with the same checksum does nothing.
@@ -552,13 +552,13 @@ namespace Cutting.Profiles
         } // RotateIfNeeded
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override bool AcceptsPiece(ToolPass toolPass)
+        internal override bool IsRightAngled(ToolPass toolPass)
         {
             return true;
         } // AcceptsPiece
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override int CheckSheetBounds(MachineProfile machine, ToolPass toolPass, OptimizationJob job)
+        internal override int CheckCollision(MachineProfile machine, ToolPass toolPass, OptimizationJob job)
         {
             // Mirroring swaps the ends of a range: with a length of 1000, 100..300 becomes
             // 700..900.

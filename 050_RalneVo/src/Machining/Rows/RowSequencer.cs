@@ -5,7 +5,7 @@ namespace Machining.Rows
    // using az; (no file holds it; nothing of it is used)
    // using ar; (no file holds it; nothing of it is used)
    // using c; (no file holds it; nothing of it is used)
-   using p;
+   // using p; (no file holds it)
    // using t; (no file holds it; nothing of it is used)
    // using bd; (no file holds it; nothing of it is used)
    // using b; (no file holds it; nothing of it is used)
@@ -19,12 +19,23 @@ namespace Machining.Rows
    // using am; (no file holds it; nothing of it is used)
    // using aq; (no file holds it; nothing of it is used)
    // using ak; (no file holds it; nothing of it is used)
-   using aw;
+   using OperationModel;
    using System;
    using System.Collections.Generic;
    using System.IO;
    using RalneVo.OptiK2.v35;
    using RalneVo.ClassLibraries;
+   using Cutting.Profiles;
+   using CuttingPieces;
+   using ErrorReporter = Reporting.StatusReporter;
+   using OptimizationContext = App.Optimization.OptimizationJob;
+   using MachineSet = App.Planning.ToolpathPlanner;
+   using LayoutSource = Optimization2.SearchEngine;
+   using Machine = Machining.MachineProfile;
+   using MillingOperation = Cutting.Profiles.ProfileCut;
+   using FaceOperation = CuttingPieces.CutPiece;
+   using SideCut = Segments.PathSegment;
+   using PieceGroup = Paths.PathGroup;
 
    internal class RowSequencer
    {
@@ -500,16 +511,16 @@ namespace Machining.Rows
                   NumMacc = this.gMacchina.asf(),
                   NumGruppo = GruppoProf.bda(),
                   Orig = Commessa.ga(),
-                  GInt1 = RifFaccia.ub
+                  GenericInt1 = RifFaccia.ub
                };
 
 
                RifFaccia.__n07a88498d7f855395d5ead59(this.gMacchina, GruppoProf, RowData);
 
-               RowData.VRe = RifProfiloOut.gp(this.gMacchina);
-               RowData.VLav = RifProfiloOut.go(this.gMacchina);
-               RowData.VRu = RifProfiloOut.gq(this.gMacchina);
-               RowData.Ix = RifProfiloOut.gr(this.gMacchina);
+               RowData.VRelief = RifProfiloOut.gp(this.gMacchina);
+               RowData.VWorkLength = RifProfiloOut.go(this.gMacchina);
+               RowData.VRunLength = RifProfiloOut.gq(this.gMacchina);
+               RowData.IVectorX = RifProfiloOut.gr(this.gMacchina);
 
                ColArray = RifProfiloOut.gm();
 
@@ -546,10 +557,10 @@ namespace Machining.Rows
 
                RowData.ColTn[17] = GruppoProf.bdb();
 
-               RowData.Gdoub3 = GruppoProf.bdt();
+               RowData.GenericDouble3 = GruppoProf.bdt();
                RowData.Diametro = RifProfiloOut.gs();
-               RowData.GInt3 = System.Convert.ToInt32(RifFiguraBase.gy().un);
-               RowData.GInt4 = RifProfiloOut.gt();
+               RowData.GenericInt3 = System.Convert.ToInt32(RifFiguraBase.gy().un);
+               RowData.GenericInt4 = RifProfiloOut.gt();
 
 
                Array.Copy(RifFaccia.ve, RowData.SeqLevels, RifFaccia.ve.Length);
@@ -596,7 +607,7 @@ namespace Machining.Rows
                NumMacc = this.gMacchina.asf(),
                NumGruppo = GruppoProf.bda(),
                Orig = MacroRow.yc,
-               GInt1 = MacroRow.xs
+               GenericInt1 = MacroRow.xs
             };
 
             RowData.ColTn[0] = GruppoProf.bcr();
@@ -652,11 +663,11 @@ namespace Machining.Rows
 
             RowData.ColTn[17] = GruppoProf.bcz();
 
-            RowData.Gdoub3 = System.Convert.ToInt32(GruppoProf.bdt());
+            RowData.GenericDouble3 = System.Convert.ToInt32(GruppoProf.bdt());
 
             RowData.Diametro = GruppoProf.beg(MacroRow.xr);
 
-            RowData.GInt3 = System.Convert.ToInt32(MacroRow.yi);
+            RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.yi);
 
             MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
             MacroRow.__n7d17edde6c8460e6425be35a(this.gMacchina, RowData);
@@ -669,14 +680,14 @@ namespace Machining.Rows
 
                this.FillSubRow(MacroRow, RowData, Edges, NestedRow);
 
-               NestedRow.VLav = Edges.to(gMacchina, GruppoProf, dAccLav, NestedRow.Faccia);
+               NestedRow.VWorkLength = Edges.to(gMacchina, GruppoProf, dAccLav, NestedRow.Faccia);
                // The next edge's to() receives this value. A ti edge takes zy() instead, but the
                // chain continues from the to() result.
-               dAccLav = NestedRow.VLav;
+               dAccLav = NestedRow.VWorkLength;
 
                if (Edges.ti == true)
                {
-                  NestedRow.VLav = MacroRow.zy(this.gMacchina, GruppoProf, dAccLav);
+                  NestedRow.VWorkLength = MacroRow.zy(this.gMacchina, GruppoProf, dAccLav);
                }
 
                RowData.ans(NestedRow);
@@ -760,7 +771,7 @@ namespace Machining.Rows
                NumMacc = this.gMacchina.asf(),
                NumGruppo = RifGruppoFresa.bda(),
                Orig = MacroRow.yc,
-               GInt1 = MacroRow.xs
+               GenericInt1 = MacroRow.xs
             };
 
             RowData.ColTn[0] = RifGruppoFresa.bcr();
@@ -785,16 +796,16 @@ namespace Machining.Rows
 
             }
 
-            RowData.Gdoub3 = System.Convert.ToInt32(RifGruppoFresa.bdt());
+            RowData.GenericDouble3 = System.Convert.ToInt32(RifGruppoFresa.bdt());
 
             RowData.Diametro = RifGruppoFresa.beg(MacroRow.xr);
 
-            RowData.GInt3 = System.Convert.ToInt32(MacroRow.yi);
+            RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.yi);
 
             RowData.ColTn[16] = MacroRow.aag;
             RowData.ColTn[17] = MacroRow.aah;
 
-            RowData.Gdoub2 = MacroRow.aak;
+            RowData.GenericDouble2 = MacroRow.aak;
 
             MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
             MacroRow.__n7d17edde6c8460e6425be35a(this.gMacchina, RowData);
@@ -807,18 +818,18 @@ namespace Machining.Rows
 
                // Each face sub row starts from 0.0, unlike milling sub rows, which chain the
                // previous edge's value.
-               NestedRow.VLav = RowEdges.to(gMacchina, RifGruppoFresa, 0.0, NestedRow.Faccia);
+               NestedRow.VWorkLength = RowEdges.to(gMacchina, RifGruppoFresa, 0.0, NestedRow.Faccia);
 
                // With aag == 1, VRe is aaj when positive and the sub row's own VLav otherwise.
                if (MacroRow.aag == 1)
                {
                   if (MacroRow.aaj > 0.0)
                   {
-                     NestedRow.VRe = MacroRow.aaj;
+                     NestedRow.VRelief = MacroRow.aaj;
                   }
                   else
                   {
-                     NestedRow.VRe = NestedRow.VLav;
+                     NestedRow.VRelief = NestedRow.VWorkLength;
                   }
                }
 
@@ -853,25 +864,25 @@ namespace Machining.Rows
          row.Faccia = Macrorow.Faccia;
          row.NumMacc = Macrorow.NumMacc;
          row.NumGruppo = Macrorow.NumGruppo;
-         row.GInt1 = Macrorow.GInt1;
+         row.GenericInt1 = Macrorow.GenericInt1;
          row.ColTn[0] = Macrorow.ColTn[0];
          row.ColTn[1] = Macrorow.ColTn[1];
          row.ColTn[2] = Macrorow.ColTn[2];
 
 
-         row.Qx = MacroEdge.sw.x - Macro.xh.x;
-         row.Qy = MacroEdge.sw.y - Macro.xh.y;
-         row.Qz = MacroEdge.sw.z - dQz;
+         row.QPointX = MacroEdge.sw.x - Macro.xh.x;
+         row.QPointY = MacroEdge.sw.y - Macro.xh.y;
+         row.QPointZ = MacroEdge.sw.z - dQz;
 
-         row.GInt3 = Macrorow.GInt3;
+         row.GenericInt3 = Macrorow.GenericInt3;
 
          // When tk() is true, the plane and angles come from the edge, ColTn[17] becomes 1 - tc,
          // and the Qk step is skipped.
          if (MacroEdge.tk() == true)
          {
             row.Piano = MacroEdge.tb;
-            row.Qa = MacroEdge.tg;
-            row.Qb = MacroEdge.tf;
+            row.QAngleA = MacroEdge.tg;
+            row.QAngleB = MacroEdge.tf;
             row.ColTn[17] = 1 - MacroEdge.tc;
             return;
          }
@@ -883,7 +894,7 @@ namespace Machining.Rows
             // Qk is set only for face operations with aag == 1, as the negated origin Z plus aai.
             if (Tasca.aag == 1)
             {
-               row.Qk = -Macro.xh.z + Tasca.aai;
+               row.QDirectionK = -Macro.xh.z + Tasca.aai;
             }
          }
 
@@ -997,10 +1008,10 @@ namespace Machining.Rows
          double dxEnd = 0.0;
          double dAssE = 0.0;
 
-         double dAssy = baseRow.Gdoub2;
-         double dAssz = baseRow.Gdoub3;
+         double dAssy = baseRow.GenericDouble2;
+         double dAssz = baseRow.GenericDouble3;
 
-         double dRifXBase = machineRows[0].Ix;
+         double dRifXBase = machineRows[0].IVectorX;
 
          double dyOut = 0.0;
          double dyIn = 0.0;
@@ -1024,13 +1035,13 @@ namespace Machining.Rows
                dInputMag = rowMag.ColTn[5] / 1000.0;
                dClampMag = rowMag.ColTn[6] / 1000.0;
 
-               dyOut = rowMag.Qx - this.gCfgOpt.aie() + RifTool.azy();
-               if (dyOut < this.machineRows[0].Ix)
+               dyOut = rowMag.QPointX - this.gCfgOpt.aie() + RifTool.azy();
+               if (dyOut < this.machineRows[0].IVectorX)
                {
-                  dyOut = this.machineRows[0].Ix;
+                  dyOut = this.machineRows[0].IVectorX;
                }
 
-               dyIn = this.machineRows[0].Iy;
+               dyIn = this.machineRows[0].IVectorY;
 
                dxInf = dyOut;
                // The scan makes about one trial per 2 units: a gap of 205 gives 102 trials of
@@ -1043,12 +1054,12 @@ namespace Machining.Rows
 
                   while (dxInf <= dyIn)
                   {
-                     if (dxInf + dInputMag >= this.machineRows[0].Ix && dxInf + dClampMag <= this.machineRows[0].Iy)
+                     if (dxInf + dInputMag >= this.machineRows[0].IVectorX && dxInf + dClampMag <= this.machineRows[0].IVectorY)
                      {
 
                         rowMag.ColTn[11] = 1;
-                        rowMag.Gdoub5 = this.machineRows[0].Jx;
-                        rowMag.Gdoub4 = dxInf;
+                        rowMag.GenericDouble5 = this.machineRows[0].JVectorX;
+                        rowMag.GenericDouble4 = dxInf;
                         bPlaced = true;
                         break;
                      }
@@ -1061,13 +1072,13 @@ namespace Machining.Rows
 
                if (!bPlaced)
                {
-                  dyIn = rowMag.Qx + RifTool.azq() - RifTool.azy();
-                  if (dyIn > this.machineRows[0].Jy)
+                  dyIn = rowMag.QPointX + RifTool.azq() - RifTool.azy();
+                  if (dyIn > this.machineRows[0].JVectorY)
                   {
-                     dyIn = this.machineRows[0].Jy;
+                     dyIn = this.machineRows[0].JVectorY;
                   }
 
-                  dyOut = this.machineRows[0].Jx;
+                  dyOut = this.machineRows[0].JVectorX;
 
                   dxInf = dyIn;
                   iCicli = (int)((dyIn - dyOut) / 2.0);
@@ -1079,11 +1090,11 @@ namespace Machining.Rows
 
                      while (dxInf >= dyOut)
                      {
-                        if (dxInf + dInputMag >= this.machineRows[0].Jx && dxInf + dClampMag <= this.machineRows[0].Jy)
+                        if (dxInf + dInputMag >= this.machineRows[0].JVectorX && dxInf + dClampMag <= this.machineRows[0].JVectorY)
                         {
                            rowMag.ColTn[11] = 2;
-                           rowMag.Gdoub4 = this.machineRows[0].Iy;
-                           rowMag.Gdoub5 = dxInf;
+                           rowMag.GenericDouble4 = this.machineRows[0].IVectorY;
+                           rowMag.GenericDouble5 = dxInf;
                            bPlaced = true;
                            break;
                         }
@@ -1101,10 +1112,10 @@ namespace Machining.Rows
                continue;
             }
 
-            if (rowMag.Qx < dRifXBase)
+            if (rowMag.QPointX < dRifXBase)
             {
 
-               this.gCfgOut.ade(168, rowMag.NumMacc, rowMag.NumGruppo, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+               this.gCfgOut.ade(168, rowMag.NumMacc, rowMag.NumGruppo, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
                return;
             }
 
@@ -1115,23 +1126,23 @@ namespace Machining.Rows
             if (usableLength <= 10.0)
             {
                dAssE = RifTool.azy();
-               this.baseRow.GInt4 = 1;
+               this.baseRow.GenericInt4 = 1;
             }
 
             // Rows before dxStart can only take an entry clamp and rows after dxEnd only an exit
             // clamp. Rows in between try entry first and fall back to exit.
-            dxStart = this.baseRow.Jx + dAssy;
+            dxStart = this.baseRow.JVectorX + dAssy;
 
-            dxEnd = this.baseRow.Iy - dAssy - dAssE + this.gCfgOpt.aie();
+            dxEnd = this.baseRow.IVectorY - dAssy - dAssE + this.gCfgOpt.aie();
 
-            if (rowMag.Qx > 0.0 && rowMag.Qx < dxStart)
+            if (rowMag.QPointX > 0.0 && rowMag.QPointX < dxStart)
             {
                rowMag.ColTn[11] = 1;
-               rowMag.Gdoub5 = this.machineRows[0].Jx;
+               rowMag.GenericDouble5 = this.machineRows[0].JVectorX;
 
                if (usableLength <= 10.0)
                {
-                  rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE;
+                  rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE;
                   continue;
                }
 
@@ -1140,26 +1151,26 @@ namespace Machining.Rows
                // and the clamp is no higher than Iy - dAssy. Example with Qx 1000, aie 600, dAssE
                // 30, dAssz 20, dAssy 65, aup 10, and Ix and Iy not in the way: the search starts
                // at 1430, the limit is 895, and it stops at 870 after 14 steps.
-               rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
-               while ((rowMag.Qx - rowMag.Gdoub4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
-                  (rowMag.Gdoub4 > this.baseRow.Iy - dAssy))
+               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+               while ((rowMag.QPointX - rowMag.GenericDouble4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
+                  (rowMag.GenericDouble4 > this.baseRow.IVectorY - dAssy))
                {
-                  rowMag.Gdoub4 -= 2.0 * dAssz;
+                  rowMag.GenericDouble4 -= 2.0 * dAssz;
 
                   // If the clamp falls below Ix or below its lowest allowed position, dAssE
                   // shrinks by 1 and the search restarts. This repeats while dAssE is above azy().
                   // After that the row fails with 167.
-                  if (rowMag.Gdoub4 < this.baseRow.Ix || rowMag.Gdoub4 < rowMag.Qx - gCfgOpt.aie() + dAssE - 0.001)
+                  if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.aie() + dAssE - 0.001)
                   {
                      if (dAssE > RifTool.azy())
                      {
                         dAssE -= 1.0;
-                        rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+                        rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
                      }
                      else
                      {
 
-                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                         return;
                      }
@@ -1168,7 +1179,7 @@ namespace Machining.Rows
 
                if (!CheckEntryClamps(rowMag, dAssE))
                {
-                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                   return;
                }
@@ -1177,38 +1188,38 @@ namespace Machining.Rows
 
             }
 
-            if (rowMag.Qx > dxEnd)
+            if (rowMag.QPointX > dxEnd)
             {
                rowMag.ColTn[11] = 2;
-               rowMag.Gdoub4 = this.machineRows[0].Iy;
+               rowMag.GenericDouble4 = this.machineRows[0].IVectorY;
 
                if (usableLength <= 10.0)
                {
-                  rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE;
+                  rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE;
                   continue;
                }
 
                // Exit search, the mirror of the entry search: start 50*dAssz below the highest
                // allowed position and step up by 2*dAssz until the clearance and the Jx + dAssy
                // bound both hold.
-               rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+               rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
 
-               while ((rowMag.Gdoub5 - (rowMag.Qx - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
-                  (rowMag.Gdoub5 < this.baseRow.Jx + dAssy))
+               while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
+                  (rowMag.GenericDouble5 < this.baseRow.JVectorX + dAssy))
                {
-                  rowMag.Gdoub5 += 2.0 * dAssz;
+                  rowMag.GenericDouble5 += 2.0 * dAssz;
 
-                  if (rowMag.Gdoub5 > this.baseRow.Jy || rowMag.Gdoub5 > rowMag.Qx + RifTool.azq() - dAssE + 0.001)
+                  if (rowMag.GenericDouble5 > this.baseRow.JVectorY || rowMag.GenericDouble5 > rowMag.QPointX + RifTool.azq() - dAssE + 0.001)
                   {
                      if (dAssE > RifTool.azy())
                      {
                         dAssE -= 1.0;
-                        rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+                        rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
                      }
                      else
                      {
 
-                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                         return;
                      }
@@ -1217,7 +1228,7 @@ namespace Machining.Rows
 
                if (!CheckExitClamps(rowMag, dAssE))
                {
-                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                   return;
                }
@@ -1226,11 +1237,11 @@ namespace Machining.Rows
             }
 
             rowMag.ColTn[11] = 1;
-            rowMag.Gdoub5 = this.machineRows[0].Jx;
+            rowMag.GenericDouble5 = this.machineRows[0].JVectorX;
 
             if (usableLength <= 10.0)
             {
-               rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE;
+               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE;
             }
             else
             {
@@ -1238,18 +1249,18 @@ namespace Machining.Rows
                // tried instead of failing.
                bool bEntryOk = true;
 
-               rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
-               while ((rowMag.Qx - rowMag.Gdoub4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
-                  (rowMag.Gdoub4 > this.baseRow.Iy - dAssy))
+               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+               while ((rowMag.QPointX - rowMag.GenericDouble4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
+                  (rowMag.GenericDouble4 > this.baseRow.IVectorY - dAssy))
                {
-                  rowMag.Gdoub4 -= 2.0 * dAssz;
+                  rowMag.GenericDouble4 -= 2.0 * dAssz;
 
-                  if (rowMag.Gdoub4 < this.baseRow.Ix || rowMag.Gdoub4 < rowMag.Qx - gCfgOpt.aie() + dAssE - 0.001)
+                  if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.aie() + dAssE - 0.001)
                   {
                      if (dAssE > RifTool.azy())
                      {
                         dAssE -= 1.0;
-                        rowMag.Gdoub4 = rowMag.Qx - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+                        rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
                      }
                      else
                      {
@@ -1266,25 +1277,25 @@ namespace Machining.Rows
 
                // The exit fallback overwrites the entry values set above.
                rowMag.ColTn[11] = 2;
-               rowMag.Gdoub4 = this.machineRows[0].Iy;
-               rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+               rowMag.GenericDouble4 = this.machineRows[0].IVectorY;
+               rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
 
-               while ((rowMag.Gdoub5 - (rowMag.Qx - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
-                     (rowMag.Gdoub5 < this.baseRow.Jx + dAssy))
+               while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
+                     (rowMag.GenericDouble5 < this.baseRow.JVectorX + dAssy))
                {
-                  rowMag.Gdoub5 += 2.0 * dAssz;
+                  rowMag.GenericDouble5 += 2.0 * dAssz;
 
-                  if (rowMag.Gdoub5 > this.baseRow.Jy || rowMag.Gdoub5 > rowMag.Qx + RifTool.azq() - dAssE + 0.001)
+                  if (rowMag.GenericDouble5 > this.baseRow.JVectorY || rowMag.GenericDouble5 > rowMag.QPointX + RifTool.azq() - dAssE + 0.001)
                   {
                      if (dAssE > RifTool.azy())
                      {
                         dAssE -= 1.0;
-                        rowMag.Gdoub5 = rowMag.Qx + RifTool.azq() - dAssE - 50.0 * dAssz;
+                        rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
                      }
                      else
                      {
 
-                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                         return;
                      }
@@ -1294,7 +1305,7 @@ namespace Machining.Rows
                if (!CheckExitClamps(rowMag, dAssE))
                {
 
-                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GInt1);
+                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                   return;
                }
@@ -1316,21 +1327,21 @@ namespace Machining.Rows
       private bool CheckEntryClamps(RowMxPezzoOut okRow, double dAssE)
       {
          RowMxPezzoOut RowData = null;
-         double dAssy = baseRow.Gdoub2;
-         double dAssz = baseRow.Gdoub3;
+         double dAssy = baseRow.GenericDouble2;
+         double dAssz = baseRow.GenericDouble3;
          double dYOut = 0.0;
-         double dYOutBase = baseRow.Iy - dAssz;
-         double dYIn = baseRow.Iy - dAssy;
+         double dYOutBase = baseRow.IVectorY - dAssz;
+         double dYIn = baseRow.IVectorY - dAssy;
          double dDist = 0.0;
          for (int iInd = 0; iInd < okRow.anp().Count; iInd++)
          {
             RowData = okRow.anp()[iInd];
-            dDist = RowData.Qx * okRow.Ix + RowData.Qy * okRow.Jx +
-                     RowData.Qz * okRow.Kx;
+            dDist = RowData.QPointX * okRow.IVectorX + RowData.QPointY * okRow.JVectorX +
+                     RowData.QPointZ * okRow.KVectorX;
 
-            dYOut = okRow.Gdoub4 + dDist;
+            dYOut = okRow.GenericDouble4 + dDist;
 
-            if (okRow.Gdoub4 > dYOutBase)
+            if (okRow.GenericDouble4 > dYOutBase)
             {
                return true;
             }
@@ -1342,13 +1353,13 @@ namespace Machining.Rows
 
             // A sub row below Ix moves the clamp up by 2*dAssz and the same sub row is tested
             // again. It fails only if the clamp then passes Iy or the point is still below Ix.
-            if (dYOut < this.baseRow.Ix)
+            if (dYOut < this.baseRow.IVectorX)
             {
-               okRow.Gdoub4 += 2.0 * dAssz;
+               okRow.GenericDouble4 += 2.0 * dAssz;
 
-               dYOut = okRow.Gdoub4 + dDist;
+               dYOut = okRow.GenericDouble4 + dDist;
 
-               if (okRow.Gdoub4 > this.baseRow.Iy || dYOut < this.baseRow.Ix)
+               if (okRow.GenericDouble4 > this.baseRow.IVectorY || dYOut < this.baseRow.IVectorX)
                {
                   return false;
                }
@@ -1369,22 +1380,22 @@ namespace Machining.Rows
       private bool CheckExitClamps(RowMxPezzoOut okRow, double dAssE)
       {
          RowMxPezzoOut RowData = null;
-         double dAssy = baseRow.Gdoub2;
-         double dAssz = baseRow.Gdoub3;
+         double dAssy = baseRow.GenericDouble2;
+         double dAssz = baseRow.GenericDouble3;
          double dYIn = 0.0;
-         double dYInBase = baseRow.Jx + dAssy;
-         double dYOut = baseRow.Jx + dAssz;
+         double dYInBase = baseRow.JVectorX + dAssy;
+         double dYOut = baseRow.JVectorX + dAssz;
          double dDist = 0.0;
 
          for (int iInd = 0; iInd < okRow.anp().Count; iInd++)
          {
             RowData = okRow.anp()[iInd];
-            dDist = RowData.Qx * okRow.Ix + RowData.Qy * okRow.Jx +
-                     RowData.Qz * okRow.Kx;
+            dDist = RowData.QPointX * okRow.IVectorX + RowData.QPointY * okRow.JVectorX +
+                     RowData.QPointZ * okRow.KVectorX;
 
-            dYIn = okRow.Gdoub5 + dDist;
+            dYIn = okRow.GenericDouble5 + dDist;
 
-            if (okRow.Gdoub5 < dYOut)
+            if (okRow.GenericDouble5 < dYOut)
             {
                return true;
             }
@@ -1394,13 +1405,13 @@ namespace Machining.Rows
                return true;
             }
 
-            if (dYIn > this.baseRow.Jy)
+            if (dYIn > this.baseRow.JVectorY)
             {
-               okRow.Gdoub5 -= 2.0 * dAssz;
+               okRow.GenericDouble5 -= 2.0 * dAssz;
 
-               dYIn = okRow.Gdoub5 + dDist;
+               dYIn = okRow.GenericDouble5 + dDist;
 
-               if (okRow.Gdoub5 < this.baseRow.Jx || dYIn > this.baseRow.Jy)
+               if (okRow.GenericDouble5 < this.baseRow.JVectorX || dYIn > this.baseRow.JVectorY)
                {
                   return false;
                }
@@ -1507,7 +1518,7 @@ namespace Machining.Rows
                if (MxPezzoAct.aod())
                {
 
-                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GInt1);
+                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GenericInt1);
 
                   return;
                }
@@ -1530,7 +1541,7 @@ namespace Machining.Rows
                if (MxPezzoOld.aod())
                {
 
-                  this.gCfgOut.ade(175, MxPezzoOld.NumMacc, MxPezzoOld.NumGruppo, 0, (int)MxPezzoOld.LineaDiProgr, MxPezzoOld.GInt1);
+                  this.gCfgOut.ade(175, MxPezzoOld.NumMacc, MxPezzoOld.NumGruppo, 0, (int)MxPezzoOld.LineaDiProgr, MxPezzoOld.GenericInt1);
 
                   return;
                }
@@ -1544,7 +1555,7 @@ namespace Machining.Rows
 
                if (MxPezzoAct.aod())
                {
-                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GInt1);
+                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GenericInt1);
                   return;
                }
             }
@@ -1589,7 +1600,7 @@ namespace Machining.Rows
 
             if (BitUtils.IsBitSetInt32(MxPezzoAct.ColTn[11], 0)) //entrata
             {
-               dVal3 = MxPezzoAct.Qx - MxPezzoAct.Gdoub4;
+               dVal3 = MxPezzoAct.QPointX - MxPezzoAct.GenericDouble4;
                if ((dVal1 > dVal3 && dVal2 < dVal3) || (dVal1 < dVal3 && dVal2 > dVal3))
                {
                   MxPezzoOld.ColTn[15] = 1;
@@ -1598,7 +1609,7 @@ namespace Machining.Rows
 
             if (BitUtils.IsBitSetInt32(MxPezzoAct.ColTn[11], 1)) //uscita
             {
-               dVal3 = MxPezzoAct.Qx - MxPezzoAct.Gdoub5;
+               dVal3 = MxPezzoAct.QPointX - MxPezzoAct.GenericDouble5;
                if ((dVal1 > dVal3 && dVal2 < dVal3) || (dVal1 < dVal3 && dVal2 > dVal3))
                {
                   MxPezzoOld.ColTn[15] = 1;
@@ -1672,40 +1683,40 @@ namespace Machining.Rows
          this.baseRow.Piano = System.Convert.ToInt32(this.gCfgOpt.ain());
          this.baseRow.NumMacc = this.gMacchina.asf();
          this.baseRow.NumGruppo = this.gCfgOpt.aje();
-         this.baseRow.GInt1 = this.gMacchina.asn();
-         this.baseRow.GInt2 = this.gMacchina.aso();
-         this.baseRow.Qx = this.gCfgOpt.aie();
-         this.baseRow.Qy = this.gCfgOpt.aif();
-         this.baseRow.Qz = this.gCfgOpt.aig();
-         this.baseRow.Qa = this.gCfgOpt.OffsetX;
-         this.baseRow.Qb = this.gCfgOpt.OffsetY;
-         this.baseRow.Qi = this.gCfgOpt.OffsetZ;
+         this.baseRow.GenericInt1 = this.gMacchina.asn();
+         this.baseRow.GenericInt2 = this.gMacchina.aso();
+         this.baseRow.QPointX = this.gCfgOpt.aie();
+         this.baseRow.QPointY = this.gCfgOpt.aif();
+         this.baseRow.QPointZ = this.gCfgOpt.aig();
+         this.baseRow.QAngleA = this.gCfgOpt.OffsetX;
+         this.baseRow.QAngleB = this.gCfgOpt.OffsetY;
+         this.baseRow.QDirectionI = this.gCfgOpt.OffsetZ;
 
-         this.baseRow.Qj = LevRow.alz;
-         this.baseRow.Qk = LevRow.ama;
-         this.baseRow.QRe = LevRow.amb;
-         this.baseRow.QLav = LevRow.amc;
-         this.baseRow.QRu = LevRow.amd;
+         this.baseRow.QDirectionJ = LevRow.alz;
+         this.baseRow.QDirectionK = LevRow.ama;
+         this.baseRow.QRelief = LevRow.amb;
+         this.baseRow.QWorkLength = LevRow.amc;
+         this.baseRow.QRunLength = LevRow.amd;
 
-         this.baseRow.VRe = LevRow.ame;
-         this.baseRow.VLav = LevRow.amf;
-         this.baseRow.VRu = LevRow.amh;
+         this.baseRow.VRelief = LevRow.ame;
+         this.baseRow.VWorkLength = LevRow.amf;
+         this.baseRow.VRunLength = LevRow.amh;
 
-         this.baseRow.Gdoub1 = this.gMacchina.arc()[0].azy();
+         this.baseRow.GenericDouble1 = this.gMacchina.arc()[0].azy();
          this.baseRow.Diametro = this.gInput.aom().Count;
 
-         this.baseRow.Ix = gMacchina.arc()[0].azn.avz;
-         this.baseRow.Iy = gMacchina.arc()[0].azn.avy;
-         this.baseRow.Jx = gMacchina.arc()[1].azn.avz;
-         this.baseRow.Jy = gMacchina.arc()[1].azn.avy;
+         this.baseRow.IVectorX = gMacchina.arc()[0].azn.avz;
+         this.baseRow.IVectorY = gMacchina.arc()[0].azn.avy;
+         this.baseRow.JVectorX = gMacchina.arc()[1].azn.avz;
+         this.baseRow.JVectorY = gMacchina.arc()[1].azn.avy;
 
-         this.baseRow.Kx = Layout.OffsetY + Layout.axw() + gMacchina.arc()[0].azr() + 10.0;
+         this.baseRow.KVectorX = Layout.OffsetY + Layout.axw() + gMacchina.arc()[0].azr() + 10.0;
 
          if (this.gMacchina.asp() == Machine.MachineType.POINT3)
          {
             // On POINT3, a face row with Gdoub3 of 52 cannot be combined with milling rows. This
             // reports 212, and the base row stays inserted.
-            if (this.faceRows.Exists(RowMagDel => RowMagDel.Gdoub3 == 52.0))
+            if (this.faceRows.Exists(RowMagDel => RowMagDel.GenericDouble3 == 52.0))
             {
                if (this.millingRows.Count > 0)
                {
@@ -1728,27 +1739,27 @@ namespace Machining.Rows
          {
             this.baseRow.ColTn[16] = 1;
 
-            this.baseRow.Gdoub2 = dLockXDim;
-            this.baseRow.Jz = 6.0;
+            this.baseRow.GenericDouble2 = dLockXDim;
+            this.baseRow.JVectorZ = 6.0;
 
             // dTemp = 15 + (ava + auz) * 100. Example: a sum of 1.0 gives 115, so dAssz is 50 and
             // Jz becomes 6 - 6*50/65, about 1.38. A sum of 1.15 or more drives Jz to zero or below
             // and reports 167.
             double dTemp = 15+(this.gMacchina.ard().ava() + this.gMacchina.ard().auz()) * 6.0 * 1000.0 / 60.0;
 
-            if (this.baseRow.Gdoub2 < dLockXDim)
+            if (this.baseRow.GenericDouble2 < dLockXDim)
             {
-               this.baseRow.Gdoub2 = dLockXDim;
+               this.baseRow.GenericDouble2 = dLockXDim;
             }
 
             dAssz = dTemp - dLockXDim;
 
             if (dAssz > 0.0)
             {
-               this.baseRow.Jz = 6.0 - 6.0 * dAssz / dLockXDim;
+               this.baseRow.JVectorZ = 6.0 - 6.0 * dAssz / dLockXDim;
             }
 
-            if(this.baseRow.Jz<=0){
+            if(this.baseRow.JVectorZ<=0){
                this.gCfgOut.ada(167, this.gMacchina.asf());
             }
 
@@ -1756,28 +1767,28 @@ namespace Machining.Rows
             // reported.
             if (this.gCfgOpt.aie() < 800.0)
             {
-               this.baseRow.Jz = 3.0;
+               this.baseRow.JVectorZ = 3.0;
             }
 
-            this.baseRow.Gdoub4 = dxCenter - (this.baseRow.Gdoub2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
+            this.baseRow.GenericDouble4 = dxCenter - (this.baseRow.GenericDouble2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
 
             // Keeps Gdoub4 at least 2 past Ix and never below dxCenter - aie + azq().
-            this.baseRow.Gdoub4 = Math.Max(this.baseRow.Gdoub4, this.baseRow.Ix + 2.0);
+            this.baseRow.GenericDouble4 = Math.Max(this.baseRow.GenericDouble4, this.baseRow.IVectorX + 2.0);
 
-            this.baseRow.Gdoub4 = Math.Max(this.baseRow.Gdoub4, dxCenter - this.gCfgOpt.aie() + this.gMacchina.arc()[0].azq());
+            this.baseRow.GenericDouble4 = Math.Max(this.baseRow.GenericDouble4, dxCenter - this.gCfgOpt.aie() + this.gMacchina.arc()[0].azq());
 
-            this.baseRow.Gdoub5 = this.baseRow.Jx;
+            this.baseRow.GenericDouble5 = this.baseRow.JVectorX;
 
             this.baseRow.ColTn[11] = 1;
 
             if (this.gCfgOpt.ajb() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV)
                return;
 
-            double dRange = this.baseRow.Iy - this.baseRow.Ix;
+            double dRange = this.baseRow.IVectorY - this.baseRow.IVectorX;
 
-            double dRange2 = this.baseRow.Jy - this.baseRow.Jx;
+            double dRange2 = this.baseRow.JVectorY - this.baseRow.JVectorX;
 
-            this.usableLength = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq() - (this.baseRow.Gdoub2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
+            this.usableLength = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq() - (this.baseRow.GenericDouble2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
 
             dRange2Part = this.usableLength;
 
@@ -1785,13 +1796,13 @@ namespace Machining.Rows
             // azy(). PlaceClamps switches widths on the same 10-unit test.
             if (dRange2Part <= 10.0)
             {
-               dRange2Part = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azy() - (this.baseRow.Gdoub2 + this.gMacchina.arc()[0].azy() + this.gMacchina.ard().aup());
+               dRange2Part = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azy() - (this.baseRow.GenericDouble2 + this.gMacchina.arc()[0].azy() + this.gMacchina.ard().aup());
             }
 
             // Step window: minStep is 7/4 of the clamp length but at most half the usable length.
             // maxStep is half the shorter range but at least twice minStep, so the window is never
             // empty.
-            this.minStep = this.baseRow.Gdoub2 * 7.0 / 4.0;
+            this.minStep = this.baseRow.GenericDouble2 * 7.0 / 4.0;
             this.maxStep = Math.Min(dRange, dRange2) / 2.0;
 
             this.minStep = Math.Min(minStep, dRange2Part / 2.0);
@@ -1808,14 +1819,14 @@ namespace Machining.Rows
                dTempo = dRange2Part / (I * 2.0);
                if(dTempo>=minStep && dTempo <= maxStep)
                {
-                  this.baseRow.Gdoub3 = dTempo;
-                  this.baseRow.GInt3 = I * 2;
+                  this.baseRow.GenericDouble3 = dTempo;
+                  this.baseRow.GenericInt3 = I * 2;
                   break;
                }
             }
 
             // A zero count means no step fitted the window.
-            if(this.baseRow.GInt3==0)
+            if(this.baseRow.GenericInt3==0)
             {
                this.gCfgOut.ada(167, this.gMacchina.asf());
             }
@@ -1842,10 +1853,10 @@ namespace Machining.Rows
             MxPezzoRow.Linea = 1;
          }
 
-         MxPezzoRow.Qx = gMacchina.ard().aux();
+         MxPezzoRow.QPointX = gMacchina.ard().aux();
          if (this.gMacchina.arx() && this.gCfgOpt.aif() < gMacchina.ard().aun())
          {
-            MxPezzoRow.Qx = gMacchina.ard().auy();
+            MxPezzoRow.QPointX = gMacchina.ard().auy();
          }
          
          double dYVal = this.gMacchina.ard().auw();
@@ -1856,7 +1867,7 @@ namespace Machining.Rows
 
          if (this.gMacchina.arx() == false)
          {
-            MxPezzoRow.Qy = dYVal;
+            MxPezzoRow.QPointY = dYVal;
 
             return;
          }
@@ -1872,35 +1883,35 @@ namespace Machining.Rows
          // Example: avy 200, aie 1500 and azq 100 give 1600, so a configured 1800 becomes 1600.
          dRifY += this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq();
 
-         MxPezzoRow.Qy = Math.Min(dYVal, dRifY);
+         MxPezzoRow.QPointY = Math.Min(dYVal, dRifY);
 
          if (this.gMacchina.arc()[1].azo())
          {
 
-            MxPezzoRow.Ix = this.gMacchina.arc()[0].azx();
+            MxPezzoRow.IVectorX = this.gMacchina.arc()[0].azx();
             // Iy is midway between the two slot limits. When slot 0 fails azo(), Iy equals Ix.
-            MxPezzoRow.Iy = (gMacchina.arc()[0].azx() + gMacchina.arc()[1].azw()) / 2.0;
+            MxPezzoRow.IVectorY = (gMacchina.arc()[0].azx() + gMacchina.arc()[1].azw()) / 2.0;
 
             if (!gMacchina.arc()[0].azo())
             {
-               MxPezzoRow.Iy = MxPezzoRow.Ix;
+               MxPezzoRow.IVectorY = MxPezzoRow.IVectorX;
             }
 
-            MxPezzoRow.Jx = MxPezzoRow.Iy + gMacchina.arc()[1].azq() + gMacchina.arc()[1].azv();
-            MxPezzoRow.Jy = gMacchina.arc()[1].azw();
+            MxPezzoRow.JVectorX = MxPezzoRow.IVectorY + gMacchina.arc()[1].azq() + gMacchina.arc()[1].azv();
+            MxPezzoRow.JVectorY = gMacchina.arc()[1].azw();
 
             return;
          }
 
-         MxPezzoRow.Ix = this.gMacchina.arc()[0].azx();
-         MxPezzoRow.Iy = this.gMacchina.arc()[0].azw();
+         MxPezzoRow.IVectorX = this.gMacchina.arc()[0].azx();
+         MxPezzoRow.IVectorY = this.gMacchina.arc()[0].azw();
 
          if (this.gCfgOpt.ait() == 1.0)
          {
-            MxPezzoRow.Jx = this.gMacchina.arc()[1].azw();
-            MxPezzoRow.Jy = MxPezzoRow.Jx;
-            MxPezzoRow.Ix = this.gMacchina.arc()[0].azx();
-            MxPezzoRow.Iy = MxPezzoRow.Jy - gMacchina.arc()[1].azq() - gMacchina.arc()[1].azv();
+            MxPezzoRow.JVectorX = this.gMacchina.arc()[1].azw();
+            MxPezzoRow.JVectorY = MxPezzoRow.JVectorX;
+            MxPezzoRow.IVectorX = this.gMacchina.arc()[0].azx();
+            MxPezzoRow.IVectorY = MxPezzoRow.JVectorY - gMacchina.arc()[1].azq() - gMacchina.arc()[1].azv();
 
          }
 
@@ -1965,7 +1976,7 @@ namespace Machining.Rows
             Row49.Faccia = RowAct.Faccia;
             Row49.NumMacc = RowAct.NumMacc;
             Row49.NumGruppo = RowAct.NumGruppo;
-            Row49.GInt1 = RowAct.GInt1;
+            Row49.GenericInt1 = RowAct.GenericInt1;
 
             Row49.ColTn[0] = RowAct.ColTn[0];
             Row49.ColTn[1] = RowAct.ColTn[1];
@@ -1974,24 +1985,24 @@ namespace Machining.Rows
             Row49.ColTn[6] = RowAct.ColTn[6];
 
             Row49.ColTn[14] = RowAct.ColTn[14];
-            Row49.Gdoub3 = RowAct.Gdoub3;
-            Row49.GInt3 = RowAct.GInt3;
+            Row49.GenericDouble3 = RowAct.GenericDouble3;
+            Row49.GenericInt3 = RowAct.GenericInt3;
 
             // Qa keeps the parent's X. Qx and Qy take the last sub row's position, except for rows
             // without sub rows and anm rows with ColTn[16] == 1.
-            Row49.Qa = RowAct.Qx;
+            Row49.QAngleA = RowAct.QPointX;
 
             if (RowAct.anp().Count > 0)
             {
                if (!(RowAct.anm() && RowAct.ColTn[16] == 1))
                {
-                  Row49.Qx = RowAct.anp()[RowAct.anp().Count - 1].Qx;
-                  Row49.Qy = RowAct.anp()[RowAct.anp().Count - 1].Qy;
+                  Row49.QPointX = RowAct.anp()[RowAct.anp().Count - 1].Qx;
+                  Row49.QPointY = RowAct.anp()[RowAct.anp().Count - 1].Qy;
                }
             }
 
-            Row49.VLav = RowAct.VLav;
-            Row49.Gdoub1 = RowAct.Qz;
+            Row49.VWorkLength = RowAct.VWorkLength;
+            Row49.GenericDouble1 = RowAct.QPointZ;
 
             iIdx = iRigaStart + RowAct.anp().Count + 1;
             machineRows.Insert(iIdx, Row49);
@@ -2490,17 +2501,17 @@ namespace Machining.Rows
          for (int iPos = 0; iPos < MxPezzoAcc.Count - 1; iPos++)
          {
             MxPezzoRow = MxPezzoAcc[iPos];
-            dTemp = MxPezzoRow.Qx;
+            dTemp = MxPezzoRow.QPointX;
 
             if (Convert.ToBoolean(MxPezzoRow.ColTn[17]))
             {
                if (Convert.ToInt64(MxPezzoRow.ColTn[5]) < -0.1)
                {
-                  dTemp = MxPezzoRow.Qx + MxPezzoRow.Gdoub2;
+                  dTemp = MxPezzoRow.QPointX + MxPezzoRow.GenericDouble2;
                }
                else
                {
-                  dTemp = MxPezzoRow.Qx - MxPezzoRow.Gdoub2;
+                  dTemp = MxPezzoRow.QPointX - MxPezzoRow.GenericDouble2;
                }
             }
 
@@ -2508,21 +2519,21 @@ namespace Machining.Rows
             for (int iIndex = iPos + 1; iIndex < MxPezzoAcc.Count; iIndex++)
             {
                MxPezzoOld = MxPezzoAcc[iIndex];
-               dTemp2 = MxPezzoOld.Qx;
+               dTemp2 = MxPezzoOld.QPointX;
 
                if (Convert.ToBoolean(MxPezzoOld.ColTn[17]))
                {
                   if (Convert.ToInt64(MxPezzoOld.ColTn[5]) < -0.1)
                   {
-                     dTemp2 = MxPezzoOld.Qx + MxPezzoOld.Gdoub2;
+                     dTemp2 = MxPezzoOld.QPointX + MxPezzoOld.GenericDouble2;
                   }
                   else
                   {
-                     dTemp2 = MxPezzoOld.Qx - MxPezzoOld.Gdoub2;
+                     dTemp2 = MxPezzoOld.QPointX - MxPezzoOld.GenericDouble2;
                   }
                }
 
-               if (Math.Abs(dTemp - dTemp2) <= 0.001 && Math.Abs(MxPezzoRow.Qy - MxPezzoOld.Qy) <= 0.001 && MxPezzoRow.QLav < MxPezzoOld.QLav)
+               if (Math.Abs(dTemp - dTemp2) <= 0.001 && Math.Abs(MxPezzoRow.QPointY - MxPezzoOld.QPointY) <= 0.001 && MxPezzoRow.QWorkLength < MxPezzoOld.QWorkLength)
                {
                   RowMxPezzoOut MxPezzoInv = MxPezzoRow.ant();
                   MxPezzoAcc[iPos] = MxPezzoOld.ant();
@@ -2557,18 +2568,18 @@ namespace Machining.Rows
 
                RowMxPezzoOut MxPezzoRow2 = MxPezzoAcc[iIndex];
 
-               if (Math.Abs(MxPezzoRow1.Qx - MxPezzoRow2.Qx) > 0.001) { continue; }
+               if (Math.Abs(MxPezzoRow1.QPointX - MxPezzoRow2.QPointX) > 0.001) { continue; }
 
 
-               if (Math.Abs(dMax - MxPezzoRow1.Qx) > 0.001)
+               if (Math.Abs(dMax - MxPezzoRow1.QPointX) > 0.001)
                {
-                  dMax = MxPezzoRow1.Qx;
+                  dMax = MxPezzoRow1.QPointX;
                   bPari = !bPari;
                }
 
                if (bPari)
                {
-                  if (MxPezzoRow1.Qy > MxPezzoRow2.Qy)
+                  if (MxPezzoRow1.QPointY > MxPezzoRow2.QPointY)
                   {
                      RowMxPezzoOut MxPezzoInv = MxPezzoRow1.ant();
                      MxPezzoAcc[iPos] = MxPezzoRow2.ant();
@@ -2579,7 +2590,7 @@ namespace Machining.Rows
                }
                else
                {
-                  if (MxPezzoRow1.Qy < MxPezzoRow2.Qy)
+                  if (MxPezzoRow1.QPointY < MxPezzoRow2.QPointY)
                   {
                      RowMxPezzoOut MxPezzoInv = MxPezzoRow1.ant();
                      MxPezzoAcc[iPos] = MxPezzoRow2.ant();
@@ -2673,7 +2684,7 @@ namespace Machining.Rows
          {
             if (this.gMacchina.ash() < 0.0)
             {
-               this.gCfgOut.ade(210, MxPezzoFind.NumMacc, 0, 0, (int)MxPezzoFind.LineaDiProgr, MxPezzoFind.GInt1);
+               this.gCfgOut.ade(210, MxPezzoFind.NumMacc, 0, 0, (int)MxPezzoFind.LineaDiProgr, MxPezzoFind.GenericInt1);
             }
          }
 

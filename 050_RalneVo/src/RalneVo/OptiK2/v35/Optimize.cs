@@ -65,7 +65,7 @@ namespace RalneVo.OptiK2.v35
             this.job = new App.Optimization.OptimizationJob(this.reporter);
             this.planner = new App.Planning.ToolpathPlanner(this.reporter, this.job, this.techLoader);
             this.searchEngine = new Optimization2.SearchEngine(this.reporter, this.job, this.planner);
-            this.rowSequencer = new Machining.Sequencing.RowSequencer(this.reporter, this.job, this.planner, this.searchEngine);
+            this.rowSequencer = new Machining.Rows.RowSequencer(this.reporter, this.job, this.planner, this.searchEngine);
 
             // Recupera la versione dell'assembly
             AssemblyFileVersionAttribute versionAttribute = (AssemblyFileVersionAttribute) Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyFileVersionAttribute));
@@ -330,7 +330,7 @@ namespace RalneVo.OptiK2.v35
         private App.Optimization.OptimizationJob job;
         private App.Planning.ToolpathPlanner planner;
         private Optimization2.SearchEngine searchEngine;
-        private Machining.Sequencing.RowSequencer rowSequencer;
+        private Machining.Rows.RowSequencer rowSequencer;
         private readonly string version;
         private short option20;
         private short option21;
