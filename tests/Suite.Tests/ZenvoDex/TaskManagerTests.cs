@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Suite.Tests.ClassLibraries;
@@ -68,5 +69,93 @@ namespace Suite.Tests.ZenvoDex
             }, typeof(global::ZenvoDex.TaskManager), typeof(DevComponents.DotNetBar.Office2007Form));
         }
     
+    
+        /// <summary>
+        /// The programs button zips the product folder under PrinefenWin, the machine button the
+        /// modules, ini, system and usr folders: the save dialog and the closing message box are
+        /// answered by a timer, as a user would.
+        /// </summary>
+        private static void Zips()
+        {
+            string dir = IniDomain.Dir;
+            Directory.CreateDirectory(Path.Combine(dir, "PROD", "sub"));
+            File.WriteAllText(Path.Combine(dir, "PROD", "sub", "p1.txt"), "program");
+            File.WriteAllText(Path.Combine(dir, "PrinefenI.ini"), "[x]");
+            File.WriteAllText(Path.Combine(dir, "sys", "s.txt"), "system");
+            using (global::ZenvoDex.TaskManager form = new global::ZenvoDex.TaskManager(false))
+            {
+                IntPtr handle = form.Handle;
+                SaveFileDialog sfd = (SaveFileDialog)form.GetType().GetField("sfd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                foreach (string name in new[] { "btnPrograms", "btnMachine" })
+                {
+                    string zip = Path.Combine(dir, name + ".zip");
+                    string message = null;
+                    Timer timer = new Timer { Interval = 50 };
+                    timer.Tick += delegate
+                    {
+                        ComboBox file = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sfd);
+                        if (file.Visible)
+                        {
+                            file.Text = zip;
+                            ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sfd)).PerformClick();
+                        }
+                        foreach (Form open in Application.OpenForms)
+                            if (open.GetType().Name.Contains("MessageBox"))
+                            {
+                                message = open.Text;
+                                open.Close();
+                                break;
+                            }
+                    };
+                    timer.Start();
+                    // should a dialog not be answered, every window but the form is closed after
+                    // 20 s, which ends the modal loops: the test then fails instead of hanging
+                    System.Threading.Timer guard = new System.Threading.Timer(delegate
+                    {
+                        try
+                        {
+                            form.BeginInvoke((MethodInvoker)delegate
+                            {
+                                foreach (Form open in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+                                    if (open != form) open.Close();
+                            });
+                        }
+                        catch (Exception) { }
+                    }, null, 20000, System.Threading.Timeout.Infinite);
+                    Call(form, name + "_Click");
+                    guard.Dispose();
+                    timer.Dispose();
+                    IniDomain.Set(name + "Message", message);
+                    using (System.IO.Compression.ZipArchive archive = System.IO.Compression.ZipFile.OpenRead(zip))
+                    {
+                        var entries = new System.Collections.Generic.List<string>();
+                        foreach (var entry in archive.Entries)
+                            entries.Add(entry.FullName.Replace('\\', '/'));
+                        entries.Sort();
+                        IniDomain.Set(name, string.Join(",", entries));
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void ProgramsAndMachineAreZipped()
+        {
+            IniDomain.Run(dir =>
+            {
+                foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "System.*.dll"))
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
+                Directory.CreateDirectory(Path.Combine(dir, "sys"));
+                Directory.CreateDirectory(Path.Combine(dir, "tmp"));
+                return "[prinefen]\r\nBin=" + dir + "/\r\nSystem=" + dir + "\\sys\\\r\nDirProd=" + dir + "\\PROD\r\nDirTmp=" + dir + "\\tmp\\\r\n";
+            }, Zips, d =>
+            {
+                Assert.Equal("Infos", d.GetData("btnProgramsMessage"));
+                Assert.Contains("PrinefenWin/sub/p1.txt", (string)d.GetData("btnPrograms"));
+                Assert.Equal("Infos", d.GetData("btnMachineMessage"));
+                Assert.Contains("PrinefenI.ini", (string)d.GetData("btnMachine"));
+                Assert.Contains("system/s.txt", (string)d.GetData("btnMachine"));
+            }, typeof(global::ZenvoDex.TaskManager), typeof(DevComponents.DotNetBar.Office2007Form));
+        }
     }
 }
