@@ -38,28 +38,28 @@ namespace CadBeamGeometry
 		internal PathSegment(List<ConfigRecord> records, int index)
 		{
 			ConfigRecord record = records[index];
-			this.ElementKind = record.aku;
+			this.ElementKind = record.Kind;
 			this.Index = index;
-			this.ProfileGroup = record.akw;
-			this.Thickness = record.amd;
-			this.PlaneAxis = record.ald;
-			this.Orientation = record.ale;
+			this.ProfileGroup = record.Id;
+			this.Thickness = record.Value23;
+			this.PlaneAxis = record.IntValue4;
+			this.Orientation = record.IntValue5;
 			// The full-circle flag is taken only for arcs. A line with alf set to 1 keeps it
 			// false.
-			if ((!this.IsArc() ? false : record.alf == 1))
+			if ((!this.IsArc() ? false : record.IntValue6 == 1))
 			{
 				this.IsFullCircle = true;
 			}
-			this.Angle = record.alm;
-			this.Radius = record.aln;
-			if (record.alg == 1)
+			this.Angle = record.Value6;
+			this.Radius = record.Value7;
+			if (record.IntValue7 == 1)
 			{
 				this.IsSymmetric = true;
 			}
-			this.Elevation = record.alc;
-			this.EndPoint = new CAD_PNT3D(record.alo, record.alp, record.alq);
-			this.CenterPoint = new CAD_PNT3D(record.alr, record.alu, record.als);
-			this.StartPoint = new CAD_PNT3D(record.alv, record.alt, record.alw);
+			this.Elevation = record.Value4;
+			this.EndPoint = new CAD_PNT3D(record.Value8, record.Value9, record.Value10);
+			this.CenterPoint = new CAD_PNT3D(record.Value11, record.Value14, record.Value12);
+			this.StartPoint = new CAD_PNT3D(record.Value15, record.Value13, record.Value16);
 		}
 
 		internal bool IsArc()

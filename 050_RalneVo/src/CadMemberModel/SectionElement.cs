@@ -1,3 +1,4 @@
+using ad;
 using App.Optimization;
 using App.Planning;
 using ChannelGroups;
@@ -76,40 +77,40 @@ namespace CadMemberModel
 			this.ViewOffsetY = job.OffsetY;
 			this.ViewOffsetZ = job.OffsetZ;
 			this.Position = position;
-			this.Family = record.akw;
+			this.Family = record.Id;
 			// FlipState is clamped to 0 or 1, so that 1 - FlipState below toggles it.
-			this.FlipState = Convert.ToInt32(record.akz);
+			this.FlipState = Convert.ToInt32(record.Value1);
 			if (this.FlipState > 0)
 			{
 				this.FlipState = 1;
 			}
-			this.Kind = record.aku;
-			this.BaseHeight = record.alc;
-			this.TargetSpanIndex = record.ald;
-			this.TargetPanelIndex = record.ale;
-			this.TargetType = record.alg;
-			this.RequiredCode = record.alh;
-			this.Width = record.all;
-			this.Group = record.alk;
-			this.Depth = record.alz;
-			this.Offset = record.ama;
-			this.Thickness = record.amd;
-			this.Variant = Convert.ToInt32(record.ame);
-			this.Lift = record.amb;
-			this.Drop = record.amc;
-			this.Codes[0] = (int)record.amf;
-			this.Codes[1] = (int)record.amh;
-			this.Codes[2] = (int)record.amj;
-			this.Codes[3] = (int)record.aml;
-			this.Codes[4] = (int)record.amn;
+			this.Kind = record.Kind;
+			this.BaseHeight = record.Value4;
+			this.TargetSpanIndex = record.IntValue4;
+			this.TargetPanelIndex = record.IntValue5;
+			this.TargetType = record.IntValue7;
+			this.RequiredCode = record.IntValue8;
+			this.Width = record.Value5;
+			this.Group = record.IntValue11;
+			this.Depth = record.Value19;
+			this.Offset = record.Value20;
+			this.Thickness = record.Value23;
+			this.Variant = Convert.ToInt32(record.Value24);
+			this.Lift = record.Value21;
+			this.Drop = record.Value22;
+			this.Codes[0] = (int)record.Value25;
+			this.Codes[1] = (int)record.Value27;
+			this.Codes[2] = (int)record.Value29;
+			this.Codes[3] = (int)record.Value31;
+			this.Codes[4] = (int)record.Value33;
 			this.ChosenSide = 0;
 			this.IsFlagged = false;
-			this.Mode = Convert.ToInt32(record.amw);
-			this.InsertPoint = new CAD_PNT3D(record.alo, record.alp, record.alq);
+			this.Mode = Convert.ToInt32(record.Value41);
+			this.InsertPoint = new CAD_PNT3D(record.Value8, record.Value9, record.Value10);
 			// Orientation and SectionCode both start from akv. A positive frame category replaces
 			// only Orientation.
-			this.Orientation = record.akv;
-			this.SectionCode = record.akv;
+			this.Orientation = record.IntValue1;
+			this.SectionCode = record.IntValue1;
 			PieceFrame frame = job.GetResultAt(this.Orientation, this.SectionCode);
 			if (frame.GetCategory() > 0)
 			{
@@ -227,7 +228,7 @@ namespace CadMemberModel
 			{
 				return false;
 			}
-			double size = Math.Max(this.Width, profile.GetDrillingSettings().awh());
+			double size = Math.Max(this.Width, profile.GetDrillingSettings().Width());
 			CAD_PNT3D cADPNT3D = this.LocalToWorld(this.InsertPoint.x, this.InsertPoint.y, this.InsertPoint.z);
 			if (this.Orientation == 3)
 			{
@@ -240,13 +241,13 @@ namespace CadMemberModel
 					size = Math.Max(size, pass.GetRadiusBack());
 				}
 				half = size / 2;
-				if (cADPNT3D.y - half <= profile.GetCutPasses()[0].azr())
+				if (cADPNT3D.y - half <= profile.GetCutPasses()[0].StepValue())
 				{
 					return true;
 				}
 				return false;
 			}
-			if (cADPNT3D.y <= profile.GetCutPasses()[0].azr())
+			if (cADPNT3D.y <= profile.GetCutPasses()[0].StepValue())
 			{
 				return true;
 			}
@@ -264,7 +265,7 @@ namespace CadMemberModel
 			{
 				return false;
 			}
-			double size = Math.Max(this.Width, profile.GetDrillingSettings().awh());
+			double size = Math.Max(this.Width, profile.GetDrillingSettings().Width());
 			CAD_PNT3D cADPNT3D = this.LocalToWorld(this.InsertPoint.x, this.InsertPoint.y, this.InsertPoint.z);
 			if (this.Orientation == 3)
 			{
@@ -567,7 +568,7 @@ namespace CadMemberModel
 			TrackSlot slot = profile.FindSegmentNode(pass.GetChannelNumber());
 			CAD_PNT3D top = this.ComputeTopPoint(profile, slot, pass);
 			CAD_PNT3D bottom = this.ComputeBottomPoint(profile, slot, pass);
-			if (bottom.y < slot.StartBounds.avz)
+			if (bottom.y < slot.StartBounds.MinValue)
 			{
 				if (reporter != null)
 				{
@@ -575,7 +576,7 @@ namespace CadMemberModel
 				}
 				return 108;
 			}
-			if (top.y > slot.StartBounds.avy)
+			if (top.y > slot.StartBounds.MaxValue)
 			{
 				if (reporter != null)
 				{
@@ -583,7 +584,7 @@ namespace CadMemberModel
 				}
 				return 109;
 			}
-			if (bottom.z < slot.EndBounds.avz)
+			if (bottom.z < slot.EndBounds.MinValue)
 			{
 				if (reporter != null)
 				{
@@ -591,7 +592,7 @@ namespace CadMemberModel
 				}
 				return 110;
 			}
-			if (top.z <= slot.EndBounds.avy)
+			if (top.z <= slot.EndBounds.MaxValue)
 			{
 				return 0;
 			}

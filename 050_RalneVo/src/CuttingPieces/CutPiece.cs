@@ -144,7 +144,7 @@ namespace CuttingPieces
     {
       double margin = Segments.Count > 0 ? 10d : 0d;
       double half = Math.Max(pass.GetDepth(Face), pass.GetRadiusBack()) / 2d;
-      return ToMachinePoint(StartPoint.x, StartPoint.y, MinPoint.z).y - half - margin <= machine.GetCutPasses()[0].GetMinY();
+      return ToMachinePoint(StartPoint.x, StartPoint.y, MinPoint.z).y - half - margin <= machine.GetCutPasses()[0].StepValue();
     } // FitsWithin
 
     /// <summary>
@@ -242,10 +242,10 @@ namespace CuttingPieces
     {
       if (machine.GetMachineType() != MachineProfile.MachineType.POINT3) { return 0; }
       if (pass.GetSubWorkCode() != 52) { return 0; }
-      StepLength = machine.GetCutterSettings().GetStepLength();
+      StepLength = machine.GetCutterSettings().Interval();
       if (StepLength <= 0d) { return 106; }
-      if (StepLength > machine.GetProcessOptions().GetMaxStepLength()) { return 107; }
-      StepLength *= 10d / machine.GetProcessOptions().GetMaxStepLength();
+      if (StepLength > machine.GetProcessOptions().Count()) { return 107; }
+      StepLength *= 10d / machine.GetProcessOptions().Count();
       return 0;
     } // ApplyStepLength
 
@@ -527,7 +527,7 @@ namespace CuttingPieces
       if (pass.GetSubWorkCode() == 51 || pass.GetSubWorkCode() == 54)
       {
         pass.SetStockAllowance(90d);
-        if (machine.GetCutterSettings().IsClockwise())
+        if (machine.GetCutterSettings().IsEnabled())
         {
           pass.SetRotation(90d, Face);
         }

@@ -330,7 +330,7 @@ namespace Layout
             RowMxPezzoOut row = this.rows[index];
             // The row must have at least one entry. The tool pass of its first entry sets the
             // clearance.
-            ToolPass toolPass = row.GetEntries()[0].hb();
+            ToolPass toolPass = row.GetEntries()[0].GetPass();
             double rowX = row.QPointX;
             double lower = Math.Max(this.MinBound, rowX - this.job.GetBoardWidth() + this.GetCurrentSegment().BasePrice());
             double upper = Math.Min(this.MaxBound, rowX - neighbour.PercentAmount() - neighbour.SecondOffset());
@@ -529,7 +529,7 @@ namespace Layout
             BandState neighbour = this.profile.GetCutPasses()[0];
             List<Interval> limits = new List<Interval>();
             RowMxPezzoOut row = this.rows[index];
-            ToolPass toolPass = row.GetEntries()[0].hb();
+            ToolPass toolPass = row.GetEntries()[0].GetPass();
             if (!this.GetCurrentSegment().IsEnabled())
             {
                 return 0;

@@ -164,10 +164,10 @@ namespace Machining
 		/// </summary>
 		internal double GetCurrentSpan()
 		{
-			double span = this.cutPasses[0].Range.avy - this.cutPasses[0].Range.avz;
+			double span = this.cutPasses[0].Range.MaxValue - this.cutPasses[0].Range.MinValue;
 			if (!this.cutPasses[0].IsEnabled())
 			{
-				span = this.cutPasses[1].Range.avy - this.cutPasses[1].Range.avz;
+				span = this.cutPasses[1].Range.MaxValue - this.cutPasses[1].Range.MinValue;
 			}
 			return span;
 		}
@@ -571,11 +571,11 @@ namespace Machining
 			Charting.BandState first = this.GetCutPasses()[0];
 			Charting.BandState second = this.GetCutPasses()[1];
 			// avz takes Maximum() and avy takes Minimum(). Every later clamp keeps this pairing.
-			first.Range.avz = first.Maximum();
-			first.Range.avy = first.Minimum();
+			first.Range.MinValue = first.Maximum();
+			first.Range.MaxValue = first.Minimum();
 			first.StepValue(first.InitialStep());
-			second.Range.avz = second.Maximum();
-			second.Range.avy = second.Minimum();
+			second.Range.MinValue = second.Maximum();
+			second.Range.MaxValue = second.Minimum();
 			second.StepValue(second.InitialStep());
 			if (this.job.IsFlagBit1Set())
 			{
@@ -597,8 +597,8 @@ namespace Machining
 				if (this.job.GetProfileSpec() == Cutting.Profiles.ProfileCut.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV || this.job.GetBoardWidth() > limit)
 				{
 					this.alternateCut = true;
-					first.Range.avy = this.GetToolDimensions().Decay();
-					second.Range.avz = this.GetToolDimensions().Decay() + this.GetToolDimensions().Threshold() + second.BasePrice();
+					first.Range.MaxValue = this.GetToolDimensions().Decay();
+					second.Range.MinValue = this.GetToolDimensions().Decay() + this.GetToolDimensions().Threshold() + second.BasePrice();
 				}
 				// Any positive AndMask cancels the alternate cut. This is the only way the AndMask
 				// 1 and 2 branches below are reached.
@@ -609,35 +609,35 @@ namespace Machining
 			}
 			if (!this.alternateCut)
 			{
-				first.Range.avz = first.Maximum();
-				first.Range.avy = first.Minimum();
-				second.Range.avz = second.Maximum();
-				second.Range.avy = second.Minimum();
+				first.Range.MinValue = first.Maximum();
+				first.Range.MaxValue = first.Minimum();
+				second.Range.MinValue = second.Maximum();
+				second.Range.MaxValue = second.Minimum();
 				if (second.IsEnabled())
 				{
 					// The 0.001 widening and the offset clamps keep the first pass at least
 					// BasePrice + SecondOffset away from the second on both ends.
-					second.Range.avy -= 0.001;
-					first.Range.avy = Math.Min(first.Range.avy, second.Range.avy - second.BasePrice() - second.SecondOffset());
-					first.Range.avz += 0.001;
-					second.Range.avz = Math.Max(second.Range.avz, first.Range.avz + second.BasePrice() + second.SecondOffset());
+					second.Range.MaxValue -= 0.001;
+					first.Range.MaxValue = Math.Min(first.Range.MaxValue, second.Range.MaxValue - second.BasePrice() - second.SecondOffset());
+					first.Range.MinValue += 0.001;
+					second.Range.MinValue = Math.Max(second.Range.MinValue, first.Range.MinValue + second.BasePrice() + second.SecondOffset());
 					// AndMask 1 collapses and disables the second pass. AndMask 2 does the same to
 					// the first.
 					if (this.job.GetAndMask() == 1)
 					{
-						second.Range.avz = second.Range.avy;
+						second.Range.MinValue = second.Range.MaxValue;
 						second.IsEnabled(false);
 					}
 					if (this.job.GetAndMask() == 2)
 					{
-						first.Range.avy = first.Range.avz;
+						first.Range.MaxValue = first.Range.MinValue;
 						first.IsEnabled(false);
 					}
 				}
 				else
 				{
-					first.Range.avz += 0.001;
-					first.Range.avy -= 0.001;
+					first.Range.MinValue += 0.001;
+					first.Range.MaxValue -= 0.001;
 				}
 				if (this.job.GetWarningLevel() == 1 || this.job.IsFlagBit2Set())
 				{
@@ -645,10 +645,10 @@ namespace Machining
 				}
 				// Shrinking by the margin never lets the ends cross. For example, avz 10, avy 13
 				// and margin 2 become avz 12, avy max(11, 12) = 12.
-				first.Range.avz = Math.Min(first.Range.avz + margin, first.Range.avy);
-				first.Range.avy = Math.Max(first.Range.avy - margin, first.Range.avz);
-				second.Range.avz = Math.Min(second.Range.avz + margin, second.Range.avy);
-				second.Range.avy = Math.Max(second.Range.avy - margin, second.Range.avz);
+				first.Range.MinValue = Math.Min(first.Range.MinValue + margin, first.Range.MaxValue);
+				first.Range.MaxValue = Math.Max(first.Range.MaxValue - margin, first.Range.MinValue);
+				second.Range.MinValue = Math.Min(second.Range.MinValue + margin, second.Range.MaxValue);
+				second.Range.MaxValue = Math.Max(second.Range.MaxValue - margin, second.Range.MinValue);
 			}
 			span = first.PercentAmount() + second.PercentAmount() + second.SecondOffset();
 			// maxSpan only grows here.
@@ -867,14 +867,14 @@ namespace Machining
 			this.machineId = index;
 			// baseLimit comes from the record with aku 2500: ala for index 0 and alc for index 1.
 			// Other indexes leave it at 0.
-			ConfigRecord record = this.job.GetEntities().Find((ConfigRecord delRow) => delRow.aku == 2500);
+			ConfigRecord record = this.job.GetEntities().Find((ConfigRecord delRow) => delRow.Kind == 2500);
 			if (index == 0)
 			{
-				this.baseLimit = Convert.ToInt32(record.ala);
+				this.baseLimit = Convert.ToInt32(record.Value2);
 			}
 			if (index == 1)
 			{
-				this.baseLimit = Convert.ToInt32(record.alc);
+				this.baseLimit = Convert.ToInt32(record.Value4);
 			}
 			// int.Parse throws if the INI value is not an integer.
 			this.configuredLimit = int.Parse(RalneVo.ClassLibraries.PrinefenIni.GetIniStringInSection(ad.Messages.bii(3062), ad.Messages.bii(3084), ad.Messages.bii(2156)));

@@ -178,8 +178,8 @@ namespace Machining2
                 // setting, whichever is larger, and side at least 20.
                 if (m_iCodWork == (int)CodWork.FORO)
                 {
-                    m_dRadFront = Math.Max(pMachSt.GetDrillingSettings().awi(), 32d);
-                    m_dRadBack = Math.Max(pMachSt.GetDrillingSettings().awi(), 32d);
+                    m_dRadFront = Math.Max(pMachSt.GetDrillingSettings().Height(), 32d);
+                    m_dRadBack = Math.Max(pMachSt.GetDrillingSettings().Height(), 32d);
                     m_dRadSide = Math.Max(m_dRadSide, 20d);
                 }
                 m_dFeed = ToolDT.ReadDoubleAt708();

@@ -224,7 +224,7 @@ namespace Beams
         }
         internal BeamElement(App.Optimization.OptimizationJob solOpt, ConfigRecord lav, int kQta) : base(solOpt, lav, kQta)
         {
-            this.Thickness2 = lav.amt;
+            this.Thickness2 = lav.Value38;
         }
         /// <summary>
         /// Also clamps this element's own InsertPoint.z to kOffT, so writing a row changes the
@@ -618,7 +618,7 @@ namespace Spacers
         public SpacerElement(App.Optimization.OptimizationJob solOpt, ConfigRecord lav, int kQta)
             : base(solOpt, lav, kQta)
         {
-            this.Spacing = lav.alj;
+            this.Spacing = lav.IntValue10;
         }
         internal override void WriteRow(Machining.MachineProfile ke, Machining2.ToolPass kp, RalneVo.OptiK2.v35.RowMxPezzoOut dt)
         {

@@ -189,7 +189,7 @@ namespace Optimization2
 					return;
 				}
 				// Imposto il codice di errore che bloccherebbe la ottimizzazione seriale ma non in parallelo
-				this.reporter.SetFullError(lastErrorCode, this.configs[lastResult].ald, this.configs[lastResult].ale, this.configs[lastResult].alg, this.configs[lastResult].akw, this.configs[lastResult].akv);
+				this.reporter.SetFullError(lastErrorCode, this.configs[lastResult].IntValue4, this.configs[lastResult].IntValue5, this.configs[lastResult].IntValue7, this.configs[lastResult].Id, this.configs[lastResult].IntValue1);
 			}
 		}
 
@@ -230,11 +230,11 @@ namespace Optimization2
 			// Duplicates are skipped, so each id appears once.
 			for (int i = 0; i < this.configs.Count; ++i)
 			{
-				if (this.configs[i].aku == 81 || this.configs[i].aku == 50 || this.configs[i].aku == 89 || this.configs[i].aku == 91 || this.configs[i].aku == 95)
+				if (this.configs[i].Kind == 81 || this.configs[i].Kind == 50 || this.configs[i].Kind == 89 || this.configs[i].Kind == 91 || this.configs[i].Kind == 95)
 				{
-					if (!this.ids.Contains(this.configs[i].alk))
+					if (!this.ids.Contains(this.configs[i].IntValue11))
 					{
-						this.ids.Add(this.configs[i].alk);
+						this.ids.Add(this.configs[i].IntValue11);
 					}
 				}
 			}
@@ -244,12 +244,12 @@ namespace Optimization2
 			{
 				for (int i = 0; i < this.configs.Count; ++i)
 				{
-					if (this.configs[i].aku == 81 || this.configs[i].aku == 50 || this.configs[i].aku == 89 || this.configs[i].aku == 91 || this.configs[i].aku == 95)
+					if (this.configs[i].Kind == 81 || this.configs[i].Kind == 50 || this.configs[i].Kind == 89 || this.configs[i].Kind == 91 || this.configs[i].Kind == 95)
 					{
-						if (this.configs[i].alk > 0 && this.configs[i].ald == 0)
+						if (this.configs[i].IntValue11 > 0 && this.configs[i].IntValue4 == 0)
 						{
 							// Imposto il codice di errore
-							this.reporter.SetFullError(199, 0, 0, 0, this.configs[i].akw, this.configs[i].akv);
+							this.reporter.SetFullError(199, 0, 0, 0, this.configs[i].Id, this.configs[i].IntValue1);
 						}
 					}
 				}
@@ -299,10 +299,10 @@ namespace Optimization2
 			if (cutElement != null) return cutElement.Position;
 
 			Cutting.Profiles.ProfileCut profileCut = this.lineCuts.FindFirstFailing(this.planner, this.job, this.reporter, ref errorCode);
-			if (profileCut != null) return profileCut.xt;
+			if (profileCut != null) return profileCut.PieceId;
 
 			CuttingPieces.CutPiece piece = this.pieceCuts.FindFirstFit(this.planner, this.job, this.reporter, ref errorCode);
-			if (piece != null) return piece.xt;
+			if (piece != null) return piece.PieceId;
 
 			return 0;
 		}

@@ -153,11 +153,11 @@ namespace PanelLayout
                 this.Place(elementList, pieceList);
                 // Only points[0].x sets the group position. Each slot writes its own start and end
                 // bounds from y and z.
-                this.channelGroup.Bounds.Current = this.points[0].x;
+                this.channelGroup.Bounds.Weight = this.points[0].x;
                 for (short slot = 0; slot < this.channelGroup.Items().Count; slot += 1)
                 {
-                    this.channelGroup.Items()[slot].StartBounds.Current = this.points[slot].y;
-                    this.channelGroup.Items()[slot].EndBounds.Current = this.points[slot].z;
+                    this.channelGroup.Items()[slot].StartBounds.Weight = this.points[slot].y;
+                    this.channelGroup.Items()[slot].EndBounds.Weight = this.points[slot].z;
                 }
             }
         }
@@ -178,14 +178,14 @@ namespace PanelLayout
                     // start bound is at minimum for the first slot and at maximum for the others.
                     // Solve writes these back if no placement replaces them.
                     this.points[slot].x = 0.0;
-                    this.points[slot].z = this.channelGroup.Items()[slot].EndBounds.Maximum;
+                    this.points[slot].z = this.channelGroup.Items()[slot].EndBounds.MaxValue;
                     if (slot == 0)
                     {
-                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.Minimum;
+                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.MinValue;
                     }
                     else
                     {
-                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.Maximum;
+                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.MaxValue;
                     }
                     // Without a path group, the reference equals the defaults.
                     if (this.noReference)
@@ -198,9 +198,9 @@ namespace PanelLayout
                     {
                         // The reference is the slot positions of the same segment in the bound
                         // path group.
-                        this.referencePoints[slot].x = this.pathGroup.GetSegments()[this.segmentIndex].GetPosition();
-                        this.referencePoints[slot].y = this.pathGroup.GetSegments()[this.segmentIndex].GetSlots()[slot].GetPoint().y;
-                        this.referencePoints[slot].z = this.pathGroup.GetSegments()[this.segmentIndex].GetSlots()[slot].GetPoint().z;
+                        this.referencePoints[slot].x = this.pathGroup.GetSegments()[this.segmentIndex].GetLength();
+                        this.referencePoints[slot].y = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPoint().y;
+                        this.referencePoints[slot].z = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPoint().z;
                         // Updated only when a reference exists. PlaceSections compares it with
                         // mode before using distance tie-breaks.
                         this.referenceStep = this.pathGroup.GetStep();
@@ -578,7 +578,7 @@ namespace PanelLayout
 
             // The second slot takes part only when its start bound is active. Its passes are
             // filtered by the same element type as the first slot's.
-            if (this.channelGroup.Items()[1].StartBounds.IsActive)
+            if (this.channelGroup.Items()[1].StartBounds.IsEnabled)
             {
                 if (elementList[0] is BeamElement)
                 {
@@ -639,7 +639,7 @@ namespace PanelLayout
                                         // Default for the second slot: the first head's x, parked
                                         // at its maximum start and end bounds. It stays in effect
                                         // when no second-slot tools are found.
-                                        secondaryPoint.PntSet(primaryPoint.x, this.channelGroup.Items()[1].StartBounds.Maximum, this.channelGroup.Items()[1].EndBounds.Maximum);
+                                        secondaryPoint.PntSet(primaryPoint.x, this.channelGroup.Items()[1].StartBounds.MaxValue, this.channelGroup.Items()[1].EndBounds.MaxValue);
                                         primaryList.Clear();
                                         secondaryList.Clear();
                                         bool rejected = false;
@@ -656,10 +656,10 @@ namespace PanelLayout
                                             toolStart = toolEnd - this.machine.GetToolDimensions().GetLength() - 0.5;
                                             if (phase == 0)
                                             {
-                                                lowerEdge = Math.Max(firstBand.Range.Minimum, primaryPoint.x - this.job.GetBoardWidth() + margin);
+                                                lowerEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
                                                 if (useSecondBand)
                                                 {
-                                                    upperEdge = Math.Min(secondBand.Range.Maximum, lowerEdge + secondBand.BasePrice() + secondBand.SecondOffset());
+                                                    upperEdge = Math.Min(secondBand.Range.MaxValue, lowerEdge + secondBand.BasePrice() + secondBand.SecondOffset());
                                                 }
                                                 else
                                                 {
@@ -674,8 +674,8 @@ namespace PanelLayout
                                             }
                                             else if (phase == 1)
                                             {
-                                                upperEdge = Math.Max(firstBand.Range.Minimum, primaryPoint.x - this.job.GetBoardWidth() + margin);
-                                                lowerEdge = Math.Min(secondBand.Range.Maximum, primaryPoint.x + secondBand.BasePrice() - margin) - secondBand.BasePrice();
+                                                upperEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
+                                                lowerEdge = Math.Min(secondBand.Range.MaxValue, primaryPoint.x + secondBand.BasePrice() - margin) - secondBand.BasePrice();
                                                 lowerEdge = primaryPoint.x - lowerEdge;
                                                 upperEdge = primaryPoint.x - upperEdge;
                                                 // Phase 1 requires the tool to fit strictly between
@@ -686,12 +686,12 @@ namespace PanelLayout
                                             {
                                                 if (useSecondBand)
                                                 {
-                                                    upperEdge = Math.Min(secondBand.Range.Maximum, primaryPoint.x + secondBand.BasePrice() - margin);
-                                                    lowerEdge = Math.Max(firstBand.Range.Minimum, upperEdge - secondBand.BasePrice() - secondBand.SecondOffset()) - firstBand.BasePrice();
+                                                    upperEdge = Math.Min(secondBand.Range.MaxValue, primaryPoint.x + secondBand.BasePrice() - margin);
+                                                    lowerEdge = Math.Max(firstBand.Range.MinValue, upperEdge - secondBand.BasePrice() - secondBand.SecondOffset()) - firstBand.BasePrice();
                                                 }
                                                 else
                                                 {
-                                                    upperEdge = Math.Min(firstBand.Range.Maximum, primaryPoint.x + firstBand.BasePrice() - margin);
+                                                    upperEdge = Math.Min(firstBand.Range.MaxValue, primaryPoint.x + firstBand.BasePrice() - margin);
                                                     lowerEdge = upperEdge - firstBand.BasePrice();
                                                 }
                                                 lowerEdge = primaryPoint.x - lowerEdge;
@@ -726,14 +726,14 @@ namespace PanelLayout
                                                 // range-checked.
                                                 if (insideLimit && second.IsInsideLimit(this.machine, null))
                                                 {
-                                                    lowerEdge = Math.Max(firstBand.Range.Minimum, primaryPoint.x - this.job.GetBoardWidth() + margin);
+                                                    lowerEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
                                                     if (useSecondBand)
                                                     {
-                                                        upperEdge = Math.Min(secondBand.Range.Maximum, primaryPoint.x + secondBand.BasePrice() - margin);
+                                                        upperEdge = Math.Min(secondBand.Range.MaxValue, primaryPoint.x + secondBand.BasePrice() - margin);
                                                     }
                                                     else
                                                     {
-                                                        upperEdge = Math.Min(firstBand.Range.Maximum, primaryPoint.x + firstBand.BasePrice() - margin);
+                                                        upperEdge = Math.Min(firstBand.Range.MaxValue, primaryPoint.x + firstBand.BasePrice() - margin);
                                                     }
                                                     if (phase == 0)
                                                     {
@@ -770,8 +770,8 @@ namespace PanelLayout
                                                     // The clearance radius is half the larger of element
                                                     // width and drill diameter, plus 0.5. Example: width
                                                     // 8 and drill diameter 5 give 4.5.
-                                                    firstRadius = Math.Max(limitElement.Width, this.machine.GetDrillingSettings().GetDiameter()) / 2.0 + 0.5;
-                                                    secondRadius = Math.Max(second.Width, this.machine.GetDrillingSettings().GetDiameter()) / 2.0 + 0.5;
+                                                    firstRadius = Math.Max(limitElement.Width, this.machine.GetDrillingSettings().Width()) / 2.0 + 0.5;
+                                                    secondRadius = Math.Max(second.Width, this.machine.GetDrillingSettings().Width()) / 2.0 + 0.5;
                                                     outOfRange = (limitElement.InsertPoint.x + firstRadius > rightLimit || limitElement.InsertPoint.x - firstRadius < leftLimit || second.InsertPoint.x + secondRadius > rightLimit || second.InsertPoint.x - secondRadius < leftLimit);
                                                 }
                                                 if (!outOfRange)
@@ -807,7 +807,7 @@ namespace PanelLayout
                                         // The second-slot search scans the whole list, not only
                                         // elements after the lead, and needs at least two
                                         // elements.
-                                        if (this.channelGroup.Items()[1].StartBounds.IsActive && elementList.Count > 1)
+                                        if (this.channelGroup.Items()[1].StartBounds.IsEnabled && elementList.Count > 1)
                                         {
                                             for (int m = 0; m < elementList.Count; m++)
                                             {
@@ -898,7 +898,7 @@ namespace PanelLayout
                 leadCount = elementList.Count;
             }
             while (attempt <= 1);
-            if (this.channelGroup.Items()[1].StartBounds.IsActive)
+            if (this.channelGroup.Items()[1].StartBounds.IsEnabled)
             {
                 this.Balance(elementList, primaryDistance, secondaryDistance);
             }

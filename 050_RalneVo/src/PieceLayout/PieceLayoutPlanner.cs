@@ -173,7 +173,7 @@ namespace PieceLayout
                                 // piece thickness exceeds it by 0.001 or more, one placement
                                 // cannot cover the piece. For example, a span of 1500 and a
                                 // thickness of 1800 go to SplitPanel.
-                                width = firstChamber.GetCurrentSegment().azn.avy - firstChamber.GetCurrentSegment().azn.avz;
+                                width = firstChamber.GetCurrentSegment().Range.MaxValue - firstChamber.GetCurrentSegment().Range.MinValue;
                                 // CopyRows has just cleared the limits, so they are collected
                                 // again before Cut(direction 0) tries a placement.
                                 if (thickness - width < 0.001)
@@ -272,7 +272,7 @@ namespace PieceLayout
                                 // The thickness above is ColTn[6] - ColTn[5], stored in
                                 // thousandths. For example, -250000 and 1250000 give 1500.0. It is
                                 // checked against the chamber span as for panels.
-                                width = firstChamber.GetCurrentSegment().azn.avy - firstChamber.GetCurrentSegment().azn.avz;
+                                width = firstChamber.GetCurrentSegment().Range.MaxValue - firstChamber.GetCurrentSegment().Range.MinValue;
                                 if (thickness - width < 0.001)
                                 {
                                     // RICALCOLA YE,YS (PER INSERIRE TUTTE LE LINEE AFFIANCATE)
@@ -374,8 +374,8 @@ namespace PieceLayout
                 // InitChambers had added 2.
                 SetSuction(0);
                 initialized = true;
-                firstChamber.MinBound = machine.GetCutPasses()[0].azn.avz;
-                secondChamber.MinBound = machine.GetCutPasses()[1].azn.avz;
+                firstChamber.MinBound = machine.GetCutPasses()[0].Range.MinValue;
+                secondChamber.MinBound = machine.GetCutPasses()[1].Range.MinValue;
             }
             // FOR EVERY ROW
             for (int j = first; j <= last; j++)
@@ -581,7 +581,7 @@ namespace PieceLayout
             // the midpoint of the first chamber.
             double firstCenter = firstChamber.MinBound - 1000.0;
             double secondCenter = (secondChamber.MaxBound + secondChamber.MinBound) / 2.0;
-            if (secondChamber.GetCurrentSegment().azo())
+            if (secondChamber.GetCurrentSegment().IsEnabled())
                 firstCenter = (firstChamber.MaxBound + firstChamber.MinBound) / 2.0;
             if (direction == 1)
             {
@@ -619,7 +619,7 @@ namespace PieceLayout
                     // The first chamber is placed so that cutPos sits at Limit from its origin.
                     // For example, MinBound 50, cutPos 2500, width 2000 and azq 100 give max(50,
                     // 600) = 600, so Position is 1900.
-                    firstChamber.Limit = System.Math.Max(firstChamber.MinBound, cutPos - job.GetBoardWidth() + firstChamber.GetCurrentSegment().azq());
+                    firstChamber.Limit = System.Math.Max(firstChamber.MinBound, cutPos - job.GetBoardWidth() + firstChamber.GetCurrentSegment().BasePrice());
                     firstChamber.Position = cutPos - firstChamber.Limit;
                     firstChamber.Placed = true;
                     secondChamber.Placed = false;
@@ -644,7 +644,7 @@ namespace PieceLayout
                         secondChamber.Limit = secondChamber.MaxBound;
                         shift = firstChamber.MaxBound - relative;
                         cutPos = lastPos + shift;
-                        firstChamber.Position = cutPos - System.Math.Max(firstChamber.MinBound, cutPos - job.GetBoardWidth() + firstChamber.GetCurrentSegment().azq());
+                        firstChamber.Position = cutPos - System.Math.Max(firstChamber.MinBound, cutPos - job.GetBoardWidth() + firstChamber.GetCurrentSegment().BasePrice());
                         firstChamber.Placed = true;
                         secondChamber.Placed = false;
                     }
@@ -679,7 +679,7 @@ namespace PieceLayout
                     shift = lastPos - rows[index].QPointX;
                     shift = System.Math.Min(shift, available);
                     cutPos = lastPos - shift;
-                    if (secondChamber.GetCurrentSegment().azo())
+                    if (secondChamber.GetCurrentSegment().IsEnabled())
                     {
                         // Limit is capped at both MaxBound and cutPos, so Position = max(cutPos -
                         // MaxBound, 0) is never negative.
@@ -812,7 +812,7 @@ namespace PieceLayout
             {
                 // A header row starts at the tool dimension aut() for repeated lots and at 0
                 // otherwise.
-                position = job.IsLotRepeated() ? machine.GetToolDimensions().aut() : 0.0;
+                position = job.IsLotRepeated() ? machine.GetToolDimensions().FinalLevel() : 0.0;
             }
             // IN CASO CI SIANO CERTE LAVORAZIONI, VA AGGIUNTO LO SPESSORE SUCCESSIVO
             else if (iCl > -1)
@@ -918,26 +918,26 @@ namespace PieceLayout
         /// </summary>
         private void InitChambers()
         {
-            double gdEnd = job.IsLotRepeated() ? machine.GetToolDimensions().aut() : 0.0;
+            double gdEnd = job.IsLotRepeated() ? machine.GetToolDimensions().FinalLevel() : 0.0;
             double gdStart = 0.0;
             // Y A partire da 2 millimetri +
-            firstChamber.MinBound = firstChamber.GetCurrentSegment().azn.avz + 2;
-            firstChamber.MaxBound = firstChamber.GetCurrentSegment().azn.avy;
+            firstChamber.MinBound = firstChamber.GetCurrentSegment().Range.MinValue + 2;
+            firstChamber.MaxBound = firstChamber.GetCurrentSegment().Range.MaxValue;
             firstChamber.Placed = true;
             // This uses the same placement formula as Cut. For example, gdEnd 0, width 2000, azq
             // 100 and MinBound 52 give Position 0 - max(52, -1900) = -52.
-            firstChamber.Position = gdEnd - System.Math.Max(firstChamber.MinBound, gdEnd - job.GetBoardWidth() + firstChamber.GetCurrentSegment().azq());
-            secondChamber.MinBound = secondChamber.GetCurrentSegment().azn.avz + 2;
-            secondChamber.MaxBound = secondChamber.GetCurrentSegment().azn.avy;
+            firstChamber.Position = gdEnd - System.Math.Max(firstChamber.MinBound, gdEnd - job.GetBoardWidth() + firstChamber.GetCurrentSegment().BasePrice());
+            secondChamber.MinBound = secondChamber.GetCurrentSegment().Range.MinValue + 2;
+            secondChamber.MaxBound = secondChamber.GetCurrentSegment().Range.MaxValue;
             secondChamber.AdvanceSide();
-            if (secondChamber.GetCurrentSegment().azo() == true)
+            if (secondChamber.GetCurrentSegment().IsEnabled() == true)
             {
                 // The second chamber is placed at start only on an active segment and only when
                 // there is room. gdStart is capped at 0, and the span to gdEnd must reach
                 // MinBound.
-                if ((firstChamber.Position - secondChamber.GetCurrentSegment().azv()) >= secondChamber.GetCurrentSegment().azy())
+                if ((firstChamber.Position - secondChamber.GetCurrentSegment().SecondOffset()) >= secondChamber.GetCurrentSegment().PercentAmount())
                 {
-                    gdStart = firstChamber.Position - secondChamber.GetCurrentSegment().azv() - secondChamber.GetCurrentSegment().azq();
+                    gdStart = firstChamber.Position - secondChamber.GetCurrentSegment().SecondOffset() - secondChamber.GetCurrentSegment().BasePrice();
                     gdStart = System.Math.Min(gdStart, 0.0);
                     if ((gdEnd - gdStart) >= secondChamber.MinBound)
                     {
@@ -997,7 +997,7 @@ namespace PieceLayout
                 // and the second pass is skipped as well.
                 rowFS = outputRows[0];
                 rowFF = outputRows[1];
-                gdChild1 = job.IsLotRepeated() ? machine.GetToolDimensions().aut() : 0;
+                gdChild1 = job.IsLotRepeated() ? machine.GetToolDimensions().FinalLevel() : 0;
                 if (RalneVo.ClassLibraries.BitUtils.IsBitSetInt32(rowFF.ColTn[11], 0))
                 {
                     gs2 = (rowFF.QPointX - rowFF.GenericDouble4);
@@ -1027,7 +1027,7 @@ namespace PieceLayout
                 outputRows.RemoveAt(1);
             }
             // The limit refinement below runs only when the second segment is active.
-            if (secondChamber.GetCurrentSegment().azo() == false)
+            if (secondChamber.GetCurrentSegment().IsEnabled() == false)
                 return;
             for (int i = 1; i < outputRows.Count; i++)
             {
@@ -1044,7 +1044,7 @@ namespace PieceLayout
                         ge1 = System.Math.Min(GetPreviousSpace(rowFF, true), rowFF.QPointX - gs);
                         // GenericDouble1 is lowered to keep azq + azv clear of the second
                         // chamber's reach from the previous row.
-                        rowFF.GenericDouble1 = System.Math.Min(rowFF.GenericDouble4, ge1 - secondChamber.GetCurrentSegment().azq() - secondChamber.GetCurrentSegment().azv());
+                        rowFF.GenericDouble1 = System.Math.Min(rowFF.GenericDouble4, ge1 - secondChamber.GetCurrentSegment().BasePrice() - secondChamber.GetCurrentSegment().SecondOffset());
                     }
                     // ATC
                     if (rowFF.ColTn[9] == 2 && RalneVo.ClassLibraries.BitUtils.IsBitSetInt32(rowFF.ColTn[11], 1))
@@ -1052,7 +1052,7 @@ namespace PieceLayout
                         gs = (rowFS.QPointX - rowFS.GenericDouble4);
                         gs2 = System.Math.Max(GetPreviousSpace(rowFF, false), rowFF.QPointX - gs);
                         // GenericDouble2 is raised by the same azq + azv clearance.
-                        rowFF.GenericDouble2 = System.Math.Max(rowFF.GenericDouble5, gs2 + secondChamber.GetCurrentSegment().azq() + secondChamber.GetCurrentSegment().azv());
+                        rowFF.GenericDouble2 = System.Math.Max(rowFF.GenericDouble5, gs2 + secondChamber.GetCurrentSegment().BasePrice() + secondChamber.GetCurrentSegment().SecondOffset());
                     }
                 }
             }
@@ -1104,7 +1104,7 @@ namespace PieceLayout
                     {
                         // In forced mode with a single pass, the first chamber is committed alone.
                         // The second chamber's advanced side becomes the socket.
-                        if (!machine.GetCutPasses()[1].azo())
+                        if (!machine.GetCutPasses()[1].IsEnabled())
                         {
                             firstChamber.CopyStateFrom(first);
                             socket = secondChamber.AdvanceSide();
@@ -1115,7 +1115,7 @@ namespace PieceLayout
                     }
                 }
             }
-            if (!machine.GetCutPasses()[1].azo())
+            if (!machine.GetCutPasses()[1].IsEnabled())
                 return false;
             first.CopyStateFrom(firstChamber);
             second.CopyStateFrom(secondChamber);
@@ -1170,13 +1170,13 @@ namespace PieceLayout
             // than aun(), when both cut passes are active and the width is within GetMaxSpan, and
             // always with a single pass. Non-forced mode needs both passes active and a width
             // above the max span.
-            if (job.GetBoardHeight() < machine.GetToolDimensions().aun())
+            if (job.GetBoardHeight() < machine.GetToolDimensions().Sustain())
             {
                 forcedMode = true;
                 return;
             }
             // SE LE DUE CAMERE SONO DISPOSTE
-            if (machine.GetCutPasses()[1].azo() == true)
+            if (machine.GetCutPasses()[1].IsEnabled() == true)
             {
                 if (job.GetBoardWidth() <= machine.GetMaxSpan())
                 {
@@ -1211,7 +1211,7 @@ namespace PieceLayout
             RowMxPezzoOut rowIns2 = null;
             RowMxPezzoOut rowIns3 = null;
             RowMxPezzoOut rowIns4 = null;
-            ToolPass tool = rowSave.GetEntries()[0].hb();
+            ToolPass tool = rowSave.GetEntries()[0].GetPass();
             TrackSlot slot = machine.FindSegmentNode(tool.GetChannelNumber());
             List<Interval> yClamp = new List<Interval>();
             double gdFCm = 0.0;
@@ -1224,8 +1224,8 @@ namespace PieceLayout
             double gdSpace4 = 0.0;
             double gdSpace5 = 0.0;
 
-            ProfileCut piece = rowSave.GetEntries()[0].gz();
-            ProfileCut pieceIns = rowIns.GetEntries()[0].gz();
+            ProfileCut piece = rowSave.GetEntries()[0].GetProfileCut();
+            ProfileCut pieceIns = rowIns.GetEntries()[0].GetProfileCut();
 
             // CONTROLLA TUTTE LE LAVORAZIONI
             rowSave.CollectFirstLimits(index, yClamp);
@@ -1308,16 +1308,16 @@ namespace PieceLayout
             rowSave.ColTn[6] = Convert.ToInt32(gdFCM * 1000.0);
             // The profile entries and the children are trimmed by the same count so that they stay
             // in step.
-            piece.yz.RemoveRange(totalCut, rowSave.GetChildren().Count - totalCut);
+            piece.Segments.RemoveRange(totalCut, rowSave.GetChildren().Count - totalCut);
             rowSave.GetChildren().RemoveRange(totalCut, rowSave.GetChildren().Count - totalCut);
             if (System.Math.Abs(gdSpace4 + gdSpace5) > 0.0)
                 rowSave.GetChildren().Add(rowIns3);
 
             // The second piece's origin moves to the last child left on the first piece.
-            pieceIns.xh.x = piece.xh.x + rowSave.GetChildren()[rowSave.GetChildren().Count - 1].QPointX;
-            pieceIns.xh.y = piece.xh.y + rowSave.GetChildren()[rowSave.GetChildren().Count - 1].QPointY;
-            pieceIns.xh.z = rowSave.GetChildren()[rowSave.GetChildren().Count - 1].QPointZ;
-            pieceRef = pieceIns.ComputeOrigin(machine, slot, tool);
+            pieceIns.StartPoint.x = piece.StartPoint.x + rowSave.GetChildren()[rowSave.GetChildren().Count - 1].QPointX;
+            pieceIns.StartPoint.y = piece.StartPoint.y + rowSave.GetChildren()[rowSave.GetChildren().Count - 1].QPointY;
+            pieceIns.StartPoint.z = rowSave.GetChildren()[rowSave.GetChildren().Count - 1].QPointZ;
+            pieceRef = pieceIns.ComputeAnchorPoint(machine, slot, tool);
 
             rowIns.QPointX = pieceRef.x;
             rowIns.QPointY = pieceRef.y;
@@ -1326,7 +1326,7 @@ namespace PieceLayout
             gdFCm = gdFCM = 0.0;
             // The second piece keeps only the children the first piece dropped.
             rowIns.GetChildren().RemoveRange(0, totalCut);
-            pieceIns.yz.RemoveRange(0, totalCut);
+            pieceIns.Segments.RemoveRange(0, totalCut);
             if (System.Math.Abs(gdSpace4 + gdSpace5) > 0.0)
                 rowIns.GetChildren().Insert(0, rowIns4);
             // When every child fit and no clearance was added, no second row is inserted.
@@ -1345,7 +1345,7 @@ namespace PieceLayout
             rowIns.ColTn[6] = Convert.ToInt32(gdFCM * 1000.0);
             // INSERISCE IL ROW
             rows.Insert(index + 1, rowIns);
-            pieceIns.zr(machine, tool, null, true);
+            pieceIns.Validate(machine, tool, null, true);
             return true;
         }
 
@@ -1401,7 +1401,7 @@ namespace PieceLayout
                 return false;
             rowSave.GenericInt3 = 0;
             rowSave.GetChildren()[0].QPointX = space2;
-            rowSave.GetEntries()[0].ha().yz[0].sw.x = rowSave.GetEntries()[0].ha().xh.x + space2;
+            rowSave.GetEntries()[0].GetCutPiece().Segments[0].sw.x = rowSave.GetEntries()[0].GetCutPiece().StartPoint.x + space2;
             // CALCOLO DIMENSIONI PEZZO PADRE
             gdSpace2 = System.Math.Min(0.0, rowSave.GetChildren()[0].QPointX);
             spazio = System.Math.Max(0.0, rowSave.GetChildren()[0].QPointX);
@@ -1412,7 +1412,7 @@ namespace PieceLayout
             // The second piece starts space2 further on and covers the rest of the original
             // length.
             rowIns.GetChildren()[0].QPointX = riferimento - space2;
-            rowIns.GetEntries()[0].ha().xh.x = rowSave.GetEntries()[0].ha().yz[0].sw.x;
+            rowIns.GetEntries()[0].GetCutPiece().StartPoint.x = rowSave.GetEntries()[0].GetCutPiece().Segments[0].sw.x;
             // CALCOLO DIMENSIONI PEZZO FIGLIO
             gdSpace2 = System.Math.Min(0.0, rowIns.GetChildren()[0].QPointX);
             spazio = System.Math.Max(0.0, rowIns.GetChildren()[0].QPointX);
@@ -1486,7 +1486,7 @@ namespace PieceLayout
                 }
             }
             // With no result and a single pass, the reverse order is not tried.
-            if (lg == false && machine.GetCutPasses()[1].azo() == false)
+            if (lg == false && machine.GetCutPasses()[1].IsEnabled() == false)
                 return false;
             for (short i = 0; i <= 1; i++)
             {
@@ -1591,8 +1591,8 @@ namespace PieceLayout
         /// </summary>
         private bool CheckSpecialProfile(RowMxPezzoOut rowIni, RowMxPezzoOut rowF, ref double minx, ref double miny)
         {
-            ProfileCut pezzo = rowIni.GetEntries()[0].gz();
-            ToolPass tool = rowIni.GetEntries()[0].hb();
+            ProfileCut pezzo = rowIni.GetEntries()[0].GetProfileCut();
+            ToolPass tool = rowIni.GetEntries()[0].GetPass();
             TrackSlot slot = machine.FindSegmentNode(tool.GetChannelNumber());
             int side = 0;
             double gdFCm = 0.0;
@@ -1610,11 +1610,11 @@ namespace PieceLayout
             {
                 // For example, a depth of 8 and a peak of 6 give a margin of 6 / 1... rather 8 / 2
                 // + 1 = 5.
-                double margin = System.Math.Max(tool.GetDepth(pezzo.xr), tool.GetPeakValue()) / 2.0 + 1.0;
+                double margin = System.Math.Max(tool.GetDepth(pezzo.Face), tool.GetPeakValue()) / 2.0 + 1.0;
                 gdFCm = rowF.QPointX * rowIni.IVectorX + rowF.QPointY * rowIni.JVectorX + rowF.QPointZ * rowIni.KVectorX;
                 gdFCM = rowF.QPointX * rowIni.IVectorY + rowF.QPointY * rowIni.JVectorY + rowF.QPointZ * rowIni.KVectorY;
-                gdLength = pezzo.xh.x + gdFCm;
-                gdHeight = pezzo.xh.y + gdFCM;
+                gdLength = pezzo.StartPoint.x + gdFCm;
+                gdHeight = pezzo.StartPoint.y + gdFCM;
                 // Edges are detected within 10 of the left or right side and within 40 of the
                 // bottom or top. The clearance pushes past that edge by the margin.
                 if (gdLength <= 10.0)
@@ -1663,9 +1663,9 @@ namespace PieceLayout
                         return false;
                 }
                 // ALTEZZA MASSIMA
-                gdSpace = System.Math.Min(slot.StartBounds.avy, machine.GetRouterSettings().awt());
+                gdSpace = System.Math.Min(slot.StartBounds.MaxValue, machine.GetRouterSettings().CeilingLevel());
                 gdSpace2 = rowIni.QPointY + gdFCM + miny;
-                if (gdSpace2 < slot.StartBounds.avz || gdSpace2 > gdSpace)
+                if (gdSpace2 < slot.StartBounds.MinValue || gdSpace2 > gdSpace)
                     return false;
             }
             return true;

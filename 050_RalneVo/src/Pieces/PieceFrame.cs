@@ -28,22 +28,22 @@ namespace Pieces
         private double lengthToThird;
         internal PieceFrame(ConfigRecord record)
         {
-            this.number = record.alg;
-            this.kind = record.akv;
-            this.orientation = record.akw;
-            this.level = record.akx;
-            this.sequence = record.aky;
-            this.category = record.alj;
-            this.origin = new Point3D(record.alo, record.alp, record.alq);
-            Point3D firstPoint = new Point3D(record.alr, record.als, record.alt);
-            Point3D secondPoint = new Point3D(record.alu, record.alv, record.alw);
-            Point3D thirdPoint = new Point3D(record.alz, record.ama, record.amd);
+            this.number = record.IntValue7;
+            this.kind = record.IntValue1;
+            this.orientation = record.Id;
+            this.level = record.IntValue2;
+            this.sequence = record.IntValue3;
+            this.category = record.IntValue10;
+            this.origin = new Point3D(record.Value8, record.Value9, record.Value10);
+            Point3D firstPoint = new Point3D(record.Value11, record.Value12, record.Value13);
+            Point3D secondPoint = new Point3D(record.Value14, record.Value15, record.Value16);
+            Point3D thirdPoint = new Point3D(record.Value19, record.Value20, record.Value23);
             // The face is built from the origin and the first two points only; the third point is
             // used only for lengthToThird. akw becomes the face flag, with any nonzero value
             // counting as true.
-            Face face = new Face(this.origin, firstPoint, secondPoint, Convert.ToBoolean(record.akw));
-            this.width = record.aly;
-            this.height = record.alx;
+            Face face = new Face(this.origin, firstPoint, secondPoint, Convert.ToBoolean(record.Id));
+            this.width = record.Value18;
+            this.height = record.Value17;
             this.lengthToFirst = Point3D.DistanceFromPoint(this.origin, firstPoint);
             this.lengthToSecond = Point3D.DistanceFromPoint(this.origin, secondPoint);
             this.lengthToThird = Point3D.DistanceFromPoint(this.origin, thirdPoint);
@@ -58,7 +58,7 @@ namespace Pieces
             this.zAxis.Z = face.MxCosDir.ZAxeVersor.Z;
             // When alf is 1, only the Z axis is reversed. The frame then differs from the face's
             // direction cosines and its handedness flips.
-            if (record.alf == 1)
+            if (record.IntValue6 == 1)
             {
                 this.zAxis.X *= -1.0;
                 this.zAxis.Y *= -1.0;

@@ -140,7 +140,7 @@ namespace Scheduling
 				//copio la lista delle ventose
 				foreach (CutPiece item in mVentose)
 				{
-					if (item.yb == mChToolData[toolCounter])
+					if (item.RotationFlag == mChToolData[toolCounter])
 						svtList.Add(item.Clone());
 				}
 
@@ -160,7 +160,7 @@ namespace Scheduling
 							mStoppedCycle = toolList[0].Position;
 							return;
 						}
-						mStoppedCycle = svtList[0].xt;
+						mStoppedCycle = svtList[0].PieceId;
 
 						return;
 					}
@@ -193,7 +193,7 @@ namespace Scheduling
 							mStoppedCycle = toolList[0].Position;
 							return;
 						}
-						mStoppedCycle = svtList[0].xt;
+						mStoppedCycle = svtList[0].PieceId;
 
 						return;
 					}

@@ -38,7 +38,7 @@ namespace Segments
             tOptiPoints = new List<PathPoint>();
 
             for (short i = (short)0; 
-                i < geoDb.GetSegments()[number].avm().Count; i++)
+                i < geoDb.GetSegments()[number].Items().Count; i++)
             {
                 tOptiPoints.Add(new PathPoint());
             }

@@ -85,7 +85,7 @@ namespace Sequencing2
 			else
 			{
 				// Requires at least one element or piece. With both lists empty, pieces[0] throws.
-				type = pieces[0].yb;
+				type = pieces[0].RotationFlag;
 			}
 
 			// Crea l'inserimento come placeholder
@@ -197,9 +197,9 @@ namespace Sequencing2
 			// grow only with what was placed.
 			for (int i = 0; i < this.current.GetSegments().Count; ++i)
 			{
-				for (int j = 0; j < this.current.GetSegments()[i].gd().Count; ++j)
+				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{
-					intersezioni.AddUnmarkedLinked(this.current.GetSegments()[i].gd()[j].gi());
+					intersezioni.AddUnmarkedLinked(this.current.GetSegments()[i].GetPoints()[j].gi());
 				}
 			}
 		}
@@ -209,9 +209,9 @@ namespace Sequencing2
 		{
 			for (int i = 0; i < this.current.GetSegments().Count; ++i)
 			{
-				for (int j = 0; j < this.current.GetSegments()[i].gd().Count; ++j)
+				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{				
-					pieces.AddNewPieces(this.current.GetSegments()[i].gd()[j].gi());
+					pieces.AddNewPieces(this.current.GetSegments()[i].GetPoints()[j].gi());
 				}
 			}
 		}
@@ -221,9 +221,9 @@ namespace Sequencing2
 		{
 			for (int i = 0; i < this.current.GetSegments().Count; ++i)
 			{
-				for (int j = 0; j < this.current.GetSegments()[i].gd().Count; ++j)
+				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{			
-					elements.RemoveLinked(this.current.GetSegments()[i].gd()[j].gi());
+					elements.RemoveLinked(this.current.GetSegments()[i].GetPoints()[j].gi());
 				}
 			}
 		}
@@ -233,9 +233,9 @@ namespace Sequencing2
 		{
 			for (int i = 0; i < this.current.GetSegments().Count; ++i)
 			{
-				for (int j = 0; j < this.current.GetSegments()[i].gd().Count; ++j)
+				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{			
-					pieces.RemoveMatching(this.current.GetSegments()[i].gd()[j].gi());
+					pieces.RemoveMatching(this.current.GetSegments()[i].GetPoints()[j].gi());
 				}
 			}
 		}

@@ -30,6 +30,12 @@ namespace Tools
         /// <summary>
         /// Leaves every field null; Clone fills it afterwards.
         /// </summary>
+        // The four parts of the entry, as its users read them (the tree declared only the fields).
+        internal SectionElement GetSection() { return section; }
+        internal ProfileCut GetProfileCut() { return profileCut; }
+        internal CutPiece GetCutPiece() { return cutPiece; }
+        internal ToolPass GetPass() { return pass; }
+
         internal ToolEntry()
         {
 

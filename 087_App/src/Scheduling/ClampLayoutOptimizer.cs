@@ -1209,7 +1209,7 @@ namespace Scheduling {
                 {
                     // Without stepping, the rear clamp closes only when the gap from the front
                     // offset leaves room for it. Its offset is capped at 30.
-                    if ((this.frontClamp.Offset - this.rearClamp.CurrentLayout.Height()) >= this.rearClamp.CurrentLayout.Depth())
+                    if ((this.frontClamp.Offset - this.rearClamp.CurrentLayout.Height()) >= this.rearClamp.CurrentLayout.RightPadding())
                     {
                         rearOffset = Math.Min((double)30.0, (double)((this.frontClamp.Offset - this.rearClamp.CurrentLayout.Height()) - this.rearClamp.CurrentLayout.Width()));
                         if ((startPos - rearOffset) >= this.rearClamp.LowerLimit)

@@ -610,10 +610,10 @@ namespace App.Optimization
                     tmp_record = new ConfigRecord();
                     // A row that fails amx stops the whole load with 133. Records already added
                     // stay in entities.
-                    if (tmp_record.amx(tmp_dataMatrix, tmp_row))
+                    if (tmp_record.Load(tmp_dataMatrix, tmp_row))
                     {
                         this.entities.Add(tmp_record);
-                        switch (tmp_record.aku)
+                        switch (tmp_record.Kind)
                         {
                             case 2508:
                                 tmp_sortRowCount = (tmp_sortRowCount + 1);
@@ -665,7 +665,7 @@ namespace App.Optimization
             {
 
                 // 0x51, 0x59, 0x5b and 0x5f are record types 81, 89, 91 and 95.
-                switch (tmp_record.aku)
+                switch (tmp_record.Kind)
                 {
                     case 50:
                         break;
@@ -687,24 +687,24 @@ namespace App.Optimization
                     case 0x59:
                     case 0x5b:
                         ProfileCut tmp_profileCut = new ProfileCut(this, this.entities, tmp_index);
-                        if (((mode == 0) && (tmp_profileCut.xr != 2)) || ((mode == 1) && (tmp_profileCut.xr == 2)))
+                        if (((mode == 0) && (tmp_profileCut.Face != 2)) || ((mode == 1) && (tmp_profileCut.Face == 2)))
                         {
                             this.lineCuts.Add(tmp_profileCut);
                         }
 
-                        if ((mode == 0) && (tmp_profileCut.xr == 2))
+                        if ((mode == 0) && (tmp_profileCut.Face == 2))
                         {
                             this.hasBlockingItems = true;
                         }
                         break;
                     case 0x5f:
                         CutPiece tmp_piece = new CutPiece(this, this.entities, tmp_index);
-                        if (((mode == 0) && (tmp_piece.xr != 2)) || ((mode == 1) && (tmp_piece.xr == 2)))
+                        if (((mode == 0) && (tmp_piece.Face != 2)) || ((mode == 1) && (tmp_piece.Face == 2)))
                         {
                             this.pieceCuts.Add(tmp_piece);
                         }
 
-                        if ((mode == 0) && (tmp_piece.xr == 2))
+                        if ((mode == 0) && (tmp_piece.Face == 2))
                         {
                             this.hasBlockingItems = true;
                         }
@@ -1010,11 +1010,11 @@ namespace App.Optimization
                 tmp_result = tmp_profileCut.ValidateCut(this, planner, technology);
                 if (tmp_result > 0)
                 {
-                    this.reporter.SetFullError(tmp_result, tmp_profileCut.xv, tmp_profileCut.xw, tmp_profileCut.xx, tmp_profileCut.xu, tmp_profileCut.xs);
+                    this.reporter.SetFullError(tmp_result, tmp_profileCut.SpindleNumber, tmp_profileCut.ChannelNumber, tmp_profileCut.ToolCode, tmp_profileCut.ParentId, tmp_profileCut.SideIndex);
                     return;
                 }
 
-                if (tmp_profileCut.yc == 1)
+                if (tmp_profileCut.MirrorFlag == 1)
                 {
                     this.warningLevel = 1;
                 }
@@ -1026,11 +1026,11 @@ namespace App.Optimization
                 tmp_result = tmp_piece.ValidateAndApply(this, planner, technology);
                 if (tmp_result > 0)
                 {
-                    this.reporter.SetFullError(tmp_result, tmp_piece.xv, tmp_piece.xw, tmp_piece.xx, tmp_piece.xu, tmp_piece.xs);
+                    this.reporter.SetFullError(tmp_result, tmp_piece.SpindleNumber, tmp_piece.ChannelNumber, tmp_piece.ToolCode, tmp_piece.ParentId, tmp_piece.SideIndex);
                     return;
                 }
 
-                if (tmp_piece.yc == 1)
+                if (tmp_piece.MirrorFlag == 1)
                 {
                     this.warningLevel = 1;
                 }
@@ -1160,16 +1160,16 @@ namespace App.Optimization
 
         private void ApplyBoardRecord(ConfigRecord record)
         {
-            this.boardWidth = record.alo;
-            this.boardHeight = record.alp;
-            this.boardDepth = record.alq;
+            this.boardWidth = record.Value8;
+            this.boardHeight = record.Value9;
+            this.boardDepth = record.Value10;
             // akx 1 means front only, 2 back only, 3 both, and any other value neither.
-            this.hasFrontFace = (record.akx == 1) || (record.akx == 3);
-            this.hasBackFace = (record.akx == 2) || (record.akx == 3);
+            this.hasFrontFace = (record.IntValue2 == 1) || (record.IntValue2 == 3);
+            this.hasBackFace = (record.IntValue2 == 2) || (record.IntValue2 == 3);
             // Each offset is the sum of two record fields.
-            this.offsetX = (record.akz + record.alr);
-            this.offsetY = (record.ala + record.als);
-            this.offsetZ = (record.alb + record.alt);
+            this.offsetX = (record.Value1 + record.Value11);
+            this.offsetY = (record.Value2 + record.Value12);
+            this.offsetZ = (record.Value3 + record.Value13);
 
 
         } // ApplyBoardRecord()
@@ -1382,7 +1382,7 @@ namespace App.Optimization
 
                     if (this.HasAddedItems())
                     {
-                        this.reporter.SetFullError(191, tmp_found.xv, tmp_found.xw, tmp_found.xx, tmp_found.xu, tmp_found.xs);
+                        this.reporter.SetFullError(191, tmp_found.SpindleNumber, tmp_found.ChannelNumber, tmp_found.ToolCode, tmp_found.ParentId, tmp_found.SideIndex);
                     }
 
                     if (mode == 1)
@@ -1405,7 +1405,7 @@ namespace App.Optimization
                     // second match, index 1.
                     if (tmp_matches.Count > 1)
                     {
-                        this.reporter.SetFullError(216, tmp_matches[1].xv, tmp_matches[1].xw, tmp_matches[1].xx, tmp_matches[1].xu, tmp_matches[1].xs);
+                        this.reporter.SetFullError(216, tmp_matches[1].SpindleNumber, tmp_matches[1].ChannelNumber, tmp_matches[1].ToolCode, tmp_matches[1].ParentId, tmp_matches[1].SideIndex);
                         return;
                     }
 
@@ -1416,7 +1416,7 @@ namespace App.Optimization
 
                     if (tmp_matches.Count > 1)
                     {
-                        this.reporter.SetFullError(216, tmp_matches[1].xv, tmp_matches[1].xw, tmp_matches[1].xx, tmp_matches[1].xu, tmp_matches[1].xs);
+                        this.reporter.SetFullError(216, tmp_matches[1].SpindleNumber, tmp_matches[1].ChannelNumber, tmp_matches[1].ToolCode, tmp_matches[1].ParentId, tmp_matches[1].SideIndex);
                         return;
                     }
                 }
@@ -1454,13 +1454,13 @@ namespace App.Optimization
 
             if (this.HasAddedItems())
             {
-                this.reporter.SetFullError(191, tmp_found.xv, tmp_found.xw, tmp_found.xx, tmp_found.xu, tmp_found.xs);
+                this.reporter.SetFullError(191, tmp_found.SpindleNumber, tmp_found.ChannelNumber, tmp_found.ToolCode, tmp_found.ParentId, tmp_found.SideIndex);
                 return;
             }
 
             if (this.HasSingleLot())
             {
-                this.reporter.SetFullError(221, tmp_found.xv, tmp_found.xw, tmp_found.xx, tmp_found.xu, tmp_found.xs);
+                this.reporter.SetFullError(221, tmp_found.SpindleNumber, tmp_found.ChannelNumber, tmp_found.ToolCode, tmp_found.ParentId, tmp_found.SideIndex);
                 return;
             }
 
@@ -1515,7 +1515,7 @@ namespace App.Optimization
                 this.hasFrontFace = true;
                 foreach (ProfileCut tmp_cut in this.lineCuts)
                 {
-                    tmp_cut.__n44bcddab41dbac6876f7292f(this);
+                    tmp_cut.MirrorFaces(this);
                 }
 
             }

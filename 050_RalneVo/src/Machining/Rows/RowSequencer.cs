@@ -34,7 +34,17 @@ namespace Machining.Rows
    using Machine = Machining.MachineProfile;
    using MillingOperation = Cutting.Profiles.ProfileCut;
    using FaceOperation = CuttingPieces.CutPiece;
-   using SideCut = Segments.PathSegment;
+   using SideCut = CadBeamGeometry.PathSegment;
+   using ProfileEdge = Segments.PathSegment;
+   using StockEntry = ConfigRecord;
+   using ToolInfo = Machining2.ToolPass;
+   using ProfileBinding = Tools.ToolEntry;
+   using ToolSlot = Charting.BandState;
+   using Segment = CadMemberModel.SectionElement;
+   using AxisInfo = Tracks.TrackSlot;
+   using ProfileJoint = Points.PathPoint;
+   using SectionProfile = Beams.BeamElement;
+   using RowLinker = PieceLayout.PieceLayoutPlanner;
    using PieceGroup = Paths.PathGroup;
 
    internal class RowSequencer
@@ -107,10 +117,10 @@ namespace Machining.Rows
             FileStream Stream = null;
             StreamReader StrInput = null;
             string strFileIn = null;
-            if (this.gCfgOpt.aiq() || this.gCfgOpt.air()) {
-               strFileIn = Path.ChangeExtension(this.gCfgOpt.aiv(), "dxf").ToUpperInvariant();
+            if (this.gCfgOpt.GetHasFrontFace() || this.gCfgOpt.GetHasBackFace()) {
+               strFileIn = Path.ChangeExtension(this.gCfgOpt.GetInputPath(), "dxf").ToUpperInvariant();
             } else {
-               strFileIn = Path.ChangeExtension(this.gCfgOpt.aiv(), "DXF").ToUpperInvariant();
+               strFileIn = Path.ChangeExtension(this.gCfgOpt.GetInputPath(), "DXF").ToUpperInvariant();
             }
 
             // Cleared first, so a failed load leaves only the rows read before the failure, never
@@ -133,13 +143,13 @@ namespace Machining.Rows
                     if (strRigaLetta.Trim().Length > 0)
                     {
                         RowRead = new RowMxPezzoOut();
-                        RowRead.anu(strRigaLetta);
+                        RowRead.ParseFields(strRigaLetta);
                         this.outputRows.Add(RowRead);
                         if (RowRead.Codop == 32000)
                         {
                            iCntLine++;
 
-                           if (iCntLine == this.gInput.aom().Count)
+                           if (iCntLine == this.gInput.Operations().Count)
                             {
                                 bEscape = true;
 
@@ -152,7 +162,7 @@ namespace Machining.Rows
             catch
             {
                 // Any failure is reported as 131 and not rethrown.
-                this.gCfgOut.acz(131);
+                this.gCfgOut.SetErrorCode(131);
                 return;
             }
             finally
@@ -196,11 +206,11 @@ namespace Machining.Rows
 
         if (!File.Exists(strDirTmp + "ErrLog.cel"))
         {
-            this.gCfgOut.adf("File non trovato: " + PrinefenIni.GetDirTmp() + @"\ValDist.cel");
+            this.gCfgOut.SetRawError("File non trovato: " + PrinefenIni.GetDirTmp() + @"\ValDist.cel");
             return;
         }
 
-        this.gCfgOpt.ajq(this.gInput, 0);
+        this.gCfgOpt.ComputeChecksums(this.gInput, 0);
 
         try
         {
@@ -222,9 +232,9 @@ namespace Machining.Rows
 
                     // TryParse writes 0 into aku when the field is not an integer, and amy() then
                     // judges that value.
-                    int.TryParse(strLetti[0], out RowRead.aku);
+                    int.TryParse(strLetti[0], out RowRead.Kind);
 
-                    if (!RowRead.amy())
+                    if (!RowRead.IsSpecialKind())
                     {
                         LstRow.Add(strRigaLetta);
                     }
@@ -237,7 +247,7 @@ namespace Machining.Rows
 
             foreach (RowMxPezzoOut MxPezzoRow in this.outputRows)
             {
-                foreach (string strTemp in MxPezzoRow.aoc(this.gInput))
+                foreach (string strTemp in MxPezzoRow.ToExportLines(this.gInput))
                 {
                     LstRow.Add(strTemp);
                 }
@@ -264,7 +274,7 @@ namespace Machining.Rows
         }
         catch
         {
-            this.gCfgOut.ada(219, this.gMacchina.asf());
+            this.gCfgOut.SetErrorWithCount(219, this.gMacchina.GetNextMachineId());
             return;
         }
         finally
@@ -298,13 +308,13 @@ namespace Machining.Rows
             this.outputRows.Clear();
          }
 
-         this.gCfgOpt.ajq(this.gInput, iLcLv);
+         this.gCfgOpt.ComputeChecksums(this.gInput, iLcLv);
 
-         for (int iIdx = 0; iIdx < this.gInput.aom().Count; iIdx++)
+         for (int iIdx = 0; iIdx < this.gInput.Operations().Count; iIdx++)
          {
             this.BuildMachineRows(iIdx);
 
-            if (this.gCfgOut.acw() != 0)
+            if (this.gCfgOut.ErrorCode() != 0)
             {
                return;
             }
@@ -345,7 +355,7 @@ namespace Machining.Rows
          {
             if (MxPezzoRow.Codop == 1)
             {
-               for (int iIdx = 0; iIdx < gInput.aom().Count; iIdx++)
+               for (int iIdx = 0; iIdx < gInput.Operations().Count; iIdx++)
                {
                   // Folds each reference into 1..11200 by repeated subtraction: 11201 becomes 1
                   // and 22400 becomes 11200. Values at or below 11200 are left as they are.
@@ -362,7 +372,7 @@ namespace Machining.Rows
                continue;
             }
 
-            if (MxPezzoRow.anh())
+            if (MxPezzoRow.IsKnownCode())
             {
 
                while (MxPezzoRow.Linea > 11200)
@@ -372,7 +382,7 @@ namespace Machining.Rows
 
             }
 
-            if (MxPezzoRow.ani())
+            if (MxPezzoRow.IsCode40())
             {
                while (MxPezzoRow.ColTn[17] > 11200)
                   MxPezzoRow.ColTn[17] -= 11200;
@@ -445,23 +455,23 @@ namespace Machining.Rows
          this.millingRows.Clear();
          this.faceRows.Clear();
 
-         this.gMacchina = this.gInput.aom()[iMacchina];
+         this.gMacchina = this.gInput.Operations()[iMacchina];
 
          // adu() is indexed in step with aom(), giving one group list per machine.
-         this.gNestCommesseList = this.gOutput.adu()[iMacchina];
+         this.gNestCommesseList = this.gOutput.GetCandidateLists()[iMacchina];
 
-         this.ExportProfileRows(); if (this.gCfgOut.acw() != 0) { return; }
-         this.ExportMillingRows(); if (this.gCfgOut.acw() != 0) { return; }
-         this.ExportFaceRows(); if (this.gCfgOut.acw() != 0) { return; }
-         this.SortMachineRows(); if (this.gCfgOut.acw() != 0) { return; }
-         this.BuildBaseRow(); if (this.gCfgOut.acw() != 0) { return; }
+         this.ExportProfileRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+         this.ExportMillingRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+         this.ExportFaceRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+         this.SortMachineRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+         this.BuildBaseRow(); if (this.gCfgOut.ErrorCode() != 0) { return; }
 
-         if (this.gMacchina.arx())
+         if (this.gMacchina.IsSmallMachineType())
          {
-            this.LinkRows(); if (this.gCfgOut.acw() != 0) { return; }
-            this.CheckCuttableRows(); if (this.gCfgOut.acw() != 0) { return; }
-            this.MarkMillingRows(); if (this.gCfgOut.acw() != 0) { return; }
-            this.PlaceClamps(); if (this.gCfgOut.acw() != 0) { return; }
+            this.LinkRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+            this.CheckCuttableRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+            this.MarkMillingRows(); if (this.gCfgOut.ErrorCode() != 0) { return; }
+            this.PlaceClamps(); if (this.gCfgOut.ErrorCode() != 0) { return; }
          }
 
          this.ExpandSubRows();
@@ -495,22 +505,22 @@ namespace Machining.Rows
          foreach (PieceGroup NestCommessa in this.gNestCommesseList)
          {
 
-            Commessa = NestCommessa.fo()[0];
-            RifProfiloOut = Commessa.gd()[0];
-            RifFiguraBase = RifProfiloOut.gn();
-            if (RifFiguraBase != null && RifFiguraBase.gy() is SectionProfile)
+            Commessa = NestCommessa.GetSegments()[0];
+            RifProfiloOut = Commessa.GetPoints()[0];
+            RifFiguraBase = RifProfiloOut.FindLongestTool();
+            if (RifFiguraBase != null && RifFiguraBase.GetSection() is SectionProfile)
             {
 
-               RifFaccia = (SectionProfile)RifFiguraBase.gy();
-               GruppoProf = RifFiguraBase.hb();
+               RifFaccia = (SectionProfile)RifFiguraBase.GetSection();
+               GruppoProf = RifFiguraBase.GetPass();
 
                RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
                {
                   Codop = 82,
                   Faccia = RifFaccia.ua,
-                  NumMacc = this.gMacchina.asf(),
-                  NumGruppo = GruppoProf.bda(),
-                  Orig = Commessa.ga(),
+                  NumMacc = this.gMacchina.GetNextMachineId(),
+                  NumGruppo = GruppoProf.GetChannelNumber(),
+                  Orig = Commessa.GetDuration(),
                   GenericInt1 = RifFaccia.ub
                };
 
@@ -538,7 +548,7 @@ namespace Machining.Rows
 
                // um bits 0 and 1 set ColTn[14] bits 4 and 5, only where arx() is true. The milling
                // and face exports map yh the same way.
-               if (this.gMacchina.arx())
+               if (this.gMacchina.IsSmallMachineType())
                {
                   if (BitUtils.IsBitSetInt32(RifFaccia.um, 0))
                   {
@@ -550,23 +560,23 @@ namespace Machining.Rows
                   }
                }
 
-               if (GruppoProf.bcv())
+               if (GruppoProf.IsAbsoluteMode())
                {
                   RowData.ColTn[16] = 1;
                }
 
-               RowData.ColTn[17] = GruppoProf.bdb();
+               RowData.ColTn[17] = GruppoProf.GetSortKey();
 
-               RowData.GenericDouble3 = GruppoProf.bdt();
+               RowData.GenericDouble3 = GruppoProf.GetSubWorkCode();
                RowData.Diametro = RifProfiloOut.gs();
-               RowData.GenericInt3 = System.Convert.ToInt32(RifFiguraBase.gy().un);
+               RowData.GenericInt3 = System.Convert.ToInt32(RifFiguraBase.GetSection().un);
                RowData.GenericInt4 = RifProfiloOut.gt();
 
 
                Array.Copy(RifFaccia.ve, RowData.SeqLevels, RifFaccia.ve.Length);
                RowData.LineaDiProgr = RifFaccia.ud;
-               RowData.anb = NestCommessa.fq();
-               RowData.anq(RifProfiloOut.gi());
+               RowData.SourceIndex = NestCommessa.GetIndex();
+               RowData.AddEntries(RifProfiloOut.GetTools());
 
 
                profileRows.Add(RowData);
@@ -587,7 +597,7 @@ namespace Machining.Rows
          RowMxPezzoOut NestedRow = null;
          ToolInfo GruppoProf = null;
 
-         List<MillingOperation> MacroRows = this.gCfgOpt.aib().FindAll(this.IsMillingOnMachine);
+         List<MillingOperation> MacroRows = this.gCfgOpt.GetLineCuts().FindAll(this.IsMillingOnMachine);
 
          foreach (var MacroRow in MacroRows)
          {
@@ -595,115 +605,115 @@ namespace Machining.Rows
             // Reset per operation so the running value from to() never carries over between
             // operations.
             dAccLav = 0.0;
-            GruppoProf = this.gMacchina.asx(MacroRow.xx);
+            GruppoProf = this.gMacchina.FindSegmentToolByKind(MacroRow.ToolCode);
 
-            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.arw());
-            MacroRow.zr(this.gMacchina, GruppoProf, null, true);
+            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.GetMachineId());
+            MacroRow.Validate(this.gMacchina, GruppoProf, null, true);
 
             RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
             {
-               Codop = MacroRow.ya,
-               Faccia = MacroRow.xr,
-               NumMacc = this.gMacchina.asf(),
-               NumGruppo = GruppoProf.bda(),
-               Orig = MacroRow.yc,
-               GenericInt1 = MacroRow.xs
+               Codop = MacroRow.FeedIndex,
+               Faccia = MacroRow.Face,
+               NumMacc = this.gMacchina.GetNextMachineId(),
+               NumGruppo = GruppoProf.GetChannelNumber(),
+               Orig = MacroRow.MirrorFlag,
+               GenericInt1 = MacroRow.SideIndex
             };
 
-            RowData.ColTn[0] = GruppoProf.bcr();
-            RowData.ColTn[1] = GruppoProf.bdc();
-            RowData.ColTn[2] = System.Convert.ToInt32(MacroRow.zv);
+            RowData.ColTn[0] = GruppoProf.GetInitialProgramNumber();
+            RowData.ColTn[1] = GruppoProf.GetRelativeSpindle();
+            RowData.ColTn[2] = System.Convert.ToInt32(MacroRow.ProfileSpec);
 
             if (MacroRow.zc())
             {
                RowData.ColTn[13] = 1;
             }
 
-            if (this.gMacchina.arx())
+            if (this.gMacchina.IsSmallMachineType())
             {
-               if (MacroRow.ye == 1)
+               if (MacroRow.Priority == 1)
                {
                   RowData.ColTn[14] = BitUtils.SetBitInt32(RowData.ColTn[14], 0);
                }
 
-               if (MacroRow.yf == 1)
+               if (MacroRow.Group == 1)
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 1);
                }
 
                // Faces above 2 have yg cleared on the operation object itself. They never get bit
                // 2 and never reach MarkTrailingSubRows.
-               if (MacroRow.xr > 2)
+               if (MacroRow.Face > 2)
                {
-                  MacroRow.yg = 0;
+                  MacroRow.Code = 0;
                }
 
-               if (MacroRow.yg == 1)
+               if (MacroRow.Code == 1)
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 2);
                }
 
-               if (MacroRow.zv == MillingOperation.TipoProfiloSpec.PROF_SPEC_POINT23_SQUADR_TRATTO1)
+               if (MacroRow.ProfileSpec == MillingOperation.TipoProfiloSpec.PROF_SPEC_POINT23_SQUADR_TRATTO1)
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 3);
                }
 
 
-               if (BitUtils.IsBitSetInt32(MacroRow.yh, 0))
+               if (BitUtils.IsBitSetInt32(MacroRow.Description, 0))
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 4);
                }
 
-               if (BitUtils.IsBitSetInt32(MacroRow.yh, 1))
+               if (BitUtils.IsBitSetInt32(MacroRow.Description, 1))
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 5);
                }
 
             }
 
-            RowData.ColTn[17] = GruppoProf.bcz();
+            RowData.ColTn[17] = GruppoProf.GetSelectedIndex();
 
-            RowData.GenericDouble3 = System.Convert.ToInt32(GruppoProf.bdt());
+            RowData.GenericDouble3 = System.Convert.ToInt32(GruppoProf.GetSubWorkCode());
 
-            RowData.Diametro = GruppoProf.beg(MacroRow.xr);
+            RowData.Diametro = GruppoProf.GetDepth(MacroRow.Face);
 
-            RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.yi);
+            RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.Layer);
 
             MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
-            MacroRow.__n7d17edde6c8460e6425be35a(this.gMacchina, RowData);
+            MacroRow.WriteOutputDepth(this.gMacchina, RowData);
 
-            MacroRow.zw(this.gMacchina, GruppoProf, RowData);
+            MacroRow.RebuildPoints(this.gMacchina, GruppoProf, RowData);
 
-            foreach (SideCut Edges in MacroRow.yz)
+            foreach (SideCut Edges in MacroRow.Segments)
             {
                NestedRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
 
                this.FillSubRow(MacroRow, RowData, Edges, NestedRow);
 
-               NestedRow.VWorkLength = Edges.to(gMacchina, GruppoProf, dAccLav, NestedRow.Faccia);
-               // The next edge's to() receives this value. A ti edge takes zy() instead, but the
+               NestedRow.VWorkLength = Edges.ResolveThickness(gMacchina, GruppoProf, dAccLav, NestedRow.Faccia);
+               // The next edge's to() receives this value. A IsSymmetric edge takes zy() instead, but the
                // chain continues from the to() result.
                dAccLav = NestedRow.VWorkLength;
 
-               if (Edges.ti == true)
+               if (Edges.IsSymmetric == true)
                {
-                  NestedRow.VWorkLength = MacroRow.zy(this.gMacchina, GruppoProf, dAccLav);
+                  NestedRow.VWorkLength = MacroRow.ResolveDimension(this.gMacchina, GruppoProf, dAccLav);
                }
 
-               RowData.ans(NestedRow);
+               RowData.AddChild(NestedRow);
             }
 
             // MarkTrailingSubRows reads the last sub row, so at least one edge is required.
-            if (MacroRow.yg == 1 && MacroRow.yz.Count > 0)
+            if (MacroRow.Code == 1 && MacroRow.Segments.Count > 0)
             {
                this.MarkTrailingSubRows(RowData);
             }
 
-            Array.Copy(MacroRow.yy, RowData.SeqLevels, MacroRow.yy.Length);
+            Array.Copy(MacroRow.ExtraData, RowData.SeqLevels, MacroRow.ExtraData.Length);
 
-            RowData.LineaDiProgr = MacroRow.xu;
-            RowData.anb = MacroRow.yb;
-            RowData.anr(new ProfileBinding(MacroRow, GruppoProf));
+            RowData.LineaDiProgr = MacroRow.ParentId;
+            RowData.SourceIndex = MacroRow.RotationFlag;
+            RowData.AddEntry(new ProfileBinding(MacroRow, GruppoProf));
 
             millingRows.Add(RowData);
 
@@ -725,17 +735,17 @@ namespace Machining.Rows
          ToolInfo RifGruppoFresa = null;
          List<FaceOperation> MacroRows = new List<FaceOperation>();
 
-         if (this.gMacchina.asp() == Machine.MachineType.GROOVING)
+         if (this.gMacchina.GetMachineType() == Machine.MachineType.GROOVING)
          {
             foreach (PieceGroup NestCommessa in this.gNestCommesseList)
             {
-               foreach (ProfileEdge Commessa in NestCommessa.fo())
+               foreach (ProfileEdge Commessa in NestCommessa.GetSegments())
                {
-                  foreach (ProfileJoint ProfiloOut in Commessa.gd())
+                  foreach (ProfileJoint ProfiloOut in Commessa.GetPoints())
                   {
-                     if (ProfiloOut.gi().Count > 0 && ProfiloOut.gi()[0].ha() != null)
+                     if (ProfiloOut.GetTools().Count > 0 && ProfiloOut.GetTools()[0].ha() != null)
                      {
-                        MacroRows.Add(ProfiloOut.gi()[0].ha());
+                        MacroRows.Add(ProfiloOut.GetTools()[0].ha());
                      }
 
                   }
@@ -744,73 +754,73 @@ namespace Machining.Rows
          }
          else
          {
-            MacroRows = this.gCfgOpt.aic().FindAll(this.IsFaceOperationOnMachine);
+            MacroRows = this.gCfgOpt.GetPieceCuts().FindAll(this.IsFaceOperationOnMachine);
          }
 
 
          foreach (var MacroRow in MacroRows)
          {
-            RifGruppoFresa = this.gMacchina.asx(MacroRow.xx);
+            RifGruppoFresa = this.gMacchina.FindSegmentToolByKind(MacroRow.ToolCode);
 
-            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.arw());
+            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.GetMachineId());
 
-            iErrCod = MacroRow.zr(this.gMacchina, RifGruppoFresa, null, true);
+            iErrCod = MacroRow.Validate(this.gMacchina, RifGruppoFresa, null, true);
 
-            iErrCod = MacroRow.aas(this.gMacchina, RifGruppoFresa);
+            iErrCod = MacroRow.CheckClearance(this.gMacchina, RifGruppoFresa);
 
             if (iErrCod != 0)
             {
-               this.gCfgOut.ade(iErrCod, MacroRow.xv, MacroRow.xw, RifGruppoFresa.bdb(), MacroRow.xu, MacroRow.xs);
+               this.gCfgOut.SetFullError(iErrCod, MacroRow.SpindleNumber, MacroRow.ChannelNumber, RifGruppoFresa.GetSortKey(), MacroRow.ParentId, MacroRow.SideIndex);
                return;
             }
 
             RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
             {
-               Codop = MacroRow.ya,
-               Faccia = MacroRow.xr,
-               NumMacc = this.gMacchina.asf(),
-               NumGruppo = RifGruppoFresa.bda(),
-               Orig = MacroRow.yc,
-               GenericInt1 = MacroRow.xs
+               Codop = MacroRow.FeedIndex,
+               Faccia = MacroRow.Face,
+               NumMacc = this.gMacchina.GetNextMachineId(),
+               NumGruppo = RifGruppoFresa.GetChannelNumber(),
+               Orig = MacroRow.MirrorFlag,
+               GenericInt1 = MacroRow.SideIndex
             };
 
-            RowData.ColTn[0] = RifGruppoFresa.bcr();
-            RowData.ColTn[1] = RifGruppoFresa.bdc();
+            RowData.ColTn[0] = RifGruppoFresa.GetInitialProgramNumber();
+            RowData.ColTn[1] = RifGruppoFresa.GetRelativeSpindle();
 
             if (MacroRow.zc())
             {
                RowData.ColTn[13] = 1;
             }
 
-            if (this.gMacchina.arx())
+            if (this.gMacchina.IsSmallMachineType())
             {
-               if (BitUtils.IsBitSetInt32(MacroRow.yh, 0))
+               if (BitUtils.IsBitSetInt32(MacroRow.Description, 0))
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 4);
                }
 
-               if (BitUtils.IsBitSetInt32(MacroRow.yh, 1))
+               if (BitUtils.IsBitSetInt32(MacroRow.Description, 1))
                {
                   RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 5);
                }
 
             }
 
-            RowData.GenericDouble3 = System.Convert.ToInt32(RifGruppoFresa.bdt());
+            RowData.GenericDouble3 = System.Convert.ToInt32(RifGruppoFresa.GetSubWorkCode());
 
-            RowData.Diametro = RifGruppoFresa.beg(MacroRow.xr);
+            RowData.Diametro = RifGruppoFresa.GetDepth(MacroRow.Face);
 
-            RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.yi);
+            RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.Layer);
 
-            RowData.ColTn[16] = MacroRow.aag;
-            RowData.ColTn[17] = MacroRow.aah;
+            RowData.ColTn[16] = MacroRow.DepthMode;
+            RowData.ColTn[17] = MacroRow.ShiftMode;
 
-            RowData.GenericDouble2 = MacroRow.aak;
+            RowData.GenericDouble2 = MacroRow.ChordHalfLength;
 
             MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
-            MacroRow.__n7d17edde6c8460e6425be35a(this.gMacchina, RowData);
+            MacroRow.WriteOutputDepth(this.gMacchina, RowData);
 
-            foreach (SideCut RowEdges in MacroRow.yz)
+            foreach (SideCut RowEdges in MacroRow.Segments)
             {
                NestedRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
 
@@ -818,14 +828,14 @@ namespace Machining.Rows
 
                // Each face sub row starts from 0.0, unlike milling sub rows, which chain the
                // previous edge's value.
-               NestedRow.VWorkLength = RowEdges.to(gMacchina, RifGruppoFresa, 0.0, NestedRow.Faccia);
+               NestedRow.VWorkLength = RowEdges.ResolveThickness(gMacchina, RifGruppoFresa, 0.0, NestedRow.Faccia);
 
                // With aag == 1, VRe is aaj when positive and the sub row's own VLav otherwise.
-               if (MacroRow.aag == 1)
+               if (MacroRow.DepthMode == 1)
                {
-                  if (MacroRow.aaj > 0.0)
+                  if (MacroRow.MeasuredLength > 0.0)
                   {
-                     NestedRow.VRelief = MacroRow.aaj;
+                     NestedRow.VRelief = MacroRow.MeasuredLength;
                   }
                   else
                   {
@@ -833,14 +843,14 @@ namespace Machining.Rows
                   }
                }
 
-               RowData.ans(NestedRow);
+               RowData.AddChild(NestedRow);
             }
 
-            Array.Copy(MacroRow.yy, RowData.SeqLevels, MacroRow.yy.Length);
+            Array.Copy(MacroRow.ExtraData, RowData.SeqLevels, MacroRow.ExtraData.Length);
 
-            RowData.LineaDiProgr = MacroRow.xu;
-            RowData.anb = MacroRow.yb;
-            RowData.anr(new ProfileBinding(MacroRow, RifGruppoFresa));
+            RowData.LineaDiProgr = MacroRow.ParentId;
+            RowData.SourceIndex = MacroRow.RotationFlag;
+            RowData.AddEntry(new ProfileBinding(MacroRow, RifGruppoFresa));
             faceRows.Add(RowData);
 
          }
@@ -857,10 +867,10 @@ namespace Machining.Rows
       private void FillSubRow(OperationBase Macro, RowMxPezzoOut Macrorow, SideCut MacroEdge, RowMxPezzoOut row)
       {
 
-         ToolInfo Gruppo = this.gMacchina.asx(Macro.xx);
-         double dQz = this.gMacchina.ata(Macro.ya, Macrorow.Faccia, Gruppo);
+         ToolInfo Gruppo = this.gMacchina.FindSegmentToolByKind(Macro.ToolCode);
+         double dQz = this.gMacchina.GetDefaultFeed(Macro.FeedIndex, Macrorow.Faccia, Gruppo);
 
-         row.Codop = MacroEdge.td;
+         row.Codop = MacroEdge.ElementKind;
          row.Faccia = Macrorow.Faccia;
          row.NumMacc = Macrorow.NumMacc;
          row.NumGruppo = Macrorow.NumGruppo;
@@ -870,20 +880,20 @@ namespace Machining.Rows
          row.ColTn[2] = Macrorow.ColTn[2];
 
 
-         row.QPointX = MacroEdge.sw.x - Macro.xh.x;
-         row.QPointY = MacroEdge.sw.y - Macro.xh.y;
-         row.QPointZ = MacroEdge.sw.z - dQz;
+         row.QPointX = MacroEdge.EndPoint.x - Macro.StartPoint.x;
+         row.QPointY = MacroEdge.EndPoint.y - Macro.StartPoint.y;
+         row.QPointZ = MacroEdge.EndPoint.z - dQz;
 
          row.GenericInt3 = Macrorow.GenericInt3;
 
          // When tk() is true, the plane and angles come from the edge, ColTn[17] becomes 1 - tc,
          // and the Qk step is skipped.
-         if (MacroEdge.tk() == true)
+         if (MacroEdge.IsArc() == true)
          {
-            row.Piano = MacroEdge.tb;
-            row.QAngleA = MacroEdge.tg;
-            row.QAngleB = MacroEdge.tf;
-            row.ColTn[17] = 1 - MacroEdge.tc;
+            row.Piano = MacroEdge.PlaneAxis;
+            row.QAngleA = MacroEdge.Radius;
+            row.QAngleB = MacroEdge.Angle;
+            row.ColTn[17] = 1 - MacroEdge.Orientation;
             return;
          }
 
@@ -892,9 +902,9 @@ namespace Machining.Rows
          if (Tasca != null)
          {
             // Qk is set only for face operations with aag == 1, as the negated origin Z plus aai.
-            if (Tasca.aag == 1)
+            if (Tasca.DepthMode == 1)
             {
-               row.QDirectionK = -Macro.xh.z + Tasca.aai;
+               row.QDirectionK = -Macro.StartPoint.z + Tasca.FixedDepth;
             }
          }
 
@@ -916,16 +926,16 @@ namespace Machining.Rows
       /// </summary>
       private void MarkTrailingSubRows(RowMxPezzoOut macroRow)
          {
-            int I1 = macroRow.anp().Count - 1;
-            double X1 = macroRow.anp()[I1].Qx;
-            for (int I = macroRow.anp().Count - 1; I >= 0; I--)
+            int I1 = macroRow.GetChildren().Count - 1;
+            double X1 = macroRow.GetChildren()[I1].Qx;
+            for (int I = macroRow.GetChildren().Count - 1; I >= 0; I--)
             {
-               double X2 = macroRow.anp()[I].Qx;
-               if (Math.Sqrt(Math.Pow(X2 - X1, 2)) > gMacchina.ard().auo())
+               double X2 = macroRow.GetChildren()[I].Qx;
+               if (Math.Sqrt(Math.Pow(X2 - X1, 2)) > gMacchina.GetToolDimensions().Hold())
                {
                   break;
                }
-               macroRow.anp()[I].ColTn[14] = 1;
+               macroRow.GetChildren()[I].ColTn[14] = 1;
             }
          }
 
@@ -938,7 +948,7 @@ namespace Machining.Rows
       private void MarkFinalMoves()
       {
 
-         if (this.gMacchina.arx())
+         if (this.gMacchina.IsSmallMachineType())
          {
 
             foreach (RowMxPezzoOut MxPezzoRow in this.machineRows.FindAll(rowDel => rowDel.Codop == 250 && rowDel.ColTn[2] == 5020))
@@ -977,9 +987,9 @@ namespace Machining.Rows
 
             MxPezzoAct = this.machineRows[iNumReg];
 
-            if (MxPezzoAct.anh())
+            if (MxPezzoAct.IsKnownCode())
             {
-               iIndex = this.machineRows.FindIndex(iNumReg + 1, delegate(RowMxPezzoOut rowDel) { return rowDel.anh() && rowDel.NumGruppo == MxPezzoAct.NumGruppo; });
+               iIndex = this.machineRows.FindIndex(iNumReg + 1, delegate(RowMxPezzoOut rowDel) { return rowDel.IsKnownCode() && rowDel.NumGruppo == MxPezzoAct.NumGruppo; });
 
                iIndex += 1;
                MxPezzoAct.Linea = iIndex + this.outputRows.Count;
@@ -999,10 +1009,10 @@ namespace Machining.Rows
       private void PlaceClamps()
       {
 
-         if (!this.gMacchina.arr()) { return; }
-         if (this.gCfgOpt.ajb() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV) { return; }
+         if (!this.gMacchina.IsAlternateCut()) { return; }
+         if (this.gCfgOpt.GetProfileSpec() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV) { return; }
 
-         ToolSlot RifTool = this.gMacchina.arc()[0];
+         ToolSlot RifTool = this.gMacchina.GetCutPasses()[0];
 
          double dxStart = 0.0;
          double dxEnd = 0.0;
@@ -1022,20 +1032,20 @@ namespace Machining.Rows
          int iCicli = 0;
          double dPass = 0.0;
 
-         foreach (RowMxPezzoOut rowMag in machineRows.FindAll(rowDel => rowDel.anl() || rowDel.anm()))
+         foreach (RowMxPezzoOut rowMag in machineRows.FindAll(rowDel => rowDel.IsCode89Or91() || rowDel.IsCode95()))
          {
             bool bPlaced = false;
 
             // A row whose span from ColTn[5] to ColTn[6] is no more than asb() (after dividing by
             // 1000, so 12000 to 12500 gives 0.5) is first tried by a scan over the first row's
             // limits.
-            if (Math.Abs(rowMag.ColTn[6] - rowMag.ColTn[5]) / 1000.0 - this.gMacchina.asb() < 0.001)
+            if (Math.Abs(rowMag.ColTn[6] - rowMag.ColTn[5]) / 1000.0 - this.gMacchina.GetCurrentSpan() < 0.001)
             {
 
                dInputMag = rowMag.ColTn[5] / 1000.0;
                dClampMag = rowMag.ColTn[6] / 1000.0;
 
-               dyOut = rowMag.QPointX - this.gCfgOpt.aie() + RifTool.azy();
+               dyOut = rowMag.QPointX - this.gCfgOpt.GetBoardWidth() + RifTool.azy();
                if (dyOut < this.machineRows[0].IVectorX)
                {
                   dyOut = this.machineRows[0].IVectorX;
@@ -1115,7 +1125,7 @@ namespace Machining.Rows
             if (rowMag.QPointX < dRifXBase)
             {
 
-               this.gCfgOut.ade(168, rowMag.NumMacc, rowMag.NumGruppo, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+               this.gCfgOut.SetFullError(168, rowMag.NumMacc, rowMag.NumGruppo, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
                return;
             }
 
@@ -1133,7 +1143,7 @@ namespace Machining.Rows
             // clamp. Rows in between try entry first and fall back to exit.
             dxStart = this.baseRow.JVectorX + dAssy;
 
-            dxEnd = this.baseRow.IVectorY - dAssy - dAssE + this.gCfgOpt.aie();
+            dxEnd = this.baseRow.IVectorY - dAssy - dAssE + this.gCfgOpt.GetBoardWidth();
 
             if (rowMag.QPointX > 0.0 && rowMag.QPointX < dxStart)
             {
@@ -1142,7 +1152,7 @@ namespace Machining.Rows
 
                if (usableLength <= 10.0)
                {
-                  rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE;
+                  rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE;
                   continue;
                }
 
@@ -1151,8 +1161,8 @@ namespace Machining.Rows
                // and the clamp is no higher than Iy - dAssy. Example with Qx 1000, aie 600, dAssE
                // 30, dAssz 20, dAssy 65, aup 10, and Ix and Iy not in the way: the search starts
                // at 1430, the limit is 895, and it stops at 870 after 14 steps.
-               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
-               while ((rowMag.QPointX - rowMag.GenericDouble4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
+               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE + 50.0 * dAssz;
+               while ((rowMag.QPointX - rowMag.GenericDouble4 < (dAssy + gMacchina.GetToolDimensions().Threshold() + dAssE - 0.001)) ||
                   (rowMag.GenericDouble4 > this.baseRow.IVectorY - dAssy))
                {
                   rowMag.GenericDouble4 -= 2.0 * dAssz;
@@ -1160,17 +1170,17 @@ namespace Machining.Rows
                   // If the clamp falls below Ix or below its lowest allowed position, dAssE
                   // shrinks by 1 and the search restarts. This repeats while dAssE is above azy().
                   // After that the row fails with 167.
-                  if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.aie() + dAssE - 0.001)
+                  if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE - 0.001)
                   {
                      if (dAssE > RifTool.azy())
                      {
                         dAssE -= 1.0;
-                        rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+                        rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE + 50.0 * dAssz;
                      }
                      else
                      {
 
-                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+                        this.gCfgOut.SetFullError(167, this.gMacchina.GetNextMachineId(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                         return;
                      }
@@ -1179,7 +1189,7 @@ namespace Machining.Rows
 
                if (!CheckEntryClamps(rowMag, dAssE))
                {
-                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+                  this.gCfgOut.SetFullError(167, this.gMacchina.GetNextMachineId(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                   return;
                }
@@ -1204,7 +1214,7 @@ namespace Machining.Rows
                // bound both hold.
                rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
 
-               while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
+               while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.GetBoardWidth()) < (dAssy + gMacchina.GetToolDimensions().Threshold() + 2.0 * dAssE - 0.001)) ||
                   (rowMag.GenericDouble5 < this.baseRow.JVectorX + dAssy))
                {
                   rowMag.GenericDouble5 += 2.0 * dAssz;
@@ -1219,7 +1229,7 @@ namespace Machining.Rows
                      else
                      {
 
-                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+                        this.gCfgOut.SetFullError(167, this.gMacchina.GetNextMachineId(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                         return;
                      }
@@ -1228,7 +1238,7 @@ namespace Machining.Rows
 
                if (!CheckExitClamps(rowMag, dAssE))
                {
-                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+                  this.gCfgOut.SetFullError(167, this.gMacchina.GetNextMachineId(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                   return;
                }
@@ -1241,7 +1251,7 @@ namespace Machining.Rows
 
             if (usableLength <= 10.0)
             {
-               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE;
+               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE;
             }
             else
             {
@@ -1249,18 +1259,18 @@ namespace Machining.Rows
                // tried instead of failing.
                bool bEntryOk = true;
 
-               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
-               while ((rowMag.QPointX - rowMag.GenericDouble4 < (dAssy + gMacchina.ard().aup() + dAssE - 0.001)) ||
+               rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE + 50.0 * dAssz;
+               while ((rowMag.QPointX - rowMag.GenericDouble4 < (dAssy + gMacchina.GetToolDimensions().Threshold() + dAssE - 0.001)) ||
                   (rowMag.GenericDouble4 > this.baseRow.IVectorY - dAssy))
                {
                   rowMag.GenericDouble4 -= 2.0 * dAssz;
 
-                  if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.aie() + dAssE - 0.001)
+                  if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE - 0.001)
                   {
                      if (dAssE > RifTool.azy())
                      {
                         dAssE -= 1.0;
-                        rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.aie() + dAssE + 50.0 * dAssz;
+                        rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE + 50.0 * dAssz;
                      }
                      else
                      {
@@ -1280,7 +1290,7 @@ namespace Machining.Rows
                rowMag.GenericDouble4 = this.machineRows[0].IVectorY;
                rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
 
-               while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.aie()) < (dAssy + gMacchina.ard().aup() + 2.0 * dAssE - 0.001)) ||
+               while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.GetBoardWidth()) < (dAssy + gMacchina.GetToolDimensions().Threshold() + 2.0 * dAssE - 0.001)) ||
                      (rowMag.GenericDouble5 < this.baseRow.JVectorX + dAssy))
                {
                   rowMag.GenericDouble5 += 2.0 * dAssz;
@@ -1295,7 +1305,7 @@ namespace Machining.Rows
                      else
                      {
 
-                        this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+                        this.gCfgOut.SetFullError(167, this.gMacchina.GetNextMachineId(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                         return;
                      }
@@ -1305,7 +1315,7 @@ namespace Machining.Rows
                if (!CheckExitClamps(rowMag, dAssE))
                {
 
-                  this.gCfgOut.ade(167, this.gMacchina.asf(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
+                  this.gCfgOut.SetFullError(167, this.gMacchina.GetNextMachineId(), 0, 0, (int)rowMag.LineaDiProgr, rowMag.GenericInt1);
 
                   return;
                }
@@ -1333,9 +1343,9 @@ namespace Machining.Rows
          double dYOutBase = baseRow.IVectorY - dAssz;
          double dYIn = baseRow.IVectorY - dAssy;
          double dDist = 0.0;
-         for (int iInd = 0; iInd < okRow.anp().Count; iInd++)
+         for (int iInd = 0; iInd < okRow.GetChildren().Count; iInd++)
          {
-            RowData = okRow.anp()[iInd];
+            RowData = okRow.GetChildren()[iInd];
             dDist = RowData.QPointX * okRow.IVectorX + RowData.QPointY * okRow.JVectorX +
                      RowData.QPointZ * okRow.KVectorX;
 
@@ -1387,9 +1397,9 @@ namespace Machining.Rows
          double dYOut = baseRow.JVectorX + dAssz;
          double dDist = 0.0;
 
-         for (int iInd = 0; iInd < okRow.anp().Count; iInd++)
+         for (int iInd = 0; iInd < okRow.GetChildren().Count; iInd++)
          {
-            RowData = okRow.anp()[iInd];
+            RowData = okRow.GetChildren()[iInd];
             dDist = RowData.QPointX * okRow.IVectorX + RowData.QPointY * okRow.JVectorX +
                      RowData.QPointZ * okRow.KVectorX;
 
@@ -1435,20 +1445,20 @@ namespace Machining.Rows
          ToolInfo RifGruppoFresa = null;
          ToolInfo RifGruppoFresaOld = null;
 
-         if (this.gMacchina.arr()) { return; }
+         if (this.gMacchina.IsAlternateCut()) { return; }
 
          for (int iNumReg = 1; iNumReg < this.machineRows.Count; iNumReg++) //salto la riga di inizializzazione
          {
 
             LastRowData = this.machineRows[iNumReg];
-            this.gMacchina.asv(LastRowData.NumGruppo);
+            this.gMacchina.FindSegmentNode(LastRowData.NumGruppo);
 
-            if (!LastRowData.anl()) { continue; }
+            if (!LastRowData.IsCode89Or91()) { continue; }
 
-            MillingOperation RifTechnologyPiece = LastRowData.ano()[0].gz();
-            RifGruppoFresa = LastRowData.ano()[0].hb();
+            MillingOperation RifTechnologyPiece = LastRowData.GetEntries()[0].GetProfileCut();
+            RifGruppoFresa = LastRowData.GetEntries()[0].GetPass();
 
-            if (RifTechnologyPiece.zz(this.gMacchina, RifGruppoFresa) == true)
+            if (RifTechnologyPiece.IsWithinLimit(this.gMacchina, RifGruppoFresa) == true)
             {
                LastRowData.ColTn[15] = 1;
                continue;
@@ -1457,13 +1467,13 @@ namespace Machining.Rows
             {
                RowData = this.machineRows[iNumReg - 1];
 
-               if (RowData.anl() && RowData.Faccia == LastRowData.Faccia)
+               if (RowData.IsCode89Or91() && RowData.Faccia == LastRowData.Faccia)
                {
-                  MillingOperation RifTechnologyPieceOld = RowData.ano()[0].gz();
+                  MillingOperation RifTechnologyPieceOld = RowData.GetEntries()[0].GetProfileCut();
 
-                  RifGruppoFresaOld = RowData.ano()[0].hb();
+                  RifGruppoFresaOld = RowData.GetEntries()[0].GetPass();
 
-                  if (RifTechnologyPieceOld.aaa(this.gMacchina, RifGruppoFresaOld) == true)
+                  if (RifTechnologyPieceOld.IsWithinLimitFromLast(this.gMacchina, RifGruppoFresaOld) == true)
                   {
                      LastRowData.ColTn[15] = 1;
                   }
@@ -1482,7 +1492,7 @@ namespace Machining.Rows
       {
 
          MarkCuttableRows();
-         if (gCfgOut.acw() != 0) return;
+         if (gCfgOut.ErrorCode() != 0) return;
          MarkCrossingRows();
 
          return;
@@ -1500,25 +1510,25 @@ namespace Machining.Rows
          RowMxPezzoOut MxPezzoAct = null;
          RowMxPezzoOut MxPezzoOld = null;
 
-         if (this.gMacchina.arr()) { return; }
+         if (this.gMacchina.IsAlternateCut()) { return; }
 
          for (int iNumReg = 1; iNumReg < this.machineRows.Count; iNumReg++) //salto la riga di inizializzazione
          {
 
             MxPezzoAct = this.machineRows[iNumReg];
 
-            this.gMacchina.asv(MxPezzoAct.NumGruppo);
+            this.gMacchina.FindSegmentNode(MxPezzoAct.NumGruppo);
 
-            if (!MxPezzoAct.anj()) { continue; }
+            if (!MxPezzoAct.IsCode82()) { continue; }
 
-            if (MxPezzoAct.aoe())
+            if (MxPezzoAct.HasFaceCollision())
             {
                MxPezzoAct.ColTn[15] = 1;
 
-               if (MxPezzoAct.aod())
+               if (MxPezzoAct.IsPlaceholder())
                {
 
-                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GenericInt1);
+                  this.gCfgOut.SetFullError(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GenericInt1);
 
                   return;
                }
@@ -1528,20 +1538,20 @@ namespace Machining.Rows
 
             MxPezzoOld = this.machineRows[iNumReg - 1];
 
-            if (!MxPezzoOld.anj() || MxPezzoOld.Faccia != MxPezzoAct.Faccia)
+            if (!MxPezzoOld.IsCode82() || MxPezzoOld.Faccia != MxPezzoAct.Faccia)
             {
                MxPezzoAct.ColTn[15] = 1;
                continue;
             }
 
-            if (MxPezzoOld.aoe())
+            if (MxPezzoOld.HasFaceCollision())
             {
                MxPezzoAct.ColTn[15] = 1;
 
-               if (MxPezzoOld.aod())
+               if (MxPezzoOld.IsPlaceholder())
                {
 
-                  this.gCfgOut.ade(175, MxPezzoOld.NumMacc, MxPezzoOld.NumGruppo, 0, (int)MxPezzoOld.LineaDiProgr, MxPezzoOld.GenericInt1);
+                  this.gCfgOut.SetFullError(175, MxPezzoOld.NumMacc, MxPezzoOld.NumGruppo, 0, (int)MxPezzoOld.LineaDiProgr, MxPezzoOld.GenericInt1);
 
                   return;
                }
@@ -1549,13 +1559,13 @@ namespace Machining.Rows
                continue;
             }
 
-            if (!MxPezzoAct.aof(MxPezzoOld))
+            if (!MxPezzoAct.IsClearOf(MxPezzoOld))
             {
                MxPezzoAct.ColTn[15] = 1;
 
-               if (MxPezzoAct.aod())
+               if (MxPezzoAct.IsPlaceholder())
                {
-                  this.gCfgOut.ade(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GenericInt1);
+                  this.gCfgOut.SetFullError(175, MxPezzoAct.NumMacc, MxPezzoAct.NumGruppo, 0, (int)MxPezzoAct.LineaDiProgr, MxPezzoAct.GenericInt1);
                   return;
                }
             }
@@ -1581,7 +1591,7 @@ namespace Machining.Rows
          RowMxPezzoOut MxPezzoAct = null;
          RowMxPezzoOut MxPezzoOld = null;
 
-         if (this.gMacchina.arr()) { return; }
+         if (this.gMacchina.IsAlternateCut()) { return; }
 
          for (int iNumReg = 1; iNumReg < this.machineRows.Count - 1; iNumReg++) //salto la prima e l'ultima riga
          {
@@ -1589,11 +1599,11 @@ namespace Machining.Rows
             MxPezzoAct = this.machineRows[iNumReg];
             MxPezzoOld = this.machineRows[iNumReg + 1];
 
-            if (!MxPezzoAct.anj() || !MxPezzoOld.anj()) { continue; }
+            if (!MxPezzoAct.IsCode82() || !MxPezzoOld.IsCode82()) { continue; }
             if (MxPezzoAct.Faccia != 3 || MxPezzoOld.Faccia != 3) { continue; }
 
-            RifTechnologyPiece1 = MxPezzoAct.ano()[0].gy();
-            RifTechnologyPiece2 = MxPezzoOld.ano()[0].gy();
+            RifTechnologyPiece1 = MxPezzoAct.GetEntries()[0].GetSection();
+            RifTechnologyPiece2 = MxPezzoOld.GetEntries()[0].GetSection();
 
             dVal1 = RifTechnologyPiece1.vi(RifTechnologyPiece1.tv.x, RifTechnologyPiece1.tv.y, 0.0).x;
             dVal2 = RifTechnologyPiece2.vi(RifTechnologyPiece2.tv.x, RifTechnologyPiece2.tv.y, 0.0).x;
@@ -1635,14 +1645,14 @@ namespace Machining.Rows
             if (MxPezzoRow.Codop == 1 || MxPezzoRow.Codop == 40)
             {
 
-               iIndex = machineRows.FindIndex(iNumReg + 1, delegate(RowMxPezzoOut rowDel) { return rowDel.anh(); });
+               iIndex = machineRows.FindIndex(iNumReg + 1, delegate(RowMxPezzoOut rowDel) { return rowDel.IsKnownCode(); });
                iIndex += 1;
                MxPezzoRow.ColTn[17] = iIndex + this.outputRows.Count;
             }
 
          }
 
-         iIndex = this.machineRows.FindIndex(0, delegate(RowMxPezzoOut rowDel) { return rowDel.anl(); });
+         iIndex = this.machineRows.FindIndex(0, delegate(RowMxPezzoOut rowDel) { return rowDel.IsCode89Or91(); });
 
          // Index 0 is the base row, so a match there is ignored.
          if (iIndex > 0)
@@ -1666,53 +1676,53 @@ namespace Machining.Rows
       private void BuildBaseRow()
       {
 
-         double dxCenter = this.gCfgOpt.aij() ? gMacchina.ard().aut() : 0.0;
+         double dxCenter = this.gCfgOpt.IsLotRepeated() ? gMacchina.GetToolDimensions().FinalLevel() : 0.0;
          double dRange2Part = 0.0;
          double dLockXDim = 65.0;
          double dAssz = 0.0;
 
-         AxisInfo Layout = this.gMacchina.asv(1);
+         AxisInfo Layout = this.gMacchina.FindSegmentNode(1);
 
-         StockEntry LevRow = this.gCfgOpt.ahy().Find(delegate(StockEntry rowDel) { return rowDel.aku == 2501; });
+         StockEntry LevRow = this.gCfgOpt.GetEntities().Find(delegate(StockEntry rowDel) { return rowDel.Kind == 2501; });
 
          this.baseRow = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina);
 
          this.machineRows.Insert(0, this.baseRow);
 
          this.baseRow.Codop = 1;
-         this.baseRow.Piano = System.Convert.ToInt32(this.gCfgOpt.ain());
-         this.baseRow.NumMacc = this.gMacchina.asf();
-         this.baseRow.NumGruppo = this.gCfgOpt.aje();
-         this.baseRow.GenericInt1 = this.gMacchina.asn();
-         this.baseRow.GenericInt2 = this.gMacchina.aso();
-         this.baseRow.QPointX = this.gCfgOpt.aie();
-         this.baseRow.QPointY = this.gCfgOpt.aif();
-         this.baseRow.QPointZ = this.gCfgOpt.aig();
+         this.baseRow.Piano = System.Convert.ToInt32(this.gCfgOpt.HasPendingFlags());
+         this.baseRow.NumMacc = this.gMacchina.GetNextMachineId();
+         this.baseRow.NumGruppo = this.gCfgOpt.GetResultFlag();
+         this.baseRow.GenericInt1 = this.gMacchina.GetBaseLimit();
+         this.baseRow.GenericInt2 = this.gMacchina.GetConfiguredLimit();
+         this.baseRow.QPointX = this.gCfgOpt.GetBoardWidth();
+         this.baseRow.QPointY = this.gCfgOpt.GetBoardHeight();
+         this.baseRow.QPointZ = this.gCfgOpt.GetBoardDepth();
          this.baseRow.QAngleA = this.gCfgOpt.OffsetX;
          this.baseRow.QAngleB = this.gCfgOpt.OffsetY;
          this.baseRow.QDirectionI = this.gCfgOpt.OffsetZ;
 
-         this.baseRow.QDirectionJ = LevRow.alz;
-         this.baseRow.QDirectionK = LevRow.ama;
-         this.baseRow.QRelief = LevRow.amb;
-         this.baseRow.QWorkLength = LevRow.amc;
-         this.baseRow.QRunLength = LevRow.amd;
+         this.baseRow.QDirectionJ = LevRow.Value19;
+         this.baseRow.QDirectionK = LevRow.Value20;
+         this.baseRow.QRelief = LevRow.Value21;
+         this.baseRow.QWorkLength = LevRow.Value22;
+         this.baseRow.QRunLength = LevRow.Value23;
 
-         this.baseRow.VRelief = LevRow.ame;
-         this.baseRow.VWorkLength = LevRow.amf;
-         this.baseRow.VRunLength = LevRow.amh;
+         this.baseRow.VRelief = LevRow.Value24;
+         this.baseRow.VWorkLength = LevRow.Value25;
+         this.baseRow.VRunLength = LevRow.Value27;
 
-         this.baseRow.GenericDouble1 = this.gMacchina.arc()[0].azy();
-         this.baseRow.Diametro = this.gInput.aom().Count;
+         this.baseRow.GenericDouble1 = this.gMacchina.GetCutPasses()[0].PercentAmount();
+         this.baseRow.Diametro = this.gInput.Operations().Count;
 
-         this.baseRow.IVectorX = gMacchina.arc()[0].azn.avz;
-         this.baseRow.IVectorY = gMacchina.arc()[0].azn.avy;
-         this.baseRow.JVectorX = gMacchina.arc()[1].azn.avz;
-         this.baseRow.JVectorY = gMacchina.arc()[1].azn.avy;
+         this.baseRow.IVectorX = gMacchina.GetCutPasses()[0].Range.avz;
+         this.baseRow.IVectorY = gMacchina.GetCutPasses()[0].Range.avy;
+         this.baseRow.JVectorX = gMacchina.GetCutPasses()[1].Range.avz;
+         this.baseRow.JVectorY = gMacchina.GetCutPasses()[1].Range.avy;
 
-         this.baseRow.KVectorX = Layout.OffsetY + Layout.axw() + gMacchina.arc()[0].azr() + 10.0;
+         this.baseRow.KVectorX = Layout.OffsetY + Layout.axw() + gMacchina.GetCutPasses()[0].StepValue() + 10.0;
 
-         if (this.gMacchina.asp() == Machine.MachineType.POINT3)
+         if (this.gMacchina.GetMachineType() == Machine.MachineType.POINT3)
          {
             // On POINT3, a face row with Gdoub3 of 52 cannot be combined with milling rows. This
             // reports 212, and the base row stays inserted.
@@ -1721,7 +1731,7 @@ namespace Machining.Rows
                if (this.millingRows.Count > 0)
                {
 
-                  this.gCfgOut.ada(212, this.gMacchina.asf());
+                  this.gCfgOut.SetErrorWithCount(212, this.gMacchina.GetNextMachineId());
 
                   return;
                }
@@ -1735,7 +1745,7 @@ namespace Machining.Rows
             this.baseRow.ColTn[15] = 1;
          }
 
-         if (this.gMacchina.arr() == true)
+         if (this.gMacchina.IsAlternateCut() == true)
          {
             this.baseRow.ColTn[16] = 1;
 
@@ -1745,7 +1755,7 @@ namespace Machining.Rows
             // dTemp = 15 + (ava + auz) * 100. Example: a sum of 1.0 gives 115, so dAssz is 50 and
             // Jz becomes 6 - 6*50/65, about 1.38. A sum of 1.15 or more drives Jz to zero or below
             // and reports 167.
-            double dTemp = 15+(this.gMacchina.ard().ava() + this.gMacchina.ard().auz()) * 6.0 * 1000.0 / 60.0;
+            double dTemp = 15+(this.gMacchina.GetToolDimensions().Start() + this.gMacchina.GetToolDimensions().Stop()) * 6.0 * 1000.0 / 60.0;
 
             if (this.baseRow.GenericDouble2 < dLockXDim)
             {
@@ -1760,35 +1770,35 @@ namespace Machining.Rows
             }
 
             if(this.baseRow.JVectorZ<=0){
-               this.gCfgOut.ada(167, this.gMacchina.asf());
+               this.gCfgOut.SetErrorWithCount(167, this.gMacchina.GetNextMachineId());
             }
 
             // This override comes after the check, so below 800 Jz is always 3, even when 167 was
             // reported.
-            if (this.gCfgOpt.aie() < 800.0)
+            if (this.gCfgOpt.GetBoardWidth() < 800.0)
             {
                this.baseRow.JVectorZ = 3.0;
             }
 
-            this.baseRow.GenericDouble4 = dxCenter - (this.baseRow.GenericDouble2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
+            this.baseRow.GenericDouble4 = dxCenter - (this.baseRow.GenericDouble2 + this.gMacchina.GetCutPasses()[0].BasePrice() + this.gMacchina.GetToolDimensions().Threshold());
 
             // Keeps Gdoub4 at least 2 past Ix and never below dxCenter - aie + azq().
             this.baseRow.GenericDouble4 = Math.Max(this.baseRow.GenericDouble4, this.baseRow.IVectorX + 2.0);
 
-            this.baseRow.GenericDouble4 = Math.Max(this.baseRow.GenericDouble4, dxCenter - this.gCfgOpt.aie() + this.gMacchina.arc()[0].azq());
+            this.baseRow.GenericDouble4 = Math.Max(this.baseRow.GenericDouble4, dxCenter - this.gCfgOpt.GetBoardWidth() + this.gMacchina.GetCutPasses()[0].BasePrice());
 
             this.baseRow.GenericDouble5 = this.baseRow.JVectorX;
 
             this.baseRow.ColTn[11] = 1;
 
-            if (this.gCfgOpt.ajb() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV)
+            if (this.gCfgOpt.GetProfileSpec() == MillingOperation.TipoProfiloSpec.PROF_SPEC_TAGLIO_TRASV)
                return;
 
             double dRange = this.baseRow.IVectorY - this.baseRow.IVectorX;
 
             double dRange2 = this.baseRow.JVectorY - this.baseRow.JVectorX;
 
-            this.usableLength = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq() - (this.baseRow.GenericDouble2 + this.gMacchina.arc()[0].azq() + this.gMacchina.ard().aup());
+            this.usableLength = this.gCfgOpt.GetBoardWidth() - this.gMacchina.GetCutPasses()[0].BasePrice() - (this.baseRow.GenericDouble2 + this.gMacchina.GetCutPasses()[0].BasePrice() + this.gMacchina.GetToolDimensions().Threshold());
 
             dRange2Part = this.usableLength;
 
@@ -1796,7 +1806,7 @@ namespace Machining.Rows
             // azy(). PlaceClamps switches widths on the same 10-unit test.
             if (dRange2Part <= 10.0)
             {
-               dRange2Part = this.gCfgOpt.aie() - this.gMacchina.arc()[0].azy() - (this.baseRow.GenericDouble2 + this.gMacchina.arc()[0].azy() + this.gMacchina.ard().aup());
+               dRange2Part = this.gCfgOpt.GetBoardWidth() - this.gMacchina.GetCutPasses()[0].PercentAmount() - (this.baseRow.GenericDouble2 + this.gMacchina.GetCutPasses()[0].PercentAmount() + this.gMacchina.GetToolDimensions().Threshold());
             }
 
             // Step window: minStep is 7/4 of the clamp length but at most half the usable length.
@@ -1828,7 +1838,7 @@ namespace Machining.Rows
             // A zero count means no step fitted the window.
             if(this.baseRow.GenericInt3==0)
             {
-               this.gCfgOut.ada(167, this.gMacchina.asf());
+               this.gCfgOut.SetErrorWithCount(167, this.gMacchina.GetNextMachineId());
             }
          }
 
@@ -1848,70 +1858,70 @@ namespace Machining.Rows
 
          this.machineRows.Add(MxPezzoRow);
 
-         if (this.gMacchina.asf() == this.gInput.aom().Count)
+         if (this.gMacchina.GetNextMachineId() == this.gInput.Operations().Count)
          {
             MxPezzoRow.Linea = 1;
          }
 
-         MxPezzoRow.QPointX = gMacchina.ard().aux();
-         if (this.gMacchina.arx() && this.gCfgOpt.aif() < gMacchina.ard().aun())
+         MxPezzoRow.QPointX = gMacchina.GetToolDimensions().Release();
+         if (this.gMacchina.IsSmallMachineType() && this.gCfgOpt.GetBoardHeight() < gMacchina.GetToolDimensions().Sustain())
          {
-            MxPezzoRow.QPointX = gMacchina.ard().auy();
+            MxPezzoRow.QPointX = gMacchina.GetToolDimensions().Delay();
          }
          
-         double dYVal = this.gMacchina.ard().auw();
-         if (!this.gMacchina.ard().aus())
+         double dYVal = this.gMacchina.GetToolDimensions().Attack();
+         if (!this.gMacchina.GetToolDimensions().IsActive())
          {
-            dYVal += this.gCfgOpt.aie();
+            dYVal += this.gCfgOpt.GetBoardWidth();
          }
 
-         if (this.gMacchina.arx() == false)
+         if (this.gMacchina.IsSmallMachineType() == false)
          {
             MxPezzoRow.QPointY = dYVal;
 
             return;
          }
 
-         double dRifY = this.gMacchina.arc()[0].azn.avy;
+         double dRifY = this.gMacchina.GetCutPasses()[0].Range.avy;
 
-         if (this.gMacchina.arc()[1].azo())
+         if (this.gMacchina.GetCutPasses()[1].IsEnabled())
          {
-            dRifY = this.gMacchina.arc()[1].azn.avy;
+            dRifY = this.gMacchina.GetCutPasses()[1].Range.avy;
          }
 
          // Qy is the smaller of the configured end position and the slot's avy + aie() - azq().
          // Example: avy 200, aie 1500 and azq 100 give 1600, so a configured 1800 becomes 1600.
-         dRifY += this.gCfgOpt.aie() - this.gMacchina.arc()[0].azq();
+         dRifY += this.gCfgOpt.GetBoardWidth() - this.gMacchina.GetCutPasses()[0].BasePrice();
 
          MxPezzoRow.QPointY = Math.Min(dYVal, dRifY);
 
-         if (this.gMacchina.arc()[1].azo())
+         if (this.gMacchina.GetCutPasses()[1].IsEnabled())
          {
 
-            MxPezzoRow.IVectorX = this.gMacchina.arc()[0].azx();
+            MxPezzoRow.IVectorX = this.gMacchina.GetCutPasses()[0].Maximum();
             // Iy is midway between the two slot limits. When slot 0 fails azo(), Iy equals Ix.
-            MxPezzoRow.IVectorY = (gMacchina.arc()[0].azx() + gMacchina.arc()[1].azw()) / 2.0;
+            MxPezzoRow.IVectorY = (gMacchina.GetCutPasses()[0].Maximum() + gMacchina.GetCutPasses()[1].Minimum()) / 2.0;
 
-            if (!gMacchina.arc()[0].azo())
+            if (!gMacchina.GetCutPasses()[0].IsEnabled())
             {
                MxPezzoRow.IVectorY = MxPezzoRow.IVectorX;
             }
 
-            MxPezzoRow.JVectorX = MxPezzoRow.IVectorY + gMacchina.arc()[1].azq() + gMacchina.arc()[1].azv();
-            MxPezzoRow.JVectorY = gMacchina.arc()[1].azw();
+            MxPezzoRow.JVectorX = MxPezzoRow.IVectorY + gMacchina.GetCutPasses()[1].BasePrice() + gMacchina.GetCutPasses()[1].SecondOffset();
+            MxPezzoRow.JVectorY = gMacchina.GetCutPasses()[1].Minimum();
 
             return;
          }
 
-         MxPezzoRow.IVectorX = this.gMacchina.arc()[0].azx();
-         MxPezzoRow.IVectorY = this.gMacchina.arc()[0].azw();
+         MxPezzoRow.IVectorX = this.gMacchina.GetCutPasses()[0].Maximum();
+         MxPezzoRow.IVectorY = this.gMacchina.GetCutPasses()[0].Minimum();
 
-         if (this.gCfgOpt.ait() == 1.0)
+         if (this.gCfgOpt.GetAndMask() == 1.0)
          {
-            MxPezzoRow.JVectorX = this.gMacchina.arc()[1].azw();
+            MxPezzoRow.JVectorX = this.gMacchina.GetCutPasses()[1].Minimum();
             MxPezzoRow.JVectorY = MxPezzoRow.JVectorX;
-            MxPezzoRow.IVectorX = this.gMacchina.arc()[0].azx();
-            MxPezzoRow.IVectorY = MxPezzoRow.JVectorY - gMacchina.arc()[1].azq() - gMacchina.arc()[1].azv();
+            MxPezzoRow.IVectorX = this.gMacchina.GetCutPasses()[0].Maximum();
+            MxPezzoRow.IVectorY = MxPezzoRow.JVectorY - gMacchina.GetCutPasses()[1].BasePrice() - gMacchina.GetCutPasses()[1].SecondOffset();
 
          }
 
@@ -1932,7 +1942,7 @@ namespace Machining.Rows
          for (int iIdx = 0; iIdx < machineRows.Count; iIdx++)
          {
 
-            iRigaStart = machineRows.FindIndex(iIdx, delegate(RowMxPezzoOut rowDel) { return rowDel.anp().Count > 0; });
+            iRigaStart = machineRows.FindIndex(iIdx, delegate(RowMxPezzoOut rowDel) { return rowDel.GetChildren().Count > 0; });
 
             if (iRigaStart == -1) { break; }
 
@@ -1940,7 +1950,7 @@ namespace Machining.Rows
 
             iIdx = iRigaStart + 1;
 
-            machineRows.InsertRange(iIdx, RowAct.anp());
+            machineRows.InsertRange(iIdx, RowAct.GetChildren());
 
          }
 
@@ -1964,7 +1974,7 @@ namespace Machining.Rows
          for (int iIdx = 0; iIdx < machineRows.Count; iIdx++)
          {
 
-            iRigaStart = machineRows.FindIndex(iIdx, delegate(RowMxPezzoOut rowDel) { return rowDel.anl() || rowDel.anm(); });
+            iRigaStart = machineRows.FindIndex(iIdx, delegate(RowMxPezzoOut rowDel) { return rowDel.IsCode89Or91() || rowDel.IsCode95(); });
 
             if (iRigaStart == -1) { break; }
 
@@ -1992,19 +2002,19 @@ namespace Machining.Rows
             // without sub rows and anm rows with ColTn[16] == 1.
             Row49.QAngleA = RowAct.QPointX;
 
-            if (RowAct.anp().Count > 0)
+            if (RowAct.GetChildren().Count > 0)
             {
-               if (!(RowAct.anm() && RowAct.ColTn[16] == 1))
+               if (!(RowAct.IsCode95() && RowAct.ColTn[16] == 1))
                {
-                  Row49.QPointX = RowAct.anp()[RowAct.anp().Count - 1].Qx;
-                  Row49.QPointY = RowAct.anp()[RowAct.anp().Count - 1].Qy;
+                  Row49.QPointX = RowAct.GetChildren()[RowAct.GetChildren().Count - 1].Qx;
+                  Row49.QPointY = RowAct.GetChildren()[RowAct.GetChildren().Count - 1].Qy;
                }
             }
 
             Row49.VWorkLength = RowAct.VWorkLength;
             Row49.GenericDouble1 = RowAct.QPointZ;
 
-            iIdx = iRigaStart + RowAct.anp().Count + 1;
+            iIdx = iRigaStart + RowAct.GetChildren().Count + 1;
             machineRows.Insert(iIdx, Row49);
 
          }
@@ -2020,17 +2030,17 @@ namespace Machining.Rows
       private bool RequiresFlip()
       {
 
-         if (!this.gMacchina.arx()) return false;
-         if (!this.gMacchina.arf().awg()) return false;
-         if (!this.gMacchina.arc()[0].azo() || !this.gMacchina.arc()[1].azo()) return false;
+         if (!this.gMacchina.IsSmallMachineType()) return false;
+         if (!this.gMacchina.GetDrillingSettings().IsArmed()) return false;
+         if (!this.gMacchina.GetCutPasses()[0].IsEnabled() || !this.gMacchina.GetCutPasses()[1].IsEnabled()) return false;
 
-         double dMinWork = this.gMacchina.arc()[0].azq() + this.gMacchina.arc()[1].azq() + this.gMacchina.arc()[0].azv() + 40.0;
-         if (this.gCfgOpt.aie() < dMinWork)
+         double dMinWork = this.gMacchina.GetCutPasses()[0].BasePrice() + this.gMacchina.GetCutPasses()[1].BasePrice() + this.gMacchina.GetCutPasses()[0].SecondOffset() + 40.0;
+         if (this.gCfgOpt.GetBoardWidth() < dMinWork)
          {
             return false;
          }
 
-         return this.profileRows.Exists(rowDel => rowDel.anj() && (rowDel.Faccia == 4 || rowDel.Faccia == 6));
+         return this.profileRows.Exists(rowDel => rowDel.IsCode82() && (rowDel.Faccia == 4 || rowDel.Faccia == 6));
       }
 
       /// <summary>
@@ -2042,10 +2052,10 @@ namespace Machining.Rows
 
          CollectRows();
 
-         if (this.gCfgOpt.aii() == true)
+         if (this.gCfgOpt.HasAddedItems() == true)
          {
             ReorderSymmetric();
-            if (this.gCfgOut.acw() != 0)
+            if (this.gCfgOut.ErrorCode() != 0)
             {
                return;
             }
@@ -2055,14 +2065,14 @@ namespace Machining.Rows
 
             MoveCode5015First();
 
-            if ((int)this.gCfgOpt.ajb() > 0)
+            if ((int)this.gCfgOpt.GetProfileSpec() > 0)
             {
                return;
             }
 
-            if (this.gCfgOpt.aiz() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.SEQUENZA)
+            if (this.gCfgOpt.GetSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.SEQUENZA)
             {
-               this.machineRows.Sort(new RowMxPezzoOut.da());
+               this.machineRows.Sort(new RowMxPezzoOut.SequenceLevelComparer());
             }
          }
 
@@ -2085,7 +2095,7 @@ namespace Machining.Rows
          List<RowMxPezzoOut> MxPezzoOnCom = null;
          List<RowMxPezzoOut> MxPezzoInCom = null;
 
-         foreach (int VarAccatast in this.gOutput.adv())
+         foreach (int VarAccatast in this.gOutput.GetIds())
          {
             MxPezzoLine = this.GetProfileRows(VarAccatast);
 
@@ -2095,7 +2105,7 @@ namespace Machining.Rows
 
             MxPezzoOnCom = this.GetFaceRows(VarAccatast);
 
-            foreach (int iIndex in this.gCfgOpt.ajj())
+            foreach (int iIndex in this.gCfgOpt.GetProfileCodes())
             {
 
                if (iIndex == 81)
@@ -2132,7 +2142,7 @@ namespace Machining.Rows
 
       private void ReorderSymmetric()
       {
-         if (this.gCfgOpt.ain())
+         if (this.gCfgOpt.HasPendingFlags())
          {
             ReorderForLeft();
             return;
@@ -2154,12 +2164,12 @@ namespace Machining.Rows
       {
          RowMxPezzoOut MxPezzoFind = null;
 
-         List<RowMxPezzoOut> MxPezzoZero = this.machineRows.FindAll(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5018);
+         List<RowMxPezzoOut> MxPezzoZero = this.machineRows.FindAll(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5018);
 
          if (MxPezzoZero.Count != 2)
          {
 
-            this.gCfgOut.adf("Non è presente la doppia riga dei profili in alto");
+            this.gCfgOut.SetRawError("Non è presente la doppia riga dei profili in alto");
 
             return;
          }
@@ -2169,7 +2179,7 @@ namespace Machining.Rows
             this.machineRows.Remove(MxPezzoRow);
          }
 
-         List<RowMxPezzoOut> MxPezzoTemp = this.machineRows.FindAll(rowDel => rowDel.anl() && (rowDel.ColTn[2] == 50181 || rowDel.ColTn[2] == 50182 || rowDel.ColTn[2] == 50183));
+         List<RowMxPezzoOut> MxPezzoTemp = this.machineRows.FindAll(rowDel => rowDel.IsCode89Or91() && (rowDel.ColTn[2] == 50181 || rowDel.ColTn[2] == 50182 || rowDel.ColTn[2] == 50183));
 
          foreach (RowMxPezzoOut MxPezzoRow in MxPezzoTemp)
          {
@@ -2183,7 +2193,7 @@ namespace Machining.Rows
             this.machineRows.Remove(MxPezzoRow);
          }
 
-         List<RowMxPezzoOut> MxPezzoFlipRoto = this.machineRows.FindAll(rowDel => rowDel.anm());
+         List<RowMxPezzoOut> MxPezzoFlipRoto = this.machineRows.FindAll(rowDel => rowDel.IsCode95());
 
          foreach (RowMxPezzoOut MxPezzoRow in MxPezzoFlipRoto)
          {
@@ -2198,18 +2208,18 @@ namespace Machining.Rows
             this.machineRows.Insert(0, MxPezzoRow);
          }
 
-         MxPezzoZero.Sort(new RowMxPezzoOut.dc(false));
+         MxPezzoZero.Sort(new RowMxPezzoOut.QxLavComparer(false));
 
          MxPezzoZero[0].ColTn[2] = 0;
 
-         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero[0].anp())
+         foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero[0].GetChildren())
          {
             MxPezzoRow.ColTn[2] = 0;
          }
 
          machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoZero[0]);
 
-         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50181);
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 50181);
 
          if (MxPezzoFind != null)
          {
@@ -2217,14 +2227,14 @@ namespace Machining.Rows
             machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoFind);
          }
 
-         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50182);
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 50182);
 
          if (MxPezzoFind != null)
          {
             machineRows.Add(MxPezzoFind);
          }
 
-         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50183);
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 50183);
 
          if (MxPezzoFind != null)
          {
@@ -2249,11 +2259,11 @@ namespace Machining.Rows
       private void ReorderForLeft()
       {
          RowMxPezzoOut MxPezzoFind = null;
-         List<RowMxPezzoOut> MxPezzoZero = this.machineRows.FindAll(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5018);
+         List<RowMxPezzoOut> MxPezzoZero = this.machineRows.FindAll(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5018);
 
          if (MxPezzoZero.Count != 2)
          {
-            this.gCfgOut.adf("Non è presente la doppia riga dei profili in alto");
+            this.gCfgOut.SetRawError("Non è presente la doppia riga dei profili in alto");
             return;
          }
 
@@ -2262,7 +2272,7 @@ namespace Machining.Rows
             this.machineRows.Remove(MxPezzoRow);
          }
 
-         List<RowMxPezzoOut> MxPezzoTemp = this.machineRows.FindAll(rowDel => rowDel.anl() && (rowDel.ColTn[2] == 50181 || rowDel.ColTn[2] == 50182 || rowDel.ColTn[2] == 50183));
+         List<RowMxPezzoOut> MxPezzoTemp = this.machineRows.FindAll(rowDel => rowDel.IsCode89Or91() && (rowDel.ColTn[2] == 50181 || rowDel.ColTn[2] == 50182 || rowDel.ColTn[2] == 50183));
 
          foreach (RowMxPezzoOut MxPezzoRow in MxPezzoTemp)
          {
@@ -2276,7 +2286,7 @@ namespace Machining.Rows
             this.machineRows.Remove(MxPezzoRow);
          }
 
-         List<RowMxPezzoOut> MxPezzoFlipRoto = this.machineRows.FindAll(rowDel => rowDel.anm());
+         List<RowMxPezzoOut> MxPezzoFlipRoto = this.machineRows.FindAll(rowDel => rowDel.IsCode95());
 
          foreach (RowMxPezzoOut MxPezzoRow in MxPezzoFlipRoto)
          {
@@ -2290,34 +2300,34 @@ namespace Machining.Rows
             this.machineRows.Insert(0, MxPezzoRow);
          }
 
-         if (this.gCfgOpt.ais() > 1)
+         if (this.gCfgOpt.GetProfileFlags() > 1)
          {
-            MxPezzoZero.Sort(new RowMxPezzoOut.dc(true));
+            MxPezzoZero.Sort(new RowMxPezzoOut.QxLavComparer(true));
             MxPezzoZero[0].ColTn[2] = 0;
-            foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero[0].anp())
+            foreach (RowMxPezzoOut MxPezzoRow in MxPezzoZero[0].GetChildren())
             {
                MxPezzoRow.ColTn[2] = 0;
             }
             machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoZero[0]);
          }
 
-         if (this.gCfgOpt.ais() > 1)
+         if (this.gCfgOpt.GetProfileFlags() > 1)
          {
-            MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50181);
+            MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 50181);
             if (MxPezzoFind != null)
             {
                machineRows.Insert(MxPezzoFlipRoto.Count, MxPezzoFind);
             }
          }
 
-         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50182);
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 50182);
 
          if (MxPezzoFind != null)
          {
             machineRows.Add(MxPezzoFind);
          }
 
-         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 50183);
+         MxPezzoFind = MxPezzoTemp.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 50183);
 
          if (MxPezzoFind != null)
          {
@@ -2340,22 +2350,22 @@ namespace Machining.Rows
       /// </summary>
       private List<RowMxPezzoOut> GetProfileRows(int iAccatastRef)
       {
-         List<RowMxPezzoOut> MxPezzoAcc = this.profileRows.FindAll(r => r.anb == iAccatastRef);
+         List<RowMxPezzoOut> MxPezzoAcc = this.profileRows.FindAll(r => r.SourceIndex == iAccatastRef);
 
-         if (this.gCfgOpt.aii())
+         if (this.gCfgOpt.HasAddedItems())
          {
-            if (this.gCfgOpt.ain())
+            if (this.gCfgOpt.HasPendingFlags())
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
             }
             else
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
             }
          }
          else
          {
-            MxPezzoAcc.Sort(new RowMxPezzoOut.db());
+            MxPezzoAcc.Sort(new RowMxPezzoOut.OriginPositionComparer());
          }
 
          this.OrderByZigzag(MxPezzoAcc);
@@ -2366,22 +2376,22 @@ namespace Machining.Rows
 
       private List<RowMxPezzoOut> GetTempRows(int iAccatastRef)
       {
-         List<RowMxPezzoOut> MxPezzoAcc = this.tempRows.FindAll(r => r.anb == iAccatastRef);
+         List<RowMxPezzoOut> MxPezzoAcc = this.tempRows.FindAll(r => r.SourceIndex == iAccatastRef);
 
-         if (this.gCfgOpt.aii())
+         if (this.gCfgOpt.HasAddedItems())
          {
-            if (this.gCfgOpt.ain())
+            if (this.gCfgOpt.HasPendingFlags())
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
             }
             else
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
             }
          }
          else
          {
-            MxPezzoAcc.Sort(new RowMxPezzoOut.db());
+            MxPezzoAcc.Sort(new RowMxPezzoOut.OriginPositionComparer());
          }
 
          this.OrderByZigzag(MxPezzoAcc); //razionalizzazione
@@ -2397,54 +2407,54 @@ namespace Machining.Rows
       /// </summary>
       private List<RowMxPezzoOut> GetMillingRows(int iAccatastRef)
       {
-         List<RowMxPezzoOut> MxPezzoAcc = this.millingRows.FindAll(r => r.anb == iAccatastRef);
+         List<RowMxPezzoOut> MxPezzoAcc = this.millingRows.FindAll(r => r.SourceIndex == iAccatastRef);
 
-         if (this.gMacchina.arx() == false || this.gCfgOpt.aiz() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.NESSUNO)
+         if (this.gMacchina.IsSmallMachineType() == false || this.gCfgOpt.GetSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.NESSUNO)
          {
             return MxPezzoAcc;
          }
 
-         if ((int)this.gCfgOpt.ajb() > 0)
+         if ((int)this.gCfgOpt.GetProfileSpec() > 0)
          {
             return MxPezzoAcc;
          }
 
-         if (this.gCfgOpt.aii())
+         if (this.gCfgOpt.HasAddedItems())
          {
-            if (this.gCfgOpt.ain())
+            if (this.gCfgOpt.HasPendingFlags())
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
             }
             else
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
             }
 
             return MxPezzoAcc;
          }
 
-         if (this.gCfgOpt.aja() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.NESSUNO)
+         if (this.gCfgOpt.GetProfileSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.NESSUNO)
          {
-            MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
          }
-         else if (this.gCfgOpt.aja() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.X_DECRESC)
+         else if (this.gCfgOpt.GetProfileSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.X_DECRESC)
          {
-            MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+            MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
          }
-         else if (this.gCfgOpt.aja() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.SCARICO)
+         else if (this.gCfgOpt.GetProfileSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.SCARICO)
          {
 
-            if (this.gCfgOpt.aiu()) //se pz ad U
+            if (this.gCfgOpt.GetHasBlockingItems()) //se pz ad U
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
             }
-            else if (this.gCfgOpt.ain()) //se posizionato a sinistra
+            else if (this.gCfgOpt.HasPendingFlags()) //se posizionato a sinistra
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
             }
             else //se posizionato a destra
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
             }
          }
 
@@ -2457,28 +2467,28 @@ namespace Machining.Rows
       /// </summary>
       private List<RowMxPezzoOut> GetFaceRows(int iAccatastRef)
       {
-         List<RowMxPezzoOut> MxPezzoAcc = this.faceRows.FindAll(r => r.anb == iAccatastRef);
+         List<RowMxPezzoOut> MxPezzoAcc = this.faceRows.FindAll(r => r.SourceIndex == iAccatastRef);
 
-         if (this.gCfgOpt.aii())
+         if (this.gCfgOpt.HasAddedItems())
          {
-            if (this.gCfgOpt.ain()) //se posizionato a sinistra
+            if (this.gCfgOpt.HasPendingFlags()) //se posizionato a sinistra
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
             }
             else //se posizionato a destra
             {
-               MxPezzoAcc.Sort(new RowMxPezzoOut.dc(false));
+               MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(false));
             }
          }
 
-         if (this.gMacchina.asp() == Machine.MachineType.GROOVING)
+         if (this.gMacchina.GetMachineType() == Machine.MachineType.GROOVING)
          {
-            MxPezzoAcc.Sort(new RowMxPezzoOut.dc(true));
+            MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
          }
 
          this.OrderByZigzag(MxPezzoAcc);
 
-         if (this.gCfgOpt.aiz() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.NESSUNO)
+         if (this.gCfgOpt.GetSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinamento.NESSUNO)
          {
             this.OrderByDepth(MxPezzoAcc);
          }
@@ -2535,8 +2545,8 @@ namespace Machining.Rows
 
                if (Math.Abs(dTemp - dTemp2) <= 0.001 && Math.Abs(MxPezzoRow.QPointY - MxPezzoOld.QPointY) <= 0.001 && MxPezzoRow.QWorkLength < MxPezzoOld.QWorkLength)
                {
-                  RowMxPezzoOut MxPezzoInv = MxPezzoRow.ant();
-                  MxPezzoAcc[iPos] = MxPezzoOld.ant();
+                  RowMxPezzoOut MxPezzoInv = MxPezzoRow.Duplicate();
+                  MxPezzoAcc[iPos] = MxPezzoOld.Duplicate();
                   MxPezzoAcc[iIndex] = MxPezzoInv;
                   iPos--;
                   break;
@@ -2581,8 +2591,8 @@ namespace Machining.Rows
                {
                   if (MxPezzoRow1.QPointY > MxPezzoRow2.QPointY)
                   {
-                     RowMxPezzoOut MxPezzoInv = MxPezzoRow1.ant();
-                     MxPezzoAcc[iPos] = MxPezzoRow2.ant();
+                     RowMxPezzoOut MxPezzoInv = MxPezzoRow1.Duplicate();
+                     MxPezzoAcc[iPos] = MxPezzoRow2.Duplicate();
                      MxPezzoAcc[iIndex] = MxPezzoInv;
                      iPos--;
                      break;
@@ -2592,8 +2602,8 @@ namespace Machining.Rows
                {
                   if (MxPezzoRow1.QPointY < MxPezzoRow2.QPointY)
                   {
-                     RowMxPezzoOut MxPezzoInv = MxPezzoRow1.ant();
-                     MxPezzoAcc[iPos] = MxPezzoRow2.ant();
+                     RowMxPezzoOut MxPezzoInv = MxPezzoRow1.Duplicate();
+                     MxPezzoAcc[iPos] = MxPezzoRow2.Duplicate();
                      MxPezzoAcc[iIndex] = MxPezzoInv;
                      iPos--;
                      break;
@@ -2610,7 +2620,7 @@ namespace Machining.Rows
       {
          // Each row is inserted at 0, so the 5015 rows end up first in reverse order: A, B, C
          // becomes C, B, A.
-         foreach (RowMxPezzoOut MxPezzoRow in this.machineRows.FindAll(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5015))
+         foreach (RowMxPezzoOut MxPezzoRow in this.machineRows.FindAll(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5015))
          {
             machineRows.Remove(MxPezzoRow);
             this.machineRows.Insert(0, MxPezzoRow);
@@ -2622,7 +2632,7 @@ namespace Machining.Rows
       private void ReorderStartRows()
       {
 
-         if (this.gMacchina.arx())
+         if (this.gMacchina.IsSmallMachineType())
          {
             ReorderForFlip();
             return;
@@ -2641,9 +2651,9 @@ namespace Machining.Rows
 
          RowMxPezzoOut MxPezzoPunte = null;
 
-         MxPezzoPunte = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5001);
+         MxPezzoPunte = machineRows.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5001);
 
-         RowMxPezzoOut MxPezzoTasche = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5002);
+         RowMxPezzoOut MxPezzoTasche = machineRows.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5002);
 
          if (MxPezzoTasche != null)
          {
@@ -2672,24 +2682,24 @@ namespace Machining.Rows
          RowMxPezzoOut MxPezzoBegin = null;
          RowMxPezzoOut MxPezzoEnd = null;
 
-         MxPezzoPunte3 = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5001);
-         MxPezzoBegin = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5002);
-         MxPezzoEnd = machineRows.Find(rowDel => rowDel.anl() && rowDel.ColTn[2] == 5003);
+         MxPezzoPunte3 = machineRows.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5001);
+         MxPezzoBegin = machineRows.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5002);
+         MxPezzoEnd = machineRows.Find(rowDel => rowDel.IsCode89Or91() && rowDel.ColTn[2] == 5003);
          if (MxPezzoPunte3 == null || MxPezzoBegin == null || MxPezzoEnd == null) { return; }
 
          RowMxPezzoOut MxPezzoFind = machineRows.Find(
-            rowDel => rowDel.anh() && rowDel != MxPezzoPunte3 && rowDel != MxPezzoBegin && rowDel != MxPezzoEnd);
+            rowDel => rowDel.IsKnownCode() && rowDel != MxPezzoPunte3 && rowDel != MxPezzoBegin && rowDel != MxPezzoEnd);
 
          if (MxPezzoFind != null)
          {
-            if (this.gMacchina.ash() < 0.0)
+            if (this.gMacchina.GetBladeOffset() < 0.0)
             {
-               this.gCfgOut.ade(210, MxPezzoFind.NumMacc, 0, 0, (int)MxPezzoFind.LineaDiProgr, MxPezzoFind.GenericInt1);
+               this.gCfgOut.SetFullError(210, MxPezzoFind.NumMacc, 0, 0, (int)MxPezzoFind.LineaDiProgr, MxPezzoFind.GenericInt1);
             }
          }
 
-         MxPezzoPunte3.anp()[0].ColTn[4] = 1;
-         MxPezzoBegin.anp()[0].ColTn[4] = 1;
+         MxPezzoPunte3.GetChildren()[0].ColTn[4] = 1;
+         MxPezzoBegin.GetChildren()[0].ColTn[4] = 1;
 
          this.machineRows.Remove(MxPezzoPunte3);
          this.machineRows.Remove(MxPezzoBegin);
@@ -2711,17 +2721,17 @@ namespace Machining.Rows
       private void WriteCacheFile()
       {
 
-         if (!this.gCfgOpt.aik()) return;
-         if (String.IsNullOrEmpty(this.gCfgOpt.aiv())) return;
+         if (!this.gCfgOpt.IsCfgFlagSet()) return;
+         if (String.IsNullOrEmpty(this.gCfgOpt.GetInputPath())) return;
 
          FileStream StreamFile = null;
          StreamWriter StrOut = null;
          string strFileOut = null;
 
-         if (this.gCfgOpt.aiq() || this.gCfgOpt.air()) {
-            strFileOut = Path.ChangeExtension(this.gCfgOpt.aiv(), "dxf").ToUpperInvariant();
+         if (this.gCfgOpt.GetHasFrontFace() || this.gCfgOpt.GetHasBackFace()) {
+            strFileOut = Path.ChangeExtension(this.gCfgOpt.GetInputPath(), "dxf").ToUpperInvariant();
          } else {
-            strFileOut = Path.ChangeExtension(this.gCfgOpt.aiv(), "DXF").ToUpperInvariant();
+            strFileOut = Path.ChangeExtension(this.gCfgOpt.GetInputPath(), "DXF").ToUpperInvariant();
          }
 
          try
@@ -2738,23 +2748,23 @@ namespace Machining.Rows
                StrOut.WriteLine(T.ToString());
             }
 
-            StrOut.WriteLine(File.GetLastWriteTimeUtc(this.gCfgOpt.aiv()).ToString());
+            StrOut.WriteLine(File.GetLastWriteTimeUtc(this.gCfgOpt.GetInputPath()).ToString());
 
-            StrOut.WriteLine(this.gCfgOpt.aie().ToString());
-            StrOut.WriteLine(this.gCfgOpt.aif().ToString());
-            StrOut.WriteLine(this.gCfgOpt.aig().ToString());
+            StrOut.WriteLine(this.gCfgOpt.GetBoardWidth().ToString());
+            StrOut.WriteLine(this.gCfgOpt.GetBoardHeight().ToString());
+            StrOut.WriteLine(this.gCfgOpt.GetBoardDepth().ToString());
 
             StrOut.WriteLine(this.gCfgOpt.OffsetX.ToString());
             StrOut.WriteLine(this.gCfgOpt.OffsetY.ToString());
 
-            StrOut.WriteLine(this.gMacchina.asn().ToString());
-            StrOut.WriteLine(this.gMacchina.aso().ToString());
+            StrOut.WriteLine(this.gMacchina.GetBaseLimit().ToString());
+            StrOut.WriteLine(this.gMacchina.GetConfiguredLimit().ToString());
 
          }
          catch
          {
             // Write failures are reported as 139 and not rethrown.
-            this.gCfgOut.ada(139, this.gMacchina.asf());
+            this.gCfgOut.SetErrorWithCount(139, this.gMacchina.GetNextMachineId());
             return;
          }
          finally
@@ -2767,13 +2777,13 @@ namespace Machining.Rows
 
       private bool IsMillingOnMachine(MillingOperation Macro)
       {
-         return Macro.xv == this.gMacchina.asf();
+         return Macro.SpindleNumber == this.gMacchina.GetNextMachineId();
       }
 
       private bool IsFaceOperationOnMachine(FaceOperation Tasca)
       {
 
-         return Tasca.xv == this.gMacchina.asf();
+         return Tasca.SpindleNumber == this.gMacchina.GetNextMachineId();
       }
 
       #endregion

@@ -179,7 +179,7 @@ namespace RalneVo.OptiK2.v35
                 {
                     // Results are copied only on success. Otherwise the caller's lists are left
                     // unchanged.
-                    sowM = this.rowSequencer.GetOutputRows();
+                    sowM = this.rowSequencer.OutputRows();
                     mandriniM = this.planner.MandrinoInfos();
                 }
             }
@@ -305,7 +305,7 @@ namespace RalneVo.OptiK2.v35
 				}
 
 				// Leggi i dati del file ResultAfterCalibration
-				this.rowSequencer.WriteMergedFile(iPathOutput);
+				this.rowSequencer.WriteRowsFile(iPathOutput);
 				if (this.reporter.ErrorCode() != 0)
 				{
 					iErrMsg = this.reporter.BuildReport();
@@ -413,7 +413,7 @@ namespace RalneVo.OptiK2.v35
                         return;
                     }
                     // Calibrazione dati del profilo
-                    this.rowSequencer.GenerateRows(variant);
+                    this.rowSequencer.BuildRows(variant);
                     if (this.reporter.ErrorCode() != 0)
                     {
                         return;

@@ -303,7 +303,7 @@ namespace RalneVo.OptiK2.v35
 				tecnologia = datiPezzo.GetMeasure();
 				gruppo = this.machineProfile.FindSegmentNode(this.NumGruppo);
 				num5 = toolPath.LocalToWorld(toolPath.InsertPoint.x, toolPath.InsertPoint.y, toolPath.InsertPoint.z).x;
-				if (this.QPointY - gruppo.OffsetY - gruppo.Timeout() <= this.machineProfile.GetCutPasses()[0].azr())
+				if (this.QPointY - gruppo.OffsetY - gruppo.Timeout() <= this.machineProfile.GetCutPasses()[0].StepValue())
 				{
 					num7 = -gruppo.OffsetZ;
 					if (this.Faccia <= 2)
@@ -314,14 +314,14 @@ namespace RalneVo.OptiK2.v35
 					{
 						num7 += this.GenericDouble2;
 					}
-					if (num7 <= this.machineProfile.GetCutPasses()[0].azu() + gruppo.Delay() + 0.5)
+					if (num7 <= this.machineProfile.GetCutPasses()[0].FirstOffset() + gruppo.Delay() + 0.5)
 					{
 						flag = true;
 						// This zone has the fixed width aup and ends auv before the bottom point.
 						// Bottom x 800, auv 15, aup 120 gives 665..785. The break drops whatever
 						// earlier entries had accumulated into num and num2.
-						num2 = toolPath.ComputeBottomPoint(this.machineProfile, gruppo, tecnologia).x - this.machineProfile.GetToolDimensions().auv();
-						num = num2 - this.machineProfile.GetToolDimensions().aup();
+						num2 = toolPath.ComputeBottomPoint(this.machineProfile, gruppo, tecnologia).x - this.machineProfile.GetToolDimensions().Decay();
+						num = num2 - this.machineProfile.GetToolDimensions().Threshold();
 						break;
 					}
 				}
@@ -332,7 +332,7 @@ namespace RalneVo.OptiK2.v35
 					{
 						// Faces up to 2 use half of the larger of depth and awh around the insert
 						// X. Depth 8, awh 10, X 100 gives 95..105.
-						num3 = Math.Max(tecnologia.GetDepth(this.Faccia), this.machineProfile.GetDrillingSettings().awh()) / 2.0;
+						num3 = Math.Max(tecnologia.GetDepth(this.Faccia), this.machineProfile.GetDrillingSettings().Width()) / 2.0;
 						num4 = num5 - num3;
 						num6 = num5 + num3;
 					}
@@ -396,36 +396,36 @@ namespace RalneVo.OptiK2.v35
 			// Rows with sub-operations get 10 units of extra Y tolerance in both clearance tests;
 			// rows without children get none.
 			double num9 = (double)((this.GetChildren().Count > 0) ? 10 : 0);
-			num5 = Math.Max(tecnologia.GetDepth(toolPath.xr), tecnologia.GetPeakValue());
+			num5 = Math.Max(tecnologia.GetDepth(toolPath.Face), tecnologia.GetPeakValue());
 			// Sub-work codes 132 and 133 size the span from the end position instead of the larger
 			// of depth and peak.
 			if (tecnologia.GetSubWorkCode() == 132 || tecnologia.GetSubWorkCode() == 133)
 			{
-				num5 = tecnologia.GetEndPosition(toolPath.xr);
+				num5 = tecnologia.GetEndPosition(toolPath.Face);
 			}
 			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D;
 			cad_PNT3D.x = this.GenericDouble1 * this.KVectorX;
 			cad_PNT3D.y = this.GenericDouble1 * this.KVectorY;
 			cad_PNT3D.z = this.GenericDouble1 * this.KVectorZ;
-			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D2 = toolPath.ComputeAnchor(gruppo, tecnologia);
+			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D2 = toolPath.ComputeStartPoint(gruppo, tecnologia);
 			// Only the Z part of the GenericDouble1 offset along K enters the height test.
 			num7 = this.GenericDouble2 + cad_PNT3D.z + this.ColTn[9] / 1000 - gruppo.OffsetZ;
-			if (cad_PNT3D2.y - gruppo.OffsetY - gruppo.Timeout() <= this.machineProfile.GetCutPasses()[0].azr() + num9 && num7 <= this.machineProfile.GetCutPasses()[0].azu() + gruppo.Delay() + 0.5)
+			if (cad_PNT3D2.y - gruppo.OffsetY - gruppo.Timeout() <= this.machineProfile.GetCutPasses()[0].StepValue() + num9 && num7 <= this.machineProfile.GetCutPasses()[0].FirstOffset() + gruppo.Delay() + 0.5)
 			{
-				num4 = cad_PNT3D2.x - this.machineProfile.GetToolDimensions().auv();
-				num3 = num4 - this.machineProfile.GetToolDimensions().aup();
+				num4 = cad_PNT3D2.x - this.machineProfile.GetToolDimensions().Decay();
+				num3 = num4 - this.machineProfile.GetToolDimensions().Threshold();
 				zonaRottura = new Intervals.Interval(pPcNumber);
 				zonaRottura.SetRange(num3, num4, false);
 				pListaRotture.Add(zonaRottura);
 				return;
 			}
-			if (cad_PNT3D2.y - gruppo.OffsetY - tecnologia.OffsetY - this.machineProfile.GetRouterSettings().awr() / 2.0 <= this.machineProfile.GetCutPasses()[0].azr() + num9 && num7 - tecnologia.GetCorrectorZ() <= this.machineProfile.GetCutPasses()[0].azu() + this.machineProfile.GetRouterSettings().aws() + 0.5)
+			if (cad_PNT3D2.y - gruppo.OffsetY - tecnologia.OffsetY - this.machineProfile.GetRouterSettings().PeakLevel() / 2.0 <= this.machineProfile.GetCutPasses()[0].StepValue() + num9 && num7 - tecnologia.GetCorrectorZ() <= this.machineProfile.GetCutPasses()[0].FirstOffset() + this.machineProfile.GetRouterSettings().FloorLevel() + 0.5)
 			{
 				num8 = gruppo.OffsetX + tecnologia.OffsetX;
 				// The router zone is awq wide and is clamped to 0..board width. Anchor x 500,
 				// offset sum 30, awq 40: num2 = 500 - (30 - 20) = 490, num = 450.
-				num2 = cad_PNT3D2.x - (num8 - this.machineProfile.GetRouterSettings().awq() / 2.0);
-				num = num2 - this.machineProfile.GetRouterSettings().awq();
+				num2 = cad_PNT3D2.x - (num8 - this.machineProfile.GetRouterSettings().BaseLevel() / 2.0);
+				num = num2 - this.machineProfile.GetRouterSettings().BaseLevel();
 				num2 = Math.Min(this.optimizationJob.GetBoardWidth(), num2);
 				num = Math.Max(0.0, num);
 				flag = true;
@@ -433,15 +433,15 @@ namespace RalneVo.OptiK2.v35
 			if (toolPath.IsWithinLimit(this.machineProfile, tecnologia))
 			{
 				flag = true;
-				RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D3 = toolPath.zh(toolPath.xh.x, toolPath.xh.y, toolPath.xh.z);
+				RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D3 = toolPath.ToMachinePoint(toolPath.StartPoint.x, toolPath.StartPoint.y, toolPath.StartPoint.z);
 				if (this.Faccia <= 2)
 				{
 					num6 = num5 / 2.0;
 					// With aws equal to 0 the half-width is at least awq/2, so the zone is never
 					// narrower than the router.
-					if (this.machineProfile.GetRouterSettings().aws() == 0.0)
+					if (this.machineProfile.GetRouterSettings().FloorLevel() == 0.0)
 					{
-						num6 = Math.Max(num6, this.machineProfile.GetRouterSettings().awq() / 2.0);
+						num6 = Math.Max(num6, this.machineProfile.GetRouterSettings().BaseLevel() / 2.0);
 					}
 					num3 = Math.Max(0.0, cad_PNT3D3.x - num6);
 					num4 = Math.Min(this.optimizationJob.GetBoardWidth(), cad_PNT3D3.x + num6);
@@ -495,10 +495,10 @@ namespace RalneVo.OptiK2.v35
 			Machining2.ToolPass tecnologia = datiPezzo.GetMeasure();
 			Tracks.TrackSlot gruppo = this.machineProfile.FindSegmentNode(this.NumGruppo);
 			double num11 = 10.0;
-			num5 = Math.Max(tecnologia.GetDepth(toolPath.xr), tecnologia.GetPeakValue());
+			num5 = Math.Max(tecnologia.GetDepth(toolPath.Face), tecnologia.GetPeakValue());
 			if (tecnologia.GetSubWorkCode() == 132 || tecnologia.GetSubWorkCode() == 133)
 			{
-				num5 = tecnologia.GetEndPosition(toolPath.xr);
+				num5 = tecnologia.GetEndPosition(toolPath.Face);
 			}
 			// The child's point is carried into this row's frame through the I, J, K columns: x =
 			// qx*Ix + qy*Jx + qz*Kx. With I=(1,0,0), J=(0,1,0), K=(0,0,1) the offsets equal the
@@ -510,30 +510,30 @@ namespace RalneVo.OptiK2.v35
 			cad_PNT3D.x = this.GenericDouble1 * this.KVectorX;
 			cad_PNT3D.y = this.GenericDouble1 * this.KVectorY;
 			cad_PNT3D.z = this.GenericDouble1 * this.KVectorZ;
-			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D2 = toolPath.ComputeOrigin(this.machineProfile, gruppo, tecnologia);
+			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D2 = toolPath.ComputeAnchorPoint(this.machineProfile, gruppo, tecnologia);
 			num7 = this.GenericDouble2 + cad_PNT3D.z + this.ColTn[9] / 1000 - gruppo.OffsetZ;
-			if (cad_PNT3D2.y - gruppo.OffsetY - gruppo.Timeout() + num13 <= this.machineProfile.GetCutPasses()[0].azr() + num11 && num7 <= this.machineProfile.GetCutPasses()[0].azu() + gruppo.Delay() + 0.5)
+			if (cad_PNT3D2.y - gruppo.OffsetY - gruppo.Timeout() + num13 <= this.machineProfile.GetCutPasses()[0].StepValue() + num11 && num7 <= this.machineProfile.GetCutPasses()[0].FirstOffset() + gruppo.Delay() + 0.5)
 			{
-				num4 = cad_PNT3D2.x - this.machineProfile.GetToolDimensions().auv() + num12;
-				num3 = num4 - this.machineProfile.GetToolDimensions().aup();
+				num4 = cad_PNT3D2.x - this.machineProfile.GetToolDimensions().Decay() + num12;
+				num3 = num4 - this.machineProfile.GetToolDimensions().Threshold();
 				zonaRottura = new Intervals.Interval(pPcNumber);
 				zonaRottura.SetRange(num3, num4, false);
 				pListaRotture.Add(zonaRottura);
 				return;
 			}
-			if (cad_PNT3D2.y - gruppo.OffsetY - tecnologia.OffsetY - this.machineProfile.GetRouterSettings().awr() / 2.0 + num13 <= this.machineProfile.GetCutPasses()[0].azr() + num11 && num7 - tecnologia.GetCorrectorZ() <= this.machineProfile.GetCutPasses()[0].azu() + this.machineProfile.GetRouterSettings().aws() + 0.5)
+			if (cad_PNT3D2.y - gruppo.OffsetY - tecnologia.OffsetY - this.machineProfile.GetRouterSettings().PeakLevel() / 2.0 + num13 <= this.machineProfile.GetCutPasses()[0].StepValue() + num11 && num7 - tecnologia.GetCorrectorZ() <= this.machineProfile.GetCutPasses()[0].FirstOffset() + this.machineProfile.GetRouterSettings().FloorLevel() + 0.5)
 			{
 				num8 = gruppo.OffsetX + tecnologia.OffsetX;
-				num2 = cad_PNT3D2.x - (num8 - this.machineProfile.GetRouterSettings().awq() / 2.0) + num12;
-				num = num2 - this.machineProfile.GetRouterSettings().awq();
+				num2 = cad_PNT3D2.x - (num8 - this.machineProfile.GetRouterSettings().BaseLevel() / 2.0) + num12;
+				num = num2 - this.machineProfile.GetRouterSettings().BaseLevel();
 				num2 = Math.Min(this.optimizationJob.GetBoardWidth(), num2);
 				num = Math.Max(0.0, num);
 				flag = true;
 			}
-			num9 = this.machineProfile.GetDefaultFeed(toolPath.ya, toolPath.xr, tecnologia);
+			num9 = this.machineProfile.GetDefaultFeed(toolPath.FeedIndex, toolPath.Face, tecnologia);
 			// The Z passed to the projection is the default feed, not the point's own Z; the
 			// child's offsets are then added.
-			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D3 = toolPath.zh(toolPath.xh.x, toolPath.xh.y, num9);
+			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D3 = toolPath.ToMachinePoint(toolPath.StartPoint.x, toolPath.StartPoint.y, num9);
 			cad_PNT3D3.x += num12;
 			cad_PNT3D3.y += num13;
 			cad_PNT3D3.z += num14;
@@ -541,10 +541,10 @@ namespace RalneVo.OptiK2.v35
 			{
 				num10 = num5 / 2.0;
 				num6 = cad_PNT3D3.y - num5 / 2.0;
-				if (this.machineProfile.GetRouterSettings().aws() == 0.0)
+				if (this.machineProfile.GetRouterSettings().FloorLevel() == 0.0)
 				{
-					num10 = Math.Max(num10, this.machineProfile.GetRouterSettings().awq() / 2.0);
-					num6 = cad_PNT3D3.y - Math.Max(num5, this.machineProfile.GetRouterSettings().awr()) / 2.0;
+					num10 = Math.Max(num10, this.machineProfile.GetRouterSettings().BaseLevel() / 2.0);
+					num6 = cad_PNT3D3.y - Math.Max(num5, this.machineProfile.GetRouterSettings().PeakLevel()) / 2.0;
 				}
 				num3 = Math.Max(0.0, cad_PNT3D3.x - num10);
 				num4 = Math.Min(this.optimizationJob.GetBoardWidth(), cad_PNT3D3.x + num10);
@@ -578,7 +578,7 @@ namespace RalneVo.OptiK2.v35
 			// A zone is added when the router branch hit or when the lower Y edge num6 lies within
 			// the first cut pass limit plus 10. Unlike the first-row check, the tool span is
 			// always computed here.
-			if (flag || num6 <= this.machineProfile.GetCutPasses()[0].azr() + num11)
+			if (flag || num6 <= this.machineProfile.GetCutPasses()[0].StepValue() + num11)
 			{
 				num3 = Math.Min(num3, num);
 				num4 = Math.Max(num4, num2);
@@ -610,7 +610,7 @@ namespace RalneVo.OptiK2.v35
 			{
 				return;
 			}
-			double num = RalneVo.TorriNia.Angle.DegreesToRadian(tecnologia.GetRotation(angleCut.xr));
+			double num = RalneVo.TorriNia.Angle.DegreesToRadian(tecnologia.GetRotation(angleCut.Face));
 			// num2 is the reach to the right of the projected point and num3 the reach to the
 			// left; each takes the larger of the two sides, so the zone mirrors when the cosine
 			// turns negative. Rotation 0, FirstDepth 20, CapturedAngleA 5, RadiusFront 10: num2 =
@@ -618,7 +618,7 @@ namespace RalneVo.OptiK2.v35
 			// degrees it becomes x-20..x+10.
 			double num2 = Math.Max(-tecnologia.GetFirstDepth() / 2.0 * Math.Cos(num), ((double)tecnologia.GetCapturedAngleA() + tecnologia.GetRadiusFront() / 2.0 + tecnologia.GetFirstDepth() / 2.0) * Math.Cos(num));
 			double num3 = Math.Max(tecnologia.GetFirstDepth() / 2.0 * Math.Cos(num), -((double)tecnologia.GetCapturedAngleA() + tecnologia.GetRadiusFront() / 2.0 + tecnologia.GetFirstDepth() / 2.0) * Math.Cos(num));
-			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D = angleCut.zh(angleCut.xh.x, angleCut.xh.y, angleCut.xi.z);
+			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D = angleCut.ToMachinePoint(angleCut.StartPoint.x, angleCut.StartPoint.y, angleCut.MinPoint.z);
 			// Only faces up to 2 compute bounds; for other faces pX and pX2 stay 0 when FitsWithin
 			// passes.
 			if (this.Faccia <= 2)
@@ -652,20 +652,20 @@ namespace RalneVo.OptiK2.v35
 				return;
 			}
 			double num5 = 10.0;
-			double num6 = RalneVo.TorriNia.Angle.DegreesToRadian(tecnologia.GetRotation(angleCut.xr));
+			double num6 = RalneVo.TorriNia.Angle.DegreesToRadian(tecnologia.GetRotation(angleCut.Face));
 			double num7 = Math.Max(-tecnologia.GetFirstDepth() / 2.0 * Math.Cos(num6), ((double)tecnologia.GetCapturedAngleA() + tecnologia.GetRadiusFront() / 2.0 + tecnologia.GetFirstDepth() / 2.0) * Math.Cos(num6));
 			double num8 = Math.Max(tecnologia.GetFirstDepth() / 2.0 * Math.Cos(num6), -((double)tecnologia.GetCapturedAngleA() + tecnologia.GetRadiusFront() / 2.0 + tecnologia.GetFirstDepth() / 2.0) * Math.Cos(num6));
-			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D = angleCut.zh(angleCut.xh.x, angleCut.xh.y, angleCut.xi.z);
+			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D = angleCut.ToMachinePoint(angleCut.StartPoint.x, angleCut.StartPoint.y, angleCut.MinPoint.z);
 			if (this.Faccia <= 2)
 			{
-				num3 = Math.Max(tecnologia.GetDepth(angleCut.xr), tecnologia.GetRadiusBack()) / 2.0;
+				num3 = Math.Max(tecnologia.GetDepth(angleCut.Face), tecnologia.GetRadiusBack()) / 2.0;
 				// The lower Y edge is shifted by the child's Y minus this row's Y. For faces above
 				// 2 it stays 0, and pX-style bounds stay 0 as well.
 				num4 = cad_PNT3D.y + pLav.QPointY - this.QPointY - num3;
 				num = Math.Max(0.0, cad_PNT3D.x - num8);
 				num2 = Math.Min(this.optimizationJob.GetBoardWidth(), cad_PNT3D.x + num7);
 			}
-			if (num4 <= this.machineProfile.GetCutPasses()[0].azr() + num5)
+			if (num4 <= this.machineProfile.GetCutPasses()[0].StepValue() + num5)
 			{
 				zonaRottura = new Intervals.Interval(pPcNumber);
 				zonaRottura.SetRange(num, num2, true);
@@ -679,7 +679,7 @@ namespace RalneVo.OptiK2.v35
 		{
 			List<string> list = new List<string>();
 			CadMemberModel.SectionElement toolPath = null;
-			aw.OperationBase operation = null;
+			OperationModel.OperationBase operation = null;
 			CadBeamGeometry.PathSegment segment = null;
 			Machining2.ToolPass tecnologia = null;
 			RalneVo.CadGeos.v2.CAD_PNT3D cad_PNT3D;
