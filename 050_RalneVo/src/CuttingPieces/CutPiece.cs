@@ -33,6 +33,14 @@ namespace CuttingPieces
     internal double MeasuredLength;
     internal double ChordHalfLength;
 
+    internal CutPiece()
+    {
+    }
+
+    internal CutPiece(OptimizationJob job, List<ConfigRecord> records, int index) : base(job, records, index)
+    {
+    }
+
     /// <summary>
     /// AlignmentCode is set by UpdateAlignment: 51 means both ends share Y, 52 means both share X,
     /// and 50 means neither. ValidateToolKind compares these same values with the tool's subwork

@@ -344,7 +344,7 @@ namespace Optimization2
 				// One worker task per operation, numbered from 1 and seeded with the current
 				// bestScore.
 				task = new Scheduling.WorkerTask(++taskId, this.planner, this.job, this.cutList + this.pendingCuts, this.pieceCuts, this.ids, operation);
-				task.bfx(this.bestScore);
+				task.ThreadStart(this.bestScore);
 				tasks.Add(task);
 
 				// Se i processori sono terminati o se gli oggetti sono terminati inizio a calcolare il risultato delle combinazioni
@@ -365,7 +365,7 @@ namespace Optimization2
 						for (int i = 0; i < tasks.Count; ++i)
 						{
 							task = tasks[i];
-							if (task.bft() != null && !task.bft().IsAlive)
+							if (task.CalcThread != null && !task.CalcThread.IsAlive)
 							{
 								finished++;
 							}
@@ -376,7 +376,7 @@ namespace Optimization2
 					for (int i = 0; i < tasks.Count; ++i)
 					{
 						task = tasks[i];
-						score = task.bfv();
+						score = task.Multiply;
 						// Only positive scores count, and lower is better. On a tie the earlier
 						// task is kept.
 						if (score > 0 && score < this.bestScore)
@@ -384,7 +384,7 @@ namespace Optimization2
 							found = true;
 
 							this.bestScore = score;
-							this.CopySolutions(task.bfu(), this.solutions);
+							this.CopySolutions(task.Productions, this.solutions);
 
 							// Score 1 ends the search at once, skipping the remaining tasks and
 							// batches.
@@ -395,7 +395,7 @@ namespace Optimization2
 						}
 
 						// Recupera se vi sono informazioni sugli errori
-						lastError = task.bfw();
+						lastError = task.StoppedCycle;
 					}
 
 					tasks.Clear();

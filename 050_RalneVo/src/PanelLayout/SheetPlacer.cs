@@ -199,8 +199,8 @@ namespace PanelLayout
                         // The reference is the slot positions of the same segment in the bound
                         // path group.
                         this.referencePoints[slot].x = this.pathGroup.GetSegments()[this.segmentIndex].GetLength();
-                        this.referencePoints[slot].y = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPoint().y;
-                        this.referencePoints[slot].z = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPoint().z;
+                        this.referencePoints[slot].y = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPosition().y;
+                        this.referencePoints[slot].z = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPosition().z;
                         // Updated only when a reference exists. PlaceSections compares it with
                         // mode before using distance tie-breaks.
                         this.referenceStep = this.pathGroup.GetStep();
@@ -274,9 +274,9 @@ namespace PanelLayout
                             shift = -j * pass.GetResultDepth();
                             shifted = piece.Clone();
                             shifted.StartPoint.y += shift;
-                            shifted.MiddlePoint.y += shift;
-                            shifted.EndPoint.y += shift;
-                            shifted.Contours[0].Origin.y += shift;
+                            shifted.MinPoint.y += shift;
+                            shifted.MaxPoint.y += shift;
+                            shifted.Segments[0].EndPoint.y += shift;
                             // Only a return of 0 accepts the shifted piece; other values skip this
                             // shift.
                             if (shifted.Validate(this.machine, pass, null, true) == 0)
@@ -294,7 +294,7 @@ namespace PanelLayout
                                     {
                                         break;
                                     }
-                                    if ((this.mode > 2 || Math.Abs(other.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && other.FlipState == piece.FlipState && (other.SpindleNumber == 0 || other.SpindleNumber == pass.GetSpindleNumber()) && (other.ChannelNumber == 0 || other.ChannelNumber == pass.GetChannelNumber()) && other.Face == piece.Face && other.DepthMode == piece.DepthMode && Math.Abs(other.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(other.GetDiameter() - piece.GetDiameter()) < 0.001 && other.MatchesGeometry(piece))
+                                    if ((this.mode > 2 || Math.Abs(other.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && other.MirrorFlag == piece.MirrorFlag && (other.SpindleNumber == 0 || other.SpindleNumber == pass.GetSpindleNumber()) && (other.ChannelNumber == 0 || other.ChannelNumber == pass.GetChannelNumber()) && other.Face == piece.Face && other.DepthMode == piece.DepthMode && Math.Abs(other.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(other.GetDiameter() - piece.GetDiameter()) < 0.001 && other.MatchesGeometry(piece))
                                     {
                                         // A partner must sit at a different shift than the lead.
                                         // The partner is recorded unshifted.
@@ -305,8 +305,8 @@ namespace PanelLayout
                                                 shift = -l * pass.GetResultDepth();
                                                 CutPiece otherShifted = other.Clone();
                                                 otherShifted.StartPoint.y += shift;
-                                                otherShifted.MiddlePoint.y += shift;
-                                                otherShifted.EndPoint.y += shift;
+                                                otherShifted.MinPoint.y += shift;
+                                                otherShifted.MaxPoint.y += shift;
                                                 matchPoint = otherShifted.ComputeStartPoint(this.channelGroup.Items()[0], pass);
                                                 // Start points count as equal within 0.001 on every
                                                 // axis.
@@ -329,15 +329,15 @@ namespace PanelLayout
                                         for (int m = 0; m < this.pieces.Count; m++)
                                         {
                                             stored = this.pieces[m];
-                                            if ((this.mode > 2 || Math.Abs(stored.StartPoint.x - piece.StartPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && stored.FlipState == piece.FlipState && (stored.SpindleNumber == 0 || stored.SpindleNumber == pass.GetSpindleNumber()) && (stored.ChannelNumber == 0 || stored.ChannelNumber == pass.GetChannelNumber()) && stored.Face == piece.Face && stored.DepthMode == piece.DepthMode && Math.Abs(stored.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(stored.GetDiameter() - piece.GetDiameter()) < 0.001 && stored.MatchesGeometry(piece))
+                                            if ((this.mode > 2 || Math.Abs(stored.StartPoint.x - piece.StartPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && stored.MirrorFlag == piece.MirrorFlag && (stored.SpindleNumber == 0 || stored.SpindleNumber == pass.GetSpindleNumber()) && (stored.ChannelNumber == 0 || stored.ChannelNumber == pass.GetChannelNumber()) && stored.Face == piece.Face && stored.DepthMode == piece.DepthMode && Math.Abs(stored.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(stored.GetDiameter() - piece.GetDiameter()) < 0.001 && stored.MatchesGeometry(piece))
                                             {
                                                 for (int n = 0; n < pass.GetCompensationMode(); n++)
                                                 {
                                                     shift = -n * pass.GetResultDepth();
                                                     CutPiece storedShifted = stored.Clone();
                                                     storedShifted.StartPoint.y += shift;
-                                                    storedShifted.MiddlePoint.y += shift;
-                                                    storedShifted.EndPoint.y += shift;
+                                                    storedShifted.MinPoint.y += shift;
+                                                    storedShifted.MaxPoint.y += shift;
                                                     extraPoint = storedShifted.ComputeStartPoint(this.channelGroup.Items()[0], pass);
                                                     if (Math.Abs(extraPoint.x - startPoint.x) < 0.001 && Math.Abs(extraPoint.y - startPoint.y) < 0.001 && Math.Abs(extraPoint.z - startPoint.z) < 0.001)
                                                     {
@@ -355,7 +355,7 @@ namespace PanelLayout
                                         bestCount = found.Count;
                                         bestExtra = extra.Count;
                                         this.points[0].PntSet(startPoint.x, startPoint.y, startPoint.z);
-                                        this.chosenKey = piece.FlipState;
+                                        this.chosenKey = piece.MirrorFlag;
                                         this.groups[0] = found.Clone();
                                         foreach (ToolEntry entry in extra)
                                         {
@@ -438,7 +438,7 @@ namespace PanelLayout
                                         {
                                             break;
                                         }
-                                        if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.SharesGroupWith(first) && second.OverlapsWith(first))
+                                        if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.MatchesLiftAndDrop(first) && second.OverlapsWith(first))
                                         {
                                             for (int m = 0; m < passes.Count; m++)
                                             {
@@ -467,7 +467,7 @@ namespace PanelLayout
                                             for (int n = 0; n < this.elements.Count; n++)
                                             {
                                                 stored = this.elements[n];
-                                                if ((this.mode > 2 || Math.Abs(stored.InsertPoint.x - first.InsertPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && stored.FlipState == first.FlipState && (stored.TargetSpanIndex == 0 || stored.TargetSpanIndex == this.machine.GetNextMachineId()) && (stored.TargetPanelIndex == 0 || stored.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && stored.Orientation == first.Orientation && stored.SharesGroupWith(first) && stored.OverlapsWith(first))
+                                                if ((this.mode > 2 || Math.Abs(stored.InsertPoint.x - first.InsertPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && stored.FlipState == first.FlipState && (stored.TargetSpanIndex == 0 || stored.TargetSpanIndex == this.machine.GetNextMachineId()) && (stored.TargetPanelIndex == 0 || stored.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && stored.Orientation == first.Orientation && stored.MatchesLiftAndDrop(first) && stored.OverlapsWith(first))
                                                 {
                                                     for (int q = 0; q < passes.Count; q++)
                                                     {
@@ -652,8 +652,8 @@ namespace PanelLayout
                                             // Tool body extent along x. Example: x 1000, offset
                                             // 200 and length 150 give toolEnd 800.5 and toolStart
                                             // 650.
-                                            toolEnd = primaryPoint.x - this.machine.GetToolDimensions().GetOffset() + 0.5;
-                                            toolStart = toolEnd - this.machine.GetToolDimensions().GetLength() - 0.5;
+                                            toolEnd = primaryPoint.x - this.machine.GetToolDimensions().Attack() + 0.5;
+                                            toolStart = toolEnd - this.machine.GetToolDimensions().Release() - 0.5;
                                             if (phase == 0)
                                             {
                                                 lowerEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
@@ -717,7 +717,7 @@ namespace PanelLayout
                                             {
                                                 break;
                                             }
-                                            if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= firstSpanY) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.SharesGroupWith(first) && second.OverlapsWith(first))
+                                            if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= firstSpanY) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.MatchesLiftAndDrop(first) && second.OverlapsWith(first))
                                             {
                                                 outOfRange = false;
                                                 // The x-window check applies only when both the
@@ -835,7 +835,7 @@ namespace PanelLayout
                                                                     {
                                                                         break;
                                                                     }
-                                                                    if ((this.mode > 2 || Math.Abs(elementList[o].InsertPoint.y - elementList[m].InsertPoint.y) <= secondSpanY) && elementList[o].FlipState == first.FlipState && (elementList[o].TargetSpanIndex == 0 || elementList[o].TargetSpanIndex == this.machine.GetNextMachineId()) && (elementList[o].TargetPanelIndex == 0 || elementList[o].TargetPanelIndex == this.channelGroup.Items()[1].SlotNumber()) && elementList[o].Orientation == elementList[m].Orientation && elementList[o].SharesGroupWith(elementList[m]) && elementList[o].OverlapsWith(elementList[m]))
+                                                                    if ((this.mode > 2 || Math.Abs(elementList[o].InsertPoint.y - elementList[m].InsertPoint.y) <= secondSpanY) && elementList[o].FlipState == first.FlipState && (elementList[o].TargetSpanIndex == 0 || elementList[o].TargetSpanIndex == this.machine.GetNextMachineId()) && (elementList[o].TargetPanelIndex == 0 || elementList[o].TargetPanelIndex == this.channelGroup.Items()[1].SlotNumber()) && elementList[o].Orientation == elementList[m].Orientation && elementList[o].MatchesLiftAndDrop(elementList[m]) && elementList[o].OverlapsWith(elementList[m]))
                                                                     {
                                                                         for (int q = 0; q < secondPasses.Count; q++)
                                                                         {

@@ -1401,7 +1401,7 @@ namespace PieceLayout
                 return false;
             rowSave.GenericInt3 = 0;
             rowSave.GetChildren()[0].QPointX = space2;
-            rowSave.GetEntries()[0].GetCutPiece().Segments[0].sw.x = rowSave.GetEntries()[0].GetCutPiece().StartPoint.x + space2;
+            rowSave.GetEntries()[0].GetCutPiece().Segments[0].EndPoint.x = rowSave.GetEntries()[0].GetCutPiece().StartPoint.x + space2;
             // CALCOLO DIMENSIONI PEZZO PADRE
             gdSpace2 = System.Math.Min(0.0, rowSave.GetChildren()[0].QPointX);
             spazio = System.Math.Max(0.0, rowSave.GetChildren()[0].QPointX);
@@ -1412,7 +1412,7 @@ namespace PieceLayout
             // The second piece starts space2 further on and covers the rest of the original
             // length.
             rowIns.GetChildren()[0].QPointX = riferimento - space2;
-            rowIns.GetEntries()[0].GetCutPiece().StartPoint.x = rowSave.GetEntries()[0].GetCutPiece().Segments[0].sw.x;
+            rowIns.GetEntries()[0].GetCutPiece().StartPoint.x = rowSave.GetEntries()[0].GetCutPiece().Segments[0].EndPoint.x;
             // CALCOLO DIMENSIONI PEZZO FIGLIO
             gdSpace2 = System.Math.Min(0.0, rowIns.GetChildren()[0].QPointX);
             spazio = System.Math.Max(0.0, rowIns.GetChildren()[0].QPointX);

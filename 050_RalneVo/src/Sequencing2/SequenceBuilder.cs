@@ -199,7 +199,7 @@ namespace Sequencing2
 			{
 				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{
-					intersezioni.AddUnmarkedLinked(this.current.GetSegments()[i].GetPoints()[j].gi());
+					intersezioni.AddUnmarkedLinked(this.current.GetSegments()[i].GetPoints()[j].GetTools());
 				}
 			}
 		}
@@ -211,7 +211,7 @@ namespace Sequencing2
 			{
 				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{				
-					pieces.AddNewPieces(this.current.GetSegments()[i].GetPoints()[j].gi());
+					pieces.AddNewPieces(this.current.GetSegments()[i].GetPoints()[j].GetTools());
 				}
 			}
 		}
@@ -223,7 +223,7 @@ namespace Sequencing2
 			{
 				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{			
-					elements.RemoveLinked(this.current.GetSegments()[i].GetPoints()[j].gi());
+					elements.RemoveLinked(this.current.GetSegments()[i].GetPoints()[j].GetTools());
 				}
 			}
 		}
@@ -235,7 +235,7 @@ namespace Sequencing2
 			{
 				for (int j = 0; j < this.current.GetSegments()[i].GetPoints().Count; ++j)
 				{			
-					pieces.RemoveMatching(this.current.GetSegments()[i].GetPoints()[j].gi());
+					pieces.RemoveMatching(this.current.GetSegments()[i].GetPoints()[j].GetTools());
 				}
 			}
 		}

@@ -47,7 +47,7 @@ namespace Cutting.Lists
             // unchanged.
             foreach (ProfileCut TmpKor in this)
             {
-                errorCode = TmpKor.zq(planner, job, reporter);
+                errorCode = TmpKor.Validate(planner, job, reporter);
                 if (errorCode > 0)
                 {
                     return TmpKor;

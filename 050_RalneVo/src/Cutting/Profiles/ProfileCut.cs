@@ -34,6 +34,11 @@ namespace Cutting.Profiles
             Bootstrapper.Prepare();
         }
 
+        internal ProfileCut(OptimizationJob job, List<ConfigRecord> records, int index) : base(job, records, index)
+        {
+            Bootstrapper.Prepare();
+        }
+
         /// <summary>
         /// Runs only on small machine types, and is skipped when xr is 4 or 6.
         /// </summary>
@@ -383,8 +388,8 @@ namespace Cutting.Profiles
             TrackSlot slot = machine.FindSegmentNode(toolPass.GetChannelNumber());
             output.QRunLength = this.StepLength;
             output.VWorkLength = this.GetWorkDepth(machine, toolPass);
-            output.VRelief = this.zl(machine, toolPass);
-            output.VRunLength = this.zm(machine, toolPass);
+            output.VRelief = this.GetSpindleSpeed(machine, toolPass);
+            output.VRunLength = this.GetRunValue(machine, toolPass);
         } // __n7d17edde6c8460e6425be35a
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -485,7 +490,7 @@ namespace Cutting.Profiles
                 this.VersorJ.X *= -1.0;
                 this.VersorK.X *= -1.0;
                 this.AngleA = 180.0 - this.AngleA;
-                this.zd();
+                this.UpdateMachinePoints();
                 this.MirrorFlag = 1 - this.MirrorFlag;
                 // The front mirror swaps xr 4 and 6, and the back mirror swaps 3 and 5.
                 if (Face == 4)
@@ -505,7 +510,7 @@ namespace Cutting.Profiles
                 this.VersorJ.Y *= -1.0;
                 this.VersorK.Y *= -1.0;
                 this.AngleA *= -1.0;
-                this.zd();
+                this.UpdateMachinePoints();
                 if (this.Face == 3)
                 {
                     Face = 5;

@@ -517,22 +517,22 @@ namespace Machining.Rows
                RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
                {
                   Codop = 82,
-                  Faccia = RifFaccia.ua,
+                  Faccia = RifFaccia.Orientation,
                   NumMacc = this.gMacchina.GetNextMachineId(),
                   NumGruppo = GruppoProf.GetChannelNumber(),
                   Orig = Commessa.GetDuration(),
-                  GenericInt1 = RifFaccia.ub
+                  GenericInt1 = RifFaccia.SectionCode
                };
 
 
-               RifFaccia.__n07a88498d7f855395d5ead59(this.gMacchina, GruppoProf, RowData);
+               RifFaccia.WriteRow(this.gMacchina, GruppoProf, RowData);
 
-               RowData.VRelief = RifProfiloOut.gp(this.gMacchina);
-               RowData.VWorkLength = RifProfiloOut.go(this.gMacchina);
-               RowData.VRunLength = RifProfiloOut.gq(this.gMacchina);
-               RowData.IVectorX = RifProfiloOut.gr(this.gMacchina);
+               RowData.VRelief = RifProfiloOut.GetMinimumWyDistance(this.gMacchina);
+               RowData.VWorkLength = RifProfiloOut.GetMinimumWxDistance(this.gMacchina);
+               RowData.VRunLength = RifProfiloOut.GetMinimumWzDistance(this.gMacchina);
+               RowData.IVectorX = RifProfiloOut.GetMaximumWwValue(this.gMacchina);
 
-               ColArray = RifProfiloOut.gm();
+               ColArray = RifProfiloOut.GetToolBitmask();
 
                for (int iIdx = 0; iIdx < ColArray.Length; iIdx++)
                {
@@ -541,7 +541,7 @@ namespace Machining.Rows
                   RowData.ColTn[iIdx] = System.Convert.ToInt32(ColArray[iIdx]);
                }
 
-               if (RifFaccia.vq())
+               if (RifFaccia.IsNearGround())
                {
                   RowData.ColTn[13] = 1;
                }
@@ -550,11 +550,11 @@ namespace Machining.Rows
                // and face exports map yh the same way.
                if (this.gMacchina.IsSmallMachineType())
                {
-                  if (BitUtils.IsBitSetInt32(RifFaccia.um, 0))
+                  if (BitUtils.IsBitSetInt32(RifFaccia.Mode, 0))
                   {
                      RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 4);
                   }
-                  if (BitUtils.IsBitSetInt32(RifFaccia.um, 1))
+                  if (BitUtils.IsBitSetInt32(RifFaccia.Mode, 1))
                   {
                      RowData.ColTn[14] |= BitUtils.SetBitInt32(RowData.ColTn[14], 5);
                   }
@@ -568,13 +568,13 @@ namespace Machining.Rows
                RowData.ColTn[17] = GruppoProf.GetSortKey();
 
                RowData.GenericDouble3 = GruppoProf.GetSubWorkCode();
-               RowData.Diametro = RifProfiloOut.gs();
-               RowData.GenericInt3 = System.Convert.ToInt32(RifFiguraBase.GetSection().un);
-               RowData.GenericInt4 = RifProfiloOut.gt();
+               RowData.Diametro = RifProfiloOut.GetMaxReach();
+               RowData.GenericInt3 = System.Convert.ToInt32(RifFiguraBase.GetSection().BaseHeight);
+               RowData.GenericInt4 = RifProfiloOut.GetMaxTimeMs();
 
 
-               Array.Copy(RifFaccia.ve, RowData.SeqLevels, RifFaccia.ve.Length);
-               RowData.LineaDiProgr = RifFaccia.ud;
+               Array.Copy(RifFaccia.Codes, RowData.SeqLevels, RifFaccia.Codes.Length);
+               RowData.LineaDiProgr = RifFaccia.Family;
                RowData.SourceIndex = NestCommessa.GetIndex();
                RowData.AddEntries(RifProfiloOut.GetTools());
 
@@ -607,7 +607,7 @@ namespace Machining.Rows
             dAccLav = 0.0;
             GruppoProf = this.gMacchina.FindSegmentToolByKind(MacroRow.ToolCode);
 
-            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.GetMachineId());
+            MacroRow.RotateNinety(this.gCfgOpt, this.gMacchina.GetMachineId());
             MacroRow.Validate(this.gMacchina, GruppoProf, null, true);
 
             RowData = new RowMxPezzoOut(this.gCfgOpt, this.gMacchina)
@@ -624,7 +624,7 @@ namespace Machining.Rows
             RowData.ColTn[1] = GruppoProf.GetRelativeSpindle();
             RowData.ColTn[2] = System.Convert.ToInt32(MacroRow.ProfileSpec);
 
-            if (MacroRow.zc())
+            if (MacroRow.IsMirrored())
             {
                RowData.ColTn[13] = 1;
             }
@@ -679,7 +679,7 @@ namespace Machining.Rows
 
             RowData.GenericInt3 = System.Convert.ToInt32(MacroRow.Layer);
 
-            MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
+            MacroRow.WriteOutputRow(this.gMacchina, RowData);
             MacroRow.WriteOutputDepth(this.gMacchina, RowData);
 
             MacroRow.RebuildPoints(this.gMacchina, GruppoProf, RowData);
@@ -743,9 +743,9 @@ namespace Machining.Rows
                {
                   foreach (ProfileJoint ProfiloOut in Commessa.GetPoints())
                   {
-                     if (ProfiloOut.GetTools().Count > 0 && ProfiloOut.GetTools()[0].ha() != null)
+                     if (ProfiloOut.GetTools().Count > 0 && ProfiloOut.GetTools()[0].GetCutPiece() != null)
                      {
-                        MacroRows.Add(ProfiloOut.GetTools()[0].ha());
+                        MacroRows.Add(ProfiloOut.GetTools()[0].GetCutPiece());
                      }
 
                   }
@@ -762,7 +762,7 @@ namespace Machining.Rows
          {
             RifGruppoFresa = this.gMacchina.FindSegmentToolByKind(MacroRow.ToolCode);
 
-            MacroRow.__n469c96c3b81b65a82c4f403c(this.gCfgOpt, this.gMacchina.GetMachineId());
+            MacroRow.RotateNinety(this.gCfgOpt, this.gMacchina.GetMachineId());
 
             iErrCod = MacroRow.Validate(this.gMacchina, RifGruppoFresa, null, true);
 
@@ -787,7 +787,7 @@ namespace Machining.Rows
             RowData.ColTn[0] = RifGruppoFresa.GetInitialProgramNumber();
             RowData.ColTn[1] = RifGruppoFresa.GetRelativeSpindle();
 
-            if (MacroRow.zc())
+            if (MacroRow.IsMirrored())
             {
                RowData.ColTn[13] = 1;
             }
@@ -817,7 +817,7 @@ namespace Machining.Rows
 
             RowData.GenericDouble2 = MacroRow.ChordHalfLength;
 
-            MacroRow.__nbd9fb81f000a6ff7ca3827fe(this.gMacchina, RowData);
+            MacroRow.WriteOutputRow(this.gMacchina, RowData);
             MacroRow.WriteOutputDepth(this.gMacchina, RowData);
 
             foreach (SideCut RowEdges in MacroRow.Segments)
@@ -914,7 +914,7 @@ namespace Machining.Rows
       private void LinkRows()
       {
          RowLinker objSharpering = new RowLinker(this.gCfgOut, this.gCfgOpt, this.gMacchina, this.machineRows);
-         objSharpering.pa();
+         objSharpering.Execute();
 
          return;
       }
@@ -927,10 +927,10 @@ namespace Machining.Rows
       private void MarkTrailingSubRows(RowMxPezzoOut macroRow)
          {
             int I1 = macroRow.GetChildren().Count - 1;
-            double X1 = macroRow.GetChildren()[I1].Qx;
+            double X1 = macroRow.GetChildren()[I1].QPointX;
             for (int I = macroRow.GetChildren().Count - 1; I >= 0; I--)
             {
-               double X2 = macroRow.GetChildren()[I].Qx;
+               double X2 = macroRow.GetChildren()[I].QPointX;
                if (Math.Sqrt(Math.Pow(X2 - X1, 2)) > gMacchina.GetToolDimensions().Hold())
                {
                   break;
@@ -1045,7 +1045,7 @@ namespace Machining.Rows
                dInputMag = rowMag.ColTn[5] / 1000.0;
                dClampMag = rowMag.ColTn[6] / 1000.0;
 
-               dyOut = rowMag.QPointX - this.gCfgOpt.GetBoardWidth() + RifTool.azy();
+               dyOut = rowMag.QPointX - this.gCfgOpt.GetBoardWidth() + RifTool.PercentAmount();
                if (dyOut < this.machineRows[0].IVectorX)
                {
                   dyOut = this.machineRows[0].IVectorX;
@@ -1082,7 +1082,7 @@ namespace Machining.Rows
 
                if (!bPlaced)
                {
-                  dyIn = rowMag.QPointX + RifTool.azq() - RifTool.azy();
+                  dyIn = rowMag.QPointX + RifTool.BasePrice() - RifTool.PercentAmount();
                   if (dyIn > this.machineRows[0].JVectorY)
                   {
                      dyIn = this.machineRows[0].JVectorY;
@@ -1129,13 +1129,13 @@ namespace Machining.Rows
                return;
             }
 
-            dAssE = RifTool.azq();
+            dAssE = RifTool.BasePrice();
 
             // With 10 units or less usable, the narrower azy() width is used and baseRow.GInt4
             // flags that mode. The positions then take the direct formula with no search.
             if (usableLength <= 10.0)
             {
-               dAssE = RifTool.azy();
+               dAssE = RifTool.PercentAmount();
                this.baseRow.GenericInt4 = 1;
             }
 
@@ -1172,7 +1172,7 @@ namespace Machining.Rows
                   // After that the row fails with 167.
                   if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE - 0.001)
                   {
-                     if (dAssE > RifTool.azy())
+                     if (dAssE > RifTool.PercentAmount())
                      {
                         dAssE -= 1.0;
                         rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE + 50.0 * dAssz;
@@ -1205,26 +1205,26 @@ namespace Machining.Rows
 
                if (usableLength <= 10.0)
                {
-                  rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE;
+                  rowMag.GenericDouble5 = rowMag.QPointX + RifTool.BasePrice() - dAssE;
                   continue;
                }
 
                // Exit search, the mirror of the entry search: start 50*dAssz below the highest
                // allowed position and step up by 2*dAssz until the clearance and the Jx + dAssy
                // bound both hold.
-               rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
+               rowMag.GenericDouble5 = rowMag.QPointX + RifTool.BasePrice() - dAssE - 50.0 * dAssz;
 
                while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.GetBoardWidth()) < (dAssy + gMacchina.GetToolDimensions().Threshold() + 2.0 * dAssE - 0.001)) ||
                   (rowMag.GenericDouble5 < this.baseRow.JVectorX + dAssy))
                {
                   rowMag.GenericDouble5 += 2.0 * dAssz;
 
-                  if (rowMag.GenericDouble5 > this.baseRow.JVectorY || rowMag.GenericDouble5 > rowMag.QPointX + RifTool.azq() - dAssE + 0.001)
+                  if (rowMag.GenericDouble5 > this.baseRow.JVectorY || rowMag.GenericDouble5 > rowMag.QPointX + RifTool.BasePrice() - dAssE + 0.001)
                   {
-                     if (dAssE > RifTool.azy())
+                     if (dAssE > RifTool.PercentAmount())
                      {
                         dAssE -= 1.0;
-                        rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
+                        rowMag.GenericDouble5 = rowMag.QPointX + RifTool.BasePrice() - dAssE - 50.0 * dAssz;
                      }
                      else
                      {
@@ -1267,7 +1267,7 @@ namespace Machining.Rows
 
                   if (rowMag.GenericDouble4 < this.baseRow.IVectorX || rowMag.GenericDouble4 < rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE - 0.001)
                   {
-                     if (dAssE > RifTool.azy())
+                     if (dAssE > RifTool.PercentAmount())
                      {
                         dAssE -= 1.0;
                         rowMag.GenericDouble4 = rowMag.QPointX - gCfgOpt.GetBoardWidth() + dAssE + 50.0 * dAssz;
@@ -1288,19 +1288,19 @@ namespace Machining.Rows
                // The exit fallback overwrites the entry values set above.
                rowMag.ColTn[11] = 2;
                rowMag.GenericDouble4 = this.machineRows[0].IVectorY;
-               rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
+               rowMag.GenericDouble5 = rowMag.QPointX + RifTool.BasePrice() - dAssE - 50.0 * dAssz;
 
                while ((rowMag.GenericDouble5 - (rowMag.QPointX - gCfgOpt.GetBoardWidth()) < (dAssy + gMacchina.GetToolDimensions().Threshold() + 2.0 * dAssE - 0.001)) ||
                      (rowMag.GenericDouble5 < this.baseRow.JVectorX + dAssy))
                {
                   rowMag.GenericDouble5 += 2.0 * dAssz;
 
-                  if (rowMag.GenericDouble5 > this.baseRow.JVectorY || rowMag.GenericDouble5 > rowMag.QPointX + RifTool.azq() - dAssE + 0.001)
+                  if (rowMag.GenericDouble5 > this.baseRow.JVectorY || rowMag.GenericDouble5 > rowMag.QPointX + RifTool.BasePrice() - dAssE + 0.001)
                   {
-                     if (dAssE > RifTool.azy())
+                     if (dAssE > RifTool.PercentAmount())
                      {
                         dAssE -= 1.0;
-                        rowMag.GenericDouble5 = rowMag.QPointX + RifTool.azq() - dAssE - 50.0 * dAssz;
+                        rowMag.GenericDouble5 = rowMag.QPointX + RifTool.BasePrice() - dAssE - 50.0 * dAssz;
                      }
                      else
                      {
@@ -1605,8 +1605,8 @@ namespace Machining.Rows
             RifTechnologyPiece1 = MxPezzoAct.GetEntries()[0].GetSection();
             RifTechnologyPiece2 = MxPezzoOld.GetEntries()[0].GetSection();
 
-            dVal1 = RifTechnologyPiece1.vi(RifTechnologyPiece1.tv.x, RifTechnologyPiece1.tv.y, 0.0).x;
-            dVal2 = RifTechnologyPiece2.vi(RifTechnologyPiece2.tv.x, RifTechnologyPiece2.tv.y, 0.0).x;
+            dVal1 = RifTechnologyPiece1.LocalToWorld(RifTechnologyPiece1.InsertPoint.x, RifTechnologyPiece1.InsertPoint.y, 0.0).x;
+            dVal2 = RifTechnologyPiece2.LocalToWorld(RifTechnologyPiece2.InsertPoint.x, RifTechnologyPiece2.InsertPoint.y, 0.0).x;
 
             if (BitUtils.IsBitSetInt32(MxPezzoAct.ColTn[11], 0)) //entrata
             {
@@ -1715,12 +1715,12 @@ namespace Machining.Rows
          this.baseRow.GenericDouble1 = this.gMacchina.GetCutPasses()[0].PercentAmount();
          this.baseRow.Diametro = this.gInput.Operations().Count;
 
-         this.baseRow.IVectorX = gMacchina.GetCutPasses()[0].Range.avz;
-         this.baseRow.IVectorY = gMacchina.GetCutPasses()[0].Range.avy;
-         this.baseRow.JVectorX = gMacchina.GetCutPasses()[1].Range.avz;
-         this.baseRow.JVectorY = gMacchina.GetCutPasses()[1].Range.avy;
+         this.baseRow.IVectorX = gMacchina.GetCutPasses()[0].Range.MinValue;
+         this.baseRow.IVectorY = gMacchina.GetCutPasses()[0].Range.MaxValue;
+         this.baseRow.JVectorX = gMacchina.GetCutPasses()[1].Range.MinValue;
+         this.baseRow.JVectorY = gMacchina.GetCutPasses()[1].Range.MaxValue;
 
-         this.baseRow.KVectorX = Layout.OffsetY + Layout.axw() + gMacchina.GetCutPasses()[0].StepValue() + 10.0;
+         this.baseRow.KVectorX = Layout.OffsetY + Layout.Timeout() + gMacchina.GetCutPasses()[0].StepValue() + 10.0;
 
          if (this.gMacchina.GetMachineType() == Machine.MachineType.POINT3)
          {
@@ -1882,11 +1882,11 @@ namespace Machining.Rows
             return;
          }
 
-         double dRifY = this.gMacchina.GetCutPasses()[0].Range.avy;
+         double dRifY = this.gMacchina.GetCutPasses()[0].Range.MaxValue;
 
          if (this.gMacchina.GetCutPasses()[1].IsEnabled())
          {
-            dRifY = this.gMacchina.GetCutPasses()[1].Range.avy;
+            dRifY = this.gMacchina.GetCutPasses()[1].Range.MaxValue;
          }
 
          // Qy is the smaller of the configured end position and the slot's avy + aie() - azq().
@@ -2006,8 +2006,8 @@ namespace Machining.Rows
             {
                if (!(RowAct.IsCode95() && RowAct.ColTn[16] == 1))
                {
-                  Row49.QPointX = RowAct.GetChildren()[RowAct.GetChildren().Count - 1].Qx;
-                  Row49.QPointY = RowAct.GetChildren()[RowAct.GetChildren().Count - 1].Qy;
+                  Row49.QPointX = RowAct.GetChildren()[RowAct.GetChildren().Count - 1].QPointX;
+                  Row49.QPointY = RowAct.GetChildren()[RowAct.GetChildren().Count - 1].QPointY;
                }
             }
 
@@ -2433,7 +2433,7 @@ namespace Machining.Rows
             return MxPezzoAcc;
          }
 
-         if (this.gCfgOpt.GetProfileSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.NESSUNO)
+         if (this.gCfgOpt.GetProfileSortMode() == RalneVo.OptiK2.v35.Optimize.TipoOrdinProfiliFresa.NONE)
          {
             MxPezzoAcc.Sort(new RowMxPezzoOut.QxLavComparer(true));
          }

@@ -780,26 +780,26 @@ namespace RalneVo.OptiK2.v35
 				{
 					operation = this.GetEntries()[0].GetDrillTool();
 				}
-				operation.__n469c96c3b81b65a82c4f403c(this.optimizationJob, 0);
+				operation.RotateNinety(this.optimizationJob, 0);
 				tecnologia = this.GetEntries()[0].GetMeasure();
-				if (operation.xr == 2 && this.IsCode89Or91())
+				if (operation.Face == 2 && this.IsCode89Or91())
 				{
-					operation.__n44bcddab41dbac6876f7292f(this.optimizationJob);
+					operation.MirrorFaces(this.optimizationJob);
 				}
-				cad_PNT3D3 = operation.zh(operation.xh.x, operation.xh.y, operation.xh.z);
-				tavolaLavoro = this.optimizationJob.GetResultAt(operation.xr, operation.xs);
-				cad_PNT3D4 = operation.zj(tavolaLavoro, cad_PNT3D3.x, cad_PNT3D3.y, cad_PNT3D3.z);
+				cad_PNT3D3 = operation.ToMachinePoint(operation.StartPoint.x, operation.StartPoint.y, operation.StartPoint.z);
+				tavolaLavoro = this.optimizationJob.GetResultAt(operation.Face, operation.SideIndex);
+				cad_PNT3D4 = operation.ToFramePoint(tavolaLavoro, cad_PNT3D3.x, cad_PNT3D3.y, cad_PNT3D3.z);
 				text = string.Empty;
 				if (!flag)
 				{
-					text = operation.ya.ToString() + ad.Messages.bii(2924);
+					text = operation.FeedIndex.ToString() + ad.Messages.bii(2924);
 				}
 				else
 				{
-					text = ad.Messages.bii(2930) + operation.ya.ToString() + ad.Messages.bii(2924);
+					text = ad.Messages.bii(2930) + operation.FeedIndex.ToString() + ad.Messages.bii(2924);
 				}
-				text = text + operation.xr.ToString() + ad.Messages.bii(2924);
-				text = text + operation.xu.ToString() + ad.Messages.bii(2924);
+				text = text + operation.Face.ToString() + ad.Messages.bii(2924);
+				text = text + operation.ParentId.ToString() + ad.Messages.bii(2924);
 				text += ad.Messages.bii(2944);
 				if (this.Codop == 91)
 				{
@@ -809,7 +809,7 @@ namespace RalneVo.OptiK2.v35
 				{
 					text += ad.Messages.bii(2936);
 				}
-				if (operation.xr == 2)
+				if (operation.Face == 2)
 				{
 					text += ad.Messages.bii(2944);
 				}
@@ -864,8 +864,8 @@ namespace RalneVo.OptiK2.v35
 					// Child i is paired with segment i of the operation by list position, so yz
 					// must hold at least as many segments as there are children and in the same
 					// order.
-					segment = operation.yz[this.GetChildren().IndexOf(current)];
-					tavolaLavoro = this.optimizationJob.GetResultAt(operation.xr, operation.xs);
+					segment = operation.Segments[this.GetChildren().IndexOf(current)];
+					tavolaLavoro = this.optimizationJob.GetResultAt(operation.Face, operation.SideIndex);
 					text = string.Empty;
 					if (!flag)
 					{
@@ -875,7 +875,7 @@ namespace RalneVo.OptiK2.v35
 					{
 						text = ad.Messages.bii(2930) + current.Codop.ToString() + ad.Messages.bii(2924);
 					}
-					text = text + operation.xr.ToString() + ad.Messages.bii(2924);
+					text = text + operation.Face.ToString() + ad.Messages.bii(2924);
 					text = text + segment.ProfileGroup.ToString() + ad.Messages.bii(2924);
 					// Straight segments write fixed text in place of the center and start
 					// coordinates; only arcs write real points there.
@@ -888,7 +888,7 @@ namespace RalneVo.OptiK2.v35
 						text += ad.Messages.bii(2982);
 					}
 					text += ad.Messages.bii(2936);
-					if (operation.xr == 2)
+					if (operation.Face == 2)
 					{
 						text += ad.Messages.bii(2944);
 					}
@@ -922,8 +922,8 @@ namespace RalneVo.OptiK2.v35
 					text = text + current.QAngleA.ToString() + ad.Messages.bii(2924);
 					if (segment.IsArc())
 					{
-						cad_PNT3D5 = operation.zh(segment.CenterPoint.x, segment.CenterPoint.y, segment.CenterPoint.z);
-						cad_PNT3D6 = operation.zj(tavolaLavoro, cad_PNT3D5.x, cad_PNT3D5.y, cad_PNT3D5.z);
+						cad_PNT3D5 = operation.ToMachinePoint(segment.CenterPoint.x, segment.CenterPoint.y, segment.CenterPoint.z);
+						cad_PNT3D6 = operation.ToFramePoint(tavolaLavoro, cad_PNT3D5.x, cad_PNT3D5.y, cad_PNT3D5.z);
 						text = text + cad_PNT3D6.x.ToString() + ad.Messages.bii(2924);
 						text = text + cad_PNT3D6.y.ToString() + ad.Messages.bii(2924);
 						text = text + cad_PNT3D6.z.ToString() + ad.Messages.bii(2924);
@@ -934,8 +934,8 @@ namespace RalneVo.OptiK2.v35
 					}
 					if (segment.IsArc())
 					{
-						cad_PNT3D7 = operation.zh(segment.StartPoint.x, segment.StartPoint.y, segment.StartPoint.z);
-						cad_PNT3D8 = operation.zj(tavolaLavoro, cad_PNT3D7.x, cad_PNT3D7.y, cad_PNT3D7.z);
+						cad_PNT3D7 = operation.ToMachinePoint(segment.StartPoint.x, segment.StartPoint.y, segment.StartPoint.z);
+						cad_PNT3D8 = operation.ToFramePoint(tavolaLavoro, cad_PNT3D7.x, cad_PNT3D7.y, cad_PNT3D7.z);
 						text = text + cad_PNT3D8.x.ToString() + ad.Messages.bii(2924);
 						text = text + cad_PNT3D8.y.ToString() + ad.Messages.bii(2924);
 						text = text + cad_PNT3D8.z.ToString() + ad.Messages.bii(2924);
@@ -944,8 +944,8 @@ namespace RalneVo.OptiK2.v35
 					{
 						text += ad.Messages.bii(3014);
 					}
-					cad_PNT3D7 = operation.zh(segment.EndPoint.x, segment.EndPoint.y, segment.EndPoint.z);
-					cad_PNT3D8 = operation.zj(tavolaLavoro, cad_PNT3D7.x, cad_PNT3D7.y, cad_PNT3D7.z);
+					cad_PNT3D7 = operation.ToMachinePoint(segment.EndPoint.x, segment.EndPoint.y, segment.EndPoint.z);
+					cad_PNT3D8 = operation.ToFramePoint(tavolaLavoro, cad_PNT3D7.x, cad_PNT3D7.y, cad_PNT3D7.z);
 					text = text + cad_PNT3D8.x.ToString() + ad.Messages.bii(2924);
 					text = text + cad_PNT3D8.y.ToString() + ad.Messages.bii(2924);
 					text = text + cad_PNT3D8.z.ToString() + ad.Messages.bii(2924);
