@@ -153,11 +153,11 @@ namespace PanelLayout
                 this.Place(elementList, pieceList);
                 // Only points[0].x sets the group position. Each slot writes its own start and end
                 // bounds from y and z.
-                this.channelGroup.Bounds.Current = this.points[0].x;
+                this.channelGroup.Bounds.Weight = this.points[0].x;
                 for (short slot = 0; slot < this.channelGroup.Items().Count; slot += 1)
                 {
-                    this.channelGroup.Items()[slot].StartBounds.Current = this.points[slot].y;
-                    this.channelGroup.Items()[slot].EndBounds.Current = this.points[slot].z;
+                    this.channelGroup.Items()[slot].StartBounds.Weight = this.points[slot].y;
+                    this.channelGroup.Items()[slot].EndBounds.Weight = this.points[slot].z;
                 }
             }
         }
@@ -178,14 +178,14 @@ namespace PanelLayout
                     // start bound is at minimum for the first slot and at maximum for the others.
                     // Solve writes these back if no placement replaces them.
                     this.points[slot].x = 0.0;
-                    this.points[slot].z = this.channelGroup.Items()[slot].EndBounds.Maximum;
+                    this.points[slot].z = this.channelGroup.Items()[slot].EndBounds.MaxValue;
                     if (slot == 0)
                     {
-                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.Minimum;
+                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.MinValue;
                     }
                     else
                     {
-                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.Maximum;
+                        this.points[slot].y = this.channelGroup.Items()[slot].StartBounds.MaxValue;
                     }
                     // Without a path group, the reference equals the defaults.
                     if (this.noReference)
@@ -198,9 +198,9 @@ namespace PanelLayout
                     {
                         // The reference is the slot positions of the same segment in the bound
                         // path group.
-                        this.referencePoints[slot].x = this.pathGroup.GetSegments()[this.segmentIndex].GetPosition();
-                        this.referencePoints[slot].y = this.pathGroup.GetSegments()[this.segmentIndex].GetSlots()[slot].GetPoint().y;
-                        this.referencePoints[slot].z = this.pathGroup.GetSegments()[this.segmentIndex].GetSlots()[slot].GetPoint().z;
+                        this.referencePoints[slot].x = this.pathGroup.GetSegments()[this.segmentIndex].GetLength();
+                        this.referencePoints[slot].y = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPosition().y;
+                        this.referencePoints[slot].z = this.pathGroup.GetSegments()[this.segmentIndex].GetPoints()[slot].GetPosition().z;
                         // Updated only when a reference exists. PlaceSections compares it with
                         // mode before using distance tie-breaks.
                         this.referenceStep = this.pathGroup.GetStep();
@@ -274,9 +274,9 @@ namespace PanelLayout
                             shift = -j * pass.GetResultDepth();
                             shifted = piece.Clone();
                             shifted.StartPoint.y += shift;
-                            shifted.MiddlePoint.y += shift;
-                            shifted.EndPoint.y += shift;
-                            shifted.Contours[0].Origin.y += shift;
+                            shifted.MinPoint.y += shift;
+                            shifted.MaxPoint.y += shift;
+                            shifted.Segments[0].EndPoint.y += shift;
                             // Only a return of 0 accepts the shifted piece; other values skip this
                             // shift.
                             if (shifted.Validate(this.machine, pass, null, true) == 0)
@@ -294,7 +294,7 @@ namespace PanelLayout
                                     {
                                         break;
                                     }
-                                    if ((this.mode > 2 || Math.Abs(other.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && other.FlipState == piece.FlipState && (other.SpindleNumber == 0 || other.SpindleNumber == pass.GetSpindleNumber()) && (other.ChannelNumber == 0 || other.ChannelNumber == pass.GetChannelNumber()) && other.Face == piece.Face && other.DepthMode == piece.DepthMode && Math.Abs(other.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(other.GetDiameter() - piece.GetDiameter()) < 0.001 && other.MatchesGeometry(piece))
+                                    if ((this.mode > 2 || Math.Abs(other.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && other.MirrorFlag == piece.MirrorFlag && (other.SpindleNumber == 0 || other.SpindleNumber == pass.GetSpindleNumber()) && (other.ChannelNumber == 0 || other.ChannelNumber == pass.GetChannelNumber()) && other.Face == piece.Face && other.DepthMode == piece.DepthMode && Math.Abs(other.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(other.GetDiameter() - piece.GetDiameter()) < 0.001 && other.MatchesGeometry(piece))
                                     {
                                         // A partner must sit at a different shift than the lead.
                                         // The partner is recorded unshifted.
@@ -305,8 +305,8 @@ namespace PanelLayout
                                                 shift = -l * pass.GetResultDepth();
                                                 CutPiece otherShifted = other.Clone();
                                                 otherShifted.StartPoint.y += shift;
-                                                otherShifted.MiddlePoint.y += shift;
-                                                otherShifted.EndPoint.y += shift;
+                                                otherShifted.MinPoint.y += shift;
+                                                otherShifted.MaxPoint.y += shift;
                                                 matchPoint = otherShifted.ComputeStartPoint(this.channelGroup.Items()[0], pass);
                                                 // Start points count as equal within 0.001 on every
                                                 // axis.
@@ -329,15 +329,15 @@ namespace PanelLayout
                                         for (int m = 0; m < this.pieces.Count; m++)
                                         {
                                             stored = this.pieces[m];
-                                            if ((this.mode > 2 || Math.Abs(stored.StartPoint.x - piece.StartPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && stored.FlipState == piece.FlipState && (stored.SpindleNumber == 0 || stored.SpindleNumber == pass.GetSpindleNumber()) && (stored.ChannelNumber == 0 || stored.ChannelNumber == pass.GetChannelNumber()) && stored.Face == piece.Face && stored.DepthMode == piece.DepthMode && Math.Abs(stored.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(stored.GetDiameter() - piece.GetDiameter()) < 0.001 && stored.MatchesGeometry(piece))
+                                            if ((this.mode > 2 || Math.Abs(stored.StartPoint.x - piece.StartPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.StartPoint.y - piece.StartPoint.y) <= spanY + 0.001) && stored.MirrorFlag == piece.MirrorFlag && (stored.SpindleNumber == 0 || stored.SpindleNumber == pass.GetSpindleNumber()) && (stored.ChannelNumber == 0 || stored.ChannelNumber == pass.GetChannelNumber()) && stored.Face == piece.Face && stored.DepthMode == piece.DepthMode && Math.Abs(stored.FixedDepth - piece.FixedDepth) < 0.001 && Math.Abs(stored.GetDiameter() - piece.GetDiameter()) < 0.001 && stored.MatchesGeometry(piece))
                                             {
                                                 for (int n = 0; n < pass.GetCompensationMode(); n++)
                                                 {
                                                     shift = -n * pass.GetResultDepth();
                                                     CutPiece storedShifted = stored.Clone();
                                                     storedShifted.StartPoint.y += shift;
-                                                    storedShifted.MiddlePoint.y += shift;
-                                                    storedShifted.EndPoint.y += shift;
+                                                    storedShifted.MinPoint.y += shift;
+                                                    storedShifted.MaxPoint.y += shift;
                                                     extraPoint = storedShifted.ComputeStartPoint(this.channelGroup.Items()[0], pass);
                                                     if (Math.Abs(extraPoint.x - startPoint.x) < 0.001 && Math.Abs(extraPoint.y - startPoint.y) < 0.001 && Math.Abs(extraPoint.z - startPoint.z) < 0.001)
                                                     {
@@ -355,7 +355,7 @@ namespace PanelLayout
                                         bestCount = found.Count;
                                         bestExtra = extra.Count;
                                         this.points[0].PntSet(startPoint.x, startPoint.y, startPoint.z);
-                                        this.chosenKey = piece.FlipState;
+                                        this.chosenKey = piece.MirrorFlag;
                                         this.groups[0] = found.Clone();
                                         foreach (ToolEntry entry in extra)
                                         {
@@ -438,7 +438,7 @@ namespace PanelLayout
                                         {
                                             break;
                                         }
-                                        if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.SharesGroupWith(first) && second.OverlapsWith(first))
+                                        if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.MatchesLiftAndDrop(first) && second.OverlapsWith(first))
                                         {
                                             for (int m = 0; m < passes.Count; m++)
                                             {
@@ -467,7 +467,7 @@ namespace PanelLayout
                                             for (int n = 0; n < this.elements.Count; n++)
                                             {
                                                 stored = this.elements[n];
-                                                if ((this.mode > 2 || Math.Abs(stored.InsertPoint.x - first.InsertPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && stored.FlipState == first.FlipState && (stored.TargetSpanIndex == 0 || stored.TargetSpanIndex == this.machine.GetNextMachineId()) && (stored.TargetPanelIndex == 0 || stored.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && stored.Orientation == first.Orientation && stored.SharesGroupWith(first) && stored.OverlapsWith(first))
+                                                if ((this.mode > 2 || Math.Abs(stored.InsertPoint.x - first.InsertPoint.x) <= spanX + 0.001) && (this.mode > 2 || Math.Abs(stored.InsertPoint.y - first.InsertPoint.y) <= spanY + 0.001) && stored.FlipState == first.FlipState && (stored.TargetSpanIndex == 0 || stored.TargetSpanIndex == this.machine.GetNextMachineId()) && (stored.TargetPanelIndex == 0 || stored.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && stored.Orientation == first.Orientation && stored.MatchesLiftAndDrop(first) && stored.OverlapsWith(first))
                                                 {
                                                     for (int q = 0; q < passes.Count; q++)
                                                     {
@@ -578,7 +578,7 @@ namespace PanelLayout
 
             // The second slot takes part only when its start bound is active. Its passes are
             // filtered by the same element type as the first slot's.
-            if (this.channelGroup.Items()[1].StartBounds.IsActive)
+            if (this.channelGroup.Items()[1].StartBounds.IsEnabled)
             {
                 if (elementList[0] is BeamElement)
                 {
@@ -639,7 +639,7 @@ namespace PanelLayout
                                         // Default for the second slot: the first head's x, parked
                                         // at its maximum start and end bounds. It stays in effect
                                         // when no second-slot tools are found.
-                                        secondaryPoint.PntSet(primaryPoint.x, this.channelGroup.Items()[1].StartBounds.Maximum, this.channelGroup.Items()[1].EndBounds.Maximum);
+                                        secondaryPoint.PntSet(primaryPoint.x, this.channelGroup.Items()[1].StartBounds.MaxValue, this.channelGroup.Items()[1].EndBounds.MaxValue);
                                         primaryList.Clear();
                                         secondaryList.Clear();
                                         bool rejected = false;
@@ -652,14 +652,14 @@ namespace PanelLayout
                                             // Tool body extent along x. Example: x 1000, offset
                                             // 200 and length 150 give toolEnd 800.5 and toolStart
                                             // 650.
-                                            toolEnd = primaryPoint.x - this.machine.GetToolDimensions().GetOffset() + 0.5;
-                                            toolStart = toolEnd - this.machine.GetToolDimensions().GetLength() - 0.5;
+                                            toolEnd = primaryPoint.x - this.machine.GetToolDimensions().Attack() + 0.5;
+                                            toolStart = toolEnd - this.machine.GetToolDimensions().Release() - 0.5;
                                             if (phase == 0)
                                             {
-                                                lowerEdge = Math.Max(firstBand.Range.Minimum, primaryPoint.x - this.job.GetBoardWidth() + margin);
+                                                lowerEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
                                                 if (useSecondBand)
                                                 {
-                                                    upperEdge = Math.Min(secondBand.Range.Maximum, lowerEdge + secondBand.BasePrice() + secondBand.SecondOffset());
+                                                    upperEdge = Math.Min(secondBand.Range.MaxValue, lowerEdge + secondBand.BasePrice() + secondBand.SecondOffset());
                                                 }
                                                 else
                                                 {
@@ -674,8 +674,8 @@ namespace PanelLayout
                                             }
                                             else if (phase == 1)
                                             {
-                                                upperEdge = Math.Max(firstBand.Range.Minimum, primaryPoint.x - this.job.GetBoardWidth() + margin);
-                                                lowerEdge = Math.Min(secondBand.Range.Maximum, primaryPoint.x + secondBand.BasePrice() - margin) - secondBand.BasePrice();
+                                                upperEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
+                                                lowerEdge = Math.Min(secondBand.Range.MaxValue, primaryPoint.x + secondBand.BasePrice() - margin) - secondBand.BasePrice();
                                                 lowerEdge = primaryPoint.x - lowerEdge;
                                                 upperEdge = primaryPoint.x - upperEdge;
                                                 // Phase 1 requires the tool to fit strictly between
@@ -686,12 +686,12 @@ namespace PanelLayout
                                             {
                                                 if (useSecondBand)
                                                 {
-                                                    upperEdge = Math.Min(secondBand.Range.Maximum, primaryPoint.x + secondBand.BasePrice() - margin);
-                                                    lowerEdge = Math.Max(firstBand.Range.Minimum, upperEdge - secondBand.BasePrice() - secondBand.SecondOffset()) - firstBand.BasePrice();
+                                                    upperEdge = Math.Min(secondBand.Range.MaxValue, primaryPoint.x + secondBand.BasePrice() - margin);
+                                                    lowerEdge = Math.Max(firstBand.Range.MinValue, upperEdge - secondBand.BasePrice() - secondBand.SecondOffset()) - firstBand.BasePrice();
                                                 }
                                                 else
                                                 {
-                                                    upperEdge = Math.Min(firstBand.Range.Maximum, primaryPoint.x + firstBand.BasePrice() - margin);
+                                                    upperEdge = Math.Min(firstBand.Range.MaxValue, primaryPoint.x + firstBand.BasePrice() - margin);
                                                     lowerEdge = upperEdge - firstBand.BasePrice();
                                                 }
                                                 lowerEdge = primaryPoint.x - lowerEdge;
@@ -717,7 +717,7 @@ namespace PanelLayout
                                             {
                                                 break;
                                             }
-                                            if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= firstSpanY) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.SharesGroupWith(first) && second.OverlapsWith(first))
+                                            if ((this.mode > 2 || Math.Abs(second.InsertPoint.y - first.InsertPoint.y) <= firstSpanY) && second.FlipState == first.FlipState && (second.TargetSpanIndex == 0 || second.TargetSpanIndex == this.machine.GetNextMachineId()) && (second.TargetPanelIndex == 0 || second.TargetPanelIndex == this.channelGroup.Items()[0].SlotNumber()) && second.Orientation == first.Orientation && second.MatchesLiftAndDrop(first) && second.OverlapsWith(first))
                                             {
                                                 outOfRange = false;
                                                 // The x-window check applies only when both the
@@ -726,14 +726,14 @@ namespace PanelLayout
                                                 // range-checked.
                                                 if (insideLimit && second.IsInsideLimit(this.machine, null))
                                                 {
-                                                    lowerEdge = Math.Max(firstBand.Range.Minimum, primaryPoint.x - this.job.GetBoardWidth() + margin);
+                                                    lowerEdge = Math.Max(firstBand.Range.MinValue, primaryPoint.x - this.job.GetBoardWidth() + margin);
                                                     if (useSecondBand)
                                                     {
-                                                        upperEdge = Math.Min(secondBand.Range.Maximum, primaryPoint.x + secondBand.BasePrice() - margin);
+                                                        upperEdge = Math.Min(secondBand.Range.MaxValue, primaryPoint.x + secondBand.BasePrice() - margin);
                                                     }
                                                     else
                                                     {
-                                                        upperEdge = Math.Min(firstBand.Range.Maximum, primaryPoint.x + firstBand.BasePrice() - margin);
+                                                        upperEdge = Math.Min(firstBand.Range.MaxValue, primaryPoint.x + firstBand.BasePrice() - margin);
                                                     }
                                                     if (phase == 0)
                                                     {
@@ -770,8 +770,8 @@ namespace PanelLayout
                                                     // The clearance radius is half the larger of element
                                                     // width and drill diameter, plus 0.5. Example: width
                                                     // 8 and drill diameter 5 give 4.5.
-                                                    firstRadius = Math.Max(limitElement.Width, this.machine.GetDrillingSettings().GetDiameter()) / 2.0 + 0.5;
-                                                    secondRadius = Math.Max(second.Width, this.machine.GetDrillingSettings().GetDiameter()) / 2.0 + 0.5;
+                                                    firstRadius = Math.Max(limitElement.Width, this.machine.GetDrillingSettings().Width()) / 2.0 + 0.5;
+                                                    secondRadius = Math.Max(second.Width, this.machine.GetDrillingSettings().Width()) / 2.0 + 0.5;
                                                     outOfRange = (limitElement.InsertPoint.x + firstRadius > rightLimit || limitElement.InsertPoint.x - firstRadius < leftLimit || second.InsertPoint.x + secondRadius > rightLimit || second.InsertPoint.x - secondRadius < leftLimit);
                                                 }
                                                 if (!outOfRange)
@@ -807,7 +807,7 @@ namespace PanelLayout
                                         // The second-slot search scans the whole list, not only
                                         // elements after the lead, and needs at least two
                                         // elements.
-                                        if (this.channelGroup.Items()[1].StartBounds.IsActive && elementList.Count > 1)
+                                        if (this.channelGroup.Items()[1].StartBounds.IsEnabled && elementList.Count > 1)
                                         {
                                             for (int m = 0; m < elementList.Count; m++)
                                             {
@@ -835,7 +835,7 @@ namespace PanelLayout
                                                                     {
                                                                         break;
                                                                     }
-                                                                    if ((this.mode > 2 || Math.Abs(elementList[o].InsertPoint.y - elementList[m].InsertPoint.y) <= secondSpanY) && elementList[o].FlipState == first.FlipState && (elementList[o].TargetSpanIndex == 0 || elementList[o].TargetSpanIndex == this.machine.GetNextMachineId()) && (elementList[o].TargetPanelIndex == 0 || elementList[o].TargetPanelIndex == this.channelGroup.Items()[1].SlotNumber()) && elementList[o].Orientation == elementList[m].Orientation && elementList[o].SharesGroupWith(elementList[m]) && elementList[o].OverlapsWith(elementList[m]))
+                                                                    if ((this.mode > 2 || Math.Abs(elementList[o].InsertPoint.y - elementList[m].InsertPoint.y) <= secondSpanY) && elementList[o].FlipState == first.FlipState && (elementList[o].TargetSpanIndex == 0 || elementList[o].TargetSpanIndex == this.machine.GetNextMachineId()) && (elementList[o].TargetPanelIndex == 0 || elementList[o].TargetPanelIndex == this.channelGroup.Items()[1].SlotNumber()) && elementList[o].Orientation == elementList[m].Orientation && elementList[o].MatchesLiftAndDrop(elementList[m]) && elementList[o].OverlapsWith(elementList[m]))
                                                                     {
                                                                         for (int q = 0; q < secondPasses.Count; q++)
                                                                         {
@@ -898,7 +898,7 @@ namespace PanelLayout
                 leadCount = elementList.Count;
             }
             while (attempt <= 1);
-            if (this.channelGroup.Items()[1].StartBounds.IsActive)
+            if (this.channelGroup.Items()[1].StartBounds.IsEnabled)
             {
                 this.Balance(elementList, primaryDistance, secondaryDistance);
             }

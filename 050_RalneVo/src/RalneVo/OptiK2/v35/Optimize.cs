@@ -65,7 +65,7 @@ namespace RalneVo.OptiK2.v35
             this.job = new App.Optimization.OptimizationJob(this.reporter);
             this.planner = new App.Planning.ToolpathPlanner(this.reporter, this.job, this.techLoader);
             this.searchEngine = new Optimization2.SearchEngine(this.reporter, this.job, this.planner);
-            this.rowSequencer = new Machining.Sequencing.RowSequencer(this.reporter, this.job, this.planner, this.searchEngine);
+            this.rowSequencer = new Machining.Rows.RowSequencer(this.reporter, this.job, this.planner, this.searchEngine);
 
             // Recupera la versione dell'assembly
             AssemblyFileVersionAttribute versionAttribute = (AssemblyFileVersionAttribute) Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyFileVersionAttribute));
@@ -179,7 +179,7 @@ namespace RalneVo.OptiK2.v35
                 {
                     // Results are copied only on success. Otherwise the caller's lists are left
                     // unchanged.
-                    sowM = this.rowSequencer.GetOutputRows();
+                    sowM = this.rowSequencer.OutputRows();
                     mandriniM = this.planner.MandrinoInfos();
                 }
             }
@@ -305,7 +305,7 @@ namespace RalneVo.OptiK2.v35
 				}
 
 				// Leggi i dati del file ResultAfterCalibration
-				this.rowSequencer.WriteMergedFile(iPathOutput);
+				this.rowSequencer.WriteRowsFile(iPathOutput);
 				if (this.reporter.ErrorCode() != 0)
 				{
 					iErrMsg = this.reporter.BuildReport();
@@ -330,7 +330,7 @@ namespace RalneVo.OptiK2.v35
         private App.Optimization.OptimizationJob job;
         private App.Planning.ToolpathPlanner planner;
         private Optimization2.SearchEngine searchEngine;
-        private Machining.Sequencing.RowSequencer rowSequencer;
+        private Machining.Rows.RowSequencer rowSequencer;
         private readonly string version;
         private short option20;
         private short option21;
@@ -413,7 +413,7 @@ namespace RalneVo.OptiK2.v35
                         return;
                     }
                     // Calibrazione dati del profilo
-                    this.rowSequencer.GenerateRows(variant);
+                    this.rowSequencer.BuildRows(variant);
                     if (this.reporter.ErrorCode() != 0)
                     {
                         return;
