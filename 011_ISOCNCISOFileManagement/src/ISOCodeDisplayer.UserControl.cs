@@ -450,8 +450,8 @@ namespace ISOCNC.ISOFileManagement
             get
             {
                 // Scintilla always exposes at least one line, so the Count check on the collection
-                // decides when an empty placeholder is returned.
-                return (this.Lines.Count == 0 ? new VoidLine(this.lines) :
+                // decides when an empty placeholder is returned; so does no selection (TotallyBound).
+                return (this.Lines.Count == 0 || this.selectedLineIndex == InvalidLineIndex ? new VoidLine(this.lines) :
                         new SimpleLine(this.lines, this.scintilla.Lines[this.selectedLineIndex])
                 );
             }

@@ -150,7 +150,6 @@ namespace LabelControls
             this.roundedPanel.RoundedCornerRadiusOfCurvature = ((ushort)(5));
             this.roundedPanel.Size = new System.Drawing.Size(327, 58);
             this.roundedPanel.TabIndex = 0;
-            this.roundedPanel.Resize += new System.EventHandler(this.supportPanel_Resize);
 
             // 
             // axisNameLabel
@@ -176,6 +175,9 @@ namespace LabelControls
             this.roundedPanel.ResumeLayout(false);
             this.roundedPanel.PerformLayout();
             this.ResumeLayout(false);
+            // Hooked after the layout: under Mono ResumeLayout already resizes the panel, before the
+            // subclasses have built what their resize handlers move.
+            this.roundedPanel.Resize += new System.EventHandler(this.supportPanel_Resize);
         }
 
         #endregion Inizializzazione degli oggetti base

@@ -157,6 +157,7 @@ namespace RegisterPanels
 
 		private void RegisterPanel_SizeChanged( object sender, EventArgs e )
 		{
+			if( registerValues == null ) return;	// under Mono the layout of InitializeComponent already raises SizeChanged
 			LayoutRegisters();
 			// Layout is recomputed first because RightAlignRegisters shifts the positions that
 			// LayoutRegisters sets.

@@ -37,8 +37,9 @@ namespace ISOCNC.Controls
         /// </summary>
         public ActiveMVisualizer()
         {
-            this.InitializeComponent();
+            // The list first: under Mono the layout of InitializeComponent already raises SizeChanged.
             this.mDisplayers = new List<MValueDisplayer>();
+            this.InitializeComponent();
         }
 
         /// <summary>

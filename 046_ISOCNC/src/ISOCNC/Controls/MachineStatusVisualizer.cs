@@ -65,7 +65,7 @@ namespace ISOCNC.Controls
             this.ucActiveGs.BackColor = System.Drawing.Color.Transparent;
             this.ucActiveGs.Location = new System.Drawing.Point(0x10c, 5);
             this.ucActiveGs.Name = "ucActiveGs";
-            this.ucActiveGs.SetRegisterString("1.0");
+            this.ucActiveGs.SetRegisterString("1; 0");   // "1.0" is no register list ("a; b"): the constructor threw
             this.ucActiveGs.Size = new System.Drawing.Size(0x1f1, 0xbb);
             this.ucActiveGs.TabIndex = 90;
             this.ucActiveMs.BackColor = System.Drawing.Color.Transparent;

@@ -1,0 +1,93 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Albatros32;
+using ISOCNC.Controls;
+using ISOCNC.ISO;
+using RalneVo.Base.AlbatrosOLEInterface;
+using Xunit;
+using static Suite.Tests.IsoControls.IsoFileManagementTests;
+
+namespace Suite.Tests.IsoControls
+{
+    /// <summary>046 ISOCNC.Controls: the operator program's status and logo controls.</summary>
+    [Collection("WinForms and registry")]
+    public class IsoCncControlsTests
+    {
+        [Fact]
+        public void TheBuilderLogoIsLoadedAndFittedIntoItsBox()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "i3_logo_" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new Bitmap(400, 200))
+                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            var logo = new BuilderLogo(true);
+            logo.Initialize(file, 100, 100);
+            Image shown = Field<PictureBox>(logo, "LogoPictureBox").Image;
+            Assert.True(shown.Width <= 100 && shown.Height <= 100);
+            Assert.Equal(2.0, (double)shown.Width / shown.Height, 1);
+            Assert.Throws<FileNotFoundException>(() => logo.Initialize(file + ".missing", 100, 100));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void CoordinatesAreShownPerAxisAndReset()
+        {
+            var coordinates = new CoordinatesVisualizer();
+            coordinates.CurrentX = 12.5;
+            coordinates.CurrentY = -3.25;
+            coordinates.ResidualZ = 7;
+            var x = Field<Dundas.Gauges.WinControl.GaugeContainer>(coordinates, "m_GaugeContainer4");
+            var y = Field<Dundas.Gauges.WinControl.GaugeContainer>(coordinates, "m_GaugeContainer7");
+            Assert.Equal(12.5, x.NumericIndicators["CurrentXIndicator"].Value);
+            Assert.Equal(-3.25, y.NumericIndicators["CurrentYIndicator"].Value);
+            coordinates.SetAllValuesToZero();
+            Assert.Equal(0.0, x.NumericIndicators["CurrentXIndicator"].Value);
+        }
+
+        [Fact]
+        public void MachineStatusShowsActiveGsAndTheOutfit()
+        {
+            var status = new MachineStatusVisualizer();
+            status.ActiveGsStatus.MotionG = GCodes.MotionGs.G01;
+            status.ActiveGsStatus.PlaneSelectionG = GCodes.PlaneSelectionGs.G17;
+            status.ActiveGsStatus.DistanceModeG = GCodes.DistanceModeGs.G90;
+            var gs = Field<ActiveGsVisualizer>(status, "vGs");
+            Assert.Equal("G01 G17 G90", gs.Text);
+            status.ActiveGsStatus.ResetGMotion();
+            Assert.Equal("G17 G90", gs.Text);
+
+            status.Outfit.ToolNumber = 7;
+            status.Outfit.HeadNumber = 2;
+            object values = Field<Control>(status, "ucActiveMs").GetType().GetProperty("Values").GetValue(Field<Control>(status, "ucActiveMs"));
+            Assert.Equal((ushort)2, values.GetType().GetMethod("GetFirstValue").Invoke(values, null));
+            Assert.Equal((ushort)7, values.GetType().GetMethod("GetThirdValue").Invoke(values, null));
+        }
+    }
+
+    /// <summary>046 ISOCNC.Controls: the alarm list against the stand-in NC supervisor.</summary>
+    [Collection("Albatros32")]
+    public class IsoCncAlarmsTests
+    {
+        [Fact]
+        public void AnAlarmOfTheNCIsListedAndDeletedOnTheNC()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "i3_nc_" + Guid.NewGuid().ToString("N") + ".cfg");
+            File.WriteAllText(file, "application Name=Albatros32 Version=5.1.0.0 Language=DEU AccessLevel=2 Connected=true Show=1 AlarmsHaveState=true\nmodule Machine Address=1 Connected=true\n");
+            Machine nc = Machine.Start(file);
+            var app = new AlbyApplication();
+            var alarms = new AlarmsList(app, 0);
+
+            nc.RaiseAlarm(AlarmKind.CycleError, 0, "Main", "E12", "Axis X out of limits", 3);
+            AlbyAlarm alarm = Assert.IsType<AlbyAlarm>(alarms.GetActualAlarmList().Single());
+            Assert.Equal("E12", alarm.Code);
+            Assert.Equal("Axis X out of limits", alarm.Text);
+
+            alarms.Remove(alarm);
+            Assert.Empty(alarms.GetActualAlarmList());
+            Assert.False(app.RemoveErrCyc(alarm.AlarmNumber));   // the NC no longer holds it
+            File.Delete(file);
+        }
+    }
+}
