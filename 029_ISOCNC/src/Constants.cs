@@ -32,3 +32,16 @@ namespace UBQManagement
 		public const string GROUP_NAME_ACTUATORS = "Actuators";
 	}
 }
+
+namespace ISOCNC.ISOFluxes
+{
+	/// <summary>The values of the controller's machine-status variable (GPLISOVariablesAndFuctions.MachineStatusVariable).
+	/// No file gives them: they follow the remote clients' MachineOperatingState, whose End the remote start compares.</summary>
+	public static class StatusVariable
+	{
+		public enum MachineStates
+		{
+			END = ISOCNC.Remoting.MachineOperatingState.End
+		}
+	}
+}

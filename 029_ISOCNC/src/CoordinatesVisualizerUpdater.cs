@@ -68,27 +68,27 @@ namespace ISOCNC
 			{
 				if (this.isoAxesTargetCoords.XTarget != null)
 				{
-					this.isoAxesTargetCoords.XTarget.Device.Changed += new AlbySimpleVariable.Double.ChangeEventHandler(XAxis_Target_Changed);
+					((AlbySimpleVariable.Double)this.isoAxesTargetCoords.XTarget.Device).Changed += new AlbySimpleVariable.Double.ChangeEventHandler(XAxis_Target_Changed);
 				}
 
 				if (this.isoAxesTargetCoords.YTarget != null)
 				{
-					this.isoAxesTargetCoords.YTarget.Device.Changed += new AlbySimpleVariable.Double.ChangeEventHandler(YAxis_Target_Changed);
+					((AlbySimpleVariable.Double)this.isoAxesTargetCoords.YTarget.Device).Changed += new AlbySimpleVariable.Double.ChangeEventHandler(YAxis_Target_Changed);
 				}
 
 				if (this.isoAxesTargetCoords.ZTarget != null)
 				{
-					this.isoAxesTargetCoords.ZTarget.Device.Changed += new AlbySimpleVariable.Double.ChangeEventHandler(ZAxis_Target_Changed);
+					((AlbySimpleVariable.Double)this.isoAxesTargetCoords.ZTarget.Device).Changed += new AlbySimpleVariable.Double.ChangeEventHandler(ZAxis_Target_Changed);
 				}
 
 				if (this.isoAxesTargetCoords.CTarget != null)
 				{
-					this.isoAxesTargetCoords.CTarget.Device.Changed += new AlbySimpleVariable.Double.ChangeEventHandler(CAxis_Target_Changed);
+					((AlbySimpleVariable.Double)this.isoAxesTargetCoords.CTarget.Device).Changed += new AlbySimpleVariable.Double.ChangeEventHandler(CAxis_Target_Changed);
 				}
 
 				if (this.isoAxesTargetCoords.BTarget != null)
 				{
-					this.isoAxesTargetCoords.BTarget.Device.Changed += new AlbySimpleVariable.Double.ChangeEventHandler(BAxis_Target_Changed);
+					((AlbySimpleVariable.Double)this.isoAxesTargetCoords.BTarget.Device).Changed += new AlbySimpleVariable.Double.ChangeEventHandler(BAxis_Target_Changed);
 				}
 			}
 
@@ -302,27 +302,27 @@ namespace ISOCNC
 					{
 						if (this.isoAxesTargetCoords.XTarget != null)
 						{
-							this.isoAxesTargetCoords.XTarget.Device.Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(XAxis_Target_Changed);
+							((AlbySimpleVariable.Double)this.isoAxesTargetCoords.XTarget.Device).Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(XAxis_Target_Changed);
 						}
 
 						if (this.isoAxesTargetCoords.YTarget != null)
 						{
-							this.isoAxesTargetCoords.YTarget.Device.Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(YAxis_Target_Changed);
+							((AlbySimpleVariable.Double)this.isoAxesTargetCoords.YTarget.Device).Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(YAxis_Target_Changed);
 						}
 
 						if (this.isoAxesTargetCoords.ZTarget != null)
 						{
-							this.isoAxesTargetCoords.ZTarget.Device.Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(ZAxis_Target_Changed);
+							((AlbySimpleVariable.Double)this.isoAxesTargetCoords.ZTarget.Device).Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(ZAxis_Target_Changed);
 						}
 
 						if (this.isoAxesTargetCoords.CTarget != null)
 						{
-							this.isoAxesTargetCoords.CTarget.Device.Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(CAxis_Target_Changed);
+							((AlbySimpleVariable.Double)this.isoAxesTargetCoords.CTarget.Device).Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(CAxis_Target_Changed);
 						}
 
 						if (this.isoAxesTargetCoords.BTarget != null)
 						{
-							this.isoAxesTargetCoords.BTarget.Device.Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(BAxis_Target_Changed);
+							((AlbySimpleVariable.Double)this.isoAxesTargetCoords.BTarget.Device).Changed -= new AlbySimpleVariable.Double.ChangeEventHandler(BAxis_Target_Changed);
 						}
 					}
 				}

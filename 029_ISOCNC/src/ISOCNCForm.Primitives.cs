@@ -323,7 +323,7 @@ namespace ISOCNC
 			// LineNumber is cast to uint, so a negative value would wrap around. An exception with
 			// no inner exception is stored with an empty detail text. The alarm is tagged with
 			// this form's module number.
-			ISOErrorAlarm newAlarm = new ISOErrorAlarm(DateTime.Now, (uint)isoECAEA.IsoExc.LineNumber, isoECAEA.IsoExc.Code, isoECAEA.IsoExc.Message, isoECAEA.IsoExc.InnerException == null ? "" : isoECAEA.IsoExc.InnerException.Message, this._CncTPA_ModuleNumber);
+			ISOErrorAlarm newAlarm = new ISOErrorAlarm(DateTime.Now, (uint)isoECAEA.ISOException.LineNumber, isoECAEA.ISOException.Code, isoECAEA.ISOException.Message, isoECAEA.ISOException.InnerException == null ? "" : isoECAEA.ISOException.InnerException.Message, this._CncTPA_ModuleNumber);
                 alarmsHandlerBar.AlarmsList.Add(newAlarm);
         }
 		

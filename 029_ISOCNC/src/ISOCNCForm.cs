@@ -442,7 +442,7 @@ namespace ISOCNC
 				// The axis links are built and checked in the constructor. Each failure is
 				// rethrown as a plain Exception whose message is ready for the user, and the
 				// original is kept as the inner exception.
-				configuration = new Configuration(configFile.AlbyConfiguration, albatros.Configuration);
+				configuration = new Configuration(configFile.AlbyConfiguration, albatros.Configuration, configFile.AppConfiguration);
 			}
 			catch (ISOCNC.ISO.Axes.ISOAxesRecord.AxesConfigurationException ex)
 			{
@@ -472,28 +472,28 @@ namespace ISOCNC
 
 				if (ex.ProblemOrigin == ISOAxesRecordException.Problem.InconsistentData)
 				{
-					errorMessage = ISOCNC.ISO.MessagesResourceManager.GetMessageOf(ISOCNC.ISO.MessagesCodes.albyISOAxesTryToCalibrateInconsistentAxis)
+					errorMessage = MessagesResourceManager.GetMessageOf(MessagesCodes.albyISOAxesTryToCalibrateInconsistentAxis)
 									+ IOConstParam.END_OF_LINE
 									+ ex.ConcernedAxis.ToString();
 					throw new Exception(errorMessage, ex);
 				}
 				else if (ex.ProblemOrigin == ISOAxesRecordException.Problem.NotLinked)
 				{
-					errorMessage = ISOCNC.ISO.MessagesResourceManager.GetMessageOf(ISOCNC.ISO.MessagesCodes.albyISOAxesLinksNotExhaustive)
+					errorMessage = MessagesResourceManager.GetMessageOf(MessagesCodes.albyISOAxesLinksNotExhaustive)
 									+ IOConstParam.END_OF_LINE
 									+ ex.ConcernedAxis.ToString();
 					throw new Exception(errorMessage, ex);
 				}
 				else if (ex.ProblemOrigin == ISOAxesRecordException.Problem.MissingAlbyData)
 				{
-					errorMessage = ISOCNC.ISO.MessagesResourceManager.GetMessageOf(ISOCNC.ISO.MessagesCodes.albyISOAxesMissingDataInAlbatros)
+					errorMessage = MessagesResourceManager.GetMessageOf(MessagesCodes.albyISOAxesMissingDataInAlbatros)
 									+ IOConstParam.END_OF_LINE
 									+ ex.ConcernedAxis.ToString();
 					throw new Exception(errorMessage, ex);
 				}
 				else if (ex.ProblemOrigin == ISOAxesRecordException.Problem.UnauthorizedAlbyData)
 				{
-					errorMessage = ISOCNC.ISO.MessagesResourceManager.GetMessageOf(ISOCNC.ISO.MessagesCodes.albyISOAxesUnauthorizedDataInAlbatros)
+					errorMessage = MessagesResourceManager.GetMessageOf(MessagesCodes.albyISOAxesUnauthorizedDataInAlbatros)
 									+ IOConstParam.END_OF_LINE
 									+ ex.ConcernedAxis.ToString();
 					throw new Exception(errorMessage, ex);

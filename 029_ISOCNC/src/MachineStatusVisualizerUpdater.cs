@@ -450,7 +450,7 @@ namespace ISOCNC
         private void sVariable_Changed(object sender, RalneVo.Base.AlbatrosOLEInterface.Devices.DeviceEventArgs<double> doubleValueDeviceEA) 
         {
             // The S value is shown as received, with no conversion or rounding.
-            this.msV.S = doubleValueDeviceEA.NewValue;
+            this.msV.SpindleSpeed = doubleValueDeviceEA.NewValue;
         }//end sVariable_Changed
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace ISOCNC
         private void fVariable_Changed(object sender, double newValue)
         {
             // The F value arrives as a plain double, not wrapped in device event args.
-            this.msV.F = newValue;
+            this.msV.FeedRate = newValue;
         }//end fVariable_Changed
 
 		#endregion MachineStatusVisualizer update methods

@@ -9,7 +9,8 @@ namespace ISOCNC.ISO
   /// <summary>
   /// Analysis is the default mode for a new consumer.
   /// </summary>
-  public enum ExecutionMode { Excecution, Analysis, Step, Continuous = Excecution };
+  public enum ExecutionMode { Excecution, Analysis, Step, Continuous = Excecution,
+    Normal = Excecution, SingleStep = Step, SingleBlock = Step };  // names of another version (029)
 
   public abstract partial class ActionsConsumer : IDisposable
   {    

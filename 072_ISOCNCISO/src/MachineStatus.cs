@@ -78,6 +78,9 @@ namespace ISOCNC.ISO
 
 		public ToolPointConfigurationData ToolPointConfiguration { get { return this.toolPointConfiguration; } }
 
+		/// <summary>The linear units the status holds its positions in (029's name).</summary>
+		public LinearUnitsSystem LinearUS { get { return this.toolPointConfiguration.PositionCoordinates.LUS; } }
+
 		/// <summary>The feed rate F, none until a program sets it. Setting another value marks it changed.</summary>
 		public double? FeedRate
 		{

@@ -25,6 +25,7 @@ namespace ISOCNC.ISO
 	public sealed class UpdateOutfitException : Exception
 	{
 		public UpdateOutfitException(string message) : base(message) { }
+		public UpdateOutfitException(string message, Exception innerException) : base(message, innerException) { }
 	}
 
 	public sealed partial class FWManagedISOProcessor

@@ -97,7 +97,7 @@ namespace ISOCNC.ISOFluxes
             {
                 // Needs variablesAndFunctions and gplInstructionsFilesFolderPath, so it must run
                 // after the base constructor has set them.
-                this.processor = new DebugISOProcessor(srciso, isocncDSCs.ISOPar, variablesAndFunctions, fwmISOFluxData.StartingProcessingFrontMS, gplInstructionsFilesFolderPath, fileCreatorSettings);
+                this.processor = new DebugISOProcessor(srciso.ISOLinesCollection, isocncDSCs.ISOPar, variablesAndFunctions, fwmISOFluxData.StartingProcessingFrontMS, gplInstructionsFilesFolderPath, fileCreatorSettings);
             }
             catch (Exception e)
             {

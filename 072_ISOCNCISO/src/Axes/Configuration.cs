@@ -232,7 +232,9 @@ namespace ISOCNC.ISO.Axes {
       /// El problema está asociado a la LineId, IsoId, AxisDevice están existen pero lo que especifican
       /// es también referenciado por otra especificación, X_alb y VX_alb no pueden ser ambos la misma dirección.
       /// </summary>
-      RepeatedPath
+      RepeatedPath,
+      // names of another version (029's axes check), on the values they mean
+      NotLinked = Path, MissingAlbyData = Device, InconsistentData = DeviceType, UnauthorizedAlbyData = RepeatedPath
     }
 
 

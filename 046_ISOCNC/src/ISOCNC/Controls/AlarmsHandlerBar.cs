@@ -896,7 +896,8 @@ namespace ISOCNC.Controls
 			/// number keeps working if members are reordered.
 			/// </summary>
 			CycleAndMessage = 0,
-			TwoMessages = 1
+			TwoMessages = 1,
+			Normal = CycleAndMessage	// the name 029's designer uses
 		}
 		#endregion Enums
 		#region Legacy code
