@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ISOCNC;
+using RalneVo.Base.RCPControls;
+using Xunit;
+using static Suite.Tests.IsoControls.IsoFileManagementTests;
+
+namespace Suite.Tests.IsoCnc
+{
+    /// <summary>029 ISOCNC, the ISO operator program, started as its Main starts it (new ISOCNCForm(module))
+    /// in an installation of its own (prinefen.ini, System with 058's ISOCNC.xconf for module 1 and its
+    /// schema). The start reads the configuration and then stops where the remoting server's channel
+    /// needs its hidden property names: the program shows its start-up error and closes.</summary>
+    [Collection("WinForms and registry")]
+    public class IsoCncProgramTests
+    {
+        static string Install()
+        {
+            string root = IsoConfig.IsoConfigTests.Install();
+            foreach (string file in new[] { "ISOCNC.xconf", "ISOCNCConfigXMLSchema.xsd" })
+                File.Copy(Path.Combine(IsoConfig.IsoConfigTests.Shipped, file), Path.Combine(root, "System", file));
+            return root;
+        }
+
+        /// <summary>Starts the program for module; answers the start-up error box's text (null: none shown).</summary>
+        static string Start(ushort module, out ISOCNCForm form)
+        {
+            string text = null;
+            ISOCNCForm made = null;
+            WhenShown<RCPMessageBox>(box =>
+            {
+                text = string.Join("\n", Field<System.Collections.Generic.List<Label>>(box, "_rowList").Select(l => l.Text));
+                Touch(Field<Control>(box, "btnOK"));
+            }, () => made = new ISOCNCForm(module));
+            form = made;
+            return text;
+        }
+
+        [Fact]
+        public void TheStartReadsTheModulesConfigurationAndStopsAtTheRemotingChannel()
+        {
+            string root = Install();
+            ISOCNCForm form;
+            string error = Start(1, out form);
+            try
+            {
+                // the channel's constructor refused the hidden property names
+                Assert.EndsWith("target of an invocation.", error);
+                Assert.False(Field<bool>(form, "serverActive"));
+                Assert.Null(Field<object>(form, "isocnc_server"));
+                var config = Field<ISOCNC.ConfigXML.ISOCNCConfigFile>(form, "configFile");
+                Assert.Equal(1, config.CNCTPAModuleNumber);
+
+                // closing after the failed start kept the mode and the open program (none) in the registry
+                object registry = Field<object>(form, "isocncRegistryManager");
+                Type manager = typeof(RalneVo.Base.RegistryManagement.TpaAppRegistryManager);
+                object readFrom = Enum.Parse(manager.GetNestedType("AccessMode", System.Reflection.BindingFlags.NonPublic), "ReadFrom");
+                var appKey = (Microsoft.Win32.RegistryKey)manager.GetMethod("GetAppKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(registry, new[] { readFrom });
+                Assert.Equal("FWManaged", appKey.OpenSubKey("Operation").GetValue("Mode"));
+                Assert.Equal("", appKey.OpenSubKey("ISOFluxes").OpenSubKey("ISOFlux0").GetValue("OpenISOFilePath"));
+            }
+            finally { form.Dispose(); Directory.Delete(root, true); }
+        }
+
+        [Fact]
+        public void AModuleTheConfigurationDoesNotHoldIsRefused()
+        {
+            string root = Install();
+            ISOCNCForm form;
+            string error = Start(2, out form);
+            try
+            {
+                Assert.EndsWith("moduleNotDefined", error);
+                Assert.Null(Field<ISOCNC.ConfigXML.ISOCNCConfigFile>(form, "configFile"));
+            }
+            finally { form.Dispose(); Directory.Delete(root, true); }
+        }
+    }
+}
