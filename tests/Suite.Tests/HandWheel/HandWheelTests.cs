@@ -9,6 +9,9 @@ using Xunit;
 
 namespace Suite.Tests.HandWheel
 {
+    /// <summary>The tests point RalbeNia at an installation of their own: they share the collection of
+    /// the other tests that do.</summary>
+    [Collection("WinForms and registry")]
     public class HandWheelTests
     {
         static void UseIni(string handwheelName)
