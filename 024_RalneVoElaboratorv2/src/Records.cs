@@ -128,6 +128,26 @@ namespace RalneVo.Elaborator.v2
         private static readonly FieldInfo[] _fields = typeof(RecMxPezzoOut).GetFields(BindingFlags.Public | BindingFlags.Instance);
 
         /// <summary>
+        /// The piece's rotation on the bench (the panel record, CodOp 1). Not part of the controller frame.
+        /// </summary>
+        public int RotMand { get; set; }
+
+        /// <summary>
+        /// The segments of a profile that starts at this record (lines and arcs relative to it). Not
+        /// part of the controller frame.
+        /// </summary>
+        public List<RecMxPezzoOut> profileList { get; set; } = new List<RecMxPezzoOut>();
+
+        /// <summary>A copy of the record, its tools and its profile segments copied too.</summary>
+        public RecMxPezzoOut Clone()
+        {
+            RecMxPezzoOut copy = (RecMxPezzoOut)MemberwiseClone();
+            copy.T = (int[])T.Clone();
+            copy.profileList = profileList.ConvertAll(p => p.Clone());
+            return copy;
+        }
+
+        /// <summary>
         /// Size of one record in a controller frame: every int 4 bytes, every double 8, in field
         /// order, little-endian.
         /// </summary>

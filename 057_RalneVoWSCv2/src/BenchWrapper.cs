@@ -460,7 +460,7 @@ namespace RalneVo.WSC.v2
                 banco3D.SelectionSequenceChange += new RalneVo.Banco.v2.Banco.OnSelChangeSequenceEventHandler(banco_SelectionSequenceChange);
                 banco3D.ZoomWindowExecutedEv += new RalneVo.Banco3D.v2.Banco.ZoomWindowExecuted(banco3D_ZoomWindowExecutedEv);
 
-                banco3D.fieldType = _cncSets.fieldType;
+                banco3D.fieldType = (int)_cncSets.fieldType;
                 banco3D.ViewPanelTexture= _cncSets.DrawPanelTexture;
                 banco3D.DisableDisplayList = _cncSets.DisabledDisplayList;
                 banco3D.EnabledTurnbuckleHookupToProfile = _cncSets.EnabledTurnbuckleHookupToProfile;
@@ -493,7 +493,7 @@ namespace RalneVo.WSC.v2
                 banco.OnDinamicBenchPositioning += new RalneVo.Banco.v2.Banco.OnDinamicBenchPositioningEventHandler(banco_OnDinamicBenchPositioning);
                 banco.OnDinamicBenchCheckCupsCollision += new RalneVo.Banco.v2.Banco.OnDinamicBenchCheckCupsCollisionEventHandler(banco_OnDinamicBenchCheckCupsCollision);
                 banco.SelectionSequenceChange += new RalneVo.Banco.v2.Banco.OnSelChangeSequenceEventHandler(banco_SelectionSequenceChange);
-                banco.fieldType = _cncSets.fieldType;
+                banco.fieldType = (int)_cncSets.fieldType;
                 banco.ViewPanelTexture = _cncSets.DrawPanelTexture;
                 banco.DisableDisplayList = _cncSets.DisabledDisplayList;
                 banco.EnabledTurnbuckleHookupToProfile = _cncSets.EnabledTurnbuckleHookupToProfile;

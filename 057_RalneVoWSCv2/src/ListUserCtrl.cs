@@ -1561,7 +1561,7 @@ public partial class ListUserCtrl : System.Windows.Forms.UserControl
                         }
 
 
-                        if(!bdata.ResolvePolicy(programList, usingPosition, ref actualPos, programList.Rows, policy)) {
+                        if(!bdata.ResolvePolicy(programList, usingPosition, ref actualPos, new System.Collections.ArrayList(programList.Rows), policy)) {
                             Cursor.Current = Cursors.Default;
                             return false;
                         }

@@ -107,6 +107,7 @@ namespace RalneVo.ProgList.v2
                 return;
             SelectedRows.Remove(Rows[index]);
             Rows.RemoveAt(index);
+            Renumber();
             SetModified();
         }
 
@@ -123,7 +124,14 @@ namespace RalneVo.ProgList.v2
             foreach (RowData row in SelectedRows)
                 Rows.Remove(row);
             SelectedRows.Clear();
+            Renumber();
             SetModified();
+        }
+
+        private void Renumber()
+        {
+            for (int i = 0; i < Rows.Count; i++)
+                Rows[i].index = i;
         }
 
         /// <summary>The row's cells joined by ';'.</summary>
