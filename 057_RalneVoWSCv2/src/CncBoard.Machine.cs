@@ -6,7 +6,8 @@ using RalneVo.ClassLibraries;
 namespace RalneVo.WSC.v2
 {
 	// The main window's calls from the controller links (IpcComm), the lists and the machines
-	// toolbar. Members marked "W4 WIP" are not written yet (work in progress of issue 32).
+	// toolbar. Members marked "W4 WIP" are not written yet: the controller's technology answers,
+	// the bench drawing and the laser (issue 32).
 	public partial class CncBoard
 	{
 		/// <summary>A bench reference (stop) of the line: position, the largest piece it takes, its field.</summary>
@@ -26,27 +27,130 @@ namespace RalneVo.WSC.v2
 		}
 
 		#region machines toolbar
-		internal void StartMachine(int module, string machines) { throw Wip("StartMachine"); }
-		internal void HoldMachine(int module, string machines) { throw Wip("HoldMachine"); }
-		internal void EndMachine(int module, string machines) { throw Wip("EndMachine"); }
-		internal void SetPMachine(int module, string machines) { throw Wip("SetPMachine"); }
+		/// <summary>Starts the active list on the module's machines ("5;7"); the controller answers StartOk.</summary>
+		internal void StartMachine(int module, string machines)
+		{
+			ListUserCtrl list = GetActiveList();
+			if (list == null || !ipcs.ContainsKey(module))
+				return;
+			comLf = list;
+			ipcs[module].ListTab = list;
+			ipcs[module].SendStart(machines);
+		}
+
+		internal void HoldMachine(int module, string machines)
+		{
+			if (ipcs.ContainsKey(module))
+				ipcs[module].SendHold(machines);
+		}
+
+		internal void EndMachine(int module, string machines)
+		{
+			if (ipcs.ContainsKey(module))
+				ipcs[module].SendEnd(machines);
+		}
+
+		internal void SetPMachine(int module, string machines)
+		{
+			if (ipcs.ContainsKey(module))
+				ipcs[module].SendSetpoint(machines);
+		}
+
+		/// <summary>Runs a machine command on every module, with the module's enabled machines.</summary>
+		internal void ForEachModule(Action<int, string> command)
+		{
+			System.Collections.Hashtable byModule = new System.Collections.Hashtable();
+			foreach (RalneVo.DBConf.v2.Machine machine in line.Machines.Values)
+				if (machine.Enabled)
+					byModule[machine.Module] = byModule.ContainsKey(machine.Module) ? (string)byModule[machine.Module] + ";" + machine.ID : machine.ID.ToString();
+			foreach (int module in byModule.Keys)
+				command(module, (string)byModule[module]);
+		}
+
+		/// <summary>Starts the active list on all the line's machines.</summary>
+		internal void StartLine()
+		{
+			ForEachModule(StartMachine);
+		}
 		#endregion
 
 		#region controller answers
-		internal void StartOk(ListUserCtrl list) { comLf = list; }
-		internal void HoldOk() { throw Wip("HoldOk"); }
-		internal void SetpointOk() { throw Wip("SetpointOk"); }
-		internal void HoldSetpointOk() { throw Wip("HoldSetpointOk"); }
-		internal void EndBegin() { throw Wip("EndBegin"); }
-		internal void ListEnd() { throw Wip("ListEnd"); }
-		internal void Stop() { throw Wip("Stop"); }
-		internal void SimOnOk() { throw Wip("SimOnOk"); }
-		internal void SimOffOk() { throw Wip("SimOffOk"); }
-		internal void NotifyEndMachineToList(int machine, bool ok) { throw Wip("NotifyEndMachineToList"); }
+		/// <summary>The controller started the list: it runs, its timer counts and it can't be edited.</summary>
+		internal void StartOk(ListUserCtrl list)
+		{
+			comLf = list;
+			list.programList.ListInStart = true;
+			list.programList.StartTimer();
+			EnableEditButtons(false);
+		}
+
+		internal void HoldOk()
+		{
+			comLf.programList.HoldTimer();
+		}
+
+		internal void SetpointOk()
+		{
+			EnableEditButtons(false);
+		}
+
+		internal void HoldSetpointOk()
+		{
+			comLf?.programList.HoldTimer();
+		}
+
+		/// <summary>The machines began to end the list: the list no longer counts time.</summary>
+		internal void EndBegin()
+		{
+			comLf?.programList.HoldTimer();
+		}
+
+		/// <summary>The list ended on every machine: it is editable again.</summary>
+		internal void ListEnd()
+		{
+			if (comLf != null)
+			{
+				comLf.programList.HoldTimer();
+				comLf.programList.ListInStart = false;
+				comLf.programList.ResetRowsColor();
+			}
+			comLf = null;
+			EnableEditButtons(true);
+		}
+
+		/// <summary>A command failed on a machine: the list stops as at its end.</summary>
+		internal void Stop()
+		{
+			ListEnd();
+		}
+
+		internal bool SimulationOn;
+
+		internal void SimOnOk() { SimulationOn = true; }
+		internal void SimOffOk() { SimulationOn = false; }
+
+		internal void NotifyEndMachineToList(int machine, bool ok)
+		{
+			comLf?.NotifyEndMachineToList(machine, ok);
+		}
 		internal void MaxCnC() { WindowState = FormWindowState.Maximized; }
 		internal void MaxAlbatros() { WindowState = FormWindowState.Minimized; }
-		internal void SetEmulFreq(int frequency) { throw Wip("SetEmulFreq"); }
-		internal void SelectWscTab(string tab) { throw Wip("SelectWscTab"); }
+		/// <summary>The emulation speed the controller asks for: the running lists' time runs that much faster.</summary>
+		internal void SetEmulFreq(int frequency)
+		{
+			listsManager.AccelerationFactor = Math.Max(1, frequency);
+		}
+
+		/// <summary>Selects the list tab of the given caption.</summary>
+		internal void SelectWscTab(string tab)
+		{
+			for (int i = 0; i < listsManager.ListsCount; i++)
+			{
+				ListUserCtrl list = listsManager.GetListByIndex(i);
+				if (list.Text.Trim('*') == tab)
+					listsManager.SelectList(list);
+			}
+		}
 		internal void ShowMess(string messageID, int module, string machine, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defButton, string message)
 		{
 			MessageBox.Show(this, message, machine, buttons, icon, defButton);
@@ -67,7 +171,18 @@ namespace RalneVo.WSC.v2
 		internal void LoadSpoilboardDataFromRegistry(out bool bLeft, out bool bRight, out bool bPods, out double thickLeft, out double thickRight, out double thickPods) { throw Wip("LoadSpoilboardDataFromRegistry"); }
 		internal void GetVisibilityTabInfo(out bool ventTabVisible, out bool programsTabVisible, out bool sequenceTabVisible) { throw Wip("GetVisibilityTabInfo"); }
 		internal void GetWorks3DInfo(out bool allAxis, out bool transportADown, out bool messageFormWithButton) { throw Wip("GetWorks3DInfo"); }
-		internal void ResetExecutedValuesOnActiveList() { throw Wip("ResetExecutedValuesOnActiveList"); }
+		/// <summary>Clears what ran of the active list: execution row, repetitions done, row colours.</summary>
+		internal void ResetExecutedValuesOnActiveList()
+		{
+			ListUserCtrl list = GetActiveList();
+			if (list == null)
+				return;
+			list.programList.ExecutionRow = 0;
+			list.programList.ListRepetitionsCurrent = 0;
+			foreach (RalneVo.ProgList.v2.RowData row in list.programList.Rows)
+				row.executedRepetitions = 0;
+			list.programList.ResetRowsColor();
+		}
 		#endregion
 
 		#region bench
@@ -85,12 +200,59 @@ namespace RalneVo.WSC.v2
 		#endregion
 
 		#region toolbar and menus
-		internal void EnableEditButtons(bool enable) { throw Wip("EnableEditButtons"); }
-		internal void DisableListButtons() { throw Wip("DisableListButtons"); }
-		internal void AbilLaser(bool enable) { throw Wip("AbilLaser"); }
-		internal void AbilDisplay(bool enable) { throw Wip("AbilDisplay"); }
-		internal void AddRecentFile(string fileName) { throw Wip("AddRecentFile"); }
-		internal void UpdateTools() { throw Wip("UpdateTools"); }
+		/// <summary>The list commands that change lists are enabled while no list runs.</summary>
+		internal void EnableEditButtons(bool enable)
+		{
+			foreach (string key in new[] { "NewList", "OpenList", "CloseList", "Options" })
+				EnableTool(key, enable);
+		}
+
+		/// <summary>The last list closed: the commands on a list are off.</summary>
+		internal void DisableListButtons()
+		{
+			foreach (string key in new[] { "SaveList", "CloseList", "Start", "Hold", "End", "Setpoint", "Labels" })
+				EnableTool(key, false);
+		}
+
+		internal void AbilLaser(bool enable) { EnableTool("Laser", enable && laserEnable); }
+		internal void AbilDisplay(bool enable) { EnableTool("Display", enable); }
+
+		/// <summary>The last lists opened or saved, newest first (at most 8).</summary>
+		internal readonly List<string> RecentFiles = new List<string>();
+
+		internal void AddRecentFile(string fileName)
+		{
+			if (string.IsNullOrEmpty(fileName))
+				return;
+			RecentFiles.Remove(fileName);
+			RecentFiles.Insert(0, fileName);
+			if (RecentFiles.Count > 8)
+				RecentFiles.RemoveAt(8);
+		}
+
+		/// <summary>
+		/// Saves the options and puts the user tools (the options' ToolsList) on the toolbar's
+		/// "UserTools" menu, in their order; a tool runs its command with its arguments.
+		/// </summary>
+		internal void UpdateTools()
+		{
+			SaveOptions();
+			userToolsMenu.Tools.Clear();
+			List<RalneVo.WscSettings.v2.Tool> tools = new List<RalneVo.WscSettings.v2.Tool>(CncBoardSettings.ToolsList);
+			for (int i = 0; i < tools.Count; i++)
+			{
+				Infragistics.Win.UltraWinToolbars.ButtonTool item = new Infragistics.Win.UltraWinToolbars.ButtonTool("UserTool:" + i);
+				item.SharedProps.Caption = tools[i].text;
+				userToolsMenu.Tools.Add(item);
+			}
+			toolbarsManager.DockWithinContainer = this;
+		}
+
+		private void RunUserTool(int index)
+		{
+			RalneVo.WscSettings.v2.Tool tool = new List<RalneVo.WscSettings.v2.Tool>(CncBoardSettings.ToolsList)[index];
+			System.Diagnostics.Process.Start(tool.command, tool.args);
+		}
 		#endregion
 
 		#region laser

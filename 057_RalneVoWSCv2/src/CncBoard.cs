@@ -11,7 +11,6 @@ namespace RalneVo.WSC.v2
 	/// <summary>
 	/// The list manager's main window (MDI parent): it owns the lists, one controller link a
 	/// module, the toolbar, the bench, the synoptics, the labels and the simulator.
-	/// Members marked "W4 WIP" are not written yet (work in progress of issue 32).
 	/// </summary>
 	public partial class CncBoard : Form
 	{
@@ -19,16 +18,28 @@ namespace RalneVo.WSC.v2
 		internal static bool _laserEnable;
 		internal static bool woSave;
 
-		/// <summary>Whether the supervisor program is installed (its automation class can be had).</summary>
+		/// <summary>
+		/// Whether the supervisor program is installed: its automation class (ProgId
+		/// Albatros32.Application) can be loaded.
+		/// </summary>
 		internal static bool GetAlbatrosVersion()
 		{
-			return Type.GetTypeFromProgID("Albatros32.Application") != null;
+			return Type.GetType("Albatros32.Application, Albatros32") != null;
 		}
 
-		/// <summary>W4 WIP: moves a product file (language/machine file) into the list manager's folder.</summary>
+		/// <summary>
+		/// Moves a file of the list manager ("\\name", as its callers give it) from the language
+		/// folder into the list manager's folder (GetDirWsc), unless it is there already.
+		/// </summary>
 		internal static void MoveWSCFile(string fileName)
 		{
-			throw new NotImplementedException("W4 WIP: MoveWSCFile");
+			string from = TpaIni.GetDirLanguage() + fileName;
+			string to = TpaIni.GetDirWsc() + fileName;
+			if (System.IO.File.Exists(from) && !System.IO.File.Exists(to))
+			{
+				System.IO.Directory.CreateDirectory(TpaIni.GetDirWsc());
+				System.IO.File.Move(from, to);
+			}
 		}
 		#endregion
 
@@ -52,6 +63,7 @@ namespace RalneVo.WSC.v2
 		internal readonly bool noHardKeyRunMode;
 
 		private readonly ListsManager listsManager = new ListsManager();
+		internal readonly IpcHash ipcs = new IpcHash();
 		private SynopticsForm synopticsForm;
 
 		internal int OpenedLists
@@ -63,13 +75,29 @@ namespace RalneVo.WSC.v2
 		public CncBoard(bool noHardKeyRunMode)
 		{
 			this.noHardKeyRunMode = noHardKeyRunMode;
+			this.laserEnable = _laserEnable && !noHardKeyRunMode;
 			this.IsMdiContainer = true;
+			this.Text = Application.ProductName;
+			this.Size = new System.Drawing.Size(1024, 768);
+			this.WindowState = FormWindowState.Maximized;
+			LoadOptions();
+			line.Load();
+			// One controller link a module of the line.
+			foreach (RalneVo.DBConf.v2.Machine machine in line.Machines.Values)
+				if (!ipcs.ContainsKey(machine.Module))
+					ipcs.Add(machine.Module, new IpcComm(this, machine.Module));
 			this.listsManager.MainForm = this;
+			CreateToolbar();
+			PublishTransfer();
 		}
 
+		/// <summary>
+		/// The bench is shown when the licence allows it (WSCcode 2 or more), the options don't turn
+		/// it off and the bench control is there.
+		/// </summary>
 		internal bool IsBenchEnabled()
 		{
-			return Program.WSCcode >= 2 && !CncBoardSettings.ForceDisableBench;
+			return Program.WSCcode >= 2 && !CncBoardSettings.ForceDisableBench && BenchCtrl != null;
 		}
 
 		internal ListUserCtrl GetActiveList()
@@ -118,6 +146,18 @@ namespace RalneVo.WSC.v2
 		#endregion
 
 		#region labels
+		private LabelsForm labelsForm;
+
+		/// <summary>Shows the labels of the nested panels of the open lists.</summary>
+		internal LabelsForm ShowLabels()
+		{
+			if (labelsForm == null || labelsForm.IsDisposed)
+				labelsForm = new LabelsForm();
+			labelsForm.CreateLabelsCtrl(listsManager, this);
+			labelsForm.Show();
+			return labelsForm;
+		}
+
 		internal void ctrlLabels_ShowLabelInfoEv(object sender, string labelInfo)
 		{
 			this.Text = labelInfo;

@@ -337,6 +337,13 @@ namespace RalneVo.WSC.v2
             }
         }
 
+        internal void SelectList(ListUserCtrl list)
+        {
+            foreach (TabItem tab in this.tabControl1.Tabs)
+                if ((int)tab.Tag == list.id)
+                    this.tabControl1.SelectedTab = tab;
+        }
+
         public void DeleteTabFun(TabItem tab)
         {
             this.tabControl1.Tabs.Remove(tab);

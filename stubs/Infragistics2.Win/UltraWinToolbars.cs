@@ -23,10 +23,12 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         private string caption;
         private bool visible = true;
+        private bool enabled = true;
         private readonly List<ToolStripItem> items = new List<ToolStripItem>();
 
         public string Caption { get { return caption; } set { caption = value; Apply(); } }
         public bool Visible { get { return visible; } set { visible = value; Apply(); } }
+        public bool Enabled { get { return enabled; } set { enabled = value; Apply(); } }
         public Shortcut Shortcut { get; set; }
         public ToolAppearances AppearancesSmall { get; } = new ToolAppearances();
 
@@ -53,6 +55,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 item.Text = caption;
                 item.Visible = visible;
+                item.Enabled = enabled;
             }
         }
     }
