@@ -17,10 +17,23 @@ namespace CNCTPA
 		private readonly List<CompiledMacro> macros = new List<CompiledMacro>();
 		private bool isLast;
 
-		/// <summary>The macros the pipe holds now; last when the pipe reached the program's end.</summary>
+		/// <summary>Macros compiled at most per block.</summary>
+		private const ushort BlockSize = 1000;
+
+		/// <summary>
+		/// The first block of a compilation: with restart, the macros the pipe holds and those it
+		/// compiles up to a block's size; without, an empty block that the next feed builds on.
+		/// </summary>
 		public MultipleMacrosCompiledBlock(CompiledByteStreamsPipe source, bool restart)
-			: this(source, ushort.MaxValue)
 		{
+			this.source = source;
+			if (!restart)
+				return;
+			bool eopr = false;
+			uint existing;
+			source.GetCumulatedSize(BlockSize, out existing, ref eopr);
+			this.Take(0, source.ElementsCount);
+			this.isLast = eopr;
 		}
 
 		/// <summary>A block of macros compiled from typed MDI lines.</summary>
@@ -29,31 +42,37 @@ namespace CNCTPA
 			this.macros.AddRange(macros);
 		}
 
-		/// <summary>The next block from the previous block's pipe: at most furtherMacros, capped at maxMacros.</summary>
+		/// <summary>
+		/// The next block: the last furtherMacros macros of the previous block (those the function
+		/// did not take), then the macros the pipe compiles next, at most maxMacros in all.
+		/// </summary>
 		public MultipleMacrosCompiledBlock(MultipleMacrosCompiledBlock previous, ushort furtherMacros, ushort maxMacros)
-			: this(previous.source, System.Math.Min(furtherMacros, maxMacros))
 		{
+			this.source = previous.source;
+			int carried = System.Math.Min(furtherMacros, previous.macros.Count);
+			this.macros.AddRange(previous.macros.GetRange(previous.macros.Count - carried, carried));
+			if (maxMacros <= carried)
+				return;
+			bool eopr = false;
+			uint before = this.source.ElementsCount;
+			ushort compiled;
+			this.source.GetFurtherMacrosCumulatedSize((ushort)(maxMacros - carried), out compiled, ref eopr);
+			this.Take(before, before + compiled);
+			this.isLast = eopr;
 		}
 
+		/// <summary>As above; transmittedMacros is the count of the block's macros when transmit is asked.</summary>
 		public MultipleMacrosCompiledBlock(MultipleMacrosCompiledBlock previous, ushort furtherMacros, ushort maxMacros, bool transmit, out ushort transmittedMacros)
 			: this(previous, furtherMacros, maxMacros)
 		{
 			transmittedMacros = transmit ? this.MacrosCount : (ushort)0;
 		}
 
-		private MultipleMacrosCompiledBlock(CompiledByteStreamsPipe source, int maxMacros)
+		/// <summary>Takes the pipe's macros at the positions from..to-1 (0 = the pipe's head).</summary>
+		private void Take(uint from, uint to)
 		{
-			this.source = source;
-			if (source == null)
-				return;
-			uint count = source.ElementsCount;
-			for (uint i = 0; i < count && this.macros.Count < maxMacros; i++)
-			{
-				CompiledMacro macro = source.GetCompiledMacroByIndex(i);
-				if (macro != null)
-					this.macros.Add(macro);
-			}
-			this.isLast = source.EOPR && this.macros.Count == count;
+			for (uint i = from; i < to; i++)
+				this.macros.Add(this.source.GetCompiledMacroByIndex(i));
 		}
 
 		public IList<CompiledMacro> Macros { get { return this.macros; } }

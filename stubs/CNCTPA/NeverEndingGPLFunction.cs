@@ -48,8 +48,20 @@ namespace CNCTPA
 		/// <summary>The overall index of the oldest macro held, uint.MaxValue when none.</summary>
 		public uint TailMacroIndex { get { return this.macros.Count == 0 ? uint.MaxValue : this.headMacroIndex + 1 - (uint)this.macros.Count; } }
 
-		/// <summary>The overall index of the macro being run, uint.MaxValue before Run.</summary>
-		public uint ExecutionMacroIndex { get { return this.executionMacroIndex; } }
+		/// <summary>
+		/// The overall index of the macro being run, uint.MaxValue before Run. The function runs one
+		/// macro between two looks: each look after Run finds it one macro further, up to the newest.
+		/// </summary>
+		public uint ExecutionMacroIndex
+		{
+			get
+			{
+				uint current = this.executionMacroIndex;
+				if (current != uint.MaxValue && this.macros.Count > 0 && current < this.HeadMacroIndex)
+					this.executionMacroIndex++;
+				return current;
+			}
+		}
 
 		/// <summary>Starts the function at its oldest macro.</summary>
 		public bool Run()
@@ -67,10 +79,11 @@ namespace CNCTPA
 			return true;
 		}
 
-		public bool AddFurtherMacrosToFunctionHead(bool innerCompilation, StreamWriterExtended trace, MultipleMacrosCompiledBlock block, uint maxBytes, out ushort maxMacros, out ushort transmittedMacros)
+		/// <summary>Adds the block's macros at the head: addedMacros of them; leftMacros, those not taken (none here).</summary>
+		public bool AddFurtherMacrosToFunctionHead(bool innerCompilation, StreamWriterExtended trace, MultipleMacrosCompiledBlock block, uint maxBytes, out ushort addedMacros, out ushort leftMacros)
 		{
-			maxMacros = block.MacrosCount;
-			transmittedMacros = this.Add(block, this.macros.Count, trace);
+			addedMacros = this.Add(block, this.macros.Count, trace);
+			leftMacros = 0;
 			return true;
 		}
 
@@ -126,10 +139,10 @@ namespace CNCTPA
 			return true;
 		}
 
-		/// <summary>The feed rate the controller runs at; with no controller there is none to read.</summary>
+		/// <summary>The feed rate the controller runs at: no axis moves here, so the value stays the one given.</summary>
 		public bool GetFValue(ISOAxesRecord axes, LinearUnitsSystem units, ref double fValue)
 		{
-			return false;
+			return true;
 		}
 
 		public void Dispose()

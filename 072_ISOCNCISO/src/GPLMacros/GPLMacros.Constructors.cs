@@ -234,7 +234,8 @@ namespace ISOCNC.ISO.GPLMacros
 			: base(dictionary["FCALL"], ML, iL)
 		{
 			this.fonc = function;
-			this.FAG = new FunctionArguments(arguments ?? new ICompilable[0]);
+			// a call without arguments has no argument tokens (an empty sequence holds no token list)
+			this.FAG = arguments != null && arguments.Length > 0 ? new FunctionArguments(arguments) : null;
 			ctl += new CompilableTokensList(function, this.FAG, EndPlug);
 		}
 	}

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CNCTPA;
+using ISOCNC.ConfigXML;
+using ISOCNC.ISO;
+using ISOCNC.ISO.Errors;
+using MessagesCodes = ISOCNC.ISO.MessagesCodes;
+using MessagesResourceManager = ISOCNC.ISO.MessagesResourceManager;
+using RalneVo.Base.ScintillaNET;
+using Xunit;
+
+namespace Suite.Tests.IsoInterpreter
+{
+    /// <summary>
+    /// 072's NC processor (FWManagedISOProcessor) on module 1 of the stand-in NC (IsoMachineTests) with the
+    /// CNCTPA stand-in function, the test playing the operator program 029: it answers UpdateOutfit as 029
+    /// does and runs the processor on a thread that pumps window messages (the processor's timers are
+    /// WinForms timers).
+    /// </summary>
+    [Collection("Albatros32")]
+    public class IsoRunTests
+    {
+        static SimpleLinesCollection Lines(params string[] lines)
+        {
+            var editor = new Scintilla();
+            editor.Text = string.Join("\n", lines);
+            return new SimpleLinesCollection(editor);
+        }
+
+        sealed class Host
+        {
+            internal FWManagedISOProcessor Processor;
+            internal readonly NeverEndingGPLFunction Function = new NeverEndingGPLFunction(1);
+            internal readonly List<ISOException> Errors = new List<ISOException>();
+            internal readonly List<uint> Lines = new List<uint>();
+            internal readonly List<ISOCNC.Param.ISOOutfitPar> Outfits = new List<ISOCNC.Param.ISOOutfitPar>();
+
+            internal Host(SimpleLinesCollection program, bool tracking)
+            {
+                ISOCNCConfigFile config;
+                GPLISOVariablesAndFuctions vf = IsoMachineTests.Bind(out config);
+                ISOCNC.Param.ISOOutfitPar outfit = IsoMachineTests.Outfit();
+                string gpl = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gpl");
+                Processor = new FWManagedISOProcessor(program, outfit, vf, new MachineStatus(outfit), gpl, Function, 0, 0, false, tracking);
+                Processor.UpdateOutfit += (s, e) => { Outfits.Add(e.Outfit); Processor.OutfitUpdated = true; };
+                Processor.ISOErrorComeAcross += (s, e) => Errors.Add(e.ISOException);
+                Processor.ExecISOLineID += (s, e) => Lines.Add(e.ExecISOLineIndex);
+            }
+
+            /// <summary>Lets the processor's timers run until the condition holds (false after 10 s).</summary>
+            internal static bool PumpUntil(Func<bool> condition)
+            {
+                DateTime until = DateTime.Now.AddSeconds(10);
+                while (!condition() && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                return condition();
+            }
+        }
+
+        /// <summary>Runs the body on a thread of its own that can pump messages, at most 60 s.</summary>
+        static void OnNcThread(Action body)
+        {
+            Exception failure = null;
+            var thread = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(60000), "the NC thread did not end");
+            if (failure != null)
+                throw new Exception("on the NC thread", failure);
+        }
+
+        [Fact]
+        public void TheNcProcessorValidatesAProgramAndRefusesABadLineWithItsCode()
+        {
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "M2"), false);
+                string err;
+                Assert.True(host.Processor.ValidateISOProgram(out err));
+                Assert.Equal("", err);
+                Assert.Single(host.Outfits);
+                Assert.Equal(0u, host.Function.MacrosCount);
+
+                var bad = new Host(Lines("G90 G17", "G2 Z4 I1 J0", "M2"), false);
+                Assert.False(bad.Processor.ValidateISOProgram(out err));
+                Assert.Equal(MessagesResourceManager.GetMessageOf(MessagesCodes.isoValidationError), err);
+                Assert.Equal(ISOExceptionCode.ISO027, Assert.Single(bad.Errors).Code);
+            });
+        }
+
+        [Fact]
+        public void ARunFeedsTheProgramsMacrosToTheFunctionAndFollowsItsLines()
+        {
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "M2"), false);
+                host.Processor.Start();
+                Assert.Equal(OperatingState.Running, host.Processor.OperatingState);
+                string macros = string.Join(",", host.Function.Macros.Select(m => m.ToString()));
+                Assert.Contains("ISOG0;", macros);
+                Assert.Contains("LINEARABS;", macros);
+                Assert.True(Host.PumpUntil(() => host.Lines.Contains(3u)), "line 4 (M2) was never reached: " + string.Join(",", host.Lines));
+                Assert.Empty(host.Errors);
+
+                // validation is refused once the processor has run
+                string err;
+                Assert.False(host.Processor.ValidateISOProgram(out err));
+                Assert.Equal(MessagesResourceManager.GetMessageOf(MessagesCodes.isoValidationOpStateError), err);
+
+                host.Processor.End();
+                Assert.Equal(OperatingState.Arrested, host.Processor.OperatingState);
+            });
+        }
+    }
+}
