@@ -170,7 +170,9 @@ namespace RalneVo.TaltaNo
             DRAW_QU4O,
             DRAW_ARROW,
             DRAW_MARK,
-            DRAW_MIRINO
+            DRAW_MIRINO,
+            // the highlighted circle, under the name the build preview uses
+            HIGHLITE_2 = DRAW_CIRCLEB
         }
         internal enum MODE_DRAW : short
         {
@@ -182,7 +184,10 @@ namespace RalneVo.TaltaNo
             DRAW_GEO,
             DRAW_SEQ,
             DRAW_GEOSINGLE,
-            DRAW_MODEL
+            DRAW_MODEL,
+            // other versions' names of the piece drawing
+            DRAW_MAIN = DRAW_PIECE, DRAW_NORMAL = DRAW_PIECE, DRAW_VIEW2D = DRAW_PIECE, DRAW_XY = DRAW_PIECE,
+            DRAW_SOURCE = DRAW_PIECE, VIEW_PROG = DRAW_PIECE, NULL = DRAW_PIECE
         }
         internal enum ZDIR_DRAW : short
         {

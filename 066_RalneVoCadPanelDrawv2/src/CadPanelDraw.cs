@@ -655,6 +655,8 @@ namespace RalneVo.CadPanelDraw.v2
 						RectSelect(r);
 				}
 			}
+			else if (Command == enCommandAction.CMD_RECTSEL && RectSelect != null)
+				RectSelect(RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y)));
 			Command = enCommandAction.CMD_NULL;
 		}
 		#endregion

@@ -20,6 +20,8 @@ namespace RalneVo.CadPanelDraw.v2
 		WORK_DISABLED = Disable, WRK_DARK = Disable,
 		HIDE = Hide, STATE_NONE = Hide, NONE = Hide,
 		REMOVE = Remove,
+		// names of the CAD program (035): the face's own works and the works of the other faces shown
+		UNSELECTED = Normal, Show2Work = Normal, STATE_WORK2D = Normal, WRK_LINKED = Normal,
 	}
 
 	/// <summary>Result of adding an item to the panel.</summary>
@@ -39,6 +41,13 @@ namespace RalneVo.CadPanelDraw.v2
 		enMode2D_3D = 1,
 		enMode3D = 2,
 		enVM_Face = enMode2D_XY,
+		// names of the CAD program (035): the face flat, the box of the faces, the piece in 3D
+		None = enMode2D_XY, NORMAL = enMode2D_XY, VIEWMODE_FRONTE = enMode2D_XY, v2DLord = enMode2D_XY,
+		DRAW_VIEW2D = enMode2D_XY, ORTHOGONAL_VIEW = enMode2D_XY, VIEWMODE_FACE = enMode2D_XY,
+		VIEWMODE_BOX = enMode2D_3D, v2DBouning = enMode2D_3D, Mode_2D = enMode2D_3D,
+		VIEWMODE_3D = enMode3D, v3Dims = enMode3D, Mode_3D = enMode3D, DRAW_VIEW3D = enMode3D, T3D = enMode3D,
+		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D, IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode3D,
+		FaceView3d = enMode3D,
 	}
 
 	/// <summary>How works are cut to the piece in the 3D view.</summary>
@@ -53,24 +62,57 @@ namespace RalneVo.CadPanelDraw.v2
 	public enum enCursors { enNone = 0, MOVE, MOVEH, MOVEV, NonCursore = enNone }
 
 	/// <summary>Mouse command the panel is in (pan and zoom window are finished with the mouse).</summary>
-	public enum enCommandAction { CMD_NULL = 0, CMD_PAN, CMD_ZOOMWIN, COMMAND_MOVE_NONE = CMD_NULL, Action_None = CMD_NULL }
+	public enum enCommandAction { CMD_NULL = 0, CMD_PAN, CMD_ZOOMWIN, COMMAND_MOVE_NONE = CMD_NULL, Action_None = CMD_NULL, CMD_RECTSEL }
+
+	/// <summary>Which ends of a work get their point or arrow mark.</summary>
+	public enum enViewPoint { eNone = 0, eArrowBegin, eArrowEnd, eArrow, VIEW_NONE = eNone, VIEW_START = eArrowBegin, VIEW_END = eArrowEnd, VIEW_ALL_NO_RESET = eArrow }
+
+	/// <summary>Step of a 3D construction drawn element by element (first, inner, last, extra) and its kind (fence, line).</summary>
+	public enum enViewCostructor3D { eTop = 0, eInit_AddEle, eAdd, eInner_AddEle, eExtra_AddEle, H_FENCE, H_FENCE_NOARC, HP_LINE, HP_LINE_NOARC, COSTRUTTO3D_ELEMENTFORCE }
+
+	/// <summary>Pen of a work: plain, dashed, thin.</summary>
+	public enum enViewPenStyles { evNONE = 0, DASH, NETRHAL }
+
+	/// <summary>What a click on the model matches: the model's profile, the work's original profile, a surface.</summary>
+	public enum enMatchMode { ORIGINAL_MODEL = 0, ORIGINAL_WORK, MATCH_SURFACE }
+
+	/// <summary>How the grid of a surface is shown.</summary>
+	public enum enGridViewMode { ViewAll = 0, ViewTrim, GRID_SHADE, GRID_24MESH, GRID_CLEANMESH }
+
+	/// <summary>Side of the faces the piece's thickness is drawn to.</summary>
+	public enum enViewEspanceMode { ViewExtPos = 0, ViewExtNeg }
+
+	/// <summary>One step applied to the auxiliary works: 1 moves by (Qx, Qy), 2 turns by Ang degrees round (Qx, Qy), 3 mirrors on the line (Qx, Qy)-(Qx1, Qy1).</summary>
+	public class Command
+	{
+		public int Type;
+		public double Qx, Qy, Ang, Qx1, Qy1;
+	}
+
+	/// <summary>The steps applied in order to the auxiliary works.</summary>
+	public class AuxCommands : System.Collections.Generic.List<Command> { }
 
 	/// <summary>Drawing options handed with each work (point and arrow marks, pen).</summary>
 	public class WorkArgs
 	{
-		public bool ViewPoint;
+		public enViewPoint ViewPoint;
 		public bool ViewArrow;
-		public bool Costrutto3D;
+		public enViewCostructor3D Costrutto3D;
 		public int NumEle;
-		public float PenWidth = 1f;
-		public int PenStyle;
+		public double PenWidth = 1.0;
+		public enViewPenStyles PenStyle;
+		/// <summary>The plane of the face the work's geometry lies on (0: the face's own).</summary>
+		public byte PlaneFaceGeo;
 
 		public void Reset()
 		{
-			ViewPoint = ViewArrow = Costrutto3D = false;
+			ViewPoint = enViewPoint.eNone;
+			ViewArrow = false;
+			Costrutto3D = enViewCostructor3D.eTop;
 			NumEle = 0;
-			PenWidth = 1f;
-			PenStyle = 0;
+			PenWidth = 1.0;
+			PenStyle = enViewPenStyles.evNONE;
+			PlaneFaceGeo = 0;
 		}
 	}
 
@@ -102,5 +144,11 @@ namespace RalneVo.CadPanelDraw.v2
 		internal string Text;
 		internal enWorkState State;
 		internal bool Selected;
+		/// <summary>A copy drawn from the auxiliary list (moved, rotated or mirrored preview).</summary>
+		internal bool Aux;
+		internal enViewPenStyles PenStyle;
+		internal float PenWidth = 1f;
+
+		internal PanelWork Copy() { PanelWork w = (PanelWork)MemberwiseClone(); w.Points = (CadGeos.v2.CAD_PNT3D[])Points.Clone(); return w; }
 	}
 }
