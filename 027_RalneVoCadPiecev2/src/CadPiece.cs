@@ -480,6 +480,8 @@ namespace RalneVo.CadPiece.v2
         piece_none = 3,
         enNoMill = piece_none,
         Primary = piece_prg, // name 051 uses
+        // names the CAD program (035) uses
+        PIECE = piece_prg, MACRO_PIECE = piece_macro, SUB_PIECE = piece_sub, CAD_PRG_MACRO = piece_macro, MACRO = piece_macro,
     }
     public enum CAD_PIECE_TOOL : short
     {

@@ -28,4 +28,11 @@ namespace RalneVo.CadPiece.v2
         public short nIsArc { get { return IsArc; } set { IsArc = value; } }
         public CAD_ARCSPACE arcRad { get { return ArcRadius; } set { ArcRadius = value; } }
     }
+
+    public partial struct PieceOneError
+    {
+        public CAD_PIECEFUNZ nFnz { get { return Function; } set { Function = value; } }
+        public int nAux { get { return AuxValue; } set { AuxValue = value; } }
+        public string stAux { get { return AuxText; } set { AuxText = value; } }
+    }
 }

@@ -941,7 +941,7 @@ namespace RalneVo.CadPiece.v2
     /// <summary>
     /// struttura dati di errore lavorazioni)
     /// </summary>
-    public struct PieceOneError
+    public partial struct PieceOneError
     {
         /// <summary>
         /// numero error

@@ -1384,9 +1384,9 @@ namespace RalneVo.TaltaNo
 					// Start points and lines take x and y from the row they follow; with no
 					// current row these default to "0".
 					if( !string.IsNullOrEmpty(stX) )
-						stOneDim += " " + "x" + "=" + stX + CadPiece.olpi;
+						stOneDim += " " + "x" + "=" + stX + ModelText.olpi;
 					if( !string.IsNullOrEmpty(stY) )
-						stOneDim += " " + "y" + "=" + stY + CadPiece.olpi;
+						stOneDim += " " + "y" + "=" + stY + ModelText.olpi;
 					stI = stJ = stU = stA = stL = stH = stN = string.Empty;
 					nCode = (string.Compare( btn.Name, "Icona_DimM" ) == 0 ? CAD_TIPOMODEL.DIMM : CAD_TIPOMODEL.DIMC);
 					break;
@@ -1394,32 +1394,32 @@ namespace RalneVo.TaltaNo
 					nCode = CAD_TIPOMODEL.DIMR;
 					stA = stL = stH = stN = string.Empty;
 					if( !string.IsNullOrEmpty(stX) )
-						stOneDim += " " + "x" + "=" + stX + CadPiece.olpi;
+						stOneDim += " " + "x" + "=" + stX + ModelText.olpi;
 					if( !string.IsNullOrEmpty(stY) )
-						stOneDim += " " + "y" + "=" + stY + CadPiece.olpi;
+						stOneDim += " " + "y" + "=" + stY + ModelText.olpi;
 					// A new arc keeps the seed row's radius when it has one, else its centre, else
 					// starts with a zero radius.
 					if( !string.IsNullOrEmpty(stU) )
 					{
-						stOneDim += " " + "dr" + "=" + stU + CadPiece.olpi;
+						stOneDim += " " + "dr" + "=" + stU + ModelText.olpi;
 						stI = stJ = string.Empty;
 					}
 					else if( !string.IsNullOrEmpty(stI) || !string.IsNullOrEmpty(stJ) )
 					{
 						if( !string.IsNullOrEmpty(stI) )
-							stOneDim += " " + "cx" + "=" + stI + CadPiece.olpi;
+							stOneDim += " " + "cx" + "=" + stI + ModelText.olpi;
 						if( !string.IsNullOrEmpty(stJ) )
-							stOneDim += " " + "cy" + "=" + stJ + CadPiece.olpi;
+							stOneDim += " " + "cy" + "=" + stJ + ModelText.olpi;
 					}
 					else 
 					{
 						// The zero literal follows the program unit setting: "0.0" when the unit
 						// is 0, otherwise "0".
 						stU = (CommonSet.mPrgUnit == 0 ? "0.0" : "0");
-						stOneDim += " " + "dr" + "=" + stU + CadPiece.olpi;
+						stOneDim += " " + "dr" + "=" + stU + ModelText.olpi;
 					}
 					if( bRot > 0 )
-						stOneDim += " " + "rot" + "=" + "1" + CadPiece.olpi;
+						stOneDim += " " + "rot" + "=" + "1" + ModelText.olpi;
 					break;
 				case "Icona_DimD":
 				case "Icona_DimPg":
@@ -1433,17 +1433,17 @@ namespace RalneVo.TaltaNo
 						stJ = stY;
 					stX = stY = string.Empty;
 					if( !string.IsNullOrEmpty( stI ) )
-						stOneDim += " " + "cx" + "=" + stI + CadPiece.olpi;
+						stOneDim += " " + "cx" + "=" + stI + ModelText.olpi;
 					else
 					{
-						stOneDim += " " + "cx" + "=" + "0" + CadPiece.olpi;
+						stOneDim += " " + "cx" + "=" + "0" + ModelText.olpi;
 						stI = "0";
 					}
 					if( !string.IsNullOrEmpty( stJ ) )
-						stOneDim += " " + "cy" + "=" + stJ + CadPiece.olpi;
+						stOneDim += " " + "cy" + "=" + stJ + ModelText.olpi;
 					else
 					{
-						stOneDim += " " + "cy" + "=" + "0" + CadPiece.olpi;
+						stOneDim += " " + "cy" + "=" + "0" + ModelText.olpi;
 						stJ = "0";
 					}
 					if( string.Compare( btn.Name, "Icona_DimD" ) == 0 )
@@ -1453,7 +1453,7 @@ namespace RalneVo.TaltaNo
 						stL = stH = stN = string.Empty;
 						if( string.IsNullOrEmpty(stU) )
 							stU = (CommonSet.mPrgUnit == 0 ? "0.0" : "0");
-						stOneDim += " " + "dr" + "=" + stU + CadPiece.olpi;
+						stOneDim += " " + "dr" + "=" + stU + ModelText.olpi;
 					}
 					else if( string.Compare( btn.Name, "Icona_DimPg" ) == 0 )
 					{
@@ -1462,7 +1462,7 @@ namespace RalneVo.TaltaNo
 							stL = (CommonSet.mPrgUnit == 0 ? "0.0" : "0");
 						if( string.IsNullOrEmpty(stH) )
 							stH = (CommonSet.mPrgUnit == 0 ? "0.0" : "0");
-						stOneDim += " " + "l" + "=" + stL + " " + "h" + "=" + stH + CadPiece.olpi;
+						stOneDim += " " + "l" + "=" + stL + " " + "h" + "=" + stH + ModelText.olpi;
 					}
 					else if( string.Compare( btn.Name, "Icona_DimOv" ) == 0 )
 					{
@@ -1473,7 +1473,7 @@ namespace RalneVo.TaltaNo
 							stH = (CommonSet.mPrgUnit == 0 ? "tan(-05°)" : "tan(-05.00°)");
 						if( string.IsNullOrEmpty(stU) )
 							stU = (CommonSet.mPrgUnit == 0 ? "0.0" : "0");
-						stOneDim += " " + "l" + "=" + stL + " " + "h" + "=" + stH  + " " + "dr" + "=" + stU + CadPiece.olpi;
+						stOneDim += " " + "l" + "=" + stL + " " + "h" + "=" + stH  + " " + "dr" + "=" + stU + ModelText.olpi;
 					}
 					else
 					{
@@ -1482,12 +1482,12 @@ namespace RalneVo.TaltaNo
 							stN = "16";
 						if( string.IsNullOrEmpty(stU) )
 							stU = (CommonSet.mPrgUnit == 0 ? "0.0" : "0");
-						stOneDim += " " + "dr" + "=" + stU + " " + "num" + "=" + stN + CadPiece.olpi;
+						stOneDim += " " + "dr" + "=" + stU + " " + "num" + "=" + stN + ModelText.olpi;
 					}
 					if( !string.IsNullOrEmpty( stA ) )
-						stOneDim += " " + "dra" + "=" + stA + CadPiece.olpi;
+						stOneDim += " " + "dra" + "=" + stA + ModelText.olpi;
 					if( bRot > 0 )
-						stOneDim += " " + "rot" + "=" + "1" + CadPiece.olpi;
+						stOneDim += " " + "rot" + "=" + "1" + ModelText.olpi;
 					break;
 			}
 			nEditRow = -1;
@@ -1710,14 +1710,14 @@ namespace RalneVo.TaltaNo
 				nCode == CAD_TIPOMODEL.DIMC ||
 				nCode == CAD_TIPOMODEL.DIMR )
 			{
-				CadStr.SbufToOneField( stOneDim, "x" + CadPiece.olpi, CadPiece.olpi, ref stX );
-				CadStr.SbufToOneField( stOneDim, "y" + CadPiece.olpi, CadPiece.olpi, ref stY );
+				CadStr.SbufToOneField( stOneDim, "x" + ModelText.olpi, ModelText.olpi, ref stX );
+				CadStr.SbufToOneField( stOneDim, "y" + ModelText.olpi, ModelText.olpi, ref stY );
 				stI = stJ = string.Empty;
 			}
 			else
 			{
-				CadStr.SbufToOneField( stOneDim, "cx" + CadPiece.olpi, CadPiece.olpi, ref stI );
-				CadStr.SbufToOneField( stOneDim, "cy" + CadPiece.olpi, CadPiece.olpi, ref stJ );
+				CadStr.SbufToOneField( stOneDim, "cx" + ModelText.olpi, ModelText.olpi, ref stI );
+				CadStr.SbufToOneField( stOneDim, "cy" + ModelText.olpi, ModelText.olpi, ref stJ );
 				stX = stY = string.Empty;
 			}
 			bRot = 0;
@@ -1726,41 +1726,41 @@ namespace RalneVo.TaltaNo
 			if( nCode == CAD_TIPOMODEL.DIMC )
 			{
 				if( string.IsNullOrEmpty(stX) && string.IsNullOrEmpty(stY) )
-					CadStr.SbufToOneField( stOneDim, "l" + CadPiece.olpi, CadPiece.olpi, ref stL );
+					CadStr.SbufToOneField( stOneDim, "l" + ModelText.olpi, ModelText.olpi, ref stL );
 			}
 			else if( nCode == CAD_TIPOMODEL.DIMR )
 			{
 				// An arc is defined either by radius dr or, when dr is absent, by a centre cx and
 				// cy.
-				CadStr.SbufToOneField( stOneDim, "dr" + CadPiece.olpi, CadPiece.olpi, ref stU );
+				CadStr.SbufToOneField( stOneDim, "dr" + ModelText.olpi, ModelText.olpi, ref stU );
 				if( string.IsNullOrEmpty(stU) )
 				{
-					CadStr.SbufToOneField( stOneDim, "cx" + CadPiece.olpi, CadPiece.olpi, ref stI );
-					CadStr.SbufToOneField( stOneDim, "cy" + CadPiece.olpi, CadPiece.olpi, ref stJ );
+					CadStr.SbufToOneField( stOneDim, "cx" + ModelText.olpi, ModelText.olpi, ref stI );
+					CadStr.SbufToOneField( stOneDim, "cy" + ModelText.olpi, ModelText.olpi, ref stJ );
 				}
-				CadStr.SbufToOneField( stOneDim, "rot" + CadPiece.olpi, CadPiece.olpi, ref stN );
+				CadStr.SbufToOneField( stOneDim, "rot" + ModelText.olpi, ModelText.olpi, ref stN );
 			}
 			else if( nCode == CAD_TIPOMODEL.DIMD )
 			{
-				CadStr.SbufToOneField( stOneDim, "dr" + CadPiece.olpi, CadPiece.olpi, ref stU );
-				CadStr.SbufToOneField( stOneDim, "dra" + CadPiece.olpi, CadPiece.olpi, ref stA );
+				CadStr.SbufToOneField( stOneDim, "dr" + ModelText.olpi, ModelText.olpi, ref stU );
+				CadStr.SbufToOneField( stOneDim, "dra" + ModelText.olpi, ModelText.olpi, ref stA );
 			}
 			else if( nCode == CAD_TIPOMODEL.DIMB || nCode == CAD_TIPOMODEL.DIMO)
 			{
-				CadStr.SbufToOneField( stOneDim, "l" + CadPiece.olpi, CadPiece.olpi, ref stL );
-				CadStr.SbufToOneField( stOneDim, "h" + CadPiece.olpi, CadPiece.olpi, ref stH );
-				CadStr.SbufToOneField( stOneDim, "dra" + CadPiece.olpi, CadPiece.olpi, ref stA );
-				CadStr.SbufToOneField( stOneDim, "dr" + CadPiece.olpi, CadPiece.olpi, ref stU );
+				CadStr.SbufToOneField( stOneDim, "l" + ModelText.olpi, ModelText.olpi, ref stL );
+				CadStr.SbufToOneField( stOneDim, "h" + ModelText.olpi, ModelText.olpi, ref stH );
+				CadStr.SbufToOneField( stOneDim, "dra" + ModelText.olpi, ModelText.olpi, ref stA );
+				CadStr.SbufToOneField( stOneDim, "dr" + ModelText.olpi, ModelText.olpi, ref stU );
 			}
 			else if( nCode == CAD_TIPOMODEL.DIMV )
 			{
-				CadStr.SbufToOneField( stOneDim, "dr" + CadPiece.olpi, CadPiece.olpi, ref stU );
-				CadStr.SbufToOneField( stOneDim, "dra" + CadPiece.olpi, CadPiece.olpi, ref stA );
-				CadStr.SbufToOneField( stOneDim, "rot" + CadPiece.olpi, CadPiece.olpi, ref stN );
+				CadStr.SbufToOneField( stOneDim, "dr" + ModelText.olpi, ModelText.olpi, ref stU );
+				CadStr.SbufToOneField( stOneDim, "dra" + ModelText.olpi, ModelText.olpi, ref stA );
+				CadStr.SbufToOneField( stOneDim, "rot" + ModelText.olpi, ModelText.olpi, ref stN );
 			}
 			// The rot flag is read for every shape except lines.
 			if( nCode != CAD_TIPOMODEL.DIMC )
-				CadStr.SbufToOneField( stOneDim, "rot" + CadPiece.olpi, CadPiece.olpi, ref bRot );
+				CadStr.SbufToOneField( stOneDim, "rot" + ModelText.olpi, ModelText.olpi, ref bRot );
 		}
 		private void ComponiStringDim(int nRow)
 		{
@@ -1823,26 +1823,26 @@ namespace RalneVo.TaltaNo
 			// The field order here sets the order in the saved text: x, y, cx, cy, dra, dr, l, h,
 			// num, rot. Blank fields are left out entirely.
 			if( !string.IsNullOrEmpty(stX) )
-				stOneDim += " " + "x" + "=" + stX + CadPiece.olpi;
+				stOneDim += " " + "x" + "=" + stX + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stY) )
-				stOneDim += " " + "y" + "=" + stY + CadPiece.olpi;
+				stOneDim += " " + "y" + "=" + stY + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stI) )
-				stOneDim += " " + "cx" + "=" + stI + CadPiece.olpi;
+				stOneDim += " " + "cx" + "=" + stI + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stJ) )
-				stOneDim += " " + "cy" + "=" + stJ + CadPiece.olpi;
+				stOneDim += " " + "cy" + "=" + stJ + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stA) )
-				stOneDim += " " + "dra" + "=" + stA + CadPiece.olpi;
+				stOneDim += " " + "dra" + "=" + stA + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stU) )
-				stOneDim += " " + "dr" + "=" + stU + CadPiece.olpi;
+				stOneDim += " " + "dr" + "=" + stU + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stL) )
-				stOneDim += " " + "l" + "=" + stL + CadPiece.olpi;
+				stOneDim += " " + "l" + "=" + stL + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stH) )
-				stOneDim += " " + "h" + "=" + stH + CadPiece.olpi;
+				stOneDim += " " + "h" + "=" + stH + ModelText.olpi;
 			if( !string.IsNullOrEmpty(stN) )
-				stOneDim += " " + "num" + "=" + stN + CadPiece.olpi;
+				stOneDim += " " + "num" + "=" + stN + ModelText.olpi;
 			// rot is only written when set, and only as "rot=1".
 			if( bRot > 0 )
-				stOneDim += " " + "rot" + "=" + "1" + CadPiece.olpi;
+				stOneDim += " " + "rot" + "=" + "1" + ModelText.olpi;
 		}
 		private void UpdateBar()
 		{

@@ -1,0 +1,122 @@
+using System;
+
+namespace RalneVo.TaltaNo
+{
+	// Names the piece-dimensions page (CtrlDim.cs) uses, of another version of the libraries.
+
+	/// <summary>
+	/// Ids of the page's texts in the language file (LeggiMessaggio). The file's real ids are not in the
+	/// tree: they are numbered here in name order, so a text that is missing falls back to its default.
+	/// </summary>
+	internal enum CAD_MESSAGE
+	{
+		ATR_DISABLED = 1,
+		A_DIM = 2,
+		B_DIM = 3,
+		CUSTOM_0 = 4,
+		CUSTOM_1 = 5,
+		CUSTOM_3 = 6,
+		CUSTOM_4 = 7,
+		CUSTOM_5 = 8,
+		CUSTOM_FORATURE = 9,
+		CUSTOM_SEC1 = 10,
+		C_DIM = 11,
+		GP_TYPE = 12,
+		I_MEASURE_INCH = 13,
+		I_MEASURE_MM = 14,
+		I_MEASURE_UNIT = 15,
+		L_BACK = 16,
+		L_NAME = 17,
+		L_SIDERT = 18,
+		MACRODIMS = 19,
+		MAC_TYPE = 20,
+		MESS_LAT = 21,
+		M_CRYPTO = 22,
+		M_CSTAUX = 23,
+		M_DEFAREA = 24,
+		M_RANGES = 25,
+		M_UNIQUECODE = 26,
+		ODBC_SEC = 27,
+		OTHER_COMM = 28,
+		O_ZERO = 29,
+		PAR2_MODEP = 30,
+		PAR3_MODEP = 31,
+		PAR_MODEP = 32,
+		PASS_LEV_CRYPTO = 33,
+		PASS_LEV_READ = 34,
+		PASS_LEV_WRITE = 35,
+		PASS_VAR_CRYPTO = 36,
+		PATH_PIECE = 37,
+		PATH_PIECE_ORIG = 38,
+		PC_MODE = 39,
+		PER_SECTOR = 40,
+		PROPS_ATTRIB = 41,
+		PROPS_CODE = 42,
+		PROPS_CODE_MSG = 43,
+		PROPS_DATE = 44,
+		PROPS_LENGTH = 45,
+		PROPS_RELCOUNT = 46,
+		PX_MODEP = 47,
+		P_AREA = 48,
+		P_EXECUTION = 49,
+		SECTION_DIM = 50,
+		SIZE_BYTE = 51,
+		STR_NOVALID = 52,
+		TPC_TYPE = 53,
+		TPS_TYPE = 54,
+		VARIANT_SEC = 55
+	}
+
+	/// <summary>Whether a row of the page may be edited (the ini's EnEditDim/EnEditSub: 0 off, 1 edit, 2 only in mm, 3 only in inches).</summary>
+	internal enum CAD_ENABLED { OFF = 0, EDIT = 1, FOR_MM = 2, FOR_INCH = 3 }
+
+	internal enum CAD_BOOL { FALSE = 0, TRUE = 1 }
+
+	/// <summary>Encryption of a piece program: none, the standard key, the customer's key; MAXBIT is the highest key bit.</summary>
+	internal static class CAD_CRYPTO
+	{
+		internal const int NONE = 0;
+		internal const int STANDARD = 1;
+		internal const int CUSTOM = 2;
+		internal const int MAXBIT = 31;
+	}
+
+	/// <summary>Password levels a piece can ask for: the index in the page's list.</summary>
+	internal enum CAD_PIECE_PWLEV { NOPWL = 0, PWL1_2 = 1, PWL3 = 2, PWL4 = 3 }
+
+	/// <summary>The kind of program file: the index in the page's list (program, subprogram, macro).</summary>
+	internal enum CAD_PIECE_TYPE { TPC_TYPE = 0, TPS_TYPE = 1, MAC_TYPE = 2 }
+
+	/// <summary>Section of the piece dimensions: NORMAL is the plain box (width, height, thickness); above it a section profile.</summary>
+	internal enum CAD_PIECE_SECTIONDIM { NORMAL = 0 }
+
+	/// <summary>Piece attributes read and written through CadPezzo.Get/SetPieceAttribute, by name.</summary>
+	internal static class CAD_PIECEATTR
+	{
+		internal const string DISABLED_DIMS = "DISABLED_DIMS";
+		internal const string DISABLED_EXE = "DISABLED_EXE";
+		internal const string DISABLED_BACK = "DISABLED_BACK";
+		internal const string DISABLED_VARIANT = "DISABLED_VARIANT";
+		internal const string DISABLED_DRILLING = "DISABLED_DRILLING";
+		internal const string DISABLED_CUSTOM = "DISABLED_CUSTOM";
+		internal const string DISABLED_CUST1 = "DISABLED_CUST1";
+		internal const string DISABLED_CUST2 = "DISABLED_CUST2";
+		internal const string DISABLED_CUST3 = "DISABLED_CUST3";
+		internal const string DISABLED_CUST4 = "DISABLED_CUST4";
+		internal const string DISABLED_CUST5 = "DISABLED_CUST5";
+		internal const string INFO = "INFO";
+		internal const string ODBC = "ODBC";
+	}
+}
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// The model page's row texts (" x=10= y=20="): olpi ends a name and its value. The code named it
+	/// CadPiece.olpi, which the library namespace RalneVo.CadPiece hides.
+	/// </summary>
+	internal static class ModelText
+	{
+		internal const string olpi = "=";
+	}
+}
