@@ -44,6 +44,8 @@ namespace RalneVo.CadGeos.v2
 		ANGLE_RADIANT = AG_RADIAN,
 		DECIMAL = AG_RADIAN,
 		BETA = AG_RADIAN,
+		// the CAD program's (035) names: degrees for drawing and rotating, radians for RAD_0
+		ANG_DARAD = AG_DEGREE, MAIN = AG_DEGREE, ANG_ASSOLUTO = AG_DEGREE, ANGLE_OMEGA = AG_DEGREE, RAD_0 = AG_RADIAN,
 	}
 
 	/// <summary>
@@ -109,6 +111,7 @@ namespace RalneVo.CadGeos.v2
 		CAD_PLANE_NONE = PL_XYZ,
 		cad_pl_chg = PL_XYZ,
 		NO_PNL = PL_XYZ,
+		PLANE_FREE = PL_XYZ, // the CAD program's (035) name: distances in space
 	}
 
 	/// <summary>

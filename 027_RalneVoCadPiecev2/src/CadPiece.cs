@@ -499,6 +499,8 @@ namespace RalneVo.CadPiece.v2
         ALBPOS_NEXT = 3,
         ALBPOS_PREV = 4,
         ALBPOS_KEY = 5,
+        // the CAD program's (035) names: the first, the one at an index, the next
+        PRIMA = ALBPOS_FIRST, INDICE = ALBPOS_KEY, CAD_POS_WORK = ALBPOS_KEY, CORRENTE = ALBPOS_NEXT,
     }
     public enum CAD_POSLAV_EX : short
     {
@@ -636,6 +638,11 @@ namespace RalneVo.CadPiece.v2
         enModelRect = 4,
         enModelPoligon = 5,
         enModelOval = 6,
+        // the CAD program's (035) names: the model page's row kinds and the model drawing's
+        DIMM = enModelSetup, DIMC = enModelLinear, DIMR = enModelArc, DIMD = enModelCircle,
+        DIMB = enModelRect, DIMV = enModelPoligon, DIMO = enModelOval,
+        CAD_PNTPZ = enModelSetup, CAD_LINPZ = enModelLinear, CAD_ARCPZ = enModelArc,
+        CAD_POLREC = enModelRect, CAD_POLPZ = enModelPoligon, CAD_ELIPZ = enModelOval,
     }
     public enum CAD_TOOL : short
     {

@@ -35,4 +35,13 @@ namespace RalneVo.CadPiece.v2
         public int nAux { get { return AuxValue; } set { AuxValue = value; } }
         public string stAux { get { return AuxText; } set { AuxText = value; } }
     }
+
+    public partial struct PieceOneLav
+    {
+        /// <summary>Highest L or B field value that has its own drawing colour (the tables hold 0..16).</summary>
+        public const short mxFIELD = 16;
+        /// <summary>The user bits of fieldV (its two low bits) that ask for the B field's colour.</summary>
+        public const short LAV_B_USER1 = 0x01;
+        public const short LAV_B_USER2 = 0x02;
+    }
 }

@@ -763,7 +763,7 @@ namespace RalneVo.CadPiece.v2
     /// <summary>
     /// struttura dati per la gestione delle lavorazioni
     /// </summary>
-    public struct PieceOneLav
+    public partial struct PieceOneLav
     {
         /// <summary>
         /// identificativo univoco della lavorazione

@@ -120,3 +120,31 @@ namespace RalneVo.TaltaNo
 		internal const string olpi = "=";
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>Group keys of the works the drawing adds for its own signs (0 works, 1 build preview, 2 quotes).</summary>
+	internal enum CAD_WORK2_KIND { CAD_WK2_MARKER = 3, CAD_WK2_MODEL = 4 }
+
+	/// <summary>
+	/// Field names in the computed text of a model row (CadPezzo.GetOneDims, its value text): a point is
+	/// three one-letter names (X, Y, Z); cmpXLenV is the set of separators between the fields.
+	/// </summary>
+	internal static class XDimLoadCost
+	{
+		internal const string cmpXBase = "XYZ";
+		internal const string cmpV1Base = "ABC";
+		internal const string cmpV2Base = "DEF";
+		internal const string cmpXLen1 = "LHS";
+		internal const string cmpXLen2 = "UVW";
+		internal const string cmpOffset = "O";
+		internal const string cmpXLenV = " ;";
+	}
+
+	/// <summary>The same text's centre point (I, J, K) and step count (N) of a drawn arc or polygon.</summary>
+	internal static class XDimDraw
+	{
+		internal const string cmpXBase = "IJK";
+		internal const string cmpOffset = "N";
+	}
+}
