@@ -611,7 +611,7 @@ namespace Cutting
             int err = 0;
             // Automatic execution stays on only if it was requested and the first machine also
             // allows it. A runner with no machines throws here.
-            getOptEsec &= runner.GetMachines()[0].HasModeOne();
+            getOptEsec &= runner.GetMachines()[0].IsFlagged();
             // An X or Y offset of more than 5 in either direction stops the check before any
             // element is validated. The Z offset is not checked.
             if (Math.Abs(OffsetX) > 5d)
