@@ -39,19 +39,5 @@ namespace RalneVo.TaltaNo
 		internal const string constTitleCaption = "constTitleCaption";
 		internal const string mSelPreMove = "mSelPreMove";
 		internal const string m_szCaption = "m_szCaption";
-		internal const string nameA = "nameA";
-		internal const string nameB = "nameB";
-		internal const string nameC = "nameC";
-		internal const string nameD = "nameD";
-		internal const string nameRemove = "nameRemove";
-		internal const string nameSplitBottom = "nameSplitBottom";
-		internal const string nameSplitLeft = "nameSplitLeft";
-		internal const string nameSplitRight = "nameSplitRight";
-		internal const string nameficCur = "nameficCur";
-		internal const string nameficLab = "nameficLab";
-		internal const string nameficNot = "nameficNot";
-		internal const string nameficNum = "nameficNum";
-		internal const string nameficTxo = "nameficTxo";
-		internal const string nameficTxt = "nameficTxt";
 	}
 }

@@ -5,14 +5,5 @@ namespace RalneVo.TaltaNo
 	partial class frmPrTools
 	{
 		internal const string FLD_PAR_SEPARATOR = "FLD_PAR_SEPARATOR";
-		internal const string MnToolsCopy = "MnToolsCopy";
-		internal const string MnToolsCut = "MnToolsCut";
-		internal const string MnToolsHelp = "MnToolsHelp";
-		internal const string MnToolsParGlob = "MnToolsParGlob";
-		internal const string MnToolsParam = "MnToolsParam";
-		internal const string MnToolsParamParParam = "MnToolsParamParParam";
-		internal const string MnToolsPaste = "MnToolsPaste";
-		internal const string MnToolsTecno = "MnToolsTecno";
-		internal const string MnToolsVariab = "MnToolsVariab";
 	}
 }

@@ -4,9 +4,5 @@ namespace RalneVo.TaltaNo
 {
 	partial class frmSetCustom
 	{
-		internal const string dtbAttivo = "dtbAttivo";
-		internal const string dtbGlbCode = "dtbGlbCode";
-		internal const string dtbGlobCode = "dtbGlobCode";
-		internal const string tabSetups = "tabSetups";
 	}
 }
