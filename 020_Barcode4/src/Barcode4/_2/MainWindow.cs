@@ -79,7 +79,8 @@ namespace Barcode4._2
             {
                 if (cncBoardApp == null)
                 {
-                    Type typeCBapp = Marshal.GetTypeFromCLSID(new Guid("288F2FEF-1083-4A1E-BAD7-4B36D0100F29"));
+                    // Mono has no COM: the class of that CLSID is libs/CncBoard's Application (it carries the Guid)
+                    Type typeCBapp = typeof(CncBoard.Application);
                     cncBoardApp = (CncBoard.Application)Activator.CreateInstance(typeCBapp);
                 }
                 if (listener == null)
