@@ -41,6 +41,8 @@ namespace FlashNest
             bNew.Click += New_Click;
             mOpenNesting.Click += OpenNesting_Click;
             bOpenNesting.Click += OpenNesting_Click;
+            mImportNesting.Click += ImportNesting_Click;
+            bImportNesting.Click += ImportNesting_Click;
             mSaveNesting.Click += SaveNesting_Click;
             bSaveNesting.Click += SaveNesting_Click;
             mSaveAs.Click += SaveAs_Click;
@@ -192,6 +194,33 @@ namespace FlashNest
         {
             if (OpenFileDialog.ShowDialog(this) == DialogResult.OK)
                 OpenNesting(OpenFileDialog.FileName);
+        }
+
+        /// <summary>Adds the programs of a program list (one part a row, one piece each) to the parts list.</summary>
+        private void ImportNesting_Click(object sender, EventArgs e)
+        {
+            if (OpenFileDialog.ShowDialog(this) == DialogResult.OK)
+                ImportList(OpenFileDialog.FileName);
+        }
+
+        internal void ImportList(string fileName)
+        {
+            var list = new RalneVo.ProgList.v2.ProgList();
+            if (!list.ReadListXml(fileName))
+            {
+                MessageError.Text = "Not a program list: " + fileName;
+                return;
+            }
+            foreach (RalneVo.ProgList.v2.RowData row in list.Rows)
+                if (!row.islist)
+                {
+                    int r = ListGrid.Rows;
+                    ListGrid.Rows = r + 1;
+                    ListGrid.Cell(r, 1).Text = row.fullFileName;
+                    ListGrid.Cell(r, 2).Text = "1";
+                    for (int c = 3; c <= PartColumns.Length; c++)
+                        ListGrid.Cell(r, c).Text = "0";
+                }
         }
 
         private void SaveNesting_Click(object sender, EventArgs e)

@@ -25,7 +25,7 @@ namespace Suite.Tests.BratelixServices
         /// <summary>
         /// FlashNest opens, a part is added to the list, the project saved, the parts nested on the
         /// sheet through the engine (its stand-in) and the programs list made on request; the project
-        /// opens again. Without a sheet nothing is nested.
+        /// opens again and the programs list is imported into it. Without a sheet nothing is nested.
         /// </summary>
         [Fact]
         public void PartsListNestedAndSaved()
@@ -74,6 +74,11 @@ namespace Suite.Tests.BratelixServices
                 Assert.Equal("2800", Find<TextBox>(form, "LS").Text);
                 Assert.Equal(2, grid.Rows);
                 Assert.Equal("4", grid.Cell(1, 2).Text);
+
+                // the programs list imported: its program added as a part
+                type.GetMethod("ImportList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { Path.Combine(dir, "kitchen.xmlst") });
+                Assert.Equal(3, grid.Rows);
+                Assert.Equal(Path.Combine(dir, "door.tcn"), grid.Cell(2, 1).Text);
             }
             answer.Dispose();
             var list = new RalneVo.ProgList.v2.ProgList();
