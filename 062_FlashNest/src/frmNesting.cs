@@ -49,6 +49,8 @@ namespace FlashNest
             bSaveAs.Click += SaveAs_Click;
             bMagazine.Click += Magazine_Click;
             selMagBar.Click += Magazine_Click;
+            mPrintoutLabels.Click += PrintoutLabels_Click;
+            PrintDocument1.PrintPage += PrintDocument1_PrintPage;
             mAbout.Click += About_Click;
             bAbout.Click += About_Click;
         }
@@ -308,6 +310,56 @@ namespace FlashNest
                     MagPanName.Text = selection.SelectedSheet;
                 }
         }
+
+        #region labels
+        /// <summary>
+        /// The label of a piece: its program's name and its sizes, one zone each ([NAME], [L], [H], [S] are
+        /// the part's values).
+        /// </summary>
+        private readonly PrintedZone[] LabelZones =
+        {
+            new PrintedZone { X = 10, Y = 10, Width = 300, Height = 20, Text = "[NAME]", PrintFontDimension = 12, BorderWidth = 1 },
+            new PrintedZone { X = 10, Y = 35, Width = 300, Height = 20, Text = "[L] x [H] x [S]" },
+        };
+        private System.Collections.Generic.List<string[]> labelsToPrint;
+        private int nextLabel;
+
+        /// <summary>Prints one label a piece of every part of the list.</summary>
+        private void PrintoutLabels_Click(object sender, EventArgs e)
+        {
+            labelsToPrint = new System.Collections.Generic.List<string[]>();
+            for (int r = 1; r < ListGrid.Rows; r++)
+                for (int n = 0; n < (int)Number(ListGrid.Cell(r, 2).Text); n++)
+                    labelsToPrint.Add(new[] { Path.GetFileNameWithoutExtension(ListGrid.Cell(r, 1).Text), ListGrid.Cell(r, 3).Text, ListGrid.Cell(r, 4).Text, ListGrid.Cell(r, 5).Text });
+            if (labelsToPrint.Count == 0)
+                return;
+            nextLabel = 0;
+            try
+            {
+                PrintDocument1.Print();
+                MessageError.Text = labelsToPrint.Count + " labels printed";
+            }
+            catch (System.Drawing.Printing.InvalidPrinterException ex)
+            {
+                MessageError.Text = ex.Message;
+            }
+        }
+
+        private void PrintDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
+        {
+            string[] part = labelsToPrint[nextLabel++];
+            foreach (PrintedZone zone in LabelZones)
+            {
+                string text = zone.Text.Replace("[NAME]", part[0]).Replace("[L]", part[1]).Replace("[H]", part[2]).Replace("[S]", part[3]);
+                using (var font = new System.Drawing.Font(zone.PrintFontName, (float)zone.PrintFontDimension))
+                    e.Graphics.DrawString(text, font, System.Drawing.Brushes.Black, zone.X, zone.Y);
+                if (zone.BorderWidth > 0)
+                    using (var pen = new System.Drawing.Pen(System.Drawing.Color.Black, zone.BorderWidth))
+                        e.Graphics.DrawRectangle(pen, zone.X, zone.Y, zone.Width, zone.Height);
+            }
+            e.HasMorePages = nextLabel < labelsToPrint.Count;
+        }
+        #endregion
 
         private void About_Click(object sender, EventArgs e)
         {

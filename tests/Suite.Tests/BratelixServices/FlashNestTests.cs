@@ -25,7 +25,7 @@ namespace Suite.Tests.BratelixServices
         /// <summary>
         /// FlashNest opens, a part is added to the list, the project saved, the parts nested on the
         /// sheet through the engine (its stand-in) and the programs list made on request; the project
-        /// opens again and the programs list is imported into it. Without a sheet nothing is nested.
+        /// opens again, prints a label a piece and imports the programs list. Without a sheet nothing is nested.
         /// </summary>
         [Fact]
         public void PartsListNestedAndSaved()
@@ -74,6 +74,30 @@ namespace Suite.Tests.BratelixServices
                 Assert.Equal("2800", Find<TextBox>(form, "LS").Text);
                 Assert.Equal(2, grid.Rows);
                 Assert.Equal("4", grid.Cell(1, 2).Text);
+
+                // one label a piece: with no printer here the status says so (a preview, never paper, where
+                // one exists), and the pages are drawn on a bitmap
+                var labels = (System.Drawing.Printing.PrintDocument)type.GetField("PrintDocument1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                labels.PrintController = new System.Drawing.Printing.PreviewPrintController();
+                ((ToolStripMenuItem)type.GetField("mPrintoutLabels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal("No printers are installed.", ((StatusStrip)form.Controls.Find("StatusStrip", true)[0]).Items["MessageError"].Text);
+                MethodInfo printPage = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
+                var pages = new System.Collections.Generic.List<bool>();
+                using (var bitmap = new System.Drawing.Bitmap(400, 100))
+                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    var page = new System.Drawing.Rectangle(0, 0, 400, 100);
+                    System.Drawing.Printing.PrintPageEventArgs args;
+                    do
+                    {
+                        args = new System.Drawing.Printing.PrintPageEventArgs(graphics, page, page, null);
+                        printPage.Invoke(labels, new object[] { args });
+                        pages.Add(args.HasMorePages);
+                    }
+                    while (args.HasMorePages && pages.Count < 10);
+                    Assert.NotEqual(bitmap.GetPixel(10, 10).ToArgb(), bitmap.GetPixel(390, 90).ToArgb());
+                }
+                Assert.Equal(new[] { true, true, true, false }, pages);
 
                 // the programs list imported: its program added as a part
                 type.GetMethod("ImportList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { Path.Combine(dir, "kitchen.xmlst") });
