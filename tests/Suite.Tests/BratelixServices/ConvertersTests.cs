@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Bratelix.Services.v2;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
@@ -40,17 +41,27 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
-        /// Runs the converter's folder conversion as its Start does after the folder dialog (Mono's
-        /// folder dialog can not be answered from a test): the template and product folder as
-        /// ConvertFolder sets them, then every file of the folder.
+        /// Answers the windows a conversion opens, once each: the converter's own window gets its
+        /// button clicked, any other dialog (the folder dialog, the closing message) its accept
+        /// button. The click is posted, so this timer ticks again inside the dialog it opens.
         /// </summary>
-        internal static void ConvertFolderAsStartDoes(object converter, string product, string folder, object parameters)
+        internal static System.Windows.Forms.Timer AnswerWindows(Type ownForm, string button)
         {
-            const System.Reflection.BindingFlags Hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            converter.GetType().GetField("StartProgram", Hidden).SetValue(converter, Template);
-            Type main = converter.GetType().Assembly.GetType("Bratelix.Services.v2.Main");
-            main.GetField("ProductFolder").SetValue(null, product);
-            converter.GetType().GetMethod("ConvertiFiles", Hidden).Invoke(converter, new[] { folder, parameters });
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            var answered = new System.Collections.Generic.HashSet<Form>();
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Visible || !answered.Add(form))
+                        continue;
+                    Button click = form.GetType() == ownForm ? (Button)form.Controls.Find(button, true)[0] : form.AcceptButton as Button;
+                    if (click != null)
+                        form.BeginInvoke((Action)click.PerformClick);
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         private string Product(out string dxfFolder, out string language)
@@ -69,7 +80,7 @@ namespace Suite.Tests.BratelixServices
         /// <summary>
         /// Pytha: the settings window's Start asks for the folder and writes one program per DXF
         /// panel: its sizes from the panel layer (werkstk_<thickness>), a vertical drill from a
-        /// v_bohr<mode>_<depth> circle; other files are passed over.
+        /// v_bohr<mode>_<depth> circle; other files are passed over; the settings are saved.
         /// </summary>
         [Fact]
         public void PythaFolderBecomesPrograms()
@@ -79,17 +90,20 @@ namespace Suite.Tests.BratelixServices
                 Dxf(Panel("werkstk_18", 800, 400) + Circle("v_bohrls_12", 100, 50, 4)));
             File.WriteAllText(Path.Combine(dxfFolder, "notes.txt"), "not a drawing");
 
-            ConvertFolderAsStartDoes(new Pytha(), product, dxfFolder, new PyhaParameters());
+            using (AnswerWindows(typeof(PythaSettings), "StartRicerca"))
+                new Pytha().ConvertFolder(product, Template, language);
 
             string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
             Assert.StartsWith("::UNmm DL=800 DH=400 DS=18\r\nSIDE#1{\r\n", program);
             Assert.Contains("#1=100 #2=50 #3=-6 #1002=8 #201=1 #203=1 #1001=0 #9012=2 #9013=3 }W", program);
             Assert.DoesNotContain("[SIDE1]", program);
             Assert.Single(Directory.GetFiles(dxfFolder, "*.tcn"));
+            Assert.True(File.Exists(Path.Combine(dir, "System", "PyhaParameters.xml")));
         }
 
         /// <summary>
-        /// Sema: the layers configured in its parameters make the program (panel sizes and
+        /// Sema: its window's Browse asks for the folder; the layers configured in its parameters
+        /// (SemaParameters.xml beside the product) make the program (panel sizes and
         /// thickness from the panel polyline, the drill with its tool and priority) and the bench
         /// list: the template list's row, filled for the program with its area, saved as SemaExit.
         /// </summary>
@@ -111,9 +125,11 @@ namespace Suite.Tests.BratelixServices
             pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer>());
             pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 5, Priority = 2, ZDepth = "-10", SingleCentredSetup = true } });
             pars.Offsets.Add(new SemaOffsets { Name = "door", Area = 2 });
-            typeof(Sema).Assembly.GetType("Bratelix.Services.v2.Main").GetField("SemaPars").SetValue(null, pars);
+            using (var file = File.Create(Path.Combine(dir, "System", "SemaParameters.xml")))
+                new System.Xml.Serialization.XmlSerializer(typeof(SemaParameters)).Serialize(file, pars);
 
-            ConvertFolderAsStartDoes(new Sema(), product, dxfFolder, pars);
+            using (AnswerWindows(typeof(fSemaMainSelection), "BrowseSema"))
+                new Sema().ConvertFolder(product, Template, language);
 
             string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
             Assert.StartsWith("::UNmm DL=800 DH=400 DS=18\r\n", program);
