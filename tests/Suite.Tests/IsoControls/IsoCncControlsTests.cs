@@ -66,6 +66,35 @@ namespace Suite.Tests.IsoControls
         }
     }
 
+    /// <summary>046 ISOCNC.Controls: the MDI line of the operator program (its run is 029's flux).</summary>
+    [Collection("WinForms and registry")]
+    public class MdiControlTests
+    {
+        [Fact]
+        public void AnMDILineReplacesThePreviousOneAndStartFollowsTheMode()
+        {
+            using (var form = new Form())
+            {
+                var mdi = new MDIControl();
+                form.Controls.Add(mdi);
+                form.Show();
+
+                mdi.Mode = ISOCNC.ISOFileManagement.InteractionMode.Free;
+                Assert.True(mdi.RemoveAllAndAddIsoLine("G0 X10"));
+                Assert.True(mdi.RemoveAllAndAddIsoLine("G1 Y20 F500"));
+                Assert.Equal(new[] { "G1 Y20 F500" }, mdi.ISOLines.Select(l => l.Text).ToArray());
+
+                mdi.Mode = ISOCNC.ISOFileManagement.InteractionMode.AutoallInteractionDisabled;
+                Assert.False(Field<Control>(mdi, "buttonStart").Enabled);
+                // ready to run: Start available, the line can no longer be replaced
+                mdi.Mode = ISOCNC.ISOFileManagement.InteractionMode.AutoallInteractionEnabled;
+                Assert.True(Field<Control>(mdi, "buttonStart").Enabled);
+                Assert.False(mdi.RemoveAllAndAddIsoLine("G0 X0"));
+                Assert.Equal(new[] { "G1 Y20 F500" }, mdi.ISOLines.Select(l => l.Text).ToArray());
+            }
+        }
+    }
+
     /// <summary>046 ISOCNC.Controls: the alarm list against the stand-in NC supervisor.</summary>
     [Collection("Albatros32")]
     public class IsoCncAlarmsTests
