@@ -38,6 +38,24 @@ namespace Suite.Tests.IsoCnc
             return text;
         }
 
+        /// <summary>Runs action; answers each modal window it shows with the handler of its type name
+        /// (the handler must close it). A window not closed in 10 s is closed here.</summary>
+        static void Answer(Action action, params (string type, Action<Form> answer)[] answers)
+        {
+            var timer = new Timer { Interval = 100 };
+            int ticks = 0;
+            timer.Tick += delegate
+            {
+                Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                if (shown == null) { if (++ticks > 100) timer.Stop(); return; }
+                ticks = 0;
+                foreach (var a in answers.Where(a => a.type == shown.GetType().Name)) a.answer(shown);
+                if (shown.Visible) shown.Close();
+            };
+            timer.Start();
+            try { action(); } finally { timer.Dispose(); }
+        }
+
         [Fact]
         public void TheStartReadsTheModulesConfigurationAndStopsAtTheRemotingChannel()
         {
@@ -63,6 +81,43 @@ namespace Suite.Tests.IsoCnc
                 Assert.Equal("", appKey.OpenSubKey("ISOFluxes").OpenSubKey("ISOFlux0").GetValue("OpenISOFilePath"));
             }
             finally { form.Dispose(); Directory.Delete(root, true); }
+        }
+
+        [Fact]
+        public void WithADebugFileBesideTheProgramTheOperatorChoosesDebugModeAndItsDumpFolder()
+        {
+            string root = Install();
+            string debugFile = Path.Combine(Application.StartupPath, "Debug");
+            File.WriteAllText(debugFile, "");
+            ISOCNCForm form = null;
+            string error = null;
+            try
+            {
+                Answer(() => form = new ISOCNCForm(1),
+                    ("OperationModeChoiceForm", choice =>
+                    {
+                        Field<RadioButton>(choice, "rbDebugMode").Checked = true;
+                        Field<Button>(choice, "btnOK").PerformClick();
+                    }),
+                    ("DebugModeSettingsForm", settings => Field<Button>(settings, "btnOK").PerformClick()),
+                    ("RCPMessageBox", box =>
+                    {
+                        error = string.Join("\n", Field<System.Collections.Generic.List<Label>>(box, "_rowList").Select(l => l.Text));
+                        Touch(Field<Control>(box, "btnOK"));
+                    }));
+
+                // the start stops where the first test's does
+                Assert.EndsWith("target of an invocation.", error);
+                Assert.Equal("Debug", Field<object>(form, "isocncMode").ToString());
+                var dump = Field<ISOCNC.ISO.GPLMacrosSequenceDebugFileCreator.GPLMacrosSequenceDebugFileCreatorSettings>(form, "actionsConsumerSettings");
+                Assert.Equal(Application.StartupPath, dump.OutputFolderPath);
+            }
+            finally
+            {
+                File.Delete(debugFile);
+                if (form != null) form.Dispose();
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact]
