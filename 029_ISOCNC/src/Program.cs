@@ -13,7 +13,10 @@ namespace ISOCNC
 			if (args.Length > 0)
 				ushort.TryParse(args[0], out module);
 			Application.EnableVisualStyles();
-			Application.Run(new ISOCNCForm(module));
+			ISOCNCForm form = new ISOCNCForm(module);
+			// A failed start has shown its error and closed the window in the constructor.
+			if (!form.IsDisposed)
+				Application.Run(form);
 		}
 	}
 }
