@@ -50,20 +50,68 @@ namespace Suite.Tests.IsoControls
         }
     }
 
-    /// <summary>046 ISOCNC.Controls: the feed-override knob of the configuration on its NC variable
-    /// (the Albatros32 stand-in).</summary>
+    /// <summary>046 ISOCNC.Controls: the selectors of the configuration (feed-override knob, coolant M
+    /// selector) on their NC variable and vector (the Albatros32 stand-in).</summary>
     [Collection("Albatros32")]
-    public class KnobSelectorTests
+    public class SelectorsTests
     {
+        static Albatros32.Machine StartNC(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            string cfg = Path.Combine(folder, "Albatros32.cfg");
+            File.WriteAllText(cfg, "application Name=Albatros32 Version=5.1.0.0 Language=ENG Connected=true\n" +
+                "module Machine0 Address=1 Connected=true\nmodule Machine1 Address=2 Connected=true\ngroup \"\"\nsubgroup \"\"\n" +
+                "variable FeedOverride 1 double 100\nvector MSelector 2 char 4\n");
+            return Albatros32.Machine.Start(cfg);
+        }
+
+        [Fact]
+        public void AnMSelectorPositionIsChosenAndShownAsTheNCSetsIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "i4_msel_" + Guid.NewGuid().ToString("N"));
+            Albatros32.Machine nc = StartNC(folder);
+            // the positions with their messages (id, text), as the panel labels its buttons
+            File.Copy(Path.Combine(IsoConfig.IsoConfigTests.Shipped, "ISOCNCConfigXMLSchema.xsd"), Path.Combine(folder, "ISOCNCConfigXMLSchema.xsd"));
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(IsoConfig.IsoConfigTests.Shipped, "ISOCNC.xconf"));
+            foreach (XmlElement position in doc.GetElementsByTagName("MPosition").Cast<XmlElement>().ToList())
+            {
+                string code = position.GetAttribute("c");
+                position.RemoveAllAttributes();
+                position.SetAttribute("Msg", "1");
+                position.SetAttribute("id", "90" + code);
+                position.SetAttribute("c", code);
+                position.InnerText = "M" + code;
+            }
+            doc.Save(Path.Combine(folder, "ISOCNC.xconf"));
+            var config = new ISOCNCConfigFile("ISOCNC", folder, 1);
+            var radioData = config.Selectors.Where(s => s is ISOCNCConfigFile.RadioMSelectorData).Cast<ISOCNCConfigFile.MSelectorData>().Single();
+            var app = new RalneVo.Base.AlbatrosOLEInterface.AlbyApplication();
+            var vector = (RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector)new RalneVo.Base.AlbatrosOLEInterface.CompilableVector(
+                new RalneVo.Base.AlbatrosOLEInterface.AlbyConfigurationDevicePath("1.MSelector"), app.Configuration).Device;
+
+            using (var panel = new RadioMSelectorPanel(radioData, vector, app, new RalneVo.ClassLibraries.TpaLanguage()))
+            {
+                var buttons = panel.Controls.OfType<RalneVo.Base.RCPControls.Buttons.RCPTextAndImageButton>().ToArray();
+                Assert.Equal(new[] { "M8", "M9" }, buttons.Select(b => b.TextContent).ToArray());   // no language file: the configured texts
+                RadioMSelectorPanel.SelectedSelectorEventArgs chosen = null;
+                panel.MSelected += (s, e) => chosen = e;
+                Touch(buttons[1]);
+                Assert.Equal(1, chosen.SelectorIndex);
+                Assert.Equal(1, chosen.PositionIndex);
+
+                nc.SetElement("1.MSelector", 1, 1, (char)1);     // the PLC takes the second position
+                Assert.Equal(RalneVo.Base.RCPControls.Buttons.RCPButton.RCPButtonState.Pressed, buttons[1].ButtonState);
+                Assert.Equal(RalneVo.Base.RCPControls.Buttons.RCPButton.RCPButtonState.Released, buttons[0].ButtonState);
+            }
+            Directory.Delete(folder, true);
+        }
+
         [Fact]
         public void TheKnobShowsItsVariableAndWritesItsTurnBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "i4_knob_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string cfg = Path.Combine(folder, "Albatros32.cfg");
-            File.WriteAllText(cfg, "application Name=Albatros32 Version=5.1.0.0 Language=ENG Connected=true\n" +
-                "module Machine0 Address=1 Connected=true\nmodule Machine1 Address=2 Connected=true\ngroup \"\"\nsubgroup \"\"\nvariable FeedOverride 1 double 100\n");
-            Albatros32.Machine nc = Albatros32.Machine.Start(cfg);
+            Albatros32.Machine nc = StartNC(folder);
             var config = new ISOCNCConfigFile("ISOCNC", IsoConfig.IsoConfigTests.Shipped, 1);
             var knobData = config.Selectors.Where(s => s is ISOCNCConfigFile.DoubleKnobSelectorData).Cast<ISOCNCConfigFile.DoubleKnobSelectorData>().Single();
             var app = new RalneVo.Base.AlbatrosOLEInterface.AlbyApplication();
