@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ISOCNC;
-using RalneVo.Base.RCPControls;
 using Xunit;
 using static Suite.Tests.IsoControls.IsoFileManagementTests;
 
@@ -29,17 +28,20 @@ namespace Suite.Tests.IsoCnc
         {
             string text = null;
             ISOCNCForm made = null;
-            WhenShown<RCPMessageBox>(box =>
-            {
-                text = string.Join("\n", Field<System.Collections.Generic.List<Label>>(box, "_rowList").Select(l => l.Text));
-                Touch(Field<Control>(box, "btnOK"));
-            }, () => made = new ISOCNCForm(module));
+            Answer(() => made = new ISOCNCForm(module), ("RCPMessageBox", box => text = ErrorBox(box)));
             form = made;
             return text;
         }
 
-        /// <summary>Runs action; answers each modal window it shows with the handler of its type name
-        /// (the handler must close it). A window not closed in 10 s is closed here.</summary>
+        static string ErrorBox(Form box)
+        {
+            string text = string.Join("\n", Field<System.Collections.Generic.List<Label>>(box, "_rowList").Select(l => l.Text));
+            Touch(Field<Control>(box, "btnOK"));
+            return text;
+        }
+
+        /// <summary>Runs action; answers each modal window it shows with the handler of its type name, and
+        /// closes the window if the handler left it open. The watch ends 10 s after the last window.</summary>
         static void Answer(Action action, params (string type, Action<Form> answer)[] answers)
         {
             var timer = new Timer { Interval = 100 };
@@ -100,11 +102,7 @@ namespace Suite.Tests.IsoCnc
                         Field<Button>(choice, "btnOK").PerformClick();
                     }),
                     ("DebugModeSettingsForm", settings => Field<Button>(settings, "btnOK").PerformClick()),
-                    ("RCPMessageBox", box =>
-                    {
-                        error = string.Join("\n", Field<System.Collections.Generic.List<Label>>(box, "_rowList").Select(l => l.Text));
-                        Touch(Field<Control>(box, "btnOK"));
-                    }));
+                    ("RCPMessageBox", box => error = ErrorBox(box)));
 
                 // the start stops where the first test's does
                 Assert.EndsWith("target of an invocation.", error);
