@@ -51,8 +51,8 @@ namespace Suite.Tests.IsoCnc
                 Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
                 if (shown == null) { if (++ticks > 100) timer.Stop(); return; }
                 ticks = 0;
-                foreach (var a in answers.Where(a => a.type == shown.GetType().Name)) a.answer(shown);
-                if (shown.Visible) shown.Close();
+                try { foreach (var a in answers.Where(a => a.type == shown.GetType().Name)) a.answer(shown); }
+                finally { if (shown.Visible) shown.Close(); }
             };
             timer.Start();
             try { action(); } finally { timer.Dispose(); }
