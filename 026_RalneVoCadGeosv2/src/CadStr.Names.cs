@@ -7,5 +7,23 @@ namespace RalneVo.CadGeos.v2
 		public const string SEPAR_COMMA = ",";
 		public const string STR_NULL = "";
 		public const string STR_RETURN = "\r\n";
+		// between the "key,value" pairs of a work's insert parameters
+		public const string STR_STYMD = ";";
+		// around a value that follows its key in a parameter list (";key|value|")
+		public const string pcErzSim = "|";
+	}
+
+	/// <summary>The field delimiter of the tool planes' texts (035's name).</summary>
+	public static class CadVar
+	{
+		public const char StringDelimiter = ';';
+	}
+
+	/// <summary>Row types of the 2D outlines (035's names for the CL_ENTITA codes: point/line 10, arc 11, 12).</summary>
+	public enum CAD_GEO : short
+	{
+		GEO2D_PTO = 10,
+		GEO2D_ARCO = 11,
+		GEO2D_LIMITE = 12,
 	}
 }

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Threading;
 
 namespace RalneVo.CadGeos.v2 {
-	public static class CadType {
+	public static partial class CadType {
 
 		#region Separatori e formati usati dalle parti chiamanti
 

@@ -354,7 +354,7 @@ namespace RalneVo.TaltaNo
             return false;
         }
 
-        internal static bool IsAccountPrinefen(bool bHight)
+        internal static bool IsAccountPrinefen(bool bHight = false)
         {
             if (!mIsChiave) return false;
             // A password level above 2 grants account status even without the key flag, but a key
@@ -362,7 +362,7 @@ namespace RalneVo.TaltaNo
             return ((m_IsAccountPrinefen || CurrentPasswordLevel > (2)) 
                 && (!bHight || mEnHighCad));
         }
-        internal static bool IsAccountCustom(bool bPsw, bool bEnterprise = false)
+        internal static bool IsAccountCustom(bool bPsw = false, bool bEnterprise = false)
         {
             // Requires a matching works login, a high-edition key, password level >= 2 and a valid
             // ticket for the current user.
@@ -462,7 +462,7 @@ namespace RalneVo.TaltaNo
             if (!IsLevelProfessional(false) || mCadSystem == null) return false;
             return true;
         }
-        internal static bool CanChangeConfig(bool bOnlyHW, bool bOnlyView)
+        internal static bool CanChangeConfig(bool bOnlyHW = false, bool bOnlyView = false)
         {
             if (mEnOFFLine) return false;
             // Only a real, non-essential, non-demo key outside watcher mode may change the
@@ -530,7 +530,7 @@ namespace RalneVo.TaltaNo
             if (mGeoSurface != 0) return true;
             return false;
         }
-        internal static bool IsActiveNesting(bool bDemo)
+        internal static bool IsActiveNesting(bool bDemo = true)
         {
             return IsActiveNesting(false, bDemo);
         }

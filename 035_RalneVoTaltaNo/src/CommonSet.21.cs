@@ -358,7 +358,7 @@ namespace RalneVo.TaltaNo
     /// In ingresso le variabili devono essere ingotte
     /// oneSt (must be string variable)
     /// </summary>
-    internal static bool TestStringParameter(string oneSt, ref Double dValue, IWin32Window owner)
+    internal static bool TestStringParameter(string oneSt, ref Double dValue, IWin32Window owner = null)
     { // no empty and no verbose
       return CommonSet.TestStringParameter(oneSt, 0, String.Empty, false, owner, ref dValue);
     }

@@ -207,7 +207,7 @@ namespace RalneVo.TaltaNo
         }
 
         // ---------------------------- FUNZIONI GESTIONE FILE CORRENTE ----------------------------
-        internal static void ReadActualPezzo(bool bInitPezzo)
+        internal static void ReadActualPezzo(bool bInitPezzo = false)
         {
             // carichiamo i parametri del pezzo corrente ...
             //

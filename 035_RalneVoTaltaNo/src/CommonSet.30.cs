@@ -21,7 +21,7 @@ namespace RalneVo.TaltaNo
         /// </param>
         /// <param name="numTecno"> for which technological assembly Settings 
         /// (-1 - for all)</param>
-        internal static bool ParsTecnoLav(short codOp, ref string strPars, short bMode, short numTecno)
+        internal static bool ParsTecnoLav(short codOp, ref string strPars, short bMode, short numTecno = 0)
         {
             // An empty or null buffer is left as it is and counts as success, before the operation
             // code is even checked.

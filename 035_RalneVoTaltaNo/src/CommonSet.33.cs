@@ -138,7 +138,7 @@ namespace RalneVo.TaltaNo
                 
             }
             //$-97_31_10_2014 
-            public bool CreateCom(string typeName, bool bWrCommand, bool bApplyEnable)
+            public bool CreateCom(string typeName, bool bWrCommand = false, bool bApplyEnable = false)
             {
                 // Any previous COM instance is released before a new one is created, so at most
                 // one instance is held per setting.
@@ -177,7 +177,7 @@ namespace RalneVo.TaltaNo
             /// Releases the COM object and ignores any error from the release. The field is always
             /// set to null, so this always returns true.
             /// </summary>
-            public bool DestroyCom(bool bWrCommand)
+            public bool DestroyCom(bool bWrCommand = false)
             {
                 try { if (_comObject != null) _comObject.DestroyCOM(); } catch { }
                 try { _comObject = null; } catch {}

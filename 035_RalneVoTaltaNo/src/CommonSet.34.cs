@@ -58,7 +58,7 @@ namespace RalneVo.TaltaNo
 
             //-------------
 
-            public bool DestroyCom(bool bWrCommand)
+            public bool DestroyCom(bool bWrCommand = false)
             {
                 try
                 {
@@ -388,7 +388,7 @@ namespace RalneVo.TaltaNo
 
             //-----------------
 
-            public bool CreateCom(string typeName, bool bWrCommand, bool bApplyEnable)
+            public bool CreateCom(string typeName, bool bWrCommand = false, bool bApplyEnable = false)
             {
                 // Any instance already held is released first, so one struct never holds two COM
                 // objects.
@@ -442,7 +442,7 @@ namespace RalneVo.TaltaNo
 
             //------------
 
-            public bool DestroyCom(bool bWrCommand)
+            public bool DestroyCom(bool bWrCommand = false)
             {
                 // Errors on release are swallowed so that the reference and the command flag are
                 // still cleared.

@@ -151,7 +151,7 @@ namespace RalneVo.TaltaNo
 			d1 = d2;
 			d2 = temp;
 		}
-		internal static double ConvertiQuota(double nValue, byte nUnitValue)
+		internal static double ConvertiQuota(double nValue, byte nUnitValue = 0)
 		{
 			// mPrgUnit 0 means millimetres and any other value inches; the value is converted only
 			// when its own unit differs, e.g. 25.4 mm becomes 1 inch.
@@ -763,7 +763,7 @@ namespace RalneVo.TaltaNo
 
 			return stMess;
 		}
-		internal static string LeggiMessaggio(int nIdfile, int nIdMsg, string textDef, bool bPulito)
+		internal static string LeggiMessaggio(int nIdfile, int nIdMsg, string textDef, bool bPulito = false)
 		{
 			string stMessage = string.Empty;
 			if (nIdfile > 0 && mCadLng != null)

@@ -408,7 +408,7 @@ namespace RalneVo.TaltaNo
         /// <summary>
         /// Tooltips are always cleaned, whatever forcePulito says.
         /// </summary>
-        internal static void ApplyMessagesToRibbon(ContextMenuStrip cont, bool forcePulito)    // RIBBON Multilingua!
+        internal static void ApplyMessagesToRibbon(ContextMenuStrip cont, bool forcePulito = false)    // RIBBON Multilingua!
         {
             for (int i = 0; i < cont.Items.Count; ++i)
             {
@@ -464,7 +464,7 @@ namespace RalneVo.TaltaNo
                 ApplyMessagesToBaseItem(cont.Items[i], forcePulito);
         }
 
-        internal static void ApplyMessagesToRibbon(ButtonItem item, bool forcePulito)    // RIBBON Multilingua!
+        internal static void ApplyMessagesToRibbon(ButtonItem item, bool forcePulito = false)    // RIBBON Multilingua!
         {
             item.Text = LeggiMessaggio(item.Text, forcePulito);
             item.Tooltip = LeggiMessaggio(item.Tooltip, true);

@@ -568,7 +568,7 @@ namespace RalneVo.TaltaNo
 
     internal static System.Windows.Forms.DialogResult MessageShow(IWin32Window owner, string text, string caption,
       string contest, System.Windows.Forms.MessageBoxButtons buttons,
-      System.Windows.Forms.MessageBoxIcon icon, bool bVerifyChk, string helpFilePath = "", string param = "")
+      System.Windows.Forms.MessageBoxIcon icon, bool bVerifyChk = false, string helpFilePath = "", string param = "")
     {
       eSysIcons stIcon = eSysIcons.None;
       // Hand maps to Shield. Icons not listed here, and not equal to Hand, show no icon.

@@ -191,7 +191,7 @@ namespace RalneVo.TaltaNo
 		/// With bAdd false, progress only moves forward. With bAdd true the value is added with no
 		/// cap, and a negative value lowers the bar.
 		/// </summary>
-		internal static void ProgresStatusBar(bool bAppLoad, int nProgres, bool bAdd)
+		internal static void ProgresStatusBar(bool bAppLoad, int nProgres, bool bAdd = false)
 		{
 			// NON TOCCARE I PARENTESI !!!!!
 
@@ -659,7 +659,7 @@ namespace RalneVo.TaltaNo
 			}
 		}
 
-		internal static string OpenImageDialog(IWin32Window owner, string caption, string stEntryName, string stPathDefault, bool bMustInPath)
+		internal static string OpenImageDialog(IWin32Window owner, string caption, string stEntryName, string stPathDefault, bool bMustInPath = false)
 		{
 			// Without a base folder no dialog is shown and an empty string is returned.
 			if (string.IsNullOrEmpty(stPathDefault))

@@ -56,11 +56,12 @@ namespace RalneVo.TaltaNo
 			return s.Length == 4 && (s.StartsWith("COM") || s.StartsWith("LPT")) && s[3] >= '1' && s[3] <= '9';
 		}
 
-		/// <summary>Writes a line to the report file; bClose also ends it with the time of the stop.</summary>
-		internal static void InitFileReport(bool bClose, string szLine)
+		/// <summary>Writes a line (if given) to the report file, then the time when bTime.</summary>
+		internal static void InitFileReport(bool bTime, string szLine = null)
 		{
-			AppendFileReport(szLine);
-			if (bClose)
+			if (szLine != null)
+				AppendFileReport(szLine);
+			if (bTime)
 				AppendFileReport("-- " + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + " --");
 		}
 
@@ -71,6 +72,12 @@ namespace RalneVo.TaltaNo
 			foreach (string s in mCommand_Silent.Split(new char[] { ',', ';', ' ', '|' }, StringSplitOptions.RemoveEmptyEntries))
 				if (String.Compare(s, stCmd, true) == 0) return true;
 			return false;
+		}
+
+		/// <summary>The resource whose name is the hidden string of that key.</summary>
+		internal static string ResourceMessaggio(int nKey)
+		{
+			return ResourceMessaggio(hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(nKey));
 		}
 
 		/// <summary>The licence of the higher edition: the same check as IsAccountPrinefen.</summary>

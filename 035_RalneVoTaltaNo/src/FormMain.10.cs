@@ -33,7 +33,7 @@ namespace RalneVo.TaltaNo
 		/// falls back to the step the piece reports as current. bOnlyUpdate and the no-trace path
 		/// reload state without touching the work grid or the bars.
 		/// </summary>
-		internal void ActiveCurLav(int nProg, bool bForceUpd, bool bFromAscii = false, bool bOnlyUpdate = false)
+		internal void ActiveCurLav(int nProg, bool bForceUpd = false, bool bFromAscii = false, bool bOnlyUpdate = false)
 		{
 			// local variables ...
 			CommonSet.StartTime();

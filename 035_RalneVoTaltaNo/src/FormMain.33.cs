@@ -337,7 +337,7 @@ namespace RalneVo.TaltaNo
         /// Both overloads must disable the same controls, because EnableAfterPanelXY re-enables
         /// them without knowing which overload was used.
         /// </summary>
-        internal void DisableForPanelXY(bool bSnapGrid, bool bEnd, bool bBuildXY, short cBuildXY, bool bKeysBuild)
+        internal void DisableForPanelXY(bool bSnapGrid, bool bEnd, bool bBuildXY, short cBuildXY, bool bKeysBuild = false)
         {
             this.cntWork.Enabled = false;
             this.cntAscii.Enabled = false;

@@ -29,7 +29,7 @@ namespace RalneVo.TaltaNo
         /// This fills the retry chart. A value of -2 marks an unused slot, -1 a completed retry and
         /// 1 the retry currently shown. With no data, or after a clear, 10 empty slots are drawn.
         /// </summary>
-        private void UpdateNestChart(bool bClear)
+        private void UpdateNestChart(bool bClear = false)
         {
             Int32 Retry = 0;
             int CurrentRetry = -1;

@@ -161,7 +161,7 @@ namespace RalneVo.TaltaNo
             ctrlDefaults.cadWork.Changed = false;
         }
 
-        private void ctrlDefaults_EditConfirme(bool bDuplicate, bool AutoConfirm)
+        private void ctrlDefaults_EditConfirme(bool bDuplicate, bool AutoConfirm = false)
         {
             bEditTecno = true;
             // Values are read back before the flag is cleared, so the stored string holds the

@@ -119,7 +119,7 @@ namespace RalneVo.TaltaNo
             }
         }
 
-        public void SistemaLista(Int32 nIdfile, Int32 bFirstMsg, Int32 bLastMsg, String stFormat, Boolean bOnlyList, Boolean bWriteList, Boolean bOrderList, Int32 nIdx, String stDirectAct)
+        public void SistemaLista(Int32 nIdfile, Int32 bFirstMsg, Int32 bLastMsg, String stFormat, Boolean bOnlyList, Boolean bWriteList, Boolean bOrderList, Int32 nIdx, String stDirectAct = "")
         {
             m_bIdxSelect = true;
             m_bTagList = false;

@@ -126,7 +126,7 @@ namespace RalneVo.TaltaNo
         /// was valid; the picker is then hidden. The list comes from semicolon-separated codes, for
         /// example "12;;45" gives 12 and 45.
         /// </summary>
-        public bool InitializeMode(bool bCodes, string stWorks)
+        public bool InitializeMode(bool bCodes, string stWorks = "")
         {
             lstCodes.Items.Clear();
             // Array.Initialize does not clear a short array, so codes from an earlier call remain
@@ -166,7 +166,7 @@ namespace RalneVo.TaltaNo
             return bEnableCodes;
         }
 
-        public void InitializeFlags(bool bSintaxParam, bool bShowHelpImage, bool bSintaxState)
+        public void InitializeFlags(bool bSintaxParam, bool bShowHelpImage, bool bSintaxState = false)
         {
             // Flag della funzionalità
 
