@@ -31,6 +31,9 @@ namespace RalneVo.TaltaNo
         {
             GEO_BASE,
             GEO_CUSTOM,
+            // another version's names: the range of the setting, all faces to the custom ones
+            ALL = GEO_BASE,
+            CURRENT2 = GEO_CUSTOM,
         };
 
         /// <summary>tipo di oggetti personalizzazioni progetti.</summary>

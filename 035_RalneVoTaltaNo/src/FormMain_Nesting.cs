@@ -185,7 +185,7 @@ namespace RalneVo.TaltaNo
 
             barInfo.SelectedDockTab = 11;
 
-            CommonSet.mainInfoPage = ClassDXF.BARINFO_TAB.TAB_NESTING;
+            CommonSet.mainInfoPage = BARINFO_TAB.TAB_NESTING;
 
             SettaFaceMenu(false);
 
@@ -266,7 +266,7 @@ namespace RalneVo.TaltaNo
 
                 barInfo.SelectedDockTab = 0;
 
-                CommonSet.mainInfoPage = ClassDXF.BARINFO_TAB.TAB_DIM;
+                CommonSet.mainInfoPage = BARINFO_TAB.TAB_DIM;
 
                 SettaFaceMenu(false);
 
@@ -460,7 +460,7 @@ namespace RalneVo.TaltaNo
             string filePath = mszFilePath;
             if (string.IsNullOrEmpty(filePath))
             {
-                filePath = ImportPrgDialog(ClassDXF.BARINFO_TAB.TAB_NESTING,
+                filePath = ImportPrgDialog(BARINFO_TAB.TAB_NESTING,
                         this,
                         0, CommonSet.mPathLastNCAD, "", "");
             }

@@ -113,10 +113,6 @@ namespace RalneVo.TaltaNo
 	{
 		TResCheck,
 	}
-	internal static class CadGloble
-	{
-		internal const string enumDataString = "enumDataString";
-	}
 	internal enum CadSolid
 	{
 		TYP_RED5X,

@@ -140,8 +140,8 @@ namespace RalneVo.TaltaNo
         #region Codice generato da Progettazione Windows Form
         public frmToolText()
         {
-            this.RightToLeft = RalneVo.CommonSet.mRightToLeft;
-            this.RightToLeftLayout = RalneVo.CommonSet.mRightToLeftLayout;
+            this.RightToLeft = CommonSet.mRightToLeft;
+            this.RightToLeftLayout = CommonSet.mRightToLeftLayout;
 
             InitializeComponent();
 
@@ -177,9 +177,9 @@ namespace RalneVo.TaltaNo
             if (this.isLoad == true)
                 return;
             CommonSet.ApplyMessagesToForm(this, true, false);
-            RalneVo.CommonSet.AssegnaCombo(this.cntZd, 2);
-            RalneVo.CommonSet.ApplyMessagesToRibbon(this.locMenuHelp, true);
-            RalneVo.CommonSet.LoadResDecimal(this, false);
+            CommonSet.AssegnaCombo(this.cntZd, 2);
+            CommonSet.ApplyMessagesToRibbon(this.locMenuHelp, true);
+            CommonSet.LoadResDecimal(this, false);
             CommonSet.ApplySuperTooltip(this, this.superTooltip1);
             this.txtText.AutoScaleMode = AutoScaleMode.None;
             this.txtText.Mask = RalneVo.CadEditControl.v2.Mask.Stringa;

@@ -1,0 +1,9 @@
+// Hidden-string keys that CommonSet.32 reads under another holder's name (C7): the key is the hex in
+// the member's name, as for S.A, and reads through TConvert.ToStr.
+namespace RalneVo.TaltaNo
+{
+	internal static class CadGloble
+	{
+		internal enum enumDataString { A52 = 0xA52 }
+	}
+}
