@@ -105,17 +105,17 @@ namespace RalneVo.TaltaNo
 	{
 		internal const int CAD_COL_RELZERO = 0;
 	}
-	internal enum CadGeoMacro
+	internal static class CadGeoMacro
 	{
-		TMODEXE,
+		internal enum TMODEXE { MODEL = 0, OPT_BOTH = 1 }
 	}
-	internal enum CadGeoResult
+	internal static class CadGeoResult
 	{
-		TResCheck,
+		internal enum TResCheck { ALL = 1, NONE = 0 }
 	}
-	internal enum CadSolid
+	internal static class CadSolid
 	{
-		TYP_RED5X,
+		internal enum TYP_RED5X { BEZIER, SPLINE2 }
 	}
 	internal static class CadUtility
 	{
@@ -255,9 +255,9 @@ namespace RalneVo.TaltaNo
 	{
 		POINTSIDE,
 	}
-	internal enum PieceCtrl
+	internal static class PieceCtrl
 	{
-		FIELD_INFO,
+		internal enum FIELD_INFO { ONLY_IF, ONLY_RF }
 	}
 	internal static class PieceIns
 	{
