@@ -250,13 +250,13 @@ namespace RalneVo.TaltaNo
 		internal const string cszJSON_DrawBT = "cszJSON_DrawBT";
 		internal const string cszJSON_DrawChiudi = "cszJSON_DrawChiudi";
 		internal const string cszJSON_DrawXY = "cszJSON_DrawXY";
-		internal const string cszX = "cszX";
-		internal const string cszXYZGeo = "cszXYZGeo";
-		internal const string cszXsqr = "cszXsqr";
-		internal const string cszY = "cszY";
-		internal const string cszYsqr = "cszYsqr";
-		internal const string cszZ = "cszZ";
-		internal const string cszZsqr = "cszZsqr";
+		internal const string cszX = "X";
+		internal const string cszXYZGeo = "XYZ";
+		internal const string cszXsqr = "X";
+		internal const string cszY = "Y";
+		internal const string cszYsqr = "Y";
+		internal const string cszZ = "Z";
+		internal const string cszZsqr = "Z";
 		internal const string delimetro = ";";
 		internal enum eIdF { F__5015 = 5015, F__5016 = 5016 }
 		internal static class enemMKey { internal const string CMDKEY_AXIS = "CMDKEY_AXIS"; }
@@ -424,8 +424,8 @@ namespace RalneVo.TaltaNo
 		internal const string strTool_Nesting = "strTool_Nesting";
 		internal const string strTool_Pass = "strTool_Pass";
 		internal const string szClipSep = ";";
-		internal const string szSepPnt = ",";
-		internal const string szSepVar = ",";
+		internal const string szSepPnt = "XY";
+		internal const string szSepVar = ",Z";
 		internal const string sz_NotationPositiveOpenOnSelect = "sz_NotationPositiveOpenOnSelect";
 		internal const string sz_TabPageRep = "sz_TabPageRep";
 		internal const string sz_TabPageVar = "sz_TabPageVar";

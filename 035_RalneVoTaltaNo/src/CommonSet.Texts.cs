@@ -6,7 +6,7 @@ namespace RalneVo.TaltaNo
 	internal static partial class CommonSet
 	{
 		internal const string sz_PrinefenTabNbsp = "sz_PrinefenTabNbsp";
-		internal const string bsSep = "bsSep";
+		internal const string bsSep = ",";
 		internal const string DEL_PAR = "DEL_PAR";
 		internal const string sPAR_STRONLY = "sPAR_STRONLY";
 		internal const string SEP_DOT2 = "SEP_DOT2";
