@@ -35,6 +35,10 @@ namespace RalneVo.CadGeos.v2
 		ALFA = AG_DEGREE,
 		cad_ang_minor = AG_DEGREE,
 		ANGLE_SIGNED = AG_DEGREE,
+		// 035's names: degrees for GDI arcs (ANG_DARAD), positive degrees, degrees from the X axis
+		ANG_DARAD = AG_DEGREE,
+		KEEPPOS = AG_DEGREE,
+		PosOx = AG_DEGREE,
 
 		// aliases: radians
 		CAD_ANGLE_RAD = AG_RADIAN,
@@ -44,6 +48,7 @@ namespace RalneVo.CadGeos.v2
 		ANGLE_RADIANT = AG_RADIAN,
 		DECIMAL = AG_RADIAN,
 		BETA = AG_RADIAN,
+		ANGLE_RAD = AG_RADIAN,
 	}
 
 	/// <summary>

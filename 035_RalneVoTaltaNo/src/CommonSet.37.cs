@@ -289,6 +289,8 @@ namespace RalneVo.TaltaNo
         /// <summary>Struttura di una sezione di personalizzazioni, contiene un elenco di settings</summary>    
         public struct SETCUST_SECTION
         {
+            /// <summary>The file of the custom sections' protection entries, in the custom config directory.</summary>
+            public const string DEF_CSTCONFIG = "CstConfig.ini";
             public CAD_PIECESECT mSection; // indice a sezione
             /// <summary>
             /// The byte flags here are used as on/off switches.

@@ -763,7 +763,7 @@ namespace RalneVo.TaltaNo
 
 			return stMess;
 		}
-		internal static string LeggiMessaggio(int nIdfile, int nIdMsg, string textDef, bool bPulito = false)
+		internal static string LeggiMessaggio(int nIdfile, int nIdMsg, string textDef = "", bool bPulito = false)
 		{
 			string stMessage = string.Empty;
 			if (nIdfile > 0 && mCadLng != null)

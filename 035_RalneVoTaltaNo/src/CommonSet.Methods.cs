@@ -74,6 +74,18 @@ namespace RalneVo.TaltaNo
 			return false;
 		}
 
+		/// <summary>Looks up by numeric id in the application file, with a default text.</summary>
+		internal static string LeggiMessaggio(int nIdMsg, string textDef)
+		{
+			return LeggiMessaggio(nIdMessApp, nIdMsg, textDef, false);
+		}
+
+		/// <summary>The export kind another version's nesting page asks for: 1 for an export that runs on nesting.</summary>
+		public partial struct SET_EXPORT
+		{
+			public int tipo { get { return mOnNesting ? 1 : 0; } }
+		}
+
 		/// <summary>The resource whose name is the hidden string of that key.</summary>
 		internal static string ResourceMessaggio(int nKey)
 		{

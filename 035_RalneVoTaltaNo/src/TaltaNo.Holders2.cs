@@ -294,10 +294,6 @@ namespace RalneVo.TaltaNo
 	{
 		ptPOL_ARC,
 	}
-	internal static class TaltaNoRefer
-	{
-		internal const string Version = "Version";
-	}
 	internal enum TpLevel
 	{
 		Advance,

@@ -7,3 +7,12 @@ namespace RalneVo.TaltaNo
 		internal enum enumDataString { A52 = 0xA52 }
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>The program's version as its title shows it.</summary>
+	internal static class TaltaNoRefer
+	{
+		internal static string Version() { return " " + System.Windows.Forms.Application.ProductVersion; }
+	}
+}
