@@ -35,6 +35,10 @@ namespace RalneVo.CadGeos.v2
 		ALFA = AG_DEGREE,
 		cad_ang_minor = AG_DEGREE,
 		ANGLE_SIGNED = AG_DEGREE,
+		// 035's names: degrees for GDI arcs (ANG_DARAD), positive degrees, degrees from the X axis
+		ANG_DARAD = AG_DEGREE,
+		KEEPPOS = AG_DEGREE,
+		PosOx = AG_DEGREE,
 
 		// aliases: radians
 		CAD_ANGLE_RAD = AG_RADIAN,
@@ -46,6 +50,7 @@ namespace RalneVo.CadGeos.v2
 		BETA = AG_RADIAN,
 		// the CAD program's (035) names: degrees for drawing and rotating, radians for RAD_0
 		ANG_DARAD = AG_DEGREE, MAIN = AG_DEGREE, ANG_ASSOLUTO = AG_DEGREE, ANGLE_OMEGA = AG_DEGREE, RAD_0 = AG_RADIAN,
+		ANGLE_RAD = AG_RADIAN,
 	}
 
 	/// <summary>

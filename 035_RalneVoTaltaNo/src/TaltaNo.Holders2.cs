@@ -105,21 +105,17 @@ namespace RalneVo.TaltaNo
 	{
 		internal const int CAD_COL_RELZERO = 0;
 	}
-	internal enum CadGeoMacro
+	internal static class CadGeoMacro
 	{
-		TMODEXE,
+		internal enum TMODEXE { MODEL = 0, OPT_BOTH = 1 }
 	}
-	internal enum CadGeoResult
+	internal static class CadGeoResult
 	{
-		TResCheck,
+		internal enum TResCheck { ALL = 1, NONE = 0 }
 	}
-	internal static class CadGloble
+	internal static class CadSolid
 	{
-		internal const string enumDataString = "enumDataString";
-	}
-	internal enum CadSolid
-	{
-		TYP_RED5X,
+		internal enum TYP_RED5X { BEZIER, SPLINE2 }
 	}
 	internal static class CadUtility
 	{
@@ -259,9 +255,9 @@ namespace RalneVo.TaltaNo
 	{
 		POINTSIDE,
 	}
-	internal enum PieceCtrl
+	internal static class PieceCtrl
 	{
-		FIELD_INFO,
+		internal enum FIELD_INFO { ONLY_IF, ONLY_RF }
 	}
 	internal static class PieceIns
 	{
@@ -297,10 +293,6 @@ namespace RalneVo.TaltaNo
 	internal enum TPL_PARTYPE
 	{
 		ptPOL_ARC,
-	}
-	internal static class TaltaNoRefer
-	{
-		internal const string Version = "Version";
 	}
 	internal enum TpLevel
 	{
