@@ -275,9 +275,9 @@ namespace RalneVo.TaltaNo
 			panelDraw.KeyDown += new KeyEventHandler(PanelDraw_KeyDown);
 			panelDraw.KeyUp += new KeyEventHandler(PanelDraw_KeyUp);
 			panelDraw.MouseDown += new MouseEventHandler(PanelDraw_MouseDown);
-			panelDraw.RectSelect += new CadPanelDraw.RectSelectionEventHeader(PanelDraw_RectSelect);
+			panelDraw.RectSelect += new CadPanelDraw.v2.CadPanelDraw.RectSelectionEventHeader(PanelDraw_RectSelect);
 			panelDraw.MouseDoubleClick += new MouseEventHandler(PanelDraw_MouseDoubleClick);
-			panelDraw.GLErrors += new CadPanelDraw.GlErrorsEventHeader(PanelDraw_GLErrors);
+			panelDraw.GLErrors += new CadPanelDraw.v2.CadPanelDraw.GlErrorsEventHeader(PanelDraw_GLErrors);
 
 			locMenu.Opening += new CancelEventHandler(LocMenu_Opening);
 			locMenuZoom.Opening += new CancelEventHandler(LocMenuZoom_Opening);
@@ -430,8 +430,8 @@ namespace RalneVo.TaltaNo
 					panelGeos.KeyUp += new KeyEventHandler(PanelDraw_KeyUp);
 					panelGeos.MouseDown += new MouseEventHandler(PanelDraw_MouseDown);
 					panelGeos.MouseDoubleClick += new MouseEventHandler(PanelDraw_MouseDoubleClick);
-					panelGeos.RectSelect += new CadPanelDraw.RectSelectionEventHeader(PanelDraw_RectSelect);
-					panelGeos.GLErrors += new CadPanelDraw.GlErrorsEventHeader(PanelDraw_GLErrors);
+					panelGeos.RectSelect += new CadPanelDraw.v2.CadPanelDraw.RectSelectionEventHeader(PanelDraw_RectSelect);
+					panelGeos.GLErrors += new CadPanelDraw.v2.CadPanelDraw.GlErrorsEventHeader(PanelDraw_GLErrors);
 				}
 			}
 

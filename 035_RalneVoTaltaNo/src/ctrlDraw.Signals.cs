@@ -22,6 +22,13 @@ namespace RalneVo.TaltaNo
 			return p;
 		}
 
+		/// <summary>The point at the quota given instead of its own.</summary>
+		private static CAD_PNT3D QuotaOnDirZ(CAD_PNT3D p, double z)
+		{
+			p.z = QuotaOnDirZ(z);
+			return p;
+		}
+
 		private static void QuotaOnDirZ(ref CAD_PNT3D p)
 		{
 			p.z = QuotaOnDirZ(p.z);

@@ -23,6 +23,15 @@ namespace RalneVo.CadPanelDraw.v2
 				primaryKey, groupKey, extendKey, color, true, null);
 		}
 
+		/// <summary>A closed triangle from the centre to the two points (the straight form of the pie).</summary>
+		public enError AddWorkPie(short faceNumber, short faceGeo, CAD_PNT3D pointI, CAD_PNT3D pointF, CAD_PNT3D pointC,
+			double diameter, int primaryKey, int groupKey, int extendKey, Color color)
+		{
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Poly,
+				Points = new[] { pointC, pointI, pointF }, Closed = true, Diameter = diameter,
+				PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey, Color = color, ForceColor = true });
+		}
+
 		#region Settings the program sets
 		public double BorderEspance { get; set; }
 		public Color ColorAxeX { get; set; } = Color.Red;
