@@ -93,6 +93,34 @@ namespace Suite.Tests.PanelDraw
         }
 
         [Fact]
+        public void TheWorksOfAKeyListArePreviewedMovedAndMirroredAndTheCopiesGoAgain()
+        {
+            using (CadPanelDraw panel = Panel())
+            {
+                panel.ViewXYFace(1, true);
+                RectangleF box;
+                panel.PushWorkListAux(1, "1", 1, Color.Red);
+                // the line (100,100)-(300,100) moved by 500 in X
+                panel.DrawWorkListAux(1, 1, new AuxCommands { new Command { Type = 1, Qx = 500 } });
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(800, box.Right, 3);
+                panel.RemoveWorkListAux(1);
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(350, box.Right, 3);
+                // mirrored on the Y axis, then turned by 90 degrees round the origin
+                panel.DrawWorkListAux(1, 1, new AuxCommands { new Command { Type = 3, Qy1 = 1 }, new Command { Type = 2, Ang = 90 } });
+                Assert.True(panel.GetIngombriDraw(out box));
+                Assert.Equal(-300, box.Top, 3);
+                Assert.Equal(-100, box.Left, 3);
+                // the preview is group 1: clearing the group clears it; without a source nothing is drawn
+                panel.RemoveWork2Key(1, 1);
+                panel.PopWorkListAux(1, 1);
+                panel.DrawWorkListAux(1, 1, new AuxCommands());
+                Assert.Equal(2, panel.DrawnWorks);
+            }
+        }
+
+        [Fact]
         public void ZoomIsStackedAndBadGeometryIsReported()
         {
             using (CadPanelDraw panel = Panel())
