@@ -48,7 +48,10 @@ namespace RalneVo.ClsSquare
 #region STRUCT
 
 public enum TYPE_ROW_NEST : short
-{RCT_PRG, RCT_RCT, SHAPE_PRG, SHAPE, RCT_BOUND, RCT = RCT_RCT};
+{RCT_PRG, RCT_RCT, SHAPE_PRG, SHAPE, RCT_BOUND, RCT = RCT_RCT,
+ // the CAD program's (035) names: a program's rectangle, a plain rectangle, a program's shape, a shape file
+ eDFLT = RCT_PRG, PROG = RCT_PRG, Piece = RCT_PRG, PROGRAM = RCT_PRG, eSHEET = RCT_RCT, PIEC = RCT_RCT,
+ eCUT = SHAPE_PRG, COST = SHAPE_PRG, Shape = SHAPE_PRG, eFORM = SHAPE, SPEC = SHAPE};
 
 public enum TYPE_SORT_NEST : short
 {SORT_BIG, SORT_DIR, SORT_DIR_EX, SORT_SMALL, SORT_FAT};
