@@ -148,3 +148,43 @@ namespace RalneVo.TaltaNo
 		internal const string cmpOffset = "N";
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// States the info pages report through ChangeState (FormMain.UpdateChangeState): 0 the page's
+	/// normal icon, 1 leaves the icon, 2 the icon of hidden (not editable) data.
+	/// </summary>
+	internal enum CTRL_STATE { OnEntered = 0, OnModified = 1, OnReleased = 2 }
+
+	/// <summary>The same states under the sector pages' names (editing on, editing cancelled).</summary>
+	internal static class OP_MODIFYINFO
+	{
+		internal const int MODIFY_NONE = (int)CTRL_STATE.OnEntered;
+		internal const int MODIFY_CANC = (int)CTRL_STATE.OnReleased;
+	}
+
+	/// <summary>Category ids of the dimensions page's lists: the attributes (own list) and the back side after the sector category.</summary>
+	internal enum CTRL_CATEGORY { PROP_ATTRIB = 0, PROP_WRAP = 1 }
+
+	/// <summary>Positions of the items of the drawing's snap menu (locMenuDraw, in the designer's order).</summary>
+	internal enum Posiciones
+	{
+		posZ = 0, posQuotaXY = 1, posSnapH = 3, posSnap3d = 4, posSnapGrid = 5, posSnapAux = 6,
+		posSnapLockX = 8, posSnapLockY = 9,
+	}
+
+	/// <summary>Number format of lengths in the drawing's debug reports.</summary>
+	internal static class CadElement
+	{
+		internal const string cFmtLinGeo = "0.000";
+	}
+
+	public partial class ctrlNesting
+	{
+		/// <summary>Separator set of the custom-field texts of a nesting row.</summary>
+		private const string STR_DBLQUOTE = "\"";
+		/// <summary>Format of the sizes and tool diameters handed to the piece engine (one decimal).</summary>
+		private const string TPAFORMAT_1F1 = "0.0";
+	}
+}

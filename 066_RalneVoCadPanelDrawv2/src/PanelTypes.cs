@@ -46,8 +46,9 @@ namespace RalneVo.CadPanelDraw.v2
 		DRAW_VIEW2D = enMode2D_XY, ORTHOGONAL_VIEW = enMode2D_XY, VIEWMODE_FACE = enMode2D_XY,
 		VIEWMODE_BOX = enMode2D_3D, v2DBouning = enMode2D_3D, Mode_2D = enMode2D_3D,
 		VIEWMODE_3D = enMode3D, v3Dims = enMode3D, Mode_3D = enMode3D, DRAW_VIEW3D = enMode3D, T3D = enMode3D,
-		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D, IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode3D,
-		FaceView3d = enMode3D,
+		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D,
+		// the drawing's menu (035 ctrlDraw.18): 3D, box, face (the face view needs an actual face)
+		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,
 	}
 
 	/// <summary>How works are cut to the piece in the 3D view.</summary>
