@@ -918,8 +918,9 @@ namespace RalneVo.CadPiece.v2
             return nRet;
         }
 
+        // The CAD program (035), its only caller, hands the setting text by ref.
         public short FileLoadNesting(string pszPathName, string stSetting, string stVars, string stPlane,
-                              string stPathStorage, string stPathStorageCsv, out string stSettingOut)
+                              string stPathStorage, string stPathStorageCsv, ref string stSettingOut)
         {
             short nRet;
             stSettingOut = string.Empty;

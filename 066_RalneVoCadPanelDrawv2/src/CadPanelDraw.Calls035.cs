@@ -32,6 +32,15 @@ namespace RalneVo.CadPanelDraw.v2
 				PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey, Color = color, ForceColor = true });
 		}
 
+		/// <summary>A turned rectangle given by its four corners, drawn closed in the colour (fillColor: its inside).</summary>
+		public enError AddWorkRect(short faceNumber, short faceGeo, CAD_PNT3D p1, CAD_PNT3D p2, CAD_PNT3D p3, CAD_PNT3D p4,
+			int primaryKey, int groupKey, int extendKey, Color color, Color fillColor, bool forceColor, enWorkState state)
+		{
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Poly,
+				Points = new[] { p1, p2, p3, p4 }, Closed = true, PrimaryKey = primaryKey, GroupKey = groupKey,
+				ExtendKey = extendKey, Color = color, ForceColor = forceColor, State = state });
+		}
+
 		#region Settings the program sets
 		public double BorderEspance { get; set; }
 		public Color ColorAxeX { get; set; } = Color.Red;

@@ -43,7 +43,7 @@ namespace RalneVo.CadPanelDraw.v2
 		enVM_Face = enMode2D_XY,
 		// names of the CAD program (035): the face flat, the box of the faces, the piece in 3D
 		None = enMode2D_XY, NORMAL = enMode2D_XY, VIEWMODE_FRONTE = enMode2D_XY, v2DLord = enMode2D_XY,
-		DRAW_VIEW2D = enMode2D_XY, ORTHOGONAL_VIEW = enMode2D_XY, VIEWMODE_FACE = enMode2D_XY,
+		DRAW_VIEW2D = enMode2D_XY, ORTHOGONAL_VIEW = enMode2D_XY, VIEWMODE_FACE = enMode2D_XY, VIEW_1VIA = enMode2D_XY,
 		VIEWMODE_BOX = enMode2D_3D, v2DBouning = enMode2D_3D, Mode_2D = enMode2D_3D,
 		VIEWMODE_3D = enMode3D, v3Dims = enMode3D, Mode_3D = enMode3D, DRAW_VIEW3D = enMode3D, T3D = enMode3D,
 		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D,
