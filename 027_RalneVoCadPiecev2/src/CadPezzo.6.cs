@@ -144,7 +144,7 @@ namespace RalneVo.CadPiece.v2
             return returnedState;
         }
 
-        public int GetTabLav(int nProg, int nKey)
+        public int GetTabLav(int nProg, int nKey = 0)
         {
             short nCode = 0;
             short bisCommented = 0;
@@ -270,7 +270,7 @@ namespace RalneVo.CadPiece.v2
             return resValue;
         }
 
-        public short GetSideAuto(short bMode, string nSideName, ref short nSideAuto, ref short nOnlyEdit, int nProg, int nKey)
+        public short GetSideAuto(short bMode, string nSideName, ref short nSideAuto, ref short nOnlyEdit, int nProg = 0, int nKey = 0)
         {
             nSideAuto = 0;
             nOnlyEdit = 0;

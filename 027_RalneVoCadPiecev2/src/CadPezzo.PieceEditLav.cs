@@ -262,7 +262,7 @@ public partial class CadPezzo : IDisposable
 		return nRet;
 		}
 
-	public Int16 SelectLav(Int16 bSelState)
+	public Int16 SelectLav(Int16 bSelState = 0)
 		{
 		// Both bounds 0 are passed to SelectLavsFromThru; only this value distinguishes it from
 		// the ranged overload.

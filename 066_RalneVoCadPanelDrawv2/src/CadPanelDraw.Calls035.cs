@@ -116,6 +116,12 @@ namespace RalneVo.CadPanelDraw.v2
 			SetAngleRotorner(angleX, angleY, angleZ, reset ? 1 : 0);
 		}
 
+		public void GridMode(double originX, double originY, double stepX, double stepY, short mode, double dot, enGridViewMode view)
+		{
+			ViewGridMode = view;
+			GridMode(originX, originY, stepX, stepY, mode, dot);
+		}
+
 		public void GridMode(double originX, double originY, double stepX, double stepY, short mode, double dot)
 		{
 			gridPntMode = mode;
@@ -191,11 +197,17 @@ namespace RalneVo.CadPanelDraw.v2
 			return faceDims.TryGetValue(faceNumber, out d) ? d : null;
 		}
 
-		/// <summary>The frame of a curved face: it starts at the end of its X edge.</summary>
-		public void FaceCorner(short faceNumber, double radius, CAD_PNT3D pX, CAD_PNT3D pXY, CAD_PNT3D pY, CAD_PNT3D pZ,
+		private readonly Dictionary<short, CAD_ARCSPACE> faceArcs = new Dictionary<short, CAD_ARCSPACE>();
+
+		/// <summary>The frame of a curved face: it starts at its arc's start point; the arc is kept with the face.</summary>
+		public void FaceCorner(short faceNumber, CAD_ARCSPACE arc, CAD_PNT3D pX, CAD_PNT3D pXY, CAD_PNT3D pY, CAD_PNT3D pZ,
 			CAD_PNT3D p3, short orderZ, bool isCurve, short curvePlane, short kind)
 		{
-			FaceCorner(faceNumber, pX, pXY, pXY, pY, pZ, p3, orderZ, kind);
+			if (isCurve)
+				faceArcs[Math.Abs(faceNumber)] = arc;
+			else
+				faceArcs.Remove(Math.Abs(faceNumber));
+			FaceCorner(faceNumber, arc.sp, pX, pXY, pY, pZ, p3, orderZ, kind);
 		}
 
 		/// <summary>Forgets the faces whose numbers lie in the range "first;last" (any separator).</summary>

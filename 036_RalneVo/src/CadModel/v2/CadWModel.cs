@@ -1522,7 +1522,7 @@ namespace RalneVo.CadModel.v2
         /// <param name="bAddDef">item n.3</param>
         /// <param name="bAddDefEx">item n.4</param>
         /// 
-        public void PutDataString(string stPars, short nUnit, short bAddDef, short bAddDefEx)
+        public void PutDataString(string stPars, short nUnit = 0, short bAddDef = 0, short bAddDefEx = 0)
         {
             this.PutDataString(stPars, nUnit, bAddDef, bAddDefEx, false);
         }

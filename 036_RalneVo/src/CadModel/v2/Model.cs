@@ -103,7 +103,7 @@ namespace RalneVo.CadModel.v2
         // The CAD program's (035) names of the point, line, arc, set-up, sub-program and logic kinds.
         T_PUNTO = enPoint, lavPunto = enPoint, Punto = enPoint, K_TWORK_POINT = enPoint,
         T_LINE = enLinear, LINEA = enLinear, Linea = enLinear, LINE = enLinear, LAV_LINE = enLinear, K_TWORK_LINE = enLinear,
-        T_ARCO = enArc, ARC = enArc, K_TWORK_ARC = enArc,
+        T_ARCO = enArc, T_CARC = enArc, ARC = enArc, K_TWORK_ARC = enArc,
         Setup = enSetup, L_SETUP = enSetup, K_TWORK_SETUP = enSetup,
         SUBMAIN = enSub, lavMacro = enSub, tylMacro = enSub,
         Logica = enLogic
