@@ -188,3 +188,37 @@ namespace RalneVo.TaltaNo
 		private const string TPAFORMAT_1F1 = "0.0";
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// Field names in a work parameter's rules text (CadWModel.RulesParameter, read with
+	/// CadStr.SbufToOneField) and the point-field names of the work editor; like the other holders,
+	/// each carries its own name until the works database's real keys are known.
+	/// </summary>
+	internal static class Const
+	{
+		internal const string DATS_SPEC = "DATS_SPEC";
+		internal const string FMT_CAD_BASE = "FMT_CAD_BASE";
+		internal const string P_E = "P_E";
+		internal const string P_I = "P_I";
+		internal const string P_M = "P_M";
+		internal const string P_X = "P_X";
+		internal const string P_XYZ = "P_XYZ";
+		internal const string P_Y = "P_Y";
+		internal const string P_Z = "P_Z";
+		internal const string RUL_ASCLIST = "RUL_ASCLIST";
+		internal const string RUL_FONTLST = "RUL_FONTLST";
+		internal const string RUL_IDTECNO = "RUL_IDTECNO";
+		internal const string RUL_SPEC = "RUL_SPEC";
+		internal const string RUL_TOPTR = "RUL_TOPTR";
+		internal const string RUL_TUTYPE = "RUL_TUTYPE";
+		internal const string RUL_XYLIM = "RUL_XYLIM";
+	}
+
+	/// <summary>The interactive pick a parameter's shortcut asks for: none, a side (edge) or an angle (clock).</summary>
+	internal enum enTypeShortcut { edNone = 0, edLato = 1, edClock = 2 }
+
+	/// <summary>An id that is not set.</summary>
+	internal enum ConstMissing { MISSING_INT = int.MinValue }
+}

@@ -106,6 +106,7 @@ namespace RalneVo.CadModel.v2
         T_ARCO = enArc, T_CARC = enArc, ARC = enArc, K_TWORK_ARC = enArc,
         Setup = enSetup, L_SETUP = enSetup, K_TWORK_SETUP = enSetup,
         SUBMAIN = enSub, lavMacro = enSub, tylMacro = enSub,
+        tylPezzo = enSetup, tylFresa = enLinear, tylTaglio = enLinear, tylForo = enPoint,
         Logica = enLogic
     }
     //---------------------------------------------------------------------|
