@@ -411,7 +411,7 @@ namespace RalneVo.TaltaNo
 			{
 				try 
 				{ 
-					panelGeos = new CadPanelDraw();
+					panelGeos = new CadPanelDraw.v2.CadPanelDraw();
 					tabControlPanel2.Controls.Add(panelGeos);
 				}
 				catch 

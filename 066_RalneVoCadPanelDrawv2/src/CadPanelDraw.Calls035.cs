@@ -61,6 +61,9 @@ namespace RalneVo.CadPanelDraw.v2
 		public bool FillCorrection { get; set; }
 		public bool FillPoint3D { get; set; }
 		public bool FlgDebug { get; set; }
+		public bool IsTrace { get; set; }
+		/// <summary>The program's technology (tools and their sizes), kept for the works drawn with their tool.</summary>
+		public object CadTecno { get; set; }
 		public double GroupLineWidth { get; set; } = 1;
 		public double LenghTool { get; set; }
 		public double LenghtNormal { get; set; }

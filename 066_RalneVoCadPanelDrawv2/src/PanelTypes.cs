@@ -47,6 +47,9 @@ namespace RalneVo.CadPanelDraw.v2
 		VIEWMODE_BOX = enMode2D_3D, v2DBouning = enMode2D_3D, Mode_2D = enMode2D_3D,
 		VIEWMODE_3D = enMode3D, v3Dims = enMode3D, Mode_3D = enMode3D, DRAW_VIEW3D = enMode3D, T3D = enMode3D,
 		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D,
+		// pairs chosen by the "draw the piece in 3D" setting (mDrawPiece ? 3D : 2D), as ctrlDraw.2 names them
+		END = enMode3D, TOP_VIEW = enMode3D, VIEW_WIDTH = enMode3D, DRAW_FULL = enMode3D,
+		PROSPETTO = enMode2D_XY, BOTTOM_VIEW = enMode2D_XY, VIEW_HEIGHT = enMode2D_XY, WIREFRAME = enMode2D_XY,
 		// the drawing's menu (035 ctrlDraw.18): 3D, box, face (the face view needs an actual face)
 		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,
 	}
