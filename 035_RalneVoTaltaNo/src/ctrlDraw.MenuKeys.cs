@@ -4,6 +4,11 @@ namespace RalneVo.TaltaNo
 	// (ctrlDraw.18.cs) name them; items the designer does not create keep their own name.
 	public partial class ctrlDraw
 	{
+		// Backing fields of ctrlDraw.2's properties (IsOuterControl, EnableMenu, EnableMenuEx, DrawFittives,
+		// DrawSurfaces, SelectedList, MessageGLError); the surfaces and fictitious faces are drawn unless turned off.
+		private bool bv, bw, bx, bz = true, ca = true;
+		private string cb = string.Empty, cd = string.Empty;
+
 		private const long vbLongZero = 0L;
 		/// <summary>Items whose name starts so open a group of the edit menu.</summary>
 		private const string kParzXSel = "idEdit_";
