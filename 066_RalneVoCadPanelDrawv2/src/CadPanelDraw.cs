@@ -20,7 +20,7 @@ namespace RalneVo.CadPanelDraw.v2
 		public const short FACE_SIDE0 = 1000;
 
 		public delegate void GlErrorsEventHeader(string message);
-		public delegate void RectSelectionEventHeader(RectangleF rect);
+		public delegate void RectSelectionEventHeader(Point startPoint, Point endPoint);
 
 		/// <summary>An error of the drawing (an item that cannot be drawn).</summary>
 		public event GlErrorsEventHeader GLErrors;
@@ -652,11 +652,11 @@ namespace RalneVo.CadPanelDraw.v2
 				{
 					ZoomWindowUser(r);
 					if (RectSelect != null)
-						RectSelect(r);
+						RectSelect(mouseDown, e.Location);
 				}
 			}
 			else if (Command == enCommandAction.CMD_RECTSEL && RectSelect != null)
-				RectSelect(RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y)));
+				RectSelect(mouseDown, e.Location);
 			Command = enCommandAction.CMD_NULL;
 		}
 		#endregion
