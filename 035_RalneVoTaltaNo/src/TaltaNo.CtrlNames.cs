@@ -148,3 +148,77 @@ namespace RalneVo.TaltaNo
 		internal const string cmpOffset = "N";
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// States the info pages report through ChangeState (FormMain.UpdateChangeState): 0 the page's
+	/// normal icon, 1 leaves the icon, 2 the icon of hidden (not editable) data.
+	/// </summary>
+	internal enum CTRL_STATE { OnEntered = 0, OnModified = 1, OnReleased = 2 }
+
+	/// <summary>The same states under the sector pages' names (editing on, editing cancelled).</summary>
+	internal static class OP_MODIFYINFO
+	{
+		internal const int MODIFY_NONE = (int)CTRL_STATE.OnEntered;
+		internal const int MODIFY_CANC = (int)CTRL_STATE.OnReleased;
+	}
+
+	/// <summary>Category ids of the dimensions page's lists: the attributes (own list) and the back side after the sector category.</summary>
+	internal enum CTRL_CATEGORY { PROP_ATTRIB = 0, PROP_WRAP = 1 }
+
+	/// <summary>Positions of the items of the drawing's snap menu (locMenuDraw, in the designer's order).</summary>
+	internal enum Posiciones
+	{
+		posZ = 0, posQuotaXY = 1, posSnapH = 3, posSnap3d = 4, posSnapGrid = 5, posSnapAux = 6,
+		posSnapLockX = 8, posSnapLockY = 9,
+	}
+
+	/// <summary>Number format of lengths in the drawing's debug reports.</summary>
+	internal static class CadElement
+	{
+		internal const string cFmtLinGeo = "0.000";
+	}
+
+	public partial class ctrlNesting
+	{
+		/// <summary>Separator set of the custom-field texts of a nesting row.</summary>
+		private const string STR_DBLQUOTE = "\"";
+		/// <summary>Format of the sizes and tool diameters handed to the piece engine (one decimal).</summary>
+		private const string TPAFORMAT_1F1 = "0.0";
+	}
+}
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// Field names in a work parameter's rules text (CadWModel.RulesParameter, read with
+	/// CadStr.SbufToOneField) and the point-field names of the work editor; like the other holders,
+	/// each carries its own name until the works database's real keys are known.
+	/// </summary>
+	internal static class Const
+	{
+		internal const string DATS_SPEC = "DATS_SPEC";
+		internal const string FMT_CAD_BASE = "FMT_CAD_BASE";
+		internal const string P_E = "P_E";
+		internal const string P_I = "P_I";
+		internal const string P_M = "P_M";
+		internal const string P_X = "P_X";
+		internal const string P_XYZ = "P_XYZ";
+		internal const string P_Y = "P_Y";
+		internal const string P_Z = "P_Z";
+		internal const string RUL_ASCLIST = "RUL_ASCLIST";
+		internal const string RUL_FONTLST = "RUL_FONTLST";
+		internal const string RUL_IDTECNO = "RUL_IDTECNO";
+		internal const string RUL_SPEC = "RUL_SPEC";
+		internal const string RUL_TOPTR = "RUL_TOPTR";
+		internal const string RUL_TUTYPE = "RUL_TUTYPE";
+		internal const string RUL_XYLIM = "RUL_XYLIM";
+	}
+
+	/// <summary>The interactive pick a parameter's shortcut asks for: none, a side (edge) or an angle (clock).</summary>
+	internal enum enTypeShortcut { edNone = 0, edLato = 1, edClock = 2 }
+
+	/// <summary>An id that is not set.</summary>
+	internal enum ConstMissing { MISSING_INT = int.MinValue }
+}

@@ -23,6 +23,24 @@ namespace RalneVo.CadPanelDraw.v2
 				primaryKey, groupKey, extendKey, color, true, null);
 		}
 
+		/// <summary>A closed triangle from the centre to the two points (the straight form of the pie).</summary>
+		public enError AddWorkPie(short faceNumber, short faceGeo, CAD_PNT3D pointI, CAD_PNT3D pointF, CAD_PNT3D pointC,
+			double diameter, int primaryKey, int groupKey, int extendKey, Color color)
+		{
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Poly,
+				Points = new[] { pointC, pointI, pointF }, Closed = true, Diameter = diameter,
+				PrimaryKey = primaryKey, GroupKey = groupKey, ExtendKey = extendKey, Color = color, ForceColor = true });
+		}
+
+		/// <summary>A turned rectangle given by its four corners, drawn closed in the colour (fillColor: its inside).</summary>
+		public enError AddWorkRect(short faceNumber, short faceGeo, CAD_PNT3D p1, CAD_PNT3D p2, CAD_PNT3D p3, CAD_PNT3D p4,
+			int primaryKey, int groupKey, int extendKey, Color color, Color fillColor, bool forceColor, enWorkState state)
+		{
+			return Add(new PanelWork { Face = faceNumber, FaceGeo = faceGeo, Kind = PanelWorkKind.Poly,
+				Points = new[] { p1, p2, p3, p4 }, Closed = true, PrimaryKey = primaryKey, GroupKey = groupKey,
+				ExtendKey = extendKey, Color = color, ForceColor = forceColor, State = state });
+		}
+
 		#region Settings the program sets
 		public double BorderEspance { get; set; }
 		public Color ColorAxeX { get; set; } = Color.Red;
@@ -43,6 +61,9 @@ namespace RalneVo.CadPanelDraw.v2
 		public bool FillCorrection { get; set; }
 		public bool FillPoint3D { get; set; }
 		public bool FlgDebug { get; set; }
+		public bool IsTrace { get; set; }
+		/// <summary>The program's technology (tools and their sizes), kept for the works drawn with their tool.</summary>
+		public object CadTecno { get; set; }
 		public double GroupLineWidth { get; set; } = 1;
 		public double LenghTool { get; set; }
 		public double LenghtNormal { get; set; }
@@ -96,6 +117,12 @@ namespace RalneVo.CadPanelDraw.v2
 		public void SetAngleRotorner(double angleX, double angleY, double angleZ, bool reset)
 		{
 			SetAngleRotorner(angleX, angleY, angleZ, reset ? 1 : 0);
+		}
+
+		public void GridMode(double originX, double originY, double stepX, double stepY, short mode, double dot, enGridViewMode view)
+		{
+			ViewGridMode = view;
+			GridMode(originX, originY, stepX, stepY, mode, dot);
 		}
 
 		public void GridMode(double originX, double originY, double stepX, double stepY, short mode, double dot)
@@ -173,11 +200,17 @@ namespace RalneVo.CadPanelDraw.v2
 			return faceDims.TryGetValue(faceNumber, out d) ? d : null;
 		}
 
-		/// <summary>The frame of a curved face: it starts at the end of its X edge.</summary>
-		public void FaceCorner(short faceNumber, double radius, CAD_PNT3D pX, CAD_PNT3D pXY, CAD_PNT3D pY, CAD_PNT3D pZ,
+		private readonly Dictionary<short, CAD_ARCSPACE> faceArcs = new Dictionary<short, CAD_ARCSPACE>();
+
+		/// <summary>The frame of a curved face: it starts at its arc's start point; the arc is kept with the face.</summary>
+		public void FaceCorner(short faceNumber, CAD_ARCSPACE arc, CAD_PNT3D pX, CAD_PNT3D pXY, CAD_PNT3D pY, CAD_PNT3D pZ,
 			CAD_PNT3D p3, short orderZ, bool isCurve, short curvePlane, short kind)
 		{
-			FaceCorner(faceNumber, pX, pXY, pXY, pY, pZ, p3, orderZ, kind);
+			if (isCurve)
+				faceArcs[Math.Abs(faceNumber)] = arc;
+			else
+				faceArcs.Remove(Math.Abs(faceNumber));
+			FaceCorner(faceNumber, arc.sp, pX, pXY, pY, pZ, p3, orderZ, kind);
 		}
 
 		/// <summary>Forgets the faces whose numbers lie in the range "first;last" (any separator).</summary>

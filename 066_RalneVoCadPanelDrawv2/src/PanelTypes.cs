@@ -43,11 +43,15 @@ namespace RalneVo.CadPanelDraw.v2
 		enVM_Face = enMode2D_XY,
 		// names of the CAD program (035): the face flat, the box of the faces, the piece in 3D
 		None = enMode2D_XY, NORMAL = enMode2D_XY, VIEWMODE_FRONTE = enMode2D_XY, v2DLord = enMode2D_XY,
-		DRAW_VIEW2D = enMode2D_XY, ORTHOGONAL_VIEW = enMode2D_XY, VIEWMODE_FACE = enMode2D_XY,
+		DRAW_VIEW2D = enMode2D_XY, ORTHOGONAL_VIEW = enMode2D_XY, VIEWMODE_FACE = enMode2D_XY, VIEW_1VIA = enMode2D_XY,
 		VIEWMODE_BOX = enMode2D_3D, v2DBouning = enMode2D_3D, Mode_2D = enMode2D_3D,
 		VIEWMODE_3D = enMode3D, v3Dims = enMode3D, Mode_3D = enMode3D, DRAW_VIEW3D = enMode3D, T3D = enMode3D,
-		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D, IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode3D,
-		FaceView3d = enMode3D,
+		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D,
+		// pairs chosen by the "draw the piece in 3D" setting (mDrawPiece ? 3D : 2D), as ctrlDraw.2 names them
+		END = enMode3D, TOP_VIEW = enMode3D, VIEW_WIDTH = enMode3D, DRAW_FULL = enMode3D,
+		PROSPETTO = enMode2D_XY, BOTTOM_VIEW = enMode2D_XY, VIEW_HEIGHT = enMode2D_XY, WIREFRAME = enMode2D_XY,
+		// the drawing's menu (035 ctrlDraw.18): 3D, box, face (the face view needs an actual face)
+		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,
 	}
 
 	/// <summary>How works are cut to the piece in the 3D view.</summary>
