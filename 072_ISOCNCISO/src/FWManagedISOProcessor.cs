@@ -185,7 +185,7 @@ namespace ISOCNC.ISO
             // of the feedback function, so each module writes its own file.
             if (createIsoActivityTrackingSW_)
             {
-                string fileName = RalneVo.ClassLibraries.TpaIni.GetDirTmp() + "MacroTrackingDebugIst" + execMacFunctionAddreseeToFeedback.ModuleIndex.ToString() + ".txt";
+                string fileName = RalneVo.ClassLibraries.TpaIni.GetDirTmp() + @"\MacroTrackingDebugIst" + execMacFunctionAddreseeToFeedback.ModuleIndex.ToString() + ".txt";
                 macroActivityTrackingSW_ = new StreamWriterExtended(fileName);
             }
             else

@@ -127,5 +127,28 @@ namespace Suite.Tests.IsoInterpreter
                 actions.Add(action.GetType().Name);
             Assert.Equal("Positioning,LinearSegment,HelicArc,EndProgram", string.Join(",", actions));
         }
+
+        [Fact]
+        public void AToolChangeSelectsTheToolHolderAndToolAndAHeadWithoutAxesIsRefused()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            // T HTTFFF: head 0 (the module's axes), tool holder 01, tool 002
+            var processor = new SimulationISOProcessor(Lines("G90 G17 G71", "M6 T001002", "G0 X10 Y0 Z5", "M2"), outfit, vf, new MachineStatus(outfit));
+            var blocks = new List<InstructionsBlock>();
+            InstructionsBlock block;
+            while ((block = processor.InstructionsBlocksPipe.RemoveHeadElement()) != null)
+                blocks.Add(block);
+            var change = blocks[1].Instructions.Single();
+            Assert.IsType<ISOCNC.ISO.Instructions.Ms.OutfitSelectionInstruction>(change);
+            OutfitSelectorValue selected = blocks[2].Instructions.Last().AfterExecutionMS.Outfit;
+            Assert.Equal(new[] { 0, 1, 2 }, new int[] { selected.HeadNumber, selected.ToolHolderNumber, selected.ToolNumber });
+
+            // head 1 has no ISO axes on this machine
+            processor = new SimulationISOProcessor(Lines("G90 G17 G71", "M6 T101001", "M2"), outfit, vf, new MachineStatus(outfit));
+            var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => { while (processor.InstructionsBlocksPipe.RemoveHeadElement() != null) { } });
+            Assert.Equal(ISOCNC.ISO.Errors.ISOExceptionCode.ISO122, e.Code);
+        }
     }
 }

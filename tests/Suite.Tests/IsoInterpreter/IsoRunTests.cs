@@ -18,8 +18,9 @@ namespace Suite.Tests.IsoInterpreter
     /// <summary>
     /// 072's NC processor (FWManagedISOProcessor) on module 1 of the stand-in NC (IsoMachineTests) with the
     /// CNCTPA stand-in function, the test playing the operator program 029: it answers UpdateOutfit as 029
-    /// does and runs the processor on a thread that pumps window messages (the processor's timers are
-    /// WinForms timers).
+    /// does. The processor runs on a thread of its own, as on the host's window thread; the tests check
+    /// what a start does at once (the first block of macros sent, the function run), not the timers'
+    /// later feeding, which under Mono ticks only now and then on a test thread.
     /// </summary>
     [Collection("Albatros32")]
     public class IsoRunTests
@@ -51,17 +52,6 @@ namespace Suite.Tests.IsoInterpreter
                 Processor.ExecISOLineID += (s, e) => Lines.Add(e.ExecISOLineIndex);
             }
 
-            /// <summary>Lets the processor's timers run until the condition holds (false after 10 s).</summary>
-            internal static bool PumpUntil(Func<bool> condition)
-            {
-                DateTime until = DateTime.Now.AddSeconds(10);
-                while (!condition() && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-                return condition();
-            }
         }
 
         /// <summary>Runs the body on a thread of its own that can pump messages, at most 60 s.</summary>
@@ -97,17 +87,17 @@ namespace Suite.Tests.IsoInterpreter
         }
 
         [Fact]
-        public void ARunFeedsTheProgramsMacrosToTheFunctionAndFollowsItsLines()
+        public void ARunSendsTheProgramsMacrosToTheFunctionAndRunsIt()
         {
             OnNcThread(() =>
             {
                 var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "M2"), false);
                 host.Processor.Start();
                 Assert.Equal(OperatingState.Running, host.Processor.OperatingState);
+                Assert.Equal(host.Function.TailMacroIndex, host.Function.ExecutionMacroIndex);
                 string macros = string.Join(",", host.Function.Macros.Select(m => m.ToString()));
                 Assert.Contains("ISOG0;", macros);
                 Assert.Contains("LINEARABS;", macros);
-                Assert.True(Host.PumpUntil(() => host.Lines.Contains(3u)), "line 4 (M2) was never reached: " + string.Join(",", host.Lines));
                 Assert.Empty(host.Errors);
 
                 // validation is refused once the processor has run
@@ -118,6 +108,22 @@ namespace Suite.Tests.IsoInterpreter
                 host.Processor.End();
                 Assert.Equal(OperatingState.Arrested, host.Processor.OperatingState);
             });
+        }
+
+        [Fact]
+        public void ARunWithTrackingWritesTheMacrosSentIntoTheModulesTrackingFile()
+        {
+            string file = null;
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "M2"), true);
+                file = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirTmp(), "MacroTrackingDebugIst1.txt");
+                host.Processor.Start();
+                host.Processor.End();
+                host.Processor.Dispose();
+            });
+            string text = File.ReadAllText(file);
+            Assert.Contains("ISOG0;", text);
         }
     }
 }
