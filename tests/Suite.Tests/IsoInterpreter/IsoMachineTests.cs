@@ -150,5 +150,38 @@ namespace Suite.Tests.IsoInterpreter
             var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => { while (processor.InstructionsBlocksPipe.RemoveHeadElement() != null) { } });
             Assert.Equal(ISOCNC.ISO.Errors.ISOExceptionCode.ISO122, e.Code);
         }
+
+        [Fact]
+        public void G24AndG28SetAFaceSystemThatLaterMotionsAreIn()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            Func<string[], List<InstructionsBlock>> blocks = program =>
+            {
+                var processor = new SimulationISOProcessor(Lines(program), outfit, vf, new MachineStatus(outfit));
+                var list = new List<InstructionsBlock>();
+                InstructionsBlock block;
+                while ((block = processor.InstructionsBlocksPipe.RemoveHeadElement()) != null)
+                    list.Add(block);
+                return list;
+            };
+            // G24: origin X/Y/Z, axes A/B/C, I/J/K, P/Q/R; G28: origin at the current point, axes X/Y/Z, I/J/K, P/Q/R
+            foreach (string face in new[] { "G24 X100 Y50 Z0 A0 B1 C0 I-1 J0 K0 P0 Q0 R1", "G28 X0 Y1 Z0 I-1 J0 K0 P0 Q0 R1" })
+            {
+                List<InstructionsBlock> program = blocks(new[] { "G90 G17 G71", "G0 X100 Y50 Z0", face, "G0 X10 Y0 Z0", "M2" });
+                var position = program[3].Instructions.Last().AfterExecutionMS.ToolPointConfiguration.PositionCoordinates;
+                Assert.False(position.IsTrivialFaceCSActive());
+                var part = (RalneVo.Base.VectorAlgebra.Triple)position.PartCoordinatesPR;
+                var onFace = (RalneVo.Base.VectorAlgebra.Triple)position.FaceCoordinatesPR;
+                Assert.Equal(new[] { 100d, 60d, 0d, 10d, 0d, 0d }, new[] { part.X, part.Y, part.Z, onFace.X, onFace.Y, onFace.Z });
+            }
+
+            // axes in one plane make no system; a face system is not set on top of another
+            Assert.Throws<RalneVo.Base.VectorAlgebra.GenericCoordinateSystem.ComplanarVersorsException>(
+                () => blocks(new[] { "G90", "G28 X1 Y0 Z0 I0 J1 K0 P1 Q1 R0", "M2" }));
+            Assert.Throws<ISOCNC.ISO.Instructions.Gs.CoordinateSystem.CoordinateSystemSettingInconsistentWithWorkingStatusException>(
+                () => blocks(new[] { "G90", "G28 X1 Y0 Z0 I0 J1 K0 P0 Q0 R1", "G24 X0 Y0 Z0 A1 B0 C0 I0 J1 K0 P0 Q0 R1", "M2" }));
+        }
     }
 }

@@ -287,6 +287,10 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				throw new CoordinateSystemSettingInconsistentWithWorkingStatusException(@"G24");
 			}
 
+			// The face system: origin X/Y/Z in the part system, base vectors A/B/C, I/J/K, P/Q/R.
+			this._fcs = new GenericCoordinateSystem(p_ms.ToolPointConfiguration.PositionCoordinates.PCS,
+				new Triple(X, Y, Z), new Triple(A, B, C), new Triple(I, J, K), new Triple(P, Q, R));
+
 			// The face system is set before base.ApplyTo, so the base logic runs with the new
 			// system already in place.
 			p_ms.ToolPointConfiguration.PositionCoordinates.FCS = (FaceCoordinateSystem)this._fcs;

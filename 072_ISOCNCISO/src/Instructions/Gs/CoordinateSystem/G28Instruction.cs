@@ -236,6 +236,11 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				throw new CoordinateSystemSettingInconsistentWithWorkingStatusException(@"G28");
 			}
 
+			// The face system: origin at the current point of the part system (CS=__CURRENT__),
+			// base vectors X/Y/Z, I/J/K, P/Q/R.
+			this._fcs = new GenericCoordinateSystem(p_ms.ToolPointConfiguration.PositionCoordinates.PCS,
+				(Triple)p_ms.ToolPointConfiguration.PositionCoordinates.PartCoordinatesPR, new Triple(X, Y, Z), new Triple(I, J, K), new Triple(P, Q, R));
+
 			// The face system must be assigned before base.ApplyTo runs, so the base step sees the
 			// new system.
 			p_ms.ToolPointConfiguration.PositionCoordinates.FCS = (FaceCoordinateSystem)this._fcs;
