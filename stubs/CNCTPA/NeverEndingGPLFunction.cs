@@ -87,13 +87,14 @@ namespace CNCTPA
 			return true;
 		}
 
-		/// <summary>Inserts the block's macros before the macro at the given position (0 = oldest).</summary>
+		/// <summary>Inserts the block's macros before the macro of the given overall index (after the newest when it is one past it).</summary>
 		public bool AddMacrosToFunctionAtIndex(bool innerCompilation, StreamWriterExtended trace, MultipleMacrosCompiledBlock block, int index, out ushort addedMacros)
 		{
 			addedMacros = 0;
-			if (index < 0 || index > this.macros.Count)
+			long position = this.macros.Count == 0 ? 0 : (long)index - this.TailMacroIndex;
+			if (index < 0 || position < 0 || position > this.macros.Count)
 				return false;
-			addedMacros = this.Add(block, index, trace);
+			addedMacros = this.Add(block, (int)position, trace);
 			return true;
 		}
 

@@ -125,5 +125,35 @@ namespace Suite.Tests.IsoInterpreter
             string text = File.ReadAllText(file);
             Assert.Contains("ISOG0;", text);
         }
+
+        [Fact]
+        public void MdiLinesAreCompiledIntoTheRunningFunctionAtItsHeadOrAtAnIndex()
+        {
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "M2"), false);
+                host.Processor.Start();
+                FWManagedISOProcessor.MDIManager mdi = host.Processor.MDI;
+                uint count = host.Function.MacrosCount, put;
+                List<CompiledMacro> added;
+                mdi.AddToIsoFunctionHead("G1 X50 F500", host.Function, host.Processor.CurrentExecutionISOInstructionEndFrontMS,
+                    host.Processor.ActionsPipe.LatestExecutedDisplacement, host.Function.HeadMacroIndex, out put, out added);
+                Assert.Equal((uint)added.Count, put);
+                Assert.Equal(count + put, host.Function.MacrosCount);
+                Assert.Same(added.Last(), host.Function.Macros.Last());
+                Assert.Equal("LINEARABS;", added.Last().ToString().Split(' ').Last());
+
+                // before the macro of overall index 3
+                mdi.AddToIsoFunctionAtIndex("G0 Z20", host.Function, host.Processor.CurrentExecutionISOInstructionEndFrontMS,
+                    host.Processor.ActionsPipe.LatestExecutedDisplacement, 3, out put, out added);
+                Assert.True(put > 0);
+                Assert.Equal(added, host.Function.Macros.Skip(3).Take((int)put));
+
+                var e = Assert.Throws<FWManagedISOProcessor.MDIManager.MDILineExecutionFailureException>(() =>
+                    mdi.AddToIsoFunctionHead("G1 X((", host.Function, host.Processor.CurrentExecutionISOInstructionEndFrontMS,
+                        host.Processor.ActionsPipe.LatestExecutedDisplacement, host.Function.HeadMacroIndex, out put, out added));
+                Assert.Equal(FWManagedISOProcessor.MDIManager.MDILineExecutionFailureExceptionCode.MDILEFEC01, e.Code);
+            });
+        }
     }
 }
