@@ -202,10 +202,10 @@ namespace ISOCNC.ISO.GPLMacros
 		}
 	}
 
-	/// <summary>The GPL code words that open and close a conditional macro block.</summary>
+	/// <summary>The GPL code text that opens a macro's block: its size token, not yet known when the text is read.</summary>
 	internal static class GPLIfCondition
 	{
-		public const string MacroBlockStartOpCode = "IF";
+		public const string MacroBlockStartOpCode = RalneVo.Base.Compiler.InstructionSizeToken.SizePseudoGPLCodeString;
 	}
 
 	public sealed partial class RESRIFLOC

@@ -183,5 +183,30 @@ namespace Suite.Tests.IsoInterpreter
             Assert.Throws<ISOCNC.ISO.Instructions.Gs.CoordinateSystem.CoordinateSystemSettingInconsistentWithWorkingStatusException>(
                 () => blocks(new[] { "G90", "G28 X1 Y0 Z0 I0 J1 K0 P0 Q0 R1", "G24 X0 Y0 Z0 A1 B0 C0 I0 J1 K0 P0 Q0 R1", "M2" }));
         }
+
+        [Fact]
+        public void TheDebugProcessorWritesTheMacroSequenceOfAProgramAndItsErrorIntoAFile()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            string gpl = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gpl");
+            Func<string[], string> dump = program =>
+            {
+                string output = Path.Combine(Path.GetTempPath(), "i1_dbg_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(output);
+                var settings = new GPLMacrosSequenceDebugFileCreator.GPLMacrosSequenceDebugFileCreatorSettings(output, true, false);
+                new DebugISOProcessor(Lines(program), outfit, vf, new MachineStatus(outfit), gpl, settings).Start();
+                return File.ReadAllText(Directory.GetFiles(output).Single());
+            };
+            string text = dump(new[] { "G90 G17 G71", "G0 X10 Y0 Z5", "M2" });
+            Assert.Contains("MStatus", text);
+            Assert.Contains("Li:1 G0 X10 Y0 Z5", text);
+            Assert.Matches(@"op:\d+> ISOG0 ", text);
+            Assert.Contains("comp>", text);
+
+            text = dump(new[] { "G90 G17", "G2 Z4 I1 J0", "M2" });
+            Assert.Contains("ISOException Code:ISO027", text);
+        }
     }
 }
