@@ -208,5 +208,38 @@ namespace Suite.Tests.IsoInterpreter
             text = dump(new[] { "G90 G17", "G2 Z4 I1 J0", "M2" });
             Assert.Contains("ISOException Code:ISO027", text);
         }
+
+        [Fact]
+        public void G41AndG42OffsetASquareByTheToolRadius()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            Assert.Equal(12d, outfit.Tools[2].Diameter);
+            Func<string, string[], string> ends = (side, path) =>
+            {
+                var lines = new List<string> { "G90 G17 G71", "M6 T001002", "G0 X-20 Y0 Z0", side + " G0 X0 Y0" };
+                lines.AddRange(path);
+                lines.AddRange(new[] { "G40 G0 X20 Y-20", "M2" });
+                var processor = new SimulationISOProcessor(Lines(lines.ToArray()), outfit, vf, new MachineStatus(outfit));
+                var points = new List<string>();
+                ISOCNC.ISO.Actions.Action action;
+                while ((action = processor.ActionsPipe.RemoveHeadElement()) != null)
+                {
+                    var d = action as ISOCNC.ISO.Actions.Displacement;
+                    if (d != null)
+                        points.Add(d.EndPointFPR.X + "," + d.EndPointFPR.Y);
+                }
+                return string.Join(" ", points);
+            };
+            string[] square = { "G1 X40 Y0 F1000", "G1 X40 Y40", "G1 X0 Y40", "G1 X0 Y0", "G1 X20 Y0" };
+            // an anticlockwise square, tool radius 6: G41 runs inside it, G42 outside
+            Assert.Equal("-20,0 0,6 34,6 34,34 6,34 6,6 20,6 20,-20", ends("G41", square));
+            Assert.StartsWith("-20,0 0,-6 40,-6 ", ends("G42", square));
+
+            // an arc whose radius (2) is smaller than the tool's cannot be run inside
+            var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => ends("G41", new[] { "G1 X10 Y0 F1000", "G3 X10 Y4 I10 J2", "G1 X0 Y4" }));
+            Assert.Equal(ISOCNC.ISO.Errors.ISOExceptionCode.ISO078, e.Code);
+        }
     }
 }
