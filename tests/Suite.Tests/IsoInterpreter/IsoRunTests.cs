@@ -18,9 +18,8 @@ namespace Suite.Tests.IsoInterpreter
     /// <summary>
     /// 072's NC processor (FWManagedISOProcessor) on module 1 of the stand-in NC (IsoMachineTests) with the
     /// CNCTPA stand-in function, the test playing the operator program 029: it answers UpdateOutfit as 029
-    /// does. The processor runs on a thread of its own, as on the host's window thread; the tests check
-    /// what a start does at once (the first block of macros sent, the function run), not the timers'
-    /// later feeding, which under Mono ticks only now and then on a test thread.
+    /// does. The processor runs on a thread of its own that pumps window messages, as the host's window
+    /// thread does (the processor's timers are WinForms timers).
     /// </summary>
     [Collection("Albatros32")]
     public class IsoRunTests
@@ -54,11 +53,25 @@ namespace Suite.Tests.IsoInterpreter
 
         }
 
+        /// <summary>Lets the thread's window messages (the processor's timers) run until the condition holds, at most 10 s.</summary>
+        static bool PumpUntil(Func<bool> condition)
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+
         /// <summary>Runs the body on a thread of its own that can pump messages, at most 60 s.</summary>
         static void OnNcThread(Action body)
         {
             Exception failure = null;
-            var thread = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
+            // Mono starts a WinForms timer only on a thread that has its message queue: the first
+            // DoEvents makes it, as the host's window thread has one.
+            var thread = new Thread(() => { try { Application.DoEvents(); body(); } catch (Exception e) { failure = e; } });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
@@ -98,6 +111,8 @@ namespace Suite.Tests.IsoInterpreter
                 string macros = string.Join(",", host.Function.Macros.Select(m => m.ToString()));
                 Assert.Contains("ISOG0;", macros);
                 Assert.Contains("LINEARABS;", macros);
+                // the function runs the macros; the processor follows it to the last line (index 3)
+                Assert.True(PumpUntil(() => host.Lines.Contains(3u)), "lines followed: " + string.Join(",", host.Lines));
                 Assert.Empty(host.Errors);
 
                 // validation is refused once the processor has run
