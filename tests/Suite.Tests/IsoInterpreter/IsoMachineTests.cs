@@ -129,7 +129,7 @@ namespace Suite.Tests.IsoInterpreter
         }
 
         [Fact]
-        public void AToolChangeSelectsTheToolHolderAndToolAndAHeadWithoutAxesIsRefused()
+        public void AToolChangeSelectsTheToolHolderAndToolTheOutfitFillsTheNcMatricesAndAHeadWithoutAxesIsRefused()
         {
             ISOCNCConfigFile config;
             GPLISOVariablesAndFuctions vf = Bind(out config);
@@ -144,6 +144,11 @@ namespace Suite.Tests.IsoInterpreter
             Assert.IsType<ISOCNC.ISO.Instructions.Ms.OutfitSelectionInstruction>(change);
             OutfitSelectorValue selected = blocks[2].Instructions.Last().AfterExecutionMS.Outfit;
             Assert.Equal(new[] { 0, 1, 2 }, new int[] { selected.HeadNumber, selected.ToolHolderNumber, selected.ToolNumber });
+
+            // the outfit passed on to the NC (as the host does on UpdateOutfit) fills its tools matrix (length, diameter)
+            Assert.True(vf.COutfitMatrixesSequence.TransmitOutfitMatrixesDataToAlbatros(outfit));
+            var tools = (object[,])vf.COutfitMatrixesSequence.ToolsMatrix.Device.GetMatrixData(1, 2);
+            Assert.Equal(new[] { 120d, 8d, 95.5, 12d }, new[] { tools[0, 0], tools[0, 1], tools[1, 0], tools[1, 1] }.Select(Convert.ToDouble));
 
             // head 1 has no ISO axes on this machine
             processor = new SimulationISOProcessor(Lines("G90 G17 G71", "M6 T101001", "M2"), outfit, vf, new MachineStatus(outfit));
