@@ -106,7 +106,7 @@ namespace Suite.Tests.IsoInterpreter
             Assert.Contains("MStatus", text);
         }
     
-        static SimpleLinesCollection Lines(params string[] lines)
+        internal static SimpleLinesCollection Lines(params string[] lines)
         {
             var editor = new Scintilla();
             editor.Text = string.Join("\n", lines);

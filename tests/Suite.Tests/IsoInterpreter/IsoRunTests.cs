@@ -26,9 +26,7 @@ namespace Suite.Tests.IsoInterpreter
     {
         static SimpleLinesCollection Lines(params string[] lines)
         {
-            var editor = new Scintilla();
-            editor.Text = string.Join("\n", lines);
-            return new SimpleLinesCollection(editor);
+            return IsoMachineTests.Lines(lines);
         }
 
         sealed class Host
@@ -50,7 +48,6 @@ namespace Suite.Tests.IsoInterpreter
                 Processor.ISOErrorComeAcross += (s, e) => Errors.Add(e.ISOException);
                 Processor.ExecISOLineID += (s, e) => Lines.Add(e.ExecISOLineIndex);
             }
-
         }
 
         /// <summary>Lets the thread's window messages (the processor's timers) run until the condition holds, at most 10 s.</summary>
