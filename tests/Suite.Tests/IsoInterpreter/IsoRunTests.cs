@@ -167,5 +167,26 @@ namespace Suite.Tests.IsoInterpreter
                 Assert.Equal(FWManagedISOProcessor.MDIManager.MDILineExecutionFailureExceptionCode.MDILEFEC01, e.Code);
             });
         }
+
+        [Fact]
+        public void AHeldRunResumesWhereItStopped()
+        {
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "G1 X30", "G1 X40", "M2"), false);
+                host.Processor.Start();
+                Assert.True(PumpUntil(() => host.Lines.Count > 0));
+                host.Processor.Stop();
+                Assert.Equal(OperatingState.Hold, host.Processor.OperatingState);
+                Assert.True(host.Function.MacrosCount > 0);
+
+                host.Processor.Start();
+                Assert.Equal(OperatingState.Running, host.Processor.OperatingState);
+                Assert.True(PumpUntil(() => host.Lines.Contains(5u)), "lines followed: " + string.Join(",", host.Lines));
+                Assert.Empty(host.Errors);
+                host.Processor.End();
+                Assert.Equal(OperatingState.Arrested, host.Processor.OperatingState);
+            });
+        }
     }
 }
