@@ -106,7 +106,7 @@ namespace Suite.Tests.IsoInterpreter
             Assert.Contains("MStatus", text);
         }
     
-        static SimpleLinesCollection Lines(params string[] lines)
+        internal static SimpleLinesCollection Lines(params string[] lines)
         {
             var editor = new Scintilla();
             editor.Text = string.Join("\n", lines);
@@ -126,6 +126,125 @@ namespace Suite.Tests.IsoInterpreter
             while ((action = processor.ActionsPipe.RemoveHeadElement()) != null)
                 actions.Add(action.GetType().Name);
             Assert.Equal("Positioning,LinearSegment,HelicArc,EndProgram", string.Join(",", actions));
+        }
+
+        [Fact]
+        public void AToolChangeSelectsTheToolHolderAndToolTheOutfitFillsTheNcMatricesAndAHeadWithoutAxesIsRefused()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            // T HTTFFF: head 0 (the module's axes), tool holder 01, tool 002
+            var processor = new SimulationISOProcessor(Lines("G90 G17 G71", "M6 T001002", "G0 X10 Y0 Z5", "M2"), outfit, vf, new MachineStatus(outfit));
+            var blocks = new List<InstructionsBlock>();
+            InstructionsBlock block;
+            while ((block = processor.InstructionsBlocksPipe.RemoveHeadElement()) != null)
+                blocks.Add(block);
+            var change = blocks[1].Instructions.Single();
+            Assert.IsType<ISOCNC.ISO.Instructions.Ms.OutfitSelectionInstruction>(change);
+            OutfitSelectorValue selected = blocks[2].Instructions.Last().AfterExecutionMS.Outfit;
+            Assert.Equal(new[] { 0, 1, 2 }, new int[] { selected.HeadNumber, selected.ToolHolderNumber, selected.ToolNumber });
+
+            // the outfit passed on to the NC (as the host does on UpdateOutfit) fills its tools matrix (length, diameter)
+            Assert.True(vf.COutfitMatrixesSequence.TransmitOutfitMatrixesDataToAlbatros(outfit));
+            var tools = (object[,])vf.COutfitMatrixesSequence.ToolsMatrix.Device.GetMatrixData(1, 2);
+            Assert.Equal(new[] { 120d, 8d, 95.5, 12d }, new[] { tools[0, 0], tools[0, 1], tools[1, 0], tools[1, 1] }.Select(Convert.ToDouble));
+
+            // head 1 has no ISO axes on this machine
+            processor = new SimulationISOProcessor(Lines("G90 G17 G71", "M6 T101001", "M2"), outfit, vf, new MachineStatus(outfit));
+            var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => { while (processor.InstructionsBlocksPipe.RemoveHeadElement() != null) { } });
+            Assert.Equal(ISOCNC.ISO.Errors.ISOExceptionCode.ISO122, e.Code);
+        }
+
+        [Fact]
+        public void G24AndG28SetAFaceSystemThatLaterMotionsAreIn()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            Func<string[], List<InstructionsBlock>> blocks = program =>
+            {
+                var processor = new SimulationISOProcessor(Lines(program), outfit, vf, new MachineStatus(outfit));
+                var list = new List<InstructionsBlock>();
+                InstructionsBlock block;
+                while ((block = processor.InstructionsBlocksPipe.RemoveHeadElement()) != null)
+                    list.Add(block);
+                return list;
+            };
+            // G24: origin X/Y/Z, axes A/B/C, I/J/K, P/Q/R; G28: origin at the current point, axes X/Y/Z, I/J/K, P/Q/R
+            foreach (string face in new[] { "G24 X100 Y50 Z0 A0 B1 C0 I-1 J0 K0 P0 Q0 R1", "G28 X0 Y1 Z0 I-1 J0 K0 P0 Q0 R1" })
+            {
+                List<InstructionsBlock> program = blocks(new[] { "G90 G17 G71", "G0 X100 Y50 Z0", face, "G0 X10 Y0 Z0", "M2" });
+                var position = program[3].Instructions.Last().AfterExecutionMS.ToolPointConfiguration.PositionCoordinates;
+                Assert.False(position.IsTrivialFaceCSActive());
+                var part = (RalneVo.Base.VectorAlgebra.Triple)position.PartCoordinatesPR;
+                var onFace = (RalneVo.Base.VectorAlgebra.Triple)position.FaceCoordinatesPR;
+                Assert.Equal(new[] { 100d, 60d, 0d, 10d, 0d, 0d }, new[] { part.X, part.Y, part.Z, onFace.X, onFace.Y, onFace.Z });
+            }
+
+            // axes in one plane make no system; a face system is not set on top of another
+            Assert.Throws<RalneVo.Base.VectorAlgebra.GenericCoordinateSystem.ComplanarVersorsException>(
+                () => blocks(new[] { "G90", "G28 X1 Y0 Z0 I0 J1 K0 P1 Q1 R0", "M2" }));
+            Assert.Throws<ISOCNC.ISO.Instructions.Gs.CoordinateSystem.CoordinateSystemSettingInconsistentWithWorkingStatusException>(
+                () => blocks(new[] { "G90", "G28 X1 Y0 Z0 I0 J1 K0 P0 Q0 R1", "G24 X0 Y0 Z0 A1 B0 C0 I0 J1 K0 P0 Q0 R1", "M2" }));
+        }
+
+        [Fact]
+        public void TheDebugProcessorWritesTheMacroSequenceOfAProgramAndItsErrorIntoAFile()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            string gpl = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gpl");
+            Func<string[], string> dump = program =>
+            {
+                string output = Path.Combine(Path.GetTempPath(), "i1_dbg_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(output);
+                var settings = new GPLMacrosSequenceDebugFileCreator.GPLMacrosSequenceDebugFileCreatorSettings(output, true, false);
+                new DebugISOProcessor(Lines(program), outfit, vf, new MachineStatus(outfit), gpl, settings).Start();
+                return File.ReadAllText(Directory.GetFiles(output).Single());
+            };
+            string text = dump(new[] { "G90 G17 G71", "G0 X10 Y0 Z5", "M2" });
+            Assert.Contains("MStatus", text);
+            Assert.Contains("Li:1 G0 X10 Y0 Z5", text);
+            Assert.Matches(@"op:\d+> ISOG0 ", text);
+            Assert.Contains("comp>", text);
+
+            text = dump(new[] { "G90 G17", "G2 Z4 I1 J0", "M2" });
+            Assert.Contains("ISOException Code:ISO027", text);
+        }
+
+        [Fact]
+        public void G41AndG42OffsetASquareByTheToolRadius()
+        {
+            ISOCNCConfigFile config;
+            GPLISOVariablesAndFuctions vf = Bind(out config);
+            ISOCNC.Param.ISOOutfitPar outfit = Outfit();
+            Assert.Equal(12d, outfit.Tools[2].Diameter);
+            Func<string, string[], string> ends = (side, path) =>
+            {
+                var lines = new List<string> { "G90 G17 G71", "M6 T001002", "G0 X-20 Y0 Z0", side + " G0 X0 Y0" };
+                lines.AddRange(path);
+                lines.AddRange(new[] { "G40 G0 X20 Y-20", "M2" });
+                var processor = new SimulationISOProcessor(Lines(lines.ToArray()), outfit, vf, new MachineStatus(outfit));
+                var points = new List<string>();
+                ISOCNC.ISO.Actions.Action action;
+                while ((action = processor.ActionsPipe.RemoveHeadElement()) != null)
+                {
+                    var d = action as ISOCNC.ISO.Actions.Displacement;
+                    if (d != null)
+                        points.Add(d.EndPointFPR.X + "," + d.EndPointFPR.Y);
+                }
+                return string.Join(" ", points);
+            };
+            string[] square = { "G1 X40 Y0 F1000", "G1 X40 Y40", "G1 X0 Y40", "G1 X0 Y0", "G1 X20 Y0" };
+            // an anticlockwise square, tool radius 6: G41 runs inside it, G42 outside
+            Assert.Equal("-20,0 0,6 34,6 34,34 6,34 6,6 20,6 20,-20", ends("G41", square));
+            Assert.StartsWith("-20,0 0,-6 40,-6 ", ends("G42", square));
+
+            // an arc whose radius (2) is smaller than the tool's cannot be run inside
+            var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => ends("G41", new[] { "G1 X10 Y0 F1000", "G3 X10 Y4 I10 J2", "G1 X0 Y4" }));
+            Assert.Equal(ISOCNC.ISO.Errors.ISOExceptionCode.ISO078, e.Code);
         }
     }
 }

@@ -18,17 +18,15 @@ namespace Suite.Tests.IsoInterpreter
     /// <summary>
     /// 072's NC processor (FWManagedISOProcessor) on module 1 of the stand-in NC (IsoMachineTests) with the
     /// CNCTPA stand-in function, the test playing the operator program 029: it answers UpdateOutfit as 029
-    /// does and runs the processor on a thread that pumps window messages (the processor's timers are
-    /// WinForms timers).
+    /// does. The processor runs on a thread of its own that pumps window messages, as the host's window
+    /// thread does (the processor's timers are WinForms timers).
     /// </summary>
     [Collection("Albatros32")]
     public class IsoRunTests
     {
         static SimpleLinesCollection Lines(params string[] lines)
         {
-            var editor = new Scintilla();
-            editor.Text = string.Join("\n", lines);
-            return new SimpleLinesCollection(editor);
+            return IsoMachineTests.Lines(lines);
         }
 
         sealed class Host
@@ -50,25 +48,27 @@ namespace Suite.Tests.IsoInterpreter
                 Processor.ISOErrorComeAcross += (s, e) => Errors.Add(e.ISOException);
                 Processor.ExecISOLineID += (s, e) => Lines.Add(e.ExecISOLineIndex);
             }
+        }
 
-            /// <summary>Lets the processor's timers run until the condition holds (false after 10 s).</summary>
-            internal static bool PumpUntil(Func<bool> condition)
+        /// <summary>Lets the thread's window messages (the processor's timers) run until the condition holds, at most 10 s.</summary>
+        static bool PumpUntil(Func<bool> condition)
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < until)
             {
-                DateTime until = DateTime.Now.AddSeconds(10);
-                while (!condition() && DateTime.Now < until)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-                return condition();
+                Application.DoEvents();
+                Thread.Sleep(10);
             }
+            return condition();
         }
 
         /// <summary>Runs the body on a thread of its own that can pump messages, at most 60 s.</summary>
         static void OnNcThread(Action body)
         {
             Exception failure = null;
-            var thread = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
+            // Mono starts a WinForms timer only on a thread that has its message queue: the first
+            // DoEvents makes it, as the host's window thread has one.
+            var thread = new Thread(() => { try { Application.DoEvents(); body(); } catch (Exception e) { failure = e; } });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
@@ -97,17 +97,19 @@ namespace Suite.Tests.IsoInterpreter
         }
 
         [Fact]
-        public void ARunFeedsTheProgramsMacrosToTheFunctionAndFollowsItsLines()
+        public void ARunSendsTheProgramsMacrosToTheFunctionAndRunsIt()
         {
             OnNcThread(() =>
             {
                 var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "M2"), false);
                 host.Processor.Start();
                 Assert.Equal(OperatingState.Running, host.Processor.OperatingState);
+                Assert.Equal(host.Function.TailMacroIndex, host.Function.ExecutionMacroIndex);
                 string macros = string.Join(",", host.Function.Macros.Select(m => m.ToString()));
                 Assert.Contains("ISOG0;", macros);
                 Assert.Contains("LINEARABS;", macros);
-                Assert.True(Host.PumpUntil(() => host.Lines.Contains(3u)), "line 4 (M2) was never reached: " + string.Join(",", host.Lines));
+                // the function runs the macros; the processor follows it to the last line (index 3)
+                Assert.True(PumpUntil(() => host.Lines.Contains(3u)), "lines followed: " + string.Join(",", host.Lines));
                 Assert.Empty(host.Errors);
 
                 // validation is refused once the processor has run
@@ -115,6 +117,73 @@ namespace Suite.Tests.IsoInterpreter
                 Assert.False(host.Processor.ValidateISOProgram(out err));
                 Assert.Equal(MessagesResourceManager.GetMessageOf(MessagesCodes.isoValidationOpStateError), err);
 
+                host.Processor.End();
+                Assert.Equal(OperatingState.Arrested, host.Processor.OperatingState);
+            });
+        }
+
+        [Fact]
+        public void ARunWithTrackingWritesTheMacrosSentIntoTheModulesTrackingFile()
+        {
+            string file = null;
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "M2"), true);
+                file = Path.Combine(RalneVo.ClassLibraries.TpaIni.GetDirTmp(), "MacroTrackingDebugIst1.txt");
+                host.Processor.Start();
+                host.Processor.End();
+                host.Processor.Dispose();
+            });
+            string text = File.ReadAllText(file);
+            Assert.Contains("ISOG0;", text);
+        }
+
+        [Fact]
+        public void MdiLinesAreCompiledIntoTheRunningFunctionAtItsHeadOrAtAnIndex()
+        {
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "M2"), false);
+                host.Processor.Start();
+                FWManagedISOProcessor.MDIManager mdi = host.Processor.MDI;
+                uint count = host.Function.MacrosCount, put;
+                List<CompiledMacro> added;
+                mdi.AddToIsoFunctionHead("G1 X50 F500", host.Function, host.Processor.CurrentExecutionISOInstructionEndFrontMS,
+                    host.Processor.ActionsPipe.LatestExecutedDisplacement, host.Function.HeadMacroIndex, out put, out added);
+                Assert.Equal((uint)added.Count, put);
+                Assert.Equal(count + put, host.Function.MacrosCount);
+                Assert.Same(added.Last(), host.Function.Macros.Last());
+                Assert.Equal("LINEARABS;", added.Last().ToString().Split(' ').Last());
+
+                // before the macro of overall index 3
+                mdi.AddToIsoFunctionAtIndex("G0 Z20", host.Function, host.Processor.CurrentExecutionISOInstructionEndFrontMS,
+                    host.Processor.ActionsPipe.LatestExecutedDisplacement, 3, out put, out added);
+                Assert.True(put > 0);
+                Assert.Equal(added, host.Function.Macros.Skip(3).Take((int)put));
+
+                var e = Assert.Throws<FWManagedISOProcessor.MDIManager.MDILineExecutionFailureException>(() =>
+                    mdi.AddToIsoFunctionHead("G1 X((", host.Function, host.Processor.CurrentExecutionISOInstructionEndFrontMS,
+                        host.Processor.ActionsPipe.LatestExecutedDisplacement, host.Function.HeadMacroIndex, out put, out added));
+                Assert.Equal(FWManagedISOProcessor.MDIManager.MDILineExecutionFailureExceptionCode.MDILEFEC01, e.Code);
+            });
+        }
+
+        [Fact]
+        public void AHeldRunResumesWhereItStopped()
+        {
+            OnNcThread(() =>
+            {
+                var host = new Host(Lines("G90 G17 G71", "G0 X10 Y0 Z5", "G1 X20 F1000", "G1 X30", "G1 X40", "M2"), false);
+                host.Processor.Start();
+                Assert.True(PumpUntil(() => host.Lines.Count > 0));
+                host.Processor.Stop();
+                Assert.Equal(OperatingState.Hold, host.Processor.OperatingState);
+                Assert.True(host.Function.MacrosCount > 0);
+
+                host.Processor.Start();
+                Assert.Equal(OperatingState.Running, host.Processor.OperatingState);
+                Assert.True(PumpUntil(() => host.Lines.Contains(5u)), "lines followed: " + string.Join(",", host.Lines));
+                Assert.Empty(host.Errors);
                 host.Processor.End();
                 Assert.Equal(OperatingState.Arrested, host.Processor.OperatingState);
             });
