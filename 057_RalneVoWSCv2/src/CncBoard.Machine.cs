@@ -165,7 +165,12 @@ namespace RalneVo.WSC.v2
 		internal bool GetActualMxTrav(int module, string machine) { throw Wip("GetActualMxTrav"); }
 		internal void MakeGplBlocMx(out ListUserCtrl.GplBlocchiTrav mx) { throw Wip("MakeGplBlocMx"); }
 		internal bool IsTechnologyChanged() { throw Wip("IsTechnologyChanged"); }
-		internal bool IsNecessaryConvertY(int row) { throw Wip("IsNecessaryConvertY"); }
+		internal bool IsNecessaryConvertY(int row)
+		{
+			if (BenchCtrl == null)
+				return false;
+			throw Wip("IsNecessaryConvertY");
+		}
 		internal bool LoadFieldsData(string fieldOffsets, out string[] fieldParameterStrings, out RalneVo.CadGeos.v2.CAD_PNT2D[] updatedFieldParameters) { throw Wip("LoadFieldsData"); }
 		internal void UpdateFieldsOffset(string[] fieldParameterStrings, RalneVo.CadGeos.v2.CAD_PNT2D[] updatedFieldParameters) { throw Wip("UpdateFieldsOffset"); }
 		internal void LoadSpoilboardDataFromRegistry(out bool bLeft, out bool bRight, out bool bPods, out double thickLeft, out double thickRight, out double thickPods) { throw Wip("LoadSpoilboardDataFromRegistry"); }
@@ -186,9 +191,29 @@ namespace RalneVo.WSC.v2
 		#endregion
 
 		#region bench
-		internal void ResetBenchToUpdate() { throw Wip("ResetBenchToUpdate"); }
-		internal void CheckIfRedrawIsNecessary() { throw Wip("CheckIfRedrawIsNecessary"); }
-		internal void drawLine(ListUserCtrl list, RalneVo.ProgList.v2.RowData row, bool throughWorks) { throw Wip("drawLine"); }
+		private bool benchToUpdate;
+
+		/// <summary>The bench must be drawn again from the lists.</summary>
+		internal void ResetBenchToUpdate()
+		{
+			benchToUpdate = true;
+		}
+
+		/// <summary>Redraws the bench when it must be and automatic redraw is on.</summary>
+		internal void CheckIfRedrawIsNecessary()
+		{
+			if (!benchToUpdate || !AutoReDrawEnabled || BenchCtrl == null)
+				return;
+			BenchCtrl.UpdateDisplay();
+			benchToUpdate = false;
+		}
+
+		internal void drawLine(ListUserCtrl list, RalneVo.ProgList.v2.RowData row, bool throughWorks)
+		{
+			if (BenchCtrl == null)
+				return;
+			throw Wip("drawLine");
+		}
 		internal void DrawPositioning(int row, int positioning) { throw Wip("DrawPositioning"); }
 		internal bool DrawNewPositioning(string[] positioning) { throw Wip("DrawNewPositioning"); }
 		internal bool sovrappRif(ListUserCtrl list, out int errorReferenceKey) { throw Wip("sovrappRif"); }
@@ -196,7 +221,7 @@ namespace RalneVo.WSC.v2
 		internal void SetAreaWiew(int index, int r, int g, int b, int alpha, double z) { BenchCtrl?.SetAreaWiew(index, r, g, b, alpha, z); }
 		internal void ResetAreaWiew() { BenchCtrl?.ResetAreaWiew(); }
 		internal void ResetAreaWiew(int index) { BenchCtrl?.ResetAreaWiew(index); }
-		internal void DisableBenchMenus(bool disable) { throw Wip("DisableBenchMenus"); }
+		internal void DisableBenchMenus(bool disable) { EnableTool("Bench", !disable); }
 		#endregion
 
 		#region toolbar and menus

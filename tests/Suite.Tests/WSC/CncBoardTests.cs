@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using RalneVo.CncBoardNet.v2;
+using RalneVo.WSC.v2;
+using Xunit;
+
+namespace Suite.Tests.WSC
+{
+    /// <summary>The list manager's main window, made as Program.Main makes it, in a domain of its own.</summary>
+    public class CncBoardTests
+    {
+        private static object RunProgramStep(string name)
+        {
+            Type program = typeof(CncBoard).Assembly.GetType("RalneVo.WSC.v2.Program");
+            return program.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+        }
+
+        private static void StartJob()
+        {
+            bool hardKey = (bool)RunProgramStep("CheckHardwareKey");
+            RunProgramStep("ManageAlbatrosObject");
+            using (CncBoard board = new CncBoard(!hardKey))
+            {
+                board.Show();
+                WscDomain.PumpUntil(() => board.Visible, 2000);
+                WscDomain.Set("hardKey", hardKey);
+                WscDomain.Set("code", (int)Program.WSCcode);
+                WscDomain.Set("albatros", Program.AlbatrosConnection);
+                WscDomain.Set("mdi", board.IsMdiContainer);
+                WscDomain.Set("laser", board.laserEnable);
+                WscDomain.Set("modules", board.ipcs.Count);
+            }
+        }
+
+        [Fact]
+        public void StartsInNoHardKeyModeAgainstTheSupervisor()
+        {
+            WscDomain.Run(StartJob, d =>
+            {
+                Assert.False((bool)d.GetData("hardKey"));
+                Assert.Equal(4, (int)d.GetData("code"));
+                Assert.True((bool)d.GetData("albatros"));
+                Assert.True((bool)d.GetData("mdi"));
+                Assert.False((bool)d.GetData("laser"));
+                Assert.Equal(1, (int)d.GetData("modules"));
+            });
+        }
+
+        private static void ListJob()
+        {
+            string file = Path.Combine(WscDomain.Dir, "two.xmlst");
+            using (CncBoard board = new CncBoard(true))
+            {
+                board.Show();
+                ListUserCtrl list = board.NewList();
+                WscDomain.Set("added", list.AddLine(@"#161=C:\p\A.pgm;#171=1") && list.AddLine(@"#161=C:\p\B.pgm;#171=2"));
+                WscDomain.Set("noProgram", list.AddLine("#171=3"));
+                WscDomain.Set("saved", board.SaveList(file));
+                board.CloseAllLists();
+                WscDomain.Set("afterClose", board.OpenedLists);
+                ListUserCtrl opened = board.OpenList(file);
+                WscDomain.Set("rows", opened.programList.RowCount);
+                WscDomain.Set("second", opened.programList.Rows[1].fullFileName);
+                WscDomain.Set("field", opened.GetLine(1));
+                WscDomain.Set("open", board.OpenedLists);
+                WscDomain.Set("missing", board.OpenList(Path.Combine(WscDomain.Dir, "none.xmlst")) == null);
+            }
+        }
+
+        [Fact]
+        public void ListWithTwoProgramsIsSavedAndReopened()
+        {
+            WscDomain.Run(ListJob, d =>
+            {
+                Assert.True((bool)d.GetData("added"));
+                Assert.False((bool)d.GetData("noProgram"));
+                Assert.True((bool)d.GetData("saved"));
+                Assert.Equal(0, (int)d.GetData("afterClose"));
+                Assert.Equal(2, (int)d.GetData("rows"));
+                Assert.Equal(@"C:\p\B.pgm", (string)d.GetData("second"));
+                Assert.Equal(@"C:\p\B.pgm;2", (string)d.GetData("field"));
+                Assert.Equal(1, (int)d.GetData("open"));
+                Assert.True((bool)d.GetData("missing"));
+            });
+        }
+
+        /// <summary>One controller frame: four 256-char fields, field 0 "id;machine;command".</summary>
+        private static short[] Frame(string field0)
+        {
+            byte[] bytes = new byte[1024];
+            Encoding.ASCII.GetBytes(field0, 0, field0.Length, bytes, 0);
+            short[] data = new short[512];
+            Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
+            return data;
+        }
+
+        private static string Field0(short[] data)
+        {
+            byte[] bytes = new byte[data.Length * 2];
+            Buffer.BlockCopy(data, 0, bytes, 0, bytes.Length);
+            string text = Encoding.ASCII.GetString(bytes, 0, 256);
+            return text.Substring(0, text.IndexOf('\0'));
+        }
+
+        private static void TransferJob()
+        {
+            RalneVo.GplIpc.v2.GplIpc toController = new RalneVo.GplIpc.v2.GplIpc(false);
+            toController.SetName("1:CncBoardMessage");
+            RalneVo.GplIpc.v2.GplIpc fromController = new RalneVo.GplIpc.v2.GplIpc(false);
+            fromController.SetName("1:GplMessage");
+            short[] stale = new short[512];
+            while (toController.TestData(ref stale[0], stale.Length) || fromController.TestData(ref stale[0], stale.Length)) { }
+
+            using (CncBoard board = new CncBoard(true))
+            {
+                board.Show();
+                cTransfer remote = (cTransfer)Activator.GetObject(typeof(cTransfer), "tcp://127.0.0.1:" + WscDomain.Port + "/" + CncBoard.TransferUri);
+                int id = -1, rows = 0;
+                Task client = Task.Run(() =>
+                {
+                    id = remote.OpenListNew();
+                    remote.Set_AddLine(id, @"#161=C:\p\A.pgm;#171=1");
+                    rows = remote.Get_NumRows(id);
+                    remote.StartList();
+                });
+                WscDomain.Set("answered", WscDomain.PumpUntil(() => client.IsCompleted, 20000) && !client.IsFaulted);
+                WscDomain.Set("rows", rows);
+                WscDomain.Set("sameList", board.GetActiveList() != null && board.GetActiveList().id == id);
+
+                // The controller's side: the start request for machine 1, answered "started".
+                short[] request = new short[512];
+                WscDomain.Set("start", toController.TestData(ref request[0], request.Length) ? Field0(request) : "");
+                short[] answer = Frame("0;1;2");
+                fromController.SendData(0, ref answer[0], answer.Length);
+                WscDomain.Set("running", WscDomain.PumpUntil(() => board.GetActiveList().ListInRun, 5000));
+            }
+        }
+
+        [Fact]
+        public void RemoteClientOpensAListAppendsALineAndStartsIt()
+        {
+            WscDomain.Run(TransferJob, d =>
+            {
+                Assert.True((bool)d.GetData("answered"));
+                Assert.Equal(1, (int)d.GetData("rows"));
+                Assert.True((bool)d.GetData("sameList"));
+                Assert.Equal("1", (string)d.GetData("start"));
+                Assert.True((bool)d.GetData("running"));
+            });
+        }
+    }
+}
