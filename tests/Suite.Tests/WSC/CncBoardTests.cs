@@ -3,12 +3,12 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
-using RalneVo.CncBoardNet.v2;
-using RalneVo.WSC.v2;
 using Xunit;
 
 namespace Suite.Tests.WSC
 {
+    using RalneVo.WSC.v2;
+
     /// <summary>The list manager's main window, made as Program.Main makes it, in a domain of its own.</summary>
     public class CncBoardTests
     {
@@ -117,17 +117,18 @@ namespace Suite.Tests.WSC
             using (CncBoard board = new CncBoard(true))
             {
                 board.Show();
-                cTransfer remote = (cTransfer)Activator.GetObject(typeof(cTransfer), "tcp://127.0.0.1:" + WscDomain.Port + "/" + CncBoard.TransferUri);
-                int id = -1, rows = 0;
+                global::CncBoard.Application.Port = WscDomain.Port;
+                int id = -1;
                 Task client = Task.Run(() =>
                 {
-                    id = remote.OpenListNew();
-                    remote.Set_AddLine(id, @"#161=C:\p\A.pgm;#171=1");
-                    rows = remote.Get_NumRows(id);
-                    remote.StartList();
+                    global::CncBoard.Application app = new global::CncBoard.Application();
+                    global::CncBoard.ExeList remoteList = app.NewExeList();
+                    id = remoteList.Id;
+                    remoteList.AddLine(@"#161=C:\p\A.pgm;#171=1");
+                    app.StartList();
                 });
                 WscDomain.Set("answered", WscDomain.PumpUntil(() => client.IsCompleted, 20000) && !client.IsFaulted);
-                WscDomain.Set("rows", rows);
+                WscDomain.Set("rows", board.GetActiveList().programList.RowCount);
                 WscDomain.Set("sameList", board.GetActiveList() != null && board.GetActiveList().id == id);
 
                 // The controller's side: the start request for machine 1, answered "started".
