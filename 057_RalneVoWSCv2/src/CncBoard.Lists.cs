@@ -89,12 +89,20 @@ namespace RalneVo.WSC.v2
 			case "Synoptic": OpenSynoptic(""); break;
 			case "Labels": ShowLabels(); break;
 			case "Tools": new Tools(this).ShowDialog(this); break;
-			case "Options": new SettingsForm(this).ShowDialog(this); break;
+			case "Options": ShowOptions(); break;
 			default:
 				if (e.Tool.Key.StartsWith("UserTool:"))
 					RunUserTool(int.Parse(e.Tool.Key.Substring(9)));
 				break;
 			}
+		}
+
+		/// <summary>The options dialog; its Ok writes the options, which are then saved.</summary>
+		internal void ShowOptions()
+		{
+			using (SettingsForm form = new SettingsForm(this))
+				if (form.ShowDialog(this) == DialogResult.OK)
+					SaveOptions();
 		}
 
 		/// <summary>Enables or disables a toolbar command.</summary>

@@ -18,7 +18,7 @@ namespace Suite.Tests.WSC
         internal static void Run(CrossAppDomainDelegate job, Action<AppDomain> check)
         {
             string dir = Path.Combine(Path.GetTempPath(), "WscDomain" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "SYSTEM"));
+            Directory.CreateDirectory(Path.Combine(dir, "SYSTEM", "WSC"));
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string file in Directory.GetFiles(bin))
                 if (file.EndsWith(".dll") || file.EndsWith(".exe"))
