@@ -52,8 +52,8 @@ namespace RalneVo.Labeling.v2
                 panelList = value;
                 panels.Items.Clear();
                 if (value != null)
-                    foreach (ListViewItem item in value)
-                        panels.Items.Add((ListViewItem)item.Clone());
+                    for (int i = 0; i < value.Count; i++)
+                        panels.Items.Add(new ListViewItem(value[i].Text, value[i].ImageIndex) { ToolTipText = value[i].ToolTipText });
             }
         }
 

@@ -152,5 +152,35 @@ namespace Suite.Tests.WSC
                 Assert.True((bool)d.GetData("running"));
             });
         }
+        private static void LabelsJob()
+        {
+            string program = Path.Combine(WscDomain.Dir, "sheet.pgm");
+            File.WriteAllText(program, "NAME=Door\nL=500\nH=300\n");
+            using (CncBoard board = new CncBoard(true))
+            {
+                board.Show();
+                board.NewList().AddLine("#161=" + program + ";#171=1");
+                LabelsForm form = board.ShowLabels();
+                RalneVo.Labeling.v2.LabelsManager labels = (RalneVo.Labeling.v2.LabelsManager)typeof(LabelsForm)
+                    .GetField("_ctrlLabels", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                // Printing is left out here: a print in a second application domain makes Mono
+                // fail when the domain is unloaded.
+                WscDomain.Set("panels", labels.PanelList.Count == 1 ? labels.PanelList[0].Text : "");
+                WscDomain.Set("profile", labels.ProfilesResultsList.Count == 1 ? labels.ProfilesResultsList[0].name + " " + labels.ProfilesResultsList[0].length : "");
+                form.Close();
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LabelsOfTheListsNestedPanelsAreShown()
+        {
+            WscDomain.Run(LabelsJob, d =>
+            {
+                Assert.EndsWith("SHEET.PGM", (string)d.GetData("panels"));
+                Assert.StartsWith("1_", (string)d.GetData("panels"));
+                Assert.Equal("Door 500", (string)d.GetData("profile"));
+            });
+        }
     }
 }
