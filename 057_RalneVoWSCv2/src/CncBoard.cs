@@ -133,7 +133,8 @@ namespace RalneVo.WSC.v2
 		#endregion
 
 		#region synoptics
-		internal void OpenSynoptic(string synName)
+		/// <summary>Opens a synoptic (a .Syn file, by path or in the synoptic folder); an empty name opens Main.</summary>
+		internal SynopticsForm OpenSynoptic(string synName)
 		{
 			if (synopticsForm == null || synopticsForm.IsDisposed)
 			{
@@ -141,7 +142,11 @@ namespace RalneVo.WSC.v2
 				synopticsForm.MdiParent = this;
 			}
 			synopticsForm.Show();
-			synopticsForm.OpenSynoptic(synName);
+			if (synName == "")
+				synopticsForm.OpenSynoptic();
+			else
+				synopticsForm.OpenSynoptic(synName);
+			return synopticsForm;
 		}
 		#endregion
 

@@ -182,5 +182,33 @@ namespace Suite.Tests.WSC
                 Assert.Equal("Door 500", (string)d.GetData("profile"));
             });
         }
+        private static void SynopticJob()
+        {
+            string syn = Path.Combine(WscDomain.Dir, "Line.Syn");
+            File.WriteAllText(syn, "synoptic");
+            using (CncBoard board = new CncBoard(true))
+            {
+                board.Show();
+                SynopticsForm form = board.OpenSynoptic(syn);
+                AxInterop.ElbeDex.AxPrinefenViewSyn viewer = (AxInterop.ElbeDex.AxPrinefenViewSyn)typeof(SynopticsForm)
+                    .GetField("synViewer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                WscDomain.Set("open", viewer.GetSynPathName());
+                form.CloseSynopticPage();
+                WscDomain.Set("closed", viewer.GetSynPathName());
+                form.OpenLastPage();
+                WscDomain.Set("reopened", viewer.GetSynPathName());
+            }
+        }
+
+        [Fact]
+        public void SynopticIsOpenedClosedAndReopened()
+        {
+            WscDomain.Run(SynopticJob, d =>
+            {
+                Assert.EndsWith("Line.Syn", (string)d.GetData("open"));
+                Assert.Equal("", (string)d.GetData("closed"));
+                Assert.Equal((string)d.GetData("open"), (string)d.GetData("reopened"));
+            });
+        }
     }
 }
