@@ -88,7 +88,15 @@ namespace RalneVo.WSC.v2
 					ipcs.Add(machine.Module, new IpcComm(this, machine.Module));
 			this.listsManager.MainForm = this;
 			CreateToolbar();
+			// The machine manufacturer's page, as a tab beside the lists, when the options ask for it.
+			if (CncBoardSettings.EnabledManufacturerWindow)
+				listsManager.AddManufacturer(new Manufacturer());
 			PublishTransfer();
+		}
+
+		internal bool IsManufacturerOpen
+		{
+			get { return listsManager.IsManufacturerOpen; }
 		}
 
 		/// <summary>

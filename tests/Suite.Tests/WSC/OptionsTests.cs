@@ -75,5 +75,22 @@ namespace Suite.Tests.WSC
         {
             WscDomain.Run(OptionsJob, d => Assert.True((bool)d.GetData("changed")));
         }
+        private static void ManufacturerJob()
+        {
+            Settings options = new Settings();
+            options.EnabledManufacturerWindow = true;
+            options.Save(CncBoard.OptionsFile);
+            using (CncBoard board = new CncBoard(true))
+            {
+                board.Show();
+                WscDomain.Set("page", board.IsManufacturerOpen);
+            }
+        }
+
+        [Fact]
+        public void ManufacturerPageIsATabWhenTheOptionsAskForIt()
+        {
+            WscDomain.Run(ManufacturerJob, d => Assert.True((bool)d.GetData("page")));
+        }
     }
 }
