@@ -281,9 +281,21 @@ namespace RalneVo.WSC.v2
 		#endregion
 
 		#region laser
-		internal void SendLaserOff() { throw Wip("SendLaserOff"); }
+		// The laser runs only when the dongle's laser bit is set (laserEnable); without it these
+		// controller requests do nothing.
+		internal void SendLaserOff()
+		{
+			if (!laserEnable)
+				return;
+			throw Wip("SendLaserOff");
+		}
 		internal void SendProgramToLaser(ListUserCtrl list, int row) { SendProgramToLaser(list, row, 0); }
-		internal void SendProgramToLaser(ListUserCtrl list, int row, int piece) { throw Wip("SendProgramToLaser"); }
+		internal void SendProgramToLaser(ListUserCtrl list, int row, int piece)
+		{
+			if (!laserEnable)
+				return;
+			throw Wip("SendProgramToLaser");
+		}
 		#endregion
 	}
 }
