@@ -88,7 +88,15 @@ namespace RalneVo.WSC.v2
 					ipcs.Add(machine.Module, new IpcComm(this, machine.Module));
 			this.listsManager.MainForm = this;
 			CreateToolbar();
+			// The machine manufacturer's page, as a tab beside the lists, when the options ask for it.
+			if (CncBoardSettings.EnabledManufacturerWindow)
+				listsManager.AddManufacturer(new Manufacturer());
 			PublishTransfer();
+		}
+
+		internal bool IsManufacturerOpen
+		{
+			get { return listsManager.IsManufacturerOpen; }
 		}
 
 		/// <summary>
@@ -133,7 +141,8 @@ namespace RalneVo.WSC.v2
 		#endregion
 
 		#region synoptics
-		internal void OpenSynoptic(string synName)
+		/// <summary>Opens a synoptic (a .Syn file, by path or in the synoptic folder); an empty name opens Main.</summary>
+		internal SynopticsForm OpenSynoptic(string synName)
 		{
 			if (synopticsForm == null || synopticsForm.IsDisposed)
 			{
@@ -141,7 +150,11 @@ namespace RalneVo.WSC.v2
 				synopticsForm.MdiParent = this;
 			}
 			synopticsForm.Show();
-			synopticsForm.OpenSynoptic(synName);
+			if (synName == "")
+				synopticsForm.OpenSynoptic();
+			else
+				synopticsForm.OpenSynoptic(synName);
+			return synopticsForm;
 		}
 		#endregion
 
