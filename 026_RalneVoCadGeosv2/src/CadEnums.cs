@@ -49,7 +49,7 @@ namespace RalneVo.CadGeos.v2
 		DECIMAL = AG_RADIAN,
 		BETA = AG_RADIAN,
 		// the CAD program's (035) names: degrees for drawing and rotating, radians for RAD_0
-		ANG_DARAD = AG_DEGREE, MAIN = AG_DEGREE, ANG_ASSOLUTO = AG_DEGREE, ANGLE_OMEGA = AG_DEGREE, RAD_0 = AG_RADIAN,
+		MAIN = AG_DEGREE, ANG_ASSOLUTO = AG_DEGREE, ANGLE_OMEGA = AG_DEGREE, RAD_0 = AG_RADIAN,
 		ANGLE_RAD = AG_RADIAN,
 	}
 

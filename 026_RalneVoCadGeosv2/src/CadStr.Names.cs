@@ -26,19 +26,4 @@ namespace RalneVo.CadGeos.v2
 		GEO2D_ARCO = 11,
 		GEO2D_LIMITE = 12,
 	}
-
-	/// <summary>Separators and prompt texts of the CAD program's command line (035's names).</summary>
-	public static class CadUtil
-	{
-		public const string DELIMITER = ";";
-		public const string SEPAR_ARRAY = ",";
-		public const string SEPAR_00 = ": ";
-		public const string SEPAR_01 = ";";
-		public const string SEPAR_02 = ", ";
-		public const string W_SPACE = " ";
-		public const string W_TITLE = ": ";
-		public static string StringCR() { return "\r\n"; }
-		/// <summary>The key that opens a dimension text ("QTA;MSG=...").</summary>
-		public static string StringQTA() { return "QTA" + DELIMITER; }
-	}
 }

@@ -6,9 +6,10 @@ namespace RalneVo.CadGeos.v2
 		/// <summary>Separator of the entries of a list text ("a|b|c").</summary>
 		public const char DELIMITER = '|';
 		public const string W_SPACE = " ";
-		public const string SEPAR_00 = ")";
+		/// <summary>Command-line separators: after a prompt, between its parts.</summary>
+		public const string SEPAR_00 = ": ";
 		public const string SEPAR_01 = ";";
-		public const string SEPAR_02 = " / ";
+		public const string SEPAR_02 = ", ";
 		public const string SEPAR_ARRAY = ",";
 		/// <summary>Image keys of an enabled and a disabled tool (plug-in) row.</summary>
 		public const string stTool1 = "Tool1";
@@ -19,6 +20,7 @@ namespace RalneVo.CadGeos.v2
 
 		public static string StringCR() { return "\r\n"; }
 
-		public static string StringQTA() { return "\""; }
+		/// <summary>The key that opens a dimension text ("QTA;MSG=...").</summary>
+		public static string StringQTA() { return "QTA;"; }
 	}
 }
