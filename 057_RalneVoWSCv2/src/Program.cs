@@ -239,11 +239,8 @@ namespace RalneVo.WSC.v2
         internal static bool SimulatorEnabled = false;
         internal static bool Bench3DLicense = false;
 
-        [DllImport("user32.dll")]
-        private static extern bool SetForegroundWindow(IntPtr hWnd);
-        [DllImport("user32.dll")]
-        private static extern bool ShowWindowAsync(IntPtr hWnd, int nCmdShow);
-        [DllImport("user32.dll")]
-        private static extern bool IsIconic(IntPtr hWnd);
+        private static bool SetForegroundWindow(IntPtr hWnd) { return WinApi.User32.SetForegroundWindow(hWnd); }
+        private static bool ShowWindowAsync(IntPtr hWnd, int nCmdShow) { return WinApi.User32.ShowWindowAsync(hWnd, nCmdShow); }
+        private static bool IsIconic(IntPtr hWnd) { return WinApi.User32.IsIconic(hWnd); }
     }
 }

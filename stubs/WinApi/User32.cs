@@ -8,5 +8,22 @@ namespace WinApi
         {
             return 0;
         }
+
+        // Another process's window can't be reached here: no window reads as minimised, and
+        // restoring or raising one does nothing (false).
+        public static bool IsIconic(System.IntPtr hWnd)
+        {
+            return false;
+        }
+
+        public static bool ShowWindowAsync(System.IntPtr hWnd, int nCmdShow)
+        {
+            return false;
+        }
+
+        public static bool SetForegroundWindow(System.IntPtr hWnd)
+        {
+            return false;
+        }
     }
 }
