@@ -155,7 +155,31 @@ namespace RalneVo.WSC.v2
 		{
 			MessageBox.Show(this, message, machine, buttons, icon, defButton);
 		}
-		internal string GetToolInfo(string tool, string key, int forceTable) { throw Wip("GetToolInfo"); }
+		/// <summary>The technology's tools (Tools.xml), read at the first request.</summary>
+		internal readonly RalneVo.Tecno.v2.DBTools dbTools = new RalneVo.Tecno.v2.DBTools();
+
+		/// <summary>
+		/// The value of a tool's field for the controller (a list of values joined by ';', numbers in
+		/// the invariant form); "" for a tool the technology doesn't hold. forceTable (the table the
+		/// controller names) is not told apart: the tools table is the one kept.
+		/// </summary>
+		internal string GetToolInfo(string tool, string key, int forceTable)
+		{
+			if (dbTools.Tools.Count == 0)
+				dbTools.Load();
+			RalneVo.Tecno.v2.Tool t = dbTools.GetTool(tool);
+			if (t == null)
+				return "";
+			object value = t[key].Value;
+			if (value is System.Collections.IEnumerable && !(value is string))
+			{
+				List<string> values = new List<string>();
+				foreach (object v in (System.Collections.IEnumerable)value)
+					values.Add(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
+				return string.Join(";", values.ToArray());
+			}
+			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
 		internal string GetToolAttrInfo(short tool, int key, int phase, string attr, int forceTable) { throw Wip("GetToolAttrInfo"); }
 		internal string GetHeadInfo(int machine, int key, string head) { throw Wip("GetHeadInfo"); }
 		internal string GetGrippersInfo(int machine, string grippers) { throw Wip("GetGrippersInfo"); }

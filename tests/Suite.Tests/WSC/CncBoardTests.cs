@@ -88,20 +88,21 @@ namespace Suite.Tests.WSC
         }
 
         /// <summary>One controller frame: four 256-char fields, field 0 "id;machine;command".</summary>
-        private static short[] Frame(string field0)
+        private static short[] Frame(string field0, string field1 = "")
         {
             byte[] bytes = new byte[1024];
             Encoding.ASCII.GetBytes(field0, 0, field0.Length, bytes, 0);
+            Encoding.ASCII.GetBytes(field1, 0, field1.Length, bytes, 256);
             short[] data = new short[512];
             Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
             return data;
         }
 
-        private static string Field0(short[] data)
+        private static string Field0(short[] data, int field = 0)
         {
             byte[] bytes = new byte[data.Length * 2];
             Buffer.BlockCopy(data, 0, bytes, 0, bytes.Length);
-            string text = Encoding.ASCII.GetString(bytes, 0, 256);
+            string text = Encoding.ASCII.GetString(bytes, field * 256, 256);
             return text.Substring(0, text.IndexOf('\0'));
         }
 
@@ -209,6 +210,33 @@ namespace Suite.Tests.WSC
                 Assert.Equal("", (string)d.GetData("closed"));
                 Assert.Equal((string)d.GetData("open"), (string)d.GetData("reopened"));
             });
+        }
+        private static void ToolInfoJob()
+        {
+            Directory.CreateDirectory(Path.Combine(WscDomain.Dir, "SYSTEM", "TECNO"));
+            File.WriteAllText(Path.Combine(WscDomain.Dir, "SYSTEM", "TECNO", "Tools.xml"),
+                "<Tools><Tool Key=\"D10\" UnitName=\"mm\"><Field Name=\"diameter\" Values=\"10;12\" /></Tool></Tools>");
+            RalneVo.GplIpc.v2.GplIpc toController = new RalneVo.GplIpc.v2.GplIpc(false);
+            toController.SetName("1:CncBoardMessage");
+            RalneVo.GplIpc.v2.GplIpc fromController = new RalneVo.GplIpc.v2.GplIpc(false);
+            fromController.SetName("1:GplMessage");
+            short[] answer = new short[512];
+            while (toController.TestData(ref answer[0], answer.Length) || fromController.TestData(ref answer[0], answer.Length)) { }
+
+            using (CncBoard board = new CncBoard(true))
+            {
+                board.Show();
+                short[] request = Frame("0;1;284", "UTE;D10;diameter");
+                fromController.SendData(0, ref request[0], request.Length);
+                bool answered = WscDomain.PumpUntil(() => toController.TestData(ref answer[0], answer.Length), 5000);
+                WscDomain.Set("answer", answered ? Field0(answer) + "|" + Field0(answer, 1) : "");
+            }
+        }
+
+        [Fact]
+        public void ControllerToolRequestIsAnsweredFromTheTechnology()
+        {
+            WscDomain.Run(ToolInfoJob, d => Assert.Equal("-3|10;12", (string)d.GetData("answer")));
         }
     }
 }
