@@ -166,7 +166,10 @@ namespace RalneVo.WSC.v2
 		internal string GetToolInfo(string tool, string key, int forceTable)
 		{
 			if (dbTools.Tools.Count == 0)
+			{
 				dbTools.Load();
+				toolsStamp = ToolsFileStamp();
+			}
 			RalneVo.Tecno.v2.Tool t = dbTools.GetTool(tool);
 			if (t == null)
 				return "";
@@ -188,7 +191,25 @@ namespace RalneVo.WSC.v2
 		internal string GetAggrInfo(int machine, int phase, int profile) { throw Wip("GetAggrInfo"); }
 		internal bool GetActualMxTrav(int module, string machine) { throw Wip("GetActualMxTrav"); }
 		internal void MakeGplBlocMx(out ListUserCtrl.GplBlocchiTrav mx) { throw Wip("MakeGplBlocMx"); }
-		internal bool IsTechnologyChanged() { throw Wip("IsTechnologyChanged"); }
+		private DateTime toolsStamp;
+
+		private static DateTime ToolsFileStamp()
+		{
+			string file = TpaIni.GetDirTecno() + "\\" + RalneVo.Tecno.v2.DBTools.FILENAME;
+			return System.IO.File.Exists(file) ? System.IO.File.GetLastWriteTimeUtc(file) : DateTime.MinValue;
+		}
+
+		/// <summary>
+		/// Whether the technology's tools changed on disk since they were read; the next request then
+		/// reads them again.
+		/// </summary>
+		internal bool IsTechnologyChanged()
+		{
+			if (dbTools.Tools.Count == 0 || ToolsFileStamp() == toolsStamp)
+				return false;
+			dbTools.Tools.Clear();
+			return true;
+		}
 		internal bool IsNecessaryConvertY(int row)
 		{
 			if (BenchCtrl == null)

@@ -230,13 +230,31 @@ namespace Suite.Tests.WSC
                 fromController.SendData(0, ref request[0], request.Length);
                 bool answered = WscDomain.PumpUntil(() => toController.TestData(ref answer[0], answer.Length), 5000);
                 WscDomain.Set("answer", answered ? Field0(answer) + "|" + Field0(answer, 1) : "");
+
+                // The tools change on disk: the controller asks whether the technology changed, then again for the tool.
+                string tools = Path.Combine(WscDomain.Dir, "SYSTEM", "TECNO", "Tools.xml");
+                File.WriteAllText(tools, "<Tools><Tool Key=\"D10\" UnitName=\"mm\"><Field Name=\"diameter\" Values=\"11\" /></Tool></Tools>");
+                File.SetLastWriteTimeUtc(tools, DateTime.UtcNow.AddMinutes(1));
+                request = Frame("0;1;283");
+                fromController.SendData(0, ref request[0], request.Length);
+                answered = WscDomain.PumpUntil(() => toController.TestData(ref answer[0], answer.Length), 5000);
+                WscDomain.Set("changed", answered ? Field0(answer, 1) : "");
+                request = Frame("0;1;284", "UTE;D10;diameter");
+                fromController.SendData(0, ref request[0], request.Length);
+                answered = WscDomain.PumpUntil(() => toController.TestData(ref answer[0], answer.Length), 5000);
+                WscDomain.Set("again", answered ? Field0(answer, 1) : "");
             }
         }
 
         [Fact]
         public void ControllerToolRequestIsAnsweredFromTheTechnology()
         {
-            WscDomain.Run(ToolInfoJob, d => Assert.Equal("-3|10;12", (string)d.GetData("answer")));
+            WscDomain.Run(ToolInfoJob, d =>
+            {
+                Assert.Equal("-3|10;12", (string)d.GetData("answer"));
+                Assert.EndsWith(";1", (string)d.GetData("changed"));
+                Assert.Equal("11", (string)d.GetData("again"));
+            });
         }
     }
 }
