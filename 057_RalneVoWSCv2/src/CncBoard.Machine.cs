@@ -155,7 +155,34 @@ namespace RalneVo.WSC.v2
 		{
 			MessageBox.Show(this, message, machine, buttons, icon, defButton);
 		}
-		internal string GetToolInfo(string tool, string key, int forceTable) { throw Wip("GetToolInfo"); }
+		/// <summary>The technology's tools (Tools.xml), read at the first request.</summary>
+		internal readonly RalneVo.Tecno.v2.DBTools dbTools = new RalneVo.Tecno.v2.DBTools();
+
+		/// <summary>
+		/// The value of a tool's field for the controller (a list of values joined by ';', numbers in
+		/// the invariant form); "" for a tool the technology doesn't hold. forceTable (the table the
+		/// controller names) is not told apart: the tools table is the one kept.
+		/// </summary>
+		internal string GetToolInfo(string tool, string key, int forceTable)
+		{
+			if (dbTools.Tools.Count == 0)
+			{
+				dbTools.Load();
+				toolsStamp = ToolsFileStamp();
+			}
+			RalneVo.Tecno.v2.Tool t = dbTools.GetTool(tool);
+			if (t == null)
+				return "";
+			object value = t[key].Value;
+			if (value is System.Collections.IEnumerable && !(value is string))
+			{
+				List<string> values = new List<string>();
+				foreach (object v in (System.Collections.IEnumerable)value)
+					values.Add(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture));
+				return string.Join(";", values.ToArray());
+			}
+			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+		}
 		internal string GetToolAttrInfo(short tool, int key, int phase, string attr, int forceTable) { throw Wip("GetToolAttrInfo"); }
 		internal string GetHeadInfo(int machine, int key, string head) { throw Wip("GetHeadInfo"); }
 		internal string GetGrippersInfo(int machine, string grippers) { throw Wip("GetGrippersInfo"); }
@@ -164,7 +191,25 @@ namespace RalneVo.WSC.v2
 		internal string GetAggrInfo(int machine, int phase, int profile) { throw Wip("GetAggrInfo"); }
 		internal bool GetActualMxTrav(int module, string machine) { throw Wip("GetActualMxTrav"); }
 		internal void MakeGplBlocMx(out ListUserCtrl.GplBlocchiTrav mx) { throw Wip("MakeGplBlocMx"); }
-		internal bool IsTechnologyChanged() { throw Wip("IsTechnologyChanged"); }
+		private DateTime toolsStamp;
+
+		private static DateTime ToolsFileStamp()
+		{
+			string file = TpaIni.GetDirTecno() + "\\" + RalneVo.Tecno.v2.DBTools.FILENAME;
+			return System.IO.File.Exists(file) ? System.IO.File.GetLastWriteTimeUtc(file) : DateTime.MinValue;
+		}
+
+		/// <summary>
+		/// Whether the technology's tools changed on disk since they were read; the next request then
+		/// reads them again.
+		/// </summary>
+		internal bool IsTechnologyChanged()
+		{
+			if (dbTools.Tools.Count == 0 || ToolsFileStamp() == toolsStamp)
+				return false;
+			dbTools.Tools.Clear();
+			return true;
+		}
 		internal bool IsNecessaryConvertY(int row)
 		{
 			if (BenchCtrl == null)
