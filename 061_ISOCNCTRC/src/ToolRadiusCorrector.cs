@@ -99,9 +99,12 @@ namespace ISOCNC.TRC
 				}
 				return new PlaneElement[] { this.Make(first, start, joint) };
 			}
-			// Outer corner: the tool turns about the programmed corner, on the side away from the path.
+			// Outer corner: the tool turns about the programmed corner, on the side away from the path;
+			// the junction arc comes with the second element corrected from its end (the interpreter
+			// reads an arc as a junction when a third element follows it).
 			PlaneArc.RotationDirection around = this.Side > 0 ? PlaneArc.RotationDirection.CW : PlaneArc.RotationDirection.CCW;
-			return new PlaneElement[] { this.Make(first, start, end1), this.Make(new PlaneArc(end1, start2, first.Head, around), end1, start2) };
+			return new PlaneElement[] { this.Make(first, start, end1), this.Make(new PlaneArc(end1, start2, first.Head, around), end1, start2),
+				this.Make(second, start2, this.OffsetPoint(second, second.Head)) };
 		}
 
 		private double Side

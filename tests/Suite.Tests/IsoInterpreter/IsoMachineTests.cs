@@ -239,8 +239,9 @@ namespace Suite.Tests.IsoInterpreter
             };
             string[] square = { "G1 X40 Y0 F1000", "G1 X40 Y40", "G1 X0 Y40", "G1 X0 Y0", "G1 X20 Y0" };
             // an anticlockwise square, tool radius 6: G41 runs inside it, G42 outside
-            Assert.Equal("-20,0 0,6 34,6 34,34 6,34 6,6 20,6 20,-20", ends("G41", square));
-            Assert.StartsWith("-20,0 0,-6 40,-6 ", ends("G42", square));
+            Assert.Equal("-20,0 0,6 34,6 34,34 6,34 6,6 20,6 26,0 20,-20", ends("G41", square));
+            // (outer corners: an arc about the corner joins the two offset moves)
+            Assert.Equal("-20,0 0,-6 40,-6 46,0 46,40 40,46 0,46 -6,40 -6,0 0,-6 14,-6 20,-20", ends("G42", square));
 
             // an arc whose radius (2) is smaller than the tool's cannot be run inside
             var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => ends("G41", new[] { "G1 X10 Y0 F1000", "G3 X10 Y4 I10 J2", "G1 X0 Y4" }));

@@ -25,6 +25,9 @@ namespace Suite.Tests.TRC
             {
                 pipe.Add(path[i]);
                 List<PlaneElement> corrected = pipe.ExecuteCorrection(start);
+                // a third element (after a junction arc) is the next move, corrected again on the next turn
+                if (corrected.Count > 2)
+                    corrected = corrected.GetRange(0, 2);
                 result.AddRange(corrected);
                 start = corrected[corrected.Count - 1].Head;
                 pipe.RemoveFirstElement();
