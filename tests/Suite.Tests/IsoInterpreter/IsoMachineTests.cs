@@ -157,7 +157,7 @@ namespace Suite.Tests.IsoInterpreter
         }
 
         [Fact]
-        public void G24AndG28SetAFaceSystemThatLaterMotionsAreIn()
+        public void G24G28AndG29SetAFaceSystemThatLaterMotionsAreIn()
         {
             ISOCNCConfigFile config;
             GPLISOVariablesAndFuctions vf = Bind(out config);
@@ -171,8 +171,9 @@ namespace Suite.Tests.IsoInterpreter
                     list.Add(block);
                 return list;
             };
-            // G24: origin X/Y/Z, axes A/B/C, I/J/K, P/Q/R; G28: origin at the current point, axes X/Y/Z, I/J/K, P/Q/R
-            foreach (string face in new[] { "G24 X100 Y50 Z0 A0 B1 C0 I-1 J0 K0 P0 Q0 R1", "G28 X0 Y1 Z0 I-1 J0 K0 P0 Q0 R1" })
+            // G24: origin X/Y/Z, axes A/B/C, I/J/K, P/Q/R; G28: origin at the current point, axes X/Y/Z, I/J/K, P/Q/R;
+            // G29: origin X/Y/Z turned by C about Z (and B about the turned X)
+            foreach (string face in new[] { "G24 X100 Y50 Z0 A0 B1 C0 I-1 J0 K0 P0 Q0 R1", "G28 X0 Y1 Z0 I-1 J0 K0 P0 Q0 R1", "G29 X100 Y50 Z0 C90 B0" })
             {
                 List<InstructionsBlock> program = blocks(new[] { "G90 G17 G71", "G0 X100 Y50 Z0", face, "G0 X10 Y0 Z0", "M2" });
                 var position = program[3].Instructions.Last().AfterExecutionMS.ToolPointConfiguration.PositionCoordinates;

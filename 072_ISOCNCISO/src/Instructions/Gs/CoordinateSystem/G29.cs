@@ -206,6 +206,11 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				throw new CoordinateSystemSettingInconsistentWithWorkingStatusException(Resources.MachineStatusExceptionMessages.G92OnFCS);
 			}
 
+			// The face system: origin X/Y/Z in the part system, turned by C about Z and then by B about
+			// the turned X (071's Euler system, alpha about axis 3, beta about axis 1).
+			fcs = new EulerCoordinateSystem(mchStatus.ToolPointConfiguration.PositionCoordinates.PCS, new Triple(X, Y, Z),
+				new EulerCoordinateSystem.EulerAngles(C, B, 0));
+
 			// The stored FCS must be assigned before base.ApplyTo runs, so that the base update
 			// sees the new coordinate system.
 			mchStatus.ToolPointConfiguration.PositionCoordinates.FCS = (FaceCoordinateSystem)fcs;
