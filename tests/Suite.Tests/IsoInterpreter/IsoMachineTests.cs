@@ -157,7 +157,7 @@ namespace Suite.Tests.IsoInterpreter
         }
 
         [Fact]
-        public void G24AndG28SetAFaceSystemThatLaterMotionsAreIn()
+        public void G24G28AndG29SetAFaceSystemThatLaterMotionsAreIn()
         {
             ISOCNCConfigFile config;
             GPLISOVariablesAndFuctions vf = Bind(out config);
@@ -171,8 +171,9 @@ namespace Suite.Tests.IsoInterpreter
                     list.Add(block);
                 return list;
             };
-            // G24: origin X/Y/Z, axes A/B/C, I/J/K, P/Q/R; G28: origin at the current point, axes X/Y/Z, I/J/K, P/Q/R
-            foreach (string face in new[] { "G24 X100 Y50 Z0 A0 B1 C0 I-1 J0 K0 P0 Q0 R1", "G28 X0 Y1 Z0 I-1 J0 K0 P0 Q0 R1" })
+            // G24: origin X/Y/Z, axes A/B/C, I/J/K, P/Q/R; G28: origin at the current point, axes X/Y/Z, I/J/K, P/Q/R;
+            // G29: origin X/Y/Z turned by C about Z (and B about the turned X)
+            foreach (string face in new[] { "G24 X100 Y50 Z0 A0 B1 C0 I-1 J0 K0 P0 Q0 R1", "G28 X0 Y1 Z0 I-1 J0 K0 P0 Q0 R1", "G29 X100 Y50 Z0 C90 B0" })
             {
                 List<InstructionsBlock> program = blocks(new[] { "G90 G17 G71", "G0 X100 Y50 Z0", face, "G0 X10 Y0 Z0", "M2" });
                 var position = program[3].Instructions.Last().AfterExecutionMS.ToolPointConfiguration.PositionCoordinates;
@@ -239,8 +240,9 @@ namespace Suite.Tests.IsoInterpreter
             };
             string[] square = { "G1 X40 Y0 F1000", "G1 X40 Y40", "G1 X0 Y40", "G1 X0 Y0", "G1 X20 Y0" };
             // an anticlockwise square, tool radius 6: G41 runs inside it, G42 outside
-            Assert.Equal("-20,0 0,6 34,6 34,34 6,34 6,6 20,6 20,-20", ends("G41", square));
-            Assert.StartsWith("-20,0 0,-6 40,-6 ", ends("G42", square));
+            Assert.Equal("-20,0 0,6 34,6 34,34 6,34 6,6 20,6 26,0 20,-20", ends("G41", square));
+            // (outer corners: an arc about the corner joins the two offset moves)
+            Assert.Equal("-20,0 0,-6 40,-6 46,0 46,40 40,46 0,46 -6,40 -6,0 0,-6 14,-6 20,-20", ends("G42", square));
 
             // an arc whose radius (2) is smaller than the tool's cannot be run inside
             var e = Assert.Throws<ISOCNC.ISO.Errors.ISOException>(() => ends("G41", new[] { "G1 X10 Y0 F1000", "G3 X10 Y4 I10 J2", "G1 X0 Y4" }));
