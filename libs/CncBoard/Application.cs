@@ -46,16 +46,16 @@ namespace CncBoard
     public class ExeList
     {
         private readonly cTransfer transfer;
-        private readonly int id;
-
         internal ExeList(cTransfer transfer, int id)
         {
             this.transfer = transfer;
-            this.id = id;
+            Id = id;
         }
 
+        public int Id { get; private set; }
+
         /// <summary>Adds a row: its cells as the list reads a line.</summary>
-        public bool AddLine(string data) { return transfer.Set_AddLine(id, data); }
-        public void ClearList() { transfer.Set_ClearList(id); }
+        public bool AddLine(string data) { return transfer.Set_AddLine(Id, data); }
+        public void ClearList() { transfer.Set_ClearList(Id); }
     }
 }

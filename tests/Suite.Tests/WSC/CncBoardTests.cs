@@ -118,7 +118,6 @@ namespace Suite.Tests.WSC
             using (CncBoard board = new CncBoard(true))
             {
                 board.Show();
-                global::CncBoard.Application.Port = WscDomain.Port;
                 int id = -1;
                 Task client = Task.Run(() =>
                 {
