@@ -222,3 +222,21 @@ namespace RalneVo.TaltaNo
 	/// <summary>An id that is not set.</summary>
 	internal enum ConstMissing { MISSING_INT = int.MinValue }
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>Marker display setting (ini SETUP.EnMarker: 0 off, 1 on).</summary>
+	internal enum ML_STRUTT { ML_OFF = 0, ML_ON = 1 }
+
+	/// <summary>Items of the snap menu's grid submenu (idGrid), in the designer's order: both lines, horizontal, vertical.</summary>
+	internal enum PosSubGrid { posSnapGridA = 0, posSnapGridH = 1, posSnapGridV = 2 }
+
+	/// <summary>Unit of a piece program: the index in the dimensions page's unit list (millimetres first, as CommonSet.mPrgUnit 0).</summary>
+	internal enum CAD_MEASURE_UNIT { MM = 0, INCH = 1 }
+
+	/// <summary>Tabs of the dimensions page: the sector tab first.</summary>
+	internal enum CTRL_TABIDX { PerSector = 0 }
+
+	/// <summary>Result of the piece calls the dimensions page checks: 0 no error.</summary>
+	internal enum CAD_RESULT { NOERR = 0 }
+}
