@@ -240,3 +240,26 @@ namespace RalneVo.TaltaNo
 	/// <summary>Result of the piece calls the dimensions page checks: 0 no error.</summary>
 	internal enum CAD_RESULT { NOERR = 0 }
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// Snap kinds in a command's snap list (the letters ctrlDraw.8 looks for in it); strALL, the list
+	/// that offers every kind, is chosen as "*".
+	/// </summary>
+	internal static class DevPrinefenName
+	{
+		internal const string strALL = "*";
+		internal const string strSNAP_PTO = "P";
+		internal const string szSNAP_NEAR = "N";
+		internal const string szSNAP_MED = "M";
+		internal const string szSNAP_CEN = "C";
+		internal const string szSNAP_INT = "I";
+		internal const string szSNAP_PERPEND = "O";
+		internal const string szSNAP_TANG = "T";
+		internal const string szSNAP_QUAD = "Q";
+		internal const string szSNAP_ENDP = "E";
+		internal const string szSNAP_MARKER = "F";
+		internal const string szSNAP_MODEL = "X";
+	}
+}
