@@ -22,6 +22,8 @@ namespace RalneVo.CadPanelDraw.v2
 		REMOVE = Remove,
 		// names of the CAD program (035): the face's own works and the works of the other faces shown
 		UNSELECTED = Normal, Show2Work = Normal, STATE_WORK2D = Normal, WRK_LINKED = Normal,
+		// the state the CAD program hands with its plain rectangles (AddWorkRect), as UNSELECTED
+		evVai = Normal, IdleWork = Normal,
 	}
 
 	/// <summary>Result of adding an item to the panel.</summary>
