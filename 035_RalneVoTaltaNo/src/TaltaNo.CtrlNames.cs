@@ -263,3 +263,14 @@ namespace RalneVo.TaltaNo
 		internal const string szSNAP_MODEL = "X";
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	public partial class ctrlData
+	{
+		/// <summary>Marker of a parameter's key as a variable ("#8121"), as the piece library's variable marker (ModuleCommon.VAR_O).</summary>
+		private const string CAD_KEYVAR_ASCII = RalneVo.CadPiece.v2.ModuleCommon.VAR_O;
+		/// <summary>Delimiter round each key of a key list (";8121;8122;"), the form the panel's key lists have.</summary>
+		private const string CAD_STATUS_D1 = ";";
+	}
+}
