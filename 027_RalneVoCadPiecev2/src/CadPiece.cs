@@ -454,6 +454,8 @@ namespace RalneVo.CadPiece.v2
         // 079's names of the R variables (parameters 8500..8799 read variables 0..299).
         VARSATTR = enSectVarR,
         csctPubAll = enSectVarR,
+        // the CAD program's (035) names: the model page's and the sequence page's sections
+        SECT_MODEL = enSectModel, PRINEFEN_SEQ = enSectSeq,
     }
     /// <summary>
     /// This enum has no access modifier, so it is internal to the assembly, as is PieceError. The
