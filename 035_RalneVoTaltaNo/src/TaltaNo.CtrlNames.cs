@@ -222,3 +222,55 @@ namespace RalneVo.TaltaNo
 	/// <summary>An id that is not set.</summary>
 	internal enum ConstMissing { MISSING_INT = int.MinValue }
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>Marker display setting (ini SETUP.EnMarker: 0 off, 1 on).</summary>
+	internal enum ML_STRUTT { ML_OFF = 0, ML_ON = 1 }
+
+	/// <summary>Items of the snap menu's grid submenu (idGrid), in the designer's order: both lines, horizontal, vertical.</summary>
+	internal enum PosSubGrid { posSnapGridA = 0, posSnapGridH = 1, posSnapGridV = 2 }
+
+	/// <summary>Unit of a piece program: the index in the dimensions page's unit list (millimetres first, as CommonSet.mPrgUnit 0).</summary>
+	internal enum CAD_MEASURE_UNIT { MM = 0, INCH = 1 }
+
+	/// <summary>Tabs of the dimensions page: the sector tab first.</summary>
+	internal enum CTRL_TABIDX { PerSector = 0 }
+
+	/// <summary>Result of the piece calls the dimensions page checks: 0 no error.</summary>
+	internal enum CAD_RESULT { NOERR = 0 }
+}
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>
+	/// Snap kinds in a command's snap list (the letters ctrlDraw.8 looks for in it); strALL, the list
+	/// that offers every kind, is chosen as "*".
+	/// </summary>
+	internal static class DevPrinefenName
+	{
+		internal const string strALL = "*";
+		internal const string strSNAP_PTO = "P";
+		internal const string szSNAP_NEAR = "N";
+		internal const string szSNAP_MED = "M";
+		internal const string szSNAP_CEN = "C";
+		internal const string szSNAP_INT = "I";
+		internal const string szSNAP_PERPEND = "O";
+		internal const string szSNAP_TANG = "T";
+		internal const string szSNAP_QUAD = "Q";
+		internal const string szSNAP_ENDP = "E";
+		internal const string szSNAP_MARKER = "F";
+		internal const string szSNAP_MODEL = "X";
+	}
+}
+
+namespace RalneVo.TaltaNo
+{
+	public partial class ctrlData
+	{
+		/// <summary>Marker of a parameter's key as a variable ("#8121"), as the piece library's variable marker (ModuleCommon.VAR_O).</summary>
+		private const string CAD_KEYVAR_ASCII = RalneVo.CadPiece.v2.ModuleCommon.VAR_O;
+		/// <summary>Delimiter round each key of a key list (";8121;8122;"), the form the panel's key lists have.</summary>
+		private const string CAD_STATUS_D1 = ";";
+	}
+}
