@@ -45,7 +45,7 @@ namespace RalneVo.TaltaNo
                     CommonSet.m_CadNesting.Square.GetPallet(nPallet, j, ref nItemBox);
                     CommonSet.m_CadNesting.Square.GetRow(nItemBox.nID, ref nItemRow);
 
-                    if ((nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.NEST_ROW_CELL) || (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.NEST_SQUARE))
+                    if ((nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT) || (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG))
                     {
                         if (nItemRow.bCut)
                         {

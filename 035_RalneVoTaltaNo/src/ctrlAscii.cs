@@ -363,7 +363,7 @@ namespace RalneVo.TaltaNo {
 				// Column F shows only on SIDE0 faces with mEnSecSide0. Column V shows only on
 				// CAD_BISELLI pieces whose field V has values and is not excluded.
 				dataAscii.Columns["F"].Visible = CommonSet.IsFaceSIDE0 ? CommonSet.mEnSecSide0 : false;
-				dataAscii.Columns["V"].Visible = CommonSet.mPrgTipo == CAD_PIECETYPE.CAD_BISELLI && CommonSet.mFieldV.nValMax > 0 && CommonSet.mFieldV.nNoneAscii == 0 ? true : false;
+				dataAscii.Columns["V"].Visible = CommonSet.mPrgTipo == CAD_PIECETYPE.piece_macro && CommonSet.mFieldV.nValMax > 0 && CommonSet.mFieldV.nNoneAscii == 0 ? true : false;
 				dataAscii.Columns["BLOCK"].Visible = CommonSet.mbAsciiBlock;
 				dataAscii.Columns["VIEW"].Visible = CommonSet.mbAsciiView;
 				dataAscii.Columns["IF"].Visible = CommonSet.mbAsciiIf;
@@ -1652,20 +1652,20 @@ namespace RalneVo.TaltaNo {
             // The row is flagged hidden when any view filter rejects it: comment rows, BESS rows,
             // hidden level or build, selection-only view, IF view for rows not executed, or the
             // property and work view tests.
-            if (stcNeededLav[act_numProg].fieldC > 0 || stcNeededLav[act_numProg].nTipo == enTipoLav.BESS || (CommonSet.mLevelNoGraf > 0 && stcNeededLav[act_numProg].fieldL == CommonSet.mLevelNoGraf && CommonSet.bApplyLNoGraf) || (CommonSet.mBuildNoGraf > 0 && stcNeededLav[act_numProg].fieldB == CommonSet.mBuildNoGraf && CommonSet.bApplyBNoGraf) || (CommonSet.mViewSelect && stcAddNeededLav[act_numProg].stateSel == 0) || (CommonSet.mViewIf && stcAddNeededLav[act_numProg].stateExe != 1) || !CommonSet.StateViewProps(stcNeededLav[act_numProg].fieldL, stcNeededLav[act_numProg].fieldB, stcNeededLav[act_numProg].fieldO, stcNeededLav[act_numProg].fieldK, stcNeededLav[act_numProg].fieldH, stcNeededLav[act_numProg].fieldJ, false) || !CommonSet.StateViewWork(0, stcNeededLav[act_numProg].numProg, stcNeededLav[act_numProg].nCode, stcNeededLav[act_numProg].nTipo)) { stcAddNeededLav[act_numProg].isHide = true; }
+            if (stcNeededLav[act_numProg].fieldC > 0 || stcNeededLav[act_numProg].nTipo == enTipoLav.enSub || (CommonSet.mLevelNoGraf > 0 && stcNeededLav[act_numProg].fieldL == CommonSet.mLevelNoGraf && CommonSet.bApplyLNoGraf) || (CommonSet.mBuildNoGraf > 0 && stcNeededLav[act_numProg].fieldB == CommonSet.mBuildNoGraf && CommonSet.bApplyBNoGraf) || (CommonSet.mViewSelect && stcAddNeededLav[act_numProg].stateSel == 0) || (CommonSet.mViewIf && stcAddNeededLav[act_numProg].stateExe != 1) || !CommonSet.StateViewProps(stcNeededLav[act_numProg].fieldL, stcNeededLav[act_numProg].fieldB, stcNeededLav[act_numProg].fieldO, stcNeededLav[act_numProg].fieldK, stcNeededLav[act_numProg].fieldH, stcNeededLav[act_numProg].fieldJ, false) || !CommonSet.StateViewWork(0, stcNeededLav[act_numProg].numProg, stcNeededLav[act_numProg].nCode, stcNeededLav[act_numProg].nTipo)) { stcAddNeededLav[act_numProg].isHide = true; }
             else if (!CommonSet.StateViewFieldV(stcNeededLav[act_numProg].fieldV, true, false, false, CommonSet.mViewRf)) {
-                if (CommonSet.mPrgTipo != CAD_PIECETYPE.CAD_BISELLI) stcAddNeededLav[act_numProg].isHide = true;
+                if (CommonSet.mPrgTipo != CAD_PIECETYPE.piece_macro) stcAddNeededLav[act_numProg].isHide = true;
                 else if (CommonSet.mViewFieldV) stcAddNeededLav[act_numProg].isHide = true;
             }
 
             if (stcNeededLav[act_numProg].fieldC == 0) {
-                if (stcNeededLav[act_numProg].nTipo == enTipoLav.NORMAL) {
+                if (stcNeededLav[act_numProg].nTipo == enTipoLav.Normal) {
                     stcAddNeededLav[act_numProg].stateColor = (stcAddNeededLav[act_numProg].stateHook == 0) ? CommonSet.mColors[(int)elemCOLORS.BASKET].num_value : Color.FromArgb(100,CommonSet.mColors[(int)elemCOLORS.BASKET].num_value);
                 }
-                else if (stcNeededLav[act_numProg].nTipo == enTipoLav.SUBMAIN || stcNeededLav[act_numProg].nTipo == enTipoLav.BESS) {
+                else if (stcNeededLav[act_numProg].nTipo == enTipoLav.SUBMAIN || stcNeededLav[act_numProg].nTipo == enTipoLav.enSub) {
                     stcAddNeededLav[act_numProg].stateColor = CommonSet.mColors[(int)elemCOLORS.OP_MAIN].num_value;
                 }
-                else if (stcNeededLav[act_numProg].nTipo == enTipoLav.BEGIN) {
+                else if (stcNeededLav[act_numProg].nTipo == enTipoLav.enSetup) {
                     stcAddNeededLav[act_numProg].stateColor = CommonSet.mColors[(int)elemCOLORS.CONVENTIONAL].num_value;
                 }
 

@@ -128,7 +128,7 @@ namespace RalneVo.TaltaNo
             //parametri external
             string stShapeFile = string.Empty;
             if (
-                (nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.Spare)
+                (nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.RCT_BOUND)
                 && bTestFile
                 )
             {
@@ -164,7 +164,7 @@ namespace RalneVo.TaltaNo
                 else
                 {
                     outProcOk = 0;
-                    if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Dxf)
+                    if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE)
                     {
                         stShapeFile = CommonSet.GetTempFile("$nesting", "", "");
                         outProcOk = CommonSet.ImportShapeToTcn(stFileName, stShapeFile, "",

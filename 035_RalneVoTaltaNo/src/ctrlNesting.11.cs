@@ -189,16 +189,16 @@ namespace RalneVo.TaltaNo
             // reference; item rows get no suffix.
             string text = " (da riferirsi all'elemento " + "{0})";
             int iMessage = 1107;
-            if (rowTipo == ClassSquare.TYPE_ROW_NEST.item)
+            if (rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG)
             {
                 iMessage = 958;
                 text = String.Empty;
             }
-            else if (rowTipo == ClassSquare.TYPE_ROW_NEST.label)    
+            else if (rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT)    
             {
                 iMessage = 1966;
             }
-            else if (rowTipo == ClassSquare.TYPE_ROW_NEST.sheet)
+            else if (rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_BOUND)
             {
                 iMessage = 1965;
                 text = " (da riferirsi al foglio " + "{0})";

@@ -49,8 +49,8 @@ namespace RalneVo.TaltaNo
             bUseFlip = CommonSet.IsActiveNestingFlip(false, true, false);
             tipo = tipNesting;
             // CUT nesting with the high-to-low option is handled as RECT from here on.
-            if (tipo == ClassSquare.TYPE_NEST.eCUT && CommonSet.bNest_HtoLow)
-                tipo = ClassSquare.TYPE_NEST.eRECT;
+            if (tipo == ClassSquare.TYPE_NEST.NEST_TSHAPE && CommonSet.bNest_HtoLow)
+                tipo = ClassSquare.TYPE_NEST.NEST_RCT;
             // inizializza le variabili temporanee...
             rctTmp = new CAD_RECT3D();
             rctB = new CAD_RECT3D();
@@ -220,7 +220,7 @@ namespace RalneVo.TaltaNo
                         opti = string.Empty;
                     if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.eCUT) {
                         opti += "/tscut=" + _fiTecno.ToString(TPAFORMAT_1F1);
-                        if (tipo != ClassSquare.TYPE_NEST.eCUT && CommonSet.mNest_ShapeRectALL)
+                        if (tipo != ClassSquare.TYPE_NEST.NEST_TSHAPE && CommonSet.mNest_ShapeRectALL)
                             opti += DBL_KFRM;
                         if (CommonSet.mNest_ShapePrgSmall) 			// SOLO nel caso di CUT/RECT...
                             opti += STR_KSMAP;
@@ -377,12 +377,12 @@ namespace RalneVo.TaltaNo
                         // In CUT mode the slot box is merged into the cutting box, so the master
                         // rectangle grows to cover it. Other modes keep the master as it is and
                         // record the slot overhang as the qb margins instead.
-                        if (tipo == ClassSquare.TYPE_NEST.eCUT & bok) {
+                        if (tipo == ClassSquare.TYPE_NEST.NEST_TSHAPE & bok) {
                             // unisce con la geometria di taglio...
                             rctTmp.RectAdd(rctB);
                             nItemRow.rctMaster.RectSet(PLN_XY, rctTmp);
                         }
-                        else if (tipo != ClassSquare.TYPE_NEST.eCUT & bok) {
+                        else if (tipo != ClassSquare.TYPE_NEST.NEST_TSHAPE & bok) {
                             // estensioni in tutte le direzioni...
                             dimX = rctB.LX;
                             // Margins are taken only where the slot box sticks out past the part
@@ -400,7 +400,7 @@ namespace RalneVo.TaltaNo
                             nItemRow.qbR = dimX;
                             nItemRow.qbT = dimY;
                         }
-                        if (tipo != ClassSquare.TYPE_NEST.eCUT && nItemRow.rotate > 0) {
+                        if (tipo != ClassSquare.TYPE_NEST.NEST_TSHAPE && nItemRow.rotate > 0) {
                             // Rotation to the minimum rectangle runs only when the square asks for
                             // it globally or the row's rotate value is above 1. CUT nesting never
                             // rotates here.
@@ -421,14 +421,14 @@ namespace RalneVo.TaltaNo
                                     opti = CommonSet.FormattaQuota(pntTmp, TPAFORMAT_2F3, _nDec) + STR_COMMA + CommonSet.FormattaQuota(tmpDbl, 3, false);
                                     retError = CommonSet.mAuxPiece.FileLoad(CommonSet._tmpShapeFile[nRow], PIEFORM_LAYERONLY);
                                     CommonSet.mAuxPiece.ActiveSideEx(1, 0);
-                                    retError = CommonSet.mAuxPiece.Tool(CAD_TOOL.ROTATE, STR_DEPTH + nDepth.ToString(), TOOL_DIRECT, opti, "", ref sbuf);
+                                    retError = CommonSet.mAuxPiece.Tool(CAD_TOOL.TOOL_RUOTA, STR_DEPTH + nDepth.ToString(), TOOL_DIRECT, opti, "", ref sbuf);
                                     // With flip active on non-FORM rows, side 2 is rotated by the
                                     // same angle so both faces stay aligned. This happens only if
                                     // side 2 has any work on it.
                                     if(retError == 0 && bUseFlip && nItemRow.rowTipo !=  ClassSquare.TYPE_ROW_NEST.eFORM){
                                         if (CommonSet.mAuxPiece.LavsCount(2) > 0) {
                                             CommonSet.mAuxPiece.ActiveSideEx(2, 0);
-                                            retError = CommonSet.mAuxPiece.Tool(CAD_TOOL.ROTATE, STR_DEPTH + nDepth.ToString(), TOOL_DIRECT, opti, "", ref sbuf);
+                                            retError = CommonSet.mAuxPiece.Tool(CAD_TOOL.TOOL_RUOTA, STR_DEPTH + nDepth.ToString(), TOOL_DIRECT, opti, "", ref sbuf);
                                         }
                                     }
                                     // A failed rotation turns rotation off for the row and clears

@@ -159,15 +159,15 @@ namespace RalneVo.TaltaNo
                 {
                     // A row of type NO is converted only when PrgReadRow returned true and
                     // tipNesting is not NESTING_BASE.
-                    if (tipo == ClassSquare.TYPE_ROW_NEST.SAGOMA_NESTING || (tipo == ClassSquare.TYPE_ROW_NEST.NO && bState && tipNesting != NESTING_BASE))
+                    if (tipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG || (tipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG && bState && tipNesting != NESTING_BASE))
                     {
-                        if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SAGOMA_NESTING)
+                        if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG)
                         {
                             // The shape file is deleted before the path is cleared, because once
                             // the path is empty there is nothing left to find the file by.
                             CadUtily.EliminaFile(nItemRow.stCustB);
                             nItemRow.stCustB = string.Empty;
-                            nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.NO;
+                            nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.RCT_PRG;
                             bFind = true;
                         }
                         else
@@ -179,7 +179,7 @@ namespace RalneVo.TaltaNo
                             if (mAuxPiece.FileLoadNesting(stFileNtx, string.Concat("FI_PREFIX", _fiTecno.ToString("FI_FORMAT")),
                                                           "", "", "", "", ref stNoDxf) == 0)
                             {
-                                nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.SAGOMA_NESTING;
+                                nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.SHAPE_PRG;
                                 bFind = true;
                             }
                         }
@@ -274,7 +274,7 @@ namespace RalneVo.TaltaNo
                 ClassSquare.TYPE_ROW_NEST tipo = (ClassSquare.TYPE_ROW_NEST)CadType.CastToInt(dataPrg[e.ColumnIndex, nC].Tag, 0, 0);
                 if (bVal && RalneVo.TaltaNo.CommonSet.IsMaskTypeRow(false, true, true, false, true))
                 {
-                    if (tipo == ClassSquare.TYPE_ROW_NEST.SAGOMA_NESTING || tipo == ClassSquare.TYPE_ROW_NEST.NO && tipNesting != NESTING_BASE)
+                    if (tipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG || tipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG && tipNesting != NESTING_BASE)
                     {
                         for (i = 0; i < dataPrg.RowCount; i++)
                         {
@@ -284,11 +284,11 @@ namespace RalneVo.TaltaNo
                                 if (nItemRow.bON && nItemRow.rowTipo == tipo)
                                 {
                                     bVal = false;
-                                    if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SAGOMA_NESTING)
+                                    if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG)
                                     {
                                         CadUtily.EliminaFile(nItemRow.stCustB);
                                         nItemRow.stCustB = string.Empty;
-                                        nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.NO;
+                                        nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.RCT_PRG;
                                         bVal = true;
                                     }
                                     else
@@ -303,7 +303,7 @@ namespace RalneVo.TaltaNo
                                             if (mAuxPiece.FileLoadNesting(stColumn, string.Concat("FI_PREFIX", _fiTecno.ToString("FI_FORMAT")),
                                                                           "", "", "", "", ref stNoDxf) == 0)
                                             {
-                                                nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.SAGOMA_NESTING;
+                                                nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.SHAPE_PRG;
                                                 bVal = true;
                                             }
                                         }
@@ -342,14 +342,14 @@ namespace RalneVo.TaltaNo
                         // Skip rules per column: colXO is not set on BASE rows, colX_DW only on NO
                         // rows, and colX_SXC, colX_DXC and colX_DWC only on rows that are neither
                         // BASE nor NO.
-                        if (e.ColumnIndex != dataPrg.Columns["colXO"].Index || nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.BASE)
+                        if (e.ColumnIndex != dataPrg.Columns["colXO"].Index || nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.RCT_RCT)
                         {
-                            if (e.ColumnIndex != dataPrg.Columns["colX_DW"].Index || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.NO)
+                            if (e.ColumnIndex != dataPrg.Columns["colX_DW"].Index || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG)
                             {
                                 if ((e.ColumnIndex != dataPrg.Columns["colX_SXC"].Index && e.ColumnIndex !=
                                  dataPrg.Columns["colX_DXC"].Index && e.ColumnIndex != dataPrg.Columns["colX_DWC"]
-                                 .Index) || (nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.BASE && nItemRow.rowTipo !=
-                                  ClassSquare.TYPE_ROW_NEST.NO))
+                                 .Index) || (nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.RCT_RCT && nItemRow.rowTipo !=
+                                  ClassSquare.TYPE_ROW_NEST.RCT_PRG))
                                 {
                                     dataPrg[e.ColumnIndex, i].Value = bState;
 
@@ -521,7 +521,7 @@ namespace RalneVo.TaltaNo
             string stNameFile = CadType.CastStFromObj(dataPrg["colSRC", e.RowIndex].Value);
             ClassSquare.TYPE_ROW_NEST tipo = (ClassSquare.TYPE_ROW_NEST)CadType.CastToInt(dataPrg["colSRC_PATH", e.RowIndex].Tag, 0, 0);
 
-            if (string.IsNullOrEmpty(stNameFile) || tipo == ClassSquare.TYPE_ROW_NEST.BASE)
+            if (string.IsNullOrEmpty(stNameFile) || tipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT)
             {
                 DataPrg_CellMouseLeave(null, null);
                 return;
@@ -541,7 +541,7 @@ namespace RalneVo.TaltaNo
             {
                 bVal = false;
             }
-            else if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SAGOMA_CUSTOM_SVG)
+            else if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE)
             {
                 // A SAGOMA_CUSTOM_SVG row is previewed from a temporary file converted from
                 // stCustB. That file is deleted once the preview has been handed the name.
@@ -606,7 +606,7 @@ namespace RalneVo.TaltaNo
             }
             catch { }
 
-            if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SAGOMA_CUSTOM_SVG)
+            if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE)
             {
                 CadUtily.EliminaFile(stNameFile);
             }

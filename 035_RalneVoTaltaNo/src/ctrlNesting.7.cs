@@ -506,8 +506,8 @@ namespace RalneVo.TaltaNo
 				// no row is RUNNING or NEXT; otherwise the nest is marked and every program row is
 				// checked again.
 				if (!mNestModify && 
-					!CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.RUNNING, -1, true) &&
-					!CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEXT, -1, true)) 
+					!CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.RCT_PRG, -1, true) &&
+					!CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.SHAPE_PRG, -1, true)) 
 				{
 					mSheetModify = true;
 				}

@@ -87,7 +87,7 @@ namespace RalneVo.TaltaNo {
 			if(vTip == "btnIns" && nSheet == 0 && nCount < 300){
 				OnReportMessage("'" + btnitem.Tooltip + ".", false);
 				PrgReadRow(nRow);				
-				nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.PIECE;
+				nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.RCT_RCT;
 				// The new row goes just below the current one, or at the end when there is no
 				// current row.
 				nRow = (nRow >= 0 ? nRow + 1 : dataPrg.RowCount);
@@ -456,7 +456,7 @@ namespace RalneVo.TaltaNo {
 					// Machining data is loaded with the piece for "btnOpenM", or under the
 					// machining mask when the nest type is not FREE, but never for shapes or
 					// converted CSV lists.
-					if(!bLoadTecno && !bImportShape && !(bImportCSV && bIsCSV) && tipNesting != ClassSquare.TYPE_NEST.FREE && CommonSet.IsMaskTypeRow(false, false, true, false, false))
+					if(!bLoadTecno && !bImportShape && !(bImportCSV && bIsCSV) && tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE && CommonSet.IsMaskTypeRow(false, false, true, false, false))
 						bLoadTecno = true;
 					// If loading with machining data fails, loading the plain piece is tried again
 					// only when this is set.
@@ -642,7 +642,7 @@ namespace RalneVo.TaltaNo {
 											}else if(nRes == 0)
 												nRes = -1;
 										}else
-											nTipo = ClassSquare.TYPE_ROW_NEST.TECNO;
+											nTipo = ClassSquare.TYPE_ROW_NEST.RCT_PRG;
 									}
 								}
 								if(nRes != 0){
@@ -750,15 +750,15 @@ namespace RalneVo.TaltaNo {
 									CommonSet.strCSV._edgeR = actSetting.actEdgeRight;
 							}
 						}else{
-							nTipo = ClassSquare.TYPE_ROW_NEST.PIECE;
-							OnReportMessage("." + MsgFromTip(ClassSquare.TYPE_ROW_NEST.PIECE) + ",", false);
+							nTipo = ClassSquare.TYPE_ROW_NEST.RCT_RCT;
+							OnReportMessage("." + MsgFromTip(ClassSquare.TYPE_ROW_NEST.RCT_RCT) + ",", false);
 						}
 						// aggiungo la riga
 						dataPrg.Rows.Add();
 						PrgTableInitRow(insertRow, false);
 						nItemRow.Initialize();
-						if(nTipo == ClassSquare.TYPE_ROW_NEST.PIECE){
-							nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.PIECE;
+						if(nTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT){
+							nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.RCT_RCT;
 							CommonSet.strCSV._mirror = 0;
 							CommonSet.strCSV._bCut = true;
 							CommonSet.strCSV._arrVars = string.Empty;
@@ -808,7 +808,7 @@ namespace RalneVo.TaltaNo {
 						nItemRow.valCustA = (short)(nsNoempty > 0 ? 1 : 0);
 						nItemRow.stCustB = sTempFile;
 						nItemRow.stCustC = sFileCSV;
-						if(nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.PIECE)
+						if(nItemRow.rowTipo != ClassSquare.TYPE_ROW_NEST.RCT_RCT)
 							nItemRow.label = CadUtily.ReducePath(sFileOut, CommonSet.mCadSystem.GetDirProduct());
 						else if(CommonSet.bNest_EditName && !string.IsNullOrEmpty(CommonSet.strCSV._descr))
 							nItemRow.label = CommonSet.strCSV._descr;

@@ -78,7 +78,7 @@ namespace RalneVo.TaltaNo
               this.labPath.Text = CadType.CastStFromObj(this.dataPrg[PrgColNames.File, nCur].Value);
               // Comment rows never show margins, and neither do rows whose four margins add up to
               // no more than twice epsQ.
-              if (rr.rowTipo != ClassSquare.TYPE_ROW_NEST.Comment && rr.qbL + rr.qbB + rr.qbR + rr.qbT > this.epsQ*2) {
+              if (rr.rowTipo != ClassSquare.TYPE_ROW_NEST.RCT_BOUND && rr.qbL + rr.qbB + rr.qbR + rr.qbT > this.epsQ*2) {
                 this.labPath.Text += "  " + rr.qbL.ToString(_decFormat) + " / " + rr.qbB.ToString(_decFormat) + " / " +
                                          rr.qbR.ToString(_decFormat) + " / " + rr.qbT.ToString(_decFormat) + "  mm.";
               }
@@ -229,14 +229,14 @@ namespace RalneVo.TaltaNo
       // This names the toolbar button whose image becomes the row icon. Every type not matched
       // below uses the item image.
       string st = "cmdNestItem";
-      if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Comment) {
+      if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_BOUND) {
         // Comment and group rows allow rotate values of only 0 or 1, which keeps the Position
         // lookup within 0..1.
         if (this.nItemRow.rotate > 1) this.nItemRow.rotate = 1;
         this.nItemRow.bUseIsle = this.nItemRow.bAutoPair = this.nItemRow.bAutoGrid = false;
         this.nItemRow.stCustB = string.Empty;
 
-      } else if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Group) {
+      } else if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG) {
         st = "cmdNestGroup";
         // A group gets an automatic name, such as "Group3" for row index 2, unless name editing is
         // on and a label already exists.
@@ -251,7 +251,7 @@ namespace RalneVo.TaltaNo
         this.nItemRow.valCustB = 0;
         if (this.nItemRow.rotate > 1) this.nItemRow.rotate = 1;
       
-      } else if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Quote) {
+      } else if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT) {
         st = "cmdNestQuote";
         this.nItemRow.arrVars = string.Empty;
         this.nItemRow.bCut = false;
@@ -259,7 +259,7 @@ namespace RalneVo.TaltaNo
         this.nItemRow.valCustA = 0;
         this.nItemRow.valCustB = 0;
       
-      } else if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Line) {
+      } else if (this.nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE) {
         st = "cmdNestLine";
         this.nItemRow.bCut = false;
         this.nItemRow.stCustC = string.Empty;

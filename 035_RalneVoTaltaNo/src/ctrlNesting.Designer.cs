@@ -71,17 +71,17 @@ namespace RalneVo.TaltaNo
             this.PRGB.Visible = CommonSet.bNest_Color;
             this.PE.Visible = (CommonSet.nNest_Exclusion.IsSetting(true, true, true) && CommonSet.IsMaskTypeRow(false, true, true, false, false));
             this.PF.Visible = CommonSet.IsMaskTypeRow(false, true, true, false, false);
-            this.PA.Visible = (this.tipNesting != ClassSquare.TYPE_NEST.POLY);
-            this.PANY.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.POLY);
+            this.PA.Visible = (this.tipNesting != ClassSquare.TYPE_NEST.NEST_TSHAPE);
+            this.PANY.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE);
             this.PANY.Items.Clear();
             string[] SsTmp = CommonSet.LeggiMessaggio(1961, false).Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             if (SsTmp.Length < 3) SsTmp = CommonSet.ResourceMessaggio("1961;!;|!;4|!;175|!;176").Split('|');
             for (i = 0; i < 3; ) this.PANY.Items.Add(SsTmp[i++]);
             this.PM.Visible = CommonSet.IsMaskTypeRow(false, true, true, true, true);
             this.PCUT.Visible = CommonSet.IsMaskTypeRow(false, true, false, false, false);
-            this.PHOLE.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.POLY);
-            this.PCL.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.POLY);
-            this.PGR.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.POLY);
+            this.PHOLE.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE);
+            this.PCL.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE);
+            this.PGR.Visible = (this.tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE);
             this.lstEdges.BorderStyle = BorderStyle.None;
             this.lstEdges.Items.Clear();
             this.PET.Visible = CommonSet.bNest_Edge;
@@ -193,7 +193,7 @@ namespace RalneVo.TaltaNo
             propTmp = propParam.CreateProperty(14, CommonSet.LeggiMessaggio(1495, false), RalneVo.CadEditControl.v2.Mask.Bool, RalneVo.CadEditControl.v2.MaskEditor.Bool);
             propTmp = propParam.CreateProperty(15, CommonSet.LeggiMessaggio(1877, false), RalneVo.CadEditControl.v2.Mask.Bool, RalneVo.CadEditControl.v2.MaskEditor.Bool);
             propTmp = propParam.CreateProperty(16, CommonSet.LeggiMessaggio(1834, false), RalneVo.CadEditControl.v2.Mask.Bool, RalneVo.CadEditControl.v2.MaskEditor.Bool);
-            propTmp.Visible = (tipNesting != ClassSquare.TYPE_NEST.RECT);
+            propTmp.Visible = (tipNesting != ClassSquare.TYPE_NEST.NEST_RCT);
             this.propParam.EndUpdate();
             for (i = 0; i < this.barNesting.Items.Count; i++) this.barNesting.Items[i].Tooltip = CommonSet.LeggiMessaggio(this.barNesting.Items[i].Tooltip, false);
             this.btnOpenM.Tooltip += "(F2)";
@@ -211,9 +211,9 @@ namespace RalneVo.TaltaNo
             }
             else
             {
-                this.btnOpenS.Visible = (this.tipNesting != ClassSquare.TYPE_NEST.RECT && CommonSet.IsMaskTypeRow(false, false, true, false, false));
+                this.btnOpenS.Visible = (this.tipNesting != ClassSquare.TYPE_NEST.NEST_RCT && CommonSet.IsMaskTypeRow(false, false, true, false, false));
             }
-            this.btnShape.Visible = (this.tipNesting != ClassSquare.TYPE_NEST.RECT && CommonSet.IsMaskTypeRow(false, false, false, true, false));
+            this.btnShape.Visible = (this.tipNesting != ClassSquare.TYPE_NEST.NEST_RCT && CommonSet.IsMaskTypeRow(false, false, false, true, false));
             this.btnCsv.Visible = (!string.IsNullOrEmpty(CommonSet.bNest_CSVformat));
             this.btnUpdate.Visible = CommonSet.IsMaskTypeRow(false, true, true, true, false);
             this.btnSingle.Visible = CommonSet.IsMaskTypeRow(false, true, true, true, false);

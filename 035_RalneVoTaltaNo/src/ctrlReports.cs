@@ -312,15 +312,15 @@ namespace RalneVo.TaltaNo {
                     nError = mmPiece.ErrorRead(n,ref mpErr);
                     // An error is skipped when its function's page filter is closed, or when it
                     // has a side and side errors are filtered out.
-                    if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_VAR_O && !bfz_VarO ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_VAR_V && !bfz_VarV ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_VAR_R && !bfz_VarR ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_SPEC && !bfz_Specif ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_INFO && !bfz_CstInfo ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_OPTI && !bfz_LinkOpti ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_SAGOMA && !bfz_OptiSag ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_MODIFY && !bfz_Modify ||
-                        mpErr.nFnz == CAD_PIECEFUNZ.FZ_GEO_DIM && !bfz_GeoCq ||
+                    if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzVarO && !bfz_VarO ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzVarV && !bfz_VarV ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzVarR && !bfz_VarR ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzCstSpec && !bfz_Specif ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzCstInfo && !bfz_CstInfo ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzCstOpti && !bfz_LinkOpti ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzGeo && !bfz_OptiSag ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzModel && !bfz_Modify ||
+                        mpErr.nFnz == CAD_PIECEFUNZ.enFunzSide && !bfz_GeoCq ||
                         (mpErr.nSide != -1 && !bfz_Side) ) continue;
 
                     // In test mode no rows are written, so neither duplicate check nor the 100-row
@@ -394,23 +394,23 @@ namespace RalneVo.TaltaNo {
                         dataReport["E_SIDE_S",nOnlyOne].ToolTipText = "";
                         // For these functions the auxiliary text is the position, and the Tag
                         // holds that text rather than a number.
-                        if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_SPEC || mpErr.nFnz == CAD_PIECEFUNZ.FZ_INFO
-                              || mpErr.nFnz == CAD_PIECEFUNZ.FZ_SAGOMA || mpErr.nFnz == CAD_PIECEFUNZ.FZ_OPTI) {
+                        if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzCstSpec || mpErr.nFnz == CAD_PIECEFUNZ.enFunzCstInfo
+                              || mpErr.nFnz == CAD_PIECEFUNZ.enFunzGeo || mpErr.nFnz == CAD_PIECEFUNZ.enFunzCstOpti) {
                             dataReport["E_MANGIA",nOnlyOne].Value = mpErr.stAux;
                             dataReport["E_MANGIA",nOnlyOne].Tag = mpErr.stAux;
                         }
                         else {
                             // Other functions show nAux with a one-letter prefix for the kind of
                             // line; the Tag keeps the bare number so go-to-line can parse it.
-                            if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_VAR_O)
+                            if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzVarO)
                                 dataReport["E_MANGIA",nOnlyOne].Value = "L." + mpErr.nAux.ToString();
-                            else if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_VAR_V)
+                            else if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzVarV)
                                 dataReport["E_MANGIA",nOnlyOne].Value = "S." + mpErr.nAux.ToString();
-                            else if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_VAR_R)
+                            else if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzVarR)
                                 dataReport["E_MANGIA",nOnlyOne].Value = "C." + mpErr.nAux.ToString();
-                            else if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_GEO_DIM)
+                            else if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzSide)
                                 dataReport["E_MANGIA",nOnlyOne].Value = "G." + mpErr.nAux.ToString();
-                            else if(mpErr.nFnz == CAD_PIECEFUNZ.FZ_MODIFY)
+                            else if(mpErr.nFnz == CAD_PIECEFUNZ.enFunzModel)
                                 dataReport["E_MANGIA",nOnlyOne].Value = mpErr.nAux.ToString();
 
                             dataReport["E_MANGIA",nOnlyOne].Tag = mpErr.nAux.ToString();
@@ -491,7 +491,7 @@ namespace RalneVo.TaltaNo {
             // A missing or unreadable side Tag gives -1, the no-face case.
             if(nSide < -1) return;
 
-            CAD_PIECEFUNZ nFunz = (CAD_PIECEFUNZ)CadType.CastToInt(dataReport["E_ESITO",nRow].Tag,(int)CAD_PIECEFUNZ.FZ_ERR);
+            CAD_PIECEFUNZ nFunz = (CAD_PIECEFUNZ)CadType.CastToInt(dataReport["E_ESITO",nRow].Tag,(int)CAD_PIECEFUNZ.enFunzNone);
             int nLine = CadType.CastToInt(dataReport["E_MANGIA",nRow].Tag,-1);
             // A face error needs a numeric line; without one the jump is dropped.
             if(nSide != -1 && nLine < 0) return;

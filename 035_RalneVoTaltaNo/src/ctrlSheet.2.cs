@@ -323,7 +323,7 @@ namespace RalneVo.TaltaNo
                         // master rectangle. In mm jobs it becomes m², for example 500×400×3 =
                         // 600000 mm² = 0.6.
                         dItemPallet_L = nItemRow.L * nItemRow.H * l;
-                        if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.PIECE_TRUE_ESTERN || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.PIECE_TRUE_CENTER)
+                        if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE)
                         {
                             dItemPallet_L = nItemRow.rctMaster.DIMX * nItemRow.rctMaster.DIMY * l;
                         }
@@ -331,7 +331,7 @@ namespace RalneVo.TaltaNo
                             dItemPallet_L /= 1000000.0F;
                         // Free-geometry rows other than rectangles show only their count, with no
                         // area.
-                        if (nShape != ClassSquare.TYPE_NEST.GEOS || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RECT_ESTERN || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RECT_CENTER)
+                        if (nShape != ClassSquare.TYPE_NEST.NEST_TSHAPE || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG || nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT)
                             nd = new DevComponents.AdvTree.Node(Q.Literals.Get(215332) + nItemRow.nID.ToString() + Q.Literals.Get(5650) + l.ToString() + Q.Literals.Get(215352) + CommonSet.LeggiMessaggio(1430, false).ToLowerInvariant() + Q.Literals.Get(215314) + CadType.FormattaQuota(dItemPallet_L, -2, '.') + ((nUnit == 0) ? Q.Literals.Get(215362) : Q.Literals.Get(64686)) + CommonSet.quadrChar.ToString() + Q.Literals.Get(5658));
                         else
                             nd = new DevComponents.AdvTree.Node(Q.Literals.Get(215332) + nItemRow.nID.ToString() + Q.Literals.Get(5650) + l.ToString() + Q.Literals.Get(5658));
@@ -398,7 +398,7 @@ namespace RalneVo.TaltaNo
                 }
                 if (CommonSet.bNest_Step)
                 {
-                    if (nShape != ClassSquare.TYPE_NEST.GEOS || !CommonSet.mProjectTrueShape)
+                    if (nShape != ClassSquare.TYPE_NEST.NEST_TSHAPE || !CommonSet.mProjectTrueShape)
                     {
                         if (!bBackPage)
                         {
@@ -476,17 +476,17 @@ namespace RalneVo.TaltaNo
                         if (CommonSet.m_enFieldGRAIN > 0)
                         {
                             // Grana...
-                            CommonSet.mAuxPiece.SetCstSector(CAD_PIECESECT.NOTE, Q.Literals.Get(9002), nItemSheet.grain.ToString(), 0, ref nError);
+                            CommonSet.mAuxPiece.SetCstSector(CAD_PIECESECT.enSectInfo, Q.Literals.Get(9002), nItemSheet.grain.ToString(), 0, ref nError);
                         }
                         if (CommonSet.m_enFieldTEXTUREPREV > 0 && nItemSheet.fiber > 0 && !string.IsNullOrEmpty(CommonSet.mNestPanels[nItemSheet.fiber, 1]))
                         {
                             // Codice fibra e/o schema taglio...
-                            CommonSet.mAuxPiece.SetCstSector(CAD_PIECESECT.NOTE, Q.Literals.Get(9126), CommonSet.mNestPanels[nItemSheet.fiber, 1], 0, ref nError);
+                            CommonSet.mAuxPiece.SetCstSector(CAD_PIECESECT.enSectInfo, Q.Literals.Get(9126), CommonSet.mNestPanels[nItemSheet.fiber, 1], 0, ref nError);
                         }
                         if (CommonSet.m_enFieldCLRPREV > 0 && nItemSheet.colore >= 0)
                         {
                             // prevalenza colore
-                            CommonSet.mAuxPiece.SetCstSector(CAD_PIECESECT.NOTE, Q.Literals.Get(9108), nItemSheet.colore.ToString(), 0, ref nError);
+                            CommonSet.mAuxPiece.SetCstSector(CAD_PIECESECT.enSectInfo, Q.Literals.Get(9108), nItemSheet.colore.ToString(), 0, ref nError);
                         }
                         // The sheet is stored into the scratch file and closed here. The copy pass
                         // below reads it back as text.
@@ -912,7 +912,7 @@ namespace RalneVo.TaltaNo
                             {
                                 // A load error of type 1 is shown as an external condition, not as
                                 // a failure.
-                                if (CommonSet.mCadPiece.IsErrorType(CAD_PIECEFUNZ.LOAD_P, 1) == 0)
+                                if (CommonSet.mCadPiece.IsErrorType(CAD_PIECEFUNZ.enFunzLoad, 1) == 0)
                                 {
                                     bError = false;
                                     bExternal = true;

@@ -34,8 +34,8 @@ namespace RalneVo.TaltaNo
 					{
 						// On side 2, box rows (Free_BOX and File_BOX) are left out. Only free and
 						// file parts get a second-side entry.
-						if (nSide == 2 && (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Free_BOX ||
-							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.File_BOX))
+						if (nSide == 2 && (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT ||
+							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG))
 							continue;
 						string strLbl = "";
 						if (CommonSet.IsActiveLabelNesting())
@@ -64,10 +64,10 @@ namespace RalneVo.TaltaNo
 						strBuf += "/" + (i + 1).ToString();
 						// Row ids are 1-based, so the colour table is indexed with nID - 1.
 						strBuf += " 62 " + ColorTranslator.ToOle(CommonSet.GetNestingColor(nItemRow.nID - 1)).ToString();
-						if ((bPrgWorks && nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Free &&
+						if ((bPrgWorks && nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT &&
 							File.Exists(CommonSet._tmpShapeFile[nItemBox.nID - 1])) ||
-							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.File ||
-							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.File_BOX)
+							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG ||
+							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG)
 						{
 							sFileName = CadUtily.ResolvePath(
 								CommonSet._tmpShapeFile[nItemBox.nID - 1],
@@ -90,11 +90,11 @@ namespace RalneVo.TaltaNo
 							nDec, '.');
 						strBuf += " 8194 " + CadType.FormattaQuota(nItemSheet.S,
 							nDec, '.');
-						if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.File ||
-							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.File_BOX)
+						if (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.SHAPE_PRG ||
+							nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_PRG)
 						{
 							if (CommonSet.m_CadNesting.Square.ShapeNesting ==
-								ClassSquare.TYPE_NEST.BOX)
+								ClassSquare.TYPE_NEST.NEST_RCT)
 							{
 								strBuf += " 8020 " + CadType.FormattaQuota(nItemBox.qX, nDec, '.');
 								strBuf += " 8021 " + CadType.FormattaQuota(nItemBox.qY, nDec, '.');
@@ -188,7 +188,7 @@ namespace RalneVo.TaltaNo
 							}
 						}
 						// Part variables only go into programmed free parts.
-						if (bPrgWorks && nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.Free &&
+						if (bPrgWorks && nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.RCT_RCT &&
 							!string.IsNullOrEmpty(nItemRow.arrVars))
 						{
 							// The dimension line is written first, so the variables begin a fresh

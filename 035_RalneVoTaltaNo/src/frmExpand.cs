@@ -168,7 +168,7 @@ namespace RalneVo.TaltaNo
                                     }
                                 }
                             }
-                            CommonSet.mCadPiece.ActualLav(CAD_POSLAV.CAD_POSLAV_PROG, pProgSlave);
+                            CommonSet.mCadPiece.ActualLav(CAD_POSLAV.ALBPOS_KEY, pProgSlave);
                             kk = 0;
                             if (kLink >= 0)
                             {
@@ -193,7 +193,7 @@ namespace RalneVo.TaltaNo
                         // The side and the current work were changed while the linked lists were
                         // built, so the ones the user had active are restored.
                         if (!CommonSet.IsFaceSIDE0) CommonSet.mCadPiece.ActiveSideEx(CommonSet.mActualFace, 0);
-                        CommonSet.mCadPiece.ActualLav(CAD_POSLAV.CAD_POSLAV_PROG, CommonSet.stcActualLine.numProg);
+                        CommonSet.mCadPiece.ActualLav(CAD_POSLAV.ALBPOS_KEY, CommonSet.stcActualLine.numProg);
 
                         if (btemp)
                         {
@@ -709,7 +709,7 @@ namespace RalneVo.TaltaNo
             // Linked lists never roll over to extra files; only the main list, kept in _tmpfile,
             // may be split into blocks of 10000 lines.
             bool bAddFile = nActList >= 0;
-            CAD_POSLAV pos = CAD_POSLAV.CAD_POSLAV_GLOBAL;
+            CAD_POSLAV pos = CAD_POSLAV.ALBPOS_FIRST;
             stcAddress.nList = 1;
             stcAddress.numProg = 0;
             stcAddress.numKey = 0;
@@ -730,7 +730,7 @@ namespace RalneVo.TaltaNo
                     while (CommonSet.mCadPiece.ActualExpLav(pos, ref stcLav, ref rec) == 0)
                     {
                         locKey++;
-                        pos = CAD_POSLAV.CAD_POSLAV_NEXT;
+                        pos = CAD_POSLAV.ALBPOS_NEXT;
                         // While numOut is positive, each record is a sub-step of an expansion that
                         // is not listed; numOut counts down and grows by each nested record's
                         // numExp, and only when it returns to zero is the held line rec2 written,
@@ -772,9 +772,9 @@ namespace RalneVo.TaltaNo
 
                         if (!CommonSet.mDebugEdit || !CommonSet.IsAccountPrinefen(false))
                         {
-                            if (stcLav.nTipo == enTipoLav.LAV_USER && stcLav.numExp > 0)
+                            if (stcLav.nTipo == enTipoLav.enSub && stcLav.numExp > 0)
                             {
-                                CommonSet.mCadPiece.GetModeInsCode(stcLav.nCode, CAD_PIECETYPE.CAD_PIECETYPE_BASE, -1, -1, ref strTemp, ref strTemp1);
+                                CommonSet.mCadPiece.GetModeInsCode(stcLav.nCode, CAD_PIECETYPE.piece_prg, -1, -1, ref strTemp, ref strTemp1);
                                 if (strTemp1.IndexOf('E') >= 0) bValidA = false;
                             }
                         }
@@ -782,7 +782,7 @@ namespace RalneVo.TaltaNo
                         if (stcLav.numExp > 0)
                         {
                             if (stcLav.nTipo == enTipoLav.LAV_LINE && CommonSet.mCadPiece.GeoConicaInfoLav(ref ret, ref dtemp, ref dimX, ref dimY, ref dimZ, ref d3, ref d4, ref d5) == 0
-                                || stcLav.nTipo == enTipoLav.LAV_CIRCLE && stcLav.nCode == 2224) bValidA = false;
+                                || stcLav.nTipo == enTipoLav.enArc && stcLav.nCode == 2224) bValidA = false;
                         }
                         // The record text has ';' turned into '.', and everything up to and
                         // including the first '.' is dropped before ": " is added; with no '.',
@@ -818,17 +818,17 @@ namespace RalneVo.TaltaNo
                                 // A non-negative auxiliary colour of the work overrides the
                                 // colours picked by work type.
                                 if (clrlong >= 0) stateColor = ColorTranslator.FromOle((int)clrlong);
-                                else if (stcLav.nTipo == enTipoLav.LAV_PROF) stateColor = CommonSet.mColors[9].num_value;
-                                else if (stcLav.nTipo == enTipoLav.LAV_LINE || stcLav.nTipo == enTipoLav.LAV_CIRCLE) stateColor = CommonSet.mColors[10].num_value;
-                                else if (stcLav.nTipo == enTipoLav.LAV_MACH) stateColor = CommonSet.mColors[8].num_value;
-                                else if (stcLav.nTipo == enTipoLav.LAV_USER && !CommonSet.IsInRange((int)stcLav.nCode, 2010, 2014, true, true) && !CommonSet.IsInRange((int)stcLav.nCode, 2030, 2049, true, true))
+                                else if (stcLav.nTipo == enTipoLav.enTipoGeoProfilo) stateColor = CommonSet.mColors[9].num_value;
+                                else if (stcLav.nTipo == enTipoLav.LAV_LINE || stcLav.nTipo == enTipoLav.enArc) stateColor = CommonSet.mColors[10].num_value;
+                                else if (stcLav.nTipo == enTipoLav.enLinear) stateColor = CommonSet.mColors[8].num_value;
+                                else if (stcLav.nTipo == enTipoLav.enSub && !CommonSet.IsInRange((int)stcLav.nCode, 2010, 2014, true, true) && !CommonSet.IsInRange((int)stcLav.nCode, 2030, 2049, true, true))
                                 {
                                     if (CommonSet.mCadWork.SottoTipo == 0) stateColor = CommonSet.mColors[8].num_value;
                                     else if (CommonSet.mCadWork.SottoTipo == 1) stateColor = CommonSet.mColors[10].num_value;
                                 }
                                 if (stateColor != Color.Empty)
                                 {
-                                    if (expHook > 0 && stcLav.nTipo == enTipoLav.LAV_PROF)
+                                    if (expHook > 0 && stcLav.nTipo == enTipoLav.enTipoGeoProfilo)
                                     {
                                         stcPar.nID = 8096;
                                         // A profile with a hook whose parameter 8096 reads above

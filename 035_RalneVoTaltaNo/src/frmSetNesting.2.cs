@@ -81,10 +81,10 @@ namespace RalneVo.TaltaNo
           cntRCT.Enabled = false;
           // Programs and shapes are not available for DXF nesting, so these options are forced off
           // and disabled in that mode.
-          cntPRGS.Checked = tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF && CommonSet.IsMaskTypeRow(false,false,true,false,false);
-          cntSHAPE.Checked = tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF && CommonSet.IsMaskTypeRow(false,false,false,true,false);
-          cntPRGS.Enabled = tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF;
-          cntSHAPE.Enabled = tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF;
+          cntPRGS.Checked = tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE && CommonSet.IsMaskTypeRow(false,false,true,false,false);
+          cntSHAPE.Checked = tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE && CommonSet.IsMaskTypeRow(false,false,false,true,false);
+          cntPRGS.Enabled = tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE;
+          cntSHAPE.Enabled = tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE;
           cntPLxH.Checked = CommonSet.bNest_EditLH;
           cntPS.Checked = CommonSet.bNest_EditS; 
           cntPRnn.Checked = CommonSet.bNest_EditRnn; 
@@ -416,7 +416,7 @@ namespace RalneVo.TaltaNo
           // The program and shape categories are created only for non-DXF nesting. Their
           // properties (50 to 59) must be filled under the same condition, or the index lookup
           // would find nothing.
-          if (tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF)
+          if (tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE)
           {
                 cat1 = propCut.CreateCategory(66, CommonSet.LeggiMessaggio(1966,false));
                 propCut.CreateProperty(cat1,50, CommonSet.LeggiMessaggio(1970,false), RalneVo.CadEditControl.v2.Mask.EditText, RalneVo.CadEditControl.v2.MaskEditor.EditReadOnly);
@@ -489,7 +489,7 @@ namespace RalneVo.TaltaNo
           ((RalneVo.CadEditControl.v2.CadEditBox)propCut.Properties[34]).Value = CommonSet.mNest_ScrapMaxL*convFatt;
           ((RalneVo.CadEditControl.v2.CadEditBox)propCut.Properties[35]).Value = CommonSet.mNest_ScrapMinH*convFatt;
           ((RalneVo.CadEditControl.v2.CadEditBox)propCut.Properties[36]).Value = CommonSet.mNest_ScrapMaxH*convFatt;
-          if (tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF)
+          if (tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE)
           {
               ((RalneVo.CadEditControl.v2.CadEditBox)propCut.Properties[50]).Value = CommonSet.bNest_ShapePrgMultiZ;
               ((RalneVo.CadEditControl.v2.CadEditBox)propCut.Properties[51]).Value = CommonSet.bNest_ShapePrgAtt;
@@ -515,7 +515,7 @@ namespace RalneVo.TaltaNo
           ((RalneVo.CadEditControl.v2.PropertyItem)propCut.Categories[64]).NodeImage = new Bitmap(imgList.Images["473"]);
           propCut.Categories[65].Expanded = CommonSet.bNest_Scrap;
           ((RalneVo.CadEditControl.v2.PropertyItem)propCut.Categories[65]).NodeImage = new Bitmap(imgList.Images["289"]);
-          if (tipNesting != ClassSquare.TYPE_NEST.TYPE_DXF)
+          if (tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE)
           {
                 propCut.Categories[66].Expanded = false;
                 ((RalneVo.CadEditControl.v2.PropertyItem)propCut.Categories[66]).NodeImage = new Bitmap(imgList.Images["753"]);

@@ -71,10 +71,10 @@ namespace RalneVo.TaltaNo {
 		private void frmTBVar_Load(object sender, EventArgs e) {
 			CommonSet.ApplyMessagesToForm(this, true, false);
 			// init titolo
-			if (m_nFunz == CAD_PIECEFUNZ.cpfvTabella) {
+			if (m_nFunz == CAD_PIECEFUNZ.enFunzVarV) {
 				this.Text = CommonSet.LeggiMessaggio(1249);
 			}
-			else if (m_nFunz == CAD_PIECEFUNZ.cpfvSetupsGlobal) {
+			else if (m_nFunz == CAD_PIECEFUNZ.enFunzVarO) {
 				this.Text = CommonSet.LeggiMessaggio(1442);
 				propR.LabelWidthPercent = 0;
 			}
@@ -85,15 +85,15 @@ namespace RalneVo.TaltaNo {
 
 			short x;
 			PieceOneVar mVar = new PieceOneVar();
-			CAD_PIECESECT mSect = CAD_PIECESECT.cpsOutput;
+			CAD_PIECESECT mSect = CAD_PIECESECT.enSectVarV;
 			bool bAltPanel = false;
 			RalneVo.CadEditControl.v2.Property mEdi = null;
 
 			// carica variabili O
 			propO.Clear();
 			propO.BeginUpdate();
-			if (m_nFunz != CAD_PIECEFUNZ.cpfvTabella 
-				&& m_nFunz != CAD_PIECEFUNZ.cpfvSetupsGlobal 
+			if (m_nFunz != CAD_PIECEFUNZ.enFunzVarV 
+				&& m_nFunz != CAD_PIECEFUNZ.enFunzVarO 
 				&& CommonSet.mViewActO) {
 				for (x = 0; x < CommonSet.mVarO; x++) {
 					mVar.nID = x;
@@ -121,12 +121,12 @@ namespace RalneVo.TaltaNo {
 			propO.EndUpdate();
 
 			// carica variabili V
-			mSect = CAD_PIECESECT.cpsGeoms;
+			mSect = CAD_PIECESECT.enSectGeo;
 			bAltPanel = false;
 			propV.Clear();
 			propV.BeginUpdate();
-			if (m_nFunz != CAD_PIECEFUNZ.cpfvTabella 
-				&& m_nFunz != CAD_PIECEFUNZ.cpfvSetupsGlobal 
+			if (m_nFunz != CAD_PIECEFUNZ.enFunzVarV 
+				&& m_nFunz != CAD_PIECEFUNZ.enFunzVarO 
 				&& CommonSet.mViewActV) {
 				for (x = 0; x < CommonSet.mVarV; x++) {
 					mVar.nID = x;
@@ -151,16 +151,16 @@ namespace RalneVo.TaltaNo {
 			// carica variabili R
 			propR.Clear();
 			propR.BeginUpdate();
-			mSect = CAD_PIECESECT.cpsInput;
+			mSect = CAD_PIECESECT.enSectVarO;
 			bAltPanel = false;
 			int nVars = 0;
 
-			if ((m_nFunz == CAD_PIECEFUNZ.cpfvTabella
-				|| m_nFunz == CAD_PIECEFUNZ.cpfvSetupsGlobal)
-				|| (m_nFunz != CAD_PIECEFUNZ.cpfvDXF && CommonSet.mViewActR)) {
+			if ((m_nFunz == CAD_PIECEFUNZ.enFunzVarV
+				|| m_nFunz == CAD_PIECEFUNZ.enFunzVarO)
+				|| (m_nFunz != CAD_PIECEFUNZ.enFunzGeo && CommonSet.mViewActR)) {
 				for (x = 0; x < CadPiece.v2.CadPezzo.MaxVarsR; x++) {
 					mVar.nID = x;
-					if (m_nFunz == CAD_PIECEFUNZ.cpfvTabella) {
+					if (m_nFunz == CAD_PIECEFUNZ.enFunzVarV) {
 						// In Tabella mode the loop stops at the end of mArrGlobal, even before
 						// MaxVarsR. Entries with an empty name are skipped, but their index is
 						// still used as the row id.
@@ -174,7 +174,7 @@ namespace RalneVo.TaltaNo {
 						((RalneVo.CadEditControl.v2.CadEditBox)mEdi).Value = CommonSet.mArrGlobal[x].nValue;
 						mVar.stDescr = CommonSet.mArrGlobal[x].nDes;
 					}
-					else if (m_nFunz == CAD_PIECEFUNZ.cpfvSetupsGlobal) {
+					else if (m_nFunz == CAD_PIECEFUNZ.enFunzVarO) {
 						// SetupsGlobal rows are limited to MaxTecGlobal and skip disabled or
 						// unnamed setups. Their label stays empty (LabelWidthPercent = 0 at load),
 						// their value shows the reference itself, and they are neither set
@@ -200,7 +200,7 @@ namespace RalneVo.TaltaNo {
 						// and named variables also get a ".v" suffix. For example, with name "L"
 						// the tag is "FMT_CNC_PARR_L.v", and with no name and x = 4 it is
 						// "FMT_CNC_PARR_4".
-						mEdi.Tag = (string.IsNullOrEmpty(mVar.stName) ? (m_ntipo == enEdiVariable.enedvFnFmt ? "FMT_CNC_PAR" : string.Empty) + "R_" + x.ToString() : (m_ntipo == enEdiVariable.enedvFnFmt ? "FMT_CNC_PAR" : string.Empty) + "R_" + mVar.stName + (m_ntipo == enEdiVariable.enedvFnFmt ? ".v" : string.Empty));
+						mEdi.Tag = (string.IsNullOrEmpty(mVar.stName) ? (m_ntipo == enEdiVariable.enVarString ? "FMT_CNC_PAR" : string.Empty) + "R_" + x.ToString() : (m_ntipo == enEdiVariable.enVarString ? "FMT_CNC_PAR" : string.Empty) + "R_" + mVar.stName + (m_ntipo == enEdiVariable.enVarString ? ".v" : string.Empty));
 						// nTipo picks the icon: 0 is a point, 1 is a number, and any other value
 						// is shown as a string.
 						if (mVar.nTipo == 0) {
@@ -217,7 +217,7 @@ namespace RalneVo.TaltaNo {
 					// mVar.stDescr is only filled for Tabella rows or by GetVars in the piece
 					// branch. The same PieceOneVar is reused for every index, so a description can
 					// carry over into a later row.
-					if (m_nFunz != CAD_PIECEFUNZ.cpfvSetupsGlobal) {
+					if (m_nFunz != CAD_PIECEFUNZ.enFunzVarO) {
 						((RalneVo.CadEditControl.v2.CadEditBox)mEdi).ReadOnly = true;
 
 						if (!string.IsNullOrEmpty(mVar.stDescr)) {
@@ -236,23 +236,23 @@ namespace RalneVo.TaltaNo {
 			// lActSelVar defaults to the R tab (index 2). If R is hidden it moves to O, or to V
 			// when O is hidden too. It relies on the tab order O, V, R set in InitializeComponent.
 			short lActSelVar = 2;
-			if (m_nFunz == CAD_PIECEFUNZ.cpfvTabella
-				|| m_nFunz == CAD_PIECEFUNZ.cpfvSetupsGlobal
+			if (m_nFunz == CAD_PIECEFUNZ.enFunzVarV
+				|| m_nFunz == CAD_PIECEFUNZ.enFunzVarO
 				|| !CommonSet.mViewActO) {
 				this.tabVars.Tabs[0].Visible = false;
 				sNumErr--;
 			}
-			if (m_nFunz == CAD_PIECEFUNZ.cpfvTabella
-				|| m_nFunz == CAD_PIECEFUNZ.cpfvSetupsGlobal
+			if (m_nFunz == CAD_PIECEFUNZ.enFunzVarV
+				|| m_nFunz == CAD_PIECEFUNZ.enFunzVarO
 				|| !CommonSet.mViewActV) {
 				this.tabVars.Tabs[1].Visible = false;
 				sNumErr--;
 			}
-			if (m_nFunz == CAD_PIECEFUNZ.cpfvTabella
-				|| m_nFunz == CAD_PIECEFUNZ.cpfvSetupsGlobal) {
+			if (m_nFunz == CAD_PIECEFUNZ.enFunzVarV
+				|| m_nFunz == CAD_PIECEFUNZ.enFunzVarO) {
 				this.tabVars.TabsVisible = false;
 			}
-			else if (m_nFunz == CAD_PIECEFUNZ.cpfvDXF || !CommonSet.mViewActR || nVars == 0) {
+			else if (m_nFunz == CAD_PIECEFUNZ.enFunzGeo || !CommonSet.mViewActR || nVars == 0) {
 				this.tabVars.Tabs[2].Visible = false;
 				sNumErr--;
 				lActSelVar = (short)(CommonSet.mViewActO ? 0 : 1);

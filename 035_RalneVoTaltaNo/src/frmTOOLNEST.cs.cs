@@ -157,7 +157,7 @@ namespace RalneVo.TaltaNo
 			}
 			// Only strip nesting with work bounds and a valid setup range builds the temporary
 			// file.
-			if (!bSelectMode && tipNesting == ClassSquare.TYPE_NEST.TPAN_STRIP && !bBoudSide && bBoundWork && numSetup > 0 && numEnd >= numSetup)
+			if (!bSelectMode && tipNesting == ClassSquare.TYPE_NEST.NEST_RSHAPE && !bBoudSide && bBoundWork && numSetup > 0 && numEnd >= numSetup)
 			{
 				_tmpBin = CommonSet.GetTempFile("TMP", "", "");
 				CommonSet.iniUtili = new CadIniFile(_tmpBin, true);

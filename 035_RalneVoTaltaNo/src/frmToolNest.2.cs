@@ -33,19 +33,19 @@ namespace RalneVo.TaltaNo
                 case "btnTS":           // Tipo di nesting border or hide
                     // Toggles between the two nesting types; any other starting value becomes
                     // NEST_TOP_BOTTOM.
-                    tipNesting = tipNesting == ClassSquare.TYPE_NEST.NEST_TOP_BOTTOM ? ClassSquare.TYPE_NEST.NEST_HIDE_BORDER : ClassSquare.TYPE_NEST.NEST_TOP_BOTTOM;
-                    btnTS.Checked = tipNesting == ClassSquare.TYPE_NEST.NEST_TOP_BOTTOM ? true : false;
+                    tipNesting = tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE ? ClassSquare.TYPE_NEST.NEST_RSHAPE : ClassSquare.TYPE_NEST.NEST_TSHAPE;
+                    btnTS.Checked = tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE ? true : false;
                     stCatch = CadType.CastStFromObj (btnTS.Tag);
                     // The button Tag holds two message ids separated by '|': the left one is used
                     // for NEST_TOP_BOTTOM, the right one otherwise. A Tag without '|' makes n
                     // equal -1 and Substring throws.
                     int n = stCatch.IndexOf('|');
-                    stCatch = tipNesting == ClassSquare.TYPE_NEST.NEST_TOP_BOTTOM ? stCatch.Substring(0, n) : stCatch.Substring(n + 1);
+                    stCatch = tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE ? stCatch.Substring(0, n) : stCatch.Substring(n + 1);
                     btnTS.Tooltip = CommonSet.LeggiMessaggio(CadType.CastToInt (stCatch, 0), true);
                     if (bSelectMode == false)
                     {
-                        ((CadEditBox)propParam.Properties[11]).Enabled = tipNesting == ClassSquare.TYPE_NEST.NEST_HIDE_BORDER;
-                        ((CadEditBox)propParam.Properties[16]).Enabled = tipNesting == ClassSquare.TYPE_NEST.NEST_HIDE_BORDER;
+                        ((CadEditBox)propParam.Properties[11]).Enabled = tipNesting == ClassSquare.TYPE_NEST.NEST_RSHAPE;
+                        ((CadEditBox)propParam.Properties[16]).Enabled = tipNesting == ClassSquare.TYPE_NEST.NEST_RSHAPE;
                     }
                     bModifyA = true;
                     // Changing the nesting type invalidates the computed solution, so btnTchOk
@@ -96,7 +96,7 @@ namespace RalneVo.TaltaNo
                     // Any leftover file at the temporary path is deleted first, so the File.Exists
                     // test after Retry sees only a file produced by this run.
                     CadUtily.EliminaFile(arrSolution[nIdMaxSolution + 1]);
-                    CadMulti.TYPE_ERROR_NEST n1 = CadMulti.TYPE_ERROR_NEST.NEST_NO_ERROR;
+                    CadMulti.TYPE_ERROR_NEST n1 = CadMulti.TYPE_ERROR_NEST.ERR_NONE;
                     try
                     {
                         // Any exception from the retry is folded into NEST_FILE_ERROR, so the
@@ -105,7 +105,7 @@ namespace RalneVo.TaltaNo
                     }
                     catch (Exception)
                     {
-                        n1 = CadMulti.TYPE_ERROR_NEST.NEST_FILE_ERROR;
+                        n1 = CadMulti.TYPE_ERROR_NEST.ERR_XMLIN_IOERROR;
                     }
                     CommonSet.ProgresClose();
                     // The progress handler is removed on every path; leaving it attached would
@@ -119,7 +119,7 @@ namespace RalneVo.TaltaNo
             
                     bRunCompute = false;
                     this.SetAllStatusFree(0);
-                    if (n1 == CadMulti.TYPE_ERROR_NEST.NEST_NO_ERROR && File.Exists (arrSolution[nIdMaxSolution + 1]))
+                    if (n1 == CadMulti.TYPE_ERROR_NEST.ERR_NONE && File.Exists (arrSolution[nIdMaxSolution + 1]))
                     {
                         // Marking the file read-only and hidden happens before nIdMaxSolution is
                         // advanced, so the counter only moves past files that exist and succeeded.
@@ -309,7 +309,7 @@ namespace RalneVo.TaltaNo
                 ((CadEditBox)(propParam.Properties[16])).Value = 0;         // Limiti del pezzo misure
                 // Piece limits only make sense for NEST_HIDE_BORDER, so the nesting type and limit
                 // rows are hidden for any other type.
-                if(tipNesting != ClassSquare.TYPE_NEST.NEST_HIDE_BORDER )         // solo per pezzi il limite del pezzo non ha senso
+                if(tipNesting != ClassSquare.TYPE_NEST.NEST_RSHAPE )         // solo per pezzi il limite del pezzo non ha senso
                 {
                     propParam.Properties[11].Visible = false;             // Tipo ti nesting
                     propParam.Properties[16].Visible = false;             // Limiti del pezzo
@@ -368,7 +368,7 @@ namespace RalneVo.TaltaNo
             }
             // NEST_TOP_BOTTOM uses only the RANY column; the other types show RN, RP and PR
             // instead.
-            if (tipNesting == ClassSquare.TYPE_NEST.NEST_TOP_BOTTOM)
+            if (tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE)
             {
                 dataRect.Columns["RANY"].Visible = true;
                 dataRect.Columns["RN"].Visible = false;

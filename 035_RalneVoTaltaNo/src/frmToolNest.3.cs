@@ -44,7 +44,7 @@ namespace RalneVo.TaltaNo
 			System.String tvs4="";
 			System.String tvs5="";
 			bool bForeverTrue=true;
-			RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST erOut=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NEST00;
+			RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST erOut=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE;
 		
 			int i,j,k;
 			int nTmpIdx=0;
@@ -76,7 +76,7 @@ namespace RalneVo.TaltaNo
 				// The engine is created in multi mode for every nesting type except TYPE_NEST00;
 				// an existing engine has its MultiUse changed only when it disagrees with the
 				// current type.
-				CommonSet.m_ToolNesting=new RalneVo.CadSquare.CadMulti((tipNesting==ClassSquare.TYPE_NEST.TYPE_NEST00) ? false : true);
+				CommonSet.m_ToolNesting=new RalneVo.CadSquare.CadMulti((tipNesting==ClassSquare.TYPE_NEST.NEST_RCT) ? false : true);
 				CommonSet.m_ToolNesting.LicenseKey = RalneVo.GalriVia.ClassCN.SP + (CommonSet.mDemoTest ? CommonSet.hnmz.NK(CommonSet.hnmz.qw(3956)) : ""); 
 				CommonSet.m_ToolNesting.LicenseKey = RalneVo.GalriVia.ClassCN.SP;
 				CommonSet.m_ToolNesting.LicenseKey = RalneVo.GalriVia.ClassCN.SP;
@@ -85,9 +85,9 @@ namespace RalneVo.TaltaNo
 			{
 				// This condition is true only when MultiUse does not match the current type, so a
 				// matching engine is left untouched.
-				if (tipNesting==ClassSquare.TYPE_NEST.TYPE_NEST00 && CommonSet.m_ToolNesting.MultiUse ||
-					tipNesting!=ClassSquare.TYPE_NEST.TYPE_NEST00 && !CommonSet.m_ToolNesting.MultiUse)
-					CommonSet.m_ToolNesting.MultiUse=(tipNesting!=ClassSquare.TYPE_NEST.TYPE_NEST00);
+				if (tipNesting==ClassSquare.TYPE_NEST.NEST_RCT && CommonSet.m_ToolNesting.MultiUse ||
+					tipNesting!=ClassSquare.TYPE_NEST.NEST_RCT && !CommonSet.m_ToolNesting.MultiUse)
+					CommonSet.m_ToolNesting.MultiUse=(tipNesting!=ClassSquare.TYPE_NEST.NEST_RCT);
 			}
 
 			// Pulisce il risultato del nesting
@@ -108,7 +108,7 @@ namespace RalneVo.TaltaNo
 
 			// Modalità pezzi tabellari
 			#region Nesting di tabellari
-			if (tipNesting == ClassSquare.TYPE_NEST.TYPE_NEST00)
+			if (tipNesting == ClassSquare.TYPE_NEST.NEST_RCT)
 			{
 				// Calcola il diametro maggiore da usare
 				fX0=0;
@@ -141,10 +141,10 @@ namespace RalneVo.TaltaNo
 
 				// Setta la geometria del nesting
 				CommonSet.m_ToolNesting.Square.LevelNesting=2;
-				CommonSet.m_ToolNesting.Square.ShapeNesting=ClassSquare.TYPE_NEST.TYPE_NEST00;
-				CommonSet.m_ToolNesting.Square.SortRect=ClassSquare.TYPE_SORT_NEST.TYPE_SORT00;
+				CommonSet.m_ToolNesting.Square.ShapeNesting=ClassSquare.TYPE_NEST.NEST_RCT;
+				CommonSet.m_ToolNesting.Square.SortRect=ClassSquare.TYPE_SORT_NEST.SORT_BIG;
 				CommonSet.m_ToolNesting.Square.Initialize(0,false,false,false);
-				CommonSet.m_ToolNesting.Square.SortPlacement=ClassSquare.TYPE_ORDER_NEST.ORDER_RECT00457;
+				CommonSet.m_ToolNesting.Square.SortPlacement=ClassSquare.TYPE_ORDER_NEST.ORDER_NONE;
 				CommonSet.m_ToolNesting.Square.OrderRect=true;
 
 				// Resetta nesting
@@ -173,7 +173,7 @@ namespace RalneVo.TaltaNo
 					if (CommonSet._tmpNest[i]._tmpInner.StartsWith(CommonSet.hnmz.NK(CommonSet.hnmz.qw(5310)))) continue; // Esclude i pezzi inner
 					// Row ids are one-based: piece index i becomes row i+1.
 					ritmp2.Initialize((short)(i+1));
-					ritmp2.rowTipo=(!CommonSet.mNest_TSoverrun) ? ClassSquare.TYPE_ROW_NEST.TYPE_ROW01 : ClassSquare.TYPE_ROW_NEST.TYPE_ROW00;
+					ritmp2.rowTipo=(!CommonSet.mNest_TSoverrun) ? ClassSquare.TYPE_ROW_NEST.RCT_RCT : ClassSquare.TYPE_ROW_NEST.RCT_PRG;
 					ritmp2.N=CommonSet._tmpNest[i]._count;
 					this.numRequered+=CommonSet._tmpNest[i]._count;
 					// Nmax is set only when the maximum count is above the required count; 0 means
@@ -574,7 +574,7 @@ namespace RalneVo.TaltaNo
 				bForeverTrue=false;
 				try	
 				{
-					if (tipNesting == ClassSquare.TYPE_NEST.TYPE_NEST00)
+					if (tipNesting == ClassSquare.TYPE_NEST.NEST_RCT)
 					{
 						erOut=CommonSet.m_ToolNesting.Square.Compute();
 					}
@@ -585,7 +585,7 @@ namespace RalneVo.TaltaNo
 				}
 				catch
 				{
-					erOut=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NEST13;
+					erOut=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_UNEXPECTED;
 				}
 				// Invia il tempo finale
 				CommonSet.StopTime();
@@ -603,24 +603,24 @@ namespace RalneVo.TaltaNo
 				progresStatus.Value=0;
 
 				// Calcolo con geometria di tabellari
-				if (tipNesting==ClassSquare.TYPE_NEST.TYPE_NEST00 & bForeverTrue)
+				if (tipNesting==ClassSquare.TYPE_NEST.NEST_RCT & bForeverTrue)
 				{
 					// The tabular engine keeps its result in memory, so it is stored to a new
 					// temporary file only on success, and the error code is reset.
 					_tmpResult=CommonSet.GetTempFile(CommonSet.hnmz.NK(CommonSet.hnmz.qw(65070)),"","");
 					CommonSet.m_ToolNesting.Square.StoreResult(_tmpResult);
-					erOut = RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NEST00;
+					erOut = RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE;
 				}
 				// Errore fatale
-				if (erOut!=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NEST00 || bForeverTrue==false)
+				if (erOut!=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE || bForeverTrue==false)
 				{
 					CadUtily.EliminaFile(_tmpResult);
 					CommonSet.m_ToolNesting.Clear();
 					// A failure that still reports ERR_NEST00 is mapped to ERR_NEST13 so a message
 					// is always shown.
 					if (bForeverTrue==false) 
-						if (erOut==RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NEST00)
-							erOut=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NEST13;
+						if (erOut==RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE)
+							erOut=RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_UNEXPECTED;
 					MessageIdFromError(erOut,true);
 					bForeverTrue=false;
 				}

@@ -74,7 +74,7 @@ namespace RalneVo.TaltaNo
                 if ((indm != ind) && CommonSet._tmpNest[indm]._enable && (!CommonSet._tmpNest[indm]._tmpInner.StartsWith("*"))
                     // testo ausiliario per individuare i pezzi inglobati che non devono essere ispezionati
                     && CommonSet._tmpNest[indm]._rect.RectInRect(CommonSet._tmpNest[ind]._rect)
-                    && (CadGeo.GeoInGeometries(CommonSet._tmpNest[indm]._tmpfile, CommonSet._tmpNest[ind]._tmpfile, CommonSet._tmpNest[indm]._lines, 5, CommonSet._tmpNest[ind]._lines, true, 0.001) == CAD_RESOLTYPE.TYPE_OUT))
+                    && (CadGeo.GeoInGeometries(CommonSet._tmpNest[indm]._tmpfile, CommonSet._tmpNest[ind]._tmpfile, CommonSet._tmpNest[indm]._lines, 5, CommonSet._tmpNest[ind]._lines, true, 0.001) == CAD_RESOLTYPE.RESOL_OUT))
                 {
                   // The container takes the largest diameter among the pieces placed inside it.
                   if (CommonSet._tmpNest[indm]._diameter > CommonSet._tmpNest[ind]._diameter) CommonSet._tmpNest[ind]._diameter = CommonSet._tmpNest[indm]._diameter;

@@ -26,7 +26,7 @@ namespace RalneVo.TaltaNo
 			int npOwn = 0;
 			int nn = 0;
 			int error = 0;
-			CadMulti.TYPE_ERROR_NEST errNest = CadMulti.TYPE_ERROR_NEST.NONE;
+			CadMulti.TYPE_ERROR_NEST errNest = CadMulti.TYPE_ERROR_NEST.ERR_NONE;
 			bool bChange = false;
 			bool bUpdRow = false;
 			int nrUpd = -1;
@@ -220,7 +220,7 @@ namespace RalneVo.TaltaNo
 							}
 						}
 						// cond bordo di lavoro
-						if (tipNesting == ClsSquare.ClassSquare.TYPE_NEST.AUTOMATICO)
+						if (tipNesting == ClsSquare.ClassSquare.TYPE_NEST.NEST_RSHAPE)
 						{
 							// In automatic nesting the master's group rectangle grows to cover
 							// each linked piece, and its minimum rectangle and centre follow that
@@ -252,7 +252,7 @@ namespace RalneVo.TaltaNo
 					}
 				}
 				// controlla inner
-				if (tipNesting == ClsSquare.ClassSquare.TYPE_NEST.INNER_OUTER)
+				if (tipNesting == ClsSquare.ClassSquare.TYPE_NEST.NEST_TSHAPE)
 				{
 					// An island flag is cleared when an open inner piece named "INNER" plus this
 					// piece index exists.
@@ -273,7 +273,7 @@ namespace RalneVo.TaltaNo
 			}
 			// Without a full completion, or in inner/outer mode, only the grid fixes are reported
 			// and the rotated rectangles are not computed.
-			if (!setComplite || tipNesting == ClsSquare.ClassSquare.TYPE_NEST.INNER_OUTER)
+			if (!setComplite || tipNesting == ClsSquare.ClassSquare.TYPE_NEST.NEST_TSHAPE)
 			{
 				if (bUpdRow)
 				{
@@ -333,7 +333,7 @@ namespace RalneVo.TaltaNo
 					double[,] geos = new double[CommonSet._tmpNest[nRow]._lines + nn, 5];
 					if (geos == null)
 					{
-						errNest = CadSquare.CadMulti.TYPE_ERROR_NEST.MEMORY;
+						errNest = CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_MEMORY;
 						this.bValid = false;
 						break;
 					}
@@ -406,7 +406,7 @@ namespace RalneVo.TaltaNo
 				}
 				CommonSet.iniUtili = null;
 			}
-			if (errNest != CadSquare.CadMulti.TYPE_ERROR_NEST.NONE)
+			if (errNest != CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE)
 			{
 				this.MessageIdFromError(errNest, true);
 				this.bValid = false;

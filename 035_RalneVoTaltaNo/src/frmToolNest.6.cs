@@ -42,14 +42,14 @@ namespace RalneVo.TaltaNo
 
       // In select mode the bound is still computed but nothing is drawn for it; only the sheets
       // below are drawn.
-      CAD_RECT2D pltBound = new CAD_RECT2D(CAD_PLANE.No, rctBound);
+      CAD_RECT2D pltBound = new CAD_RECT2D(CAD_PLANE.PL_XY, rctBound);
       if (!bSelectMode)
       {
         // Scelta di Nesting pezzo
         if (!bBoundWork)
         {
           // rettangolo minimo
-          CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, pltBound.LC, pltBound.UC, 0.0, 0, 1, 0, CommonSet.mColors[18].num_value, CommonSet.CambiaColore(CommonSet.mColors[18].num_value, -0.2), false, enWorkState.evVai);
+          CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, pltBound.LC, pltBound.UC, 0.0, 0, 1, 0, CommonSet.mColors[18].num_value, CommonSet.CambiaColore(CommonSet.mColors[18].num_value, -0.2), false, enWorkState.Normal);
         }
         else if (!string.IsNullOrEmpty(stAllKeys))
         {
@@ -103,7 +103,7 @@ namespace RalneVo.TaltaNo
             if (!CommonSet._tmpNest[i]._enable)
             {
               // da non utilizzare
-              CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, CommonSet._tmpNest[i]._rect.LC, CommonSet._tmpNest[i]._rect.UC, 0.0, 0, 1, 0, Color.Gray, Color.LightGray, false, enWorkState.evVai);
+              CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, CommonSet._tmpNest[i]._rect.LC, CommonSet._tmpNest[i]._rect.UC, 0.0, 0, 1, 0, Color.Gray, Color.LightGray, false, enWorkState.Normal);
               // num scheda sopra il rettangolo
               CommonSet.MyFormMain.cntDraw.AddWorkNumber(nSideDraw, nSideDraw, new CAD_PNT3D(CommonSet._tmpNest[i]._rect.LC.x, CommonSet._tmpNest[i]._rect.LC.y, 0.0), N, 0, dQuota, 0, 1, 0, (nSel != i) ? Color.DarkGray : cDark, false);
             }
@@ -111,14 +111,14 @@ namespace RalneVo.TaltaNo
             {
               // Entries with a master (_idxMaster > 0) draw like standard ones but keep a gray
               // number unless selected.
-              CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, CommonSet._tmpNest[i]._rect.LC, CommonSet._tmpNest[i]._rect.UC, 0.0, 0, 1, 0, c, (nSel != i) ? c2 : cDark, false, enWorkState.evVai);
+              CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, CommonSet._tmpNest[i]._rect.LC, CommonSet._tmpNest[i]._rect.UC, 0.0, 0, 1, 0, c, (nSel != i) ? c2 : cDark, false, enWorkState.Normal);
               // num scheda sopra il rettangolo
               CommonSet.MyFormMain.cntDraw.AddWorkNumber(nSideDraw, nSideDraw, new CAD_PNT3D(CommonSet._tmpNest[i]._rect.LC.x, CommonSet._tmpNest[i]._rect.LC.y, 0.0), N, 0, dQuota, 0, 1, 0, (nSel != i) ? Color.DarkGray : Color.Black, false);
             }
             else
             {
               // standard
-              CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, CommonSet._tmpNest[i]._rect.LC, CommonSet._tmpNest[i]._rect.UC, 0.0, 0, 1, 0, c, (nSel != i) ? c2 : cDark, false, enWorkState.evVai);
+              CommonSet.MyFormMain.cntDraw.locPanel.AddWorkRect(nSideDraw, nSideDraw, CommonSet._tmpNest[i]._rect.LC, CommonSet._tmpNest[i]._rect.UC, 0.0, 0, 1, 0, c, (nSel != i) ? c2 : cDark, false, enWorkState.Normal);
               // num scheda sopra il rettangolo
               CommonSet.MyFormMain.cntDraw.AddWorkNumber(nSideDraw, nSideDraw, new CAD_PNT3D(CommonSet._tmpNest[i]._rect.LC.x, CommonSet._tmpNest[i]._rect.LC.y, 0.0), N, 0, dQuota, 0, 1, 0, Color.Black, false);
             }
@@ -383,7 +383,7 @@ namespace RalneVo.TaltaNo
       stAllKeys = string.Empty;
       // Only a setup number > 0 with piece-set nesting loads keys; otherwise stAllKeys stays empty
       // and ValidateDraw draws no work style.
-      if (this.numSetup > 0 && tipNesting == ClassSquare.TYPE_NEST.evInsiemi_DeiPezzi)
+      if (this.numSetup > 0 && tipNesting == ClassSquare.TYPE_NEST.NEST_RSHAPE)
       {
         // Se ok, è un programma d'insieme di chiavi di pezzi
         stAllKeys = CommonSet.mCadPiece.ListKeyFromLav(nSide,  this.numSetup.ToString() + ";" + this.numEnd.ToString());

@@ -151,7 +151,7 @@ namespace RalneVo.TaltaNo
             this.nSheet = 0;
             // Rectangular nesting stores sheets under Summary/Cutting, and true-shape nesting
             // stores them under Summary/RealShapes.
-            XmlNode xmlLst = xmlSolution.SelectSingleNode((this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_RECT) ? "Summary//Cutting" : "Summary//RealShapes");
+            XmlNode xmlLst = xmlSolution.SelectSingleNode((this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_RCT) ? "Summary//Cutting" : "Summary//RealShapes");
             if (xmlLst == null)
             {
                 result = false;
@@ -200,7 +200,7 @@ namespace RalneVo.TaltaNo
                             // done.
                             tmpINIoth = CommonSet.GetTempFile(CommonSet.mCadSystem.GetDirTmp(), "", "");
                             CommonSet.iniUtili = new CadIniFile(tmpINIoth, true);
-                            if (this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_TRUE)
+                            if (this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE)
                             {
                                 CommonSet.iniUtili.IniWriteValueString("Summary", "SolutionType", "Old-fashioned");
                             }
@@ -231,7 +231,7 @@ namespace RalneVo.TaltaNo
                                         if (this._locTmpNest[i]._countPlaced == 0)
                                         {
                                             CommonSet.iniUtili.IniWriteValueString("NestPart" + Volume.nID.ToString(), "ProgRef", this._locTmpNest[i]._progIni.ToString());
-                                            if (this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_RECT)
+                                            if (this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_RCT)
                                             {
                                                 tmpSolution = CommonSet.FormattaQuota(this._locTmpNest[i]._pntC.x, this._locTmpNest[i]._pntC.y, this.nDec, ';') + ";";
                                                 if ((this._locTmpNest[i]._rotate > 0) && (Math.Abs(this._locTmpNest[i]._qAng) > 0.01))
@@ -330,7 +330,7 @@ namespace RalneVo.TaltaNo
                                         }
                                         dx = Volume.qX;
                                         dc = Volume.qY;
-                                        if (this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_RECT)
+                                        if (this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_RCT)
                                         {
                                             // With tool overrun off, the tool diameter is added to
                                             // the part's bounding size, so half of it moves the
@@ -549,11 +549,11 @@ namespace RalneVo.TaltaNo
             this.progresStatus.Value = 0;
             if (this.bCanTrueShape)
             {
-                bool en = this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_TRUE && this.nIdSolution >= 0;
+                bool en = this._tipTmpNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE && this.nIdSolution >= 0;
                 this.itemSolution.Enabled = en;
                 // Restart is offered only on the newest solution, while a free slot is still left
                 // below ten, and only when the nesting engine reports that a retry is possible.
-                this.btnRestart.Enabled = (en && !this.bInvalidSolution && this.nIdSolution == this.nIdMaxSolution && this.nIdMaxSolution + 1 < 10 && CommonSet.m_ToolNesting.Shape.Retry("", true) == CadMulti.TYPE_ERROR_NEST.LAOK);
+                this.btnRestart.Enabled = (en && !this.bInvalidSolution && this.nIdSolution == this.nIdMaxSolution && this.nIdMaxSolution + 1 < 10 && CommonSet.m_ToolNesting.Shape.Retry("", true) == CadMulti.TYPE_ERROR_NEST.ERR_NONE);
                 this.btnFirst.Enabled = (en && this.nIdSolution > 0);
                 this.btnPrev.Enabled = (en && this.nIdSolution > 0);
                 this.btnNext.Enabled = (en && this.nIdSolution < this.nIdMaxSolution);

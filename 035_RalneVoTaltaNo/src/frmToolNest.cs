@@ -84,7 +84,7 @@ namespace RalneVo.TaltaNo
         private short oneSolutionItems = 0;
         private double oneSolutionArea = 0;
         private CommonSet.SET_PRNEST[] _locTmpNest = null;
-        private ClassSquare.TYPE_NEST _tipTmpNesting = ClassSquare.TYPE_NEST.GRID;
+        private ClassSquare.TYPE_NEST _tipTmpNesting = ClassSquare.TYPE_NEST.NEST_RCT;
         private int numMaster = 0;
         private int numRowItems = 0;
         private string stAllKeys = string.Empty;
@@ -254,7 +254,7 @@ namespace RalneVo.TaltaNo
         {
             get
             {
-                if (bSelectMode || BoundSide || tipNesting != ClassSquare.TYPE_NEST.TRUESHAPE)
+                if (bSelectMode || BoundSide || tipNesting != ClassSquare.TYPE_NEST.NEST_TSHAPE)
                     return false;
                 return CadType.CastToBool(((CadEditBox)propParam.Properties[11]).Value, false);
             }
@@ -506,7 +506,7 @@ namespace RalneVo.TaltaNo
             _minBound = minBound;
             // The true-shape button is offered only when the dialog was opened for TRUESHAPE
             // nesting.
-            bCanTrueShape = (tipNesting == ClassSquare.TYPE_NEST.TRUESHAPE);
+            bCanTrueShape = (tipNesting == ClassSquare.TYPE_NEST.NEST_TSHAPE);
             _tipTmpNesting = tipNesting;
         }
 
@@ -558,7 +558,7 @@ namespace RalneVo.TaltaNo
             // The solution index is shown 1-based, e.g. nIdSolution 2 of nIdMaxSolution 4 reads
             // "3/5". The index appears only when there is more than one solution and the nesting
             // type is not GRID.
-            if (CommonSet.MessageShow(this, (nIdMaxSolution > 0 && tipNesting != ClassSquare.TYPE_NEST.GRID
+            if (CommonSet.MessageShow(this, (nIdMaxSolution > 0 && tipNesting != ClassSquare.TYPE_NEST.NEST_RCT
                     ? CommonSet.LeggiMessaggio(1849) + " " + (nIdSolution + 1).ToString() + '/' + (nIdMaxSolution + 1).ToString() + " "
                     : "")
                     + CommonSet.LeggiMessaggio(1989), CommonSet.m_stCommandCaption, MessageBoxButtons.YesNo,
