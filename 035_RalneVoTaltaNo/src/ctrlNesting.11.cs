@@ -99,7 +99,7 @@ namespace RalneVo.TaltaNo
             // stored as is.
             nItemSheet.grain = (short)(((DataGridViewComboBoxColumn)dataSheet.Columns[COL_GRAIN]).Items.IndexOf(CadType.CastStFromObj(dataSheet[COL_GRAIN, nRow].Value)));
             nItemSheet.fiber = (short)(((DataGridViewComboBoxColumn)dataSheet.Columns[COL_FIBER]).Items.IndexOf(CadType.CastStFromObj(dataSheet[COL_FIBER, nRow].Value)));
-            nItemSheet.order = (short)CadType.CastToInt(dataSheet[COL_ORDER, nRow].Value);
+            nItemSheet.order = (short)CadType.CastToInt(dataSheet[COL_ORDER, nRow].Value, 0);
             int iColore = CadType.CastToInt(dataSheet[COL_COLORE, nRow].Tag,-1);
             nItemSheet.colore = (iColore >=0) ? iColore : -1;
             //-uptate errori
@@ -170,7 +170,7 @@ namespace RalneVo.TaltaNo
             {
                 // The row Tag holds the mask as text, which is why it is parsed back to a number
                 // here; a cleared row (empty Tag) goes through CastToInt before the cast to short.
-                nItem_maskError = (short)CadType.CastToInt(dataSheet.Rows[nRow].Tag);
+                nItem_maskError = (short)CadType.CastToInt(dataSheet.Rows[nRow].Tag, 0);
                 nItemErrorText = dataSheet.Rows[nRow].ErrorText;
                 // Warnings are never stored on the row, so reading always clears them.
                 nItem_maskWarning = 0;

@@ -535,7 +535,7 @@ namespace RalneVo.TaltaNo
                 }
 
                 groan.MessageShow(this, groan.ReplaceMultMessaggio(g_text, g_add, ""),
-                    435, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning,
+                    groan.LeggiMessaggio(435), string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning,
                     false, File.Exists(groan.sz_LanleRioNtHelp) ? groan.sz_LanleRioNtHelp : "", "neref=00003");
 
                 if (indPage >= 0)

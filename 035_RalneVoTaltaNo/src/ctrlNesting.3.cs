@@ -321,7 +321,7 @@ namespace RalneVo.TaltaNo
                     // A row set to mirror whose geometry forbids mirroring in X stops the whole
                     // check with error code 128.
                     if (noMirrorx > 0 && nItemRow.mirror) {
-                        CommonSet.mCadPiece.GetNumError(CadType.CastToStr(PIEMSG_NO_MIRRORX), ref nErr, ref messaggio);
+                        CommonSet.mCadPiece.GetNumError(PIEMSG_NO_MIRRORX, ref nErr, ref messaggio);
                         PrgUpdateRowError(nRow, 128, messaggio);
                         bRetError = false;
                         break;

@@ -665,7 +665,7 @@ namespace RalneVo.TaltaNo
                     if ((nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.PROG) || (nItemRow.rowTipo == ClassSquare.TYPE_ROW_NEST.COST))
                     {
                         // The grain cell's Tag holds the grain that the program set on import.
-                        peRotSet = CadType.CastToInt(dataPrg[e.ColumnIndex, e.RowIndex].Tag);
+                        peRotSet = CadType.CastToInt(dataPrg[e.ColumnIndex, e.RowIndex].Tag, 0);
                         // A non-zero grain set by the program overrides a different grain picked
                         // by the user. A grain of 0 in the row is left as it is.
                         if ((peRotSet > 0) && (nItemRow.grain > 0) &&

@@ -419,7 +419,7 @@ namespace RalneVo.TaltaNo {
                     stEsit = CommonSet.LeggiMessaggio(CommonSet.nIdMessPiece,(int)mpErr.nMsgErr,mpErr.stMsgErr,false);
                     // IsSpecialError may change the number, the auxiliary text and the message, so
                     // it runs before they are displayed.
-                    CommonSet.IsSpecialError(ref nError,ref mpErr.stAux,ref stEsit);
+                    CommonSet.IsSpecialError(ref nError,ref mpErr.AuxText,ref stEsit);
                     if(!String.IsNullOrEmpty(stEsit)) {
                         if(!String.IsNullOrEmpty(mpErr.stAux)) {
                             // Auxiliary text fills a "$$" placeholder first, else "#0", else is

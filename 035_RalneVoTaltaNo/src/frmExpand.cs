@@ -491,7 +491,7 @@ namespace RalneVo.TaltaNo
                 }
             }
 
-            if ((cntDraw != null) && CommonSet.mViewActive) cntDraw.locPanel.ActiveWorkActual(numFace, nSideSlave, numKey, 0, -1, locColor);
+            if ((cntDraw != null) && CommonSet.mViewActive) cntDraw.locPanel.ActiveWorkActual(numFace, numKey, 0, -1, locColor);
         }
 
         private void frmExpand_KeyDown(object sender, KeyEventArgs e)
@@ -648,12 +648,12 @@ namespace RalneVo.TaltaNo
             if (nActLinked < 0)
             {
                 if (expHook <= 0) cntDraw.locPanel.ActiveWorkActual(numFace, numKey, 0, expStep, locColor);
-                else cntDraw.locPanel.ActiveWorkActual(numFace, numKey, 0, expStep, expHook, locColor);
+                else cntDraw.locPanel.ActiveWorkActual(numFace, numKey, 0, expStep, locColor);
             }
             else
             {
-                if (expHook <= 0) cntDraw.locPanel.ActiveWorkActual(numFace, nSideSlave, numKey, 0, expStep, locColor);
-                else cntDraw.locPanel.ActiveWorkActual(numFace, nSideSlave, numKey, 0, expStep, expHook, locColor);
+                if (expHook <= 0) cntDraw.locPanel.ActiveWorkActual(numFace, numKey, 0, expStep, locColor);
+                else cntDraw.locPanel.ActiveWorkActual(numFace, numKey, 0, expStep, locColor);
             }
         }
 

@@ -134,7 +134,7 @@ namespace RalneVo.TaltaNo
           // The excluded codes are wrapped in commas so that the IndexOf match below finds whole
           // codes only. For example, code 1 does not match inside ",12,".
           string exPc = "," + CommonSet.nNest_Exclusion.stCodes + ",";
-          ScanCodes = CommonSet.mCadWorks.CountWorks;
+          ScanCodes = (int)CommonSet.mCadWorks.CountWorks;
           for (i=1;i <= ScanCodes; i++)
           {
                 // This loop sets CommonSet.mCadWork as it goes, so that shared field is left
@@ -159,7 +159,7 @@ namespace RalneVo.TaltaNo
           lstCodes.EndUpdate();
           txtCode_opz2.Value = CommonSet.nNest_Exclusion.stProps;
           CommonSet.AssegnaCombo(cntSort,4);
-          cntSort.SelectedIndex = CommonSet.bNest_Sort;
+          cntSort.SelectedIndex = (int)CommonSet.bNest_Sort;
           cntExtShape.Checked = CommonSet.mNest_ShapeRectALL;
           cntOverrun.Value = CommonSet.mNest_secureOverrun*convFatt;
           cntSolArea.Checked = CommonSet.bNest_MaxArea;
@@ -179,7 +179,7 @@ namespace RalneVo.TaltaNo
           cntSheetExport.Checked = CommonSet.bNest_TcnExport;
           cntToolProto.Checked = CommonSet.mToolNest_UseProto;
           CommonSet.AssegnaCombo(cntOrder,5);
-          cntOrder.SelectedIndex = CommonSet.bNest_OrderType;
+          cntOrder.SelectedIndex = (int)CommonSet.bNest_OrderType;
           cntOrderSingle.Checked = CommonSet.bNest_OrderSingle;
           cntOrderType.Checked = CommonSet.bNest_OrderWorkType;
           cntOrderTools.Checked = CommonSet.bNest_OrderTools;

@@ -289,8 +289,8 @@ namespace RalneVo.TaltaNo
           ((CadEditBox)propParam.Properties[(int)ClassSquare.PROP_ID.evPrevmB_d]).Enabled = !bBoudSide;
         }
       }
-      else if (p.Id == (int)ClassSquare.PROP_ID.evMinPntAndOrigin ||
-               p.Id == (int)ClassSquare.PROP_ID.evKeepPntCorner)
+      else if (p.Id == (int)PropId.evMinPntAndOrigin ||
+               p.Id == (int)PropId.evKeepPntCorner)
       {
         // Trova nuova soluzione
         propParam.EndEdit();
@@ -298,7 +298,7 @@ namespace RalneVo.TaltaNo
         bValid = ValidateSetting(true, ref mbValidateDraw);
         if (mbValidateDraw) bMustValidateDraw = true;
       }
-      else if (p.Id == (int)ClassSquare.PROP_ID.evOptiSizeMin)
+      else if (p.Id == (int)PropId.evOptiSizeMin)
       {
         // Only bValid is cleared; the general change flags are set below.
         bValid = false;

@@ -52,7 +52,7 @@ namespace RalneVo.TaltaNo
                 this.nodeConnector1 = new NodeConnector();
                 this.elementStyle1 = new DevComponents.DotNetBar.ElementStyle();
                 this.splitPartB = new System.Windows.Forms.SplitContainer();
-                this.pbxPreview = new RalneVo.CadPanelDraw.v2.ctrlDraw();
+                this.pbxPreview = new ctrlDraw();
                 this.splitMain = new System.Windows.Forms.SplitContainer();
                 this.tabPage = new DevComponents.DotNetBar.TabControl();
                 this.tabControlPanel2 = new DevComponents.DotNetBar.TabControlPanel();
