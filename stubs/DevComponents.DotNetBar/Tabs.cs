@@ -316,10 +316,19 @@ namespace DevComponents.DotNetBar
         internal bool CloseButtonOnTabsVisible { get; set; }
         internal bool AutoCloseTabs { get; set; }
 
-        internal bool FixedTabSize
+        private System.Drawing.Size fixedTabSize;
+
+        /// <summary>The tabs' fixed size; a zero width or height leaves the tabs sized by their text.</summary>
+        internal System.Drawing.Size FixedTabSize
         {
-            get { return row.SizeMode == TabSizeMode.Fixed; }
-            set { row.SizeMode = value ? TabSizeMode.Fixed : TabSizeMode.Normal; }
+            get { return fixedTabSize; }
+            set
+            {
+                fixedTabSize = value;
+                bool isFixed = value.Width > 0 && value.Height > 0;
+                row.SizeMode = isFixed ? TabSizeMode.Fixed : TabSizeMode.Normal;
+                if (isFixed) row.ItemSize = value;
+            }
         }
 
         internal void Select(TabItem tab, eEventSource source)
@@ -393,7 +402,7 @@ namespace DevComponents.DotNetBar
         public bool CloseButtonVisible { get => strip.CloseButtonVisible; set => strip.CloseButtonVisible = value; }
         public bool CloseButtonOnTabsVisible { get => strip.CloseButtonOnTabsVisible; set => strip.CloseButtonOnTabsVisible = value; }
         public bool AutoCloseTabs { get => strip.AutoCloseTabs; set => strip.AutoCloseTabs = value; }
-        public bool FixedTabSize { get => strip.FixedTabSize; set => strip.FixedTabSize = value; }
+        public System.Drawing.Size FixedTabSize { get => strip.FixedTabSize; set => strip.FixedTabSize = value; }
         public eTabStripStyle Style { get; set; }
         public eTabLayoutType TabLayoutType { get; set; }
         public bool CanReorderTabs { get; set; }
