@@ -145,7 +145,7 @@ namespace RalneVo.TaltaNo
 		internal const string cSTR_EmptyString = "";
 		internal const string cSTR_LineTdg = "cSTR_LineTdg";
 		internal const string cSTR_Order_Singleempty = "cSTR_Order_Singleempty";
-		internal const string cSTR_VerticalBar = "|";
+		internal const char cSTR_VerticalBar = '|';
 		internal const string cSTR_htm_br = "<br>";
 		internal const string cSTR_pround = "cSTR_pround";
 		internal const string szMSG_Fail = "szMSG_Fail";

@@ -16,3 +16,14 @@ namespace RalneVo.TaltaNo
 		internal static string Version() { return " " + System.Windows.Forms.Application.ProductVersion; }
 	}
 }
+
+namespace RalneVo.TaltaNo
+{
+	/// <summary>Values of CommonSet.mPrgUnit under another version's names: 0 the program's own unit (mm), 1 inch.</summary>
+	internal static class enPrgUnit
+	{
+		internal const short MM = 0;
+		internal const short Prg3Pro = MM;
+		internal const short INCH = 1;
+	}
+}
