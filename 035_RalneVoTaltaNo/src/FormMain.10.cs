@@ -67,9 +67,9 @@ namespace RalneVo.TaltaNo
 				{
 					cntAscii.CurrentLine(0, false);
 					dockContainerWork.Text = string.Empty;
-					_ = cntWork.ClosePezzo();
+					cntWork.ClosePezzo();
 
-					_ = cntDraw.CursorAtActualLav(CommonSet.mActualFace);
+					cntDraw.CursorAtActualLav(CommonSet.mActualFace);
 					short nIco = CommonSet.mActualFace;
 					// Faces 1..6 are shown under their custom side name. Other numbers are shown
 					// as they are.
@@ -397,7 +397,7 @@ namespace RalneVo.TaltaNo
 
 			// ---> ripristino faccia cursore ... <---
 			if (nRef > 0) cntDraw.locPanel.BeginUpdate();
-			_ = cntDraw.CursorAtActualLav(CommonSet.mActualFace, ref strRaw);
+			cntDraw.CursorAtActualLav(CommonSet.mActualFace, ref strRaw);
 
 			double time = CommonSet.StopTime();
 			qidLines.Text = CommonSet.stcActualLine.numProg.ToString() + "/" + CommonSet.nLavActFace_Free.ToString();

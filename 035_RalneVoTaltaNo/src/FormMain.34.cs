@@ -249,10 +249,10 @@ namespace RalneVo.TaltaNo
                 {
                     CommonSet.m_CadNesting.Square.Compute(iGroupStep, modo, nGroupSheet, true);
                     cntCommand.ReportCommand(LocRM.GetString("NestUpdatePiece") + CommonSet.LeggiMessaggio(1878, false) + LocRM.GetString("TableCaptionVar") + cntNesting.ItemPiece.ToString(), false, true, false);
-                    short nErr = cntNesting.ValidateTempShape(ref sTitle);
+                    short nErrShape = cntNesting.ValidateTempShape(ref sTitle);
                     // nCountButton is reused here to hold the validation error code.
-                    nCountButton = nErr;
-                    if (nErr != 0)
+                    nCountButton = nErrShape;
+                    if (nErrShape != 0)
                     {
                         sRowStrings = CommonSet.LeggiMessaggio(1890, false);
                         CommonSet.MessageShow(this, sTitle + LocRM.GetString("TableRow") + sRowStrings, CommonSet.m_stCommandCaption,

@@ -980,7 +980,7 @@ namespace RalneVo.TaltaNo
                                 idx = TestStepInsertLine(FaceTecnoRef, idx, true, bGetPrevious, bOkCenter, sTest, ref sX);
                                 break;
                             case "ARC3P":     // < ARCO >
-                                idx = TestStepInsertArc3P(FaceTecnoRef, idx, bGetPrevious, bOkCenter, sTest, ref sX);
+                                idx = TestStepInsertArc3P(FaceTecnoRef, idx, bGetPrevious, bOkCenter, sTest, out sX);
                                 break;
                             case "ARC":   // < ARCO CENTRO-PUNTI >
                                 idx = TestStepInsertArc(FaceTecnoRef, idx, false, sTest, ref sX);

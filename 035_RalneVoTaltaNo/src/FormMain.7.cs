@@ -87,7 +87,7 @@ namespace RalneVo.TaltaNo
                 // The offset picks this step's triple in arrStr, following the 0..8 layout above:
                 // step 1 gives 0, step 2 gives 3, step 3 gives 6.
                 bsExtra = CommonSet.ExtractInfoDraw(mbsXYZ, numSide, 
-                    out wpnt, (Int16)((step_All - 1) * 3));
+                    ref wpnt, (Int16)((step_All - 1) * 3));
 
                 if (step_All == 1)
                 {
@@ -271,17 +271,17 @@ namespace RalneVo.TaltaNo
                         // tangent angle. Swapping its ends below makes it finish at the start
                         // point, so the arc continues that direction into the start.
                         CadLine.LinPntLengthAng(CAD_ANGLE.CAD_ANGLE_XYrad, CommonSet.st_arco.sp,
-                            10000, CommonSet.mSnapAngTg + 180, out cRetLine);
+                            10000, CommonSet.mSnapAngTg + 180, ref cRetLine);
 
                         wpnt = cRetLine.p1;
                         cRetLine.p1 = cRetLine.p2;
                         cRetLine.p2 = wpnt;
 
                         int iTrovati = CadArc.ArcOutLinPnt(cRetLine,
-                            CommonSet.st_arco.ep, out cRetArc);
+                            CommonSet.st_arco.ep, ref cRetArc);
                         if (iTrovati > 0)
                         {
-                            CadPnt.PntMidArc(cRetArc, out CommonSet.st_piArc);
+                            CadPnt.PntMidArc(cRetArc, ref CommonSet.st_piArc);
                             // The middle point was produced here instead of being clicked, so step
                             // advances past 2 and the arc is completed now.
                             step++;

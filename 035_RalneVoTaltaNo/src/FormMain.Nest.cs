@@ -192,7 +192,7 @@ namespace RalneVo.TaltaNo
                         // Any old output is deleted first, so a failed write cannot leave a stale
                         // file that looks current.
                         CadUtily.EliminaFile(pathFileNameWr);
-                        short wrOK = CommonSet.mAuxPiece.FileLoadNesting(pathFileName, nestLS, mNestRow_S.arrVars, "", pathFileNameWr, "", ref msg2);
+                        short wrOK = CommonSet.mAuxPiece.FileLoadNesting(pathFileName, nestLS, mNestRow_S.arrVars, "", pathFileNameWr, "", out msg2);
 
                         //-- Exports --
                         if (wrOK == 0 && nest_idExport >= 0)
