@@ -47,7 +47,7 @@ namespace RalneVo.CadLibrary.v2 {
     /// &lt;languages&gt;&lt;language name code xml:lang&gt;&lt;message MsgID replace&gt;text...
     /// in files &lt;name&gt;_&lt;CODE&gt;.xml (one language) or &lt;name&gt;.xml/.lng (several).
     /// </summary>
-    public static class CadConst {
+    public static partial class CadConst {
       public const string BAR = "\\";
       public const string POINT_AND = "_";
       public const string TXT_POINT_XML = ".xml";

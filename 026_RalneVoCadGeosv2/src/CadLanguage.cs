@@ -5,7 +5,7 @@ namespace RalneVo.CadGeos.v2
 	/// that CadTecno (part 047, RuntimeCOM) reaches through reflection: each value is the name the
 	/// target member carries. NameCadTecno names the caller itself for CadInvokeCOM.nameParent.
 	/// </summary>
-	public static class CadLanguage
+	public static partial class CadLanguage
 	{
 		public const string NameCadTecno = "CadTecno";
 

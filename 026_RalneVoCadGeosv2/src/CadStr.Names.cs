@@ -41,4 +41,11 @@ namespace RalneVo.CadGeos.v2
 		/// <summary>The key that opens a dimension text ("QTA;MSG=...").</summary>
 		public static string StringQTA() { return "QTA" + DELIMITER; }
 	}
+
+	/// <summary>Entries of a character's section in a font file (035's frmChaFont).</summary>
+	public static partial class CadLanguage
+	{
+		public const string C_BEFORE = "Before";
+		public const string C_BEFORE_SPACE = "BeforeSpace";
+	}
 }
