@@ -26,4 +26,11 @@ namespace RalneVo.CadGeos.v2
 		GEO2D_ARCO = 11,
 		GEO2D_LIMITE = 12,
 	}
+
+	/// <summary>Entries of a character's section in a font file (035's frmChaFont).</summary>
+	public static partial class CadLanguage
+	{
+		public const string C_BEFORE = "Before";
+		public const string C_BEFORE_SPACE = "BeforeSpace";
+	}
 }
