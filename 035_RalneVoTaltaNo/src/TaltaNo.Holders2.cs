@@ -118,14 +118,6 @@ namespace RalneVo.TaltaNo
 	{
 		internal const int CAD_COL_RELZERO = 0;
 	}
-	internal static class CadDesignType
-	{
-		internal const string ADSST_SHAPE = "ADSST_SHAPE";
-	}
-	internal static class CadElement
-	{
-		internal const string cFmtLinGeo = "cFmtLinGeo";
-	}
 	internal static class CadGeoMacro
 	{
 		internal enum TMODEXE { MODEL = 0, OPT_BOTH = 1 }
@@ -149,33 +141,6 @@ namespace RalneVo.TaltaNo
 	internal static class CadUtility
 	{
 		internal const string SYS_CvtMachine = "SYS_CvtMachine";
-	}
-	internal static class ClassPieceWork
-	{
-		internal const string PIECEWORK_OPENED_NO_EMPTY_XP = "PIECEWORK_OPENED_NO_EMPTY_XP";
-	}
-	internal static class Const
-	{
-		internal const string DATS_SPEC = "DATS_SPEC";
-		internal const string FMT_CAD_BASE = "FMT_CAD_BASE";
-		internal const string P_E = "P_E";
-		internal const string P_I = "P_I";
-		internal const string P_M = "P_M";
-		internal const string P_X = "P_X";
-		internal const string P_XYZ = "P_XYZ";
-		internal const string P_Y = "P_Y";
-		internal const string P_Z = "P_Z";
-		internal const string RUL_ASCLIST = "RUL_ASCLIST";
-		internal const string RUL_FONTLST = "RUL_FONTLST";
-		internal const string RUL_IDTECNO = "RUL_IDTECNO";
-		internal const string RUL_SPEC = "RUL_SPEC";
-		internal const string RUL_TOPTR = "RUL_TOPTR";
-		internal const string RUL_TUTYPE = "RUL_TUTYPE";
-		internal const string RUL_XYLIM = "RUL_XYLIM";
-	}
-	internal enum ConstMissing
-	{
-		MISSING_INT,
 	}
 	internal static class Cost
 	{
@@ -235,21 +200,6 @@ namespace RalneVo.TaltaNo
 		OPTI,
 		SPEC,
 	}
-	internal static class DevPrinefenName
-	{
-		internal const string strALL = "strALL";
-		internal const string strSNAP_PTO = "strSNAP_PTO";
-		internal const string szSNAP_CEN = "szSNAP_CEN";
-		internal const string szSNAP_ENDP = "szSNAP_ENDP";
-		internal const string szSNAP_INT = "szSNAP_INT";
-		internal const string szSNAP_MARKER = "szSNAP_MARKER";
-		internal const string szSNAP_MED = "szSNAP_MED";
-		internal const string szSNAP_MODEL = "szSNAP_MODEL";
-		internal const string szSNAP_NEAR = "szSNAP_NEAR";
-		internal const string szSNAP_PERPEND = "szSNAP_PERPEND";
-		internal const string szSNAP_QUAD = "szSNAP_QUAD";
-		internal const string szSNAP_TANG = "szSNAP_TANG";
-	}
 	internal enum EnumFreePnt
 	{
 		CHK_RESOL,
@@ -262,10 +212,6 @@ namespace RalneVo.TaltaNo
 		P1_REL_POINT,
 		P2_REL_POINT,
 		P3_REL_POINT,
-	}
-	internal static class ErrActionType
-	{
-		internal const short EAT_1_FILE = 1;
 	}
 	internal enum ExpoField
 	{
@@ -326,10 +272,6 @@ namespace RalneVo.TaltaNo
 		lavFromApp,
 		lavOrigin,
 	}
-	internal enum ML_STRUTT
-	{
-		ML_OFF,
-	}
 	internal enum MODE_AMBIENT
 	{
 		ESSENTIAL_ALL,
@@ -358,38 +300,9 @@ namespace RalneVo.TaltaNo
 		MSG_YESNO_VERIFY,
 		PIECE_INFOUPD,
 	}
-	internal static class MyCStringFunct
-	{
-		internal const string CAPO = "CAPO";
-		internal const string D_QUOTE = "D_QUOTE";
-		internal const string D_QUOTE2 = "D_QUOTE2";
-		internal const string POINT0 = "POINT0";
-		internal const string POINT1 = "POINT1";
-		internal const string POINT10 = "POINT10";
-		internal const string POINbe = "POINbe";
-	}
 	internal static class NS_GrDefine
 	{
 		internal const string SET_FACELAV_LINE1 = "SET_FACELAV_LINE1";
-	}
-	internal static class NestingWindows
-	{
-		internal const string ACTIVE_TREE_IN = "ACTIVE_TREE_IN";
-		internal const string IMPORT_PROGOUT_DXF = "IMPORT_PROGOUT_DXF";
-		internal const string MSG_BOX_NEST = "MSG_BOX_NEST";
-		internal const string MY_NEST2_SUBINFOBUF_DIM_UNIT = "MY_NEST2_SUBINFOBUF_DIM_UNIT";
-		internal const string MY_NEST2_SUBINFOBUF_SIDES = "MY_NEST2_SUBINFOBUF_SIDES";
-		internal const string MY_NEST2_SUBINFOBUF_TOTALSIDES = "MY_NEST2_SUBINFOBUF_TOTALSIDES";
-		internal const string MY_NEST_FLIPFACE_ALL_YES = "MY_NEST_FLIPFACE_ALL_YES";
-		internal const string MY_NEST_FLIPFACE_UPZ_YES = "MY_NEST_FLIPFACE_UPZ_YES";
-		internal const string MY_NEST_FLIP_UPZ_ISACTIVE = "MY_NEST_FLIP_UPZ_ISACTIVE";
-		internal const string MY_NEST_FLIP_UPZ_NOTACTIVE = "MY_NEST_FLIP_UPZ_NOTACTIVE";
-		internal const string NAME_PIECE = "NAME_PIECE";
-	}
-	internal static class OP_MODIFYINFO
-	{
-		internal const int MODIFY_CANC = 1;
-		internal const int MODIFY_NONE = 0;
 	}
 	internal static class PIECE_RECALC
 	{
@@ -419,23 +332,6 @@ namespace RalneVo.TaltaNo
 		internal const string RP14_DELTAZ_INV = "RP14_DELTAZ_INV";
 		internal const string RP21_DELTZ_Z1 = "RP21_DELTZ_Z1";
 		internal const string RP22_DELTZ_Z2 = "RP22_DELTZ_Z2";
-	}
-	internal enum PosSubGrid
-	{
-		posSnapGridA,
-		posSnapGridH,
-		posSnapGridV,
-	}
-	internal enum Posiciones
-	{
-		posQuotaXY,
-		posSnap3d,
-		posSnapAux,
-		posSnapGrid,
-		posSnapH,
-		posSnapLockX,
-		posSnapLockY,
-		posZ,
 	}
 	internal enum SETEXPORT
 	{
@@ -476,28 +372,9 @@ namespace RalneVo.TaltaNo
 	{
 		internal const string VIEWTIP_UNUSED = "VIEWTIP_UNUSED";
 	}
-	internal static class VPROP
-	{
-		internal const int IF_DISTEQ = 1;
-	}
 	internal enum WallGeoComModels
 	{
 		MODELIN_SECTION,
-	}
-	internal static class XDimDraw
-	{
-		internal const string cmpOffset = "cmpOffset";
-		internal const string cmpXBase = "cmpXBase";
-	}
-	internal static class XDimLoadCost
-	{
-		internal const string cmpOffset = "cmpOffset";
-		internal const string cmpV1Base = "cmpV1Base";
-		internal const string cmpV2Base = "cmpV2Base";
-		internal const string cmpXBase = "cmpXBase";
-		internal const string cmpXLen1 = "cmpXLen1";
-		internal const string cmpXLen2 = "cmpXLen2";
-		internal const string cmpXLenV = "cmpXLenV";
 	}
 	internal enum cadFuncExtPar
 	{
