@@ -79,7 +79,7 @@ namespace RalneVo.TaltaNo
       string vmDirect = string.Empty, stTmp = string.Empty;
 
       DialogResult dr = DialogResult.Cancel;
-      CAD_SELLAV nLavActFace_Level = CAD_SELLAV.LSTATUS_FREE;
+      CAD_SELLAV nLavActFace_Level = CAD_SELLAV.ALBLAV_ACT;
 
       CadTaskDialog.IsTrace = CommonSet.mDebugTrace;
       CadTaskDialog.TraceCategory = "ToolProfilesLink";
@@ -163,7 +163,7 @@ namespace RalneVo.TaltaNo
         bVmApplyCopia = false;
         // On a SIDE0 face in front view, the selection test uses the shown face; otherwise face 0
         // is passed.
-        iFaceSel = CommonSet.mCadPiece.IsSelectedLav((short)(CommonSet.IsFaceSIDE0 == true && CommonSet.mDrawViewSide == enViewMode.VIEW_SET_FRONT ? CommonSet.mFaceF0_View : 0));
+        iFaceSel = CommonSet.mCadPiece.IsSelectedLav((short)(CommonSet.IsFaceSIDE0 == true && CommonSet.mDrawViewSide == enViewMode.VIEWMODE_FRONTE ? CommonSet.mFaceF0_View : 0));
         if (iFaceSel > 0)
         {
           iFaceSel = 0;
@@ -186,7 +186,7 @@ namespace RalneVo.TaltaNo
           {
             // Radio button 0 means "use the current selection". Choosing it skips point
             // acquisition entirely.
-            nLavActFace_Level = CAD_SELLAV.LSTATUS_FREE_SEL;
+            nLavActFace_Level = CAD_SELLAV.ALBLAV_SEL;
           }
           if (CadTaskDialog.VerificationChecked == true)
           {
@@ -242,11 +242,11 @@ namespace RalneVo.TaltaNo
       //--------------------------------------------------------------------------------
       // Assegno la variabile per entrare o no in definizione delle distanze e Lati
       //--------------------------------------------------------------------------------
-      CAD_SELLAV vnLavActFace_Level = CAD_SELLAV.LSTATUS_FREE;
+      CAD_SELLAV vnLavActFace_Level = CAD_SELLAV.ALBLAV_ACT;
       enViewMode mbVmActive = CommonSet.mDrawViewSide;
       // Force the front view only while ToolFilterMatch runs, then restore the operator's view on
       // the next line, so the filter always works in front-view coordinates.
-      CommonSet.mDrawViewSide = enViewMode.VIEW_SET_FRONT;
+      CommonSet.mDrawViewSide = enViewMode.VIEWMODE_FRONTE;
       ToolFilterMatch(false, false, bVmApplyCopia, true, CommonSet.COMMAND_F_SURFING_PROFILE,
                       "", ref vnLavActFace_Level);
       CommonSet.mDrawViewSide = mbVmActive;
@@ -283,7 +283,7 @@ namespace RalneVo.TaltaNo
       short i = 1;
       // With LSTATUS_FREE_SEL the engine works on the machinings already selected, so no points
       // are acquired and i stays 1.
-      if (nLavActFace_Level != CAD_SELLAV.LSTATUS_FREE_SEL)
+      if (nLavActFace_Level != CAD_SELLAV.ALBLAV_SEL)
       {
         while (true)
         {
@@ -486,7 +486,7 @@ namespace RalneVo.TaltaNo
       // Se Ho aquisito solo il primo e non Lavoro devo uscire
       //--------------------------------------------------------------------------------
       if (bIsMandatory == true && i < 2 && bVmLavo == false &&
-          nLavActFace_Level != CAD_SELLAV.LSTATUS_FREE_SEL)
+          nLavActFace_Level != CAD_SELLAV.ALBLAV_SEL)
       {
         CommonExitTool(-1);
         return;
@@ -546,13 +546,13 @@ namespace RalneVo.TaltaNo
         if (bVmLavo == true)
         {
           idFace = (int)CommonSet.mquoteBuildXY[1, CommonSet.m_idAdd];
-          vnLavActFace_Level = CAD_SELLAV.LAVQ_RESULT;
+          vnLavActFace_Level = CAD_SELLAV.ALBLAV_MATCH;
           vmDirectErr = "@IDE=" + idFace + "@TAGLIO_QUOTA=" + ((int)vnLavActFace_Level) + "@";
           if (bVmApplyCopia)
           {
             vmDirectErr += "@APPLY_COPY=1";
           }
-          numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.PRTOOL_PROFILE, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
+          numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_OUTPROFILE, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
                                                   ref mbsPopupOut);
         }
         else
@@ -564,14 +564,14 @@ namespace RalneVo.TaltaNo
             vmDirect += idFace.ToString() + ";";
           }
           idFace = (int)CommonSet.mquoteBuildXY[1, CommonSet.m_idAdd];
-          vnLavActFace_Level = CAD_SELLAV.LSTATUS_FREE;
+          vnLavActFace_Level = CAD_SELLAV.ALBLAV_ACT;
 
           vmDirectErr = "@IDE=" + idFace + "@TAGLIO_QUOTA=" + ((int)vnLavActFace_Level) + "@";
           if (bVmApplyCopia)
           {
             vmDirectErr += "@APPLY_COPY=1";
           }
-          numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.PRTOOL_PROFILE, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
+          numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_OUTPROFILE, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
                                                   ref mbsPopupOut);
         }
       }
@@ -586,7 +586,7 @@ namespace RalneVo.TaltaNo
         }
         // In selection mode no indices were collected, so @LIST_IDE is omitted and @FACE_SEL or
         // the selection decides what is processed.
-        if (nLavActFace_Level != CAD_SELLAV.LSTATUS_FREE_SEL)
+        if (nLavActFace_Level != CAD_SELLAV.ALBLAV_SEL)
         {
           vmDirect = string.Empty;
           for (iActLav = 1; iActLav <= i; iActLav++)
@@ -622,14 +622,14 @@ namespace RalneVo.TaltaNo
         {
           vmDirectErr += "@APPLY_COPY=1";
         }
-        numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.PRTOOL_POINTXX_IN, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
+        numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INPROFILE, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
                                                 ref mbsPopupOut);
       }
       //->ROUTINE POINT
       else
       {
         //singolo
-        vnLavActFace_Level = CAD_SELLAV.LSTATUS_ALLWORK;
+        vnLavActFace_Level = CAD_SELLAV.ALBLAV_PROG;
         idFace = (int)CommonSet.mquoteBuildXY[1, CommonSet.m_idAdd];
         vmDirectErr = "@TAGLIO_QUOTA=" + ((int)vnLavActFace_Level) + "@IDE=" + idFace;
         idFace = (int)CommonSet.mquoteBuildXY[2, CommonSet.m_idAdd];
@@ -641,7 +641,7 @@ namespace RalneVo.TaltaNo
         {
           vmDirectErr += "@APPLY_COPY=1";
         }
-        numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.PRTOOL_POINT, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
+        numRetorno = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INPROFILE, vmDirectErr, vmDirect, mbsWORK, CommonSet.m_stCommandCaption.Replace(' ', '_'),
                                                 ref mbsPopupOut);
       }
       //--------------------------------------------------------------------------------

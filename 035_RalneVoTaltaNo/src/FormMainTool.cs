@@ -41,7 +41,7 @@ namespace RalneVo.TaltaNo
                 return false;
             }
 
-            CAD_SELLAV eMatchFlag = CAD_SELLAV.SEL_LAVFACEANY;   // indice del match
+            CAD_SELLAV eMatchFlag = CAD_SELLAV.ALBLAV_PROG;   // indice del match
             if (!ToolFilterMatch(true, true, false, true, "", "", ref eMatchFlag, true))
             {
                 if (!bFromAscii)
@@ -77,7 +77,7 @@ namespace RalneVo.TaltaNo
             }
 
             String stStr = CommonSet.LeggiMessaggio(790, false).Replace("<DUMMY>", string.Concat("\"", CommonSet.m_stCommandCaption, "\"")) +
-                            " " + CommonSet.SelectLavMessaggio(CommonSet.bSelectedMatch ? CAD_SELLAV.SEL_LAVFACESEL : eMatchFlag);
+                            " " + CommonSet.SelectLavMessaggio(CommonSet.bSelectedMatch ? CAD_SELLAV.ALBLAV_MATCH : eMatchFlag);
             if (bMakeCopy)
             {
                 stStr += " " + CommonSet.LeggiMessaggio(794, false);
@@ -101,7 +101,7 @@ namespace RalneVo.TaltaNo
 
             // First pass is a dry run with "CHECK|": it only fills staltri with counts used to
             // decide which questions to ask; the real run happens later without CHECK.
-            short llresult = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_EXPLODE3D, "CHECK|" + stpar, "", llparam, "", ref staltri);
+            short llresult = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_EXPLODE, "CHECK|" + stpar, "", llparam, "", ref staltri);
             // Dry-run error ends the command with that code; true is returned because the tool
             // itself ran and reported the failure.
             if (llresult != 0)
@@ -142,8 +142,8 @@ namespace RalneVo.TaltaNo
             // Loop over linked operations is offered only when a specific match kind found
             // multiple items, or when matching any face with linked entries and a setup range that
             // is not empty; llnloop is 0 or 1, never a count.
-            int llnloop = ((eMatchFlag != CAD_SELLAV.SEL_LAVFACEANY && llmulti > 0) ||
-                            (eMatchFlag == CAD_SELLAV.SEL_LAVFACEANY &&
+            int llnloop = ((eMatchFlag != CAD_SELLAV.ALBLAV_PROG && llmulti > 0) ||
+                            (eMatchFlag == CAD_SELLAV.ALBLAV_PROG &&
                              CommonSet.actLinkedList > 0 && CommonSet.prog_Setup != CommonSet.prog_End)) ? 1 : 0;
 
             // Silent or script mode adds SILENT and asks nothing; interactive mode shows the task
@@ -223,7 +223,7 @@ namespace RalneVo.TaltaNo
             // Real run reuses stpar and the llparam flags collected from the dialogs; staltri is
             // overwritten, so the counts read below describe what was actually done, not the
             // dry-run forecast.
-            llresult = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_EXPLODE3D, stpar, "", llparam, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref staltri);
+            llresult = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_EXPLODE, stpar, "", llparam, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref staltri);
             // Reset counters because the parser may leave them unchanged when a field is absent.
             llcopied = 0;
             lldeletedbase = 0;

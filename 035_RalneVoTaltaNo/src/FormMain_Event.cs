@@ -94,7 +94,7 @@ namespace RalneVo.TaltaNo
 					this.cntDraw.AttivaVista = ctrlDraw.MODE_DRAW.DRAW_PIECE;
 					// The combined view (TUTTO) is not used for the piece redraw; the elevation is
 					// drawn in its place.
-					this.cntDraw.DrawPiece( true, (cntDraw.locPanel.ViewMode == enViewMode.TUTTO) ? enViewMode.PROSPETTO : cntDraw.locPanel.ViewMode);
+					this.cntDraw.DrawPiece( true, (cntDraw.locPanel.ViewMode == enViewMode.VIEWMODE_BOX) ? enViewMode.PROSPETTO : cntDraw.locPanel.ViewMode);
 					
 					if (this.cntMarker.MarkerDraw) this.cntDraw.DrawMarker( true, this.cntMarker.MarkerSlave);
 				}
@@ -117,7 +117,7 @@ namespace RalneVo.TaltaNo
 					this.cntDraw.AttivaVista = ctrlDraw.MODE_DRAW.DRAW_SEQ;
 					// The sequence view cannot show the combined view; it falls back to the end
 					// view when a piece drawing is set, else to the elevation.
-					if (CommonSet.mDrawViewSide == enViewMode.TUTTO) CommonSet.mDrawViewSide = CommonSet.mDrawPiece ? enViewMode.END : enViewMode.PROSPETTO;
+					if (CommonSet.mDrawViewSide == enViewMode.VIEWMODE_BOX) CommonSet.mDrawViewSide = CommonSet.mDrawPiece ? enViewMode.END : enViewMode.PROSPETTO;
 					this.cntDraw.locPanel.ViewMode = CommonSet.mDrawViewSide;
 				}
 				else
@@ -129,9 +129,9 @@ namespace RalneVo.TaltaNo
 
 					// The side is taken from the panel first and, if that is also the combined
 					// view, from the same end/elevation rule as the sequence page.
-					if (CommonSet.mDrawViewSide == enViewMode.TUTTO) 
+					if (CommonSet.mDrawViewSide == enViewMode.VIEWMODE_BOX) 
 						CommonSet.mDrawViewSide = cntDraw.locPanel.ViewMode;
-					if (CommonSet.mDrawViewSide == enViewMode.TUTTO) 
+					if (CommonSet.mDrawViewSide == enViewMode.VIEWMODE_BOX) 
 						CommonSet.mDrawViewSide = CommonSet.mDrawPiece ? enViewMode.END : enViewMode.PROSPETTO;
 					
 

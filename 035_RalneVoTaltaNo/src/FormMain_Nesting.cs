@@ -111,9 +111,9 @@ namespace RalneVo.TaltaNo
             ClassSquare.TYPE_NEST nest = CommonSet.GetActiveTypeNest(true, true);
             // A convex nesting with HtoLow set runs as local nesting. NewNesting, OpenNesting and
             // OpenNestingProto apply the same mapping.
-            if ((nest == ClassSquare.TYPE_NEST.TN_CONVEX) && CommonSet.bNest_HtoLow)
+            if ((nest == ClassSquare.TYPE_NEST.NEST_TSHAPE) && CommonSet.bNest_HtoLow)
             {
-                nest = ClassSquare.TYPE_NEST.TN_LOCAL;
+                nest = ClassSquare.TYPE_NEST.NEST_RSHAPE;
             }
             CommonSet.m_CadNesting.Square.ShapeNesting = nest;
 
@@ -153,7 +153,7 @@ namespace RalneVo.TaltaNo
 
             // The DXF converter is created only for nesting types other than holes. For holes
             // mImpDXF keeps whatever value it already had.
-            if (CommonSet.m_CadNesting.Square.ShapeNesting != ClassSquare.TYPE_NEST.TN_HOLES)
+            if (CommonSet.m_CadNesting.Square.ShapeNesting != ClassSquare.TYPE_NEST.NEST_RCT)
             {
                 CommonSet.mImpDXF = new Converte();
                 if (CommonSet.mImpDXF != null)
@@ -406,9 +406,9 @@ namespace RalneVo.TaltaNo
 
             ClassSquare.TYPE_NEST nest = CommonSet.GetActiveTypeNest(true, true);
             CommonSet.m_CadNesting.Square.ShapeNesting = nest;
-            if ((nest == ClassSquare.TYPE_NEST.TN_CONVEX) && CommonSet.bNest_HtoLow)
+            if ((nest == ClassSquare.TYPE_NEST.NEST_TSHAPE) && CommonSet.bNest_HtoLow)
             {
-                nest = ClassSquare.TYPE_NEST.TN_LOCAL;
+                nest = ClassSquare.TYPE_NEST.NEST_RSHAPE;
             }
 
             // Template file in the CAD config folder. If it is missing or FileLoad returns
@@ -495,9 +495,9 @@ namespace RalneVo.TaltaNo
 
             ClassSquare.TYPE_NEST nest = CommonSet.GetActiveTypeNest(true, true);
             CommonSet.m_CadNesting.Square.ShapeNesting = nest;
-            if ((nest == ClassSquare.TYPE_NEST.TN_CONVEX) && CommonSet.bNest_HtoLow)
+            if ((nest == ClassSquare.TYPE_NEST.NEST_TSHAPE) && CommonSet.bNest_HtoLow)
             {
-                nest = ClassSquare.TYPE_NEST.TN_LOCAL;
+                nest = ClassSquare.TYPE_NEST.NEST_RSHAPE;
             }
 
             bool bStatus = true;
@@ -560,7 +560,7 @@ namespace RalneVo.TaltaNo
 
                 // Only holes nesting checks the file type. A prepared file gets an information
                 // message, and opening still goes ahead.
-                if (CommonSet.m_CadNesting.Square.ShapeNesting == ClassSquare.TYPE_NEST.TN_HOLES)
+                if (CommonSet.m_CadNesting.Square.ShapeNesting == ClassSquare.TYPE_NEST.NEST_RCT)
                 {
                     bool bFinal = false, bPrepared = false;
 
@@ -615,10 +615,10 @@ namespace RalneVo.TaltaNo
 
             RalneVo.ClsSquare.ClassSquare.TYPE_NEST nest = CommonSet.GetActiveTypeNest(true, true);
             CommonSet.m_CadNesting.Square.ShapeNesting = nest;
-            if ((nest == RalneVo.ClsSquare.ClassSquare.TYPE_NEST.TN_CONVEX) &&
+            if ((nest == RalneVo.ClsSquare.ClassSquare.TYPE_NEST.NEST_TSHAPE) &&
                     CommonSet.bNest_HtoLow)
             {
-                nest = RalneVo.ClsSquare.ClassSquare.TYPE_NEST.TN_LOCAL;
+                nest = RalneVo.ClsSquare.ClassSquare.TYPE_NEST.NEST_RSHAPE;
             }
 
             string path = CommonSet.mCadSystem.GetDirCadCstConfig() +

@@ -168,7 +168,7 @@ namespace RalneVo.TaltaNo
                     {
                         // Refused (mOk = -1) when the file needs a higher read level than the user
                         // has, or when it is a model and the level is essential-only.
-                        if (CommonSet.mCadPiece.PiecePassR > mCurrentPasswordLevel || (CommonSet.mCadPiece.PieceType == CAD_PIECETYPE.MODEL
+                        if (CommonSet.mCadPiece.PiecePassR > mCurrentPasswordLevel || (CommonSet.mCadPiece.PieceType == CAD_PIECETYPE.MACRO_PIECE
                             && CommonSet.IsLevelEssential(true)))
                             mOk = -1;
                         else
@@ -323,7 +323,7 @@ namespace RalneVo.TaltaNo
             CommonSet.m_PrgRelease = CAD_CONSTS.CAD_PRG_RELEASE_OK;
             // mszBuffer now holds the TECNOPRG model file. Model defaults below are applied only
             // if that file exists.
-            nNumTecno = 1; mszPrgPathTmp = string.Empty; mszBuffer = CommonSet.mCadPiece.GetModelFile(CAD_PIECETYPE.TECNOPRG, true);
+            nNumTecno = 1; mszPrgPathTmp = string.Empty; mszBuffer = CommonSet.mCadPiece.GetModelFile(CAD_PIECETYPE.PIECE, true);
             if (nIdConv >= 0)
             {
                 // Import defaults are considered only for converters with external settings and at
@@ -412,7 +412,7 @@ namespace RalneVo.TaltaNo
                                  || (nNumTecno == 0 && CommonSet.mPieceDefFields.IndexOf('f') >= 0))
                                 bFromZero = true;
 
-                        mOpenF4OK = CommonSet.mCadPiece.SetPieceFromModel(CAD_PIECETYPE.TECNOPRG, nIdConv >= 0, false, CommonSet.mPieceDefFields, bFromZero);
+                        mOpenF4OK = CommonSet.mCadPiece.SetPieceFromModel(CAD_PIECETYPE.PIECE, nIdConv >= 0, false, CommonSet.mPieceDefFields, bFromZero, false);
                         // Jumps past the prototype step so the model is not applied twice.
                         goto read_f4_over;
                     }
@@ -424,7 +424,7 @@ namespace RalneVo.TaltaNo
                     && !CommonSet.mViewNesting && CommonSet.mEnProtoSide0)
                 {
                     bFromZero = true;
-                    mOpenF4OK = CommonSet.mCadPiece.SetPieceFromModel(CAD_PIECETYPE.TECNOPRG, false, false, "", bFromZero);
+                    mOpenF4OK = CommonSet.mCadPiece.SetPieceFromModel(CAD_PIECETYPE.PIECE, false, false, "", bFromZero, false);
                 }
             }
         read_f4_over:
@@ -467,35 +467,35 @@ namespace RalneVo.TaltaNo
 
                     // Each settings call ends with the inch setting so values are read in the
                     // active unit.
-                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SETPIECEFROMXML, errFault +
+                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SettagPuntatori, errFault +
                         CAD_CONSTS.CAD_COMMAND_PARAM + CommonSet.mSettingInch, 0, 0, "", ref mszPrgPathTmp);
                 }
 
                 if (CommonSet.mImpApplMin.bEnable > 0)
                 {
                     cntCommand.ReportCommand("-" + CommonSet.LeggiMessaggio(806), false);
-                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SETPIECEFROMXML_MIN,
+                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.ModelLimitsLow,
                         CommonSet.mImpApplMin.stParams + CAD_CONSTS.CAD_COMMAND_PARAM + CommonSet.mSettingInch, 0, 0, "", ref mszPrgPathTmp);
                 }
 
                 if (CommonSet.mImpApplMax.bEnable > 0)
                 {
                     cntCommand.ReportCommand("-" + CommonSet.LeggiMessaggio(807), false);
-                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SETPIECEFROMXML_MAX,
+                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.ModelLimitsHigh,
                         CommonSet.mImpApplMax.stParams + CAD_CONSTS.CAD_COMMAND_PARAM + CommonSet.mSettingInch, 0, 0, "", ref mszPrgPathTmp);
                 }
 
                 if (CommonSet.mImpApplLink.bEnable > 0)
                 {
                     cntCommand.ReportCommand("-" + CommonSet.LeggiMessaggio(808), false);
-                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SETPIECEFROMXML_LINK,
+                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.ModelLinkingFees,
                         CommonSet.mImpApplLink.stParams + CAD_CONSTS.CAD_COMMAND_PARAM + CommonSet.mSettingInch, 0, 0, "", ref mszPrgPathTmp);
                 }
 
                 if (CommonSet.mImpApplNeutral.bEnable > 0)
                 {
                     cntCommand.ReportCommand(CommonSet.LeggiMessaggio(1360), false);
-                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SETPIECEFROMXML_NEUTRAL,
+                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.ModelNeutralFees,
                         CAD_CONSTS.CAD_SET_NEUTRAL_CFG + CommonSet.mImpApplNeutral.stParams + CAD_CONSTS.CAD_COMMAND_PARAM + CommonSet.mSettingInch, 0, 0, "", ref mszPrgPathTmp);
                 }
 
@@ -504,7 +504,7 @@ namespace RalneVo.TaltaNo
                     cntCommand.ReportCommand("-" + CommonSet.LeggiMessaggio(825), false);
                     // The Zeta settings are sent with the same SETPIECEFROMXML_NEUTRAL function as
                     // Neutral, but without the neutral configuration prefix.
-                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.SETPIECEFROMXML_NEUTRAL,
+                    CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.ModelNeutralFees,
                         CommonSet.mImpApplZeta.stParams + CAD_CONSTS.CAD_COMMAND_PARAM + CommonSet.mSettingInch, 0, 0, "", ref mszPrgPathTmp);
                 }
 
@@ -562,7 +562,7 @@ namespace RalneVo.TaltaNo
             {
                 // Only real files opened from disk outside nesting, watcher-command and model
                 // modes go into the recent-files list.
-                if (!CommonSet.mViewNesting && !CommonSet.mWatcherCommand && CommonSet.mPrgTipo != CAD_PIECETYPE.MODEL && nIdConv < 0)
+                if (!CommonSet.mViewNesting && !CommonSet.mWatcherCommand && CommonSet.mPrgTipo != CAD_PIECETYPE.MACRO_PIECE && nIdConv < 0)
                     AddMRU(mszFilePath, false);
 
                 if ((lFilter & 4) == 4) CommonSet.mViewRf = true;

@@ -293,7 +293,7 @@ namespace RalneVo.TaltaNo
                         }
                     }
                     //###DEB test lunghezza NON zero
-                    dTmp = CadGeo.GeoDistancePntToPnt(bTrace ? CAD_PLANE.XY : CAD_PLANE.NDEF,
+                    dTmp = CadGeo.GeoDistancePntToPnt(bTrace ? CAD_PLANE.XY : CAD_PLANE.PL_XYZ,
                                                       CommonSet.st_line.p1, CommonSet.st_line.p2);
                     // A trace measures only in the XY plane and needs ten times the tolerance. A
                     // plain move measures in 3D with the tolerance itself.

@@ -50,7 +50,7 @@ namespace RalneVo.TaltaNo
             // change it, and it is written back to CommonSet.mApplyCopia only once the second
             // filter check has passed.
             Boolean ApplyCopia = CommonSet.mApplyCopia;
-            CAD_SELLAV SelectLav = CAD_SELLAV.Unknown;
+            CAD_SELLAV SelectLav = CAD_SELLAV.ALBLAV_ACT;
 
             // azzera filtro selezione
             if (CommonSet.nLavActFace_Free == 0)
@@ -66,7 +66,7 @@ namespace RalneVo.TaltaNo
             // restored on both the failure and the success path; an early return between these
             // lines would leave the view stuck on SelBoth.
             global::RalneVo.CadPanelDraw.v2.enViewMode wUnView = CommonSet.mDrawViewSide;
-            CommonSet.mDrawViewSide = global::RalneVo.CadPanelDraw.v2.enViewMode.SelBoth;
+            CommonSet.mDrawViewSide = global::RalneVo.CadPanelDraw.v2.enViewMode.VIEWMODE_BOX;
             if (ToolFilterMatch(true, true, true, true, "", "", ref SelectLav) == false)
             {
                 CommonSet.mDrawViewSide = wUnView;
@@ -99,7 +99,7 @@ namespace RalneVo.TaltaNo
 
             // For milling or user lines with no hook active, the reference point is the start
             // point of the current line instead of the last learned point.
-            if (CommonSet.stcActualLine.nTipo == ST_LINEA.LAV_FOR || CommonSet.stcActualLine.nTipo == ST_LINEA.LAV_USR)
+            if (CommonSet.stcActualLine.nTipo == RalneVo.CadModel.v2.enTipoLav.Fresa || CommonSet.stcActualLine.nTipo == RalneVo.CadModel.v2.enTipoLav.PersLiber)
                 if (CommonSet.actStateHook == 0)
                     PuntoSnap = CommonSet.actPini;
             // vede se in modo Ins/Out--> non visualizza pezzo gia' lavorato
@@ -195,7 +195,7 @@ namespace RalneVo.TaltaNo
             }
             else if (CommonSet.nLavActFace_Free == 0 ||
                 CommonSet.actLinkedList == 0 || CommonSet.actIsEmpty != 0 ||
-                SelectLav == CAD_SELLAV.InsideEach ||
+                SelectLav == CAD_SELLAV.ALBLAV_MATCH ||
                 CommonSet.stcActualLine.numProg == CommonSet.prog_Setup)
             {
                 accept = false;
@@ -206,7 +206,7 @@ namespace RalneVo.TaltaNo
             if (accept && CommonSet.CommandIs(NameKey, CommonSet.CMD_ROTATE))
             {
                 CommonSet.mCadPiece.GetRectLavs(CommonSet.mTypRecMAXMIN
-                + "," + (short)CAD_SELLAV.All + ","
+                + "," + (short)CAD_SELLAV.ALBLAV_PROG + ","
                 + (CommonSet.mViewInOut ? CommonSet.mTypRecCLEAN : "")
                + (isViewActive ? CommonSet.mTypRecDIRECT : "")
                 , CommonSet.stcActualLine.numProg.ToString() + "," + CommonSet.prog_End.ToString(),
@@ -753,7 +753,7 @@ namespace RalneVo.TaltaNo
             }
             // 
             wUnView = CommonSet.mDrawViewSide;
-            CommonSet.mDrawViewSide = global::RalneVo.CadPanelDraw.v2.enViewMode.SelBoth;
+            CommonSet.mDrawViewSide = global::RalneVo.CadPanelDraw.v2.enViewMode.VIEWMODE_BOX;
             Boolean SelLavOld = true;
             Boolean SelTypOld = true;
             // The second filter pass also allows new selections when the result inserts copies, as
@@ -780,7 +780,7 @@ namespace RalneVo.TaltaNo
 
             String strTempo = CommonSet.LeggiMessaggio(790, false).
                 Replace(CommonSet.MAXKEY, ("Tool->" + CommonSet.m_stCommandCaption + "\n")) + "|" + CommonSet.SelectLavMessaggio(
-                CommonSet.bSelectedMatch ? CAD_SELLAV.InsideEach : SelectLav);
+                CommonSet.bSelectedMatch ? CAD_SELLAV.ALBLAV_MATCH : SelectLav);
             if (ApplyCopia == true)
                 strTempo += "\n\r" + CommonSet.LeggiMessaggio(794, false);
 
@@ -800,11 +800,11 @@ namespace RalneVo.TaltaNo
                 case CommonSet.CMD_ALLZ:
                 case CommonSet.CMD_ALLX:
                 case CommonSet.CMD_ALLY:
-                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.Move, SelFilter, "",
+                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_TRASLA, SelFilter, "",
                         PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 case CommonSet.CMD_ROTATE:
-                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.Rotate, SelFilter, "",
+                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_RUOTA, SelFilter, "",
                         PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 case CommonSet.CMD_MIRROR:
@@ -814,33 +814,33 @@ namespace RalneVo.TaltaNo
                     if (NameKey == CommonSet.CMD_MIRROR && indVert == 0 ||
                         NameKey == CommonSet.CMD_MIRRY && indVert > 0)
                     {
-                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.Mirroring, SelFilter, "",
+                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_SPECULA, SelFilter, "",
                             PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     }
                     else
-                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.MirringAXY, SelFilter, "",
+                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_SPECULA_XY, SelFilter, "",
                             PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 case CommonSet.CMD_MIRRYW:
-                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.MirringW, SelFilter, "",
+                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_SPECULA_X, SelFilter, "",
                         PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 case CommonSet.CMD_MIRROT:
-                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.MirringRot, SelFilter, "",
+                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_SPECULA_Y, SelFilter, "",
                         PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 case CommonSet.CMD_REP:
                     // Repeat copies by default and runs WorkRepeat only when the dialog returned a
                     // nonzero direct flag.
                     if (wIsPara == 0)
-                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.Copy, SelFilter, "",
+                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_RIPETE, SelFilter, "",
                             PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     else
-                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.WorkRepeat, SelFilter, "",
+                        Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_SERIE, SelFilter, "",
                             PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 case CommonSet.CMD_REPWK:
-                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.WorkRepeat, SelFilter, "",
+                    Err = CommonSet.mCadPiece.Tool(CAD_TOOL.TOOL_SERIE, SelFilter, "",
                         PlaneTool, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref ErrStr);
                     break;
                 #endregion
@@ -848,7 +848,7 @@ namespace RalneVo.TaltaNo
 
             // Reached only after a command ran; the method returns true even when Err reports a
             // failure, which is left to CommonExitTool to handle.
-            CommonExitTool(Err, String.IsNullOrEmpty(ErrStr) == false, false, false, 0, false, false);
+            CommonExitTool((short)Err, String.IsNullOrEmpty(ErrStr) == false, false, false, 0, false, false);
             return true;
         }
     }

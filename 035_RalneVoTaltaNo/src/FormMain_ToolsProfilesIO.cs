@@ -36,7 +36,7 @@ namespace RalneVo.TaltaNo
             {
                 CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(168), CommonSet.m_MsgCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            else if (CommonSet.actLinkedList == 0 || CommonSet.actIsEmpty > 0 || (sTool == CommonSet.strTool_Center && CommonSet.actIniLink == 0 && CommonSet.type_Setup == enTipoLav.polilinea_3d) || (sTool == CommonSet.strTool_Nesting && CommonSet.actEndLink == 0))
+            else if (CommonSet.actLinkedList == 0 || CommonSet.actIsEmpty > 0 || (sTool == CommonSet.strTool_Center && CommonSet.actIniLink == 0 && CommonSet.type_Setup == enTipoLav.Polyline) || (sTool == CommonSet.strTool_Nesting && CommonSet.actEndLink == 0))
             {
                 CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(175), CommonSet.m_MsgCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -49,7 +49,7 @@ namespace RalneVo.TaltaNo
                 this.CommonExitTool(nExit, false, false, false);
                 return;
             }
-            CAD_SELLAV nLav = CAD_SELLAV.sel_PROD;
+            CAD_SELLAV nLav = CAD_SELLAV.ALBLAV_PROG;
             if (!this.ToolFilterMatch(false, true, false, true, "", "", ref nLav, true))
             {
                 this.CommonExitTool(-1, false, false, false);
@@ -66,10 +66,10 @@ namespace RalneVo.TaltaNo
             CommonSet.stcAddrLav.numKey = 0;
             // The first program of the profile gives the start point and the last program gives
             // the end point; numProg is switched between the two AssignGeoLav calls.
-            CommonSet.mCadPiece.AssignGeoLav(CommonSet.stcAddrLav);
+            CommonSet.mCadPiece.AssignGeoLav(CommonSet.stcAddrLav, 0);
             CommonSet.mCadPiece.GeoPiniLav(0, 0, ref ptIni);
             CommonSet.stcAddrLav.numProg = CommonSet.prog_End;
-            CommonSet.mCadPiece.AssignGeoLav(CommonSet.stcAddrLav);
+            CommonSet.mCadPiece.AssignGeoLav(CommonSet.stcAddrLav, 0);
             CommonSet.mCadPiece.GeoPendLav(0, 0, ref ptEnd);
             // The center tool leads from the start point; every other tool works from the end
             // point.
@@ -115,7 +115,7 @@ namespace RalneVo.TaltaNo
             {
                 //Profilo OUT
                 sbCmd = CommonSet.fld_Tool_1_Parametri + ":" + ((short)nLav).ToString() + CommonSet.fld_Tool_1_Parametri;
-                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INOUT, sbCmd, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbPlnOut);
+                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INPROFILE, sbCmd, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbPlnOut);
                 if (nExit != 0)
                 {
                     sbPlnOut = "";
@@ -123,7 +123,7 @@ namespace RalneVo.TaltaNo
 
                 //Profilo OFF
                 sbCmd = CommonSet.fld_Tool_1_Parametri + ":" + ((short)nLav).ToString() + CommonSet.fld_Tool_2_Parametri;
-                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INOUT, sbCmd, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbPlnOff);
+                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INPROFILE, sbCmd, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbPlnOff);
                 if (nExit != 0)
                 {
                     sbPlnOff = "";
@@ -146,7 +146,7 @@ namespace RalneVo.TaltaNo
             //Seconda Quota
             sbCmd = CommonSet.fld_Tool_1_Parametri + ":" + ((short)nLav).ToString() + CommonSet.fld_BLD_2_Parametri;
             // This call reuses sbPlnOut; its earlier content is already copied into sbLeadText.
-            nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INOUT, sbCmd, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbPlnOut);
+            nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_INPROFILE, sbCmd, "", "", CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbPlnOut);
             if (nExit != 0)
             {
                 // A failed second quota still appends the program separator, so the text always
@@ -220,7 +220,7 @@ namespace RalneVo.TaltaNo
             sbLin = "";
             // The center tool applies the edited text as an in/out move, any other tool as a pass
             // move; nChkApod from the dialog is appended to the command after the dot.
-            nExit = CommonSet.mCadPiece.PrTool(sTool == CommonSet.strTool_Center ? CAD_PRTOOL.TOOL_INOUT : CAD_PRTOOL.TOOL_PASSMOVE, sbCmd, "", sbLeadText, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbLin);
+            nExit = CommonSet.mCadPiece.PrTool(sTool == CommonSet.strTool_Center ? CAD_PRTOOL.TOOL_INPROFILE : CAD_PRTOOL.TOOL_DEPLACE, sbCmd, "", sbLeadText, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbLin);
             // The second argument tells CommonExitTool whether the engine returned any output
             // lines.
             this.CommonExitTool(nExit, !string.IsNullOrEmpty(sbLin), false, false);
@@ -253,7 +253,7 @@ namespace RalneVo.TaltaNo
                 this.CommonExitTool(nExit, false, false, false);
                 return;
             }
-            CAD_SELLAV nLav = CAD_SELLAV.sel_PROD;
+            CAD_SELLAV nLav = CAD_SELLAV.ALBLAV_PROG;
             if (!this.ToolFilterMatch(false, true, true, true, "", "", ref nLav, true))
             {
                 this.CommonExitTool(-1, false, false, false);
@@ -298,7 +298,7 @@ namespace RalneVo.TaltaNo
             if (sDir > 0)//Diretta
             {
                 this.SetAllStatusFree(1, true);
-                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_ATTACH, sbCmd, "", sbOut, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbLin);
+                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_PRATT, sbCmd, "", sbOut, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbLin);
                 this.CommonExitTool(nExit, !string.IsNullOrEmpty(sbLin), false, false);
                 return;
             }
@@ -443,7 +443,7 @@ namespace RalneVo.TaltaNo
                 sbLeadText = CommonSet.fld_CRD_Paragrafo +
                     CommonSet.FormattaQuota(CommonSet.mquoteBuildXY[k, 0], nPrg, false) + CommonSet.sepGeo +
                     CommonSet.FormattaQuota(CommonSet.mquoteBuildXY[k, 1], nPrg, false);
-                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_ATTACH, sbCmd, "", sbOut + sbLeadText, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbLin);
+                nExit = CommonSet.mCadPiece.PrTool(CAD_PRTOOL.TOOL_PRATT, sbCmd, "", sbOut + sbLeadText, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref sbLin);
                 if (nExit != 0)
                 {
                     break;

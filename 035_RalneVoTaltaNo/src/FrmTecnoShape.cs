@@ -129,7 +129,7 @@ namespace RalneVo.TaltaNo
 				this.tabControl1.SelectedTabIndex = 0;
 			}
 			base.Text = text;
-			this.qeps = CommonSet.EpsilonQuota((int)this.tecUnit);
+			this.qeps = CommonSet.EpsilonQuota(this.tecUnit);
 			this.propOneTool.Clear();
 			this.propOneTool.ShowToolBar = false;
 			this.propOneTool.ShowHelp = true;
@@ -239,7 +239,7 @@ namespace RalneVo.TaltaNo
 				((CadEditBox)this.propOneTool.Properties[1011]).Value = this.value_RAD2;
 				// Computed at load too, so the read-only field starts consistent with the values
 				// supplied by the caller.
-				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, out this.value_LLAUX);
+				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, ref this.value_LLAUX);
 				((CadEditBox)this.propOneTool.Properties[112]).Value = this.value_LLAUX;
 			}
 			else if (this.nType == 121)
@@ -294,7 +294,7 @@ namespace RalneVo.TaltaNo
 				this.value_ANG1 = ((id != 1015) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1015]).Value, 0.0, 0.0) : num);
 				this.value_RAD1 = ((id != 1010) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1010]).Value, 0.0, 0.0) : num);
 				this.value_RAD2 = ((id != 1011) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1011]).Value, 0.0, 0.0) : num);
-				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, out this.value_LLAUX);
+				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, ref this.value_LLAUX);
 				((CadEditBox)this.propOneTool.Properties[112]).Value = this.value_LLAUX;
 				return;
 			}
@@ -318,7 +318,7 @@ namespace RalneVo.TaltaNo
 				this.value_RAD2 = CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1011]).Value, 0.0, 0.0);
 				// The derived length is recomputed on OK instead of trusting the displayed value,
 				// so it always matches the values being returned.
-				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, out this.value_LLAUX);
+				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, ref this.value_LLAUX);
 				// Fields the chosen tool type does not use are zeroed so the caller never receives
 				// stale values from a different type.
 				this.value_ANG2 = 0.0;

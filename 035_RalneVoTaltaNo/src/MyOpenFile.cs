@@ -301,16 +301,16 @@ namespace RalneVo.TaltaNo {
                     //0=NONE 1=CUSTOM 2=PRINEFEN
                     short nCrypted = CommonSet.mAuxPiece.PieceCrypted(ref nSubType);
                     //
-                    if (m_bMacros == true || tType != CAD_PIECETYPE.CADPIECE_PROGRAMMAZIONE) {
+                    if (m_bMacros == true || tType != CAD_PIECETYPE.PIECE) {
                         // Encrypted files (nCrypted > 0) pass only when they are programming
                         // pieces and m_bCrypto is set; after that, type 2 needs the PRINEFEN
                         // account and type 1 needs the PRINEFEN or a custom account. If any check
                         // fails, bOkPrg stays false and Open shows the warning.
-                        if (nCrypted <= 0 || (tType == CAD_PIECETYPE.CADPIECE_PROGRAMMAZIONE && m_bCrypto == true)) {
+                        if (nCrypted <= 0 || (tType == CAD_PIECETYPE.PIECE && m_bCrypto == true)) {
                             if (nCrypted != 2 || CommonSet.IsAccountPrinefen(false)) {
                                 if (nCrypted != 1 || (CommonSet.IsAccountPrinefen(false) || CommonSet.IsAccountCustom(true, true))) {
                                     //
-                                    if (m_bPass && CommonSet.mEnEditSub > 0 && tType == CAD_PIECETYPE.CADPIECE_PATTERN) {
+                                    if (m_bPass && CommonSet.mEnEditSub > 0 && tType == CAD_PIECETYPE.SUB_PIECE) {
                                         //E' consentito forzare TYPEPRGW match e file Pattern, usare minimo livello
                                         nLevR = nLevW = (short)CadPezzo.MinLevelMacro;
                                     }

@@ -19,7 +19,7 @@ namespace RalneVo.TaltaNo
 	/// <summary>
 	/// Classe Form per la configurazione di FONTS inline per LanleRio
 	/// </summary>
-	public class frmChaFont : System.Windows.Forms.Form
+	public partial class frmChaFont : System.Windows.Forms.Form
 	{
         /// <summary>
         /// Designer fields. The grid, sliders and edit boxes are wired up by hand in the

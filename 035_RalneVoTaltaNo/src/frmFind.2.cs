@@ -274,9 +274,9 @@ namespace RalneVo.TaltaNo
 				// always look for radd-face and select types with filter
 				if (CommonSet.IsFaceSIDE0)
 				{
-					if ((CommonSet.mDrawViewSide != RalneVo.CadPanelDraw.v2.enViewMode._F1) && this.gFindView)
+					if ((CommonSet.mDrawViewSide != RalneVo.CadPanelDraw.v2.enViewMode.VIEWMODE_3D) && this.gFindView)
 					{
-						if (CommonSet.mDrawViewSide == RalneVo.CadPanelDraw.v2.enViewMode._F0)
+						if (CommonSet.mDrawViewSide == RalneVo.CadPanelDraw.v2.enViewMode.VIEWMODE_FACE)
 							CommonSet.mstFilterMatch.AppendProps(Str.MatchId._TAG_SIDE + CommonSet.mFaceF0_View.ToString());
 						else CommonSet.mstFilterMatch.AppendProps(Str.MatchId._TAG_SIDE_AVG);
 					}
@@ -381,10 +381,10 @@ namespace RalneVo.TaltaNo
 					{
 						// test only
 						if (this.gVarResolve)
-							nPiece = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.CURLAV, nProgRef, 0, string.Empty, string.Empty, 1/*operation*/, string.Empty, ref stPropVal);
+							nPiece = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.ALBLAV_ACT, nProgRef, 0, string.Empty, string.Empty, 1/*operation*/, string.Empty, ref stPropVal);
 						else if (this.gVarSelection)
 							nPiece = CommonSet.mCadPiece.MatchLav(this.oneAddrLav, stParVal, (short)(bGoFound ? 1 : 0));
-						else nPiece = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.CURLAV, nProgRef, (short)this.gVarUse, gFindVarString, Str.MatchId._TAG_NUMBER, 1/*operation*/, string.Empty, ref stPropVal);
+						else nPiece = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.ALBLAV_ACT, nProgRef, (short)this.gVarUse, gFindVarString, Str.MatchId._TAG_NUMBER, 1/*operation*/, string.Empty, ref stPropVal);
 					}
 					if (nPiece == 0 & bGoFound) // *** keep 0
 						break;

@@ -435,31 +435,31 @@ namespace RalneVo.TaltaNo
 				((FormMain)(this.Owner)).SetAllStatusFree(1, true);
 				// The page caption, with spaces made into underscores, is passed as a tag for the
 				// recorded command.
-				sResult = CommonSet.mCadPiece.ReplaceLavs(CAD_SELLAV.CAD_SEL, gLastFound, nCode, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
+				sResult = CommonSet.mCadPiece.ReplaceLavs(CAD_SELLAV.ALBLAV_SEL, gLastFound, nCode, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
 			}
 			else if (gReplaceMode == REPLACE_MODE.REPLACE_PAR)
 			{
 				((FormMain)(this.Owner)).SetAllStatusFree(1, true);
-				sResult = CommonSet.mCadPiece.ReplaceParLavs(CAD_SELLAV.CAD_SEL, gLastFound, gFindParString, gRepParString, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
+				sResult = CommonSet.mCadPiece.ReplaceParLavs(CAD_SELLAV.ALBLAV_SEL, gLastFound, gFindParString, gRepParString, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
 			}
 			else if (gReplaceMode == REPLACE_MODE.REPLACE_PROP)
 			{
 				((FormMain)(this.Owner)).SetAllStatusFree(1, true);
 				// Property strings are normalised again with the second flag set, the form
 				// ReplacePropLavs receives.
-				sResult = CommonSet.mCadPiece.ReplacePropLavs(CAD_SELLAV.CAD_SEL, gLastFound, CommonSet.SistemaStringPar(gFindPropString, true, true, false, ""), CommonSet.SistemaStringPar(gRepPropString, true, true, false, ""), tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
+				sResult = CommonSet.mCadPiece.ReplacePropLavs(CAD_SELLAV.ALBLAV_SEL, gLastFound, CommonSet.SistemaStringPar(gFindPropString, true, true, false, ""), CommonSet.SistemaStringPar(gRepPropString, true, true, false, ""), tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
 			}
 			else if (gReplaceMode == REPLACE_MODE.REPLACE_VAR && !gVarResolve && !gVarSelection)
 			{
 				((FormMain)(this.Owner)).SetAllStatusFree(1, true);
-				sResult = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.CAD_SEL, gLastFound, (short)gVarUse, gFindVarString, gRepVarString, 0, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
+				sResult = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.ALBLAV_SEL, gLastFound, (short)gVarUse, gFindVarString, gRepVarString, 0, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
 			}
 			else if (gReplaceMode == REPLACE_MODE.REPLACE_VAR && gVarResolve)
 			{
 				((FormMain)(this.Owner)).SetAllStatusFree(1, true);
 				// Resolve mode passes empty variable strings with a use of 0, which leaves the
 				// variable handling to ReplaceParamLavs.
-				sResult = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.CAD_SEL, gLastFound, 0, "", "", 0, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
+				sResult = CommonSet.mCadPiece.ReplaceParamLavs(CAD_SELLAV.ALBLAV_SEL, gLastFound, 0, "", "", 0, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref sCommand);
 			}
 			else if (gReplaceMode == REPLACE_MODE.REPLACE_VAR && gVarSelection)
 			{

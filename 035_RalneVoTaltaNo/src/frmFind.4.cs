@@ -53,7 +53,7 @@ namespace RalneVo.TaltaNo {
             gVarReplace = 1;
           else {
             if (cntVars.Checked)
-              gVarReplace = sectActual;
+              gVarReplace = (int)sectActual;
           }
           gVarRepOnSide = cntPrg.Checked;
         }
@@ -151,7 +151,7 @@ namespace RalneVo.TaltaNo {
       // finds nothing.
       if (gReplaceMode == REPLACE_MODE.REPLACE_VAR && CommonSet.IsFaceNoSIDE && gVarReplace > 0) {
         szTStr = CommonSet.sz_RepAllOnLH + gVarReplace.ToString() + CommonSet.sz_RepAllOnLHVarUse + gVarUse.ToString() + CommonSet.sz_RepAllOnLHFormVar + gFindVarString + CommonSet.sz_RepAllOnLHToVar + gRepVarString + CommonSet.sz_RepAllOnLHFormIn;
-        sRes = CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.FNZ_REPLACE_VAR, szTStr, 1, 1, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref szBuf);
+        sRes = CommonSet.mCadPiece.PieceFunction(CAD_FNZTOOL.FNZ_REPVAR, szTStr, 1, 1, tabControl1.SelectedTab.Text.Replace(' ', '_'), ref szBuf);
 
         if (sRes == 0)
           bReplaceOk = true;
@@ -304,7 +304,7 @@ namespace RalneVo.TaltaNo {
           // word and parameter entries; a match at index 0 is not excluded.
           if (cntCadEdit.Name.IndexOf("ByParam", 0) > 0 || cntCadEdit.Name.IndexOf("ByProp", 0) > 0)
             bWordEnable = false;
-          CommonSet.CommonEnableWordParam(ref locMenuHelp, CAD_PIECEFUNZ.NO_FUNZIONE, enEdiVariable.EDIT_VAR_NONE, bWordEnable, true, true);
+          CommonSet.CommonEnableWordParam(ref locMenuHelp, CAD_PIECEFUNZ.enFunzNone, enEdiVariable.enVarFloat, bWordEnable, true, true);
           // Item 5 is addressed by its position, so this index depends on the order of the menu
           // items.
           locMenuHelp.Items[5].Visible = bWordEnable;
@@ -337,7 +337,7 @@ namespace RalneVo.TaltaNo {
       // The flag is raised while a menu command edits the field so change handlers can tell menu
       // edits apart from typing.
       bIsEventMenu = true;
-      CAD_PIECEFUNZ modoFunz = CAD_PIECEFUNZ.NO_FUNZIONE_VARIA;
+      CAD_PIECEFUNZ modoFunz = CAD_PIECEFUNZ.enFunzVarV;
       Point pntMenu = new Point(locMenuHelp.Left, locMenuHelp.Top);
       string szString = CadType.CastStFromObj(cntCadEdit.GetCurrText);
       int iStart = cntCadEdit.SelectionStart;
@@ -345,7 +345,7 @@ namespace RalneVo.TaltaNo {
 
       switch (e.ClickedItem.Name) {
         case "modVar":
-          if (CommonSet.CommonParVars(this, modoFunz, enEdiVariable.EDIT_VAR_NONE, szString, iStart, iLong, ref szString, pntMenu, false))
+          if (CommonSet.CommonParVars(this, modoFunz, enEdiVariable.enVarFloat, szString, iStart, iLong, ref szString, pntMenu, false))
             cntCadEdit.OnValueChanged(szString);
           break;
         case "modGlob":

@@ -370,8 +370,8 @@ namespace RalneVo.TaltaNo
             // forzo aggiornamento visualizzazioni
             this.tabControl1.Size = this.tabControl1.Size - (new Size(1,1));
             this.tabControl1.Size = this.tabControl1.Size + (new Size(1, 1));
-            this.cntCaseSel.Enabled = (CommonSet.mCadPiece.IsSelectedLav((short)(CommonSet.IsFaceSIDE0 && (CommonSet.mDrawViewSide == enViewMode.Pianta) ? CommonSet.mFaceF0_View : 0)) > 0);
-            this.cntCaseSel.Checked = (CommonSet.mCadPiece.IsSelectedLav((short)(CommonSet.IsFaceSIDE0 && (CommonSet.mDrawViewSide == enViewMode.Pianta) ? CommonSet.mFaceF0_View : 0)) > 0);
+            this.cntCaseSel.Enabled = (CommonSet.mCadPiece.IsSelectedLav((short)(CommonSet.IsFaceSIDE0 && (CommonSet.mDrawViewSide == enViewMode.VIEWMODE_FACE) ? CommonSet.mFaceF0_View : 0)) > 0);
+            this.cntCaseSel.Checked = (CommonSet.mCadPiece.IsSelectedLav((short)(CommonSet.IsFaceSIDE0 && (CommonSet.mDrawViewSide == enViewMode.VIEWMODE_FACE) ? CommonSet.mFaceF0_View : 0)) > 0);
             if (!CommonSet.mViewActive)
             {
                 this.cntCaseView.Checked = false;

@@ -265,7 +265,7 @@ namespace RalneVo.TaltaNo
             if (bFromWork == false && isSideSurface == false)
             {// riga senza surface
                 oldErrorSf = CommonSet.mAuxPiece.SetGeoSide( stSideSet, CommonSet.sCHK_RESOL, CommonSet.sMOD_RESOL, (short)1, (short)1);
-                CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGet);
+                CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGet, 0);
                 CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGetXYZ, (short)1);
                 
                 nRet = System.Math.Abs(stSideGet.nError);
@@ -333,7 +333,7 @@ namespace RalneVo.TaltaNo
                         }
                     }
                 }
-                CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGet);
+                CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGet, 0);
                 CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGetXYZ, (short)1);
                 
                 if (nItemSurface == 0)
@@ -391,7 +391,7 @@ namespace RalneVo.TaltaNo
                     }
                     
                     nRet = CommonSet.mAuxPiece.SetGeoSide(stSideSetWork, CommonSet.sCHK_RESOL, CommonSet.sMOD_RESOL, (short)1, (short)1);
-                    CommonSet.mAuxPiece.GetGeoSide(stSideSetWork.nID, ref stSideGet);
+                    CommonSet.mAuxPiece.GetGeoSide(stSideSetWork.nID, ref stSideGet, 0);
                     CommonSet.mAuxPiece.GetGeoSide(stSideSetWork.nID, ref stSideGetXYZ, (short)1);
                 
                     nRet = System.Math.Abs(stSideGet.nError);
@@ -413,7 +413,7 @@ namespace RalneVo.TaltaNo
                         stSideSetWork.stP3 = CommonSet.sPAR_RelPntDef + "0,0,0";
                     }
                     CommonSet.mAuxPiece.SetGeoSide(stSideSetWork, CommonSet.sCHK_RESOL, CommonSet.sMOD_RESOL, (short)1, (short)1);
-                    CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGet);
+                    CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGet, 0);
                     CommonSet.mAuxPiece.GetGeoSide(stSideSet.nID, ref stSideGetXYZ, (short)1);
                     
                     if (nRet == 0) nRet = 1;
@@ -463,14 +463,14 @@ namespace RalneVo.TaltaNo
             pbxPreview.locPanel.BeginUpdate();
 
             // For a surface, the drawn item index is nItemSurface + 1. A plain side passes 0.
-            pbxPreview.DrawPiece3d(true, enViewMode.ISO_POINT, stSideSet.nID, (isSideSurface==true)?(short)((short)(nItemSurface)+1):(short)0, bDrawSidesModel);
+            pbxPreview.DrawPiece3d(true, enViewMode.AXOMETRIC_VIEW, stSideSet.nID, (isSideSurface==true)?(short)((short)(nItemSurface)+1):(short)0, bDrawSidesModel);
 
             // When the side depends on another side, that side's X, Y and Z reference axes and its
             // zero rectangle are drawn. For an arc reference, the X length is the XY distance from
             // p1 to p2 instead of the side's dimension.
             if (stSideSet.nIDRel != -1)
             {
-                CommonSet.mAuxPiece.GetGeoSide(stSideSet.nIDRel, ref stSideGetRef);
+                CommonSet.mAuxPiece.GetGeoSide(stSideSet.nIDRel, ref stSideGetRef, 0);
                 CommonSet.mAuxPiece.GetDimsSide(stSideSet.nIDRel, ref mFaceDim[0], ref mFaceDim[1], ref mFaceDim[2]);
                 if (stSideGetRef.nIsArc > 0)
                 {
@@ -492,7 +492,7 @@ namespace RalneVo.TaltaNo
                     
                     wa.Reset();
                     wa.PenStyle = enViewPenStyles.NETRHAL;
-                    wa.PlaneFaceGeo = true;
+                    wa.PlaneFaceGeo = 1;
                     CommonSet.mAuxPiece.GetDimsSide(stSideSet.nID, ref mFaceDim[0], ref mFaceDim[1], ref mFaceDim[2]);	
                     // strPY is overwritten with p3 placed by GetPntToSide. Both green lines end
                     // there: one from the origin and one from (0, Y dimension, 0).

@@ -58,9 +58,9 @@ namespace RalneVo.TaltaNo
             // the same coordinates that get formatted afterwards.
             if (stSideSet.nIDRel != -1)
             {
-                CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, 1, stSideGetXYZ.p1, ref stSideGetXYZ.p1);
-                CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, 1, stSideGetXYZ.p2, ref stSideGetXYZ.p2);
-                CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, 1, stSideGetXYZ.p3, ref stSideGetXYZ.p3);
+                CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, 1, stSideGetXYZ.p1, ref stSideGetXYZ.Point1);
+                CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, 1, stSideGetXYZ.p2, ref stSideGetXYZ.Point2);
+                CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, 1, stSideGetXYZ.p3, ref stSideGetXYZ.Point3);
             }
             // The fourth corner completes the parallelogram as p3 + (p2 - p1). For example,
             // p1=(0,0,0), p2=(10,0,0) and p3=(0,5,0) give (10,5,0). It must be computed before any
@@ -73,7 +73,7 @@ namespace RalneVo.TaltaNo
             {
                 // Mirroring along X swaps the corners on the first edge and moves p3 to the
                 // opposite corner, which reverses the face orientation, so nOrZ is toggled.
-                CadPnt.PntSwap(ref stSideGetXYZ.p1, ref stSideGetXYZ.p2);
+                CadPnt.PntSwap(ref stSideGetXYZ.Point1, ref stSideGetXYZ.Point2);
                 stSideGetXYZ.p3 = strPXY;
                 stSideSet.nOrZ = (Int16)((stSideSet.nOrZ == 0) ? 1 : 0);
                 // Start and end tangents trade places only when the curve runs along the mirrored
@@ -88,7 +88,7 @@ namespace RalneVo.TaltaNo
             }
             else if (bMode == 2)
             {
-                CadPnt.PntSwap(ref stSideGetXYZ.p1, ref stSideGetXYZ.p3);
+                CadPnt.PntSwap(ref stSideGetXYZ.Point1, ref stSideGetXYZ.Point3);
                 stSideGetXYZ.p2 = strPXY;
                 stSideSet.nOrZ = (Int16)((stSideSet.nOrZ == 0) ? 1 : 0);
                 if ((!isSideSurface && stSideSet.nCurvePl > 0) ||

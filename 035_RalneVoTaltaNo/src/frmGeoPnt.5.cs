@@ -62,7 +62,7 @@ namespace RalneVo.TaltaNo {
                                 // Before formatting, the numeric point is recomputed against the
                                 // related side so the item reflects the current edits.
                                 CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel,
-                                     (short)1, stSideGetXYZ.p2, ref stSideGetXYZ.p2);
+                                     (short)1, stSideGetXYZ.p2, ref stSideGetXYZ.Point2);
                             }
 
                             // A formatted coordinate yields "x|" with an empty mode field.
@@ -79,7 +79,7 @@ namespace RalneVo.TaltaNo {
                             //Converte il punto in base alle modifiche correnti
                             if (stSideSet.nIDRel != -1) {
                                 CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel,
-                                     (short)1, stSideGetXYZ.p3, ref stSideGetXYZ.p3);
+                                     (short)1, stSideGetXYZ.p3, ref stSideGetXYZ.Point3);
                             }
 
                             stItemSurface[nItemSurface - 1] =
@@ -108,7 +108,7 @@ namespace RalneVo.TaltaNo {
                             //Converte il punto in base alle modifiche correnti
                             if (stSideSet.nIDRel != -1) {
                                 CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel,
-                                     (short)1, stSideGetXYZ.p2, ref stSideGetXYZ.p2);
+                                     (short)1, stSideGetXYZ.p2, ref stSideGetXYZ.Point2);
                             }
 
                             stItemSurface[0] =
@@ -124,7 +124,7 @@ namespace RalneVo.TaltaNo {
                             //Converte il punto in base alle modifiche correnti
                             if (stSideSet.nIDRel != -1) {
                                 CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel,
-                                     (short)1, stSideGetXYZ.p3, ref stSideGetXYZ.p3);
+                                     (short)1, stSideGetXYZ.p3, ref stSideGetXYZ.Point3);
                             }
 
                             stItemSurface[0] =
@@ -141,8 +141,8 @@ namespace RalneVo.TaltaNo {
                     stSideSet.nOrZ = (short)(nSide == 0 ? 1 : 0);
 
                     if (stSideSet.nIDRel != -1) {
-                        CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, (short)1, stSideGetXYZ.p2, ref stSideGetXYZ.p2);
-                        CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, (short)1, stSideGetXYZ.p3, ref stSideGetXYZ.p3);
+                        CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, (short)1, stSideGetXYZ.p2, ref stSideGetXYZ.Point2);
+                        CommonSet.mAuxPiece.GetPntToSide(stSideSet.nIDRel, (short)1, stSideGetXYZ.p3, ref stSideGetXYZ.Point3);
                     }
 
                     // P2 takes the formatted P3 and P3 the formatted P2; both were refreshed
@@ -376,7 +376,7 @@ namespace RalneVo.TaltaNo {
                         RalneVo.CadGeos.v2.CadType.CastStFromObj(box.GetCurrText)) ? true : false;
 
                     CommonSet.CommonEnableWordParam(ref this.locMenuHelp, RalneVo.CadPiece.v2.
-                           CAD_PIECEFUNZ.PROGRAM_OTHER_VARGEO, RalneVo.CadModel.v2.enEdiVariable.ENTITYEDIT,
+                           CAD_PIECEFUNZ.enFunzGeo, RalneVo.CadModel.v2.enEdiVariable.enVarFloat,
                                                  true, true, !bIsText);
 
                     // Cut and Copy are shown only when text is selected.
@@ -423,8 +423,8 @@ namespace RalneVo.TaltaNo {
             // From work or tool-face contexts parameters are looked up among logic cycles,
             // otherwise among other geometric variables.
             RalneVo.CadPiece.v2.CAD_PIECEFUNZ VarDest = bFromWork || bIsToolFace ?
-                RalneVo.CadPiece.v2.CAD_PIECEFUNZ.PROGRAM_LOGIC_CYCLES :
-                RalneVo.CadPiece.v2.CAD_PIECEFUNZ.PROGRAM_OTHER_VARGEO;
+                RalneVo.CadPiece.v2.CAD_PIECEFUNZ.enFunzIf :
+                RalneVo.CadPiece.v2.CAD_PIECEFUNZ.enFunzGeo;
             System.Drawing.Point ptPoint = new System.Drawing.Point(locMenuHelp.Left, locMenuHelp.Top);
             string stValue = RalneVo.CadGeos.v2.CadType.CastStFromObj(box.GetCurrText);
             int nStart = box.SelectionStart;
@@ -453,7 +453,7 @@ namespace RalneVo.TaltaNo {
                     }
                     break;
                 case "mnuParamVars":
-                    if (CommonSet.CommonParVars(this, VarDest, RalneVo.CadModel.v2.enEdiVariable.ENTITYEDIT, stValue,
+                    if (CommonSet.CommonParVars(this, VarDest, RalneVo.CadModel.v2.enEdiVariable.enVarFloat, stValue,
                            nStart, nLenSel, ref stValue, ptPoint, false)) {
                         box.OnValueChanged(stValue);
                         bOkGrafica = false;

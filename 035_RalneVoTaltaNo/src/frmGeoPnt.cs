@@ -363,14 +363,14 @@ namespace RalneVo.TaltaNo
 			pbxPreview.DrawSurfaces				= bDrawSurfaces;
 			// The piece is drawn before ZoomAll so the zoom fits the geometry that is actually
 			// displayed.
-			pbxPreview.DrawPiece3d(false, RalneVo.CadPanelDraw.v2.enViewMode.WireModel, -1, 0, bDrawSidesModel);
+			pbxPreview.DrawPiece3d(false, RalneVo.CadPanelDraw.v2.enViewMode.WIREFRAME, -1, 0, bDrawSidesModel);
 			
 			pbxPreview.locPanel.ZoomAll();
 
 			//
 			//	Unità di misura
 			//
-			iDec								= (CommonSet.mPrgUnit == enPrgUnit.MM ? CommonSet.mDecMM : CommonSet.mDecINCH);
+			iDec								= (CommonSet.mPrgUnit == 0 ? CommonSet.mDecMM : CommonSet.mDecINCH);
 
 			bIsEventMenu						= false;
 			this.mIsInEvent						= false;

@@ -912,7 +912,7 @@ namespace RalneVo.TaltaNo
                 if (!this.TestFinePagina(false, ref this.yPos, ref this.numPage_pdf)) { return this.bOkCreateDoc; }
                 this.yPos += this.hPosSepara_pdf * 0.5;
                 if (!this.TestFinePagina(false, ref this.yPos, ref this.numPage_pdf)) { return this.bOkCreateDoc; }
-                if (CommonSet.m_CadNesting.Square.ShapeNesting != ClassSquare.TYPE_NEST.Shape_Npfn)
+                if (CommonSet.m_CadNesting.Square.ShapeNesting != ClassSquare.TYPE_NEST.NEST_TSHAPE)
                 {
                     // The level is shown one-based out of a fixed 4; a LevelUsed of 0 prints as 1
                     // of 4.
@@ -958,10 +958,10 @@ namespace RalneVo.TaltaNo
                 int nMsgMess = 2003;
                 switch (CommonSet.m_CadNesting.Square.SortPlacement)
                 {
-                    case ClassSquare.TYPE_ORDER_NEST.OrderDefault: nMsgMess = 1902; break;
-                    case ClassSquare.TYPE_ORDER_NEST.OrderImCarico: nMsgMess = 2004; break;
-                    case ClassSquare.TYPE_ORDER_NEST.OrderSup: nMsgMess = 2005; break;
-                    case ClassSquare.TYPE_ORDER_NEST.OrderInf: nMsgMess = 2006; break;
+                    case ClassSquare.TYPE_ORDER_NEST.ORDER_DEF: nMsgMess = 1902; break;
+                    case ClassSquare.TYPE_ORDER_NEST.ORDER_GREEK: nMsgMess = 2004; break;
+                    case ClassSquare.TYPE_ORDER_NEST.ORDER_OUTSIDE: nMsgMess = 2005; break;
+                    case ClassSquare.TYPE_ORDER_NEST.ORDER_INSIDE: nMsgMess = 2006; break;
                 }
                 stText = CommonSet.LeggiMessaggio(2002, false) + hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(221204) + CommonSet.LeggiMessaggio(nMsgMess, false);
                 rText = new RectangleF(0, (float)this.yPos, (float)this.pdfImage_Width, (float)this.hPosSepara_pdf);

@@ -184,7 +184,7 @@ namespace RalneVo.TaltaNo
                 mLocWorks.Initialize(string.Empty, CommonSet.sz_PrinefenIniMainSection, CommonSet.mCharSep);
             }
             mLocWorks.FileLoadDB(0, 0, 1, 0);
-            int num1 = mLocWorks.CountWorks;
+            int num1 = (int)mLocWorks.CountWorks;
             lstWorks.BeginUpdate();
             lstWorks.Items.Clear();
             stAllCodes = "-";
@@ -193,7 +193,7 @@ namespace RalneVo.TaltaNo
                 mOneWork = mLocWorks.GetWork(index);
                 // Only CND works with a code in 4901..5000 that carry the program-path parameter
                 // 8098 count as macros; a code seen before is skipped.
-                if (mOneWork != null && CommonSet.IsInRange(mOneWork.Codice, 4901, 5000, true) && mOneWork.Tipo == enTipoLav.CND
+                if (mOneWork != null && CommonSet.IsInRange(mOneWork.Codice, 4901, 5000, true) && mOneWork.Tipo == enTipoLav.enSub
                     && mOneWork.SetParameter(enEdiPosition.Lavoro, 8098) && !stAllCodes.Contains("-" + mOneWork.Codice + "-"))
                 {
                     stAllCodes = stAllCodes + mOneWork.Codice + "-";
@@ -1044,7 +1044,7 @@ namespace RalneVo.TaltaNo
             for (index = 1; index <= mLocWorks.CountWorks; ++index)
             {
                 mOneWork = mLocWorks.GetWork(index);
-                if (!(mOneWork == null) && CommonSet.IsInRange(mOneWork.Codice, 4901, 5000, true) && mOneWork.Tipo ==  enTipoLav.CND && mOneWork.SetParameter(enEdiPosition.Lavoro, 8098) && 
+                if (!(mOneWork == null) && CommonSet.IsInRange(mOneWork.Codice, 4901, 5000, true) && mOneWork.Tipo ==  enTipoLav.enSub && mOneWork.SetParameter(enEdiPosition.Lavoro, 8098) && 
                     string.Compare(mOneWork.DefaultParameter, szPath, true) == 0)
                 {
                     CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio(1156, "[ " + mOneWork.NomeLavorazione + " ]", ""), Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -1073,7 +1073,7 @@ namespace RalneVo.TaltaNo
                     // Variables that cannot be read, have no data or are not writable are removed;
                     // existing ones keep their name, default and DescrAux and only get format and
                     // view updated.
-                    if (CommonSet.mAuxPiece.GetVars(CAD_PIECESECT.MACRO, ref strOneVar) != 0 || string.IsNullOrEmpty(strOneVar.stData) || strOneVar.nWrite == 0)
+                    if (CommonSet.mAuxPiece.GetVars(CAD_PIECESECT.VARSATTR, ref strOneVar) != 0 || string.IsNullOrEmpty(strOneVar.stData) || strOneVar.nWrite == 0)
                     {
                         if (bSet)
                         {
@@ -1119,7 +1119,7 @@ namespace RalneVo.TaltaNo
                 {
                     Codice = num2,
                     FormatoAscii = "WU" + num2,
-                    Tipo = enTipoLav.CND,
+                    Tipo = enTipoLav.enSub,
                     ModoVarR = 0,
                     Abilita = enKindWnd.NONE_MODE
                 };
@@ -1160,7 +1160,7 @@ namespace RalneVo.TaltaNo
                     strOneVar.nIsParam = false;
                     strOneVar.numValue = 0.0;
                     strOneVar.stValue = string.Empty;
-                    if (CommonSet.mAuxPiece.GetVars(CAD_PIECESECT.MACRO, ref strOneVar) == 0 && !string.IsNullOrEmpty(strOneVar.stData) && strOneVar.nWrite != 0)
+                    if (CommonSet.mAuxPiece.GetVars(CAD_PIECESECT.VARSATTR, ref strOneVar) == 0 && !string.IsNullOrEmpty(strOneVar.stData) && strOneVar.nWrite != 0)
                     {
                         index = (short)(8500 + num3);
                         mOneWork.AddParameter(index, "F" + num3);
@@ -1300,7 +1300,7 @@ namespace RalneVo.TaltaNo
             isLoad = false;
             lstWorks.Items.RemoveAt(nRow);
             nRow--;
-            lstWorks.Items.Add(buttonItem, nRow);
+            lstWorks.Items.Insert(nRow, buttonItem);
             ((ButtonItem)lstWorks.Items[nRow]).Checked = true;
             UpdateWorkClick((ButtonItem)lstWorks.Items[nRow]);
             isLoad = true;
@@ -1331,7 +1331,7 @@ namespace RalneVo.TaltaNo
             }
             isLoad = false;
             lstWorks.Items.RemoveAt(nRow++);
-            lstWorks.Items.Add(buttonItem, nRow);
+            lstWorks.Items.Insert(nRow, buttonItem);
             ((ButtonItem)lstWorks.Items[nRow]).Checked = true;
             UpdateWorkClick((ButtonItem)lstWorks.Items[nRow]);
             isLoad = true;
@@ -1386,7 +1386,7 @@ namespace RalneVo.TaltaNo
                 strOneVar.stValue = string.Empty;
                 num1 = (short)(8500 + index1);
                 bSetPon = mOneWork.SetParameter(enEdiPosition.Lavoro, num1);
-                if (CommonSet.mAuxPiece.GetVars(CAD_PIECESECT.MACRO, ref strOneVar) != 0 || string.IsNullOrEmpty(strOneVar.stData) || strOneVar.nWrite == 0)
+                if (CommonSet.mAuxPiece.GetVars(CAD_PIECESECT.VARSATTR, ref strOneVar) != 0 || string.IsNullOrEmpty(strOneVar.stData) || strOneVar.nWrite == 0)
                 {
                     if (bSetPon)
                     {
