@@ -228,11 +228,6 @@ namespace RalneVo.TaltaNo
 		VECTORYCAP,
 		VECTORZCAP,
 	}
-	internal static class FileDlgSettings
-	{
-		internal const string SaveExt = "SaveExt";
-		internal const string SaveFilter = "SaveFilter";
-	}
 	internal static class GlobalMethod
 	{
 		internal const string Spazio = "Spazio";
