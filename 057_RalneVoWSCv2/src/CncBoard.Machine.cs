@@ -218,8 +218,52 @@ namespace RalneVo.WSC.v2
 		}
 		internal bool LoadFieldsData(string fieldOffsets, out string[] fieldParameterStrings, out RalneVo.CadGeos.v2.CAD_PNT2D[] updatedFieldParameters) { throw Wip("LoadFieldsData"); }
 		internal void UpdateFieldsOffset(string[] fieldParameterStrings, RalneVo.CadGeos.v2.CAD_PNT2D[] updatedFieldParameters) { throw Wip("UpdateFieldsOffset"); }
-		internal void LoadSpoilboardDataFromRegistry(out bool bLeft, out bool bRight, out bool bPods, out double thickLeft, out double thickRight, out double thickPods) { throw Wip("LoadSpoilboardDataFromRegistry"); }
-		internal void GetVisibilityTabInfo(out bool ventTabVisible, out bool programsTabVisible, out bool sequenceTabVisible) { throw Wip("GetVisibilityTabInfo"); }
+		/// <summary>Where the lists' spoilboard is kept (current user) when the options ask for it.</summary>
+		internal const string SPOILBOARD_KEY = "Software\\RalneVo\\WSC.v2\\Spoilboard";
+
+		internal void SaveSpoilboardDataToRegistry(bool bLeft, bool bRight, bool bPods, double thickLeft, double thickRight, double thickPods)
+		{
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(SPOILBOARD_KEY))
+			{
+				key.SetValue("Left", bLeft ? 1 : 0);
+				key.SetValue("Right", bRight ? 1 : 0);
+				key.SetValue("Pods", bPods ? 1 : 0);
+				key.SetValue("ThickLeft", Conversion.DoubleToString(thickLeft));
+				key.SetValue("ThickRight", Conversion.DoubleToString(thickRight));
+				key.SetValue("ThickPods", Conversion.DoubleToString(thickPods));
+			}
+		}
+
+		/// <summary>The spoilboard the lists last shared (none when nothing was kept).</summary>
+		internal void LoadSpoilboardDataFromRegistry(out bool bLeft, out bool bRight, out bool bPods, out double thickLeft, out double thickRight, out double thickPods)
+		{
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(SPOILBOARD_KEY))
+			{
+				bLeft = key != null && Convert.ToInt32(key.GetValue("Left", 0)) != 0;
+				bRight = key != null && Convert.ToInt32(key.GetValue("Right", 0)) != 0;
+				bPods = key != null && Convert.ToInt32(key.GetValue("Pods", 0)) != 0;
+				thickLeft = key == null ? 0 : Conversion.StringToDouble((string)key.GetValue("ThickLeft", "0"));
+				thickRight = key == null ? 0 : Conversion.StringToDouble((string)key.GetValue("ThickRight", "0"));
+				thickPods = key == null ? 0 : Conversion.StringToDouble((string)key.GetValue("ThickPods", "0"));
+			}
+		}
+
+		// The bench views keep their flags as "1" or "0".
+		private static bool ReadViewFlag(Microsoft.Win32.RegistryKey key, string name, bool def)
+		{
+			return key == null ? def : Convert.ToString(key.GetValue(name, def ? "1" : "0")) == "1";
+		}
+
+		/// <summary>Which tabs the 3D bench shows: as its view last kept them (pods and programs shown, sequence hidden at first).</summary>
+		internal void GetVisibilityTabInfo(out bool ventTabVisible, out bool programsTabVisible, out bool sequenceTabVisible)
+		{
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RalneVo.Banco3D.v2.Banco.REGISTRY_KEY))
+			{
+				ventTabVisible = ReadViewFlag(key, "ViewVentose", true);
+				programsTabVisible = ReadViewFlag(key, "ViewProgramsList", true);
+				sequenceTabVisible = ReadViewFlag(key, "ViewSequence", false);
+			}
+		}
 		internal void GetWorks3DInfo(out bool allAxis, out bool transportADown, out bool messageFormWithButton) { throw Wip("GetWorks3DInfo"); }
 		/// <summary>Clears what ran of the active list: execution row, repetitions done, row colours.</summary>
 		internal void ResetExecutedValuesOnActiveList()
@@ -259,10 +303,26 @@ namespace RalneVo.WSC.v2
 				return;
 			throw Wip("drawLine");
 		}
-		internal void DrawPositioning(int row, int positioning) { throw Wip("DrawPositioning"); }
+		/// <summary>Shows on the bench the row's n-th positioning (from 1) of the running list, or of the active one.</summary>
+		internal void DrawPositioning(int row, int positioning)
+		{
+			ListUserCtrl list = comLf ?? GetActiveList();
+			if (BenchCtrl == null || list == null)
+				return;
+			RalneVo.ProgList.v2.RowData r = list.programList.GetExeRow(row);
+			RalneVo.WorkBed.v2.BenchPosition pos = r != null ? r.GetBenchPositioning(positioning) : null;
+			if (pos == null)
+				return;
+			BenchCtrl.SetBench(pos, false);
+			BenchCtrl.Refresh();
+		}
 		internal bool DrawNewPositioning(string[] positioning) { throw Wip("DrawNewPositioning"); }
 		internal bool sovrappRif(ListUserCtrl list, out int errorReferenceKey) { throw Wip("sovrappRif"); }
-		internal void SetAbilitationsRef(bool real, string references) { throw Wip("SetAbilitationsRef"); }
+		/// <summary>The controller enables (real) or disables the bench references (fields "A;B;") on every list.</summary>
+		internal void SetAbilitationsRef(bool real, string references)
+		{
+			listsManager.SetAbilitationsRef(real, references);
+		}
 		internal void SetAreaWiew(int index, int r, int g, int b, int alpha, double z) { BenchCtrl?.SetAreaWiew(index, r, g, b, alpha, z); }
 		internal void ResetAreaWiew() { BenchCtrl?.ResetAreaWiew(); }
 		internal void ResetAreaWiew(int index) { BenchCtrl?.ResetAreaWiew(index); }

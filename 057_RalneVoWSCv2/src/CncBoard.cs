@@ -87,6 +87,8 @@ namespace RalneVo.WSC.v2
 				if (!ipcs.ContainsKey(machine.Module))
 					ipcs.Add(machine.Module, new IpcComm(this, machine.Module));
 			this.listsManager.MainForm = this;
+			if (Program.WSCcode >= 2 && !CncBoardSettings.ForceDisableBench)
+				CreateBench();
 			CreateToolbar();
 			// The machine manufacturer's page, as a tab beside the lists, when the options ask for it.
 			if (CncBoardSettings.EnabledManufacturerWindow)
@@ -106,6 +108,30 @@ namespace RalneVo.WSC.v2
 		internal bool IsBenchEnabled()
 		{
 			return Program.WSCcode >= 2 && !CncBoardSettings.ForceDisableBench && BenchCtrl != null;
+		}
+
+		/// <summary>
+		/// The bench below the lists: the installation's bench data (plain folder) and machine
+		/// parameters (technology folder), and the 2D view, or the 3D one when the options ask for it
+		/// and the licence has the 3D bench. An installation without them has no bench.
+		/// </summary>
+		private void CreateBench()
+		{
+			_plainData = new BenchData();
+			bool plain = _plainData.Load();
+			if (!parTech.Load() || !plain)
+				return;
+			BenchCtrl = new BenchWrapper(this);
+			Control view = BenchCtrl.GetBenchCtrl(CncBoardSettings.Enable3DBench && Program.Bench3DLicense);
+			BenchCtrl.InitBenchCtrl();
+			Panel benchPanel = new Panel();
+			benchPanel.Dock = DockStyle.Bottom;
+			benchPanel.Height = 250;
+			benchPanel.Controls.Add(view);
+			Controls.Add(benchPanel);
+			// The spoilboard the lists share is kept in the registry when the options ask for it.
+			listsManager.RegisterSpoilboardEvent = CncBoardSettings.SaveSpoilboardDataInRegistry;
+			listsManager.SpoilboardInfoChangedEv += SaveSpoilboardDataToRegistry;
 		}
 
 		internal ListUserCtrl GetActiveList()

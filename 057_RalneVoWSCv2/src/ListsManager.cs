@@ -399,6 +399,17 @@ namespace RalneVo.WSC.v2
         }
 
         /// <summary>
+        /// The controller enabled or disabled bench references: kept for the lists opened later
+        /// and passed to the open ones.
+        /// </summary>
+        internal void SetAbilitationsRef(bool abilitation, string references)
+        {
+            UpdateMaskField(abilitation, references);
+            foreach (ListUserCtrl l in _lists)
+                l.SetAbilitationsRef(abilitation, references);
+        }
+
+        /// <summary>
         /// When abilitation is true, the listed fields are removed from the disabled set. When
         /// false, they are added, and names already present are not added twice.
         /// </summary>
