@@ -103,7 +103,7 @@ namespace RalneVo.TaltaNo
                                                 ref iIdxPartenzaAuto,
                                                 ref stt3,
                                                 ref stMemberFace,
-                                                ref stMemberCurve) == 0)
+                                                ref stMemberCurve, 0, 0) == 0)
             {
                 sttSideSet.nOrZ = stt3.or;
                 string[] aDati = stMemberFace.Split(';');
@@ -113,9 +113,9 @@ namespace RalneVo.TaltaNo
                 sttSideSet.stModeP1 = string.Empty;
                 sttSideSet.stModeP2 = string.Empty;
                 sttSideSet.stModeP3 = string.Empty;
-                sttSideSet.stP1 = CadType.FormattaQuota(stt3.p1, ".", nDec);
-                sttSideSet.stP2 = CadType.FormattaQuota(stt3.p2, ".", nDec);
-                sttSideSet.stP3 = CadType.FormattaQuota(stt3.p3, ".", nDec);
+                sttSideSet.stP1 = CadType.FormattaQuota(stt3.p1, ".", nDec, CommonSet.mCharSep);
+                sttSideSet.stP2 = CadType.FormattaQuota(stt3.p2, ".", nDec, CommonSet.mCharSep);
+                sttSideSet.stP3 = CadType.FormattaQuota(stt3.p3, ".", nDec, CommonSet.mCharSep);
                 if (!string.IsNullOrEmpty(stMemberCurve))
                 {
                     aDati = stMemberCurve.Split(';');

@@ -336,7 +336,7 @@ namespace RalneVo.TaltaNo
                                                 pDimSheetPx.Y - 1);
                                         }
                                     }
-                                    BCopy.RotateFlip(CommonSet.mNest_ProtoLabel[i].Rotation);
+                                    BCopy.RotateFlip((RotateFlipType)CommonSet.mNest_ProtoLabel[i].Rotation);
                                     // The right-to-left position is worked out after rotation,
                                     // because turning swaps the copy's width and height.
                                     if (CommonSet.mNest_ProtoLabel.LabelRtl) { pPointItem.X = CommonSet.mNest_ProtoLabel.LabelSizePixel.Width - pPointItem.X - BCopy.Width; }

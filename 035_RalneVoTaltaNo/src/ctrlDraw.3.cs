@@ -598,7 +598,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 			{
 				//
 				myPiece.GetGrafSide(nSide, ref nGrafX, ref nGrafY, ref nGrafZ, ref nGrafPuntali);
-				myPiece.GetGeoSide(nSide, j, ref stSideGet);
+				myPiece.GetGeoSide(nSide, j, ref stSideGet, 0);
 				//
 				myPiece.GetPoliSide(nSide, j,
 									ref strP0,
@@ -639,7 +639,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 				else
 				{
 					//
-					CadArcSp.ArcThreePti(stSideGet.arcRad.sp, stSideGet.arcRad.dp, stSideGet.arcRad.ep, ref stSideGet.arcRad);
+					CadArcSp.ArcThreePti(stSideGet.arcRad.sp, stSideGet.arcRad.dp, stSideGet.arcRad.ep, ref stSideGet.ArcRadius);
 					//
 					locPanel.FaceCorner((short)(bValidSide ? nSide : -nSide),
 									stSideGet.arcRad,

@@ -768,12 +768,12 @@ namespace RalneVo.TaltaNo
                         else
                         {
                             // Se arco leggi nuovamente dati convertendo tutto in disegno
-                            myPiece.GetPntToSide(nSide, 1, stSideGet.arcRad.cp, ref stSideGet.arcRad.cp);
-                            myPiece.GetPntToSide(nSide, 1, stSideGet.arcRad.dp, ref stSideGet.arcRad.dp);
+                            myPiece.GetPntToSide(nSide, 1, stSideGet.arcRad.cp, ref stSideGet.ArcRadius.cp);
+                            myPiece.GetPntToSide(nSide, 1, stSideGet.arcRad.dp, ref stSideGet.ArcRadius.dp);
 
                             dDistP0 = CadGeo.GeoDistancePntToPnt(CAD_PLANE.CAD_XY_PLANE, strP0, stSideGet.arcRad.cp);
                             dDistPX = CadGeo.GeoDistancePntToPnt(CAD_PLANE.CAD_XY_PLANE, pEnd, stSideGet.arcRad.cp);
-                            CadGeo.GeoWiseThreePti(CAD_PLANE.CAD_XY_PLANE, strP0, stSideGet.arcRad.dp, pEnd, ref stSideGet.arcRad.sr);
+                            CadGeo.GeoWiseThreePti(CAD_PLANE.CAD_XY_PLANE, strP0, stSideGet.arcRad.dp, pEnd, ref stSideGet.ArcRadius.sr);
 
                             // The arc is drawn as a line when either endpoint lies on the centre,
                             // when the two radii differ, or when the radius differs from the

@@ -609,10 +609,10 @@ namespace RalneVo.TaltaNo {
                     return snapRes;
                 }
             } else if (pntSnap.x >= 0d && pntSnap.x <= xMAx && pntSnap.y >= 0d && pntSnap.y <= yMax) {
-                pnt2 = new CAD_PNT3D(pntExit.x, pntSnap.y);
+                pnt2 = new CAD_PNT3D(pntExit.x, pntSnap.y, pntSnap.z);
                 dDis = CadGeo.GeoDistancePntToPnt(CAD_PLANE.PLANE_FREE, pnt2, pntSnap);
                 dDis *= 0.5;
-                pntTmp2 = new CAD_PNT3D(pntSnap.x, pntExit.y);
+                pntTmp2 = new CAD_PNT3D(pntSnap.x, pntExit.y, pntSnap.z);
                 dTmp = CadGeo.GeoDistancePntToPnt(CAD_PLANE.PLANE_FREE, pntTmp2, pntSnap);
                 if (dTmp < dDis) {
                     dDis = dTmp;

@@ -29,7 +29,7 @@ namespace RalneVo.TaltaNo
 			_tmpfile = string.Empty;
 			// Se in editazione chiudo dopo aver tolto il lato...
 			if (CommonSet.mAuxPiece != null)
-				CommonSet.mAuxPiece.CloseSpecEdit();
+				CommonSet.mAuxPiece.CloseSpecEdit(0, "");
 			StrToolTip = string.Empty;
 			superTooltipEdit.HideTooltip();
 			// Verifico se ho modifiche da confermare...
@@ -56,7 +56,7 @@ namespace RalneVo.TaltaNo
 					else
 					{
 						// Definisce i dati del set...
-						UpdateOneRow(i);
+						UpdateOneRow(i, false);
 						// Setta la struttura del log...
 						stGeoSide = "DX=" + nDirX.ToString() + "|XY=" + nQuadXY.ToString() + "|ONLYEDIT=" + nOnlyEdit.ToString() + "|EXTRUSION=" + nExtrusion.ToString();
 						// Caricamento comando diretto...
@@ -112,7 +112,7 @@ namespace RalneVo.TaltaNo
 								stSideAux.nCurveM = (short)(strAux != null && strAux.Length > 6 && string.IsNullOrEmpty(strAux[6]) == false ? CadType.CastToInt(strAux[6]) : 0);
 								stSideAux.nCurvePl = (short)(strAux != null && strAux.Length > 7 && string.IsNullOrEmpty(strAux[7]) == false ? CadType.CastToInt(strAux[7]) : 0);
 								// Caricamento comando diretto...
-								CommonSet.mCadPiece.SetGeoSurf(stSideAux, j < nSur ? false : true);
+								CommonSet.mCadPiece.SetGeoSurf(stSideAux, j < nSur ? false : true, 1, 0);
 							}
 						}
 					}
@@ -464,13 +464,13 @@ namespace RalneVo.TaltaNo
 				nRow = e.RowIndex;
 				// Collauda le informazioni necessaria a dimensionare correttamente il form di visualizzazione...
 				arr_rowGeo[nRow].m_sideSet.stName = CadType.CastStFromObj(dataGeos["colA", nRow].Value);
-				arr_rowGeo[nRow].m_sideSet.nIDRel = (short)CadType.CastToInt(dataGeos["colRel", nRow].Tag);
+				arr_rowGeo[nRow].m_sideSet.nIDRel = (short)CadType.CastToInt(dataGeos["colRel", nRow].Tag, 0);
 				// Any reference id below 1 is stored as -1.
 				if (arr_rowGeo[nRow].m_sideSet.nIDRel < 1)
 					arr_rowGeo[nRow].m_sideSet.nIDRel = -1;
 				arr_rowGeo[nRow].m_sideSet.nOrZ = (short)((bool)dataGeos["colChkOrZ", nRow].Value == true ? 1 : 0);
 				arr_rowGeo[nRow].m_sideSet.stDimS = CadType.CastStFromObj(dataGeos["colDim", nRow].Value);
-				nSurfaceItems = (short)CadType.CastToInt(dataGeos["colGeometry", nRow].Tag);
+				nSurfaceItems = (short)CadType.CastToInt(dataGeos["colGeometry", nRow].Tag, 0);
 				isSurface = nSurfaceItems > 0;
 				nSurfaceAxe = arr_rowGeo[nRow].m_axeSURF;
 				frmPnt.SideSet = arr_rowGeo[nRow].m_sideSet;

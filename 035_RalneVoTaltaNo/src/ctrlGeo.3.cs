@@ -211,7 +211,7 @@ namespace RalneVo.TaltaNo
 			}
 			// A tooltip is cancelled once its display time has passed since it was shown, and its
 			// text is cleared so it does not show again.
-			int dwEllapsedMS = CommonSet.LocalStopTime(this.startTime);
+			int dwEllapsedMS = (int)CommonSet.LocalStopTime(this.startTime);
 			if (dwEllapsedMS >= this.superTooltipEdit.TooltipDuration)
 			{
 				this.StrToolTip = string.Empty;
