@@ -378,6 +378,8 @@ namespace RalneVo.CadPiece.v2
         enFunzCstInfo = 16,
         enFunzModel = 17,
         enFunzCorner = 18,
+        // names the CAD program (035) hands for "no function" (its help and word menus)
+        PIECE_NONE = enFunzNone, CFZ_NONE = enFunzNone, FUNZ_DEFAULT = enFunzNone, ID_FUN_Default = enFunzNone,
     }
     public enum CAD_PIECEINST : short
     {
@@ -456,6 +458,9 @@ namespace RalneVo.CadPiece.v2
         csctPubAll = enSectVarR,
         // the CAD program's (035) names: the model page's and the sequence page's sections
         SECT_MODEL = enSectModel, PRINEFEN_SEQ = enSectSeq,
+        // 035's other names: no section; the side geometry; the variables by their "#STvo/#STvv/#STvr" prefixes
+        _NONE = enSectNone, SECT_NONE = enSectNone, NOTDEF = enSectNone, UNKNOWN = enSectNone,
+        SIDESET = enSectGeo, PIECESECT_GEO = enSectGeo, CONTORNO = enSectVarO, VARIABILI = enSectVarV, RESULT = enSectVarR,
     }
     /// <summary>
     /// This enum has no access modifier, so it is internal to the assembly, as is PieceError. The
@@ -484,6 +489,7 @@ namespace RalneVo.CadPiece.v2
         Primary = piece_prg, // name 051 uses
         // names the CAD program (035) uses
         PIECE = piece_prg, MACRO_PIECE = piece_macro, SUB_PIECE = piece_sub, CAD_PRG_MACRO = piece_macro, MACRO = piece_macro,
+        PEZZO = piece_prg, PPEZZO = piece_prg, pietypePRINEFENMacro = piece_macro, UNKNOW = piece_none,
     }
     public enum CAD_PIECE_TOOL : short
     {

@@ -993,7 +993,7 @@ namespace RalneVo.TaltaNo
 
             ((CadEditBox)this.pListProp.Properties[(int)CTRL_PROPID.PROPS_LENGTH]).Value = (string)(CommonSet.m_lastPrgLength.ToString() + " " + CommonSet.LeggiMessaggio((int)CAD_MESSAGE.SIZE_BYTE, false));
             ((CadEditBox)this.pListProp.Properties[(int)CTRL_PROPID.PROPS_DATE]).Value = (string)(CommonSet.m_lastDateTime.Year == 1 ? string.Empty : CommonSet.m_lastDateTime.ToString("ddd dd/MM/yyyy HH:mm:ss"));
-            ((CadEditBox)this.pListProp.Properties[(int)CTRL_PROPID.PROPS_RELCOUNT]).Value = (CommonSet.mCadPiece.PieceRelStore > 0 ? CommonSet.mCadPiece.PieceRelStore.ToString() : CadType.STR_NULL);
+            ((CadEditBox)this.pListProp.Properties[(int)CTRL_PROPID.PROPS_RELCOUNT]).Value = (CommonSet.mCadPiece.PieceRelStore > 0 ? CommonSet.mCadPiece.PieceRelStore.ToString() : CadStr.STR_NULL);
 
             pProperty = this.pListProp.Properties[(int)CTRL_PROPID.PROPS_CODE];
             ((CadEditBox)pProperty).Enabled = (CommonSet.IsFaceNoSIDE);
@@ -1635,7 +1635,7 @@ namespace RalneVo.TaltaNo
                 // clamped, unlike the checkbox path above.
                 if (nAux < (int)CAD_PIECE_PWLEV.NOPWL || nAux > (int)CAD_CRYPTO.MAXBIT)
                 {
-                    CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio((int)CAD_MESSAGE.M_RANGES, CadType.STR_NULL, ((int)CAD_CRYPTO.MAXBIT).ToString()), CadUtil.W_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, false);
+                    CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio((int)CAD_MESSAGE.M_RANGES, CadStr.STR_NULL, ((int)CAD_CRYPTO.MAXBIT).ToString()), CadUtil.W_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, false);
                     e.Cancel = true;
                     this.mIsInEvent = false;
                     return;

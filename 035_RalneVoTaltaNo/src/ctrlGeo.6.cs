@@ -273,7 +273,7 @@ namespace RalneVo.TaltaNo
         else          if (s.StartsWith("L-"))
           arr_rowGeo[row].m_sideSet.nIDRel = (short) CadType.CastToInt(s.Substring(2));
         else          if (s.StartsWith("P-"))
-          stPars= s.Substring(3);
+          stPars= s.Substring(2);
         else          if (s.StartsWith("XA-"))
           arr_rowGeo[row].m_sideSet.stP1 = s.Substring(3);
         else          if (s.StartsWith("XB-"))
@@ -281,13 +281,13 @@ namespace RalneVo.TaltaNo
         else          if (s.StartsWith("XC-"))
           arr_rowGeo[row].m_sideSet.stP3 = s.Substring(3);
         else          if (s.StartsWith("XA_D-"))
-          arr_rowGeo[row].m_sideSet.stModeP1 = s.Substring(4);
+          arr_rowGeo[row].m_sideSet.stModeP1 = s.Substring(5);
         else          if (s.StartsWith("XB_D-"))
-          arr_rowGeo[row].m_sideSet.stModeP2 = s.Substring(4);
+          arr_rowGeo[row].m_sideSet.stModeP2 = s.Substring(5);
         else          if (s.StartsWith("XC_D-"))
-          arr_rowGeo[row].m_sideSet.stModeP3 = s.Substring(4);
+          arr_rowGeo[row].m_sideSet.stModeP3 = s.Substring(5);
         else          if (s.StartsWith("EE-"))
-          arr_rowGeo[row].m_sideSet.stCurveRad = s.Substring(4);
+          arr_rowGeo[row].m_sideSet.stCurveRad = s.Substring(3);
         else          if (s.StartsWith("ED-"))
           arr_rowGeo[row].m_sideSet.nCurvePl = 1;
         else          if (s.StartsWith("EO-"))

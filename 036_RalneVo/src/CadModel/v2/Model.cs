@@ -28,7 +28,10 @@ namespace RalneVo.CadModel.v2
         tpeStatic = enVarFloat,
         enCryptInt = enVarInteger,
         V_ESTESO = enVarString,
-        tpeMovePos = enVarString
+        tpeMovePos = enVarString,
+        // 035's names of "no format" (the default) and of a text parameter
+        None = enVarFloat, RINone = enVarFloat, typEdiEmpty = enVarFloat, ENEDI_NONE = enVarFloat, VAR_NONE = enVarFloat,
+        EDIVAR_DEFAULT = enVarFloat, EDI_VARIABLE_TEXT = enVarString
     }
     //---------------------------------------------------------------------|
 
