@@ -258,10 +258,6 @@ namespace RalneVo.TaltaNo
 		BUNO_INIFILENAME,
 		BZERO_INIFILENAME,
 	}
-	internal enum KindFaceSide
-	{
-		FC_SIDE0,
-	}
 	internal enum KindLavApp
 	{
 		lavFromApp,
