@@ -105,6 +105,10 @@ namespace RalneVo.CadPiece.v2
         ModelLimitsHigh = FNZ_PRMAX,
         ModelLinkingFees = FNZ_LINK,
         ModelNeutralFees = FNZ_AUX,
+        // 035's names (C7g)
+        CADTool = FNZ_UPDATE, SETWORKCAD = FNZ_UPDATE,
+        // the piece tools' functions (the PTOOLS commands): not among the functions above, so values of their own
+        NOTTOTALCOVER = 19, SHIFTMERGEZONE = 20, MARKCUTCHECK = 21, GEOPIECE = 22, EVALSQUARE = 23,
     }
     /// <summary>
     /// The underlying type is int, unlike the short-based enums here. Every value still fits in a
@@ -378,6 +382,14 @@ namespace RalneVo.CadPiece.v2
         enFunzCstInfo = 16,
         enFunzModel = 17,
         enFunzCorner = 18,
+        // 035's names (C7g)
+        CFZ_NONE = enFunzNone, FUNZ_NONE = enFunzNone, NULL = enFunzNone, PIECE_NONE = enFunzNone, FUNZ_DEFAULT = enFunzNone,
+        ID_FUN_Default = enFunzNone, ID_FUN_Intest = enFunzNone, ID_FUN_Macro = enFunzNone,
+        FUNZ_VARO = enFunzVarO, FUNZ_VARV = enFunzVarV, FUNZ_VARR = enFunzVarR, FUNZ_SCRIBO = enFunzVarR,
+        FUNZ_SEZ_SCALE = enFunzCstSpec, FUNZ_SEZ_MODEL = enFunzCstInfo, FUNZ_SEZ_PROGR = enFunzCstOpti, FUNZ_SEZ_LINEA = enFunzCstLink,
+        FUNZ_MODIFY = enFunzModel, FUNZ_GEOS = enFunzGeo, FUNZ_DRAW = enFunzGeo, CFZ_ROUNDPARAM2 = enFunzGeo, EDI_TOOLS = enFunzGeo,
+        FUNZ_FIL = enFunzCstSpec, PIECE_PARAM = enFunzCstSpec, FUNZ_CUT_JOINLAMINE = enFunzCstLink, FUNZ_CUT_JOINFORM = enFunzCstLink,
+        PieceFuncEval = enFunzModel, PieceFuncTrueFalse = enFunzModel, PieceFuncVars = enFunzModel,
     }
     public enum CAD_PIECEINST : short
     {
@@ -385,6 +397,8 @@ namespace RalneVo.CadPiece.v2
         inst_main = 1,
         inst_mainred = 2,
         FountainMEasy = inst_main, // name 051 uses
+        // 035's names (C7g)
+        Multi = inst_main, Isolated = inst_mainred, Passive = inst_slave, CAD_INST_PIECE = inst_slave,
     }
     /// <summary>
     /// These are single-bit flags meant to be OR-ed together. There is no [Flags] attribute, so
@@ -456,6 +470,18 @@ namespace RalneVo.CadPiece.v2
         csctPubAll = enSectVarR,
         // the CAD program's (035) names: the model page's and the sequence page's sections
         SECT_MODEL = enSectModel, PRINEFEN_SEQ = enSectSeq,
+        // 035's names (C7g)
+        nullName = enSectNone, NOTDEF = enSectNone, SECT_NONE = enSectNone, _NONE = enSectNone, ST_NULL = enSectNone, UNKNOWN = enSectNone,
+        IVARIABLE_O = enSectVarO, IVARIABLE_INT = enSectVarV, IVARIABLE_OUT = enSectVarR,
+        ISECTION_SPECIAL = enSectSpec, ISECTION_OPTI = enSectOpti, ISECTION_LINKED = enSectLink, ISECTION_INFODATA = enSectInfo,
+        CONTORNO = enSectVarO, VARIABILI = enSectVarV, RESULT = enSectVarR, MACRO = VARSATTR,
+        PS_DECL_RC_INFO = enSectDims, PS_OPERAZ = enSectVarO, PS_VARIABILI = enSectVarV, PS_RETTIFICHE = enSectVarR,
+        PS_DEF_MACROSPEC = enSectSpec, PS_DEF_TEXOPTI = enSectOpti, PS_DEF_TEXLINK = enSectLink, PS_DEF_TEXPEZZO = enSectInfo,
+        SECT_RULE = enSectSpec, SECT_INFO = enSectInfo, SECT_LINK = enSectLink, ePieceSetupCust = enSectOpti,
+        SECT_WTECNOMODI = enSectSpec, CADPCT_USER = enSectSpec, _NEST = enSectInfo, pezNote = enSectInfo,
+        PCS_GEODIMS = enSectGeo, PIECESECT_GEO = enSectGeo, SIDESET = enSectGeo, PCS_MODELDIMS = enSectModel,
+        // the model page's extension sections (never a custom section's id, so never equal to locSection)
+        SECT_EXT500 = 500, SECT_EXT1000 = 1000, SECT_EXT1500 = 1500,
     }
     /// <summary>
     /// This enum has no access modifier, so it is internal to the assembly, as is PieceError. The
@@ -484,6 +510,16 @@ namespace RalneVo.CadPiece.v2
         Primary = piece_prg, // name 051 uses
         // names the CAD program (035) uses
         PIECE = piece_prg, MACRO_PIECE = piece_macro, SUB_PIECE = piece_sub, CAD_PRG_MACRO = piece_macro, MACRO = piece_macro,
+        // 035's names (C7g)
+        UNKNOWN = piece_prg, IS_UNDEFINED = piece_prg, Single = piece_prg, PROGRAM = piece_prg, CADPiece = piece_prg, PEZZO = piece_prg,
+        CPT_PIECE = piece_prg, CPT_PANEL = piece_prg, PPEZZO = piece_prg, PRG_stdSide = piece_prg, Taglio_Macchina = piece_prg,
+        MODELLO = piece_macro, MODEL = piece_macro, CADModel = piece_macro, MODEL_CUST = piece_macro, c_TpPieMacro = piece_macro, pietypePRINEFENMacro = piece_macro,
+        PRG_Macro = piece_macro, CUSTOMIZER = piece_macro, PEZZOTIPICO = piece_macro, PIECETYPE_DATA = piece_macro, Multiple = piece_macro,
+        BLOCK = piece_macro, CAD_PT_RADIAL = piece_macro, FRAME = piece_macro, CADPIECE_FREE = piece_macro,
+        SUBPROGRAM = piece_sub, CADNone = piece_none, UNKNOW = piece_none,
+        // program kinds of other versions that the piece engine never reports: one value of their own
+        PRG_OTHER = 4, Table = PRG_OTHER, guillotina = PRG_OTHER, cosTipoProfili = PRG_OTHER, PRG_Botte = PRG_OTHER, PRG_Cabinet = PRG_OTHER,
+        CAD_NUMPIECE = PRG_OTHER, CAD_DPZ = PRG_OTHER, PIECE_SPEC = PRG_OTHER,
     }
     public enum CAD_PIECE_TOOL : short
     {
@@ -492,6 +528,9 @@ namespace RalneVo.CadPiece.v2
         PIECE_MIRROR_Y = 3,
         PIECE_TURN_X = 4,
         PIECE_TURN_Y = 5,
+        // 035's names (C7g)
+        ROTATE = PIECE_ROTATE, MIRROR = PIECE_MIRROR_X, TURN = PIECE_TURN_X, MIXLV = PIECE_ROTATE,
+        MIXLRH = PIECE_MIRROR_X, MIXLRV = PIECE_MIRROR_Y, MIXLTH = PIECE_TURN_X, MIXLTV = PIECE_TURN_Y,
     }
     public enum CAD_POSLAV : short
     {
@@ -503,6 +542,8 @@ namespace RalneVo.CadPiece.v2
         ALBPOS_KEY = 5,
         // the CAD program's (035) names: the first, the one at an index, the next
         PRIMA = ALBPOS_FIRST, INDICE = ALBPOS_KEY, CAD_POS_WORK = ALBPOS_KEY, CORRENTE = ALBPOS_NEXT,
+        // 035's names (C7g)
+        FIRST = ALBPOS_FIRST, NEXT = ALBPOS_NEXT, MIDDLE = ALBPOS_NEXT, START = ALBPOS_KEY, TOP = ALBPOS_KEY, CAD_POSLAV_FREE = ALBPOS_KEY,
     }
     public enum CAD_POSLAV_EX : short
     {
@@ -518,6 +559,8 @@ namespace RalneVo.CadPiece.v2
         ALBPOSX_LASTSEL = 9,
         ALBPOSX_FIRSTEDIT0 = 10,
         ALBPOSX_LASTEDIT0 = 11,
+        // 035's names (C7g)
+        ByProgSt = ALBPOSX_KEY, POSITION_MATCHPROG = ALBPOSX_KEY,
     }
     public enum CAD_PRTOOL : short
     {
@@ -546,6 +589,11 @@ namespace RalneVo.CadPiece.v2
         TOOL_PLANE = 23,
         TOOL_TEXT = 24,
         TOOL_EMPTY = 25,
+        // 035's names (C7g)
+        // the drawing tools (lines, arcs, circle, rectangle): not among the editing tools above, so values of their own
+        CAD_PRTTLINDEF = 26, CAD_PRTTLINXY = 27, CAD_PRTTLINAC = 28, CAD_PRTTLINAG = 29, CAD_PRTTLINPQ = 30, CAD_PRTTLINPR = 31, CAD_PRTTLINA = 32,
+        CAD_PRTTARC = 33, CAD_PRTTARCD = 34, CAD_PRTTARCDL = 35, CAD_PRTTARCDP = 36, CAD_PRTTARCCL = 37, CAD_PRTTARCPXYA = 38, CAD_PRTTARCPEND = 39,
+        CAD_PRTTCIRC = 40, CAD_PRTTCRECT = 41, CAD_PRTPFCERCH = 42,
     }
     /// <summary>
     /// Bounds are inclusive pairs and the ranges nest or overlap. CUSTOM (1-1000) and MACRO
@@ -613,6 +661,11 @@ namespace RalneVo.CadPiece.v2
         ALBLAV_MATCH = 5,
         ALBLAV_PROFILE = 6,
         ALBLAV_BSCODE = 7,
+        // 035's names (C7g)
+        CAD_SELLAV_NULL = ALBLAV_ACT, SEL_NONE = ALBLAV_ACT, SELLAV_NO = ALBLAV_ACT, SELLAV_FREE = ALBLAV_ACT, LavAttiva = ALBLAV_ACT, SELLEV_CURRENTS = ALBLAV_ACT,
+        CAD_SELLAV_TRUE = ALBLAV_MATCH, SELEZIONATE = ALBLAV_MATCH, Stato = ALBLAV_MATCH, Backup = ALBLAV_BS,
+        FiltroPezzo = ALBLAV_PROG, qcLAV_TUTTE = ALBLAV_PROG, SELLAV_VISIBLE = ALBLAV_PROG, FiltroUtente = ALBLAV_SEL, DEGAFF = ALBLAV_SEL,
+        LINEA_APERTA = ALBLAV_PROFILE,
     }
     /// <summary>
     /// Negative values are selectors (none, active, all, master), not side numbers. Real side
@@ -657,6 +710,9 @@ namespace RalneVo.CadPiece.v2
         TOOL_RIPETE = 7,
         TOOL_EXPLODE = 8,
         TOOL_SERIE = 9,
+        // 035's names (C7g)
+        TRASLA = TOOL_TRASLA, RUOTA = TOOL_RUOTA,
+        NEST = 10, // the nesting sheets' contour tool: not among the tools above
     }
     /// <summary>
     /// These are single-bit flags to be OR-ed, with no [Flags] attribute. The bit positions do not
