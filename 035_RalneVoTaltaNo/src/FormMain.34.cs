@@ -125,10 +125,10 @@ namespace RalneVo.TaltaNo
                     return false;
                 }
             }
-            CommonSet.mProjectSquare = CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_INTERNAL) ||
-                CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_EXTERNAL);
-            CommonSet.mProjectTrueShape = CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_TRUEHSHAPE) ||
-                CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_TRUEVSHAPE);
+            CommonSet.mProjectSquare = CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_INTERNAL, -1, true) ||
+                CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_EXTERNAL, -1, true);
+            CommonSet.mProjectTrueShape = CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_TRUEHSHAPE, -1, true) ||
+                CommonSet.m_CadNesting.Square.IsRowTip(ClassSquare.TYPE_ROW_NEST.NEST_TRUEVSHAPE, -1, true);
             // Horizontal true-shape nesting on a project that has true-shape rows always starts
             // over from the first step.
             if (type_nest == ClassSquare.TYPE_NEST.NEST_TRUEHSHAPE && CommonSet.mProjectTrueShape)

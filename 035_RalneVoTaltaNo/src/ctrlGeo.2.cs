@@ -42,7 +42,7 @@ namespace RalneVo.TaltaNo
 				dataGeos.Enabled = false;
 				// Every SetGeoSide, SetGeoSurf and RemoveSide call must sit between
 				// OpenSpecEdit(SIDESET) and CloseSpecEdit, which sends the piece to CAD.
-				CommonSet.mCadPiece.OpenSpecEdit(CAD_PIECESECT.SIDESET);
+				CommonSet.mCadPiece.OpenSpecEdit(CAD_PIECESECT.SIDESET, "");
 				for (i = 0; i < dataGeos.RowCount; i++)
 				{
 					// Each grid row maps to a piece side numbered from 7, so row 0 is side 7 and
