@@ -511,8 +511,8 @@ namespace RalneVo.CadPiece.v2
         // names the CAD program (035) uses
         PIECE = piece_prg, MACRO_PIECE = piece_macro, SUB_PIECE = piece_sub, CAD_PRG_MACRO = piece_macro, MACRO = piece_macro,
         // 035's names (C7g)
-        UNKNOWN = piece_prg, IS_UNDEFINED = piece_prg, Single = piece_prg, PROGRAM = piece_prg, CADPiece = piece_prg, PEZZO = piece_prg,
-        CPT_PIECE = piece_prg, CPT_PANEL = piece_prg, PPEZZO = piece_prg, PRG_stdSide = piece_prg, Taglio_Macchina = piece_prg,
+        UNKNOWN = piece_prg, IS_UNDEFINED = piece_prg, Single = piece_prg, PROGRAM = piece_prg, CADPiece = piece_prg,
+        CPT_PIECE = piece_prg, CPT_PANEL = piece_prg, PPEZZO = piece_prg, PRG_stdSide = piece_prg,
         MODELLO = piece_macro, MODEL = piece_macro, CADModel = piece_macro, MODEL_CUST = piece_macro, c_TpPieMacro = piece_macro, pietypePRINEFENMacro = piece_macro,
         PRG_Macro = piece_macro, CUSTOMIZER = piece_macro, PEZZOTIPICO = piece_macro, PIECETYPE_DATA = piece_macro, Multiple = piece_macro,
         BLOCK = piece_macro, CAD_PT_RADIAL = piece_macro, FRAME = piece_macro, CADPIECE_FREE = piece_macro,
@@ -520,6 +520,7 @@ namespace RalneVo.CadPiece.v2
         // program kinds of other versions that the piece engine never reports: one value of their own
         PRG_OTHER = 4, Table = PRG_OTHER, guillotina = PRG_OTHER, cosTipoProfili = PRG_OTHER, PRG_Botte = PRG_OTHER, PRG_Cabinet = PRG_OTHER,
         CAD_NUMPIECE = PRG_OTHER, CAD_DPZ = PRG_OTHER, PIECE_SPEC = PRG_OTHER,
+        PEZZO = PRG_OTHER, Taglio_Macchina = PRG_OTHER, // the cable/profile piece: the work's key state is off only for it
     }
     public enum CAD_PIECE_TOOL : short
     {
