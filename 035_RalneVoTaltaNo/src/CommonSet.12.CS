@@ -554,7 +554,7 @@ namespace RalneVo.TaltaNo
 					m_enFieldUSE = m_enFieldSIDEPREV = m_enFieldGRADD = m_enFieldCLRPREV = m_enFieldTEXTUREPREV = 0;
 				if (mEnSecSpec && mSectionCst[(short)WallGeoComModels.MODELIN_SECTION].mNumSettings > 0)
 				{
-					MACHTIP_SETTING		en;
+					SETCUST_SET		en;
 					WallGeoComModels	enMac = WallGeoComModels.MODELIN_SECTION;
 					for (short nIdC = 0; nIdC < mSectionCst[(short)enMac].mNumSettings; nIdC++)
 					{

@@ -239,7 +239,7 @@ namespace RalneVo.TaltaNo
             if (string.IsNullOrEmpty(mstFilterTec.stPars)) return true;
             // The query filter is set just for this MatchLav and the parameterless SetFilterMatch
             // follows it. Keep the match between these two calls.
-            mCadPiece.SetFilterMatch("", RalneVo.CadPiece.v2.PieceLib.cnsField_ApplyQueryFilter, "", mstFilterTec.stPars, "");
+            mCadPiece.SetFilterMatch("", "ApplyQueryFilter", "", mstFilterTec.stPars, "");
             short nVal = mCadPiece.MatchLav(rstAdr, "", 0);
             mCadPiece.SetFilterMatch();
             // A result of zero from MatchLav is taken as a match on the parameters.

@@ -73,7 +73,7 @@ namespace RalneVo.TaltaNo
                 try
                 {
                     if (mCadTecno == null)
-                        mCadTecno = new CadTecno(mClsTecno.stArgs);
+                        mCadTecno = new RalneVo.CadTecno.v2.CadTecno(mClsTecno.stArgs);
                 }
                 catch
                 {

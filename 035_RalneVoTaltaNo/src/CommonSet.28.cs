@@ -322,7 +322,7 @@ namespace RalneVo.TaltaNo
             //
             short xLav = 0;
             short nLavs = 0;
-            mCadPiece.GetGeoSide(mActualFace, ref mActSideGet);
+            mCadPiece.GetGeoSide(mActualFace, ref mActSideGet, 0);
             //
             mCadPiece.GetGrafSide(mActualFace, ref mActFaceVertX, ref nActFaceXY, ref xLav, ref nLavs);
             ScriveGeoFaceFlags();

@@ -359,7 +359,7 @@ namespace RalneVo.TaltaNo
 			if (!bAbsolute || stQuota.Length <= 2)
 				return qDefault;
 
-			if (stQuota.StartsWith(CadType.FB_STRING_PREC, StringComparison.InvariantCulture) &&
+			if (stQuota.StartsWith("@@", StringComparison.InvariantCulture) &&
 				CadType.IsNumeric(stQuota.Substring(2), false))
 				return CadType.CastToDbl(stQuota.Substring(2), qDefault);
 
@@ -390,7 +390,7 @@ namespace RalneVo.TaltaNo
 			if (CadType.IsNumeric(stColor, true))
 				return CadType.CastToInt(stColor, nValDef);
 
-			if (stColor.StartsWith(CadType.DB_FILTER_COLOR_FCT, StringComparison.InvariantCulture))
+			if (stColor.StartsWith("=RGB(", StringComparison.InvariantCulture))
 			{
 				// Substring(5) assumes DB_FILTER_COLOR_FCT is five characters long; missing parts
 				// give the default, and each channel is clamped to 0..255.
@@ -433,7 +433,7 @@ namespace RalneVo.TaltaNo
 					return cf.Name.ToLowerInvariant();
 			}
 
-			return CadType.DB_FILTER_COLOR_FCT + col.R.ToString() + "," + col.G.ToString() + "," + col.B.ToString() + ")";
+			return "=RGB(" + col.R.ToString() + "," + col.G.ToString() + "," + col.B.ToString() + ")";
 		}
 		internal static string ColorToName(int col)
 		{

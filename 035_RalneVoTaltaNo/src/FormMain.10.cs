@@ -209,7 +209,7 @@ namespace RalneVo.TaltaNo
 			CommonSet.actClosed = false;
 			string strTipo = string.Empty;
 			string strRaw = string.Empty;
-			CommonSet.actLinkedList = CommonSet.mCadPiece.IsInLinkedList(1, ref strTipo, ref CommonSet.actInfoSetup, ref CommonSet.actInfoEnd, ref strRaw);
+			CommonSet.actLinkedList = CommonSet.mCadPiece.IsInLinkedList(1, ref strTipo, ref CommonSet.actInfoSetup, ref CommonSet.actInfoEnd, ref strRaw, 0, 0);
 			if (CommonSet.actLinkedList != 0)
 			{
 				// Setup and end records are key=value buffers. A key that is missing leaves the

@@ -778,7 +778,7 @@ public partial class FormMain : DevComponents.DotNetBar.Office2007RibbonForm
             // szLngWin is a list of installed language names separated by '|'. Each name that
             // matches a predefined menu item is removed from it, so that what remains are the
             // languages that need items built for them.
-            string szLngWin = CommonSet.mCadSystem.FindAllLanguages(RalneVo.CadLibrary.v2.CadLib.sFolder_lng);
+            string szLngWin = CommonSet.mCadSystem.FindAllLanguages("LanleRio.resources");
             // The dynamic language items are cleared before they are rebuilt, so repeated calls do
             // not add duplicates.
             qidLng.SubItems["QidLng_X000"].SubItems.Clear();

@@ -465,7 +465,7 @@ namespace RalneVo.TaltaNo
             usrLevel = CommonSet.CurrentPasswordLevel;
             CommonSet.mCadPiece.PieceLevel = savLevel = usrLevel;
 
-            szFile = !String.IsNullOrEmpty(szFileProt) && File.Exists(szFileProt) ? szFileProt : CommonSet.mCadPiece.GetModelFile(tipo);
+            szFile = !String.IsNullOrEmpty(szFileProt) && File.Exists(szFileProt) ? szFileProt : CommonSet.mCadPiece.GetModelFile(tipo, false);
 
             // i stays -1 when no template file exists, which forces FileNew below.
             i = -1;
@@ -477,7 +477,7 @@ namespace RalneVo.TaltaNo
                     szWk += " ASPRW=0";
                 i = CommonSet.mCadPiece.FileLoad(szFile, szWk);
                 if (i == 0 && tipo != CAD_PIECETYPE.UNKNOWN)
-                    i = CommonSet.mCadPiece.SetPieceType(1, tipo);
+                    i = CommonSet.mCadPiece.SetPieceType(1, tipo, "");
             }
             if (i != 0)
                 i = CommonSet.mCadPiece.FileNew("USER LEVEL=" + 

@@ -116,7 +116,7 @@ namespace RalneVo.TaltaNo
             int[] arrIndexConv = new int[8];
             int nIndex = 0;
             short i = 0;
-            MyOpenFileDialogControl dlgoFile = null;
+            MyOpenFile dlgoFile = null;
             if (dlgoFile == null)
             {
                 // At most two tries to create the dialog with a 500 ms pause between them. An
@@ -125,7 +125,7 @@ namespace RalneVo.TaltaNo
                 {
                     try
                     {
-                        dlgoFile = new MyOpenFileDialogControl();
+                        dlgoFile = new MyOpenFile();
                     }
                     catch (System.Exception ex)
                     {

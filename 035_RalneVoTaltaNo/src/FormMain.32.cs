@@ -375,14 +375,14 @@ namespace RalneVo.TaltaNo
                     }
                 }
 
-            barPalette.EndUpdate(true);
+            barPalette.EndUpdate();
             }
         else
             {
             barPaletteO.BeginUpdate();
             foreach (BaseItem bii in idWlist.SubItems)
                 AbilitaTBLav(bii, nFace, minver);
-            barPaletteO.EndUpdate(true);
+            barPaletteO.EndUpdate();
             }
         }
     //-------------------------------------------------------------------------------------------------------

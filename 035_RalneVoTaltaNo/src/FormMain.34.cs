@@ -432,7 +432,7 @@ namespace RalneVo.TaltaNo
 
             if (modo != 100)
             {
-                bRes = CommonSet.m_CadNesting.Square.RetryShape(modo);
+                bRes = CommonSet.m_CadNesting.Square.RetryShape(modo, false);
                 // A first RetryShape call checks feasibility. For modo 1 or -1 it must return
                 // true. For modo 0 or -2 it must return false. Any other outcome leaves without
                 // computing anything.

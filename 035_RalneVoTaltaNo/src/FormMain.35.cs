@@ -142,7 +142,7 @@ public partial class FormMain : Office2007RibbonForm {
          if (CommonSet.MessageShow(this, CadTaskDialog.ShowTaskStruct.MainInstruction, LCC.szSTR_Attention
             , CadTaskDialog.ShowTaskStruct.Content
             , MessageBoxButtons.OKCancel, MessageBoxIcon.Question, false, CadTaskDialog.ShowTaskStruct.helpFilePath
-            , CadTaskDialog.ShowTaskStruct.param) == DialogResult.Cancel) {
+            , Convert.ToString(CadTaskDialog.ShowTaskStruct.param)) == DialogResult.Cancel) {
             cntCommand.ReportCommand("#" + CommonSet.LeggiMessaggio(143, false), false, true, false);
             return false;
          }

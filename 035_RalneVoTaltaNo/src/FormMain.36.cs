@@ -237,7 +237,7 @@ namespace RalneVo.TaltaNo
             iqnt = 1;
             // Two decimals when the piece unit is NONE, three otherwise, passed as a negative
             // count to FormattaQuota.
-            short sDecs = (CommonSet.m_CadNesting.Square.UnitPiece == ClassSquare.BASE_UNIT.NONE ? -2 : -3);
+            short sDecs = (short)(CommonSet.m_CadNesting.Square.UnitPiece == 0 ? -2 : -3);
             XmlWriter xwW = null;
             try
             {

@@ -118,7 +118,7 @@ namespace RalneVo.TaltaNo
         cntCommand.ReportCommand(stMess, false, false, true);
         CommonSet.mSnap3D = true;
         // attiva il popup
-        cntDraw.EnablePopupXY(stCommand, quotePres, quoteValue, CommonSet.m_stExit);
+        cntDraw.EnablePopupXY(stCommand, quotePres, quoteValue, CommonSet.m_stExit, false);
         //
         // ===== attiva il prelievo delle coordinate
         //

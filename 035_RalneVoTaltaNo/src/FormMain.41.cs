@@ -59,7 +59,7 @@ namespace RalneVo.TaltaNo
 			// failure and the success path.
 			RalneVo.CadPanelDraw.v2.enViewMode emDrawbak = CommonSet.mDrawViewSide;
 			CommonSet.mDrawViewSide = RalneVo.CadPanelDraw.v2.enViewMode.enVM_Face;
-			if (!this.ToolFilterMatch(true, true, false, true, CommonSet.LeggiMessaggio((int)RalneVo.CadGeos.v2.CadDefines.COD_MESS.MESS_VERIFY_SELECTTOOLPROFILE, false), "", ref selavv, true))
+			if (!this.ToolFilterMatch(true, true, false, true, "", "", ref selavv, true))
 			{
 				CommonSet.mDrawViewSide = emDrawbak;
 				CommonExitTool(-1, false);

@@ -508,7 +508,7 @@ namespace RalneVo.TaltaNo
                             CommonSet.mCadPiece.SetSideName(CommonSet.mActualFace, stValue);
                             // A non-empty value after the dialog marks the rename as confirmed.
                             // Cancel leaves it empty and skips the tab update.
-                            stValue = CadType.stForceLav;
+                            stValue = "*";
                         }
                         try
                         {

@@ -686,7 +686,7 @@ namespace RalneVo.TaltaNo
                     if (nError >= 0 && nError <= 99)
                     {
                         CommonSet.mCadPiece.GetVarsJ((short)(CommonSet.mInsertMode == (int)i_LavOper_After.LAVOP_BEFORE ? 0 : 1)
-                                                    , nError, ref numMaxJob);
+                                                    , nError, ref numMaxJob, 0, 0);
                         if (numMaxJob < 0.0) numMaxJob = 0.0;
                     }
 

@@ -187,18 +187,18 @@ namespace RalneVo.TaltaNo
                         // row number, so each row writes its own file, for example part + code + 3
                         // + source extension.
                         pathFileNameWr = pathTcnNotizie + "\\" +
-                            Path.GetFileNameWithoutExtension(pathFileName) + CommonSet.mCopSUBNEST[0] + (index + 1) + Path.GetExtension(pathFileName);
+                            Path.GetFileNameWithoutExtension(pathFileName) + CommonSet.mCopSUBNEST + (index + 1) + Path.GetExtension(pathFileName);
 
                         // Any old output is deleted first, so a failed write cannot leave a stale
                         // file that looks current.
                         CadUtily.EliminaFile(pathFileNameWr);
-                        short wrOK = CommonSet.mAuxPiece.FileLoadNesting(pathFileName, nestLS, mNestRow_S.arrVars, "", pathFileNameWr, "", out msg2);
+                        short wrOK = CommonSet.mAuxPiece.FileLoadNesting(pathFileName, nestLS, mNestRow_S.arrVars, "", pathFileNameWr, "", ref msg2);
 
                         //-- Exports --
                         if (wrOK == 0 && nest_idExport >= 0)
                         {
                             pathFileNameExp = pathExport + "\\" +
-                                Path.GetFileNameWithoutExtension(pathFileName) + CommonSet.mCopSUBNEST[0] + (index + 1);
+                                Path.GetFileNameWithoutExtension(pathFileName) + CommonSet.mCopSUBNEST + (index + 1);
                             // stFileType starts with one leading character that is dropped before
                             // it is appended, for example ".xyz" becomes "xyz".
                             if (!String.IsNullOrEmpty(CommonSet.mArrExport[nest_idExport].stFileType))

@@ -379,7 +379,7 @@ namespace RalneVo.TaltaNo
                // The precedence is LINEA || (external && arc-line mode 0). In those cases the
                // dialog opens preset to the tangent-attack line type.
                if (szTypeTool == STR_MENU_ID_SEL_PR_LINEA || CommonSet.actIsExt > 0 && CommonSet.actArcLineMode == 0)
-                  strSetup = ((int)RalneVo.CadSquare.v2.MccCadTools.EN_MCC_LINE_PTR.MCC_LINE_TANG_ATTACK).ToString();
+                  strSetup = "1";
 
                frm = new frmPrTools();
                ((frmPrTools)frm).mbsPlane = strSetup;

@@ -10,7 +10,7 @@ namespace RalneVo.TaltaNo {
     /// and sets DialogResult to OK with selectedFileName only when the file passes the level,
     /// encryption and file-type checks.
     /// </summary>
-    public class MyOpenFile : System.Windows.Forms.Form {
+    public partial class MyOpenFile : System.Windows.Forms.Form {
         #region Fields (15) 
 
         private bool m_bMacros;

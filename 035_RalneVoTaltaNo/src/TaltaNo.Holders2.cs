@@ -365,7 +365,7 @@ namespace RalneVo.TaltaNo
 	}
 	internal static class VIEW_MACHTIP_SETTING
 	{
-		internal const string VIEWTIP_UNUSED = "VIEWTIP_UNUSED";
+		internal const byte VIEWTIP_UNUSED = 2;
 	}
 	internal enum WallGeoComModels
 	{

@@ -37,7 +37,7 @@ namespace RalneVo.TaltaNo
             // A program unit of 0 reads the inch section and any other value reads the millimetre
             // section, so each tool remembers separate options per unit. The key is the state tag
             // followed by this tool's nameKey.
-            string s = this.CommonSet.mCadIni[0].IniReadValueString((this.CommonSet.mPrgUnit == 0)
+            string s = CommonSet.mCadIni[0].IniReadValueString((CommonSet.mPrgUnit == 0)
                 ? global::DevLib.dlComun.tagOSetInch : global::DevLib.dlComun.tagOSetMm,
                 global::DevLib.dlComun.tagState + this.nameKey, string.Empty);
             // A missing or empty entry leaves every control untouched.
@@ -471,7 +471,7 @@ namespace RalneVo.TaltaNo
 
                 // Each setup is stored under the state tag + nameKey + index, for example index 1,
                 // 2, … in the unit section currently in use.
-                string s = this.CommonSet.mCadIni[0].IniReadValueString((this.CommonSet.mPrgUnit == 0)
+                string s = CommonSet.mCadIni[0].IniReadValueString((CommonSet.mPrgUnit == 0)
                     ? global::DevLib.dlComun.tagOSetInch : global::DevLib.dlComun.tagOSetMm,
                     global::DevLib.dlComun.tagState + this.nameKey + (workInd).ToString(), string.Empty);
                 if (string.IsNullOrEmpty(s))

@@ -253,7 +253,7 @@ namespace RalneVo.TaltaNo
 			isLoad = false; 
 			nRow = prop.Id-1; 
 			// The export list's Property Id is also the row plus one.
-			if (!CommonSet.ExportSettings(CommonSet.mCadSystem.GetDirCadCstConfig(), nRow, true))
+			if (!CommonSet.ExportSettings(CommonSet.mCadSystem.GetDirCadCstConfig(), nRow, true, ""))
 			{
 				CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(111), "CAD", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}

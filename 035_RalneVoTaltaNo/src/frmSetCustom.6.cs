@@ -254,7 +254,7 @@ namespace RalneVo.TaltaNo
 				{
 					dtbGlbSetups["dtbgl_Campi", i].Value = CommonSet.mCopSetupGlobal[i].stParams;
 					dtbGlbSetups["dtbgl_Attr", i].Value = CommonSet.mCopSetupGlobal[i].stProps;
-					dtbGlbSetups["dtbgl_Tecnica", i].Value = CommonSet.mCadWork.FormatoAscii + " - " + CommonSet.mCadWork.GetDescrTecnoLav();
+					dtbGlbSetups["dtbgl_Tecnica", i].Value = CommonSet.mCadWork.FormatoAscii + " - " + CommonSet.mCadWork.NomeLavorazione;
 					if(!String.IsNullOrEmpty(CommonSet.mCopSetupGlobal[i].stParams))
 					{
 						CommonSet.mCadWork.PutDataString(CommonSet.mCopSetupGlobal[i].stParams);
@@ -344,7 +344,7 @@ namespace RalneVo.TaltaNo
 				bool bEnable = CadType.CastToBool(dtbGlbSetups["dtbgl_Attiva", i].Value);
 				// Names are stored in lower case, so the duplicate check ignores case.
 				string stName = CadType.CastStFromObj(dtbGlbSetups["dtbgl_Name", i].Value).ToLowerInvariant();
-				short nCode = (short)CadType.CastToInt(dtbGlbSetups["dtbgl_CodTec", i].Value);
+				short nCode = (short)CadType.CastToInt(dtbGlbSetups["dtbgl_CodTec", i].Value, 0);
 				// Rows with no name or with code 0 are dropped completely, not kept as disabled.
 				if(!String.IsNullOrEmpty(stName) && nCode != 0)
 				{
@@ -626,7 +626,7 @@ namespace RalneVo.TaltaNo
 				// The name is read from mCadWork, which frmSetWork seems to leave on the chosen
 				// work.
 				string stLastNameGlb = CommonSet.LeggiMessaggio(CommonSet.WorkIdMess(CommonSet.mCadWork.NomeLavorazione), CommonSet.mCadWork.NomeLavorazione);
-				dtbGlbSetups["dtbgl_Tecnica", e.RowIndex].Value = CommonSet.mCadWork.FormatoAscii + " - " + CommonSet.mCadWork.GetDescrTecnoLav() + " - " + stLastNameGlb;
+				dtbGlbSetups["dtbgl_Tecnica", e.RowIndex].Value = CommonSet.mCadWork.FormatoAscii + " - " + CommonSet.mCadWork.NomeLavorazione + " - " + stLastNameGlb;
 				nCode = frmConfig.numCode;
 				dtbGlbSetups["dtbgl_CodTec", e.RowIndex].Value = nCode.ToString();
 				dtbGlbSetups["dtbgl_Campi", e.RowIndex].Value = frmConfig.stActParams;

@@ -209,7 +209,6 @@ namespace RalneVo.TaltaNo
 			// Carica dati
 			//
 			ImpostaAmbiente();
-			ImpostaPezzo();
 			ImpostaMatrix();
 
 			nRow = 0;
@@ -296,7 +295,6 @@ namespace RalneVo.TaltaNo
 			IsChanged = false;
 			//
 			UpdateAmbiente();
-			UpdatePezzo();
 			UpdateMatrix();
 			//
 			CommonSet.mSetOptionsTab = tabControl1.SelectedTab.Name;

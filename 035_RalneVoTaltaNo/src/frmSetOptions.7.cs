@@ -246,7 +246,7 @@ namespace RalneVo.TaltaNo
 			lstPalette.Enabled = false;
 			lstPalette.Items.RemoveAt(nRow);
 			nRow--;
-			lstPalette.Items.Add(m_Item, nRow);
+			lstPalette.Items.Insert(nRow, m_Item);
 			((ButtonItem)lstPalette.Items[nRow]).Checked	= true;
 			lstPalette.Enabled = true;
 			isPaletteChanged = true;
@@ -265,7 +265,7 @@ namespace RalneVo.TaltaNo
 			locPaletteDB[nRow] = Appo;
 			lstPalette.Enabled = false;
 			lstPalette.Items.RemoveAt(nRow);
-			lstPalette.Items.Add(m_Item, (++nRow));
+			lstPalette.Items.Insert((++nRow), m_Item);
 			((ButtonItem)lstPalette.Items[nRow]).Checked	= true;
 			lstPalette.Enabled = true;
 			isPaletteChanged = true;

@@ -421,7 +421,7 @@ namespace RalneVo.TaltaNo {
             this.listOrder.Items.RemoveAt(this.nRow);
             // The entry is taken out and then put back one place up; the pre-decrement sets both
             // the new position and the item marked as checked.
-            this.listOrder.Items.Add(locItem, --this.nRow);
+            this.listOrder.Items.Insert(--this.nRow, locItem);
             ((ButtonItem)this.listOrder.Items[this.nRow]).Checked = true;
             this.listOrder.Enabled = true;
         }
@@ -443,7 +443,7 @@ namespace RalneVo.TaltaNo {
             }
             this.listOrder.Enabled = false;
             this.listOrder.Items.RemoveAt(this.nRow);
-            this.listOrder.Items.Add(locItem, ++this.nRow);
+            this.listOrder.Items.Insert(++this.nRow, locItem);
             ((ButtonItem)this.listOrder.Items[this.nRow]).Checked = true;
             this.listOrder.Enabled = true;
         }
