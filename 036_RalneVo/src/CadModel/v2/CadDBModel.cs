@@ -349,10 +349,17 @@ namespace RalneVo.CadModel.v2
 			FileLoadProtoMx();
 		}
 
+		// The six kinds this DB knows (enPoint..enSub). enTipoLav also holds other versions' kinds
+		// (values from 100) that no DB row or matrix slot has, so Enum.IsDefined is not the test.
+		private static bool IsOwnTipoLav(short nTipo)
+		{
+			return nTipo >= (short)enTipoLav.enPoint && nTipo <= (short)enTipoLav.enSub;
+		}
+
 		public
 			string RigaMatrice(short nTipo)	// Leggi nome matrice usata dal DB
 		{
-			if(Enum.IsDefined(typeof(enTipoLav),nTipo))
+			if(IsOwnTipoLav(nTipo))
 				return(m_szMatriceTipolav[nTipo]);
 
 			return(string.Empty);
@@ -361,7 +368,7 @@ namespace RalneVo.CadModel.v2
 		public
 			string RigaMatriceSimb(short nTipo)	// Leggi nome matrice simb usata dal DB
 		{
-			if(Enum.IsDefined(typeof(enTipoLav),nTipo))
+			if(IsOwnTipoLav(nTipo))
 				return(m_szMatriceTipolavName[nTipo]);
 
 			return(string.Empty);
@@ -379,7 +386,7 @@ namespace RalneVo.CadModel.v2
 			if(m_WorkList.Count>0)	// DB di matrice va inizializzato per primo
 				return(false);
 
-			if(Enum.IsDefined(typeof(enTipoLav),nTipo)) {
+			if(IsOwnTipoLav(nTipo)) {
 				m_szMatriceTipolav[nTipo]=szMatriceId;
 				m_szMatriceTipolavName[nTipo]=szMatriceSimb;
 
@@ -2169,7 +2176,7 @@ namespace RalneVo.CadModel.v2
                             // Abilitazione
                             s1.Abilita=(enKindWnd)type;
                             // Tipo lavorazione
-                            if(!short.TryParse(LeggiAttributo(currNode,"Tipo"), out type) || !Enum.IsDefined(typeof(enTipoLav),type))
+                            if(!short.TryParse(LeggiAttributo(currNode,"Tipo"), out type) || !IsOwnTipoLav(type))
                             {
                                 type=0;
                                 if(swReport!=null)

@@ -110,7 +110,31 @@ namespace RalneVo.CadModel.v2
         Setup = enSetup, L_SETUP = enSetup, K_TWORK_SETUP = enSetup,
         SUBMAIN = enSub, lavMacro = enSub, tylMacro = enSub,
         tylPezzo = enSetup, tylFresa = enLinear, tylTaglio = enLinear, tylForo = enPoint,
-        Logica = enLogic
+        Logica = enLogic,
+        // 035's names (C7i). Plain works (the default kind) and holes: Unknown, typEmpty, Lav_Undefined,
+        // Lavorazione and TipBottom (GetTecnoSide answers only for it or Setup; FormMain.6 passes the
+        // default), LavorazioneStd, TIPO_LAVOR, lavPuntoEnd, Hole, DowelHole, Lav_Forato_Verticale.
+        Unknown = enPoint, typEmpty = enPoint, Lav_Undefined = enPoint, Lavorazione = enPoint, TipBottom = enPoint,
+        LavorazioneStd = enPoint, TIPO_LAVOR = enPoint, lavPuntoEnd = enPoint,
+        Hole = enPoint, DowelHole = enPoint, Lav_Forato_Verticale = enPoint,
+        // Lines and arcs (Esterno/Interno as Profilato_EC/IC; Lav_Taglio as tylTaglio, Lav_Intaglio as Intaglio).
+        Iso20Line = enLinear, Iso20Spline = enLinear, Iso20Circle = enArc, L_POLYLINE = enLinear, L_SPLINE = enLinear,
+        SPLINE = enLinear, Esterno = enTipoGeoPiano, Interno = enTipoGeoProfilo, Lav_Taglio = enLinear, Lav_Intaglio = enLogic,
+        // Set-up lines (technology, set-up info and cut shape, set-code), expressions, complex (macro) works.
+        TECNO = enSetup, T_PRE = enSetup, T_CAV = enSetup, TYPE_SETCODE = enSetup,
+        c_BidLavExpr = enLogic, Complessa = enSub,
+        // Kinds of another version that this enum lacks: own values above the existing ones, which 036's
+        // engine never reports. An existing value would switch their special paths on for ordinary works
+        // (or make two cases of one switch equal: CommonSet.20's and ctrlDraw.11's switches).
+        Triangle = 100, Quad = 101, NestedTriangle = 102, Sheet = 103, Path = 104,
+        fHLine = 110, fVLine = 111, fZLine = 112, fPocket = 113, fPolyVert = 114, fPolyOrtho = 115, fContourCopy = 116,
+        DEGEN_XY = 120, END_START = 121, NEG_LIMIT = 122, LINE_SEL = 123,
+        TXT = 130, ATT = 131, MILL = 132, LEAD = 133,
+        LAV_TIPO_EMPTY = 140, TIPO_SONDA = 141, TIPO_UTENSILE = 142, TIPO_SAGSQ = 143, MODIFICA = 144,
+        K_TWORK_FIXTURE = 150, K_TWORK_MULTIOP = 151, tylAss = 152, Lav_Custom = 153,
+        RCM = 160, RCTopBot = 161, RCLat = 162, RCF = 163, RCS = 164,
+        PRINEFEN_DE_Bordo = 170, PRINEFEN_DE_Faccia = 171, Slot = 172, RightAngle = 173,
+        FORO_TASCA = 180, MULTIFORO_LAT_VASCA = 181, SMUSSA_ARROTONDA = 182, COMPLANARE = 183, ROTAZIONE_SUBPROG = 184
     }
     //---------------------------------------------------------------------|
 
