@@ -283,7 +283,11 @@ namespace RalneVo.TaltaNo
             /// SNAP_NONE follows the last real snap mode. Any new mode must go before it to keep
             /// the existing values unchanged.
             /// </summary>
-            SNAP_NONE
+            SNAP_NONE,
+            // 035's names (C7j), by the snap letter each goes with (DevPrinefenName: P N M C I O T Q E F X)
+            NO_SNAP = SNAP_POINT, EXTREMO_PUNTO = SNAP_NEAR, MIDPUNTO = SNAP_MIDDLE, PUNTO_DEL_CERCHIO = SNAP_CENTER,
+            INTERSEZIONE = SNAP_INTER, PUNTO_SULLA_MEDIA = SNAP_PER, TANGENTE = SNAP_TAN, PROIEZIONE = SNAP_QUA,
+            PTO_QUADRANTE = SNAP_CORNER, PTO_FISSO = SNAP_MARKER, SNAP_LIBERO = SNAP_MODEL
         };
 
         /// <summary>Struttura di una sezione di personalizzazioni, contiene un elenco di settings</summary>    

@@ -39,7 +39,7 @@ namespace RalneVo.TaltaNo
 				enViewMode enViewMode = CommonSet.mDrawViewSide;
 				// Matching is done on face 0 and the caller's view side is put back on both
 				// branches below.
-				CommonSet.mDrawViewSide = enViewMode.VIEW_DRAW_SIDE0;
+				CommonSet.mDrawViewSide = RalneVo.CadPanelDraw.v2.enViewMode.VIEW_DRAW_SIDE0;
 				// The match must run before the dialog opens; if it fails, the command ends
 				// without opening the dialog.
 				bool flag2 = !this.ToolFilterMatch(false, false, true, true, AppRuntime.StringTable.Get(180360), AppRuntime.StringTable.Get(171772), ref cad_SELLAV, true);

@@ -53,7 +53,13 @@ namespace RalneVo.CadPanelDraw.v2
 		END = enMode3D, TOP_VIEW = enMode3D, VIEW_WIDTH = enMode3D, DRAW_FULL = enMode3D,
 		PROSPETTO = enMode2D_XY, BOTTOM_VIEW = enMode2D_XY, VIEW_HEIGHT = enMode2D_XY, WIREFRAME = enMode2D_XY,
 		// the drawing's menu (035 ctrlDraw.18): 3D, box, face (the face view needs an actual face)
-		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,
+		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,		// 035's names (C7j): the face flat, the box of the faces, the piece in 3D
+		PezzoIntero = enMode2D_XY, VIEW_DRAW_SIDE0 = enMode2D_XY, CAD_MODEL = enMode2D_XY, VIEW_ORTHO = enMode2D_XY,
+		Mode_FrontTrasparent = enMode2D_XY, DRAW_25D = enMode2D_XY, VM_LINE_2D = enMode2D_XY, MOVE = enMode2D_XY,
+		TEXTURE = enMode2D_XY,
+		CAD_2D = enMode2D_3D, VIEW_ALL = enMode2D_3D, noSide = enMode2D_3D, MODE_NONE = enMode2D_3D,
+		MODEAUX_FREE = enMode2D_3D, FITTIVE = enMode2D_3D, BLANK_VIEW = enMode2D_3D,
+		VIEW3D = enMode3D, VIEW_3D = enMode3D, Is3DT = enMode3D, EXTERNAL = enMode3D,
 	}
 
 	/// <summary>How works are cut to the piece in the 3D view.</summary>
@@ -62,6 +68,11 @@ namespace RalneVo.CadPanelDraw.v2
 		enAutomatic = 0,
 		enIncrease = 1,
 		enDecrease = 2,
+		// 035's names (C7j): the ini's ViewTrim3d 0/1/2 (eTX10/eTZ100/eTZ1000) and the ribbon's three buttons
+		// F/P/L; with trim off 035 uses eTZ1000 and checks L
+		eTX10 = enAutomatic, TRIM_FACE_INTERSECT = enAutomatic, TRIM_PIPE_PROF = enAutomatic,
+		eTZ100 = enIncrease, TRIM_PROFILE = enIncrease, TRIM_PROF = enIncrease,
+		eTZ1000 = enDecrease, TRIM_LINE = enDecrease, TRIM_CUTTER = enDecrease, NOTrim = enDecrease,
 	}
 
 	/// <summary>Cursor shapes of the panel.</summary>

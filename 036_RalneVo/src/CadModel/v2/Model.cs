@@ -31,7 +31,11 @@ namespace RalneVo.CadModel.v2
         tpeMovePos = enVarString,
         // 035's names of "no format" (the default) and of a text parameter
         None = enVarFloat, RINone = enVarFloat, typEdiEmpty = enVarFloat, ENEDI_NONE = enVarFloat, VAR_NONE = enVarFloat,
-        EDIVAR_DEFAULT = enVarFloat, EDI_VARIABLE_TEXT = enVarString
+        EDIVAR_DEFAULT = enVarFloat, EDI_VARIABLE_TEXT = enVarString,
+        // 035's names (C7j): no format / the plain help kinds, an enumerated (integer-coded) parameter and the
+        // special-help kind (DA_TIPO_INT2, kept apart from DA_TIPO_INT), a text chosen automatically
+        NO_VARS = enVarFloat, NULL = enVarFloat, VarsPiece = enVarFloat, DA_TIPO_INT = enVarFloat, DA_TIPO_PAR = enVarFloat,
+        edEnum = enVarInteger, DA_TIPO_INT2 = enVarInteger, EdiVariableGetStringCHAUTO = enVarString
     }
     //---------------------------------------------------------------------|
 
@@ -136,7 +140,9 @@ namespace RalneVo.CadModel.v2
         enVisRO = enOnlyView,
         Invisib = enHide,
         VIEW_NONE = enHide,
-        tpvNone = enHide
+        tpvNone = enHide,
+        // 035's names (C7j): a parameter shown and editable (front view, 2D, the parameters list), shown only (relief)
+        ModeFront = enViewModify, enView2D = enViewModify, Parameters = enViewModify, eRilievo = enOnlyView
     }
 
     /// <summary>
