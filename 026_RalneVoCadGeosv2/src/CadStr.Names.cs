@@ -11,6 +11,17 @@ namespace RalneVo.CadGeos.v2
 		public const string STR_STYMD = ";";
 		// around a value that follows its key in a parameter list (";key|value|")
 		public const string pcErzSim = "|";
+		// 035's names (C7j): a parameter's help tag "{id}" (key "{", closed by "}"; 035's limits list is "{P}{Q}...")
+		public const string PRINEFEN_KEY = "{";
+		public const string PRINEFEN_RECHELP = "}";
+		// the keys of ctrlData's context-menu items (path, rectangle, properties, title, optimise, list); no
+		// designer of 035 creates items of these names yet, so the values are the names themselves
+		public const string PRINEFEN_RECNAMEPATH = "PRINEFEN_RECNAMEPATH";
+		public const string PRINEFEN_RECNAMERECT = "PRINEFEN_RECNAMERECT";
+		public const string PRINEFEN_RECPROPOB = "PRINEFEN_RECPROPOB";
+		public const string PRINEFEN_RECTITLE = "PRINEFEN_RECTITLE";
+		public const string PRINEFEN_RECOTTIMIZ = "PRINEFEN_RECOTTIMIZ";
+		public const string PRINEFEN_RECLIST = "PRINEFEN_RECLIST";
 	}
 
 	/// <summary>The field delimiter of the tool planes' texts (035's name).</summary>

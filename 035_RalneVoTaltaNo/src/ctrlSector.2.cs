@@ -244,42 +244,42 @@ namespace RalneVo.TaltaNo
 					enAddImageSett = true;
 					// && binds tighter than ||, so each side is its own enable-flag-and-name test.
 					if (CommonSet.m_enFieldATTR > 0 &&
-					ss.stName == Convert.m_FieldATTRLAB ||
+					ss.stName == CmnStr.St_ATTR ||
 					CommonSet.m_enFieldATTRNAMED > 0 &&
-					ss.stName == Convert.m_FieldATTRNAMEDLAB)
+					ss.stName == CmnStr.St_ATTRNAMED)
 					{
 						j = 369;
 					}
 					else if (CommonSet.m_enFieldGRAIN > 0 &&
-					ss.stName == Convert.m_FieldGRAINLAB)
+					ss.stName == CmnStr.St_GRAIN)
 					{
 						j = 1936;
 					}
 					else if (CommonSet.m_enFieldNEST > 0 &&
-					ss.stName == Convert.m_FieldNESTLAB)
+					ss.stName == CmnStr.St_NEST)
 					{
 						j = 1486;
 					}
 					else if (CommonSet.m_enFieldEDGET > 0 &&
-					ss.stName == Convert.m_FieldEDGETLAB)
+					ss.stName == CmnStr.St_EDGET)
 					{
 						j = 2031;
 						enEdgeProp = true;
 					}
 					else if (CommonSet.m_enFieldEDGEB > 0 &&
-					ss.stName == Convert.m_FieldEDGEBLAB)
+					ss.stName == CmnStr.St_EDGEB)
 					{
 						j = 2032;
 						enEdgeProp = true;
 					}
 					else if (CommonSet.m_enFieldEDGEL > 0 &&
-					ss.stName == Convert.m_FieldEDGELLAB)
+					ss.stName == CmnStr.St_EDGEL)
 					{
 						j = 2034;
 						enEdgeProp = true;
 					}
 					else if (CommonSet.m_enFieldEDGER > 0 &&
-					ss.stName == Convert.m_FieldEDGERLAB)
+					ss.stName == CmnStr.St_EDGER)
 					{
 						j = 2033;
 						enEdgeProp = true;
@@ -365,7 +365,7 @@ namespace RalneVo.TaltaNo
 							if (catItem != null)
 								nCat++;
 							if (locSection == CAD_PIECESECT._NEST &&
-							ss.stName == Convert.m_FieldATTRLAB &&
+							ss.stName == CmnStr.St_ATTR &&
 							CommonSet.mCadTecno != null && CommonSet.mCadTecno.StatePar &&
 							CommonSet.mEnAttrsWork && CommonSet.mCtrlTecno.bCustomB)
 							{
@@ -482,7 +482,7 @@ namespace RalneVo.TaltaNo
 								// tool-setup titles 0..j. Any '%' in a title becomes a space so it
 								// cannot split the list.
 								if (locSection == CAD_PIECESECT._NEST &&
-							ss.stName == Convert.m_FieldATTRLAB &&
+							ss.stName == CmnStr.St_ATTR &&
 								CommonSet.mCadTecno != null)
 								{
 									addList = CommonSet.mCadTecno.LeggiAttrezzaggioTitle((short)0);
@@ -525,7 +525,7 @@ namespace RalneVo.TaltaNo
 								// section settings, with spaces encoded as &nbsp;. The '%' still
 								// separates items.
 								ss.stList = string.Join("%", vList);
-								ss.stList = ss.stList.Replace(Convert.m_Spazio, "&nbsp;");
+								ss.stList = ss.stList.Replace(" ", "&nbsp;");
 								CommonSet.mSectionCst[(int)nIdSection].mListSettings[i].stList = ss.stList;
 
 								if (catItem != null)
