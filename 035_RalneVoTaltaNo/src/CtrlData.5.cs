@@ -760,7 +760,7 @@ namespace RalneVo.TaltaNo
                                 // In mode 1 the start folder comes from the folder default plus
                                 // the program folder, and is dropped if it does not exist.
                                 stmp = CommonSet.mCadWork.SetParameter(enEdiPosition.edLineBrowse, (int)SpecBrowseBIDX.IDX_FLDDIRS) ? CommonSet.mCadWork.DefaultParameter.ToUpperInvariant() : String.Empty;
-                                if (!String.IsNullOrEmpty(stmp) && CommonSet.mCadPiece.ResolStrPath(stmp + CADDEVFILE.DEF_FILEPRG_FOLDER, ref srfld, ref sradd, true) == 0)
+                                if (!String.IsNullOrEmpty(stmp) && CommonSet.mCadPiece.ResolStrPath(stmp + CADDEVFILE.DEF_FILEPRG_FOLDER, ref srfld, ref sradd, true, 0, 0) == 0)
                                 {
                                     stmp = Path.GetDirectoryName(sradd);
                                     if (!Directory.Exists(stmp))

@@ -893,7 +893,7 @@ namespace RalneVo.TaltaNo
                 bOk = (CommonSet.IsFaceNoSIDE && !bDimsHook);
                 // When the E field is in use and the wrap is not enabled, the wrap name cannot be
                 // edited.
-                if (CommonSet.mFieldE.nValMax > 0 && !CommonSet.mPrgStructWRAP.bEn)
+                if (CommonSet.mFieldE.nValMax > 0 && !CommonSet.mPrgStructWRAP.Enabled)
                     bOk = false;
 
                 // A side-0 wrap is hidden from users below mLevelSecSide0 or when side 0 is
@@ -1356,7 +1356,7 @@ namespace RalneVo.TaltaNo
                     CommonSet.mCadPiece.PieceDescr = this.textDescr.Text;
 
                 #region codice originale
-                if (CommonSet.mEnSecWrap && this.mModifyWrap && !bDimsHook && CommonSet.mPrgStructWRAP.bEn)
+                if (CommonSet.mEnSecWrap && this.mModifyWrap && !bDimsHook && CommonSet.mPrgStructWRAP.Enabled)
                 {
                     // The list index is 0-based while nSide is 1-based, the reverse of the nSide -
                     // 1 used in ReadPezzo.

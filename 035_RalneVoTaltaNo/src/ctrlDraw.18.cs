@@ -431,16 +431,16 @@ namespace RalneVo.TaltaNo
                     else
                     {
 
-                        SelectedList = CadUtils.IntToString((int)KindLavApp.lavOrigin);
+                        SelectedList = System.Convert.ToString((int)KindLavApp.lavOrigin);
                         // The prefix of sz1 chooses the origin kind. Lists from an app are redrawn
                         // as a whole side instead of being selected item by item.
-                        if (!sz1.StartsWith(CadUtils.IntToString((int)KindLavApp.lavOrigin)))
+                        if (!sz1.StartsWith(System.Convert.ToString((int)KindLavApp.lavOrigin)))
                         {
-                            SelectedList = CadUtils.IntToString((int)KindLavApp.lavFromApp);
+                            SelectedList = System.Convert.ToString((int)KindLavApp.lavFromApp);
 
                         }
 
-                        if (!sz1.StartsWith(CadUtils.IntToString((int)KindLavApp.lavFromApp)))
+                        if (!sz1.StartsWith(System.Convert.ToString((int)KindLavApp.lavFromApp)))
                         {
                             locPanel.SelectWorkList(CommonSet.IsFaceSIDE0 ? (short)KindFaceSide.FC_SIDE0 : CommonSet.mActualFace, sz1, false);
                         }

@@ -150,7 +150,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 						}
 					}
 				}
-				locPanel.PanelPattern = CadLibrary.v2.CadUtily.BitmapFromFile(sFileName);
+				locPanel.PanelPattern = sFileName;
 				locPanel.RotateTexture = bInvert;
 				locPanel.ApplyPanelTexture = true;
 			}
@@ -160,7 +160,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 			if (!String.IsNullOrEmpty(sFileName) && File.Exists(sFileName))
 			{
 				//
-				locPanel.SelectFacePattern = CadLibrary.v2.CadUtily.BitmapFromFile(sFileName);
+				locPanel.SelectFacePattern = sFileName;
 				locPanel.ApplyActualfaceTexture = true;
 			}
 			else
@@ -286,7 +286,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 								}
 							}
 						}
-						locPanel.PanelPattern = CadLibrary.v2.CadUtily.BitmapFromFile(sFileName);
+						locPanel.PanelPattern = sFileName;
 						locPanel.RotateTexture = bMirrorTexture;
 						locPanel.ApplyPanelTexture = true;
 					}
@@ -304,7 +304,7 @@ public partial class ctrlDraw : System.Windows.Forms.UserControl
 					if (!String.IsNullOrEmpty(sFileName) && File.Exists(sFileName))
 					{
 						//
-						locPanel.SelectFacePattern = CadLibrary.v2.CadUtily.BitmapFromFile(sFileName);
+						locPanel.SelectFacePattern = sFileName;
 						locPanel.ApplyActualfaceTexture = true;
 					}
 					else

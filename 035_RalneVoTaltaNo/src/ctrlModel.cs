@@ -101,7 +101,7 @@ namespace RalneVo.TaltaNo
 				if( CommonSet.mEnEditAttribute == 0 ||
 					CommonSet.CurrentPasswordLevel >= CadPezzo.MinLevelMacro )
 					return false;
-				return CommonSet.mCadPiece.GetPieceAttribute((short)CAD_PIECEATTRIBUTE.ATTRIBUTE_HOOKED);
+				return CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.ATTRIBUTE_HOOKED);
 			}
 		}
 		bool mTabResize = false;
@@ -316,7 +316,7 @@ namespace RalneVo.TaltaNo
 			// below the macro level.
 			bool bEnable = !(CommonSet.mEnEditAttribute != 0 && CommonSet.CurrentPasswordLevel < CadPezzo.MinLevelMacro);
 			// A hooked piece under that restriction stays read-only for the model list.
-			bSectorHook = (!bEnable && CommonSet.mCadPiece.GetPieceAttribute((short)CAD_PIECEATTRIBUTE.ATTRIBUTE_HOOKED));
+			bSectorHook = (!bEnable && CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.ATTRIBUTE_HOOKED));
 			for( int I=0; I < dataModel.ColumnCount; I++ )
 				dataModel.Columns[I].ReadOnly = true;
 			this.InitLista( false, true );

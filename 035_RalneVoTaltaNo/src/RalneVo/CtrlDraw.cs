@@ -708,7 +708,7 @@ namespace RalneVo
                             (pType == enTipoLav.T_CARC && stcLav.nCode == 2224) ||     // ## sub-label x A_ANGLE
                             (pType == enTipoLav.T_ARCO && myPiece.GeoConicaInfoLav(ref nCode, ref dblValue, ref Centro_X, ref Centro_Y, ref R, ref V0, ref V1, ref V2, ref V3) == 0) ) {
                           nExp = stcLav.numExp;
-                          if ( bAdd ) ticket = DrawOneLav(nGiu, nSide, n2);
+                          if ( bAdd ) ticket = DrawOneLav(nGiu, nSide, (short)n2);
                         }
                         #endregion fine gestione expansion semplici
                       }
