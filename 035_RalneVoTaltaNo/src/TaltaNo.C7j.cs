@@ -15,4 +15,12 @@ namespace RalneVo.TaltaNo
 		/// CadUtily.FindImageFile (chosen name: no file of the suite names it).</summary>
 		private static readonly string CAD_THUMB_DIR = "Thumbs" + System.IO.Path.DirectorySeparatorChar;
 	}
+
+	/// <summary>035's names (C7j): CommonSet.actLinkedList as CadPezzo.IsInLinkedList answers it; 0 = the actual line
+	/// is in no linked list (then the setup/end menu items stay hidden).</summary>
+	internal enum enumActLinkedListFore { enumActDefault = 0 }
+
+	/// <summary>035's names (C7j): the state ctrlDraw hands to FormMain.SetAllStatusFree round a line change:
+	/// busy (wait cursor) before, free after.</summary>
+	internal enum enStatusLinkedListFore : short { statusPre = 0, statusFore = 1 }
 }
