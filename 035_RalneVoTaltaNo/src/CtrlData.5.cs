@@ -263,7 +263,7 @@ namespace RalneVo.TaltaNo
                         // The list of face names is built for the side found above. With insert
                         // mode 0 the first argument is 0; in every other case it is 1. An empty
                         // list cancels.
-                        CommonSet.mCadPiece.GetNamesLav((short)(mbInInsertLav && CommonSet.mInsertMode == 0 ? 0 : 1), (int)enInsMode.in2D, -1, nSide, sradd, ref stmp);
+                        CommonSet.mCadPiece.GetNamesLav((short)(mbInInsertLav && CommonSet.mInsertMode == 0 ? 0 : 1), (int)enInsMode.in2D, -1, nSide, sradd, ref stmp, 0, 0);
                         if (String.IsNullOrEmpty(stmp))
                             Cancel = true;
                     }

@@ -464,7 +464,7 @@ namespace RalneVo
                     // are drawn directly. Everything else is walked through its expansion.
                     if ( stcLav.numExp == 0 ||       // x disegno grafica standard
                         (pType == enTipoLav.T_CARC && stcLav.nCode == 2224) ||     // ## sub-label x A_ANGLE
-                        (pType == enTipoLav.T_ARCO && myPiece.GeoConicaInfoLav(ref nCode, ref dblValue, ref Centro_X, ref Centro_Y, ref R, ref V0, ref V1, ref V2, ref V3) == 0) ) {
+                        (pType == enTipoLav.T_ARCO && myPiece.GeoConicaInfoLav(ref nCode, ref Centro_X, ref Centro_Y, ref R, ref V0, ref V1, ref V2, ref V3) == 0) ) {
                       ticket = DrawOneLav(0, nSide, 0);
                     } else {                      // ciclo gestione geometria complessa
                       stcAddrLav.nList = 1;
@@ -706,7 +706,7 @@ namespace RalneVo
                         // skipped.
                         if ( (stcLav.numExp == 0 && stcLav.nTipo != enTipoLav.T_CAV) ||       // x disegno grafica standard
                             (pType == enTipoLav.T_CARC && stcLav.nCode == 2224) ||     // ## sub-label x A_ANGLE
-                            (pType == enTipoLav.T_ARCO && myPiece.GeoConicaInfoLav(ref nCode, ref dblValue, ref Centro_X, ref Centro_Y, ref R, ref V0, ref V1, ref V2, ref V3) == 0) ) {
+                            (pType == enTipoLav.T_ARCO && myPiece.GeoConicaInfoLav(ref nCode, ref Centro_X, ref Centro_Y, ref R, ref V0, ref V1, ref V2, ref V3) == 0) ) {
                           nExp = stcLav.numExp;
                           if ( bAdd ) ticket = DrawOneLav(nGiu, nSide, (short)n2);
                         }
