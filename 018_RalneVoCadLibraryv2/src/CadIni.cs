@@ -1640,7 +1640,6 @@ namespace RalneVo.CadLibrary.v2
             {
                 stmp = "";
             }
-            stmp = stmp.ToUpperInvariant();
             // When the caller resolves under Windows\System32, such as a host process, the current
             // directory is used instead, so the file is not searched in the system folder.
             if (stmp.IndexOf(@"\WINDOWS\SYSTEM32", StringComparison.InvariantCultureIgnoreCase) >= 0)

@@ -593,9 +593,8 @@ namespace RalneVo.TaltaNo
 
 			try
 			{
-				// GetString returns null for a missing name, which callers treat like an empty
-				// string.
-				return RalneVo.TaltaNo.Properties.Resources.ResourceManager.GetString(stName);
+				// A missing name gives an empty string.
+				return RalneVo.TaltaNo.Properties.Resources.ResourceManager.GetString(stName) ?? String.Empty;
 			}
 			catch
 			{

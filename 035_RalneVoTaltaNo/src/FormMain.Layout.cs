@@ -39,7 +39,7 @@ namespace RalneVo.TaltaNo
 		private T Item<T>(SubItemsCollection parent, string name) where T : BaseItem, new()
 		{
 			T item = new T { Name = name };
-			if (item is ButtonItem || item is LabelItem)
+			if (item is ButtonItem || item is LabelItem && parent != this.statusBar.Items)
 				item.Text = System.Text.RegularExpressions.Regex.Replace(name, "^(q?id|lng|barWork|lblWorks|RibbonBtn|MAIN_)", "");
 			if (item is ButtonItem && parent != this.statusBar.Items)
 				item.Click += new System.EventHandler(this.MenuMain_ItemClick);
