@@ -183,12 +183,6 @@ namespace RalneVo.WSC.v2
 			}
 			return Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
-		internal string GetToolAttrInfo(short tool, int key, int phase, string attr, int forceTable) { throw Wip("GetToolAttrInfo"); }
-		internal string GetHeadInfo(int machine, int key, string head) { throw Wip("GetHeadInfo"); }
-		internal string GetGrippersInfo(int machine, string grippers) { throw Wip("GetGrippersInfo"); }
-		internal string GetCorrInfo(int machine, int phase, int profile) { throw Wip("GetCorrInfo"); }
-		internal string GetAirQuoteInfo(int machine, string key) { throw Wip("GetAirQuoteInfo"); }
-		internal string GetAggrInfo(int machine, int phase, int profile) { throw Wip("GetAggrInfo"); }
 		internal bool GetActualMxTrav(int module, string machine) { throw Wip("GetActualMxTrav"); }
 		internal void MakeGplBlocMx(out ListUserCtrl.GplBlocchiTrav mx) { throw Wip("MakeGplBlocMx"); }
 		private DateTime toolsStamp;
