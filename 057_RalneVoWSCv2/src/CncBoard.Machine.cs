@@ -189,8 +189,6 @@ namespace RalneVo.WSC.v2
 		internal string GetCorrInfo(int machine, int phase, int profile) { throw Wip("GetCorrInfo"); }
 		internal string GetAirQuoteInfo(int machine, string key) { throw Wip("GetAirQuoteInfo"); }
 		internal string GetAggrInfo(int machine, int phase, int profile) { throw Wip("GetAggrInfo"); }
-		internal bool GetActualMxTrav(int module, string machine) { throw Wip("GetActualMxTrav"); }
-		internal void MakeGplBlocMx(out ListUserCtrl.GplBlocchiTrav mx) { throw Wip("MakeGplBlocMx"); }
 		private DateTime toolsStamp;
 
 		private static DateTime ToolsFileStamp()
@@ -210,14 +208,6 @@ namespace RalneVo.WSC.v2
 			dbTools.Tools.Clear();
 			return true;
 		}
-		internal bool IsNecessaryConvertY(int row)
-		{
-			if (BenchCtrl == null)
-				return false;
-			throw Wip("IsNecessaryConvertY");
-		}
-		internal bool LoadFieldsData(string fieldOffsets, out string[] fieldParameterStrings, out RalneVo.CadGeos.v2.CAD_PNT2D[] updatedFieldParameters) { throw Wip("LoadFieldsData"); }
-		internal void UpdateFieldsOffset(string[] fieldParameterStrings, RalneVo.CadGeos.v2.CAD_PNT2D[] updatedFieldParameters) { throw Wip("UpdateFieldsOffset"); }
 		/// <summary>Where the lists' spoilboard is kept (current user) when the options ask for it.</summary>
 		internal const string SPOILBOARD_KEY = "Software\\RalneVo\\WSC.v2\\Spoilboard";
 
@@ -297,12 +287,6 @@ namespace RalneVo.WSC.v2
 			benchToUpdate = false;
 		}
 
-		internal void drawLine(ListUserCtrl list, RalneVo.ProgList.v2.RowData row, bool throughWorks)
-		{
-			if (BenchCtrl == null)
-				return;
-			throw Wip("drawLine");
-		}
 		/// <summary>Shows on the bench the row's n-th positioning (from 1) of the running list, or of the active one.</summary>
 		internal void DrawPositioning(int row, int positioning)
 		{
@@ -316,8 +300,6 @@ namespace RalneVo.WSC.v2
 			BenchCtrl.SetBench(pos, false);
 			BenchCtrl.Refresh();
 		}
-		internal bool DrawNewPositioning(string[] positioning) { throw Wip("DrawNewPositioning"); }
-		internal bool sovrappRif(ListUserCtrl list, out int errorReferenceKey) { throw Wip("sovrappRif"); }
 		/// <summary>The controller enables (real) or disables the bench references (fields "A;B;") on every list.</summary>
 		internal void SetAbilitationsRef(bool real, string references)
 		{

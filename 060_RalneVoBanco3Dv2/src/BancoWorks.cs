@@ -264,6 +264,8 @@ namespace RalneVo.Banco3D.v2
             Lavorazioni.Clear();
             Facce.Clear();
             Pezzi.Clear();
+            mod.pezzi.Clear();
+            mod.nomiPezzi.Clear();
         }
 
         public void ResetAreaWiew() { mod.ResetAreaWiew(); }

@@ -289,6 +289,8 @@ namespace RalneVo.Banco.v2
         public void ClearProgramsList()
         {
             ProgramsList.Clear();
+            mod.pezzi.Clear();
+            mod.nomiPezzi.Clear();
         }
 
         // the part of the bench in view: centre and size, and the views before (ZoomPrec)
