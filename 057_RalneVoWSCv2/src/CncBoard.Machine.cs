@@ -124,11 +124,6 @@ namespace RalneVo.WSC.v2
 			ListEnd();
 		}
 
-		internal bool SimulationOn;
-
-		internal void SimOnOk() { SimulationOn = true; }
-		internal void SimOffOk() { SimulationOn = false; }
-
 		internal void NotifyEndMachineToList(int machine, bool ok)
 		{
 			comLf?.NotifyEndMachineToList(machine, ok);
@@ -264,7 +259,6 @@ namespace RalneVo.WSC.v2
 				sequenceTabVisible = ReadViewFlag(key, "ViewSequence", false);
 			}
 		}
-		internal void GetWorks3DInfo(out bool allAxis, out bool transportADown, out bool messageFormWithButton) { throw Wip("GetWorks3DInfo"); }
 		/// <summary>Clears what ran of the active list: execution row, repetitions done, row colours.</summary>
 		internal void ResetExecutedValuesOnActiveList()
 		{
@@ -382,24 +376,6 @@ namespace RalneVo.WSC.v2
 		{
 			RalneVo.WscSettings.v2.Tool tool = new List<RalneVo.WscSettings.v2.Tool>(CncBoardSettings.ToolsList)[index];
 			System.Diagnostics.Process.Start(tool.command, tool.args);
-		}
-		#endregion
-
-		#region laser
-		// The laser runs only when the dongle's laser bit is set (laserEnable); without it these
-		// controller requests do nothing.
-		internal void SendLaserOff()
-		{
-			if (!laserEnable)
-				return;
-			throw Wip("SendLaserOff");
-		}
-		internal void SendProgramToLaser(ListUserCtrl list, int row) { SendProgramToLaser(list, row, 0); }
-		internal void SendProgramToLaser(ListUserCtrl list, int row, int piece)
-		{
-			if (!laserEnable)
-				return;
-			throw Wip("SendProgramToLaser");
 		}
 		#endregion
 	}

@@ -90,6 +90,8 @@ namespace RalneVo.WSC.v2
 			if (Program.WSCcode >= 2 && !CncBoardSettings.ForceDisableBench)
 				CreateBench();
 			CreateToolbar();
+			CreateMachinesControl();
+			CreateSimulator();
 			// The machine manufacturer's page, as a tab beside the lists, when the options ask for it.
 			if (CncBoardSettings.EnabledManufacturerWindow)
 				listsManager.AddManufacturer(new Manufacturer());

@@ -23,6 +23,10 @@ namespace Suite.Tests.WSC
             foreach (string file in Directory.GetFiles(bin))
                 if (file.EndsWith(".dll") || file.EndsWith(".exe"))
                     File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            // the machines grid's language file, which the build puts in the list manager's folder
+            string machineLanguage = Path.Combine(bin, "SYSTEM", "WSC", "machine.xmlng");
+            if (File.Exists(machineLanguage))
+                File.Copy(machineLanguage, Path.Combine(dir, "SYSTEM", "WSC", "machine.xmlng"));
             File.WriteAllText(Path.Combine(dir, "Albatros32.cfg"), "# no modules\n");
             int port = FreePort();
             File.WriteAllText(Path.Combine(dir, "prinefen.ini"), "[prinefen]\r\nBin=" + dir + "\r\n[CNCBOARD]\r\nRemotingPort=" + port + "\r\n");
