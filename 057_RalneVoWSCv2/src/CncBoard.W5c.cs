@@ -154,7 +154,10 @@ namespace RalneVo.WSC.v2
 			RalneVo.Tecno.v2.OutfitCollection outfits = new RalneVo.Tecno.v2.OutfitCollection();
 			outfits.Load();
 			if (dbTools.Tools.Count == 0)
+			{
 				dbTools.Load();
+				toolsStamp = ToolsFileStamp();
+			}
 			HpglConverter converter = new HpglConverter(this, parTech, outfits, dbTools.ToHashtable());
 			if (converter.ConvertMxPezzoToHpgl(optimize.MxPezzoOut, laser, pos) && laser.SendBySerial)
 				HpglDocument.SendFileBySerial(laser.LaserFile);
