@@ -34,7 +34,7 @@ namespace RalneVo.WSC.v2
 
 		/// <summary>
 		/// The 3D simulator beside the lists, only when the licence has the simulator
-		/// (Program.SimulatorEnabled); its settings are read and the toolbar gets its command.
+		/// (Program.SimulatorEnabled); the toolbar gets its command.
 		/// </summary>
 		private void CreateSimulator()
 		{
@@ -44,8 +44,6 @@ namespace RalneVo.WSC.v2
 			simulatorCtrl.Dock = DockStyle.Right;
 			simulatorCtrl.Width = 400;
 			Controls.Add(simulatorCtrl);
-			Simul3D_Settings settings = null;
-			simulatorCtrl.LoadSimulSettings(ref settings);
 			Infragistics.Win.UltraWinToolbars.ButtonTool tool = new Infragistics.Win.UltraWinToolbars.ButtonTool("Simulation");
 			tool.SharedProps.Caption = "Simulation";
 			toolbarsManager.Tools.Add(tool);

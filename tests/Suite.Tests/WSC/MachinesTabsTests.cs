@@ -139,7 +139,6 @@ namespace Suite.Tests.WSC
                 ListUserCtrl list = board.NewList();
                 list.AddLine("#161=" + program + ";#171=1");
                 string laserFile = new LaserSettings().LaserFile;
-                board.comLf = list;
                 board.SendProgramToLaser(list, 1);
                 board.SendProgramToLaser(list, 1, 1);
                 board.SendLaserOff();
