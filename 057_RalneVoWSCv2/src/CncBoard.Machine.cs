@@ -6,8 +6,7 @@ using RalneVo.ClassLibraries;
 namespace RalneVo.WSC.v2
 {
 	// The main window's calls from the controller links (IpcComm), the lists and the machines
-	// toolbar. Members marked "W4 WIP" are not written yet: the controller's technology answers,
-	// the bench drawing and the laser (issue 32).
+	// toolbar (the technology answers, the bench and the laser are in CncBoard.W5a/W5b/W5c.cs).
 	public partial class CncBoard
 	{
 		/// <summary>A bench reference (stop) of the line: position, the largest piece it takes, its field.</summary>
@@ -19,11 +18,6 @@ namespace RalneVo.WSC.v2
 			public double MaxH;
 			public int Field;
 			public bool Mirror;
-		}
-
-		private static Exception Wip(string member)
-		{
-			return new NotImplementedException("W4 WIP: CncBoard." + member);
 		}
 
 		#region machines toolbar

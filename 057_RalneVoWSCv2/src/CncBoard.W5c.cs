@@ -96,9 +96,12 @@ namespace RalneVo.WSC.v2
 		/// <summary>
 		/// The 3D bench's works flags (all axes, transport A down, message form with a button).
 		/// Nothing in the tree keeps them (not the options, not the 3D view's registry key), so
-		/// this stays unwritten; the 3D bench needs the bench-3D licence bit.
+		/// the 3D view gets its own defaults (off); the 3D bench needs the bench-3D licence bit.
 		/// </summary>
-		internal void GetWorks3DInfo(out bool allAxis, out bool transportADown, out bool messageFormWithButton) { throw Wip("GetWorks3DInfo"); }
+		internal void GetWorks3DInfo(out bool allAxis, out bool transportADown, out bool messageFormWithButton)
+		{
+			allAxis = transportADown = messageFormWithButton = false;
+		}
 
 		#region laser
 		// The laser runs only when the dongle's laser bit is set (laserEnable); without it these
