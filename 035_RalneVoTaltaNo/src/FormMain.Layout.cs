@@ -306,6 +306,10 @@ namespace RalneVo.TaltaNo
 			this.idEditCut = Item<ButtonItem>(this.barClip.Items, "idEditCut");
 			this.idEditCopy = Item<ButtonItem>(this.barClip.Items, "idEditCopy");
 			this.idEditPaste = Item<ButtonItem>(this.barClip.Items, "idEditPaste");
+			// the clipboard keys (EnableMenuItems copies them to the shortcut settings)
+			this.idEditCut.Shortcuts.Add(eShortcut.CtrlX);
+			this.idEditCopy.Shortcuts.Add(eShortcut.CtrlC);
+			this.idEditPaste.Shortcuts.Add(eShortcut.CtrlV);
 			this.itemContainer6 = Item<ItemContainer>(null, "itemContainer6");
 			this.idEditDel = Item<ButtonItem>(this.barEdit.Items, "idEditDel");
 			this.idEditDelAll = Item<ButtonItem>(this.barEdit.Items, "idEditDelAll");

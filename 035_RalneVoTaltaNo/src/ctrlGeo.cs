@@ -219,6 +219,14 @@ namespace RalneVo.TaltaNo
     public ctrlGeo()
     {
       InitializeComponent();
+      // the columns this page's code names (the grid's layout is another version's)
+      foreach (string col in new[] { "bordEx", "c", "colA", "colActiveSide", "colCavita", "colChkOrZ", "colDelete", "colDim", "colDir", "colDist", "colDummudySide", "colEdit", "colExtru", "colGeometry", "colH", "colL", "colOrZ", "colRel", "colShow", "colSideEnabled", "colSideGeoNear", "colSideIDRelat", "colSideSize", "colSideTitle", "colStPnt", "colStartPnt", "colTest", "colTipo", "colX", "colY", "colZ", "colZorOr", "dimS", "dirX", "invert", "name", "onlyView", "orz", "selLink", "star", "xyz" })
+        dataGeos.Columns.Add(col, string.Empty);
+      for (int n = 1; n <= CadPezzo.MaxSideParam; n++)
+      {
+        dataGeos.Columns.Add("geo" + n, string.Empty);
+        dataGeos.Columns.Add(CommonSet.COLNAME_GEO_SIDE_PARAM + n, string.Empty);
+      }
 
       // Override event
       dataGeos.CellPainting += new DataGridViewCellPaintingEventHandler(DataGeos_CellPainting);

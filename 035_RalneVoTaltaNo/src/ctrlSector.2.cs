@@ -66,7 +66,7 @@ namespace RalneVo.TaltaNo
 					// The page title message id is the page index plus the section's msgIniPage.
 					// For example, with msgIniPage 40 the third page reads message 42.
 					tbi.Text = CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux,
-					i + CommonSet.mSectionCst[(int)nIdSection].msgIniPage, "propPage" + (i + 1).ToString(), false);
+					i + (nIdSection < 0 ? 0 : CommonSet.mSectionCst[(int)nIdSection].msgIniPage), "propPage" + (i + 1).ToString(), false);
 
 					cpl.Clear();
 					cpl.ShowToolBar = false;
@@ -92,7 +92,7 @@ namespace RalneVo.TaltaNo
 
 					pgT.Visible = false;
 					pgT.Text = CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux,
-					i + CommonSet.mSectionCst[(int)nIdSection].msgIniPage, "propPage" + (i + 1).ToString(), false);
+					i + (nIdSection < 0 ? 0 : CommonSet.mSectionCst[(int)nIdSection].msgIniPage), "propPage" + (i + 1).ToString(), false);
 					cstTable.RowCount = 0;
 					cstTable.ColumnCount = 0;
 				}

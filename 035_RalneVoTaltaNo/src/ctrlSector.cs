@@ -112,6 +112,15 @@ namespace RalneVo.TaltaNo
 		public ctrlSector()
 		{
 			InitializeComponent();
+			// the pages and their lists under the names Initialize looks them up by
+			TabItem[] pages = { pg1, pg2, pg3, pg4, pg5, pg6, pg7, pg8, pg9 };
+			CadPropertyList[] lists = { propList1, propList2, propList3, propList4, propList5, propList6, propList7, propList8, propList9 };
+			for (int n = 0; n < pages.Length; n++)
+			{
+				components.Remove(pages[n]);
+				components.Add(pages[n], "tabSettings" + (n + 1));
+				lists[n].Name = "propertyView" + (n + 1);
+			}
 
 			// Assigning an empty ContextMenuStrip replaces the TextBox's built-in context menu, so
 			// right-clicking the label shows no items.
