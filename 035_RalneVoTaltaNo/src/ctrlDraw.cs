@@ -37,10 +37,9 @@ namespace RalneVo.TaltaNo
 		private double mEpsilon;
 		private short mUnit;
 		/// <summary>
-		/// The array length is not fixed by its declaration. Index access depends on the allocation
-		/// made elsewhere in the class.
+		/// The piece's three dimensions (L, H, S).
 		/// </summary>
-		private double[] mFaceDim;
+		private double[] mFaceDim = new double[3];
 		private short nFaceInSide0;
 		private bool bSideIsCurve;
 		private byte[] mLocCompute;

@@ -106,7 +106,8 @@ namespace RalneVo.CadEditControl.v2
                 if (sys != null) flow.Controls.Add(new PictureBox { Image = sys.ToBitmap(), Size = new Size(32, 32) });
                 if (!string.IsNullOrEmpty(s.MainInstruction)) flow.Controls.Add(new Label { Text = s.MainInstruction, AutoSize = true, MaximumSize = new Size(420, 0), Font = new Font(Control.DefaultFont.FontFamily, 11f, FontStyle.Bold) });
                 if (!string.IsNullOrEmpty(s.Content)) flow.Controls.Add(new Label { Text = s.Content, AutoSize = true, MaximumSize = new Size(420, 0) });
-                string[] cmds = Split(s.CommandButtons);
+                // one command button a caption, also where a caption is empty
+                string[] cmds = string.IsNullOrEmpty(s.CommandButtons) ? new string[0] : s.CommandButtons.Split('\n', '|').Select(t => t.Trim('\r')).ToArray();
                 for (int i = 0; i < cmds.Length; i++)
                 {
                     int n = i;

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Suite.Tests.TaltaNo
+{
+    /// <summary>J1: program files (new, save, open by drag and drop and from the recent list, close).</summary>
+    [Collection("TaltaNo")]
+    public class ProgramFilesTests
+    {
+        readonly TaltaNoApp app;
+        public ProgramFilesTests(TaltaNoApp app) { this.app = app; }
+
+        static object Common(string name) => TaltaNoApp.Get(TaltaNoApp.CommonSet, name);
+        bool IsPiece => app.Do(() => (bool)TaltaNoApp.Get(Common("mCadPiece"), "IsPiece"));
+
+        /// <summary>Answers the "new program" task dialog with its first command button (a plain program).</summary>
+        static bool FirstCommand(Form f)
+        {
+            Button b = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
+            if (b == null) return false;
+            b.PerformClick();
+            return true;
+        }
+
+        /// <summary>A program file as the piece engine writes it: one work-free piece 800 x 400 x 18.</summary>
+        string PieceFile(string name)
+        {
+            string path = Path.Combine(app.Root, name);
+            File.WriteAllText(path, "PIECE\t1\nNAME\t" + Path.GetFileNameWithoutExtension(name) + "\nDESCR\t\nDIMS\t0\t800\t400\t18\t\n");
+            return path;
+        }
+
+        [Fact]
+        public void NewProgramAfterClose()
+        {
+            app.Answer = FirstCommand;
+            try
+            {
+                app.Command("idFileClose");
+                Assert.False(IsPiece);
+                app.Command("idFileNew");
+                Assert.True(IsPiece);
+                Assert.True((bool)Common("mNewProgram"));
+            }
+            finally { app.Answer = null; }
+        }
+
+        [Fact]
+        public void SaveAsIsRefusedInDemoMode()
+        {
+            var shown = new List<string>();
+            app.Answer = FirstCommand;
+            try
+            {
+                app.Command("idFileNew");
+                app.Answer = f => { shown.Add(f.GetType().Name); return false; };
+                app.Command("idFileSaveAs");
+                // no licence: the save dialog is never offered and the program stays unsaved
+                Assert.Empty(shown);
+                Assert.True((bool)Common("mNewProgram"));
+                Assert.True(string.IsNullOrEmpty((string)Common("m_PrgPathName")));
+            }
+            finally { app.Answer = null; }
+        }
+
+        [Fact]
+        public void DroppedFileOpensAndReopensFromTheRecentList()
+        {
+            string path = PieceFile("c7k1_open.xml");
+            TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropMRU", path);
+            TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropConv", -1);
+            app.Command("MAIN_FILE_MRU_CHANGE");
+            Assert.True(IsPiece);
+            Assert.Equal(path, (string)Common("m_PrgPathName"));
+            Assert.Equal(path, ((string[])Common("mListMRU"))[0]);
+
+            app.Command("idFileClose");
+            Assert.False(IsPiece);
+            app.Command("idMru1");
+            Assert.True(IsPiece);
+            Assert.Equal(path, (string)Common("m_PrgPathName"));
+        }
+
+        [Fact]
+        public void MissingFileIsReportedAndLeavesNoProgram()
+        {
+            string path = Path.Combine(app.Root, "c7k1_missing.xml");
+            int before = app.Messages.Count;
+            var shown = new List<string>();
+            app.Answer = f => { shown.Add(f.Text); return false; };
+            try
+            {
+                TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropMRU", path);
+                TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropConv", -1);
+                app.Command("MAIN_FILE_MRU_CHANGE");
+                Assert.False(IsPiece);
+                // the warning (its text is the language file's, absent here)
+                Assert.True(app.Messages.Count > before || shown.Count > 0);
+                Assert.NotEqual(path, ((string[])Common("mListMRU"))[0]);
+            }
+            finally { app.Answer = null; }
+        }
+    }
+}
