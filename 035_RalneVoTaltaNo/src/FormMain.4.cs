@@ -496,10 +496,10 @@ namespace RalneVo.TaltaNo
 				bEn = true;
 			}
 			qidPrefAdd.Visible = (CommonSet.mEnMenuWork == 0 ? false : true);
-			// Favourite entries ADDED_0 to ADDED_14 can be used only while a piece with sides is
+			// Favourite entries qid00 to qid014 (UpdatePreferred's names) can be used only while a piece with sides is
 			// open.
 			for (int i = 0; i < 15; i++)
-				qidAdded.SubItems["ADDED_" + i.ToString()].Enabled = bEn;
+				qidAdded.SubItems["qid0" + i.ToString()].Enabled = bEn;
 		}
 
 		private void QidAdded_PopupClose(object sender, EventArgs e)
@@ -520,13 +520,13 @@ namespace RalneVo.TaltaNo
 			if (sender.GetType().Name != "ButtonItem")
 				return;
 			ButtonItem BtnWn = (ButtonItem)sender;
-			if (!BtnWn.Enabled || !BtnWn.Name.StartsWith("ADDED_"))
+			if (!BtnWn.Enabled || !BtnWn.Name.StartsWith("qid0"))
 				return;
 			locMenuAdded.Tag = BtnWn.Tag;
-			locMenuAdded.Items["TOOL_STRIP_OLD"].Visible = (BtnWn.Name != "ADDED_16" ? true : false);
-			// The index comes from the name after "ADDED_". For example, ADDED_3 with mItemsAdded
+			locMenuAdded.Items["TOOL_STRIP_OLD"].Visible = (BtnWn.Name != "qid016" ? true : false);
+			// The index comes from the name after "qid0". For example, qid03 with mItemsAdded
 			// 4 gives 3 + 1 >= 4, so TOOL_STRIP_NEW is hidden.
-			locMenuAdded.Items["TOOL_STRIP_NEW"].Visible = (CadType.CastToInt(BtnWn.Name.Substring(6), -1) + 1
+			locMenuAdded.Items["TOOL_STRIP_NEW"].Visible = (CadType.CastToInt(BtnWn.Name.Substring(4), -1) + 1
 															>= CommonSet.mItemsAdded ? false : true);
 			locMenuAdded.Items["MAIN_DEL_PREF_ADD"].Visible = (CommonSet.mEnMenuWork == 0 ? false : true);
 			Point vPoint = menuMain.PointToScreen(e.Location);
