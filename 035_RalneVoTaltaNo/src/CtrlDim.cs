@@ -214,7 +214,7 @@ namespace RalneVo.TaltaNo
             // loop below indexes sw[0..3].
             string[] sw = (CommonSet.LeggiMessaggio((int)CAD_MESSAGE.MACRODIMS, false) + "|").Split(new char[] { CadUtil.DELIMITER }, StringSplitOptions.RemoveEmptyEntries);
             if (sw.Length < 4)
-                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|").Split(CadUtil.DELIMITER);
+                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|||").Split(CadUtil.DELIMITER);
             for (ii = 0; ii < 4; ii++)
                 sw[ii] = sw[ii].Trim();
 
@@ -640,7 +640,7 @@ namespace RalneVo.TaltaNo
 
             string[] sw = (CommonSet.LeggiMessaggio((int)CAD_MESSAGE.MACRODIMS, false) + "|").Split(new char[] { CadUtil.DELIMITER }, StringSplitOptions.RemoveEmptyEntries);
             if (sw.Length < 4)
-                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|").Split(CadUtil.DELIMITER);
+                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|||").Split(CadUtil.DELIMITER);
             for (short ii = 0; ii < 4; ii++)
                 sw[ii] = sw[ii].Trim();
 

@@ -240,12 +240,12 @@ namespace RalneVo.TaltaNo
                     break;
 
                 tabItemX = tabFaces.Tabs[(int)nPass];
-                if (tabItemX.Name == "tabFaceAssembly")
+                if (tabItemX.Name == nameficAsm)
                 {
                     bOK = (CommonSet.mEnSecSide0 && ActualPasswordLevel >= CommonSet.mLevelSecSide0 && !(CommonSet.mLockSide0));
                     if (CommonSet.mViewNesting || CommonSet.mCadPiece.IsPiece == true && CommonSet.mPrgTipo != 0)
                         bOK = false;
-                    tabFaces.Tabs["tabFaceAssembly"].Visible = bOK;
+                    tabFaces.Tabs[nameficAsm].Visible = bOK;
 
                     if (CommonSet.mCadPiece.IsPiece == false)
                     {
@@ -262,14 +262,13 @@ namespace RalneVo.TaltaNo
                     continue;
                 }
 
-                if (tabItemX.Name == "tabWork")
+                if (tabItemX.Name == nameficCur)
                     continue;
 
                 nSide = 0;
-                // Face tabs are named "tabFace<n>", so Substring(6) gives "e<n>" and TryParse
-                // fails there. nSide then stays 0 and the tab is skipped. Tab names shorter than 6
-                // characters throw here.
-                short.TryParse(tabItemX.Name.Substring(6), out nSide);
+                // Face tabs are named nameficNum + their number (F1..F6): the number follows the
+                // prefix; F0 (the works tab) gives 0 and is skipped.
+                short.TryParse(tabItemX.Name.Substring(nameficNum.Length), out nSide);
                 if (nSide <= 0)
                     continue;
 
@@ -324,7 +323,7 @@ namespace RalneVo.TaltaNo
             nIndex = CommonSet.mCadPiece.GetLavsComputed(-1, 0, 0, 0);
             long nIndexFree = CommonSet.mCadPiece.GetLavsComputed(-1, 0, 1, 0);
 
-            tabItemX = tabFaces.Tabs["tabWork"];
+            tabItemX = tabFaces.Tabs[nameficCur];
             if (tabItemX != null)
             {
                 stTooltip = CommonSet.LeggiMessaggio(810, false); // Lavorazioni:
@@ -360,7 +359,7 @@ namespace RalneVo.TaltaNo
                     continue;
                 if (bOK)
                 {
-                    tabItemX = tabFaces.Tabs["tabFace" + nSide.ToString()];
+                    tabItemX = tabFaces.Tabs[nameficNum + nSide.ToString()];
                     if (tabItemX != null)
                         tabItemX.Visible = true;
                 }
@@ -394,7 +393,7 @@ namespace RalneVo.TaltaNo
             else if (nSide < 0)
                 return false;
 
-            TabItem tabItemX = tabFaces.Tabs["tabFace" + nSide0.ToString()];
+            TabItem tabItemX = tabFaces.Tabs[nameficNum + nSide0.ToString()];
             short nAngle0 = 0;
             short nAngle1 = 0;
             if (nSide != -2)
@@ -432,7 +431,7 @@ namespace RalneVo.TaltaNo
                 {
                     tabItemX = new TabItem
                     {
-                        Name = "tabFace" + nSide0.ToString(),
+                        Name = nameficNum + nSide0.ToString(),
                         Text = "Face " + nSide0.ToString()
                     };
                     if (!string.IsNullOrEmpty(stDesc))
@@ -502,7 +501,7 @@ namespace RalneVo.TaltaNo
                 nLavsCount = CommonSet.mCadPiece.GetLavsComputed(-1, 0, 0, 0);
                 long nLavsCountFree = CommonSet.mCadPiece.GetLavsComputed(-1, 0, 1, 0);
 
-                tabItemX = tabFaces.Tabs["tabWork"];
+                tabItemX = tabFaces.Tabs[nameficCur];
                 if (tabItemX != null)
                 {
                     stDesc = CommonSet.LeggiMessaggio(810, false); // Lavorazioni:
@@ -539,14 +538,14 @@ namespace RalneVo.TaltaNo
             /* Rimozione di un tab faccia */
             if (bMode <= (short)0)
             {
-                tabItemX = tabFaces.Tabs["tabFace" + nSide.ToString()];
+                tabItemX = tabFaces.Tabs[nameficNum + nSide.ToString()];
                 if (tabItemX != null)
                     tabFaces.Tabs.Remove(tabItemX);
             }
             else
             {
                 /* Aggiunta di un tab faccia */
-                tabItemX = tabFaces.Tabs["tabFace" + nSide.ToString()];
+                tabItemX = tabFaces.Tabs[nameficNum + nSide.ToString()];
                 if (tabItemX != null) // esiste
                     return;
 
@@ -554,13 +553,13 @@ namespace RalneVo.TaltaNo
                 // tabWork if there is none. Without either, it goes at index 0.
                 for (short nPass = (short)(nSide - 1); nPass >= (short)0; nPass--)
                 {
-                    tabItemX = tabFaces.Tabs["tabFace" + nPass.ToString()];
+                    tabItemX = tabFaces.Tabs[nameficNum + nPass.ToString()];
                     if (tabItemX != null)
                         break;
                 }
 
                 if (tabItemX == null)
-                    tabItemX = tabFaces.Tabs["tabWork"];
+                    tabItemX = tabFaces.Tabs[nameficCur];
 
                 nPos = (tabItemX == null ? 0 : tabFaces.Tabs.IndexOf(tabItemX) + 1);
 
@@ -582,7 +581,7 @@ namespace RalneVo.TaltaNo
 
                 tabItemX = new TabItem
                 {
-                    Name = "tabFace" + nSide.ToString(),
+                    Name = nameficNum + nSide.ToString(),
                     Text = "Face " + nSide.ToString()
                 };
                 if (CommonSet.mCadPiece.IsSurfaceSide(nSide))
