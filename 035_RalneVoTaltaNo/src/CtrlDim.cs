@@ -210,7 +210,7 @@ namespace RalneVo.TaltaNo
             this.pListEXE.DecimalSeparator = (CommonSet.mCharSep == '.' ? DecimalSeparator.DOT : DecimalSeparator.COMMA);
             this.pListEXE.ForeColorDisabled = Color.DimGray;
 
-            // The trailing bars of the resource fallback make sure four level names exist; the
+            // The trailing "|" and the resource fallback make sure four level names exist; the
             // loop below indexes sw[0..3].
             string[] sw = (CommonSet.LeggiMessaggio((int)CAD_MESSAGE.MACRODIMS, false) + "|").Split(new char[] { CadUtil.DELIMITER }, StringSplitOptions.RemoveEmptyEntries);
             if (sw.Length < 4)
