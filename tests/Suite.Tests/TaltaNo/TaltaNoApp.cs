@@ -11,7 +11,7 @@ namespace Suite.Tests.TaltaNo
 {
     /// <summary>
     /// The CAD program 035 (LanleRio) started by its own Program.Main on an STA thread, from a
-    /// temporary installation holding the shipped Conf_def.ini (tpaspa.ini, beside the library that
+    /// temporary installation holding the shipped system folder (tpaspa.ini, beside the library that
     /// reads it, points there; removed again at the end). Dialogs it opens are answered: message boxes with their first button
     /// (their texts kept in Messages), other modal forms by Answer (default: Cancel).
     /// </summary>
@@ -31,9 +31,14 @@ namespace Suite.Tests.TaltaNo
         public TaltaNoApp()
         {
             File.WriteAllText(ini, "[RALNEVO]\r\nMachine=RALNEVO\r\nDirInstall=" + Root + "\r\n");
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system");
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(Root, "system", file.Substring(shipped.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
             string cst = Path.Combine(Root, "system", "config", "cst");
-            Directory.CreateDirectory(cst);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system", "config", "cst", "Conf_def.ini"), Path.Combine(cst, "Conf_def.ini"));
             // the user's settings as the program's first start makes them (it asks, then writes this empty file)
             File.WriteAllText(Path.Combine(cst, "Conf_new.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<conf_new />");
             watcher = new Thread(Watch) { IsBackground = true };
