@@ -477,7 +477,7 @@ namespace RalneVo.TaltaNo
                         // command after the COM object is created.
                         if (mArrImport[j].bEnable)
                         {
-                            mArrImport[j].CreateCom("ImportTask", true, false);
+                            mArrImport[j].CreateCom(cPrinefen.Application.FORMATS_TEC_NOENGINE, true, false);
                             mArrImport[j].DestroyCom(false);
                             if (mArrImport[j].bIsCommand)
                             {
@@ -559,7 +559,7 @@ namespace RalneVo.TaltaNo
 
                         if (mArrExport[j].bEnable)
                         {
-                            mArrExport[j].CreateCom("ImportTask", true);
+                            mArrExport[j].CreateCom(cPrinefen.Application.FORMATS_TEC_NOENGINE, true);
                             mArrExport[j].DestroyCom(false);
                         }
                         j++;

@@ -29,7 +29,7 @@ namespace RalneVo.TaltaNo
                 string[] pstArr = strRead.Split(new char[] { '|' }, 20);
                 foreach (var pstItem in pstArr)
                 {
-                    var pst = pstItem.Trim(); if (pst == string.Empty || pst.IndexOf('#') != 0) continue;
+                    var pst = pstItem.Trim().TrimStart('#'); if (pst == string.Empty) continue;
                     // Entries without '=' or starting with '=' have no name and are ignored.
                     var ps = pst.IndexOf('=');     if (ps <= 0) continue;
                     var nam = pst.Substring(0, ps);  if (nam == string.Empty) continue;
@@ -289,7 +289,7 @@ namespace RalneVo.TaltaNo
                 string[] pstArr = strRead.Split(new char[] { '|' }, 20);
                 foreach (var pstItem in pstArr)
                 {
-                    var pst = pstItem.Trim(); if (pst == string.Empty || pst.IndexOf('#') != 0) continue;
+                    var pst = pstItem.Trim().TrimStart('#'); if (pst == string.Empty) continue;
                     var ps = pst.IndexOf('=');     if (ps <= 0) continue;
                     var nam = pst.Substring(0, ps);  if (nam == string.Empty) continue;
                     var val = pst.Substring(ps + 1).Trim(); if (val == string.Empty) continue;

@@ -78,7 +78,7 @@ namespace RalneVo.TaltaNo
 		internal const string tagDOWN = "tagDOWN";
 		internal const string tagLEFT = "tagLEFT";
 		internal const string tagOptiAppy = "tagOptiAppy";
-		internal const string tagOptiClass = "tagOptiClass";
+		internal const string tagOptiClass = "CadOpti";
 		internal const string tagOptiIsVerbose = "tagOptiIsVerbose";
 		internal const string tagOptiSetMacchina = "tagOptiSetMacchina";
 		internal const string tagOptiSettings = "tagOptiSettings";

@@ -672,7 +672,7 @@ namespace RalneVo.TaltaNo
 	{
 		internal static class Application
 		{
-			internal const string FORMATS_TEC_NOENGINE = "FORMATS_TEC_NOENGINE";
+			internal const string FORMATS_TEC_NOENGINE = "Converte";
 		}
 		internal static class Error
 		{

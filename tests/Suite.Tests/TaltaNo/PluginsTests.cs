@@ -1,0 +1,101 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Suite.Tests.TaltaNo
+{
+    /// <summary>
+    /// The program's plug-ins, from the lists of the shipped Conf_def.ini: import converters (J2),
+    /// export converter (J3), optimiser (J4).
+    /// </summary>
+    [Collection("TaltaNo")]
+    public class PluginsTests
+    {
+        readonly TaltaNoApp app;
+        public PluginsTests(TaltaNoApp app) { this.app = app; ReadShippedLists(app); }
+
+        static object Slot(string list, int i) { return ((Array)TaltaNoApp.Get(TaltaNoApp.CommonSet, list)).GetValue(i); }
+        static object Piece { get { return TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece"); } }
+
+        string[] Messages() { lock (app.Messages) return app.Messages.ToArray(); }
+
+        static bool listsRead;
+
+        /// <summary>
+        /// A demo session reads its plug-in lists from the user's settings (Conf_new), which the
+        /// first start leaves empty; Conf_def is read only in the configuration session, which a
+        /// demo refuses. The user's settings get the shipped lists and the program reads them
+        /// again as at its start (CommonSet.LoadRegistryValues).
+        /// </summary>
+        static void ReadShippedLists(TaltaNoApp app)
+        {
+            if (listsRead)
+                return;
+            var ini = (RalneVo.CadLibrary.v2.CadIniFile)((Array)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadIni")).GetValue(0);
+            string section = "";
+            foreach (string line in File.ReadAllLines(Path.Combine(app.Root, "system", "config", "cst", "Conf_def.ini")))
+            {
+                if (line.StartsWith("["))
+                    section = line.Trim('[', ']', ' ');
+                else if (line.Contains("=") && !line.StartsWith(";"))
+                    ini.IniWriteValueString(section, line.Substring(0, line.IndexOf('=')), line.Substring(line.IndexOf('=') + 1));
+            }
+            app.Do(() => { TaltaNoApp.Call(TaltaNoApp.CommonSet, "LoadRegistryValues", false); });
+            listsRead = true;
+        }
+
+        [Fact]
+        public void ImportListIsReadAndTheImageConverterStopsAtTheLoader()
+        {
+            // the import list as CommonSet reads it: DXF (056), ISO (098), image (028)
+            object image = Slot("mArrImport", 2);
+            Assert.EndsWith("RalneVo.DxfLibrary.v2.dll", (string)TaltaNoApp.Get(Slot("mArrImport", 0), "stCommand"));
+            Assert.EndsWith("RalneVo.ImportIso.v2.dll", (string)TaltaNoApp.Get(Slot("mArrImport", 1), "stCommand"));
+            Assert.EndsWith("RalneVo.ImageToPRINEFEN.dll", (string)TaltaNoApp.Get(image, "stCommand"));
+            Assert.Equal(".png;.bmp;.jpg", TaltaNoApp.Get(image, "stFileTypes"));
+            Assert.True((bool)TaltaNoApp.Get(image, "bEnable"));
+            // 018's loader names the class assembly + hidden separator (S1018) + "Converte": not
+            // found, so no converter answers and the import menu stays off
+            Assert.False((bool)TaltaNoApp.Get(image, "bIsCommand"));
+            Assert.False((bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mEnMenuImport"));
+            string png = Path.Combine(app.Root, "part.png");
+            using (var bmp = new Bitmap(120, 80))
+                bmp.Save(png, ImageFormat.Png);
+            Assert.Equal(-1, app.Do(() => (int)TaltaNoApp.Call(TaltaNoApp.CommonSet, "RecognizeFormat", png)));
+        }
+
+        [Fact]
+        public void PluginTasksWrittenBySettingsAreReadBack()
+        {
+            // what the settings save writes (WriteSettings) is what the next start reads (ReadSettings)
+            foreach (var task in new[] { Tuple.Create(Slot("mArrImport", 2), "stFileTypes"), Tuple.Create(Slot("mArrExport", 0), "mOnExport") })
+            {
+                object read = Activator.CreateInstance(task.Item1.GetType());
+                TaltaNoApp.Call(read, "ReadSettings", (string)TaltaNoApp.Call(task.Item1, "WriteSettings"));
+                foreach (string f in new[] { "stCommand", "bEnable", task.Item2 })
+                    Assert.Equal(TaltaNoApp.Get(task.Item1, f), TaltaNoApp.Get(read, f));
+            }
+        }
+
+        [Fact]
+        public void ExportIsRefusedInDemoMode()
+        {
+            object galvo = Slot("mArrExport", 0);
+            Assert.EndsWith("RalneVo.GalvoNex.v2.dll", (string)TaltaNoApp.Get(galvo, "stCommand"));
+            Assert.True((bool)TaltaNoApp.Get(galvo, "bEnable"));
+            Assert.True((bool)TaltaNoApp.Get(galvo, "mOnExport"));
+            Assert.True((bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mDemoTest"));
+            int before = Messages().Length;
+            string[] files = Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories);
+            app.Command("idFileExp1");
+            // refused before the plug-in is asked for: no message, no converter, nothing written
+            Assert.Empty(Messages().Skip(before));
+            Assert.Null(TaltaNoApp.Get(Slot("mArrExport", 0), "_comObject"));
+            Assert.Equal(files, Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories));
+        }
+
+    }
+}
