@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -48,9 +46,9 @@ namespace Suite.Tests.TaltaNo
         }
 
         [Fact]
-        public void ImportListIsReadAndTheImageConverterStopsAtTheLoader()
+        public void PluginListsAreReadAndTheConvertersStopAtTheLoader()
         {
-            // the import list as CommonSet reads it: DXF (056), ISO (098), image (028)
+            // the lists as CommonSet reads them: import DXF (056), ISO (098), image (028); optimiser (051)
             object image = Slot("mArrImport", 2);
             Assert.EndsWith("RalneVo.DxfLibrary.v2.dll", (string)TaltaNoApp.Get(Slot("mArrImport", 0), "stCommand"));
             Assert.EndsWith("RalneVo.ImportIso.v2.dll", (string)TaltaNoApp.Get(Slot("mArrImport", 1), "stCommand"));
@@ -61,10 +59,10 @@ namespace Suite.Tests.TaltaNo
             // found, so no converter answers and the import menu stays off
             Assert.False((bool)TaltaNoApp.Get(image, "bIsCommand"));
             Assert.False((bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mEnMenuImport"));
-            string png = Path.Combine(app.Root, "part.png");
-            using (var bmp = new Bitmap(120, 80))
-                bmp.Save(png, ImageFormat.Png);
-            Assert.Equal(-1, app.Do(() => (int)TaltaNoApp.Call(TaltaNoApp.CommonSet, "RecognizeFormat", png)));
+            object opti = TaltaNoApp.Get(TaltaNoApp.CommonSet, "mClsOptimize");
+            Assert.EndsWith("RalneVo.CadOpti.v2.dll", (string)TaltaNoApp.Get(opti, "stCommand"));
+            Assert.False((bool)TaltaNoApp.Get(opti, "bIsCommand"));
+            Assert.Equal(-1, app.Do(() => (int)TaltaNoApp.Call(TaltaNoApp.CommonSet, "RecognizeFormat", Path.Combine(app.Root, "part.png"))));
         }
 
         [Fact]
