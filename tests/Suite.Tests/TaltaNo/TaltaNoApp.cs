@@ -154,6 +154,8 @@ namespace Suite.Tests.TaltaNo
             Assert.True(app.Do(() => app.Main.Visible));
             // no dongle, no licence file: the code's demo mode
             Assert.True((bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mDemoTest"));
+            // the start initialised (the installation's configuration read, the piece engine made)
+            Assert.NotNull(TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece"));
         }
     }
 }
