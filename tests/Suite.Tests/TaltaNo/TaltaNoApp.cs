@@ -52,6 +52,13 @@ namespace Suite.Tests.TaltaNo
                 Main = Forms().FirstOrDefault(f => f is RalneVo.TaltaNo.FormMain && f.Visible && !Forms().Any(m => m.Modal));
             }
             Assert.NotNull(Main);
+            // the start is over when no dialog of its Load has been open for a while
+            for (int quiet = 0, i = 0; quiet < 10 && i < 600; i++)
+            {
+                Thread.Sleep(150);
+                quiet = Forms().Any(f => f.Modal && f.Visible) ? 0 : quiet + 1;
+            }
+            Do(() => { });
         }
 
         static Form[] Forms()
