@@ -18,7 +18,25 @@ namespace Suite.Tests.TaltaNo
         static object Slot(string list, int i) { return ((Array)TaltaNoApp.Get(TaltaNoApp.CommonSet, list)).GetValue(i); }
         static object Piece { get { return TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece"); } }
 
-        string[] Messages() { lock (app.Messages) return app.Messages.ToArray(); }
+        /// <summary>
+        /// Runs a command; the texts of the dialogs it opens (message boxes, and the task dialogs of
+        /// CommonSet.MessageShow or any other form, answered Cancel).
+        /// </summary>
+        string[] Run(string key)
+        {
+            int before;
+            lock (app.Messages) before = app.Messages.Count;
+            var shown = new System.Collections.Generic.List<string>();
+            app.Answer = f => { lock (shown) shown.Add(string.Join("|", Texts(f))); return false; };
+            try { app.Command(key); }
+            finally { app.Answer = null; }
+            lock (app.Messages) return app.Messages.Skip(before).Concat(shown).ToArray();
+        }
+
+        static System.Collections.Generic.IEnumerable<string> Texts(System.Windows.Forms.Control c)
+        {
+            return new[] { c.Text }.Concat(c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(Texts));
+        }
 
         static bool listsRead;
 
@@ -86,14 +104,51 @@ namespace Suite.Tests.TaltaNo
             Assert.True((bool)TaltaNoApp.Get(galvo, "bEnable"));
             Assert.True((bool)TaltaNoApp.Get(galvo, "mOnExport"));
             Assert.True((bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mDemoTest"));
-            int before = Messages().Length;
             string[] files = Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories);
-            app.Command("idFileExp1");
             // refused before the plug-in is asked for: no message, no converter, nothing written
-            Assert.Empty(Messages().Skip(before));
+            Assert.Empty(Run("idFileExp1"));
             Assert.Null(TaltaNoApp.Get(Slot("mArrExport", 0), "_comObject"));
             Assert.Equal(files, Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories));
         }
 
+        [Fact]
+        public void ImageImportThroughTheImportListIsReportedNotConverted()
+        {
+            object image = Slot("mArrImport", 2);
+            string png = Path.Combine(app.Root, "part.png");
+            // drawn on the program's thread (libgdiplus is not safe from two threads)
+            app.Do(() =>
+            {
+                using (var bmp = new System.Drawing.Bitmap(120, 80))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(bmp))
+                    {
+                        g.Clear(System.Drawing.Color.White);
+                        g.FillRectangle(System.Drawing.Brushes.Black, 20, 20, 60, 30);
+                    }
+                    bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                }
+            });
+            TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropMRU", png);
+            TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropConv", 2);
+            string[] shown = Run("MAIN_FILE_MRU_CHANGE");
+            // the program reports the file as not converted (text 108, empty: no message file
+            // ships), and no piece is loaded
+            Assert.Contains(shown, m => m.Contains("\"" + png + "\""));
+            Assert.False((bool)TaltaNoApp.Get(Piece, "IsPiece"));
+            Assert.Null(TaltaNoApp.Get(image, "_comObject"));
+        }
+
+        [Fact]
+        public void OptimiseIsRefusedInDemoMode()
+        {
+            object opti = TaltaNoApp.Get(TaltaNoApp.CommonSet, "mClsOptimize");
+            Assert.EndsWith("RalneVo.CadOpti.v2.dll", (string)TaltaNoApp.Get(opti, "stCommand"));
+            string[] files = Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories);
+            // no save asked for, no message, no output
+            Assert.Empty(Run("idFileOpti"));
+            Assert.True(string.IsNullOrEmpty((string)TaltaNoApp.Get(TaltaNoApp.CommonSet, "m_PrgPathName")));
+            Assert.Equal(files, Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories));
+        }
     }
 }
