@@ -129,11 +129,13 @@ namespace Suite.Tests.TaltaNo
                     bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
                 }
             });
+            // the file and its converter as a drop or the watcher hands them on (their
+            // RecognizeFormat finds none here: no converter was loaded)
             TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropMRU", png);
             TaltaNoApp.Set(TaltaNoApp.CommonSet, "mDragDropConv", 2);
             string[] shown = Run("MAIN_FILE_MRU_CHANGE");
-            // the program reports the file as not converted (text 108, empty: no message file
-            // ships), and no piece is loaded
+            // ImportToCAD stops at the unloaded converter: the program reports the file as not
+            // converted (text 108, empty: no message file ships), and no piece is loaded
             Assert.Contains(shown, m => m.Contains("\"" + png + "\""));
             Assert.False((bool)TaltaNoApp.Get(Piece, "IsPiece"));
             Assert.Null(TaltaNoApp.Get(image, "_comObject"));
