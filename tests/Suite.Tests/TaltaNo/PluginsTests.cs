@@ -146,6 +146,17 @@ namespace Suite.Tests.TaltaNo
         {
             object opti = TaltaNoApp.Get(TaltaNoApp.CommonSet, "mClsOptimize");
             Assert.EndsWith("RalneVo.CadOpti.v2.dll", (string)TaltaNoApp.Get(opti, "stCommand"));
+            // a new program (the new-program dialog answered with its first choice): only the
+            // licence is missing, and the unsaved program would be saved before optimising
+            app.Answer = f =>
+            {
+                var b = f.Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<System.Windows.Forms.Button>()).FirstOrDefault();
+                b?.PerformClick();
+                return b != null;
+            };
+            try { app.Command("idFileNew"); }
+            finally { app.Answer = null; }
+            Assert.True(app.Do(() => (bool)TaltaNoApp.Get(Piece, "IsPiece")));
             string[] files = Directory.GetFiles(app.Root, "*", SearchOption.AllDirectories);
             // no save asked for, no message, no output
             Assert.Empty(Run("idFileOpti"));
