@@ -87,6 +87,8 @@ namespace Suite.Tests.TaltaNo
             Assert.Null(CS("m_CadNesting"));
             Assert.False((bool)app.Do(() => TaltaNoApp.Call(TaltaNoApp.CommonSet, "IsActiveNesting", true)));
             Assert.False((bool)CS("mViewNesting"));
+            // the ribbon's nesting tab is hidden
+            Assert.False(app.Do(() => (bool)TaltaNoApp.Get(TaltaNoApp.Get(app.Main, "cadNesting"), "Visible")));
         }
 
         [Fact]
