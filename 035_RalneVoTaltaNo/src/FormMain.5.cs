@@ -389,7 +389,7 @@ namespace RalneVo.TaltaNo
             else
             {
                 // A bad number gives -1. Reselecting the active face is ignored.
-                faceNum = (short)CadType.CastToInt(stActiveTab.Substring(6), -1);
+                faceNum = (short)CadType.CastToInt(stActiveTab.Substring(nameficNum.Length), -1);
                 if (faceNum <= -1 || faceNum == CommonSet.mActualFace)
                     return;
             }

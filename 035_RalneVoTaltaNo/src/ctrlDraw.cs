@@ -42,7 +42,7 @@ namespace RalneVo.TaltaNo
 		private double[] mFaceDim = new double[3];
 		private short nFaceInSide0;
 		private bool bSideIsCurve;
-		private byte[] mLocCompute;
+		private byte[] mLocCompute = new byte[100];	// a changed flag a face, faces 0 to 99 (UpdateDrawPiece)
 		private bool mFaceMaster;
 		private bool mIsSideRf;
 		private bool mIsSideIf;

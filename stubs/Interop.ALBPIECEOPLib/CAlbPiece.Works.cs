@@ -205,6 +205,8 @@ namespace ALBPIECEOPLib
             else if (mode == 0) { if (active != null) list.Add(active); }
             else if (mode == 1) { Lav l = Find(numProg, 0); if (l != null) list.Add(l); }
             else if (mode == 2) list = works.FindAll(l => l.Selected && l.Side == ActiveSide);
+            // a list of lines that is empty: every work of the active side (the program's "cut all")
+            else if (mode == 3) list = new List<Lav>(SideWorks(ActiveSide));
             return list;
         }
 
