@@ -346,10 +346,7 @@ namespace RalneVo.TaltaNo
 				mProjectTrueShape = false;
 				// ################ Opzioni pagina PDF ##################################### ##08-12-08
 				mNest_PdfPage = new System.Drawing.Printing.PageSettings();		// setting iniziali pagina
-				mNest_PdfPage.Margins.Bottom = 39;
-				mNest_PdfPage.Margins.Left = 39;
-				mNest_PdfPage.Margins.Right = 39;
-				mNest_PdfPage.Margins.Top = 39;
+				mNest_PdfPage.Margins = new System.Drawing.Printing.Margins(39, 39, 39, 39);	// (reading Margins needs a printer)
 				// ----------------------------------------------
 				m_CadNesting = new RalneVo.CadSquare.CadMulti(false);		// variabile MULTI CAD  //////////070425
 				if (m_CadNesting != null)

@@ -210,11 +210,11 @@ namespace RalneVo.TaltaNo
             this.pListEXE.DecimalSeparator = (CommonSet.mCharSep == '.' ? DecimalSeparator.DOT : DecimalSeparator.COMMA);
             this.pListEXE.ForeColorDisabled = Color.DimGray;
 
-            // The trailing "|" and the resource fallback make sure four level names exist; the
-            // loop below indexes sw[0..3].
+            // The trailing "|" and the resource fallback (padded to four) make sure four level names
+            // exist; the loop below indexes sw[0..3].
             string[] sw = (CommonSet.LeggiMessaggio((int)CAD_MESSAGE.MACRODIMS, false) + "|").Split(new char[] { CadUtil.DELIMITER }, StringSplitOptions.RemoveEmptyEntries);
             if (sw.Length < 4)
-                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|").Split(CadUtil.DELIMITER);
+                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|||").Split(CadUtil.DELIMITER);
             for (ii = 0; ii < 4; ii++)
                 sw[ii] = sw[ii].Trim();
 
@@ -640,7 +640,7 @@ namespace RalneVo.TaltaNo
 
             string[] sw = (CommonSet.LeggiMessaggio((int)CAD_MESSAGE.MACRODIMS, false) + "|").Split(new char[] { CadUtil.DELIMITER }, StringSplitOptions.RemoveEmptyEntries);
             if (sw.Length < 4)
-                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|").Split(CadUtil.DELIMITER);
+                sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|||").Split(CadUtil.DELIMITER);
             for (short ii = 0; ii < 4; ii++)
                 sw[ii] = sw[ii].Trim();
 

@@ -266,10 +266,9 @@ namespace RalneVo.TaltaNo
                     continue;
 
                 nSide = 0;
-                // Face tabs are named "tabFace<n>", so Substring(6) gives "e<n>" and TryParse
-                // fails there. nSide then stays 0 and the tab is skipped. Tab names shorter than 6
-                // characters throw here.
-                short.TryParse(tabItemX.Name.Substring(6), out nSide);
+                // The face tabs this method builds are named "tabFace<n>"; other tabs (the layout's
+                // "F<n>") give 0 and are skipped.
+                short.TryParse(tabItemX.Name.StartsWith("tabFace") ? tabItemX.Name.Substring(7) : "", out nSide);
                 if (nSide <= 0)
                     continue;
 

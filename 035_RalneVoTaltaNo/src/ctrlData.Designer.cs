@@ -79,6 +79,9 @@ namespace RalneVo.TaltaNo
             this.idEditCut,
             this.idEditCopy,
             this.idEditPaste});
+      // the entries CadWork_ParHlpMenu (ctrlData.9) shows or hides, named by their keys
+      foreach (string key in new[] { CadStr.PRINEFEN_RECNAMEPATH, CadStr.PRINEFEN_RECNAMERECT, CadStr.PRINEFEN_RECPROPOB, CadStr.PRINEFEN_RECTITLE, CadStr.PRINEFEN_RECOTTIMIZ, CadStr.PRINEFEN_RECLIST })
+        this.locMenu.Items.Add(new ToolStripMenuItem(key) { Name = key, Visible = false });
       this.locMenu.Name = "locMenu";
       this.locMenu.Size = new System.Drawing.Size(214, 199);
       // 
