@@ -24,8 +24,8 @@ namespace RalneVo.TaltaNo
 			m_idAdd = 3;
 			mquoteBuildXY = new double[51, m_idAdd + 2];
 			msnapBuildMarker = new int[51];
-			// a rectangle's centre, corners and side middles
-			mAuxSnap = new CAD_PNT3D[9];
+			// a rectangle's centre, corners and side middles; InitAuxSnap clears 20
+			mAuxSnap = new CAD_PNT3D[20];
 			st_pntArr = new CAD_PNT3D[3];
 		}
 	}

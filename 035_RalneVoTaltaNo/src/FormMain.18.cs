@@ -162,8 +162,8 @@ namespace RalneVo.TaltaNo
 
 				cntDraw.locPanel.BeginUpdate();
 				// The info page comes from the first two characters of the selected tab's Tag,
-				// parsed as an int with a fallback of 0. With Tag "03..." the page is 3.
-				CommonSet.mainInfoPage = (BARINFO_TAB)CadType.CastToInt(CadType.CastStFromObj(barInfo.SelectedDockContainerItem.Tag).Substring(0, 2), 0);
+				// parsed as an int with a fallback of 0. With Tag "03..." (or "3") the page is 3.
+				CommonSet.mainInfoPage = (BARINFO_TAB)CadType.CastToInt(CadType.CastStFromObj(barInfo.SelectedDockContainerItem.Tag).PadLeft(2, '0').Substring(0, 2), 0);
 				if (CommonSet.mainInfoPage != BARINFO_TAB.TAB_GEO && CommonSet.mainInfoPage != BARINFO_TAB.TAB_MODEL &&
 					CommonSet.mainInfoPage != BARINFO_TAB.TAB_SEQ)
 				{

@@ -361,7 +361,7 @@ namespace RalneVo.TaltaNo
 
         #region "Menu dei tabs delle facce"
         /// <summary>
-        /// Activates the face chosen in the tab strip. Tab names after the 6-character prefix hold
+        /// Activates the face chosen in the tab strip. Tab names after the prefix nameficNum hold
         /// the face number.
         /// </summary>
         private void TabFaces_SelectedTabChanged(object sender, TabStripTabChangedEventArgs e)
@@ -389,7 +389,7 @@ namespace RalneVo.TaltaNo
             else
             {
                 // A bad number gives -1. Reselecting the active face is ignored.
-                faceNum = (short)CadType.CastToInt(stActiveTab.Substring(6), -1);
+                faceNum = (short)CadType.CastToInt(stActiveTab.Substring(nameficNum.Length), -1);
                 if (faceNum <= -1 || faceNum == CommonSet.mActualFace)
                     return;
             }

@@ -40,7 +40,7 @@ namespace RalneVo.TaltaNo
 		/// The array length is not fixed by its declaration. Index access depends on the allocation
 		/// made elsewhere in the class.
 		/// </summary>
-		private double[] mFaceDim;
+		private double[] mFaceDim = new double[3];	// X, Y, Z of the piece (GetDims)
 		private short nFaceInSide0;
 		private bool bSideIsCurve;
 		private byte[] mLocCompute;

@@ -126,7 +126,7 @@ namespace RalneVo.CadEditControl.v2
                 for (int i = 0; i < results.Length; i++)
                 {
                     DialogResult r = results[i];
-                    var b = new Button { Text = i < texts.Length ? texts[i] : r.ToString(), DialogResult = r, AutoSize = true };
+                    var b = new Button { Text = i < texts.Length && texts[i].Length > 0 ? texts[i] : r.ToString(), DialogResult = r, AutoSize = true };
                     eButtonIcons icon = i == 0 ? Button1ImageIndex : i == 1 ? Button2ImageIndex : Button3ImageIndex;
                     if (icon == eButtonIcons.Settings) { b.Image = SystemIcons.Shield.ToBitmap(); b.TextImageRelation = TextImageRelation.ImageBeforeText; }
                     row.Controls.Add(b);
@@ -148,7 +148,7 @@ namespace RalneVo.CadEditControl.v2
         }
 
         private static string[] Split(string s) =>
-            string.IsNullOrEmpty(s) ? new string[0] : s.Split(new[] { '\n', '|' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim('\r')).ToArray();
+            string.IsNullOrEmpty(s) ? new string[0] : s.Split('\n', '|').Select(t => t.Trim('\r')).ToArray();   // by position: an empty text is still a choice
 
         /// <summary>The dialog buttons a set of flags asks for (none when command buttons stand alone).</summary>
         private static DialogResult[] ResultsOf(eTaskDialogButtons b, int commands)

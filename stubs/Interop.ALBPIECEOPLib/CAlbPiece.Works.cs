@@ -2,7 +2,7 @@
 //
 // A work lies on a side (the active side when it is inserted) and is addressed by its progressive
 // (1-based position among the works of its side) or by its key (unique in the piece). Parameter
-// buffers hold entries "<id>=<expression>" (or "<name>=<expression>" with the parameter's name in the
+// buffers hold entries "<id>=<expression>" ("#<id>=" too, as the works write them) (or "<name>=<expression>" with the parameter's name in the
 // works database) separated by ';', '|' or line breaks. The start point of a work is given by its
 // parameters 1, 2, 3 (X, Y, Z), the end point by 8020, 8021, 8022 (the start when absent) and an arc
 // centre by 31, 32, 33. Every change of the work list can be undone and redone.
@@ -61,7 +61,7 @@ namespace ALBPIECEOPLib
             {
                 int eq = entry.IndexOf('=');
                 if (eq <= 0) { bad = entry; return false; }
-                string name = entry.Substring(0, eq).Trim();
+                string name = entry.Substring(0, eq).Trim().TrimStart('#');   // the works' "#kind=value|" text too
                 int id;
                 if (!int.TryParse(name, NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
                 {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RalneVo.CadPiece.v2;
@@ -11,27 +10,16 @@ namespace Suite.Tests.TaltaNo
     [Collection("TaltaNo")]
     public class WorksTests
     {
-        const string NeedsStart = "the program's start must initialise first (installation with system/config/Lang, start faults: c7k1)";
+        const string NeedsStart = "needs the fixture's installation to hold the shipped system/config tree and the start to initialise (start faults: c7k1)";
         readonly TaltaNoApp app;
         public WorksTests(TaltaNoApp app) { this.app = app; }
 
         CadPezzo Piece => (CadPezzo)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece");
         object Editor => TaltaNoApp.Get(app.Main, "cntWork");
 
-        /// <summary>The installation holds the shipped works database (system/config/CAD_Config.dbs of the build), loaded as the program reloads it.</summary>
-        void WorksDatabase()
-        {
-            if ((long)TaltaNoApp.Get(TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadWorks"), "CountWorks") > 0)
-                return;
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "system", "config", "CAD_Config.dbs"),
-                Path.Combine(app.Root, "system", "config", "CAD_Config.dbs"), true);
-            app.Do(() => { TaltaNoApp.Call(TaltaNoApp.CommonSet, "InitClassePezzo", false, false, true); });
-        }
-
-        /// <summary>A new plain program (idFileNew, its first choice), with the works database.</summary>
+        /// <summary>A new plain program (idFileNew, its first choice), its face 1 chosen.</summary>
         void NewProgram()
         {
-            WorksDatabase();
             app.Answer = f =>
             {
                 Button first = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
@@ -41,6 +29,14 @@ namespace Suite.Tests.TaltaNo
             try { app.Command("idFileNew"); }
             finally { app.Answer = null; }
             Assert.True(app.Do(() => Piece.IsPiece));
+            // works go on a face: its tab (F1) selected as a click does
+            app.Do(() =>
+            {
+                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
+                faces.SelectedTab = faces.Tabs["F0"];
+                faces.SelectedTab = faces.Tabs["F1"];
+            });
+            Assert.Equal((short)1, (short)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mActualFace"));
         }
 
         /// <summary>The palette's key "w2201" opens the work in the editor (cntWork); a parameter typed there and OK insert it.</summary>
@@ -63,7 +59,7 @@ namespace Suite.Tests.TaltaNo
             NewProgram();
             InsertBore("10");
 
-            Assert.Equal(1, app.Do(() => (int)Piece.GetLavsComputed(-1, 0, 1, 0)));
+            Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
             var par = new PieceOnePar { Id = 8140 };
             app.Do(() => { Piece.GetParLav(ref par); });
             Assert.Equal("10", par.stData.Trim());
@@ -71,13 +67,18 @@ namespace Suite.Tests.TaltaNo
         }
 
         [Fact(Skip = NeedsStart)]
-        public void AWorkTheDatabaseDoesNotHoldOpensNoEditorAndInsertsNothing()
+        public void WithoutAFaceChosenThePaletteInsertsNothing()
         {
             NewProgram();
-            app.Command("w9999");
+            app.Do(() =>
+            {
+                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
+                faces.SelectedTab = faces.Tabs["F0"];          // all faces: no face to put a work on
+            });
+            app.Command("w2201");
 
             Assert.False(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
-            Assert.Equal(0, app.Do(() => (int)Piece.GetLavsComputed(-1, 0, 1, 0)));
+            Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
         }
 
         [Fact(Skip = NeedsStart)]
