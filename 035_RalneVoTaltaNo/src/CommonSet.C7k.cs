@@ -24,7 +24,7 @@ namespace RalneVo.TaltaNo
 			m_idAdd = 3;
 			mquoteBuildXY = new double[51, m_idAdd + 2];
 			msnapBuildMarker = new int[51];
-			// the auxiliary snap points: InitAuxSnap clears 20 (a rectangle uses 9: centre, corners, side middles)
+			// a rectangle's centre, corners and side middles; InitAuxSnap clears 20
 			mAuxSnap = new CAD_PNT3D[20];
 			st_pntArr = new CAD_PNT3D[3];
 		}

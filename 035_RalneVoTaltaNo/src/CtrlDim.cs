@@ -210,8 +210,8 @@ namespace RalneVo.TaltaNo
             this.pListEXE.DecimalSeparator = (CommonSet.mCharSep == '.' ? DecimalSeparator.DOT : DecimalSeparator.COMMA);
             this.pListEXE.ForeColorDisabled = Color.DimGray;
 
-            // The trailing "|" and the resource fallback make sure four level names exist; the
-            // loop below indexes sw[0..3].
+            // The trailing "|" and the resource fallback (padded to four) make sure four level names
+            // exist; the loop below indexes sw[0..3].
             string[] sw = (CommonSet.LeggiMessaggio((int)CAD_MESSAGE.MACRODIMS, false) + "|").Split(new char[] { CadUtil.DELIMITER }, StringSplitOptions.RemoveEmptyEntries);
             if (sw.Length < 4)
                 sw = (CommonSet.ResourceMessaggio(CAD_MESSAGE.MACRODIMS) + "|||").Split(CadUtil.DELIMITER);

@@ -361,7 +361,7 @@ namespace RalneVo.TaltaNo
 
         #region "Menu dei tabs delle facce"
         /// <summary>
-        /// Activates the face chosen in the tab strip. Tab names after the 6-character prefix hold
+        /// Activates the face chosen in the tab strip. Tab names after the prefix nameficNum hold
         /// the face number.
         /// </summary>
         private void TabFaces_SelectedTabChanged(object sender, TabStripTabChangedEventArgs e)

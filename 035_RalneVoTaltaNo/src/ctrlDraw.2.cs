@@ -268,7 +268,6 @@ namespace RalneVo.TaltaNo
 			AddEntries(locMenuDraw, "iconOnQuota iconQn1 iconQn2 iconQn3 menuAddSeg menuAngLin menuArco menuCerchio menuCornice menuEllissi menuLinLin menuLinPol menuMarkX menuMarkY menuNoSave menuPolar menuPolylinea menuPunto menuQn2 menuQn3 menuQnOrtoDisable menuQuotaGrid menuRaggio menuRecordSep menuRicInt menuSegmento menuSnapAux menuSnapDesk3Disable menuSnapDropDown menuSnapGrid menuSnapInfo menuSnapLato menuSnapListRecord menuSnapOrto menuSnapOrtoV menuSnapRead menuSnapToggle menuSnapToleraEnlPopup menuTangente menuVrpoGL mnuDrawSnap mnuOrtoOptions mnuViewRedrawToolStripSeparator mnuViewRegenToolStripSeparator mnuViewToolStripSeparator sepEndMenu1 sepQn1 sepQn2 sepQn3 sepSnapOrto");
 			AddEntries(locMenuSnap, "mnuFindSnapCenter mnuFindSnapCorner mnuFindSnapIntersection mnuFindSnapMarker mnuFindSnapMiddle mnuFindSnapModel mnuFindSnapNear mnuFindSnapPerpendicular mnuFindSnapPoint mnuFindSnapQuadrangle mnuFindSnapTangent");
 			AddEntries(locMenuView, "menuViewZoom");
-			AddEntries(locMenuEdit, kMnuiLocPasteLavFace + " " + kMnuiLocPasteSpecLavFace);
 
 			tabPanel1.Text = string.Empty;
 			tabPanel1.Tooltip = string.Empty;

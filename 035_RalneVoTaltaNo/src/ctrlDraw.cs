@@ -39,7 +39,7 @@ namespace RalneVo.TaltaNo
 		/// <summary>
 		/// The piece's three dimensions (L, H, S).
 		/// </summary>
-		private double[] mFaceDim = new double[3];
+		private double[] mFaceDim = new double[3];	// X, Y, Z of the piece (GetDims)
 		private short nFaceInSide0;
 		private bool bSideIsCurve;
 		private byte[] mLocCompute = new byte[100];	// a changed flag a face, faces 0 to 99 (UpdateDrawPiece)
