@@ -129,6 +129,8 @@ namespace Suite.Tests.TaltaNo
         /// (the start may still be opening its first program).</summary>
         internal static void Idle(TaltaNoApp app)
         {
+            // the start initialises only from the whole shipped installation (Lang, works database, settings)
+            Assert.True(TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece") != null, "the start did not initialise: " + TaltaNoApp.Get(TaltaNoApp.CommonSet, "mInitCriticalError"));
             var faces = (Control)TaltaNoApp.Get(app.Main, "tabFaces");
             for (int i = 0, calm = 0; i < 100 && calm < 5; i++)
             {
