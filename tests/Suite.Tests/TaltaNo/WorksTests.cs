@@ -1,0 +1,108 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using RalneVo.CadPiece.v2;
+using Xunit;
+
+namespace Suite.Tests.TaltaNo
+{
+    /// <summary>035 J6 (a work of the works database inserted into a new program, its parameter edited) and J8 (a tool on the works).</summary>
+    [Collection("TaltaNo")]
+    public class WorksTests
+    {
+        const string NeedsStart = "needs the fixture's installation to hold the shipped system/config tree and the start to initialise (start faults: c7k1)";
+        readonly TaltaNoApp app;
+        public WorksTests(TaltaNoApp app) { this.app = app; }
+
+        CadPezzo Piece => (CadPezzo)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece");
+        object Editor => TaltaNoApp.Get(app.Main, "cntWork");
+
+        /// <summary>A new plain program (idFileNew, its first choice), its face 1 chosen.</summary>
+        void NewProgram()
+        {
+            app.Answer = f =>
+            {
+                Button first = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
+                first?.PerformClick();
+                return first != null;
+            };
+            try { app.Command("idFileNew"); }
+            finally { app.Answer = null; }
+            Assert.True(app.Do(() => Piece.IsPiece));
+            // works go on a face: its tab (F1) selected as a click does
+            app.Do(() =>
+            {
+                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
+                faces.SelectedTab = faces.Tabs["F0"];
+                faces.SelectedTab = faces.Tabs["F1"];
+            });
+            Assert.Equal((short)1, (short)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mActualFace"));
+        }
+
+        /// <summary>The palette's key "w2201" opens the work in the editor (cntWork); a parameter typed there and OK insert it.</summary>
+        void InsertBore(string diameter)
+        {
+            app.Command("w2201");
+            Assert.Equal(2201, (short)app.Do(() => TaltaNoApp.Get(Editor, "Codice")));
+            Assert.True(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
+            app.Do(() =>
+            {
+                var work = (RalneVo.CadDataWork.v2.CadDataWork)TaltaNoApp.Get(Editor, "cadWork");
+                work.Properties[8140].OnValueChanged(diameter);
+                TaltaNoApp.Call(Editor, "CadWork_OnOk", false);
+            });
+        }
+
+        [Fact(Skip = NeedsStart)]
+        public void AWorkOfThePaletteIsInsertedWithItsEditedParameter()
+        {
+            NewProgram();
+            InsertBore("10");
+
+            Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
+            var par = new PieceOnePar { Id = 8140 };
+            app.Do(() => { Piece.GetParLav(ref par); });
+            Assert.Equal("10", par.stData.Trim());
+            Assert.False(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
+        }
+
+        [Fact(Skip = NeedsStart)]
+        public void WithoutAFaceChosenThePaletteInsertsNothing()
+        {
+            NewProgram();
+            app.Do(() =>
+            {
+                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
+                faces.SelectedTab = faces.Tabs["F0"];          // all faces: no face to put a work on
+            });
+            app.Command("w2201");
+
+            Assert.False(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
+            Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
+        }
+
+        [Fact(Skip = NeedsStart)]
+        public void TheMoveToolAsksItsDisplacementAndHandsItToThePieceEngine()
+        {
+            NewProgram();
+            InsertBore("8");
+            app.Answer = f =>
+            {
+                if (!(f is RalneVo.TaltaNo.frmToolMove)) return false;
+                f.Controls.OfType<TextBox>().First().Text = "10";
+                f.Controls.Find("cmdOk", true)[0].Select();
+                ((Button)f.Controls.Find("cmdOk", true)[0]).PerformClick();
+                return true;
+            };
+            int before = app.Messages.Count;
+            try { app.Command("idToolMove"); }
+            finally { app.Answer = null; }
+
+            // the engine stand-in does no tool (it answers -1): the program reports the refusal and the work stays where it was
+            Assert.True(app.Messages.Count > before);
+            var x = new PieceOnePar { Id = 1 };
+            app.Do(() => { Piece.GetParLav(ref x); });
+            Assert.Equal("0", x.stData.Trim());
+        }
+    }
+}
