@@ -130,8 +130,8 @@ namespace RalneVo.TaltaNo
 		internal const string MILES_BAR_INSER_TECNO = "MILES_BAR_INSER_TECNO";
 		internal const string MILES_BAR_INSER_TURN = "MILES_BAR_INSER_TURN";
 		internal const string MILES_BAR_INSER_UNIT = "MILES_BAR_INSER_UNIT";
-		internal const string MILES_BTOB = "MILES_BTOB";
-		internal const string MILES_BTOC = "MILES_BTOC";
+		internal const string MILES_BTOB = "\u00B2\u00B0";
+		internal const string MILES_BTOC = "\u00B2\u00C0";
 		internal const string MILES_BTOC1 = "MILES_BTOC1";
 		internal const string MILES_PIPE = "|";
 		internal static string[] MsgError = new string[] { "", "", "" };

@@ -4,7 +4,7 @@ namespace RalneVo.TaltaNo
 {
 	internal static partial class CommonSet
 	{
-		internal const string Stg_SettingsInternal = "SettingsInternal";
+		internal const string Stg_SettingsInternal = "SETUP";
 		internal const string Stg_Section_ViewConfig = "ViewConfig";
 		internal const string Stg_Section_ViewOptions = "ViewOptions";
 		internal const string Stg_Section_BarLoc = "BarLocation";

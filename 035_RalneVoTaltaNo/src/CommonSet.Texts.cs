@@ -72,7 +72,7 @@ namespace RalneVo.TaltaNo
 		internal const string SEP_DOT4 = "SEP_DOT4";
 		internal const string QUOTA_TRUE = "QUOTA_TRUE";
 		internal const string PROPSEPARATOR1 = "PROPSEPARATOR1";
-		internal const string MILES_CRLF = "MILES_CRLF";
+		internal const string MILES_CRLF = "\r\n";
 		internal const string KeyCfgToolState = "KeyCfgToolState";
 		internal const string CONS_PROPSEPARATOR = "CONS_PROPSEPARATOR";
 		internal const string COMMAND_OUT = "COMMAND_OUT";

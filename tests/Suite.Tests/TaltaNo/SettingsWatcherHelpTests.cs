@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Suite.Tests.TaltaNo
+{
+    /// <summary>035 jobs J13 (a setting saved), J14 (a watcher command file run), J15 (help).</summary>
+    [Collection("TaltaNo")]
+    public class SettingsWatcherHelpTests
+    {
+        static readonly Type CS = TaltaNoApp.CommonSet;
+        readonly TaltaNoApp app;
+        public SettingsWatcherHelpTests(TaltaNoApp app) { this.app = app; }
+
+        string CommandPage() => app.Do(() => ((Control)TaltaNoApp.Get(TaltaNoApp.Get(app.Main, "cntCommand"), "dataCommand")).Text);
+        bool IsPiece() => app.Do(() => (bool)TaltaNoApp.Get(TaltaNoApp.Get(CS, "mCadPiece"), "IsPiece"));
+        object UserIni() => ((Array)TaltaNoApp.Get(CS, "mCadIni")).GetValue(0);
+
+        void NoPiece()
+        {
+            if (IsPiece())
+                app.Command("idFileClose");
+            Assert.False(IsPiece());
+        }
+
+        // J13 in demo mode at the default password level: the global variables (idSetGlb) need a
+        // higher level: the program says so and opens them read-only; OK writes nothing.
+        [Fact]
+        public void GlobalVariablesAreReadOnlyAtTheDefaultPasswordLevel()
+        {
+            NoPiece();
+            bool? canWrite = null;
+            bool told = false;
+            app.Answer = f =>
+            {
+                // the program's message (a task dialog) before the form
+                told |= f.GetType() == typeof(Form) && canWrite == null;
+                if (f.GetType().Name != "frmSetGlobal")
+                    return false;
+                canWrite = (bool)TaltaNoApp.Get(f, "CanWrite");
+                DataGridView grid = (DataGridView)TaltaNoApp.Get(f, "grid");
+                if (grid.Rows.Count > 0)
+                    grid.Rows[0].Cells[0].Value = "glb1";
+                ((Button)TaltaNoApp.Get(f, "cmdOk")).PerformClick();
+                return true;
+            };
+            try { app.Command("idSetGlb"); }
+            finally { app.Answer = null; }
+            Assert.True(told);
+            Assert.False(canWrite);
+            string db = (string)TaltaNoApp.Call(TaltaNoApp.Get(CS, "mCadSystem"), "GetDirCadCstConfig") + "pezzi_db.ini";
+            Assert.Equal("", app.Do(() => (string)TaltaNoApp.Call(UserIni(), "IniReadValueString", "GLOBAL_VARIABLES", "F0", "", db)));
+        }
+
+        string WatcherFile(string text)
+        {
+            string dir = Path.Combine(app.Root, "watch");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "CadCommand.txt");
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        void Changed(string file)
+        {
+
+            app.Do(() => TaltaNoApp.Call(app.Main, "FormMain_WatcherChanged", null,
+                new FileSystemEventArgs(WatcherChangeTypes.Changed, Path.GetDirectoryName(file), Path.GetFileName(file))));
+        }
+
+        // J14: watcher mode (command line "//" + folder) is allowed in demo mode: HandleWatcher makes
+        // the command file; a file written there runs line by line through ExecuteWatcherFile: a bar
+        // command that needs a program is refused without one (reported on the command page), a
+        // file with no command line is dropped unrun; the open switch's slave watcher needs the
+        // professional level, which demo mode lacks.
+        [Fact]
+        public void WatcherRunsCommandFilesAndRefusesWhatItCannotRun()
+        {
+            NoPiece();
+            try
+            {
+                string made = Path.Combine(app.Root, "watch", "CadCommand.$$$");
+                Assert.True(app.Do(() => (bool)TaltaNoApp.Call(CS, "HandleWatcher", false, made)));
+                Assert.True(File.Exists(made));
+
+                string file = WatcherFile("\u00B2\u00B0MILES_BAR_FILE_SAVE\r\n");
+                Changed(file);
+                Assert.False(File.Exists(file));
+                Assert.Contains(" '" + app.Do(() => ((DevComponents.DotNetBar.BaseItem)TaltaNoApp.Get(app.Main, "idFileSave")).Text) + "'", CommandPage());
+
+                file = WatcherFile("MILES_BAR_FILE_CLOSE\r\n");
+                int page = CommandPage().Length;
+                Changed(file);
+                Assert.False(File.Exists(file));
+                Assert.Equal(page, CommandPage().Length);
+            }
+            finally { app.Do(() => TaltaNoApp.Call(CS, "HandleWatcher", true, "")); }
+
+            Assert.False(app.Do(() => (bool)TaltaNoApp.Call(CS, "CanHandleWatcher", true)));
+        }
+
+        // J15: idHelp looks for the help file the program found at its start (CommonSet.sz_LanleRioHelp,
+        // none in this installation): the command page reports the missing file instead of opening it.
+        [Fact]
+        public void HelpReportsAMissingHelpFile()
+        {
+            Assert.Equal("", (string)TaltaNoApp.Get(CS, "sz_LanleRioHelp"));
+            int messages = app.Messages.Count;
+            app.Command("idHelp");
+            Assert.EndsWith(": ", CommandPage());
+            Assert.Equal(messages, app.Messages.Count);
+        }
+    }
+}
