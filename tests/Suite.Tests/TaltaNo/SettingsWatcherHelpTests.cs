@@ -58,14 +58,13 @@ namespace Suite.Tests.TaltaNo
         {
             string dir = Path.Combine(app.Root, "watch");
             Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "CadCommand.txt");
+            string file = Path.Combine(dir, "CadCommand.$$$");
             File.WriteAllText(file, text);
             return file;
         }
 
         void Changed(string file)
         {
-
             app.Do(() => TaltaNoApp.Call(app.Main, "FormMain_WatcherChanged", null,
                 new FileSystemEventArgs(WatcherChangeTypes.Changed, Path.GetDirectoryName(file), Path.GetFileName(file))));
         }
