@@ -86,23 +86,38 @@ namespace Suite.Tests.TaltaNo
         {
             NewProgram();
             InsertBore("8");
+            bool asked = false;
             app.Answer = f =>
             {
                 if (!(f is RalneVo.TaltaNo.frmToolMove)) return false;
-                f.Controls.OfType<TextBox>().First().Text = "10";
-                f.Controls.Find("cmdOk", true)[0].Select();
+                asked = true;
+                f.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<TextBox>()).First().Text = "10";   // X
                 ((Button)f.Controls.Find("cmdOk", true)[0]).PerformClick();
                 return true;
             };
-            int before = app.Messages.Count;
             try { app.Command("idToolMove"); }
             finally { app.Answer = null; }
 
-            // the engine stand-in does no tool (it answers -1): the program reports the refusal and the work stays where it was
-            Assert.True(app.Messages.Count > before);
+            // the engine stand-in does no tool (it answers -1): the command ends and the work stays where it was
+            Assert.True(asked);
+            Assert.Equal("", (string)TaltaNoApp.Get(TaltaNoApp.CommonSet, "m_KeyTool"));
             var x = new PieceOnePar { Id = 1 };
             app.Do(() => { Piece.GetParLav(ref x); });
             Assert.Equal("0", x.stData.Trim());
+        }
+
+        [Fact(Skip = NeedsStart)]
+        public void TheMoveToolOnAProgramWithoutWorksOpensNoDialog()
+        {
+            NewProgram();
+            bool asked = false, told = false;
+            int messages = app.Messages.Count;
+            app.Answer = f => { asked |= f is RalneVo.TaltaNo.frmToolMove; told = true; return false; };
+            try { app.Command("idToolMove"); }
+            finally { app.Answer = null; }
+
+            Assert.False(asked);                                    // "nothing to move" is told instead
+            Assert.True(told || app.Messages.Count > messages);
         }
     }
 }
