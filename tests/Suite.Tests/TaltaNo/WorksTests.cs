@@ -10,7 +10,6 @@ namespace Suite.Tests.TaltaNo
     [Collection("TaltaNo")]
     public class WorksTests
     {
-        const string NeedsStart = "needs the fixture's installation to hold the shipped system/config tree and the start to initialise (start faults: c7k1)";
         readonly TaltaNoApp app;
         public WorksTests(TaltaNoApp app) { this.app = app; }
 
@@ -53,7 +52,7 @@ namespace Suite.Tests.TaltaNo
             });
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void AWorkOfThePaletteIsInsertedWithItsEditedParameter()
         {
             NewProgram();
@@ -66,7 +65,7 @@ namespace Suite.Tests.TaltaNo
             Assert.False(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void WithoutAFaceChosenThePaletteInsertsNothing()
         {
             NewProgram();
@@ -81,7 +80,7 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void TheMoveToolAsksItsDisplacementAndHandsItToThePieceEngine()
         {
             NewProgram();
@@ -106,7 +105,7 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal("0", x.stData.Trim());
         }
 
-        [Fact(Skip = NeedsStart)]
+        [Fact]
         public void TheMoveToolOnAProgramWithoutWorksOpensNoDialog()
         {
             NewProgram();
