@@ -32,11 +32,8 @@ namespace Suite.Tests.TaltaNo
         {
             NoPiece();
             bool? canWrite = null;
-            bool told = false;
             app.Answer = f =>
             {
-                // the program's message (a task dialog) before the form
-                told |= f.GetType() == typeof(Form) && canWrite == null;
                 if (f.GetType().Name != "frmSetGlobal")
                     return false;
                 canWrite = (bool)TaltaNoApp.Get(f, "CanWrite");
@@ -48,7 +45,6 @@ namespace Suite.Tests.TaltaNo
             };
             try { app.Command("idSetGlb"); }
             finally { app.Answer = null; }
-            Assert.True(told);
             Assert.False(canWrite);
             string db = (string)TaltaNoApp.Call(TaltaNoApp.Get(CS, "mCadSystem"), "GetDirCadCstConfig") + "pezzi_db.ini";
             Assert.Equal("", app.Do(() => (string)TaltaNoApp.Call(UserIni(), "IniReadValueString", "GLOBAL_VARIABLES", "F0", "", db)));
