@@ -38,11 +38,11 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal((short)1, (short)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mActualFace"));
         }
 
-        /// <summary>The palette's key "w2201" opens the work in the editor (cntWork); a parameter typed there and OK insert it.</summary>
+        /// <summary>The palette's key "w100" opens the work in the editor (cntWork); a parameter typed there and OK insert it.</summary>
         void InsertBore(string diameter)
         {
-            app.Command("w2201");
-            Assert.Equal(2201, (short)app.Do(() => TaltaNoApp.Get(Editor, "Codice")));
+            app.Command("w100");
+            Assert.Equal(100, (short)app.Do(() => TaltaNoApp.Get(Editor, "Codice")));
             Assert.True(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
             app.Do(() =>
             {
@@ -74,7 +74,7 @@ namespace Suite.Tests.TaltaNo
                 var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
                 faces.SelectedTab = faces.Tabs["F0"];          // all faces: no face to put a work on
             });
-            app.Command("w2201");
+            app.Command("w100");
 
             Assert.False(app.Do(() => (bool)TaltaNoApp.Get(Editor, "IsInsertWork")));
             Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
