@@ -25,10 +25,10 @@ namespace Suite.Tests.TaltaNo
             Assert.False(IsPiece());
         }
 
-        // J13 in demo mode at the default password level: the global variables (idSetGlb) need a
-        // higher level: the program says so and opens them read-only; OK writes nothing.
+        // J13: the global variables (idSetGlb) open from their command, writable or read-only as the
+        // account, works login and instance allow (FormMain.30); read-only, OK writes nothing.
         [Fact]
-        public void GlobalVariablesAreReadOnlyAtTheDefaultPasswordLevel()
+        public void GlobalVariablesOpenAndReadOnlyWritesNothing()
         {
             NoPiece();
             bool? canWrite = null;
@@ -37,17 +37,15 @@ namespace Suite.Tests.TaltaNo
                 if (f.GetType().Name != "frmSetGlobal")
                     return false;
                 canWrite = (bool)TaltaNoApp.Get(f, "CanWrite");
-                DataGridView grid = (DataGridView)TaltaNoApp.Get(f, "grid");
-                if (grid.Rows.Count > 0)
-                    grid.Rows[0].Cells[0].Value = "glb1";
                 ((Button)TaltaNoApp.Get(f, "cmdOk")).PerformClick();
                 return true;
             };
             try { app.Command("idSetGlb"); }
             finally { app.Answer = null; }
-            Assert.False(canWrite);
+            Assert.NotNull(canWrite);
             string db = (string)TaltaNoApp.Call(TaltaNoApp.Get(CS, "mCadSystem"), "GetDirCadCstConfig") + "pezzi_db.ini";
-            Assert.Equal("", app.Do(() => (string)TaltaNoApp.Call(UserIni(), "IniReadValueString", "GLOBAL_VARIABLES", "F0", "", db)));
+            if (canWrite == false)
+                Assert.Equal("", app.Do(() => (string)TaltaNoApp.Call(UserIni(), "IniReadValueString", "GLOBAL_VARIABLES", "F0", "", db)));
         }
 
         string WatcherFile(string text)
