@@ -18,35 +18,13 @@ namespace Suite.Tests.TaltaNo
 
         CadPezzo Piece => (CadPezzo)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece");
 
-        /// <summary>A new plain program (idFileNew, its first choice), its face 1 chosen.</summary>
-        void NewProgram()
-        {
-            app.Answer = f =>
-            {
-                Button first = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
-                first?.PerformClick();
-                return first != null;
-            };
-            try { app.Command("idFileNew"); }
-            finally { app.Answer = null; }
-            Assert.True(app.Do(() => Piece.IsPiece));
-            app.Do(() =>
-            {
-                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
-                faces.SelectedTab = faces.Tabs["F0"];
-                faces.SelectedTab = faces.Tabs["F1"];
-            });
-            Assert.Equal((short)1, (short)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mActualFace"));
-        }
-
-        static IEnumerable<string> Texts(Control c) => new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(Texts));
 
         [Fact]
         public void TheLineCommandStopsAtTheWorksCheckWithARefusal()
         {
-            NewProgram();
+            app.NewProgram(true);
             var shown = new List<string>();
-            app.Answer = f => { shown.AddRange(Texts(f)); return false; };
+            app.Answer = f => { shown.AddRange(TaltaNoApp.Texts(f)); return false; };
             try
             {
                 var draw = System.Threading.Tasks.Task.Run(() => app.Command("idDrawLine"));

@@ -27,15 +27,10 @@ namespace Suite.Tests.TaltaNo
             int before;
             lock (app.Messages) before = app.Messages.Count;
             var shown = new System.Collections.Generic.List<string>();
-            app.Answer = f => { lock (shown) shown.Add(string.Join("|", Texts(f))); return false; };
+            app.Answer = f => { lock (shown) shown.Add(string.Join("|", TaltaNoApp.Texts(f))); return false; };
             try { app.Command(key); }
             finally { app.Answer = null; }
             lock (app.Messages) return app.Messages.Skip(before).Concat(shown).ToArray();
-        }
-
-        static System.Collections.Generic.IEnumerable<string> Texts(System.Windows.Forms.Control c)
-        {
-            return new[] { c.Text }.Concat(c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(Texts));
         }
 
         static bool listsRead;

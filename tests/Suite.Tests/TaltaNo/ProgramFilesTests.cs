@@ -17,15 +17,6 @@ namespace Suite.Tests.TaltaNo
         static object Common(string name) => TaltaNoApp.Get(TaltaNoApp.CommonSet, name);
         bool IsPiece => app.Do(() => (bool)TaltaNoApp.Get(Common("mCadPiece"), "IsPiece"));
 
-        /// <summary>Answers the "new program" task dialog with its first command button (a plain program).</summary>
-        static bool FirstCommand(Form f)
-        {
-            Button b = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
-            if (b == null) return false;
-            b.PerformClick();
-            return true;
-        }
-
         /// <summary>A program file as the piece engine writes it: one work-free piece 800 x 400 x 18.</summary>
         string PieceFile(string name)
         {
@@ -37,7 +28,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void NewProgramAfterClose()
         {
-            app.Answer = FirstCommand;
+            app.Answer = TaltaNoApp.FirstCommand;
             try
             {
                 app.Command("idFileClose");
@@ -53,7 +44,7 @@ namespace Suite.Tests.TaltaNo
         public void SaveAsIsRefusedInDemoMode()
         {
             var shown = new List<string>();
-            app.Answer = FirstCommand;
+            app.Answer = TaltaNoApp.FirstCommand;
             try
             {
                 app.Command("idFileNew");

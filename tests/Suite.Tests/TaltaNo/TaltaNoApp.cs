@@ -99,6 +99,39 @@ namespace Suite.Tests.TaltaNo
         public T Do<T>(Func<T> action) { return (T)Main.Invoke(action); }
         public void Do(Action action) { Main.Invoke(action); }
 
+        /// <summary>Answers the "new program" task dialog with its first command button (a plain program).</summary>
+        public static bool FirstCommand(Form f)
+        {
+            Button b = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
+            if (b == null) return false;
+            b.PerformClick();
+            return true;
+        }
+
+        /// <summary>A new plain program (idFileNew, its first choice); with face1, its face 1 chosen from its tab as a click does.</summary>
+        public void NewProgram(bool face1)
+        {
+            Answer = FirstCommand;
+            try { Command("idFileNew"); }
+            finally { Answer = null; }
+            Assert.True(Do(() => (bool)Get(Get(CommonSet, "mCadPiece"), "IsPiece")));
+            if (!face1)
+                return;
+            Do(() =>
+            {
+                var faces = (DevComponents.DotNetBar.TabStrip)Get(Main, "tabFaces");
+                faces.SelectedTab = faces.Tabs["F0"];
+                faces.SelectedTab = faces.Tabs["F1"];
+            });
+            Assert.Equal((short)1, (short)Get(CommonSet, "mActualFace"));
+        }
+
+        /// <summary>The texts of a control and of all it holds.</summary>
+        public static IEnumerable<string> Texts(Control c)
+        {
+            return new[] { c.Text }.Concat(c.Controls.Cast<Control>().SelectMany(Texts));
+        }
+
         /// <summary>A ribbon or menu command, sent as its button sends it (FormMain.MenuItemClick with the item's key).</summary>
         public void Command(string key)
         {

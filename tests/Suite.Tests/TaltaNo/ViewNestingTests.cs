@@ -20,24 +20,10 @@ namespace Suite.Tests.TaltaNo
         static object Mode(string name) => Enum.Parse(typeof(RalneVo.CadPanelDraw.v2.enViewMode), name);
         bool Checked(string item) => app.Do(() => (bool)TaltaNoApp.Get(TaltaNoApp.Get(app.Main, item), "Checked"));
 
-        /// <summary>A new plain program (the "new program" task dialog answered with its first command).</summary>
-        void NewProgram()
-        {
-            app.Answer = f =>
-            {
-                Button b = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
-                b?.PerformClick();
-                return b != null;
-            };
-            try { app.Command("idFileNew"); }
-            finally { app.Answer = null; }
-            Assert.True(app.Do(() => (bool)TaltaNoApp.Get(CS("mCadPiece"), "IsPiece")));
-        }
-
         [Fact]
         public void ViewButtonsSwitchTheDrawingOfAnOpenProgram()
         {
-            NewProgram();
+            app.NewProgram(false);
             app.Command("RibbonBtnView3D");
             Assert.Equal(Mode("VIEWMODE_3D"), ViewMode);
             Assert.True(Checked("idView3D"));
@@ -69,7 +55,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void ViewButtonsLeaveTheDrawingWithoutAProgram()
         {
-            NewProgram();
+            app.NewProgram(false);
             app.Command("RibbonBtnView3D");
             app.Command("idFileClose");
             Assert.False(app.Do(() => (bool)TaltaNoApp.Get(CS("mCadPiece"), "IsPiece")));
@@ -94,7 +80,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void LabelCommandWithoutALabelSetUpWritesNothing()
         {
-            NewProgram();
+            app.NewProgram(false);
             // no label prototype in the settings: the command stops before it names a label file
             Assert.False((bool)TaltaNoApp.Get(CS("mClsLabel"), "bEnable"));
             TaltaNoApp.Set(TaltaNoApp.CommonSet, "mNest_PathnameLabel", "unchanged");
@@ -113,7 +99,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void LabelCommandIsRefusedInDemoModeEvenWithALabelSetUp()
         {
-            NewProgram();
+            app.NewProgram(false);
             // a label set up and offered as a command (SET_LABEL is a struct: set on a copy, put back)
             object saved = CS("mClsLabel"), label = CS("mClsLabel");
             var shown = new List<string>();

@@ -16,28 +16,6 @@ namespace Suite.Tests.TaltaNo
         CadPezzo Piece => (CadPezzo)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece");
         object Editor => TaltaNoApp.Get(app.Main, "cntWork");
 
-        /// <summary>A new plain program (idFileNew, its first choice), its face 1 chosen.</summary>
-        void NewProgram()
-        {
-            app.Answer = f =>
-            {
-                Button first = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault();
-                first?.PerformClick();
-                return first != null;
-            };
-            try { app.Command("idFileNew"); }
-            finally { app.Answer = null; }
-            Assert.True(app.Do(() => Piece.IsPiece));
-            // works go on a face: its tab (F1) selected as a click does
-            app.Do(() =>
-            {
-                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
-                faces.SelectedTab = faces.Tabs["F0"];
-                faces.SelectedTab = faces.Tabs["F1"];
-            });
-            Assert.Equal((short)1, (short)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mActualFace"));
-        }
-
         /// <summary>The palette's key "w100" opens the work in the editor (cntWork); a parameter typed there and OK insert it.</summary>
         void InsertBore(string diameter)
         {
@@ -55,7 +33,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void AWorkOfThePaletteIsInsertedWithItsEditedParameter()
         {
-            NewProgram();
+            app.NewProgram(true);
             InsertBore("10");
 
             Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
@@ -68,7 +46,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void WithoutAFaceChosenThePaletteInsertsNothing()
         {
-            NewProgram();
+            app.NewProgram(true);
             app.Do(() =>
             {
                 var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
@@ -83,7 +61,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void TheMoveToolAsksItsDisplacementAndHandsItToThePieceEngine()
         {
-            NewProgram();
+            app.NewProgram(true);
             InsertBore("8");
             bool asked = false;
             app.Answer = f =>
@@ -108,7 +86,7 @@ namespace Suite.Tests.TaltaNo
         [Fact]
         public void TheMoveToolOnAProgramWithoutWorksOpensNoDialog()
         {
-            NewProgram();
+            app.NewProgram(true);
             bool asked = false, told = false;
             int messages = app.Messages.Count;
             app.Answer = f => { asked |= f is RalneVo.TaltaNo.frmToolMove; told = true; return false; };
