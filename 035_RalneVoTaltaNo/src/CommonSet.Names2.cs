@@ -74,9 +74,11 @@ namespace RalneVo.TaltaNo
 		internal const string mIniGrigioName = "mIniGrigioName";
 		internal const string mIniNesting = "mIniNesting";
 		internal const string mszGROUPMASK = "mszGROUPMASK";
-		internal const string tagCOMMA = "tagCOMMA";
-		internal const string tagDOWN = "tagDOWN";
-		internal const string tagLEFT = "tagLEFT";
+		// ExtractInfoDraw's field tags: the drawing panel hands a point as "X10 Y20 Z5 " (ctrlDraw.15),
+		// and the draw steps look for X, Y and Z in the tags it returns.
+		internal const string tagCOMMA = " ";
+		internal const string tagDOWN = "Z";
+		internal const string tagLEFT = "Z";
 		internal const string tagOptiAppy = "tagOptiAppy";
 		internal const string tagOptiClass = "CadOpti";
 		internal const string tagOptiIsVerbose = "tagOptiIsVerbose";
@@ -84,9 +86,9 @@ namespace RalneVo.TaltaNo
 		internal const string tagOptiSettings = "tagOptiSettings";
 		internal const string tagOptiSettingsAll = "tagOptiSettingsAll";
 		internal const string tagOptiSplitArg = "tagOptiSplitArg";
-		internal const string tagRIGHT = "tagRIGHT";
-		internal const string tagSEMIC = "tagSEMIC";
-		internal const string tagSPACE = "tagSPACE";
-		internal const string tagUP = "tagUP";
+		internal const string tagRIGHT = "Y";
+		internal const string tagSEMIC = "X";
+		internal const string tagSPACE = "X";
+		internal const string tagUP = "Y";
 	}
 }

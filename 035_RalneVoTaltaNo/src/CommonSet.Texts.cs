@@ -6,6 +6,8 @@ namespace RalneVo.TaltaNo
 	internal static partial class CommonSet
 	{
 		internal const string sz_PrinefenTabNbsp = "sz_PrinefenTabNbsp";
+		// The draw steps' texts (FormMain_TRI): a work's parameters "id=value,id=value" and the kept points
+		// "X10,Y20,Z0", read back with cszX/cszXsqr and bsSep.
 		internal const string bsSep = ",";
 		internal const string DEL_PAR = "DEL_PAR";
 		internal const string sPAR_STRONLY = "sPAR_STRONLY";
@@ -37,21 +39,21 @@ namespace RalneVo.TaltaNo
 		internal const string NODE_PARAM = "NODE_PARAM";
 		internal const string m_sr4 = "m_sr4";
 		internal const string csSnapGrid = "csSnapGrid";
-		internal const string bsPntY = "bsPntY";
-		internal const string bsPntX = "bsPntX";
+		internal const string bsPntY = "=";
+		internal const string bsPntX = "=";
 		internal const string CONS_VALUESEPARATOR = "CONS_VALUESEPARATOR";
 		internal const string COMMAND_PREF = "COMMAND_PREF";
 		internal const string s_BarDirectory = "s_BarDirectory";
 		internal const string s_BarBarBar = "s_BarBarBar";
-		internal const string cszZDoubleDot = "cszZDoubleDot";
+		internal const string cszZDoubleDot = ",Z";
 		internal const string csSnapLockY = "csSnapLockY";
 		internal const string csSnapLockX = "csSnapLockX";
 		internal const string csSnap3d = "csSnap3d";
 		internal const string cTypeGreenEnd = "cTypeGreenEnd";
 		internal const string cTypeGreen = "cTypeGreen";
 		internal const string cSepSpost = "cSepSpost";
-		internal const string bsSepEoL = "bsSepEoL";
-		internal const string bsPntZ = "bsPntZ";
+		internal const string bsSepEoL = ",Y";
+		internal const string bsPntZ = "=";
 		internal const string s_BarBarOriginal = "s_BarBarOriginal";
 		internal const string m_stViewProgram = "m_stViewProgram";
 		internal const string m_stCommandCaption_Start = "m_stCommandCaption_Start";
@@ -67,7 +69,7 @@ namespace RalneVo.TaltaNo
 		internal const string cPipEt = "cPipEt";
 		internal const string cEntryPoint = "cEntryPoint";
 		internal const string cCAD_OBJ_BOUND_XMAX = "cCAD_OBJ_BOUND_XMAX";
-		internal const string bsPntStart = "bsPntStart";
+		internal const string bsPntStart = "";
 		internal const string begCommand = "begCommand";
 		internal const string SEP_DOT4 = "SEP_DOT4";
 		internal const string QUOTA_TRUE = "QUOTA_TRUE";
@@ -108,7 +110,7 @@ namespace RalneVo.TaltaNo
 		internal const string fld_Tool_2_Parametri = "fld_Tool_2_Parametri";
 		internal const string fld_CRD_Paragrafo = "fld_CRD_Paragrafo";
 		internal const string fld_BLD_2_Parametri = "fld_BLD_2_Parametri";
-		internal const string cszXYZsqr = "cszXYZsqr";
+		internal const string cszXYZsqr = "X";
 		internal const string csXComp = "csXComp";
 		internal const string cmMisura = "cmMisura";
 		internal const string cTypeRed = "cTypeRed";

@@ -4,11 +4,14 @@ namespace RalneVo.TaltaNo
 {
 	partial class FormMain
 	{
-		internal const string LnQuota = "LnQuota";
-		internal const string LnXSep = "LnXSep";
-		internal const string LnXYSep = "LnXYSep";
-		internal const string LnYSep = "LnYSep";
-		internal const string LnZSep = "LnZSep";
+		// The arc steps' texts (FormMain_Edit): the kept point "X10,Y20,Z0" (its names and fields). LnQuota
+		// prefixes a centre typed as text in the centre offsets 31/32; what the prefix tells the piece
+		// engine is not in the tree, so the typed text goes in as written.
+		internal const string LnQuota = "";
+		internal const string LnXSep = "X";
+		internal const string LnXYSep = "XYZ";
+		internal const string LnYSep = "Y";
+		internal const string LnZSep = "Z";
 		internal const string STR_MENU_ID_SEL_PR_ARC = "STR_MENU_ID_SEL_PR_ARC";
 		internal const string STR_MENU_ID_SEL_PR_ARCA = "STR_MENU_ID_SEL_PR_ARCA";
 		internal const string STR_MENU_ID_SEL_PR_ARCAX = "STR_MENU_ID_SEL_PR_ARCAX";

@@ -54,9 +54,10 @@ namespace RalneVo.TaltaNo
 	{
 		CF_CAD_MOVEX,
 		CF_CAD_MOVEY,
-		CF_CAD_PNT1_X,
-		CF_CAD_PNT1_Y,
-		CF_CAD_PNT1_Z,
+		// a drawn shape's start point: 027's PRQINX/Y/Z, the parameters CommonSet checks for lines and arcs
+		CF_CAD_PNT1_X = 8121,
+		CF_CAD_PNT1_Y = 8122,
+		CF_CAD_PNT1_Z = 8123,
 	}
 	internal enum CAD_PARVAR
 	{

@@ -265,9 +265,10 @@ namespace RalneVo.TaltaNo
 			InitializeComponent();
 			// the entries this control's code looks up by name, which the menus' layout does not hold
 			AddEntries(locMenu, "menuAnimModel menuBox menuDir0 menuDirSimpleSide menuInv menuProspective menuTop menuXY");
-			AddEntries(locMenuDraw, "iconOnQuota iconQn1 iconQn2 iconQn3 menuAddSeg menuAngLin menuArco menuCerchio menuCornice menuEllissi menuLinLin menuLinPol menuMarkX menuMarkY menuNoSave menuPolar menuPolylinea menuPunto menuQn2 menuQn3 menuQnOrtoDisable menuQuotaGrid menuRaggio menuRecordSep menuRicInt menuSegmento menuSnapAux menuSnapDesk3Disable menuSnapDropDown menuSnapGrid menuSnapInfo menuSnapLato menuSnapListRecord menuSnapOrto menuSnapOrtoV menuSnapRead menuSnapToggle menuSnapToleraEnlPopup menuTangente menuVrpoGL mnuDrawSnap mnuOrtoOptions mnuViewRedrawToolStripSeparator mnuViewRegenToolStripSeparator mnuViewToolStripSeparator sepEndMenu1 sepQn1 sepQn2 sepQn3 sepSnapOrto");
+			AddEntries(locMenuDraw, "iconOnQuota iconQn1 iconQn2 iconQn3 menuAddSeg menuAngLin menuArco menuCerchio menuCornice menuEllissi menuLinLin menuLinPol menuMarkX menuMarkY menuNoSave menuPolar menuPolylinea menuPunto menuQn2 menuQn3 menuQnOrtoDisable menuQuotaGrid menuRaggio menuRecordSep menuRicInt menuSegmento menuSnapAux menuSnapDesk3Disable menuSnapMarkerOptions menuRedrawPopup menuQn1 SnapTgLav menuUsex menuUsey menuUsez menuSnapDropDown menuSnapGrid menuSnapInfo menuSnapLato menuSnapListRecord menuSnapOrto menuSnapOrtoV menuSnapRead menuSnapToggle menuSnapToleraEnlPopup menuTangente menuVrpoGL mnuDrawSnap mnuOrtoOptions mnuViewRedrawToolStripSeparator mnuViewRegenToolStripSeparator mnuViewToolStripSeparator sepEndMenu1 sepQn1 sepQn2 sepQn3 sepSnapOrto");
 			AddEntries(locMenuSnap, "mnuFindSnapCenter mnuFindSnapCorner mnuFindSnapIntersection mnuFindSnapMarker mnuFindSnapMiddle mnuFindSnapModel mnuFindSnapNear mnuFindSnapPerpendicular mnuFindSnapPoint mnuFindSnapQuadrangle mnuFindSnapTangent");
 			AddEntries(locMenuView, "menuViewZoom");
+			AddEntries(((ToolStripMenuItem)locMenuDraw.Items["menuSnapDropDown"]).DropDown, "menuSnapEst menuSnapNear menuSnapMid menuSnapCen menuSnapInt menuSnapPer menuSnapTan menuSnapQua menuSnapEnd menuSnapMark menuSnapModel");
 
 			tabPanel1.Text = string.Empty;
 			tabPanel1.Tooltip = string.Empty;

@@ -52,13 +52,28 @@ namespace ALBPIECEOPLib
             PieceModified = 1;
         }
 
-        /// <summary>Parses a parameter buffer into Id to expression; false (with the entry) when an entry names no parameter.</summary>
+        /// <summary>Parses a parameter buffer into Id to expression; false (with the entry) when an entry names no parameter.
+        /// Entries are split at ';', '|', line ends, and at a ',' that starts a next "id=" (the draw commands' texts);
+        /// a buffer without '=' is a list of "type,id,value" triples (the arc commands' texts).</summary>
         private bool ParsePars(string stPars, CadWModel model, SortedDictionary<int, string> into, out string bad)
         {
             bad = "";
             if (string.IsNullOrEmpty(stPars)) return true;
-            foreach (string entry in stPars.Split(new[] { ';', '|', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            if (stPars.IndexOf('=') < 0)
             {
+                string[] t = stPars.Trim().TrimStart(',').Split(',');
+                for (int i = 0; i < t.Length; i += 3)
+                {
+                    int id;
+                    if (i + 2 >= t.Length || !int.TryParse(t[i + 1].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
+                    { bad = string.Join(",", t, i, t.Length - i); return false; }
+                    into[id] = t[i + 2].Trim();
+                }
+                return true;
+            }
+            foreach (string entry in System.Text.RegularExpressions.Regex.Split(stPars, @"[;|\r\n]|,(?=\s*#?\d+\s*=)"))
+            {
+                if (entry.Trim().Length == 0) continue;
                 int eq = entry.IndexOf('=');
                 if (eq <= 0) { bad = entry; return false; }
                 string name = entry.Substring(0, eq).Trim().TrimStart('#');   // the works' "#kind=value|" text too

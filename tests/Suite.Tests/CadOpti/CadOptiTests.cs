@@ -31,7 +31,7 @@ namespace Suite.Tests.CadOpti
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><CAD_DB Release=\"1.0\" Progressivo=\"1\">" +
                 "<Line Id=\"1\" Name=\"cut\" View=\"0\" Tipo=\"3\" Note=\"Cut\"><Param Id=\"3\" Name=\"z\" Default=\"-2\" /></Line>" +
                 "<Line Id=\"30\" Name=\"mark\" View=\"0\" Tipo=\"4\" />" +
-                "<Line Id=\"2205\" Name=\"hole\" View=\"0\" Tipo=\"0\" /></CAD_DB>");
+                "<Line Id=\"2605\" Name=\"hole\" View=\"0\" Tipo=\"0\" /></CAD_DB>");   // a code whose kind the works model keeps
             Xml("[CadDB]\r\nLoad=1;0;0\r\n", "CAD_Config.ini");
             Xml("[Init]\r\nInitGeneral=\r\n", "DatiCst.xml");
             // the library's own settings file: its name and keys are hidden strings (stand-ins "S"...)
@@ -68,7 +68,7 @@ namespace Suite.Tests.CadOpti
             Assert.Equal(0, p.SetDims(0, 800, 600, 18));
             string upd = "";
             Assert.Equal(0, p.InsertLav(1, 1, "1=10;2=20;3=0;8020=110;8021=20;8022=0", "", "cut", "", 0, 0, "", ref upd));
-            Assert.Equal(0, p.InsertLav(1, 2205, "1=300;2=200;3=-5", "", "hole", "", 0, 0, "", ref upd));
+            Assert.Equal(0, p.InsertLav(1, 2605, "1=300;2=200;3=-5", "", "hole", "", 0, 0, "", ref upd));
             string file = Path.Combine(root, "door.pgm");
             Assert.Equal(0, p.FileStore(file, ""));
             return file;
@@ -164,7 +164,7 @@ namespace Suite.Tests.CadOpti
                 Assert.Equal(6, m[7, 1]);
                 // the hole (inserted first) and the cut: code, face, kind from the works DB (3 = linear), start and end points
                 Assert.Equal(new object[] { 1, 1, 3, 10.0, 20.0, 0.0, 110.0, 20.0 }, new[] { m[9, 0], m[9, 1], m[9, 3], m[9, 22], m[9, 23], m[9, 24], m[9, 25], m[9, 26] });
-                Assert.Equal(new object[] { 2205, 0, 300.0, 200.0, -5.0 }, new[] { m[8, 0], m[8, 3], m[8, 25], m[8, 26], m[8, 27] });
+                Assert.Equal(new object[] { 2605, 0, 300.0, 200.0, -5.0 }, new[] { m[8, 0], m[8, 3], m[8, 25], m[8, 26], m[8, 27] });
                 Assert.Equal(32000, m[10, 0]);
 
                 object back = null;

@@ -1,15 +1,13 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Windows.Forms;
+using System.Threading;
+using System.Threading.Tasks;
 using RalneVo.CadPiece.v2;
 using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>035 J5: a line drawn (idDrawLine). The works database holds the line work 2201, but the works
-    /// model types the codes 2201..2240 itself (CadWModel.Validate) as a kind other than the line kind the draw
-    /// command checks, so the command stops at its works check before any point is asked.</summary>
+    /// <summary>035 J5: a line and a centre arc drawn from their ribbon commands, each point typed in the drawing's
+    /// point entry as its panel hands it on (ctrlDraw.OnCloseXY: "X10 Y20 "; an empty entry ends the command).</summary>
     [Collection("TaltaNo")]
     public class DrawTests
     {
@@ -18,26 +16,62 @@ namespace Suite.Tests.TaltaNo
 
         CadPezzo Piece => (CadPezzo)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece");
 
+        /// <summary>Runs a draw command and types each point when the command asks for one; false when it stops asking.</summary>
+        bool Draw(string key, params string[] points)
+        {
+            Task draw = Task.Run(() => app.Command(key));
+            bool askedAll = true;
+            foreach (string pt in points)
+            {
+                bool asked = false;
+                for (int i = 0; i < 100 && !draw.IsCompleted && !(asked = (bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mbApprendiQuotaXY")); i++)
+                    Thread.Sleep(100);
+                if (!asked) { askedAll = false; break; }
+                app.Do(() => TaltaNoApp.Call(TaltaNoApp.Get(app.Main, "cntDraw"), "OnCloseXY", pt, pt.Length > 0));
+            }
+            Assert.True(draw.Wait(20000));
+            return askedAll;
+        }
+
+        string Par(int id)
+        {
+            var par = new PieceOnePar { Id = id };
+            app.Do(() => { Piece.GetParLav(ref par); });
+            return par.stData.Trim();
+        }
+
+        short ActualCode => (short)TaltaNoApp.Get(TaltaNoApp.Get(TaltaNoApp.CommonSet, "stcActualLine"), "nCode");
 
         [Fact]
-        public void TheLineCommandStopsAtTheWorksCheckWithARefusal()
+        public void ALineIsDrawnFromItsTwoTypedPoints()
         {
             app.NewProgram(true);
-            var shown = new List<string>();
-            app.Answer = f => { shown.AddRange(TaltaNoApp.Texts(f)); return false; };
-            try
-            {
-                var draw = System.Threading.Tasks.Task.Run(() => app.Command("idDrawLine"));
-                // should the command ask for a point, an empty entry (the panel's Esc) ends it
-                if (!draw.Wait(10000))
-                    app.Do(() => TaltaNoApp.Call(TaltaNoApp.Get(app.Main, "cntDraw"), "OnCloseXY", string.Empty, false));
-                Assert.True(draw.Wait(10000));
-            }
-            finally { app.Answer = null; }
+            Assert.True(Draw("idDrawLine", "X10 Y20 ", "X100 Y20 ", ""));
 
-            Assert.NotEmpty(shown);                       // the refusal (message 175, its text hidden in demo files)
-            Assert.False((bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mbApprendiQuotaXY"));   // no point asked
+            Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
+            Assert.Equal(2201, ActualCode);
+            Assert.Equal(new[] { "10", "20", "100", "20" }, new[] { Par(8121), Par(8122), Par(1), Par(2) });
+        }
+
+        [Fact]
+        public void ALineOfNoLengthIsAskedAgainAndNothingIsInserted()
+        {
+            app.NewProgram(true);
+            // the second point repeats the first: the step goes back and asks for it again
+            Assert.True(Draw("idDrawLine", "X10 Y20 ", "X10 Y20 ", ""));
             Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
+        }
+
+        [Fact]
+        public void ACentreArcIsDrawnFromItsCentreStartAndAngles()
+        {
+            app.NewProgram(true);
+            // centre, start point (the radius), start angle, end angle
+            Assert.True(Draw("idDrawArc", "X0 Y0 ", "X50 Y0 ", "X0 ", "X90 ", ""));
+
+            Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
+            Assert.Equal(2101, ActualCode);
+            Assert.Equal(new[] { "50", "0", "0", "50" }, new[] { Par(8121), Par(8122), Par(1), Par(2) });
         }
     }
 }

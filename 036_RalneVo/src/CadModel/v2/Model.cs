@@ -56,13 +56,15 @@ namespace RalneVo.CadModel.v2
         enLinear, //Lavorazione lineare
         enLogic, //Lavorazione logica
         enSub, //Lavorazione su un sottostazionaristico
-        // The same kinds under the names the work checks (Validate) and other parts use.
-        enTipoForo = enPoint,
+        // The same kinds under the names the work checks (Validate) and other parts use. Validate
+        // types the "cut lines" (2201..2240, 2412) as enTipoForo and the "cut polylines"
+        // (2101..2150, 2413) as enTipoForaFix: 035 draws its lines with 2201.. and its arcs with 2101..
+        enTipoForo = enLinear,
         enTipoConfig = enSetup,
         enTipoGeoProfilo = enArc,
         enTipoGeoPiano = enLinear,
         enTipoCarat = enLogic,
-        enTipoForaFix = enSub,
+        enTipoForaFix = enArc,
         Profilato_EC = enTipoGeoPiano,
         Profilato_IC = enTipoGeoProfilo,
         Intaglio = enTipoCarat,
