@@ -186,11 +186,14 @@ namespace RalneVo.TaltaNo
 			this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
 			this.cntGridDotP = new RalneVo.CadEditControl.v2.CadEditBox();
 			this.cntGridDot = new RalneVo.CadEditControl.v2.CadEditBox();
+			this.ctrlDefaults = new ctrlData();
 			this.tabCodes = new DevComponents.DotNetBar.TabStrip();
 			this.idSetup = new DevComponents.DotNetBar.TabItem();
 			this.idPoint = new DevComponents.DotNetBar.TabItem();
 			this.cntToolPiece = new System.Windows.Forms.CheckBox();
 			this.imageListImport = new System.Windows.Forms.ImageList();
+			for (int i = 0; i < 7; i++)
+				this.imageListImport.Images.Add(new System.Drawing.Bitmap(16, 16));
 			this.grpBox = new DevComponents.DotNetBar.Controls.GroupPanel();
 			this.opzBox1 = new System.Windows.Forms.RadioButton();
 			this.opzBox0 = new System.Windows.Forms.RadioButton();
@@ -256,6 +259,9 @@ namespace RalneVo.TaltaNo
 			this.groupDraw = new DevComponents.DotNetBar.Controls.GroupPanel();
 			this.cntEntryDESCR = new System.Windows.Forms.CheckBox();
 			this.imageList1 = new System.Windows.Forms.ImageList();
+			// the images the code takes from the lists, blank (no image file of the dialog is left)
+			foreach (string key in new[] { CADConst.CADIMG_16_FIGURE, CADConst.CADIMG_16_BLOCK, CADConst.CADIMG_16_PANEL })
+				this.imageList1.Images.Add(key, new System.Drawing.Bitmap(16, 16));
 			this.lblVersion = new DevComponents.DotNetBar.LabelX();
 			this.cntGridTrim = new System.Windows.Forms.CheckBox();
 			this.picAccount = new System.Windows.Forms.PictureBox();
@@ -294,6 +300,8 @@ namespace RalneVo.TaltaNo
 			this.dimSaveTimer = new DevComponents.Editors.IntegerInput();
 			this.cntSaveTimer = new System.Windows.Forms.CheckBox();
 			this.imgAdded = new System.Windows.Forms.ImageList();
+			this.imgAdded.Images.Add(CADConst.CADIMG_16_Requery0, new System.Drawing.Bitmap(16, 16));
+			this.imgAdded.Images.Add(CADConst.CADIMG_16_Requery1, new System.Drawing.Bitmap(16, 16));
 			this.cntEntryMouseAuto = new System.Windows.Forms.CheckBox();
 			this.cntQueryForError = new System.Windows.Forms.CheckBox();
 			this.cntDrawBuild8 = new System.Windows.Forms.CheckBox();
@@ -693,22 +701,25 @@ namespace RalneVo.TaltaNo
 			this.tabControlPanel14.Dock = DockStyle.Fill;
 			this.tabControl1.Controls.Add(this.tabControlPanel14);
 			LayoutRows.Put(this, this.btnClrNestIni, "btnClrNestIni", 168);
-			this.ON.Name = "ON";
+			this.ctrlDefaults.Size = new System.Drawing.Size(640, 300);
+			LayoutRows.Put(this, this.ctrlDefaults, "ctrlDefaults", 169);
+			// the global set-ups grid: its columns under the names the code reads (on, technique, name, code, fields, attributes)
+			this.ON.Name = "dtbgl_Attiva";
 			this.ON.HeaderText = "ON";
 			this.dtbGlbSetups.Columns.Add(this.ON);
-			this.TNAME.Name = "TNAME";
+			this.TNAME.Name = "dtbgl_Tecnica";
 			this.TNAME.HeaderText = "TNAME";
 			this.dtbGlbSetups.Columns.Add(this.TNAME);
-			this.NAME.Name = "NAME";
+			this.NAME.Name = "dtbgl_Name";
 			this.NAME.HeaderText = "NAME";
 			this.dtbGlbSetups.Columns.Add(this.NAME);
-			this.COP.Name = "COP";
+			this.COP.Name = "dtbgl_CodTec";
 			this.COP.HeaderText = "COP";
 			this.dtbGlbSetups.Columns.Add(this.COP);
-			this.PAR.Name = "PAR";
+			this.PAR.Name = "dtbgl_Campi";
 			this.PAR.HeaderText = "PAR";
 			this.dtbGlbSetups.Columns.Add(this.PAR);
-			this.PROP.Name = "PROP";
+			this.PROP.Name = "dtbgl_Attr";
 			this.PROP.HeaderText = "PROP";
 			this.dtbGlbSetups.Columns.Add(this.PROP);
 			this.dtbAttivo.Name = "dtbAttivo";
@@ -718,6 +729,30 @@ namespace RalneVo.TaltaNo
 			this.dtbParams.Name = "dtbParams";
 			this.dtbGlbSetups.Columns.Add(this.dtbParams);
 			this.AutoScroll = true;
+			// the rows and side pages the dialog's code reads (no layout file of it is left): one colour row per
+			// colour setting (Tag = its index in CommonSet.mColors), the colour page with its field entries
+			for (int i = 0; i < CommonSet.mColors.Length; i++)
+				this.lstColors0.Items.Add(new System.Windows.Forms.ListViewItem(string.Empty) { Tag = i.ToString() });
+			// the side bar: a panel a row of pages, a button btnRC a page tabRC (the numbers the code reads, "tab" + row + column)
+			var rows = new[] { this.sidePanView, this.sidePanEdit, this.sidePanColor, this.sidePanTecno };
+			var buttons = new[] { this.btn00, this.btn01, this.btn02, this.btn03, this.btn04, this.btn10, this.btn11, this.btn12, this.btn13, this.btn14,
+				this.btn20, this.btn21, this.btn22, this.btn23, this.btn30, this.btn31 };
+			string[] pages = { "00", "01", "02", "03", "04", "10", "11", "12", "13", "14", "20", "21", "22", "23", "30", "31" };
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				buttons[i].Name = "btn" + pages[i];
+				buttons[i].Tag = "tab" + pages[i];
+				rows[pages[i][0] - '0'].SubItems.Add(buttons[i]);
+			}
+			for (int r = 0; r < rows.Length; r++)
+			{
+				rows[r].Tag = "tab" + r + "0";
+				this.sidePages.Panels.Add(rows[r]);
+			}
+			var sbpColorsL = new DevComponents.DotNetBar.SideBarPanelItem { Name = "sbpColorsL" };
+			foreach (string name in new[] { "sbpColorsL1", "sbpColorsB1", "sbpColorsO1", "sbpColorsNes1" })
+				sbpColorsL.SubItems.Add(new DevComponents.DotNetBar.ButtonItem(name));
+			this.sidePages.Panels.Add(sbpColorsL);
 			this.ClientSize = new System.Drawing.Size(640, 480);
 			this.Name = "frmSetCustom";
 			this.ResumeLayout(false);

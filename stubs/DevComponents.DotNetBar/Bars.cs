@@ -18,7 +18,8 @@ namespace DevComponents.DotNetBar
         private readonly Action<ToolStripItemCollection> fill;
         private bool dirty;
         private int suspended;
-        public readonly ToolStrip Strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+        // no overflow button: Mono's renderer throws painting one laid out with no width (a narrow bar)
+        public readonly ToolStrip Strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, CanOverflow = false };
         public readonly SubItemsCollection Items;
 
         public ItemStrip(Control owner, IItemHost host, DockStyle dock, Action<ToolStripItemCollection> fill = null)

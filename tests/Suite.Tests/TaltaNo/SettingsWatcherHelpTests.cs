@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>035 jobs J13 (a setting saved), J14 (a watcher command file run), J15 (help).</summary>
+    /// <summary>035 jobs J13 (settings saved), J14 (a watcher command file run), J15 (help).</summary>
     [Collection("TaltaNo")]
     public class SettingsWatcherHelpTests
     {
@@ -46,6 +46,44 @@ namespace Suite.Tests.TaltaNo
             string db = (string)TaltaNoApp.Call(TaltaNoApp.Get(CS, "mCadSystem"), "GetDirCadCstConfig") + "pezzi_db.ini";
             if (canWrite == false)
                 Assert.Equal("", app.Do(() => (string)TaltaNoApp.Call(UserIni(), "IniReadValueString", "GLOBAL_VARIABLES", "F0", "", db)));
+        }
+
+        // J13: the display settings (idSetCnf, frmSetCustom): a switch changed and confirmed is applied
+        // and written to the user's settings (SaveForPreview; its section and key are hidden names,
+        // taken from the program's accessor); cancelled, nothing changes.
+        bool? CustomDialog(bool ok)
+        {
+            bool? shown = null;
+            app.Answer = f =>
+            {
+                if (f.GetType().Name != "frmSetCustom")
+                    return false;
+                if (!(bool)TaltaNoApp.Get(f, "isLoad"))
+                    return true;                      // asked again once its Load is through
+                var check = (CheckBox)TaltaNoApp.Get(f, "cntDrawAria");
+                shown = check.Checked;
+                check.Checked = !check.Checked;
+                ((Button)TaltaNoApp.Get(f, ok ? "cmdOk" : "cmdCancel")).PerformClick();
+                return true;
+            };
+            try { app.Command("idSetCnf"); }
+            finally { app.Answer = null; }
+            return shown;
+        }
+
+        [Fact]
+        public void ADisplaySwitchConfirmedIsAppliedAndSavedCancelledNot()
+        {
+            NoPiece();
+            bool before = (bool)TaltaNoApp.Get(CS, "mDrawAria");
+            Assert.Equal(before, CustomDialog(false));
+            Assert.Equal(before, (bool)TaltaNoApp.Get(CS, "mDrawAria"));
+
+            Assert.Equal(before, CustomDialog(true));
+            Assert.Equal(!before, (bool)TaltaNoApp.Get(CS, "mDrawAria"));
+            Type hidden = TaltaNoApp.Asm.GetType("hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes");
+            object section = TaltaNoApp.Call(hidden, "U43RJ2rilf", 16968), key = TaltaNoApp.Call(hidden, "U43RJ2rilf", 17250);
+            Assert.Equal(!before, app.Do(() => (bool)TaltaNoApp.Call(UserIni(), "IniReadValueBool", section, key, before)));
         }
 
         string WatcherFile(string text)
