@@ -730,7 +730,8 @@ namespace RalneVo.TaltaNo
 			this.dtbGlbSetups.Columns.Add(this.dtbParams);
 			this.AutoScroll = true;
 			// the rows and side pages the dialog's code reads (no layout file of it is left): one colour row per
-			// colour setting (Tag = its index in CommonSet.mColors), the colour page with its field entries
+			// colour setting (Tag = its index in CommonSet.mColors); the side bar below; last, a panel holding the
+			// colour entries under the names ImpostaColors looks up (sbpColorsL ..., which no button here bears)
 			for (int i = 0; i < CommonSet.mColors.Length; i++)
 				this.lstColors0.Items.Add(new System.Windows.Forms.ListViewItem(string.Empty) { Tag = i.ToString() });
 			// the side bar: a panel a row of pages, a button btnRC a page tabRC (the numbers the code reads, "tab" + row + column)
