@@ -26,6 +26,28 @@ namespace RalneVo.DxfCad.v2
             { "SUBLIV", "butSubLiv" }, { "SUBBLC", "butSubBlc" }, { "LOGBLC", "butLogBlc" },
         };
 
+        /// <summary>
+        /// Fields that 056's DXF import reads (CommonSet.InitEnviron), by Tag: its key there and its
+        /// default, shown while the section lacks the key. Other Tags keep their own name.
+        /// </summary>
+        private static readonly Dictionary<string, string[]> DxfKeys = new Dictionary<string, string[]>
+        {
+            { "Testo", new[] { "!READ_TESTO", "1" } }, { "Blocchi", new[] { "!IMPORT_BLOCKS", "1" } },
+            { "UnitaMisura", new[] { "!UNITS_MEASURE", "0" } }, { "RadiusMin", new[] { "!MIN_RADIUS_CIRCLE", "0" } },
+            { "Connect", new[] { "!CONNETTE_FT", "1" } }, { "Tollerance", new[] { "!CONNETTE_FT_EPS", "0.001" } },
+            { "IniConnect", new[] { "!INI_CONNETTE_FT", "0" } }, { "DlSpline", new[] { "!LEN_ELEMENTS", "2.5" } },
+            { "SpessorePezzo", new[] { "!SPESSORE_PEZZO", "20" } }, { "Absolute", new[] { "!IS_ASSOLUTO", "0" } },
+            { "Altezza3D", new[] { "!READ_ALTEZZA_3D", "0" } }, { "LavDefCostrutto", new[] { "!DEFAULT_COSTRUTTO", "0" } },
+            { "QEps", new[] { "!EPS_GEN", "1" } }, { "PanLayer", new[] { "!PAN_LAYER", "" } }, { "YesLogic", new[] { "!LAYER_LOGICA", "0" } },
+            { "Direzione", new[] { "!PROJECT_SENSE", "0" } }, { "DirAxeZ", new[] { "!Z_INVERTED", "0" } }, { "ModeL", new[] { "!CAD_READ_ADVANCED", "0" } },
+        };
+
+        private static string[] KeyOf(string tag)
+        {
+            string[] k;
+            return DxfKeys.TryGetValue(tag, out k) ? k : new[] { tag, null };
+        }
+
         public frmSettingsIn(string iniFile, string section)
         {
             InitializeComponent();
@@ -179,7 +201,7 @@ namespace RalneVo.DxfCad.v2
             w.Values[e.ColumnIndex] = v is bool ? ((bool)v ? "1" : "0") : Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>The fields whose Tag names a setting: check boxes, numbers, lists, texts.</summary>
+        /// <summary>The fields whose Tag names a setting (KeyOf): check boxes, numbers, lists, texts.</summary>
         private void LoadFields(Control parent)
         {
             foreach (Control c in parent.Controls)
@@ -187,7 +209,7 @@ namespace RalneVo.DxfCad.v2
                 string key = c.Tag as string;
                 if (!string.IsNullOrEmpty(key) && IsField(c))
                 {
-                    string v = mCommonSet.IniFile.IniReadValueString(mCommonSet.Section, key, null);
+                    string v = mCommonSet.IniFile.IniReadValueString(mCommonSet.Section, KeyOf(key)[0], KeyOf(key)[1]);
                     if (v != null)
                         SetField(c, v);
                 }
@@ -231,7 +253,7 @@ namespace RalneVo.DxfCad.v2
             {
                 string key = c.Tag as string;
                 if (!string.IsNullOrEmpty(key) && IsField(c))
-                    mCommonSet.IniFile.IniWriteValueString(mCommonSet.Section, key, GetField(c));
+                    mCommonSet.IniFile.IniWriteValueString(mCommonSet.Section, KeyOf(key)[0], GetField(c));
                 SaveFields(c);
             }
         }

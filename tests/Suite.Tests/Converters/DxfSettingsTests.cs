@@ -32,7 +32,7 @@ namespace Suite.Tests.Converters
         public void Window_FillsCopiesAndSavesRows()
         {
             string ini = Path.Combine(dir, "DxfImport.ini");
-            File.WriteAllText(ini, "[DXF]\nLAVLIV1=FORO_|W81|drill|5\nLAVLIV1_PAR1=D|8|0|10|1|diameter|x|1\nTesto=1\n");
+            File.WriteAllText(ini, "[DXF]\nLAVLIV1=FORO_|W81|drill|5\nLAVLIV1_PAR1=D|8|0|10|1|diameter|x|1\n!READ_TESTO=1\n");
             using (frmSettingsIn frm = new frmSettingsIn(ini, "DXF"))
             {
                 DataGridView works = Field<DataGridView>(frm, "LAVLIV");
@@ -66,9 +66,9 @@ namespace Suite.Tests.Converters
             Assert.Contains("LAVLIV2=FORO2_|W81|drill|5", saved);
             Assert.Contains("LAVLIV1_PAR1=D|8|0|10|1|diameter|x|1", saved);
             Assert.DoesNotContain("LAVLIV2_PAR1=D", saved);
-            // The fields keep their values under their Tag; panels are no fields.
-            Assert.Contains("Testo=1", saved);
-            Assert.Contains("Blocchi=0", saved);
+            // The fields keep their values under 056's keys (else their Tag); panels are no fields.
+            Assert.Contains("!READ_TESTO=1", saved);
+            Assert.Contains("!IMPORT_BLOCKS=1", saved);
             Assert.DoesNotContain("!264", saved);
         }
 
