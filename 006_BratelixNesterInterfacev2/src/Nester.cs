@@ -55,6 +55,65 @@ namespace Bratelix.NesterInterface.v2
 
 
         /// <summary>
+        /// The sheet to nest on: the engine makes its nests on it, one sheet a nest
+        /// </summary>
+        public unsafe void SetSheet(double length, double height)
+        {
+            sheetCon = rns_SheetContainer();
+            sheetCon->count = 1;
+            sheetCon->length[0] = length;
+            sheetCon->height[0] = height;
+        }
+
+        /// <summary>
+        /// The parts to nest: each its rectangle (length x height) and its quantity
+        /// </summary>
+        public unsafe void SetParts(double[] length, double[] height, int[] quantity)
+        {
+            partCon = rns_PartContainer();
+            partCon->count = Math.Min(length.Length, RNS_PartContainerInterface.MaxParts);
+            for (workingPart = 0; workingPart < partCon->count; workingPart++)
+            {
+                partCon->length[workingPart] = length[workingPart];
+                partCon->height[workingPart] = height[workingPart];
+                partCon->quantity[workingPart] = quantity[workingPart];
+            }
+        }
+
+        /// <summary>
+        /// The run's options: distance from the sheet's edges, distance between the parts, search steps
+        /// of a nest, most nests (sheets) to make
+        /// </summary>
+        public unsafe void SetOptions(double edgeDistance, double partDistance, int searchSteps, int numNests)
+        {
+            RNS_OptionsInterface* options = rns_Options();
+            options->edgeDistance = edgeDistance;
+            options->partDistance = partDistance;
+            options->searchSteps = searchSteps;
+            options->numNests = numNests;
+        }
+
+        /// <summary>
+        /// Pieces placed by the last run (0 before the first run that ended well)
+        /// </summary>
+        public unsafe int PlacedCount()
+        {
+            return nestCon == null ? 0 : nestCon->numPlaced;
+        }
+
+        /// <summary>
+        /// A piece placed by the last run: its part (as handed in SetParts), its nest (sheet, from 0) and
+        /// its lower left corner on the sheet
+        /// </summary>
+        public unsafe void GetPlaced(int index, out int part, out int nest, out double x, out double y)
+        {
+            part = nestCon->part[index];
+            nest = nestCon->nest[index];
+            x = nestCon->x[index];
+            y = nestCon->y[index];
+        }
+
+        /// <summary>
         /// End Nester
         /// </summary>
         public void CloseNester()
@@ -88,6 +147,7 @@ namespace Bratelix.NesterInterface.v2
                 // to the caller.
                 retVal = 1;
 	            //from now on all pointers are valid - in C we can check against NULL
+                nestCon = rns_NestContainer();
             }
 
             //ok?

@@ -49,23 +49,48 @@ namespace Bratelix.NesterInterface.v2
         public System.IntPtr nestingProgressCallback;
         public int numNests;
         public int searchSteps;
+        public double edgeDistance;
+        public double partDistance;
     }
 
+    /// <summary>
+    /// The sheets to nest on (length x height); a nest is made on each in turn, the last one repeating.
+    /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct RNS_SheetContainerInterface
+    internal unsafe struct RNS_SheetContainerInterface
     {
+        public const int MaxSheets = 16;
         public int count;
+        public fixed double length[MaxSheets];
+        public fixed double height[MaxSheets];
     }
 
+    /// <summary>
+    /// The result of a run: the nests that hold pieces and each piece placed (its part, its nest, its
+    /// lower left corner on the sheet).
+    /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct RNS_NestContainerInterface
+    internal unsafe struct RNS_NestContainerInterface
     {
+        public const int MaxPieces = 10000;
         public int count;
+        public int numPlaced;
+        public fixed int part[MaxPieces];
+        public fixed int nest[MaxPieces];
+        public fixed double x[MaxPieces];
+        public fixed double y[MaxPieces];
     }
 
+    /// <summary>
+    /// The parts to nest: each its quantity and its rectangle (length x height).
+    /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct RNS_PartContainerInterface
+    internal unsafe struct RNS_PartContainerInterface
     {
+        public const int MaxParts = 1000;
         public int count;
+        public fixed int quantity[MaxParts];
+        public fixed double length[MaxParts];
+        public fixed double height[MaxParts];
     }
 }

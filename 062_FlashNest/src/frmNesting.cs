@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Bratelix.NesterInterface.v2;
@@ -53,6 +54,13 @@ namespace FlashNest
             PrintDocument1.PrintPage += PrintDocument1_PrintPage;
             mAbout.Click += About_Click;
             bAbout.Click += About_Click;
+            FormClosed += frmNesting_FormClosed;
+        }
+
+        /// <summary>Shuts the nesting engine down with the window.</summary>
+        private void frmNesting_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            new Nester().CloseNester();
         }
 
         protected override void Dispose(bool disposing)
@@ -85,8 +93,17 @@ namespace FlashNest
                     ListGrid.Cell(r, c).Text = ListGrid.Cell(r - 1, c).Text;
             ListGrid.Cell(row, 1).Text = chosen != null ? (string)chosen.Tag : "";
             ListGrid.Cell(row, 2).Text = "1";
-            for (int c = 3; c <= PartColumns.Length; c++)
-                ListGrid.Cell(row, c).Text = "0";
+            SetPartSizes(row, ListGrid.Cell(row, 1).Text);
+        }
+
+        /// <summary>The part's length, height and thickness from its program's header (0 where it gives none).</summary>
+        private void SetPartSizes(int row, string program)
+        {
+            var sizes = new RalneVo.ProgList.v2.RowData(0);
+            sizes.LoadDataFromProgram(program, out _);
+            ListGrid.Cell(row, 3).Text = sizes.length.ToString(CultureInfo.InvariantCulture);
+            ListGrid.Cell(row, 4).Text = sizes.height.ToString(CultureInfo.InvariantCulture);
+            ListGrid.Cell(row, 5).Text = sizes.thickness.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>Deletes the current part row.</summary>
@@ -106,8 +123,10 @@ namespace FlashNest
 
         /// <summary>
         /// Runs the nesting of the parts on the sheet: the sheet and at least one part are needed; the
-        /// engine's progress shows in the working window (its stop button interrupts the run); after a
-        /// run that ends well the programs are made on request (the parts' program list beside the project).
+        /// engine gets the sheet, each part's rectangle (L x H) and quantity, the edge and path distances
+        /// and the speed (search steps); its progress shows in the working window (its stop button
+        /// interrupts the run); the status tells the pieces placed, the sheets used and the parts left out;
+        /// after a run that ends well the programs are made on request (the parts' program list beside the project).
         /// </summary>
         private void ok_Click(object sender, EventArgs e)
         {
@@ -121,6 +140,20 @@ namespace FlashNest
                 MessageError.Text = "No parts to nest";
                 return;
             }
+            int parts = ListGrid.Rows - 1;
+            var length = new double[parts];
+            var height = new double[parts];
+            var quantity = new int[parts];
+            for (int r = 1; r <= parts; r++)
+            {
+                quantity[r - 1] = (int)Number(ListGrid.Cell(r, 2).Text);
+                length[r - 1] = Number(ListGrid.Cell(r, 3).Text);
+                height[r - 1] = Number(ListGrid.Cell(r, 4).Text);
+            }
+            var nester = new Nester();
+            nester.SetSheet(Number(LS.Text), Number(HS.Text));
+            nester.SetParts(length, height, quantity);
+            nester.SetOptions(Number(EdgeDist.Text), Number(PathDist.Text), RaVeloce.Checked ? 2 : RaLento.Checked ? 8 : 4, Math.Max(1, quantity.Sum()));
             myWorking = new frmWorking();
             myWorking.Show(this);
             CallBack.OnPreparationProgressCallback += Preparation;
@@ -129,7 +162,7 @@ namespace FlashNest
             int result;
             try
             {
-                result = new Nester().PlaintTest();
+                result = nester.PlaintTest();
             }
             finally
             {
@@ -138,9 +171,22 @@ namespace FlashNest
                 CallBack.OnInterruptCallback -= Interrupt;
                 myWorking.Close();
             }
-            MessageError.Text = result == 1 ? "Nesting done" : "Nesting interrupted";
             if (result != 1)
+            {
+                MessageError.Text = "Nesting interrupted";
                 return;
+            }
+            int sheets = 0;
+            for (int i = 0; i < nester.PlacedCount(); i++)
+            {
+                nester.GetPlaced(i, out int part, out int nest, out _, out _);
+                quantity[part]--;
+                sheets = Math.Max(sheets, nest + 1);
+            }
+            MessageError.Text = "Nesting done: " + nester.PlacedCount() + " pieces on " + sheets + " sheets";
+            for (int r = 1; r <= parts; r++)
+                if (quantity[r - 1] > 0)
+                    MessageError.Text += "; row " + r + " not placed: " + quantity[r - 1] + " " + Path.GetFileName(ListGrid.Cell(r, 1).Text);
             using (var request = new frmMakeProgramsRequest())
                 if (request.ShowDialog(this) == DialogResult.Yes)
                     MakePrograms();
@@ -220,8 +266,7 @@ namespace FlashNest
                     ListGrid.Rows = r + 1;
                     ListGrid.Cell(r, 1).Text = row.fullFileName;
                     ListGrid.Cell(r, 2).Text = "1";
-                    for (int c = 3; c <= PartColumns.Length; c++)
-                        ListGrid.Cell(r, c).Text = "0";
+                    SetPartSizes(r, row.fullFileName);
                 }
         }
 
