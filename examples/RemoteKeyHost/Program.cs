@@ -1,13 +1,16 @@
 // Example host: plays the key server that publishes 007's BratelixRemoteKey over .NET Remoting
 // (TCP, object name FldKeyServer) and receives its calls as the IObserver. It keeps what the
 // clients set and answers a start-up request with a machine number of its own count, which becomes
-// the machine it serves.
+// the machine it serves. Given a dongle configuration file, it loads it first (007's
+// BratelixDongleConfig.LoadFile) and shows what it holds.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using Bratelix.RemoteKey;
+using Bratelix.RemoteKey.BratelixDongleConfig;
 
 namespace RemoteKeyHost
 {
@@ -36,9 +39,21 @@ namespace RemoteKeyHost
         public void SetAccCounter2(int value) { Console.WriteLine("counter2: " + value); }
         public void SetAccCounter3(int value) { Console.WriteLine("counter3: " + value); }
 
-        /// <summary>RemoteKeyHost [port] (80 by default); it serves until its input ends.</summary>
+        /// <summary>RemoteKeyHost [port] [dongle configuration file] (port 80 by default); it serves
+        /// until its input ends.</summary>
         static void Main(string[] args)
         {
+            if (args.Length > 1)
+                try
+                {
+                    BratelixDongleConfig config = BratelixDongleConfig.LoadFile(args[1]);
+                    Console.WriteLine(config == null ? "no dongle configuration: " + args[1] : "dongle configuration: key " + config.keyID
+                        + ", order " + config.orderID + ", customer " + config.customerName + ", positions " + string.Join(" ", config.pos ?? new List<int>()));
+                }
+                catch (InvalidOperationException e)
+                {
+                    Console.WriteLine("dongle configuration: " + e.Message + " " + e.InnerException?.Message);
+                }
             IDictionary properties = new Hashtable();
             properties["port"] = args.Length > 0 ? args[0] : "80";
             properties["bindTo"] = "127.0.0.1";

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using ArcManag;
 using Ionic.Zip;
 using Xunit;
@@ -67,6 +68,40 @@ namespace Suite.Tests.SmallPrograms
             Assert.True((bool)copy.Invoke(null, new object[] { 0, source, dest, false, false }));
             Assert.Equal("x", File.ReadAllText(dest));
             Assert.False((bool)copy.Invoke(null, new object[] { 0, Path.Combine(folder, "none.txt"), dest, false, false }));
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>The shell's question is answered as given while DeleteFile waits on it.</summary>
+        static bool DeleteAnswering(string file, DialogResult answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms)
+                    if (box.Visible && box.GetType().Name == "MessageBoxForm")
+                    {
+                        timer.Stop();
+                        box.DialogResult = answer;
+                        return;
+                    }
+            };
+            timer.Start();
+            MethodInfo delete = typeof(ZipThreading).Assembly.GetType("ArcManag.modGlobals").GetMethod("DeleteFile");
+            bool done = (bool)delete.Invoke(null, new object[] { 0, file + "\0\0", false });
+            timer.Dispose();
+            return done;
+        }
+
+        [Fact]
+        public void DeleteFileAsksFirstAndDeletesOnYes()
+        {
+            string folder = NewFolder();
+            string file = Path.Combine(folder, "a.txt");
+            File.WriteAllText(file, "x");
+            Assert.False(DeleteAnswering(file, DialogResult.No));
+            Assert.True(File.Exists(file));
+            Assert.True(DeleteAnswering(file, DialogResult.Yes));
+            Assert.False(File.Exists(file));
             Directory.Delete(folder, true);
         }
     }
