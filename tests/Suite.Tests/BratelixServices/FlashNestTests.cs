@@ -103,6 +103,7 @@ namespace Suite.Tests.BratelixServices
                 type.GetMethod("ImportList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { Path.Combine(dir, "kitchen.xmlst") });
                 Assert.Equal(3, grid.Rows);
                 Assert.Equal(Path.Combine(dir, "door.tcn"), grid.Cell(2, 1).Text);
+                form.Close(); // closing hands the engine back (CloseNester)
             }
             answer.Dispose();
             var list = new RalneVo.ProgList.v2.ProgList();
