@@ -116,16 +116,12 @@ namespace RalneVo.TaltaNo
             if (!CommonSet.mEnOFFLine && !string.IsNullOrEmpty(strErr) && 
                 ((li = strErr.IndexOf(@".exe")) > 0))
             {
-                // Index points at the "x" of ".exe", so the remainder starts at the closing quote
-                // or the space after the executable name; Trim then drops it. For
-                // "C:\App\LanleRio.exe" /o file.ext the index of ".exe" is at the dot, plus 2
-                // lands on "x", and Substring keeps "xe\" /o file.ext"-like text only when the
-                // path is unquoted, so the prefix checks below rely on the exact command-line
-                // shape.
-                li = li + 2;
+                // The remainder starts after ".exe", at the closing quote of a quoted executable
+                // name or at the space before the arguments; both are dropped.
+                li = li + 4;
                 if (li < strErr.Length)
                 {
-                    strErr = strErr.Substring(li).Trim();
+                    strErr = strErr.Substring(li).TrimStart('"').Trim();
                     // A leading double slash or double backslash marks a watcher request: only a
                     // multi-nesting argument is accepted, and only when account editing did not
                     // run and the watcher can be handled.

@@ -219,6 +219,9 @@ namespace DevComponents.DotNetBar
     /// <summary>The area of a form where bars dock.</summary>
     public class DockSite : Panel
     {
+        /// <summary>A site takes no room until it is given a size (for the bars it holds).</summary>
+        protected override Size DefaultSize => Size.Empty;
+
         public DocumentDockContainer DocumentDockContainer { get; set; }
     }
 
@@ -258,31 +261,26 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>The ribbon: a row of tabs (with the start button menu) over the panel of the tab chosen.</summary>
+    /// <summary>The ribbon: the quick access row, a row of tabs (with the start button menu) under it, and the panel of the tab chosen.</summary>
     public class RibbonControl : Control, IItemHost
     {
-        private readonly ItemStrip strip;
+        private readonly ItemStrip strip, quick;
         private RibbonTabItem selected;
         private bool expanded = true;
         private int expandedHeight;
 
         public RibbonControl()
         {
-            strip = new ItemStrip(this, this, DockStyle.Top, FillStrip);
-            QuickToolbarItems = new SubItemsCollection(this);
+            strip = new ItemStrip(this, this, DockStyle.Top);
+            quick = new ItemStrip(this, this, DockStyle.Top);
+            // as many rows as the quick access buttons need
+            quick.Strip.LayoutStyle = ToolStripLayoutStyle.Flow;
         }
 
         public SubItemsCollection Items => strip.Items;
 
-        /// <summary>The quick access buttons, shown before the tabs.</summary>
-        public SubItemsCollection QuickToolbarItems { get; }
-
-        private void FillStrip(ToolStripItemCollection target)
-        {
-            ItemView.Fill(target, QuickToolbarItems, false);
-            if (target.Count > 0) target.Add(new ToolStripSeparator());
-            ItemView.Fill(target, Items, false);
-        }
+        /// <summary>The quick access buttons, on their own row above the tabs.</summary>
+        public SubItemsCollection QuickToolbarItems => quick.Items;
 
         public RibbonTabItem SelectedRibbonTabItem
         {
@@ -310,7 +308,7 @@ namespace DevComponents.DotNetBar
                 if (expanded == value) return;
                 if (!value) expandedHeight = Height;
                 expanded = value;
-                if (!value) Height = strip.Strip.Height;
+                if (!value) Height = quick.Strip.Height + strip.Strip.Height;
                 else if (expandedHeight > 0) Height = expandedHeight;
                 SelectedRibbonTabItem = selected;
             }
@@ -323,11 +321,16 @@ namespace DevComponents.DotNetBar
 
         public void CloseRibbonMenu()
         {
-            foreach (ToolStripItem v in strip.Strip.Items)
-                if (v is ToolStripDropDownItem d) d.HideDropDown();
+            foreach (ItemStrip row in new[] { strip, quick })
+                foreach (ToolStripItem v in row.Strip.Items)
+                    if (v is ToolStripDropDownItem d) d.HideDropDown();
         }
 
-        void IItemHost.ItemsChanged() => strip.Changed();
+        void IItemHost.ItemsChanged()
+        {
+            strip.Changed();
+            quick.Changed();
+        }
 
         void IItemHost.ItemClicked(BaseItem item)
         {
@@ -341,12 +344,16 @@ namespace DevComponents.DotNetBar
                 foreach (BaseItem it in Items)
                     if (it is RibbonTabItem t && t.Visible) { SelectedRibbonTabItem = t; break; }
             strip.Strip.SendToBack();
+            quick.Strip.SendToBack();
         }
     }
 
     /// <summary>The page of a ribbon tab; holds the ribbon bars.</summary>
     public class RibbonPanel : PanelControl
     {
+        /// <summary>Bars that do not fit are scrolled to.</summary>
+        public RibbonPanel() { AutoScroll = true; }
+
         public void ResetScrollPosition() => AutoScrollPosition = Point.Empty;
     }
 
@@ -362,6 +369,8 @@ namespace DevComponents.DotNetBar
             title.Click += (s, e) => LaunchDialog?.Invoke(this, EventArgs.Empty);
             strip = new ItemStrip(this, this, DockStyle.Fill);
             strip.Strip.BringToFront();
+            // as wide as its buttons need (the ribbon's page scrolls to it)
+            strip.Strip.Layout += (s, e) => Width = Math.Max(Width, strip.Strip.GetPreferredSize(Size.Empty).Width);
         }
 
         public SubItemsCollection Items => strip.Items;

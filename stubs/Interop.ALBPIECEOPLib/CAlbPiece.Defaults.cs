@@ -75,7 +75,6 @@ namespace ALBPIECEOPLib
         public short ErrorMask { get; }
         public short FileLoadNesting(string pszPathName, string p1, string stVars, string stPlane, string stPathStorage, string stPathStorageCsv, out string stSettingOut) { stSettingOut = default(string); return -1; }
         public short FileNoemptySides(string pszPathName, out string stSettingOut) { stSettingOut = default(string); return -1; }
-        public short FileType(string pszPathName, string stSetting, out string stSettingOut) { stSettingOut = default(string); return -1; }
         public short GetGeosWorks(short nSide, out short bIsPrOpen, out short bIsSetupGeo, out short bIsPntGeo, out string szStDescr) { bIsPrOpen = default(short); bIsSetupGeo = default(short); bIsPntGeo = default(short); szStDescr = default(string); return default(short); }
         public short GetGlobal(string stName, out double dValue) { dValue = default(double); return default(short); }
         public long GetLavsComputed(short nSide, short nList, short nLinked, int p3) { return default(long); }

@@ -217,6 +217,21 @@ namespace ALBPIECEOPLib
             return FileLoad(pszPathName, p1, out stSettingOut);
         }
 
+        /// <summary>0 for a piece file (its first line as FileStore writes it), else ERR_FILE; the piece held stays.</summary>
+        public short FileType(string pszPathName, string stSetting, out string stSettingOut)
+        {
+            stSettingOut = "";
+            try
+            {
+                using (var r = new StreamReader(pszPathName, Encoding.UTF8))
+                    return r.ReadLine() == "PIECE\t1" ? OK : ERR_FILE;
+            }
+            catch (Exception)
+            {
+                return ERR_FILE;
+            }
+        }
+
         /// <summary>Reads a piece file in place of the piece held; a missing file or a line out of the layout leaves none (ERR_FILE).</summary>
         public short FileLoad(string pszPathName, string p1, out string stSettingOut)
         {
