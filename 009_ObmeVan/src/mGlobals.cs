@@ -45,6 +45,10 @@ namespace ObmeVan
 			sUserCodeFile = ReadText(SysFolder + @"\Plain\CustomCode.vb");
 			sTechCodeFile = ReadText(SysFolder + @"\Plain\TechCode.vb");
 			ReloadChangedTecnology();
+			// The password level is the logged user's on the password server, kept as it changes.
+			var passwordServer = new RalneVo.Base.AccessLevelManagement.TpaPass();
+			iPasswordLevel = (int)passwordServer.CurrentAccessLevel;
+			passwordServer.AccessLevelChanged += (s, e) => iPasswordLevel = (int)e.UpdatedLevel;
 		}
 
 		private static string ReadText(string file)

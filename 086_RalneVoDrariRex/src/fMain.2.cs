@@ -369,6 +369,7 @@ namespace RalneVo.DrariRex
             this.parList.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.parList_CellDoubleClick);
             this.parList.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.parList_CellEndEdit);
             this.parList.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.parList_CellClick);
+            this.parList.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.parList_CellMouseClick);
             this.parList.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.parList_ColumnWidthChanged);
             // 
             // timerIPC

@@ -91,7 +91,7 @@ namespace RalneVo.DrariRex {
                 MessageBox.Show("A problem occured in reading user settings data from registry: " + ex.Message);
             }
             // The OLE mode creates the support apps and syncs the show-window toggles with the
-            // Albatros window. In TCP mode those controls are hidden instead.
+            // Albatros window. In TCP mode those controls are hidden instead, the menu's shortcut off.
             if(_gplComm == CommType.AlbatrosOLE) {
                 _LoadingMessage.Text = "Loading...";
                 _LoadingMessage.Show();
@@ -112,6 +112,7 @@ namespace RalneVo.DrariRex {
             } else {
                 menuSepAlbatros.Visible = false;
                 menuAlbatros.Visible = false;
+                menuAlbatros.Enabled = false;
                 cmdAlbatros.Visible = false;
                 sepAlbatros.Visible = false;
             }

@@ -593,6 +593,13 @@ namespace RalneVo.DrariRex
             cmdAlbatros_Click(sender, e);
         }
 
+        /// <summary>A right click on a cell shows the cell's own menu (Mono's grid shows none by itself).</summary>
+        private void parList_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if(e.Button == MouseButtons.Right && e.RowIndex >= 0 && e.ColumnIndex >= 0 && parList[e.ColumnIndex, e.RowIndex].ContextMenuStrip != null)
+                parList[e.ColumnIndex, e.RowIndex].ContextMenuStrip.Show(Cursor.Position);
+        }
+
         private void Exit()
         {
             Close();

@@ -16,7 +16,7 @@ using Xunit;
 namespace Suite.Tests.Bratelix
 {
     [Collection("ObmeVan")]
-    public class ObmeVanTests : IDisposable
+    public partial class ObmeVanTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "ObmeVan" + Guid.NewGuid().ToString("N"));
 

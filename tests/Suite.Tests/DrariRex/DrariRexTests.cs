@@ -23,7 +23,7 @@ namespace Suite.Tests.DrariRex
     /// GplController stand-in. The installation's system folder is a temp folder.
     /// </summary>
     [Collection("Albatros32")]
-    public class DrariRexTests : IDisposable
+    public partial class DrariRexTests : IDisposable
     {
         const string Description = @"<SERVODRIVES><SigmaII>
 <Pn000 Format=""hex""><Script>Switch 0</Script><Hex0><HexScript>Direction</HexScript><Val0>Forward</Val0><Val1>Reverse</Val1></Hex0><Hex1><HexScript>Mode</HexScript></Hex1></Pn000>

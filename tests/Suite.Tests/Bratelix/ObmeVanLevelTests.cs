@@ -1,0 +1,54 @@
+using System.Reflection;
+using GalraLorServer;
+using ObmeVan;
+using RalneVo.Base.AccessLevelManagement;
+using RalneVo.ClassLibraries;
+using Xunit;
+
+namespace Suite.Tests.Bratelix
+{
+    public partial class ObmeVanTests
+    {
+        /// <summary>
+        /// The program's start takes the password level from the password server and follows its
+        /// changes: the editor offers the tech code and the log at manufacturer level, not below it.
+        /// </summary>
+        [Fact]
+        public void EditorOptionsFollowThePasswordServersLevel()
+        {
+            FieldInfo dirSystem = typeof(RalbeNia).GetField("_varDirSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            string oldDirSystem = (string)dirSystem.GetValue(null);
+            LoggedUserServer.SetLevel((short)AccessLevel.Manufacturer);
+            dirSystem.SetValue(null, dir);
+            try
+            {
+                mGlobals.Init();
+            }
+            finally
+            {
+                dirSystem.SetValue(null, oldDirSystem);
+            }
+            bool[] manufacturer = null, service = null;
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                WhileOpen(() => mGlobals.myfrmEditor, f =>
+                {
+                    frmEditor editor = (frmEditor)f;
+                    manufacturer = new[] { editor.CheckUserCode.Enabled, editor.CheckTechCode.Enabled, editor.chBratelixLog.Visible };
+                    editor.Close();
+                }, main.OpenEditor);
+                LoggedUserServer.SetLevel((short)AccessLevel.Service);
+                WhileOpen(() => mGlobals.myfrmEditor, f =>
+                {
+                    frmEditor editor = (frmEditor)f;
+                    service = new[] { editor.CheckUserCode.Enabled, editor.CheckTechCode.Enabled, editor.chBratelixLog.Visible };
+                    editor.Close();
+                }, main.OpenEditor);
+            }
+            LoggedUserServer.SetLevel((short)AccessLevel.User);
+            Assert.Equal(new[] { true, true, true }, manufacturer);
+            Assert.Equal(new[] { true, false, false }, service);
+        }
+    }
+}
