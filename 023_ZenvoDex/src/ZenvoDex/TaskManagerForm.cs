@@ -139,6 +139,8 @@ namespace ZenvoDex
             {
                 // Mono reads a process name when first asked: a process that ended since the list was made has none.
                 try { if (p.ProcessName == null) continue; } catch (InvalidOperationException) { continue; }
+                // this program itself is neither listed nor killed (its own name is in the list for its other copies)
+                if (p.Id == Process.GetCurrentProcess().Id) continue;
                 if (_names.Contains(p.ProcessName.ToUpperInvariant()))
                 {
                     // Hashtable.Add throws on a duplicate key. A second instance therefore gets a
@@ -245,7 +247,6 @@ namespace ZenvoDex
             _names.Add("PrinefenForgeScript.Cmd".ToUpperInvariant());
             // VS
             _names.Add("PerfWatson2".ToUpperInvariant());
-            // Adding "ZenvoDex" (above) makes this program list and kill itself.
             _names.Add("devenv".ToUpperInvariant());
         }
 

@@ -18,12 +18,18 @@ namespace Suite.Tests.ZenvoDex
         }
 
         /// <summary>
-        /// A process named in the system folder's list is shown and killed by the kill button.
+        /// A process named in the system folder's list is shown and killed by the kill button (kill all);
+        /// the program's own process, its name in the list too, is neither shown nor killed, and with the
+        /// others gone the machine zip is offered.
         /// </summary>
         private static void WatchAndKill()
         {
+            // other processes read this test host's name as Mono's ("mono-sgen"), only the host itself as its own
+            string self = Process.GetCurrentProcess().ProcessName;
+            IniDomain.Set("self", self);
+            if (self.StartsWith("mono")) return;
             Directory.CreateDirectory(Path.Combine(IniDomain.Dir, "sys"));
-            File.WriteAllText(Path.Combine(IniDomain.Dir, "sys", "PrinefenTasManIgnored.txt"), "zdxwatch\n");
+            File.WriteAllText(Path.Combine(IniDomain.Dir, "sys", "PrinefenTasManIgnored.txt"), "zdxwatch\n" + self + "\n");
             // a copy of sleep under a name of its own, so that no other process is killed
             string watched = Path.Combine(IniDomain.Dir, "zdxwatch");
             File.Copy("/bin/sleep", watched);
@@ -42,8 +48,12 @@ namespace Suite.Tests.ZenvoDex
                     Button machine = (Button)form.GetType().GetField("btnMachine", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                     IniDomain.Set("listed", list.Items.Count == 1 && list.Items[0].Text == "zdxwatch");
                     IniDomain.Set("machineOff", !machine.Enabled);
+                    if (list.Items.Count != 1) return;
                     Call(form, "kIll_Click");
                     IniDomain.Set("killed", sleeper.WaitForExit(5000));
+                    Call(form, "CheckActiveProcesses");
+                    Call(form, "UpdateLists");
+                    IniDomain.Set("machineOn", machine.Enabled);
                 }
             }
             finally
@@ -63,9 +73,11 @@ namespace Suite.Tests.ZenvoDex
                 return "[prinefen]\r\nBin=" + dir + "\r\nSystem=" + dir + "\\sys\\\r\n";
             }, WatchAndKill, d =>
             {
+                Assert.DoesNotContain("mono", (string)d.GetData("self"));
                 Assert.True((bool)d.GetData("listed"));
                 Assert.True((bool)d.GetData("machineOff"));
                 Assert.True((bool)d.GetData("killed"));
+                Assert.True((bool)d.GetData("machineOn"));
             }, typeof(global::ZenvoDex.TaskManager), typeof(DevComponents.DotNetBar.Office2007Form));
         }
     
