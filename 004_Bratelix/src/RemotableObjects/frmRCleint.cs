@@ -442,7 +442,7 @@ namespace RemotableObjects
                         }
                     }
             }
-            catch (SocketException)
+            catch (Exception ex) when (ex is SocketException || ex is RemotingException)
             {
                 Connect.Text = "(Abort) Searching server";
 				myNachineNumber = "";
