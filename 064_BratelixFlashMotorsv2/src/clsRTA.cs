@@ -1330,8 +1330,8 @@ namespace Bratelix.FlashMotors.v2
 								return;
 							}
 
-							MaskBit = 8;
-							if ((MaskBit & m_StrReceive[7]) != 0) {
+							// the status byte's in-position bit (3), read as the simulation answers it too
+							if (ComunicationStatus(ref m_StrReceive, 3)) {
 								Mask = (int)MainModule.MaskSlave;
 								MainModule.GetBitMask(SlaveCur, false, ref Mask);
 								MainModule.MaskSlave = Mask;

@@ -13,7 +13,8 @@ namespace Bratelix.Algoritmic.v2
 	/// Message link between the flash-motor program and the GPL side, on a RalneVo.GplIpc.v2 channel.
 	/// Each message carries its command word; Check raises the event of each message waiting.
 	/// Values travel as ints, each in two shorts (low first); positions per rail as PositionX,
-	/// PodsNumber and the four PosYPod, the lengths in hundredths.
+	/// PodsNumber and the four PosYPod, the lengths in hundredths. AutoDetectPositions carries 32 positions:
+	/// 064 reads rail r's command, pod Y and rotation from position r + 16.
 	/// </summary>
 	public class IpcManager
 	{
@@ -84,7 +85,7 @@ namespace Bratelix.Algoritmic.v2
 		public int Check()
 		{
 			int count = 0;
-			short[] data = new short[2 + 16 * ValuesPerRail * 2];
+			short[] data = new short[2 + 32 * ValuesPerRail * 2];
 			while (fromGpl.TestData(ref data[0], data.Length))
 			{
 				count++;
@@ -92,7 +93,7 @@ namespace Bratelix.Algoritmic.v2
 				switch ((Command)fromGpl.LastCommand)
 				{
 					case Command.AutoDetectPositions:
-						clBenchPositions[] positions = new clBenchPositions[16];
+						clBenchPositions[] positions = new clBenchPositions[32];
 						for (int r = 0; r < positions.Length; r++)
 						{
 							positions[r] = new clBenchPositions();
