@@ -252,7 +252,7 @@ namespace RalneVo.TaltaNo {
 				mWatcherFile = szPathName;
 			} else {
 				// Without an explicit path the command file lives in the report directory.
-				mWatcherFile = mCadSystem.GetDirReport() + @"CadCommnad.$$$";
+				mWatcherFile = mCadSystem.GetDirReport() + @"\CadCommnad.$$$";
 			}
 			try {																									// VERIFICA LA CONGIURENZA
 				if (CadUtily.CreateDirectory(Path.GetDirectoryName(mWatcherFile))) {

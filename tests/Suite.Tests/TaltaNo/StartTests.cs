@@ -67,17 +67,14 @@ namespace Suite.Tests.TaltaNo
             });
         }
 
-        [Fact]
-        public void FileOnTheCommandLineIsOpenedAtStart()
+        /// <summary>The program restarted through its own CloseApplication with this command line; Program.Main opens the new window.</summary>
+        void RestartWith(string argument)
         {
-            string path = PieceFile("c7k1_cmdline.xml");
             string[] args = Environment.GetCommandLineArgs();
-            string exe = TaltaNoApp.Asm.Location;
             Form old = app.Main;
-            mono_runtime_set_main_args(2, new[] { exe, path });
+            mono_runtime_set_main_args(2, new[] { TaltaNoApp.Asm.Location, argument });
             try
             {
-                // the program's own restart (as after a change of account): Program.Main runs a new window
                 app.Do(() => TaltaNoApp.Call(app.Main, "CloseApplication", true, true, true));
                 Form main = null;
                 for (int i = 0; i < 600 && main == null; i++)
@@ -91,8 +88,32 @@ namespace Suite.Tests.TaltaNo
                 UndoTests.Idle(app);
             }
             finally { mono_runtime_set_main_args(args.Length, args); }
+        }
+
+        [Fact]
+        public void FileOnTheCommandLineIsOpenedAtStart()
+        {
+            string path = PieceFile("c7k1_cmdline.xml");
+            RestartWith(path);
             Assert.True(app.Do(() => (bool)TaltaNoApp.Get(Common("mCadPiece"), "IsPiece")));
             Assert.Equal(path, (string)Common("m_PrgPathName"));
+        }
+
+        // J14: "//" starts the command-file watcher on <report folder>\CadCommnad.$$$ (its tool tip reads
+        // the watcher's three states).
+        [Fact]
+        public void DoubleSlashStartsTheWatcher()
+        {
+            try
+            {
+                RestartWith("//");
+                Assert.True((bool)Common("mWatcherCommand"));
+                Assert.NotNull(Common("mWatcher"));
+                string file = (string)Common("mWatcherFile");
+                Assert.Equal("CadCommnad.$$$", Path.GetFileName(file));
+                Assert.True(File.Exists(file));
+            }
+            finally { app.Do(() => TaltaNoApp.Call(TaltaNoApp.CommonSet, "HandleWatcher", true, "")); }
         }
 
         [Fact]
