@@ -141,7 +141,7 @@ namespace RalneVo.TaltaNo
 				//
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEditSub", mEnEditSub);
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEditDim", mEnEditDim);
-				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEditAttrib", mEnEditAttribute);
+				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEditAttribute", mEnEditAttribute);
 				mCadIni[0].IniWriteValueBool(Stg_SettingsInternal, "PrgHideJ", mPrgHideJ);
 				mCadIni[0].IniWriteValueBool(Stg_SettingsInternal, "PrgHideR", mPrgHideR);
 				//
@@ -151,7 +151,7 @@ namespace RalneVo.TaltaNo
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEsclK2", mEnEsclK2);
 				//
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnFindReplace", mEnFindReplace);
-				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "mEnEditProps", mEnEditProps);
+				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEditProps", mEnEditProps);
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnEditSet", mEnEditSet);
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnFilterSpec", mEnFilterSpec);
 				mCadIni[0].IniWriteValueLong(Stg_SettingsInternal, "EnFilterB", mEnFilterB);
@@ -298,23 +298,23 @@ namespace RalneVo.TaltaNo
 				if (!bChangedIni)
 					mCadIni[0].IniWriteValueString("Config_Options", SEC_Sub_Selection, mClsLabel.WriteSettings());
 				// import tasks
-				mCadIni[0].IniWriteValueString("ImportExportTasks", "LIST_EXTENSIONS", mAddFileTypes);
-				mCadIni[0].IniWriteValueBool("ImportExportTasks", "bEnableImportTask", mEnableImportTask);
+				mCadIni[0].IniWriteValueString("IMPORT", "FileTypes", mAddFileTypes);
+				mCadIni[0].IniWriteValueBool("IMPORT", "EnableTask", mEnableImportTask);
 				// Eight import slots and eight export slots, keyed from 1, each read from a
 				// zero-based array that must hold at least eight items.
 				for (i = 1; i <= 8; i++)
 				{
-					mCadIni[0].IniWriteValueString("ImportExportTasks", SEC_Task_Import + i.ToString(), mArrImport[i - 1].WriteSettings());
+					mCadIni[0].IniWriteValueString("IMPORT", SEC_Task_Import + i.ToString(), mArrImport[i - 1].WriteSettings());
 					mArrImport[i - 1].DestroyCom(false);
 				}
 				// export tasks
-				mCadIni[0].IniWriteValueBool("ExportTasks", "bEnableExportTask", mEnableExportTask);
+				mCadIni[0].IniWriteValueBool("EXPORT", "EnableTask", mEnableExportTask);
 				for (i = 1; i <= 8; i++)
 				{
-					mCadIni[0].IniWriteValueString("ExportTasks", SEC_Task_Export + i.ToString(), mArrExport[i - 1].WriteSettings());
+					mCadIni[0].IniWriteValueString("EXPORT", SEC_Task_Export + i.ToString(), mArrExport[i - 1].WriteSettings());
 					// Each export slot writes two keys, the base settings and the extended ones,
 					// before it is destroyed.
-					mCadIni[0].IniWriteValueString("ExportTasks", SEC_Task_ExportEx + i.ToString(), mArrExport[i - 1].WriteSettingsExp());
+					mCadIni[0].IniWriteValueString("EXPORT", SEC_Task_ExportEx + i.ToString(), mArrExport[i - 1].WriteSettingsExp());
 					mArrExport[i - 1].DestroyCom(false);
 				}
 				// palette stored files

@@ -382,7 +382,7 @@ namespace RalneVo.TaltaNo
 		internal const string sPAR_ValRelPolX = "sPAR_ValRelPolX";
 		internal const string sPAR_ValRelPolY = "sPAR_ValRelPolY";
 		internal const string sPAR_ValRelPolZ = "sPAR_ValRelPolZ";
-		internal const string sSep = ";";
+		internal const string sSep = ",";
 		internal const string s_AutoSQ = "s_AutoSQ";
 		internal const string s_CimCim = "s_CimCim";
 		internal const string s_CimNCD = "s_CimNCD";

@@ -14,9 +14,9 @@ namespace RalneVo.TaltaNo
 		internal const string SEC_Sub_Preview = "SEC_Sub_Preview";
 		internal const string SEC_Sub_Selection = "SEC_Sub_Selection";
 		internal const string SEC_Sub_SendModel = "SEC_Sub_SendModel";
-		internal const string SEC_Task_Export = "SEC_Task_Export";
-		internal const string SEC_Task_ExportEx = "SEC_Task_ExportEx";
-		internal const string SEC_Task_Import = "SEC_Task_Import";
+		internal const string SEC_Task_Export = "Task";
+		internal const string SEC_Task_ExportEx = "ExpTask";
+		internal const string SEC_Task_Import = "Task";
 		internal const string SS0 = "SS0";
 		internal const string SS0_WRK = "SS0_WRK";
 		internal const string SS1 = "SS1";

@@ -45,6 +45,9 @@ namespace RalneVo.TaltaNo
 			this.propPalette = new CadPropertyList();
 			this.picPalette = new PictureBox();
 			this.imgSector = new ImageList();
+			// the images the code takes from the list by key (and its first), blank (no image file of the dialog is left)
+			foreach (string key in new[] { sz57, sz58, sz59 })
+				this.imgSector.Images.Add(key, new System.Drawing.Bitmap(16, 16));
 			this.lstPalette = new ItemPanel();
 			this.tabControl1 = new DevComponents.DotNetBar.TabControl();
 			this.tabPanel1 = new DevComponents.DotNetBar.TabControlPanel();
@@ -818,6 +821,14 @@ namespace RalneVo.TaltaNo
 			this.btab00.Tag = "tab00";
 			LayoutRows.Put(this, this.labelX3, "labelX3", 114);
 			LayoutRows.Put(this, this.cntPaths, "cntPaths", 115);
+			// the path tree the Load fills: the installation ini; the base and alternative settings ini; the product folder
+			foreach (int rows in new[] { 1, 2, 1 })
+			{
+				DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
+				for (int i = 0; i < rows; i++)
+					node.Nodes.Add(new DevComponents.AdvTree.Node());
+				this.cntPaths.Nodes.Add(node);
+			}
 			LayoutRows.Put(this, this.nodeConnector1, "nodeConnector1", 116);
 			this.groupPanel3.Size = new System.Drawing.Size(200, 110);
 			LayoutRows.Put(this, this.groupPanel3, "groupPanel3", 117);

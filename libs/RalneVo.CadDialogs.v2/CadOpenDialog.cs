@@ -178,7 +178,7 @@ namespace RalneVo.CadDialogs.v2
             set
             {
                 string v = value ?? "";
-                string dir = Path.GetDirectoryName(v);
+                string dir = v.Length > 0 ? Path.GetDirectoryName(v) : "";
                 if (!string.IsNullOrEmpty(dir) && Directory.Exists(dir)) OpenFolder(dir);
                 filling = true;
                 txtName.Text = Path.GetFileName(v);

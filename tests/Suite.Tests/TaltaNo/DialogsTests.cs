@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+
+namespace Suite.Tests.TaltaNo
+{
+    /// <summary>
+    /// 035 J1/J4/J7: the open, multi-open and find dialogs open from their commands; J13: settings and
+    /// task lists read back under the names they are written.
+    /// </summary>
+    [Collection("TaltaNo")]
+    public class DialogsTests
+    {
+        static readonly Type CS = TaltaNoApp.CommonSet;
+        readonly TaltaNoApp app;
+        public DialogsTests(TaltaNoApp app) { this.app = app; UndoTests.Idle(app); }
+
+        bool IsPiece() => app.Do(() => (bool)TaltaNoApp.Get(TaltaNoApp.Get(CS, "mCadPiece"), "IsPiece"));
+
+        /// <summary>The forms a command opens (each answered Cancel).</summary>
+        List<string> Shown(string key)
+        {
+            var shown = new List<string>();
+            app.Answer = f => { lock (shown) shown.Add(f.GetType().Name); return false; };
+            try { app.Command(key); }
+            finally { app.Answer = null; }
+            return shown;
+        }
+
+        // the open dialog splits its file-type texts (OpenFileTypes), multi-open and multi-optimise
+        // theirs (1014|1015|1016), find builds from frmFind's resources: each opens and is cancelled
+        [Fact]
+        public void OpenMultiOpenAndFindDialogsOpenAndCancel()
+        {
+            if (IsPiece())
+                app.Command("idFileClose");
+            Assert.Contains("MyOpenFile", Shown("idFileOpen"));
+            Assert.False(IsPiece());
+            Assert.Contains("frmOpenMulti", Shown("idFileOpenMulti"));
+            Assert.Contains("frmOpenMulti", Shown("idFileOptiMulti"));
+
+            app.NewProgram(false);
+            Assert.Contains("frmFind", Shown("idEditFind"));
+            Assert.True(IsPiece());
+        }
+
+        static object Slot(string list, int i) => ((Array)TaltaNoApp.Get(CS, list)).GetValue(i);
+
+        static void SetSlot(string list, int i, string field, object value)
+        {
+            var slots = (Array)TaltaNoApp.Get(CS, list);
+            object slot = slots.GetValue(i);
+            TaltaNoApp.Set(slot, field, value);
+            slots.SetValue(slot, i);
+        }
+
+        /// <summary>The settings writer as the options dialog's OK runs it (mWriteConfig set), then the reader the start calls.</summary>
+        void SaveAndRead()
+        {
+            app.Do(() =>
+            {
+                TaltaNoApp.Set(CS, "mWriteConfig", true);
+                try { TaltaNoApp.Call(CS, "SaveRegistryValues"); }
+                finally { TaltaNoApp.Set(CS, "mWriteConfig", false); }
+                TaltaNoApp.Call(CS, "LoadRegistryValues", false);
+            });
+        }
+
+        // J13: the import and export task lists (CommonSet.mArrImport/mArrExport, which the options
+        // dialog's OK fills) and the editor switches written beside them are read back by the reader
+        // the start calls (the options dialog itself stops in its Load: README)
+        [Fact]
+        public void TaskListsAndSwitchesAreReadBackUnderTheirNames()
+        {
+            var import = (Array)((Array)TaltaNoApp.Get(CS, "mArrImport")).Clone();
+            var export = (Array)((Array)TaltaNoApp.Get(CS, "mArrExport")).Clone();
+            byte props = (byte)TaltaNoApp.Get(CS, "mEnEditProps");
+            try
+            {
+                SetSlot("mArrImport", 0, "stCommand", app.Root + "\\c7_import.dll");
+                SetSlot("mArrImport", 0, "stMenu", "c7import");
+                SetSlot("mArrImport", 0, "stFileTypes", ".c7");
+                SetSlot("mArrExport", 0, "stCommand", app.Root + "\\c7_export.dll");
+                SetSlot("mArrExport", 0, "stMenu", "c7export");
+                TaltaNoApp.Set(CS, "mEnEditProps", (byte)0);
+                SaveAndRead();
+
+                Assert.EndsWith("c7_import.dll", (string)TaltaNoApp.Get(Slot("mArrImport", 0), "stCommand"));
+                Assert.Equal("c7import", TaltaNoApp.Get(Slot("mArrImport", 0), "stMenu"));
+                Assert.Equal(".c7", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
+                Assert.EndsWith("c7_export.dll", (string)TaltaNoApp.Get(Slot("mArrExport", 0), "stCommand"));
+                Assert.Equal("c7export", TaltaNoApp.Get(Slot("mArrExport", 0), "stMenu"));
+                Assert.Equal((byte)0, TaltaNoApp.Get(CS, "mEnEditProps"));
+            }
+            finally
+            {
+                // the lists the other tests of the collection read
+                TaltaNoApp.Set(CS, "mArrImport", import);
+                TaltaNoApp.Set(CS, "mArrExport", export);
+                TaltaNoApp.Set(CS, "mEnEditProps", props);
+                SaveAndRead();
+            }
+        }
+    }
+}
