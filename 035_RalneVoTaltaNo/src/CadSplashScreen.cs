@@ -100,9 +100,11 @@ namespace RalneVo.TaltaNo
         
         try
         {
-          // The form belongs to the splash thread's message loop, so Close is marshalled there
-          // with Invoke; if the form has no handle yet, the exception is swallowed.
-          MySplashForm.Invoke(new MethodInvoker(MySplashForm.Close));
+          // The form belongs to the splash thread's message loop, so Close is posted there; if
+          // the form has no handle yet, the exception is swallowed. Posted, not waited for: under
+          // Mono the form of a splash thread aborted before its loop ran stays, and a wait on it
+          // never ends.
+          MySplashForm.BeginInvoke(new MethodInvoker(MySplashForm.Close));
         }
         catch
         {

@@ -897,6 +897,21 @@ namespace RalneVo.TaltaNo
 			this.p8.HeaderText = "p8";
 			this.dtbMxPars.Columns.Add(this.p8);
 			this.AutoScroll = true;
+			// the side bar: a panel a row of pages, a button btabRC (column C of row R) for its page tabRC, as the Load
+			// picks them ("tab" + row + column)
+			var sideRows = new[] { this.stab00, this.stab10, this.stab20 };
+			foreach (var button in new[] { this.btab00, this.btab01, this.btab02, this.btab03, this.btab04, this.btab05, this.btab10, this.btab11,
+				this.btab12, this.btab13, this.btab14, this.btab15, this.btab16, this.btab17, this.btab20, this.btab21, this.btab22 })
+			{
+				string page = button.Tag.ToString();
+				button.Name = "b" + page;
+				sideRows[page[3] - '0'].SubItems.Add(button);
+			}
+			for (int r = 0; r < sideRows.Length; r++)
+			{
+				sideRows[r].Tag = "tab" + r + "0";
+				this.sideBar1.Panels.Add(sideRows[r]);
+			}
 			this.ClientSize = new System.Drawing.Size(640, 480);
 			this.Name = "frmSetOptions";
 			this.ResumeLayout(false);

@@ -4,20 +4,21 @@ namespace RalneVo.TaltaNo
 {
 	partial class frmSetOptions
 	{
-		internal const int FIELD_IMPORT_ARGS = 10;
-		internal const int FIELD_IMPORT_ASKARGS = 48;
-		internal const int FIELD_IMPORT_CUSTOM = 49;
-		internal const int FIELD_IMPORT_ENABLED = 3;
-		internal const int FIELD_IMPORT_ENABLED_EXE = 43;
-		internal const int FIELD_IMPORT_EXE = 2;
-		internal const int FIELD_IMPORT_FILEDESCR = 40;
-		internal const int FIELD_IMPORT_FILETYPES = 41;
-		internal const int FIELD_IMPORT_MENU = 12;
-		internal const int FIELD_IMPORT_SETTINGS = 46;
-		internal const int FIELD_IMPORT_SETTINGS_EXE = 42;
-		internal const int FIELD_IMPORT_SET_EXT = 45;
-		internal const int FIELD_IMPORT_VIEW_PREVIEW = 47;
-		internal const int FIELD_IMPORT_VIEW_SUB = 44;
+		// the import task page's rows are the ones ImpostaMatrix makes (frmSetOptions.13.cs)
+		internal const int FIELD_IMPORT_ARGS = CommonSet.pcSepara;
+		internal const int FIELD_IMPORT_ASKARGS = CommonSet.pcReadme;
+		internal const int FIELD_IMPORT_CUSTOM = CommonSet.pcEditable;
+		internal const int FIELD_IMPORT_ENABLED = CommonSet.pcEnable;
+		internal const int FIELD_IMPORT_ENABLED_EXE = CommonSet.pcIdentSync;
+		internal const int FIELD_IMPORT_EXE = CommonSet.pcCommand;
+		internal const int FIELD_IMPORT_FILEDESCR = CommonSet.pcPoint;
+		internal const int FIELD_IMPORT_FILETYPES = CommonSet.pcImport;
+		internal const int FIELD_IMPORT_MENU = CommonSet.pcCaption;
+		internal const int FIELD_IMPORT_SETTINGS = CommonSet.pcAutoReadme;
+		internal const int FIELD_IMPORT_SETTINGS_EXE = CommonSet.pcIdent;
+		internal const int FIELD_IMPORT_SET_EXT = CommonSet.pcIsHeader;
+		internal const int FIELD_IMPORT_VIEW_PREVIEW = CommonSet.pcTecno;
+		internal const int FIELD_IMPORT_VIEW_SUB = CommonSet.pcIsData;
 		internal const string TAPCAD = "TAPCAD";
 		private bool sz1;
 		internal const string sz27 = "sz27";

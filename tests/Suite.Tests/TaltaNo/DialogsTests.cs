@@ -44,6 +44,49 @@ namespace Suite.Tests.TaltaNo
             Assert.True(IsPiece());
         }
 
+        // J13: the options dialog (idSetCustom) opens; a file type typed in the first import task and
+        // confirmed is kept, and written where the start reads it
+        [Fact]
+        public void OptionsDialogOpensAndAnImportTaskEditedThereIsReadBack()
+        {
+            if (IsPiece())
+                app.Command("idFileClose");
+            var import = (Array)((Array)TaltaNoApp.Get(CS, "mArrImport")).Clone();
+            SetSlot("mArrImport", 0, "stCommand", "Import.exe");      // only tasks with a command are kept
+            object level = TaltaNoApp.Get(CS, "mLocalLevel");
+            TaltaNoApp.Set(CS, "mLocalLevel", (short)2);              // logged in: level 0 keeps no change
+            bool shown = false;
+            app.Answer = f =>
+            {
+                if (f.GetType().Name != "frmSetOptions")
+                    return false;
+                if (!(bool)TaltaNoApp.Get(f, "isLoad"))
+                    return true;                      // asked again once its Load is through
+                shown = true;
+                var list = (RalneVo.CadEditControl.v2.CadPropertyList)TaltaNoApp.Get(f, "listOneImport");
+                list.Properties[(int)TaltaNoApp.Get(f.GetType(), "FIELD_IMPORT_FILETYPES")].OnValueChanged(".c7b");
+                ((System.Windows.Forms.Button)TaltaNoApp.Get(f, "cmdOk")).PerformClick();
+                return true;
+            };
+            try
+            {
+                try { app.Command("idSetCustom"); }
+                finally { app.Answer = null; }
+                Assert.True(shown);
+                Assert.Equal(".c7b", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
+                SetSlot("mArrImport", 0, "stFileTypes", "");
+                app.Do(() => TaltaNoApp.Call(CS, "LoadRegistryValues", false));
+                Assert.Equal(".c7b", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
+            }
+            finally
+            {
+                TaltaNoApp.Set(CS, "mLocalLevel", level);
+                TaltaNoApp.Set(CS, "mLastLevel", (short)-1);          // the level is read afresh
+                TaltaNoApp.Set(CS, "mArrImport", import);
+                SaveAndRead();
+            }
+        }
+
         static object Slot(string list, int i) => ((Array)TaltaNoApp.Get(CS, list)).GetValue(i);
 
         static void SetSlot(string list, int i, string field, object value)
