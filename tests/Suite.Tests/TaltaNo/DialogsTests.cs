@@ -72,7 +72,7 @@ namespace Suite.Tests.TaltaNo
             {
                 try { app.Command("idSetCustom"); }
                 finally { app.Answer = null; }
-                Assert.True(shown);
+                Assert.True(shown, "not shown; messages: " + string.Join(" // ", app.Messages));
                 Assert.Equal(".c7b", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
                 SetSlot("mArrImport", 0, "stFileTypes", "");
                 app.Do(() => TaltaNoApp.Call(CS, "LoadRegistryValues", false));
