@@ -8,6 +8,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Windows.Forms;
 using Barcode4._2;
 using RalneVo.CncBoardNet.v2;
+using RalneVo.MacTecno.v2;
 using Xunit;
 
 namespace Suite.Tests.BratelixServices
@@ -23,12 +24,12 @@ namespace Suite.Tests.BratelixServices
 
         /// <summary>
         /// A scanned part (name, area, end mark) becomes a row of the list manager's new list (cleared
-        /// at the first scan), and
+        /// at the first scan), its area on the field 057 reads back from #171 (ExeField + 1), and
         /// %START% starts the list: the calls reach the list manager's cTransfer over remoting on
         /// 127.0.0.1 (the test plays the list manager's side, as 057 publishes it).
         /// </summary>
         [Fact]
-        public void ScannedPartBecomesListRowAndStartIsSent()
+        public void ScannedPartsBecomeListRowsOnTheirAreasAndStartIsSent()
         {
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "TPA.ini"), "[BarCode]\r\nLogFolder=" + dir + "/\r\n");
@@ -54,6 +55,8 @@ namespace Suite.Tests.BratelixServices
                     var send = (Button)window.Controls.Find("sendButton", true)[0];
                     text.Text = "DOOR12 M%";
                     send.PerformClick();
+                    text.Text = "DOOR13 N%";
+                    send.PerformClick();
                     text.Text = "%START%";
                     send.PerformClick();
                 }
@@ -64,7 +67,10 @@ namespace Suite.Tests.BratelixServices
                 RemotingServices.Disconnect(transfer);
                 ChannelServices.UnregisterChannel(channel);
             }
-            Assert.Equal(new[] { "new", "clear3", "3:#161=DOOR12;#171=1;#168=;#169=;#170=;#282=;", "start" }, calls);
+            // 057 reads a row's #171 as (ExeField)(field - 1) (CncBoard.BaseField): M is 2, N is 1
+            int m = (int)ExeField.M_Field + 1, n = (int)ExeField.N_Field + 1;
+            Assert.Equal(new[] { "new", "clear3", "3:#161=DOOR12;#171=" + m + ";#168=;#169=;#170=;#282=;",
+                "3:#161=DOOR13;#171=" + n + ";#168=;#169=;#170=;#282=;", "start" }, calls);
         }
     }
 }

@@ -33,7 +33,8 @@ namespace Barcode4._2
             public string Depth = "";
         }
 
-        /// <summary>The bench areas by name ("N", "M", "NC", "N1Cbis" ...) and their number (#171).</summary>
+        /// <summary>The bench areas by name ("N", "M", "NC", "N1Cbis" ...) and their number (#171): the list manager
+        /// counts fields from 1 (ExeField + 1: N is 1, M is 2).</summary>
         public static readonly Dictionary<string, int> areaCode = AreaCodes();
 
         /// <summary>The fictitious areas by program name, read from FICTITIUSFIELDS.XML.</summary>
@@ -45,7 +46,7 @@ namespace Barcode4._2
             foreach (ExeField field in Enum.GetValues(typeof(ExeField)))
             {
                 string name = field.ToString();
-                codes[name.Substring(0, name.Length - "_Field".Length)] = (int)field;
+                codes[name.Substring(0, name.Length - "_Field".Length)] = (int)field + 1;
             }
             return codes;
         }
