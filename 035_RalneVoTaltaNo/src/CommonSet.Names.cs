@@ -9,7 +9,7 @@ namespace RalneVo.TaltaNo
 	internal static partial class CommonSet
 	{
 		internal const string AppName = "AppName";
-		internal const string BUT_ITEM_NAME = "BUT_ITEM_NAME";
+		internal const string BUT_ITEM_NAME = "ButtonItem";
 		internal const string CAD_NAME = "id";
 		internal const string CAD_SET_ALL_SIDE = "CAD_SET_ALL_SIDE";
 		internal const string CAD_SET_KEEP_HISTORY = "CAD_SET_KEEP_HISTORY";

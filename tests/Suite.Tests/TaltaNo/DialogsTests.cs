@@ -44,8 +44,8 @@ namespace Suite.Tests.TaltaNo
             Assert.True(IsPiece());
         }
 
-        // J13: the options dialog (idSetCustom) opens; a file type typed in the first import task and
-        // confirmed is kept, and written where the start reads it
+        // J13: the options dialog (idSetCustom) opens; file types typed in the first import task and in
+        // the second (picked in the task list) and confirmed are kept, and written where the start reads them
         [Fact]
         public void OptionsDialogOpensAndAnImportTaskEditedThereIsReadBack()
         {
@@ -53,6 +53,7 @@ namespace Suite.Tests.TaltaNo
                 app.Command("idFileClose");
             var import = (Array)((Array)TaltaNoApp.Get(CS, "mArrImport")).Clone();
             SetSlot("mArrImport", 0, "stCommand", "Import.exe");      // only tasks with a command are kept
+            SetSlot("mArrImport", 1, "stCommand", "Import2.exe");
             object level = TaltaNoApp.Get(CS, "mLocalLevel");
             TaltaNoApp.Set(CS, "mLocalLevel", (short)2);              // logged in: level 0 keeps no change
             bool shown = false;
@@ -64,7 +65,11 @@ namespace Suite.Tests.TaltaNo
                     return true;                      // asked again once its Load is through
                 shown = true;
                 var list = (RalneVo.CadEditControl.v2.CadPropertyList)TaltaNoApp.Get(f, "listOneImport");
-                list.Properties[(int)TaltaNoApp.Get(f.GetType(), "FIELD_IMPORT_FILETYPES")].OnValueChanged(".c7b");
+                var fileTypes = list.Properties[(int)TaltaNoApp.Get(f.GetType(), "FIELD_IMPORT_FILETYPES")];
+                fileTypes.OnValueChanged(".C7B;;.Dxf");               // kept as the list's own form
+                var second = (DevComponents.DotNetBar.ButtonItem)((System.Collections.IList)TaltaNoApp.Get(TaltaNoApp.Get(f, "lstImport"), "Items"))[1];
+                second.RaiseClick();
+                fileTypes.OnValueChanged(".pgm");                     // the second task, picked in the list
                 ((System.Windows.Forms.Button)TaltaNoApp.Get(f, "cmdOk")).PerformClick();
                 return true;
             };
@@ -73,10 +78,14 @@ namespace Suite.Tests.TaltaNo
                 try { app.Command("idSetCustom"); }
                 finally { app.Answer = null; }
                 Assert.True(shown, "not shown; messages: " + string.Join(" // ", app.Messages));
-                Assert.Equal(".c7b", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
-                SetSlot("mArrImport", 0, "stFileTypes", "");
-                app.Do(() => TaltaNoApp.Call(CS, "LoadRegistryValues", false));
-                Assert.Equal(".c7b", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
+                for (int read = 0; read < 2; read++)
+                {
+                    Assert.Equal(".c7b;.dxf", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
+                    Assert.Equal(".pgm", TaltaNoApp.Get(Slot("mArrImport", 1), "stFileTypes"));
+                    SetSlot("mArrImport", 0, "stFileTypes", "");
+                    SetSlot("mArrImport", 1, "stFileTypes", "");
+                    app.Do(() => TaltaNoApp.Call(CS, "LoadRegistryValues", false));
+                }
             }
             finally
             {
