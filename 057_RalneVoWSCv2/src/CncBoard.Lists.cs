@@ -245,6 +245,13 @@ namespace RalneVo.WSC.v2
 				});
 			};
 			transfer.SendQuoteToDisplay += delegate(int id) { Ui(() => { if (GetList(id) != null) GetList(id).SendQuoteToDisplay(); }); };
+			// The works of the list's selected row drawn on the bench; a pods file (.ven) loaded as the
+			// list's bench, or as the bench of the program the list is on; the controller's link to
+			// the list dropped.
+			transfer.ViewWorks += delegate(int id) { Ui(() => { ListUserCtrl l = GetList(id); if (l != null && IsBenchEnabled() && l.programList.GetActiveRow() != null) l.DrawRow((int)l.programList.GetActiveRow(), false, false); }); };
+			transfer.LoadFileVen += delegate(int id, string fileVen) { Ui(() => { if (GetList(id) != null) GetList(id).LoadBenchPosition(fileVen, false); }); };
+			transfer.UpdatePrgBenchPos += delegate(int id, string fileVen) { Ui(() => { if (GetList(id) != null && IsBenchEnabled() && BenchCtrl.LoadBench(fileVen, false)) GetList(id).UpdateOnBancoModified(); }); };
+			transfer.ListConnectionTerminate += delegate(int id) { Ui(() => { if (comLf != null && comLf.id == id) foreach (IpcComm ipc in ipcs.Values) ipc.Reset(); }); };
 		}
 
 		private void Ui(Action action)

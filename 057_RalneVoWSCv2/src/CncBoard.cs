@@ -82,6 +82,9 @@ namespace RalneVo.WSC.v2
 			this.WindowState = FormWindowState.Maximized;
 			LoadOptions();
 			line.Load();
+			// The fictitious fields the user defined on the machine's fields (technology folder).
+			fictFields = new RalneVo.FictitiousFields.v2.Fields();
+			fictFields.LoadFields();
 			// One controller link a module of the line.
 			foreach (RalneVo.DBConf.v2.Machine machine in line.Machines.Values)
 				if (!ipcs.ContainsKey(machine.Module))

@@ -789,9 +789,10 @@ namespace RalneVo.WSC.v2
 
 		private string GetNonUnicodeLanguageByRegistry()
 		{
-			// The key and at least one of the two values must exist, otherwise this throws before
-			// the current-culture fallback is reached. The value is read as a hexadecimal LCID.
+			// The value is read as a hexadecimal LCID. Where the system keeps no such key (Mono's
+			// registry), the current culture's language stands for it, as when no culture fits.
 			Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Nls\Language\");
+			if (rk == null) return System.Threading.Thread.CurrentThread.CurrentCulture.ThreeLetterWindowsLanguageName;
 			object value = rk.GetValue("Default", null);
 			if ((value == null) || string.IsNullOrEmpty(value.ToString()))
 			{
@@ -1099,7 +1100,7 @@ namespace RalneVo.WSC.v2
 				{
 					// Matching ignores case; a SimilFields text that is no ExeField name makes
 					// Enum.Parse throw.
-					bw.Write((int)Enum.Parse(typeof(ExeField), fieldData.SimilFields, true));
+					bw.Write((int)(ExeField)Enum.Parse(typeof(ExeField), fieldData.SimilFields, true));
 					bw.Write(fieldData.OffsetX);
 					bw.Write(fieldData.OffsetY);
 					bw.Write(fieldData.OffsetZ);
