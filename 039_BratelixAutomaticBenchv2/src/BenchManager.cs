@@ -195,9 +195,9 @@ namespace Bratelix.AutomaticBench.v2
         /// </summary>
         public void InizializeActualListState(ProgList list)
         {
-            mGlobals.LocprogList = list;
+            mGlobals.LocprogList = ModuleList(list);
             mGlobals.ListerStructure = new clListerStructure();
-            foreach (string name in list.Columns)
+            foreach (string name in mGlobals.LocprogList.Columns)
             {
                 clColumnStructure column = new clColumnStructure();
                 column.Name = name;
@@ -223,7 +223,7 @@ namespace Bratelix.AutomaticBench.v2
             {
                 areas.Add(AreaOf(row));
                 bool ticked = !row.islist && !row.isChild && Convert.ToBoolean(row.cells[0].value);
-                if (ticked && (rows == null || rows.Count == 0 || rows.Contains(row)))
+                if (ticked && (rows == null || rows.Count == 0 || rows.Exists(r => r.index == row.index)))
                 {
                     mxPezzo.AddRange(CompilePiece(row, areas[areas.Count - 1]));
                     pieces.Add(row);
@@ -257,6 +257,9 @@ namespace Bratelix.AutomaticBench.v2
             {
                 mGlobals.CaratPezzo = piece;
                 mMain.Posiziona(mGlobals.PianoMacchina);
+                // The rails outside a piece's group go back to Position: the next piece starts
+                // from the rails this one placed.
+                mCompilatore.Position = ToBenchPosition(actual);
             }
             newPos = ToBenchPosition(actual);
             if (_policyName != "" && mGlobals.ScCompRes != null)
@@ -320,6 +323,51 @@ namespace Bratelix.AutomaticBench.v2
                 previous = pod;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The list as the module reads it: the columns SEL (the first, ticked), NAME, OFFSET X/Y/Z
+        /// and FIELD. The list manager (057) names its columns by their header's message number
+        /// (#161 program, #171 field: a fictitious field's value, else ExeField + 1, #277-#279
+        /// offsets) and keeps its enable column at ColumnData.EnableColKey (-1: none, every program
+        /// takes part): such a list is handed over in that form, its rows keeping their index.
+        /// </summary>
+        private static ProgList ModuleList(ProgList list)
+        {
+            if (list.ColumnOf(ProgList.ProgramColumnId) < 0)
+            {
+                return list;
+            }
+            ProgList work = new ProgList();
+            work.Columns.AddRange(new[] { "SEL", "NAME", "OFFSET X", "OFFSET Y", "OFFSET Z", FIELD_COLUMN });
+            foreach (RowData row in list.Rows)
+            {
+                int field;
+                string name = "";
+                if (int.TryParse(Cell(list, row, ProgList.FieldColumnId), out field))
+                {
+                    FieldsData fict = mGlobals.FicticiusAreas == null ? null : mGlobals.FicticiusAreas.FictitiousFields.Find(f => f.Value == field);
+                    name = fict != null ? fict.Name : Enum.IsDefined(typeof(RalneVo.MacTecno.v2.ExeField), (short)(field - 1)) ? ((RalneVo.MacTecno.v2.ExeField)(field - 1)).ToString() : "";
+                }
+                RowData r = work.AddRow(row.fullFileName, ColumnData.EnableColKey < 0 || Convert.ToBoolean(row.cells[ColumnData.EnableColKey].value),
+                    ProgList.CompactFileName(row.fullFileName), Offset(list, row, 277), Offset(list, row, 278), Offset(list, row, 279), name);
+                r.index = row.index;
+                r.islist = row.islist;
+                r.isChild = row.isChild;
+            }
+            return work;
+        }
+
+        private static string Cell(ProgList list, RowData row, int id)
+        {
+            int i = list.ColumnOf(id);
+            return i < 0 || i >= row.cells.Length ? "" : Convert.ToString(row.cells[i].value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        private static double Offset(ProgList list, RowData row, int id)
+        {
+            double value;
+            return double.TryParse(Cell(list, row, id), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
         }
 
         /// <summary>

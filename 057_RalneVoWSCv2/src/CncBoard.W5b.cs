@@ -7,12 +7,86 @@ using RalneVo.WorkBed.v2;
 
 namespace RalneVo.WSC.v2
 {
-	// The main window's bench members that the lists and the controller links call: a row's
-	// program put on the bench, the reference check before a list is saved, the controller's new
-	// rail positioning, the rails and locks sent to the controller, the Y offset's sign and the
-	// field stops the controller moves.
-	public partial class CncBoard
+	// The main window's bench members that the lists and the controller links call: the bench
+	// references and 039's bench manager (with the toolbar's bench menu), a row's program put on
+	// the bench, the reference check before a list is saved, the controller's new rail
+	// positioning, the rails and locks sent to the controller, the Y offset's sign and the field
+	// stops the controller moves.
+	public partial class CncBoard : global::RalneVo.CncBoard.v2.ICncBoard
 	{
+		/// <summary>The radius of the bench's stops, as the options give it (039's bench manager reads it).</summary>
+		public double StopsRadius
+		{
+			get { return CncBoardSettings.StopsRadius; }
+		}
+
+		/// <summary>
+		/// The bench references: the stops of the technology's first field (N, T, A, M; the second
+		/// stops N2, T2, A2, M2 from them, as the bench draws them), each with its field (ExeField;
+		/// the second stops are the bis fields). A and M stand on the right of their pieces, so a
+		/// program placed against them is mirrored. The technology gives no largest piece (0).
+		/// </summary>
+		private void LoadReferences()
+		{
+			_references.Clear();
+			RalneVo.Tecno.v2.FieldsStruct f = parTech.ParMachine[0].Fields[0];
+			AddReference(f.NField.OffSetX, f.NField.OffSetY, ExeField.N_Field, false);
+			AddReference(f.TField.OffSetX, f.TField.OffSetY, ExeField.T_Field, false);
+			AddReference(f.AField.OffSetX, f.AField.OffSetY, ExeField.A_Field, true);
+			AddReference(f.MField.OffSetX, f.MField.OffSetY, ExeField.M_Field, true);
+			AddReference(f.NField.OffSetX + f.N2Field.OffSetX, f.NField.OffSetY, ExeField.Nbis_Field, false);
+			AddReference(f.TField.OffSetX + f.T2Field.OffSetX, f.TField.OffSetY, ExeField.Tbis_Field, false);
+			AddReference(f.AField.OffSetX - f.A2Field.OffSetX, f.AField.OffSetY, ExeField.Abis_Field, true);
+			AddReference(f.MField.OffSetX - f.M2Field.OffSetX, f.MField.OffSetY, ExeField.Mbis_Field, true);
+		}
+
+		private void AddReference(double x, double y, ExeField field, bool mirror)
+		{
+			_references.Add(new Reference { X = x, Y = y, Field = (int)field, Mirror = mirror });
+		}
+
+		/// <summary>
+		/// 039's bench manager on the installation's bench and technology, for the lists' automatic
+		/// and dynamic positioning and their dimensions script; each list hands it its rows
+		/// (ListUserCtrl.UpdateBenchDataForComputePositioning).
+		/// </summary>
+		private void CreateBenchManager()
+		{
+			RalneVo.Tecno.v2.OutfitCollection outfits = new RalneVo.Tecno.v2.OutfitCollection();
+			outfits.Load();
+			if (dbTools.Tools.Count == 0)
+			{
+				dbTools.Load();
+				toolsStamp = ToolsFileStamp();
+			}
+			benchManager = new Bratelix.AutomaticBench.v2.BenchManager(new RalneVo.ProgList.v2.ProgList(), fictFields, this, _plainData,
+				new RalneVo.Elaborator.v2.Optimize(), outfits, dbTools, parTech);
+		}
+
+		/// <summary>
+		/// The bench menu of the toolbar (the key DisableBenchMenus turns off): the active list's
+		/// automatic positioning. Only with the bench.
+		/// </summary>
+		private void CreateBenchMenu()
+		{
+			if (BenchCtrl == null)
+				return;
+			Infragistics.Win.UltraWinToolbars.PopupMenuTool bench = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Bench");
+			bench.SharedProps.Caption = "Bench";
+			Infragistics.Win.UltraWinToolbars.ButtonTool automatic = new Infragistics.Win.UltraWinToolbars.ButtonTool("AutomaticPositioning");
+			automatic.SharedProps.Caption = "AutomaticPositioning";
+			toolbarsManager.Tools.Add(automatic);
+			bench.Tools.Add(new Infragistics.Win.UltraWinToolbars.ButtonTool("AutomaticPositioning"));
+			toolbarsManager.Tools.Add(bench);
+			toolbarsManager.Toolbars[0].Tools.Add(new Infragistics.Win.UltraWinToolbars.PopupMenuTool("Bench"));
+			toolbarsManager.DockWithinContainer = this;
+			toolbarsManager.ToolClick += delegate(object sender, Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
+			{
+				if (e.Tool.Key == "AutomaticPositioning" && GetActiveList() != null)
+					GetActiveList().CallAutomaticPositioning();
+			};
+		}
+
 		/// <summary>
 		/// Puts a row's program on the bench as a piece named after its program file; throughWorks
 		/// shows only the works that go through the piece. The caller reserved the bench

@@ -90,6 +90,7 @@ namespace RalneVo.WSC.v2
 			if (Program.WSCcode >= 2 && !CncBoardSettings.ForceDisableBench)
 				CreateBench();
 			CreateToolbar();
+			CreateBenchMenu();
 			CreateMachinesControl();
 			CreateSimulator();
 			// The machine manufacturer's page, as a tab beside the lists, when the options ask for it.
@@ -126,6 +127,10 @@ namespace RalneVo.WSC.v2
 			BenchCtrl = new BenchWrapper(this);
 			Control view = BenchCtrl.GetBenchCtrl(CncBoardSettings.Enable3DBench && Program.Bench3DLicense);
 			BenchCtrl.InitBenchCtrl();
+			LoadReferences();
+			CreateBenchManager();
+			// The bench view's settings are kept when the window closes.
+			FormClosed += delegate { BenchCtrl.SaveSettings(); };
 			Panel benchPanel = new Panel();
 			benchPanel.Dock = DockStyle.Bottom;
 			benchPanel.Height = 250;

@@ -374,6 +374,51 @@ namespace RalneVo.Banco.v2
             return new System.Drawing.PointF((float)(_cx - _w / 2 + p.X * sx), (float)(_cy + _h / 2 - p.Y * sy));
         }
 
+        public Banco()
+        {
+            AllowDrop = true;
+        }
+
+        /// <summary>
+        /// The stops of the first field a dropped program can be placed against, as the bench draws
+        /// them: N, T, A, M and the second stops N2, T2, A2, M2 measured from them.
+        /// </summary>
+        private double[][] Stops()
+        {
+            FieldsStruct f = _parTech.ParMachine[0].Fields[0];
+            return new double[][] {
+                new double[] { f.NField.OffSetX, f.NField.OffSetY }, new double[] { f.TField.OffSetX, f.TField.OffSetY },
+                new double[] { f.AField.OffSetX, f.AField.OffSetY }, new double[] { f.MField.OffSetX, f.MField.OffSetY },
+                new double[] { f.NField.OffSetX + f.N2Field.OffSetX, f.NField.OffSetY }, new double[] { f.TField.OffSetX + f.T2Field.OffSetX, f.TField.OffSetY },
+                new double[] { f.AField.OffSetX - f.A2Field.OffSetX, f.AField.OffSetY }, new double[] { f.MField.OffSetX - f.M2Field.OffSetX, f.MField.OffSetY } };
+        }
+
+        protected override void OnDragEnter(DragEventArgs e)
+        {
+            e.Effect = Loaded && !Disabled && e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+            base.OnDragEnter(e);
+        }
+
+        /// <summary>
+        /// A program file dropped on the bench is handed to the host (OnAddProgram) with the stop
+        /// nearest the drop point along the bench (X); the bench knows neither the piece's size (0)
+        /// nor fictitious fields.
+        /// </summary>
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            string[] files = e.Data.GetData(DataFormats.FileDrop) as string[];
+            if (Loaded && !Disabled && files != null && files.Length > 0 && OnAddProgram != null)
+            {
+                System.Drawing.PointF p = ToBench(PointToClient(new System.Drawing.Point(e.X, e.Y)));
+                double[] nearest = null;
+                foreach (double[] stop in Stops())
+                    if (nearest == null || Math.Abs(stop[0] - p.X) < Math.Abs(nearest[0] - p.X))
+                        nearest = stop;
+                OnAddProgram(files[0], nearest[0], nearest[1], 0, 0, new List<string>());
+            }
+            base.OnDragDrop(e);
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             _mouseDown = e.Location;
