@@ -394,7 +394,12 @@ namespace Bratelix.AutomaticBench.v2
         {
             Optimize optimize = new Optimize();
             string message;
-            if (!optimize.LoadPieceInfo(row.fullFileName, out message))
+            // a list names its programs bare (a dropped or scanned program): they lie in the programs folder of
+            // the bench's machine (machine 0), as 024's OptimizeProgram reads them
+            string file = row.fullFileName;
+            if (!Path.IsPathRooted(file) && !File.Exists(file))
+                file = RalbeNia.GetDirProg(0) + "\\" + file;
+            if (!optimize.LoadPieceInfo(file, out message))
             {
                 throw new InvalidOperationException(message);
             }

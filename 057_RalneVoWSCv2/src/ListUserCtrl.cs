@@ -553,7 +553,7 @@ public partial class ListUserCtrl : System.Windows.Forms.UserControl
                     foreach (CncBoard.Reference e in cnc._references) {
                         // SimilFields must be an ExeField member name; case is ignored. Enum.Parse
                         // throws ArgumentException for any other text.
-                        if (e.Field == (int)Enum.Parse(typeof(ExeField), aField.SimilFields, true)) {
+                        if (e.Field == (int)(ExeField)Enum.Parse(typeof(ExeField), aField.SimilFields, true)) {
                             // A MaxL or MaxH of 0 means that reference has no size limit.
                             if (e.MaxL == 0 || e.MaxL >= testL) {
                                 if (e.MaxH == 0 || e.MaxH >= testH) {

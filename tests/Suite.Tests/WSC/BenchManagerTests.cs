@@ -92,7 +92,11 @@ namespace Suite.Tests.WSC
             using (CncBoard board = Board())
             {
                 ListUserCtrl list = board.NewList();
-                list.AddLine("#161=" + Program("A.pgm") + ";#171=3");
+                // named bare, as a scanned or dropped program: read from the programs folder
+                string programs = RalneVo.ClassLibraries.RalbeNia.GetDirProg(0);
+                Directory.CreateDirectory(programs);
+                File.Move(Program("A.pgm"), Path.Combine(programs, "A.pgm"));
+                list.AddLine("#161=A.pgm;#171=3");
                 list.AddLine("#161=" + Program("B.pgm") + ";#171=6");
                 WscDomain.Set("clicked", Click(board, "AutomaticPositioning"));
                 BenchPosition pos = board.BenchCtrl.GetBench();
