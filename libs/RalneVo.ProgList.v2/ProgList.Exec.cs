@@ -195,7 +195,7 @@ namespace RalneVo.ProgList.v2
         public void UpdateDataLine(int n)
         {
             if (GetExeRow(n) != null)
-                Invalidate();
+                ShowRows();
         }
 
         /// <summary>Forgets how many rows each field holds.</summary>
@@ -232,7 +232,7 @@ namespace RalneVo.ProgList.v2
                 foreach (string line in File.ReadAllLines(SettingsFile))
                     if (line.Trim().Length > 0)
                         Columns.Add(line.Trim());
-            Invalidate();
+            ShowRows();
         }
 
         /// <summary>Writes the list's columns to SettingsFile.</summary>

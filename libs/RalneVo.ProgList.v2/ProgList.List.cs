@@ -5,7 +5,7 @@
 // List file (this project's layout):
 //   <ProgList Repetitions="1" Criterion="" TL="0" TH="0" TS="0">
 //     <Column Name="NAME" /> ...
-//     <Row File="C:\...\P1.pgm" IsList="0" IsChild="0"><Cell>value</Cell> ...</Row> ...
+//     <Row File="C:\...\P1.pgm" IsList="0" IsChild="0" Repetitions="1"><Cell>value</Cell> ...</Row> ...
 //   </ProgList>
 // CSV list: one row a line, its cells separated by ';' (the first cell the program file).
 // LST list: one program file a line.
@@ -74,6 +74,7 @@ namespace RalneVo.ProgList.v2
         private void SetModified()
         {
             Modified = true;
+            ShowRows();
             if (!LockNotify)
                 OnModified?.Invoke();
         }
@@ -82,14 +83,20 @@ namespace RalneVo.ProgList.v2
         public void SelectRow(int index)
         {
             SelectedRows.Clear();
-            if (index < 0 || index >= Rows.Count)
-                return;
-            RowData row = Rows[index];
-            SelectedRows.Add(row);
+            if (index >= 0 && index < Rows.Count)
+                SelectedRows.Add(Rows[index]);
+            ShowSelection();
+            if (SelectedRows.Count > 0)
+                NotifySelection(SelectedRows[0]);
+        }
+
+        /// <summary>Tells the callers which row is selected.</summary>
+        private void NotifySelection(RowData row)
+        {
             if (LockNotify)
                 return;
             if (row.islist)
-                OnSelectList?.Invoke(index, row.fullFileName, row);
+                OnSelectList?.Invoke(Rows.IndexOf(row), row.fullFileName, row);
             else
                 OnSelectRow?.Invoke(row.isChild, row.islist, row);
             OnSelectionChanges?.Invoke();
@@ -116,6 +123,7 @@ namespace RalneVo.ProgList.v2
             Rows.Clear();
             SelectedRows.Clear();
             rowColors.Clear();
+            ShowRows();
         }
 
         /// <summary>Removes the selected rows.</summary>
@@ -222,19 +230,19 @@ namespace RalneVo.ProgList.v2
         public void SetRowColor(int row, Color back, Color text)
         {
             rowColors[row] = new[] { back, text };
-            Invalidate();
+            ShowRows();
         }
 
         public void ResetRowColor(int row)
         {
             rowColors.Remove(row);
-            Invalidate();
+            ShowRows();
         }
 
         public void ResetRowsColor()
         {
             rowColors.Clear();
-            Invalidate();
+            ShowRows();
         }
 
         /// <summary>The colours a row is drawn with (back, text), if it has its own.</summary>
@@ -273,6 +281,7 @@ namespace RalneVo.ProgList.v2
                 r.SetAttribute("File", row.fullFileName);
                 r.SetAttribute("IsList", row.islist ? "1" : "0");
                 r.SetAttribute("IsChild", row.isChild ? "1" : "0");
+                r.SetAttribute("Repetitions", row.repetitions.ToString(CultureInfo.InvariantCulture));
                 foreach (CellData cell in row.cells)
                 {
                     XmlElement c = doc.CreateElement("Cell");
@@ -326,6 +335,8 @@ namespace RalneVo.ProgList.v2
                 row.fullFileName = r.GetAttribute("File");
                 row.islist = r.GetAttribute("IsList") == "1";
                 row.isChild = r.GetAttribute("IsChild") == "1";
+                int rowRepetitions;
+                row.repetitions = int.TryParse(r.GetAttribute("Repetitions"), out rowRepetitions) ? rowRepetitions : 1;
                 for (int i = 0; i < cells.Count; i++)
                     row.cells[i].value = cells[i].InnerText;
                 row.index = Rows.Count;
@@ -337,6 +348,7 @@ namespace RalneVo.ProgList.v2
             }
             FileName = fileName;
             Modified = false;
+            ShowRows();
             return true;
         }
 

@@ -31,7 +31,7 @@ namespace RalneVo.ProgList.v2
             program = row != null ? row.fullFileName : "";
             progChanged = row != null && (previous == null || !String.Equals(previous.fullFileName, program, StringComparison.OrdinalIgnoreCase));
             ExecutionRow = row != null ? n : 0;
-            Invalidate();
+            ShowRows();
         }
 
         /// <summary>

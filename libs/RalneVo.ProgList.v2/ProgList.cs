@@ -72,6 +72,7 @@ namespace RalneVo.ProgList.v2
             row.fullFileName = fullFileName;
             row.index = Rows.Count;
             Rows.Add(row);
+            ShowRows();
             return row;
         }
 

@@ -1,6 +1,7 @@
 // Stands in for DevComponents DotNetBar (TabStrip, TabControl, TabItem, TabControlPanel). The tab row
 // is a WinForms TabControl whose pages stay empty, one a visible TabItem; a DotNetBar TabControl
-// puts that row over its panels and shows the AttachedControl of the tab chosen.
+// puts that row over its panels (a tab's AttachedControl, also one attached in code, is placed in
+// it and taken out with its tab) and shows the AttachedControl of the tab chosen.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -109,6 +110,8 @@ namespace DevComponents.DotNetBar
         {
             TabItem t = (TabItem)value;
             t.Owner = null;
+            if (t.AttachedControl != null && owner.Parent is TabControl host && t.AttachedControl.Parent == host)
+                host.Controls.Remove(t.AttachedControl);
             if (owner.SelectedTab == t) owner.SelectedTab = null;
             owner.Rebuild();
         }
@@ -340,9 +343,13 @@ namespace DevComponents.DotNetBar
             SelectedTabChanged?.Invoke(this, new TabStripTabChangedEventArgs(old, tab, source));
         }
 
-        /// <summary>Shows the visible tabs and the panel of the chosen one.</summary>
+        /// <summary>Shows the visible tabs and the panel of the chosen one. In a TabControl a tab's panel is
+        /// one of the control's pages: a panel attached to a tab in code is placed in it.</summary>
         internal void Rebuild()
         {
+            if (Parent is TabControl host)
+                foreach (TabItem t in Tabs)
+                    if (t.AttachedControl != null && t.AttachedControl.Parent != host) host.Controls.Add(t.AttachedControl);
             selected = row.Show(Tabs.Cast<TabItem>().ToList(), selected);
         }
     }
