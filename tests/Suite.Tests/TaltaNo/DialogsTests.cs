@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace Suite.Tests.TaltaNo
@@ -57,10 +58,18 @@ namespace Suite.Tests.TaltaNo
             object level = TaltaNoApp.Get(CS, "mLocalLevel");
             TaltaNoApp.Set(CS, "mLocalLevel", (short)2);              // logged in: level 0 keeps no change
             bool shown = false;
+            var others = new List<string>();
             app.Answer = f =>
             {
                 if (f.GetType().Name != "frmSetOptions")
-                    return false;
+                {
+                    others.Add(f.GetType().Name + ":" + string.Join("|", TaltaNoApp.Texts(f)));
+                    // the notice that settings or works changed since they were read (another job wrote
+                    // them) is confirmed, as the user does: they are read again, then the dialog opens
+                    var ok = f.Text == "Messaggio" ? OkButton(f) : null;
+                    ok?.PerformClick();
+                    return ok != null;
+                }
                 if (!(bool)TaltaNoApp.Get(f, "isLoad"))
                     return true;                      // asked again once its Load is through
                 shown = true;
@@ -77,7 +86,7 @@ namespace Suite.Tests.TaltaNo
             {
                 try { app.Command("idSetCustom"); }
                 finally { app.Answer = null; }
-                Assert.True(shown, "not shown; messages: " + string.Join(" // ", app.Messages));
+                Assert.True(shown, "not shown; messages: " + string.Join(" // ", app.Messages) + "; forms: " + string.Join(" // ", others));
                 for (int read = 0; read < 2; read++)
                 {
                     Assert.Equal(".c7b;.dxf", TaltaNoApp.Get(Slot("mArrImport", 0), "stFileTypes"));
@@ -95,6 +104,10 @@ namespace Suite.Tests.TaltaNo
                 SaveAndRead();
             }
         }
+
+        static System.Windows.Forms.Button OkButton(System.Windows.Forms.Control c) =>
+            c.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.DialogResult == System.Windows.Forms.DialogResult.OK)
+            ?? c.Controls.Cast<System.Windows.Forms.Control>().Select(OkButton).FirstOrDefault(b => b != null);
 
         static object Slot(string list, int i) => ((Array)TaltaNoApp.Get(CS, list)).GetValue(i);
 
