@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Threading.Tasks;
 using RalneVo.CncBoardNet.v2;
 using Xunit;
@@ -50,12 +49,12 @@ namespace Suite.Tests.WSC
                 list.AddLine(@"#161=C:\p\A.pgm;#171=1");
                 list.AddLine(@"#161=C:\p\B.pgm;#171=102");
                 short[] answer = new short[2600];
-                short[] frame = Frame("0;1;267");
+                short[] frame = TechnologyAnswersTests.Frame("0;1;267", "");
                 fromController.SendData(0, ref frame[0], frame.Length);
                 bool answered = WscDomain.PumpUntil(() => lister.TestData(ref answer[0], 1280), 5000);
-                WscDomain.Set("rows", answered ? Text(answer, 0) : "none");
+                WscDomain.Set("rows", answered ? TechnologyAnswersTests.Field(answer, 0) : "none");
 
-                frame = Frame("0;1;269");
+                frame = TechnologyAnswersTests.Frame("0;1;269", "");
                 fromController.SendData(0, ref frame[0], frame.Length);
                 answered = WscDomain.PumpUntil(() => fictitious.TestData(ref answer[0], answer.Length), 5000);
                 byte[] bytes = new byte[answer.Length * 2];
@@ -72,24 +71,6 @@ namespace Suite.Tests.WSC
             short[] stale = new short[2600];
             while (channel.TestData(ref stale[0], stale.Length)) { }
             return channel;
-        }
-
-        /// <summary>One controller frame: four 256-char fields, field 0 "id;machine;command".</summary>
-        private static short[] Frame(string field0)
-        {
-            byte[] bytes = new byte[1024];
-            Encoding.ASCII.GetBytes(field0, 0, field0.Length, bytes, 0);
-            short[] data = new short[512];
-            Buffer.BlockCopy(bytes, 0, data, 0, bytes.Length);
-            return data;
-        }
-
-        private static string Text(short[] data, int field)
-        {
-            byte[] bytes = new byte[data.Length * 2];
-            Buffer.BlockCopy(data, 0, bytes, 0, bytes.Length);
-            string text = Encoding.ASCII.GetString(bytes, field * 256, 256);
-            return text.Substring(0, text.IndexOf('\0'));
         }
 
         private readonly Answers _answers;

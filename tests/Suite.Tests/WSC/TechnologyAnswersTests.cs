@@ -65,7 +65,8 @@ namespace Suite.Tests.WSC
             }
         }
 
-        private static short[] Frame(string field0, string field1)
+        /// <summary>One controller frame: four 256-char fields, field 0 "id;machine;command".</summary>
+        internal static short[] Frame(string field0, string field1)
         {
             byte[] bytes = new byte[1024];
             Encoding.ASCII.GetBytes(field0, 0, field0.Length, bytes, 0);
@@ -75,7 +76,7 @@ namespace Suite.Tests.WSC
             return data;
         }
 
-        private static string Field(short[] data, int field)
+        internal static string Field(short[] data, int field)
         {
             byte[] bytes = new byte[data.Length * 2];
             Buffer.BlockCopy(data, 0, bytes, 0, bytes.Length);
