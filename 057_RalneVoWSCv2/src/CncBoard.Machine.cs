@@ -147,6 +147,16 @@ namespace RalneVo.WSC.v2
 		/// <summary>The technology's tools (Tools.xml), read at the first request.</summary>
 		internal readonly RalneVo.Tecno.v2.DBTools dbTools = new RalneVo.Tecno.v2.DBTools();
 
+		/// <summary>Reads the tools when none are read yet.</summary>
+		private void LoadTools()
+		{
+			if (dbTools.Tools.Count == 0)
+			{
+				dbTools.Load();
+				toolsStamp = ToolsFileStamp();
+			}
+		}
+
 		/// <summary>
 		/// The value of a tool's field for the controller (a list of values joined by ';', numbers in
 		/// the invariant form); "" for a tool the technology doesn't hold. forceTable (the table the
@@ -154,11 +164,7 @@ namespace RalneVo.WSC.v2
 		/// </summary>
 		internal string GetToolInfo(string tool, string key, int forceTable)
 		{
-			if (dbTools.Tools.Count == 0)
-			{
-				dbTools.Load();
-				toolsStamp = ToolsFileStamp();
-			}
+			LoadTools();
 			RalneVo.Tecno.v2.Tool t = dbTools.GetTool(tool);
 			if (t == null)
 				return "";

@@ -17,11 +17,7 @@ namespace RalneVo.WSC.v2
 		/// </summary>
 		internal string GetToolAttrInfo(short tool, int key, int phase, string attr, int forceTable)
 		{
-			if (dbTools.Tools.Count == 0)
-			{
-				dbTools.Load();
-				toolsStamp = ToolsFileStamp();
-			}
+			LoadTools();
 			string number = tool.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			Tool t = dbTools.Tools.Find(x => Convert.ToString(x["toolID"].Value, System.Globalization.CultureInfo.InvariantCulture) == number);
 			return t == null ? "" : GetToolInfo(t.Key, attr, forceTable);

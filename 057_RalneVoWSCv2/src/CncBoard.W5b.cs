@@ -54,11 +54,7 @@ namespace RalneVo.WSC.v2
 		{
 			RalneVo.Tecno.v2.OutfitCollection outfits = new RalneVo.Tecno.v2.OutfitCollection();
 			outfits.Load();
-			if (dbTools.Tools.Count == 0)
-			{
-				dbTools.Load();
-				toolsStamp = ToolsFileStamp();
-			}
+			LoadTools();
 			benchManager = new Bratelix.AutomaticBench.v2.BenchManager(new RalneVo.ProgList.v2.ProgList(), fictFields, this, _plainData,
 				new RalneVo.Elaborator.v2.Optimize(), outfits, dbTools, parTech);
 		}

@@ -154,11 +154,7 @@ namespace RalneVo.WSC.v2
 			laser.ReadSettings();
 			RalneVo.Tecno.v2.OutfitCollection outfits = new RalneVo.Tecno.v2.OutfitCollection();
 			outfits.Load();
-			if (dbTools.Tools.Count == 0)
-			{
-				dbTools.Load();
-				toolsStamp = ToolsFileStamp();
-			}
+			LoadTools();
 			HpglConverter converter = new HpglConverter(this, parTech, outfits, dbTools.ToHashtable());
 			if (converter.ConvertMxPezzoToHpgl(optimize.MxPezzoOut, laser, pos) && laser.SendBySerial)
 				HpglDocument.SendFileBySerial(laser.LaserFile);
