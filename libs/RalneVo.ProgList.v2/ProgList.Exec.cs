@@ -41,7 +41,9 @@ namespace RalneVo.ProgList.v2
         /// <summary>Adds an empty row.</summary>
         public RowData AddRow()
         {
-            return AddRow("", new object[0]);
+            RowData row = AddRow("", new object[0]);
+            ShowRows();
+            return row;
         }
 
         /// <summary>Adds a row from a list line; false when the line names no program.</summary>

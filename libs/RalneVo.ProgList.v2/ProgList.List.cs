@@ -367,6 +367,7 @@ namespace RalneVo.ProgList.v2
             }
             FileName = fileName;
             Modified = false;
+            ShowRows();
             return true;
         }
 
@@ -384,6 +385,7 @@ namespace RalneVo.ProgList.v2
             }
             FileName = fileName;
             Modified = false;
+            ShowRows();
             return true;
         }
 

@@ -60,7 +60,7 @@ namespace RalneVo.ProgList.v2
         }
 
         /// <summary>
-        /// Adds a row with the given cell values, in column order.
+        /// Adds a row with the given cell values, in column order (shown with the caller's next refill).
         /// </summary>
         public RowData AddRow(string fullFileName, params object[] values)
         {
@@ -72,7 +72,6 @@ namespace RalneVo.ProgList.v2
             row.fullFileName = fullFileName;
             row.index = Rows.Count;
             Rows.Add(row);
-            ShowRows();
             return row;
         }
 
