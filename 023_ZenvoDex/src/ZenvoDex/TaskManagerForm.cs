@@ -134,13 +134,14 @@ namespace ZenvoDex
         void CheckActiveProcesses()
         {
             Process[] prs = Process.GetProcesses();
+            int self = Process.GetCurrentProcess().Id;
             _activeProcesses.Clear();
             foreach (Process p in prs)
             {
                 // Mono reads a process name when first asked: a process that ended since the list was made has none.
                 try { if (p.ProcessName == null) continue; } catch (InvalidOperationException) { continue; }
                 // this program itself is neither listed nor killed (its own name is in the list for its other copies)
-                if (p.Id == Process.GetCurrentProcess().Id) continue;
+                if (p.Id == self) continue;
                 if (_names.Contains(p.ProcessName.ToUpperInvariant()))
                 {
                     // Hashtable.Add throws on a duplicate key. A second instance therefore gets a
