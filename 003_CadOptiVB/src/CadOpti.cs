@@ -60,7 +60,7 @@ namespace CadOptiVB
 			if (!disposed)
 			{
 				// Dispose managed resources.
-				if (myOpti != null)
+				if (disposing && myOpti != null)
 					myOpti.Dispose();
 
 				// Note disposing has been done.
