@@ -34,6 +34,35 @@ namespace Suite.Tests.Bratelix
             manager.UnLock();
         }
 
+        /// <summary>The fill takes its colour from the start pixel itself, not from its up-left neighbour.</summary>
+        [Fact]
+        public void FloodFillTakesTheColourOfItsStartPixel()
+        {
+            Bitmap bmp = new Bitmap(8, 8, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(bmp))
+                g.Clear(Color.White);
+            bmp.SetPixel(1, 1, Color.Black);
+            BitmapManager manager = new BitmapManager(bmp);
+            manager.FloodFill(2, 2, MultiBitColor.FromColor(Color.Red));
+
+            manager.Lock();
+            Assert.True(manager[6, 6] == MultiBitColor.FromColor(Color.Red));
+            manager.UnLock();
+        }
+
+        /// <summary>The area check starts at column x (0-based), also at the left edge.</summary>
+        [Fact]
+        public void CheckBitmapSeesTheAreaFromTheLeftEdge()
+        {
+            Bitmap bmp = new Bitmap(8, 8, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(bmp))
+                g.Clear(Color.White);
+            BitmapManager manager = new BitmapManager(bmp);
+            Assert.True(manager.CheckBitmap(0, 0, 2, 2));
+            bmp.SetPixel(1, 1, Color.Black);
+            Assert.False(manager.CheckBitmap(0, 0, 2, 2));
+        }
+
         /// <summary>Of the areas a piece fits, the one with the largest limit wins; tool intervals and size limits exclude.</summary>
         [Fact]
         public void ToolAreaFilterPicksTheBiggestFittingArea()

@@ -298,7 +298,7 @@ namespace Bratelix.Algoritmic.v2
   {
    this.Lock();
    MultiBitColor oldColor;
-   if (oldColorX == null) { oldColor = this.GetPixelColor(xStart, yStart); } else { oldColor = oldColorX.Value; }
+   if (oldColorX == null) { oldColor = this.GetPixel(xStart, yStart); } else { oldColor = oldColorX.Value; }
 
    Point[] stack = new Point[_stackSize]; // To remember the points to check
    int stackPointer = 0; // points to the top of the stack
@@ -340,15 +340,15 @@ namespace Bratelix.Algoritmic.v2
   }
 
   /// <summary>
-  /// Scanline fill from a 1-based start for the default colour, but indexing is 0-based. If
-  /// newColor equals oldColor the loop never ends.
+  /// Scanline fill from a 0-based start. If newColor equals oldColor nothing is filled.
   /// </summary>
   public Bitmap FloodFill(int xStart, int yStart, MultiBitColor newColor, MultiBitColor? oldColorX)
   {
    this.Lock();
 
    MultiBitColor oldColor;
-   if (oldColorX == null) { oldColor = this.GetPixelColor(xStart, yStart); } else { oldColor = oldColorX.Value; }
+   if (oldColorX == null) { oldColor = this.GetPixel(xStart, yStart); } else { oldColor = oldColorX.Value; }
+   if (newColor == oldColor) { this.UnLock(); return this.GetImage(); }
 
    Point point = new Point(xStart, yStart);
    Queue<Point> stack = new Queue<Point>();
@@ -412,6 +412,7 @@ namespace Bratelix.Algoritmic.v2
    // Draws the result back shifted by -1 so the padding falls outside the original image.
    grp2.DrawImage(btmpMnz.GetImage(), -1, -1);
    grp2.Dispose();
+   tempImg.Dispose();
   }
 
   public bool CheckBitmap(int x, int y, int width, int height)
@@ -419,7 +420,7 @@ namespace Bratelix.Algoritmic.v2
    this.Lock();
    // Only the bottom edge is checked; x and width are not, so an area past the right edge throws.
    if ((y + height) <= Height) {
-    for (int i = 0; i < width; i++) {
+    for (int i = 1; i <= width; i++) {
      // Runs j from 1 to height because GetPixelColor takes 1-based coordinates.
      for (int j = 1; j <= height; j++) {
       MultiBitColor col = this.GetPixelColor(i + x, j + y);
