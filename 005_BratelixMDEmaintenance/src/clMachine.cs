@@ -443,17 +443,20 @@ namespace Bratelix.MDE.maintenance
             try
             {
                 // Write The Data To file
-                FileStream fileToWrite = new FileStream(fileName, FileMode.Create);
+                using (FileStream fileToWrite = new FileStream(fileName, FileMode.Create))
                 // UnicodeEncoding writes UTF-16, so readers of this file have to accept that
                 // encoding rather than UTF-8.
-                XmlTextWriter writer = new XmlTextWriter(fileToWrite, new System.Text.UnicodeEncoding());
-                writer.Formatting = Formatting.Indented;
-                x.Serialize(writer, this, ns);
-                writer.Flush();
-                writer.Close();
+                using (XmlTextWriter writer = new XmlTextWriter(fileToWrite, new System.Text.UnicodeEncoding()))
+                {
+                    writer.Formatting = Formatting.Indented;
+                    x.Serialize(writer, this, ns);
+                    writer.Flush();
+                    writer.Close();
+                }
             }
             catch (Exception)
             {
+                return;
             }
             this.SaveFile(fileName, FinalFile);
         }
@@ -502,14 +505,16 @@ namespace Bratelix.MDE.maintenance
                     XmlTextReader r;
 
                     XmlSerializer x = new XmlSerializer(typeof(clMachine));
-                    f = new FileStream(fileName, FileMode.Open);
-                    r = new XmlTextReader(f);
-                    // DTDs are refused and no resolver is set, so loading never fetches external
-                    // entities named inside the file.
-                    r.DtdProcessing = DtdProcessing.Prohibit;
-                    r.XmlResolver = null;
-                    xClass = (clMachine)x.Deserialize(r);
-                    r.Close();
+                    using (f = new FileStream(fileName, FileMode.Open))
+                    {
+                        r = new XmlTextReader(f);
+                        // DTDs are refused and no resolver is set, so loading never fetches external
+                        // entities named inside the file.
+                        r.DtdProcessing = DtdProcessing.Prohibit;
+                        r.XmlResolver = null;
+                        xClass = (clMachine)x.Deserialize(r);
+                        r.Close();
+                    }
 
                     XmlClass = xClass;
                 }
