@@ -49,7 +49,7 @@ namespace Bratelix.MDE.maintenance
             dev.descryption = this.descryption;
             dev.Image = this.Image;
             dev.enabled = this.enabled;
-            dev.machineCompatibility = this.machineCompatibility;
+            dev.machineCompatibility = this.machineCompatibility == null ? null : new List<string>(this.machineCompatibility);
             dev.energyConsumation = this.energyConsumation;
             dev.ExposeWorkingTimeToGeneral = this.ExposeWorkingTimeToGeneral;
             dev.deadTime = this.deadTime;
