@@ -24,7 +24,7 @@ namespace Bratelix.MDE.maintenance
 
         public void ModifyUser(clUser UserNew)
         {
-            int indexUser = default(int);
+            int indexUser = -1;
             foreach (var x in listOfUsers)
             {
 
@@ -35,6 +35,10 @@ namespace Bratelix.MDE.maintenance
 
             }
 
+            if (indexUser < 0)
+            {
+                return;
+            }
             listOfUsers.RemoveAt(indexUser);
             listOfUsers.Insert(indexUser, UserNew);
         }
@@ -81,16 +85,18 @@ namespace Bratelix.MDE.maintenance
 
             try
             {
-                FileStream myfile = new FileStream(FileName, FileMode.Create);
-
-                XmlTextWriter writer = new XmlTextWriter(myfile, new System.Text.UnicodeEncoding());
-                writer.Formatting = Formatting.Indented;
-                xml.Serialize(writer, this, serializernamespace);
-                writer.Flush();
-                writer.Close();
+                using (FileStream myfile = new FileStream(FileName, FileMode.Create))
+                {
+                    XmlTextWriter writer = new XmlTextWriter(myfile, new System.Text.UnicodeEncoding());
+                    writer.Formatting = Formatting.Indented;
+                    xml.Serialize(writer, this, serializernamespace);
+                    writer.Flush();
+                    writer.Close();
+                }
             }
             catch (Exception m)
             {
+                return;
             }
 
 
@@ -126,12 +132,14 @@ namespace Bratelix.MDE.maintenance
                 {
 
                     XmlSerializer xml = new XmlSerializer(typeof(clUserList));
-                    FileStream myfile = new FileStream(FileName, FileMode.Open);
-                    XmlTextReader reader = new XmlTextReader(myfile);
-                    reader.XmlResolver = null;
-                    dataUser = (clUserList)xml.Deserialize(reader);
-                    reader.Close();
-                    return dataUser;
+                    using (FileStream myfile = new FileStream(FileName, FileMode.Open))
+                    {
+                        XmlTextReader reader = new XmlTextReader(myfile);
+                        reader.XmlResolver = null;
+                        dataUser = (clUserList)xml.Deserialize(reader);
+                        reader.Close();
+                        return dataUser;
+                    }
 
                 }
                 catch (Exception m)
@@ -331,6 +339,19 @@ namespace Bratelix.MDE.maintenance
             user.Telephone = this.Telephone;
             user.userLevel = this.userLevel;
             user.username = this.username;
+            user.Day = this.Day;
+            user.TimeWorkTotal = this.TimeWorkTotal;
+            user.TimeWorkDaily = this.TimeWorkDaily;
+            user.TimeDHWorkTotal = this.TimeDHWorkTotal;
+            user.TimeDHWorkDaily = this.TimeDHWorkDaily;
+            user.TimeSpindleWorkTotal = this.TimeSpindleWorkTotal;
+            user.TimeSpindleWorkDaily = this.TimeSpindleWorkDaily;
+            user.TimeMultiWorkTotal = this.TimeMultiWorkTotal;
+            user.TimeMultiWorkDaily = this.TimeMultiWorkDaily;
+            user.TimeInoperateTotal = this.TimeInoperateTotal;
+            user.TimeInoparateDaily = this.TimeInoparateDaily;
+            user.TimeInterruptDaily = this.TimeInterruptDaily;
+            user.TimeInterruptTotal = this.TimeInterruptTotal;
             return user;
         }
 

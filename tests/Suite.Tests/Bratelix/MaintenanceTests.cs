@@ -34,6 +34,22 @@ namespace Suite.Tests.Bratelix
             }
         }
 
+        /// <summary>A user that is not in the list changes no stored account; a user removed leaves the others with their work times.</summary>
+        [Fact]
+        public void UsersModifiedOrRemovedKeepTheOtherAccountsAndTheirTimes()
+        {
+            clUserList users = new clUserList();
+            users.listOfUsers.Add(new clUser { username = "boss", TimeWorkTotal = 3600 });
+            users.listOfUsers.Add(new clUser { username = "op" });
+
+            users.ModifyUser(new clUser { username = "guest" });
+            Assert.Equal(new[] { "boss", "op" }, users.listOfUsers.ConvertAll(u => u.username).ToArray());
+
+            clUserList left = new clUserList().RemoveUser("op", users);
+            Assert.Single(left.listOfUsers);
+            Assert.Equal(3600, left.GetUser("boss").TimeWorkTotal);
+        }
+
         /// <summary>A machine with a device and its maintenance is saved and read back; the maintenance shows near its limit.</summary>
         [Fact]
         public void MachineDataSavedAndReadBack()
