@@ -94,6 +94,7 @@ namespace Bratelix.Services.v2
 			copy.zPositionFirstStep = zPositionFirstStep;
 			copy.RadiusCompensation = RadiusCompensation;
 			copy.LayerName = LayerName;
+			copy.ToolRadius = ToolRadius;
 			copy.Geometries = Geometries;
 			copy.ApproachType = ApproachType;
 			copy.ExitType = ExitType;
@@ -118,6 +119,7 @@ namespace Bratelix.Services.v2
 			copy.zPositionFirstStep = zPositionFirstStep;
 			copy.RadiusCompensation = RadiusCompensation;
 			copy.LayerName = LayerName;
+			copy.ToolRadius = ToolRadius;
 			copy.ApproachType = ApproachType;
 			copy.ExitType = ExitType;
 			copy.IsVerticalPocket = IsVerticalPocket;
