@@ -106,6 +106,12 @@ namespace Bratelix.Services.v2
 			copy.ApproachType = ApproachType;
 			copy.ExitType = ExitType;
 			copy.IsVerticalPocket = IsVerticalPocket;
+			copy.ToolRadius = ToolRadius;
+			copy.IsOneRapid = IsOneRapid;
+			copy.RapidPosX = RapidPosX;
+			copy.RapidPosY = RapidPosY;
+			copy.RapidPosZ = RapidPosZ;
+			copy.RapidFunction = RapidFunction;
 			
 			return copy;
 		}
@@ -126,6 +132,12 @@ namespace Bratelix.Services.v2
 			copy.zPositionFirstStep = zPositionFirstStep;
 			copy.RadiusCompensation = RadiusCompensation;
 			copy.LayerName = LayerName;
+			copy.ToolRadius = ToolRadius;
+			copy.IsOneRapid = IsOneRapid;
+			copy.RapidPosX = RapidPosX;
+			copy.RapidPosY = RapidPosY;
+			copy.RapidPosZ = RapidPosZ;
+			copy.RapidFunction = RapidFunction;
 			copy.ApproachType = ApproachType;
 			copy.ExitType = ExitType;
 			copy.IsVerticalPocket = IsVerticalPocket;
