@@ -112,8 +112,6 @@ namespace Bratelix.Services.v2
                 // Only the first reference point of the plane is used to place the point in global
                 // coordinates.
                 Main.GetPlainPointsFromCoseni(CosX, CosY, CosZ, PlainElevation, ref glPointRif1, ref glPointRif2, ref glPointRif3);
-                // MiddlePoint is null for a single segment that is not a circle, so the lines
-                // after this one would throw in that case.
                 glPoint = MiddlePoint;
                 // The local Y becomes the global Z. The local X is a distance P measured along the
                 // in-plane direction at Alpha + 90 degrees from the first reference point. The
@@ -299,12 +297,12 @@ namespace Bratelix.Services.v2
             checked
             {
                 DxfPoint outPoint = null;
-                // Each segment is asked in turn. The remaining length is passed by reference and
-                // copied back, so the segment can change it for the segments that follow. The last
-                // segment that answers decides the result, and null is returned when none answers.
+                // Segments shorter than the remaining length are skipped and their length taken
+                // off it. The first segment that is long enough answers, and the search stops
+                // there; null is returned when none answers.
                 foreach (object DxfSegTmp in Segments)
                 {
-                    if (Operators.ConditionalCompareObjectGreater(NewLateBinding.LateGet(DxfSegTmp, null, "Length", new object[0], null, null, null), LengthToSearch, false))
+                    if (Operators.ConditionalCompareObjectLess(NewLateBinding.LateGet(DxfSegTmp, null, "Length", new object[0], null, null, null), LengthToSearch, false))
                     {
                         LengthToSearch = Conversions.ToDouble(Operators.SubtractObject(LengthToSearch, NewLateBinding.LateGet(DxfSegTmp, null, "Length", new object[0], null, null, null)));
                     }
@@ -316,6 +314,7 @@ namespace Bratelix.Services.v2
                         if (CopyBack[0])
                             LengthToSearch = Conversions.ToDouble(Args[0]);
                         outPoint = (DxfPoint)Result;
+                        break;
                     }
                 }
                 return outPoint;

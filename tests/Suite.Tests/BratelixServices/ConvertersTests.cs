@@ -140,5 +140,35 @@ namespace Suite.Tests.BratelixServices
             Assert.Equal(Path.Combine(dxfFolder, "door.tcn"), list.Rows[0].fullFileName);
             Assert.Equal("M", list.Rows[0].cells[5].value);
         }
+
+        /// <summary>
+        /// Sema: a biscuit slot drawn as an open line of three equal segments, cut in a centred
+        /// setup, is placed at the middle of the whole line (45 from its start).
+        /// </summary>
+        [Fact]
+        public void SemaLamelloCentredOnTheMiddleOfItsLine()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string panel = "0\nPOLYLINE\n8\npanel\n66\n1\n39\n18\n70\n1\n";
+            foreach (var p in new[] { "0|0", "800|0", "800|400", "0|400" })
+                panel += "0\nVERTEX\n8\npanel\n10\n" + p.Split('|')[0] + "\n20\n" + p.Split('|')[1] + "\n30\n0\n";
+            panel += "0\nSEQEND\n";
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(panel
+                + Line("slot", 100, 0, 130, 0) + Line("slot", 130, 0, 160, 0) + Line("slot", 160, 0, 190, 0)));
+            var pars = new SemaParameters();
+            pars.Name.AddRange(new[] { "PANEL", "SLOT" });
+            pars.SemaIdWork.AddRange(new[] { 1, 3 });
+            pars.SemaWorkType.AddRange(new[] { SemaWorkType.PieceDimension, SemaWorkType.Lamello });
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer>());
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 7, Priority = 1, ZDepth = "-8", SingleCentredSetup = true } });
+            using (var file = File.Create(Path.Combine(dir, "System", "SemaParameters.xml")))
+                new System.Xml.Serialization.XmlSerializer(typeof(SemaParameters)).Serialize(file, pars);
+
+            using (AnswerWindows(typeof(fSemaMainSelection), "BrowseSema"))
+                new Sema().ConvertFolder(product, Template, language);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.Contains("W$=3-slot #8015=0 #1=cos[0]*prfi[7]/2+0 #2=sin[0]*prfi[7]/2+145 ", program);
+        }
     }
 }
