@@ -71,9 +71,9 @@ namespace Bratelix.Services.v2
 		{
 			get
 			{
-				string Depth_Renamed = Strings.Replace(LayerName, Mode, "", 1, -1, CompareMethod.Binary);
+				string Depth_Renamed = Strings.Replace(LayerName, Mode, "", 1, 1, CompareMethod.Binary);
 				Depth_Renamed = Strings.Replace(Depth_Renamed, "v_bohr_", "", 1, -1, CompareMethod.Binary);
-				Depth_Renamed = Strings.Replace(Depth_Renamed, "v_drill_", "", 1, -1, CompareMethod.Binary);
+				Depth_Renamed = Strings.Replace(Depth_Renamed, "v_drill__", "", 1, -1, CompareMethod.Binary);
 				// Underscores act as decimal points in layer names, because Val only accepts a
 				// dot.
 				Depth_Renamed = Strings.Replace(Depth_Renamed, "_", ".", 1, -1, CompareMethod.Binary);
