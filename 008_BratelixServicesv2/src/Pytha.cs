@@ -173,12 +173,12 @@ namespace Bratelix.Services.v2
                 {
                     if (Seg.StartPoint.Y + PM.OffsetWorksY == 0)
                     {
-                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(Seg.MidPoint.X, 3).ToString(), 1, -1, CompareMethod.Binary);
+                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(Seg.MidPoint.X + PM.OffsetWorksX, 3).ToString(), 1, -1, CompareMethod.Binary);
                         MachineLanguageString = Strings.Replace(MachineLanguageString, "[SIDE3]", StringToAdd + "\r\n[SIDE3]", 1, -1, CompareMethod.Binary);
                     }
                     else
                     {
-                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(PM.Length - Seg.MidPoint.X, 3).ToString(), 1, -1, CompareMethod.Binary);
+                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(PM.Length - (Seg.MidPoint.X + PM.OffsetWorksX), 3).ToString(), 1, -1, CompareMethod.Binary);
                         MachineLanguageString = Strings.Replace(MachineLanguageString, "[SIDE5]", StringToAdd + "\r\n[SIDE5]", 1, -1, CompareMethod.Binary);
                     }
                 }
@@ -186,15 +186,15 @@ namespace Bratelix.Services.v2
                 {
                     // A vertical line lies on a side parallel to Y, decided the same way by start
                     // X. Side 6 mirrors Y against the width, so with width 400 and mid Y 100 the
-                    // output is 300. Side 4 keeps the raw mid Y.
+                    // output is 300. Side 4 keeps the mid Y.
                     if (Seg.StartPoint.X + PM.OffsetWorksX == 0)
                     {
-                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(PM.Width - Seg.MidPoint.Y, 3).ToString(), 1, -1, CompareMethod.Binary);
+                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(PM.Width - (Seg.MidPoint.Y + PM.OffsetWorksY), 3).ToString(), 1, -1, CompareMethod.Binary);
                         MachineLanguageString = Strings.Replace(MachineLanguageString, "[SIDE6]", StringToAdd + "\r\n[SIDE6]", 1, -1, CompareMethod.Binary);
                     }
                     else
                     {
-                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(Seg.MidPoint.Y, 3).ToString(), 1, -1, CompareMethod.Binary);
+                        StringToAdd = Strings.Replace(StringToAdd, "[X]", Math.Round(Seg.MidPoint.Y + PM.OffsetWorksY, 3).ToString(), 1, -1, CompareMethod.Binary);
                         MachineLanguageString = Strings.Replace(MachineLanguageString, "[SIDE4]", StringToAdd + "\r\n[SIDE4]", 1, -1, CompareMethod.Binary);
                     }
                 }
@@ -665,6 +665,7 @@ namespace Bratelix.Services.v2
                     ConvertiFiles(SelectFolder, ref lPythaPars);
                 }
             }
+            SettingPath.Close();
         }
         /// <summary>
         /// Every file in the folder is passed on, but only .dxf files are processed. Subfolders are
@@ -717,7 +718,7 @@ namespace Bratelix.Services.v2
                     if (!(Strings.InStr(Layer, "werkstk_", CompareMethod.Binary) == 0) | !(Strings.InStr(Layer, "procpart_", CompareMethod.Binary) == 0))
                     {
                         Layer = Strings.Replace(Layer, "procpart_", "werkstk_", 1, -1, CompareMethod.Binary);
-                        RicavaDimensioniPannello(FileName, Layer, "werkstk_", ref PieceDim);
+                        RicavaDimensioniPannello(FileName, Layer_loopVariable, Strings.InStr(Layer_loopVariable, "procpart_", CompareMethod.Binary) == 0 ? "werkstk_" : "procpart_", ref PieceDim);
                         PieceDim.FileName = Strings.Replace(Strings.LCase(FileName), ".dxf", "", 1, -1, CompareMethod.Binary);
                         // Sequence numbers restart at 1 on the panel layer. Each later layer
                         // continues from the value SetSequences returns.
@@ -747,12 +748,12 @@ namespace Bratelix.Services.v2
                     // Layer delle forature verticali
                     else if (!(Strings.InStr(Layer, "v_bohr", CompareMethod.Binary) == 0) | !(Strings.InStr(Layer, "v_drill", CompareMethod.Binary) == 0))
                     {
-                        // "v_drill" layers are renamed to "v_bohr", and that renamed name is then
-                        // used for the geometry lookup.
+                        // "v_drill" layers are renamed to "v_bohr" for the work's layer name, while
+                        // the geometry lookup uses the original name.
                         Layer = Strings.Replace(Layer, "v_drill", "v_bohr", 1, -1, CompareMethod.Binary);
                         MyVBoring = new DxfVerticalDrills();
                         MyVBoring.LayerName = Layer;
-                        MyVBoring.Geometries = OttieniGeometrieLayer(FileName, Layer);
+                        MyVBoring.Geometries = OttieniGeometrieLayer(FileName, Layer_loopVariable);
                         SubProgramId = MyVBoring.Geometries.SetSequences(SubProgramId);
                         PieceDim.Works.Add(MyVBoring);
                     }
@@ -763,6 +764,7 @@ namespace Bratelix.Services.v2
                         MyHBoring = new DxfHorizontalDrills();
                         MyHBoring.LayerName = Layer;
                         TmpStr = Strings.Replace(Layer, "h_bohr_", "", 1, -1, CompareMethod.Binary);
+                        TmpStr = Strings.Replace(TmpStr, "h_drill_", "", 1, -1, CompareMethod.Binary);
                         // The depth is encoded in the layer name with '_' as the decimal point.
                         // Val reads leading digits and stops at the first character that is not
                         // part of a number, giving 0 when there is none.

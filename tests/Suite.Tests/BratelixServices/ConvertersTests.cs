@@ -102,6 +102,30 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
+        /// Pytha with the English layer names and a panel not drawn at the origin: the panel
+        /// from procpart_<thickness>, a vertical drill from a v_drill layer, a horizontal drill
+        /// (its line on the panel's lower edge, then the depth line) from h_drill_<z>; every work
+        /// is placed from the panel's corner.
+        /// </summary>
+        [Fact]
+        public void PythaEnglishLayersOnAPanelAwayFromTheOrigin()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string panel = Line("procpart_18", 100, 50, 900, 50) + Line("procpart_18", 900, 50, 900, 450)
+                + Line("procpart_18", 900, 450, 100, 450) + Line("procpart_18", 100, 450, 100, 50);
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(panel + Circle("v_drillls_12", 200, 100, 4)
+                + Line("h_drill_9", 296, 50, 304, 50) + Line("h_drill_9", 304, 50, 304, 80)));
+
+            using (AnswerWindows(typeof(PythaSettings), "StartRicerca"))
+                new Pytha().ConvertFolder(product, Template + "SIDE#3{\r\n}SIDE\r\n", language);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.StartsWith("::UNmm DL=800 DH=400 DS=18\r\n", program);
+            Assert.Contains("#1=100 #2=50 #3=-6 #1002=8 #201=1 #203=1 #1001=0 #9012=2 #9013=3 }W", program);
+            Assert.Contains("SIDE#3{\r\nW#81{ ::WTp WS=2  W$= #8015=0 #1=200 #2=9 #3=-30 #1002=8 #201=1 #203=1 #1001=0 }W", program);
+        }
+
+        /// <summary>
         /// Sema: its window's Browse asks for the folder; the layers configured in its parameters
         /// (SemaParameters.xml beside the product) make the program (panel sizes and
         /// thickness from the panel polyline, the drill with its tool and priority) and the bench
