@@ -70,6 +70,7 @@ namespace Bratelix.Services.v2
                 Interaction.MsgBox(Main.MsgServer.GetMessage(137), MsgBoxStyle.Information
                     , "Sema Importer");
             }
+            Reg.Close();
         }
         /// <summary>
         /// Carica la lista completa di tutti i files della directory ricevuta in input 
@@ -683,6 +684,7 @@ namespace Bratelix.Services.v2
                                 }
                                 llen = dTempLine.Length;
                                 NewPoint = dTempLine.MidPoint;
+                                j = 0;
                             }
                         }
                         else
@@ -1214,7 +1216,7 @@ namespace Bratelix.Services.v2
                                 {
                                     mPoint = LastSeg.WorkEntryPoint(myWork.ApproachType, TestSecond, iCompensationType, oWayLine);
                                     SSC = false;
-                                    if (mPoint.X >  0 & mPoint.X < PM.Length && mPoint.Y > 0 & mPoint.Y < PM.Width)
+                                    if (mPoint.X + PM.OffsetWorksX > 0 & mPoint.X + PM.OffsetWorksX < PM.Length && mPoint.Y + PM.OffsetWorksY > 0 & mPoint.Y + PM.OffsetWorksY < PM.Width)
                                     {
                                         ICounter++;
                                         SSC = true;
@@ -2472,6 +2474,8 @@ namespace Bratelix.Services.v2
                 }
                 FirstStep = !FirstStep;
             }
+            reader.Close();
+            reader = null;
             // Segments are grouped into profiles, and any clockwise profile is reversed, so every
             // returned profile runs counterclockwise. Later entry, exit and compensation choices
             // rely on that direction.

@@ -194,5 +194,39 @@ namespace Suite.Tests.BratelixServices
             string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
             Assert.Contains("W$=3-slot #8015=0 #1=cos[0]*prfi[7]/2+0 #2=sin[0]*prfi[7]/2+145 ", program);
         }
+
+        /// <summary>
+        /// Sema: saw grooves come in pairs, one cut for each pair at the middle between the two
+        /// grooves' first sides; a layer of two pairs makes two cuts.
+        /// </summary>
+        [Fact]
+        public void SemaGroovePairsMakeOneCutEach()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string panel = "0\nPOLYLINE\n8\npanel\n66\n1\n39\n18\n70\n1\n";
+            foreach (var p in new[] { "0|0", "800|0", "800|400", "0|400" })
+                panel += "0\nVERTEX\n8\npanel\n10\n" + p.Split('|')[0] + "\n20\n" + p.Split('|')[1] + "\n30\n0\n";
+            panel += "0\nSEQEND\n";
+            string grooves = "";
+            foreach (int y in new[] { 100, 120, 200, 220 })
+                grooves += Line("groove", 100, y, 300, y) + Line("groove", 300, y, 300, y + 10) + Line("groove", 300, y + 10, 100, y + 10) + Line("groove", 100, y + 10, 100, y);
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(panel + grooves));
+            var pars = new SemaParameters();
+            pars.Name.AddRange(new[] { "PANEL", "GROOVE" });
+            pars.SemaIdWork.AddRange(new[] { 1, 4 });
+            pars.SemaWorkType.AddRange(new[] { SemaWorkType.PieceDimension, SemaWorkType.BladeCut });
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer>());
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 9, Priority = 1, ZDepth = "-5" } });
+            using (var file = File.Create(Path.Combine(dir, "System", "SemaParameters.xml")))
+                new System.Xml.Serialization.XmlSerializer(typeof(SemaParameters)).Serialize(file, pars);
+
+            using (AnswerWindows(typeof(fSemaMainSelection), "BrowseSema"))
+                new Sema().ConvertFolder(product, Template, language);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.Equal(2, program.Split(new[] { "W#1052{" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("#8503=20 #8509=2 #8510=100 #8511=110 ", program);
+            Assert.Contains("#8503=20 #8509=2 #8510=100 #8511=210 ", program);
+        }
     }
 }
