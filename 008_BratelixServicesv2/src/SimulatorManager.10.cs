@@ -187,6 +187,7 @@ namespace Bratelix.Services.v2 {
                 xval = -PosYArrayCuffia + ZeroY + gWoodTech.ParCorrector[0].Spindle[0].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
                 yval = PosZArrayCuffia + ZeroZ - gWoodTech.ParCorrector[0].Spindle[0].CorrectorZ - gWoodTech.ParMachine[0].ParHead[0].Offs0Z;
                 zval = -ZeroX - PosXArrayCuffia - (-gWoodTech.ParCorrector[0].Spindle[0].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X);
+                zval = zval + gWoodTech.ParCorrector[0].Spindle[0].Offset5;
                 // The cuffia carries its own fixed shift of -50 on x and -59.5 on y, on top of the
                 // spindle offsets.
                 xval = xval + gWoodTech.ParCorrector[0].Spindle[0].Offset5 - 50.0;
