@@ -346,7 +346,7 @@ namespace Bratelix.Services.v2
 			}
 			else
 			{
-				AttachGroup(Thorn, x, y, z, ref mybasebench, "attach_thorn", "[thorn]");
+				AttachGroup(false, x, y, z, ref mybasebench, "attach_thorn", "[thorn]");
 			}
 
 			//x: -corret_max + x_senso_mandrino
@@ -408,12 +408,11 @@ namespace Bratelix.Services.v2
 
 			if (Existing)
 			{
-				// Convert.ToString formats with the current culture, so on a system that uses a
-				// comma as decimal separator the value is written as, for example, 7,5 rather than
-				// 7.5.
-				myBaseFile = myBaseFile.Replace("<x>" + AttachPoint+ "</x>", "<x>" + Convert.ToString(x).Trim() + "</x>");
-				myBaseFile = myBaseFile.Replace("<y>" + AttachPoint+ "</y>", "<y>" + Convert.ToString(y).Trim() + "</y>");
-				myBaseFile = myBaseFile.Replace("<z>" + AttachPoint+ "</z>", "<z>" + Convert.ToString(z).Trim() + "</z>");
+				// Values are formatted with the invariant culture, so the decimal separator is
+				// always a point, for example 7.5.
+				myBaseFile = myBaseFile.Replace("<x>" + AttachPoint+ "</x>", "<x>" + Convert.ToString(x, System.Globalization.CultureInfo.InvariantCulture).Trim() + "</x>");
+				myBaseFile = myBaseFile.Replace("<y>" + AttachPoint+ "</y>", "<y>" + Convert.ToString(y, System.Globalization.CultureInfo.InvariantCulture).Trim() + "</y>");
+				myBaseFile = myBaseFile.Replace("<z>" + AttachPoint+ "</z>", "<z>" + Convert.ToString(z, System.Globalization.CultureInfo.InvariantCulture).Trim() + "</z>");
 
 				// The group placeholder is swapped only when both StrGroup and GroupToAdd are
 				// given; a present group with no GroupToAdd keeps its placeholder text in the
