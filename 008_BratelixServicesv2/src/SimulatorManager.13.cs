@@ -109,6 +109,8 @@ namespace Bratelix.Services.v2
 				string FilePath = Main.gSysFolder + "\\SimulModel\\CollisionModel\\";
 				string text = FilePath + "collision.xml";
 				StreamWriter streamWriter = new StreamWriter(text, false);
+				try
+				{
 				streamWriter.Write(Resources.sCollisionFileHead);
 				streamWriter.Write("\r\n");
 				// Machine type 9999 has a Y/Z/mill chain with no axe_x. That is why its object
@@ -368,9 +370,9 @@ namespace Bratelix.Services.v2
 						if (this.MachineType != 9999)
 						{
 							text6 = "workbed.axe_x.axe_y.axe_z.drill_head.odrill_" + Strings.Trim(text3);
-							// An empty remove string leaves the file name unchanged, so this
-							// branch copies to the source file's own name.
-							this.CopyCollisionFile(text5, Strings.Trim(text3), "", text6);
+							// The drill id replaces text4 in the file name, so each drill
+							// gets its own copied model file.
+							this.CopyCollisionFile(text5, Strings.Trim(text3), text4, text6);
 						}
 						else
 						{
@@ -449,7 +451,11 @@ namespace Bratelix.Services.v2
 				while (num8 <= 999);
 				streamWriter.Write(Resources.sCollisionFileHead_End);
 				streamWriter.Write("\r\n");
-				streamWriter.Close();
+				}
+				finally
+				{
+					streamWriter.Close();
+				}
 			}
 		}
 
@@ -465,12 +471,25 @@ namespace Bratelix.Services.v2
 			// gives CXP_clamp_upper_001.csx. An empty sObjectToRemove keeps the name as it is.
 			string Value = Strings.Replace(Path.GetFileName(FileName), sObjectToRemove, IdObjectToInsert, 1, -1, CompareMethod.Binary);
 			StreamReader streamReader = new StreamReader(FileName);
-			string Value2 = streamReader.ReadToEnd();
-			streamReader.Close();
+			string Value2;
+			try
+			{
+				Value2 = streamReader.ReadToEnd();
+			}
+			finally
+			{
+				streamReader.Close();
+			}
 			Value2 = Strings.Replace(Value2, "pathname", newObjectName, 1, -1, CompareMethod.Binary);
 			StreamWriter streamWriter = new StreamWriter(FilePath + Value, false);
-			streamWriter.Write(Value2);
-			streamWriter.Close();
+			try
+			{
+				streamWriter.Write(Value2);
+			}
+			finally
+			{
+				streamWriter.Close();
+			}
 		}
 
     }

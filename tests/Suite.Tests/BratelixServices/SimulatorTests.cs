@@ -54,5 +54,30 @@ namespace Suite.Tests.BratelixServices
             Assert.Equal("workbed.axe_x.axe_y.axe_z2.odrill_072", File.ReadAllText(Path.Combine(model2, "CollisionModel", "odrill_072.csx")));
             Assert.Equal("<collision object=\"workbed.axe_x.axe_y.axe_z.mill2.spindle\" />", File.ReadAllText(Path.Combine(model2, "CollisionModel", "5XMill.csx")));
         }
+
+        /// <summary>
+        /// An H80: each horizontal drill gets its own collision model under its own object path.
+        /// </summary>
+        [Fact]
+        public void H80ModelGenerated()
+        {
+            string model2 = Path.Combine(dir, "SimulModel");
+            foreach (string folder in new[] { "mill", "CollisionModel", "drill_head/odrill", "workbed/router_type_table", "tool_changer/arrayH80_15pos" })
+                Directory.CreateDirectory(Path.Combine(model2, folder));
+            foreach (string drill in new[] { "061", "071" })
+                File.WriteAllText(Path.Combine(model2, "drill_head", "odrill", "odrill_" + drill + ".csx"), "pathname");
+            File.WriteAllText(Path.Combine(model2, "workbed", "router_type_table", "plinth_h80_2131.csx"), "pathname");
+            File.WriteAllText(Path.Combine(model2, "tool_changer", "arrayH80_15pos", "Copertura15_h80.csx"), "pathname");
+            string ini = Path.Combine(dir, "Simulator.ini");
+            File.WriteAllText(ini, "[3D Configurator]\r\nMachineType=80\r\n");
+            var tec = new TecParameter();
+            tec.ParMachine = new[] { new ParMachineStruct { ParHead = new[] { new ParHeadStruct() }, Fields = new FieldsStruct[1] } };
+            tec.ParCorrector = new[] { new ParCorrectorStruct { Spindle = new ElectroSpindleStruct[2], Corrector = new CorrectorStruct[1000] } };
+
+            new SimulatorManager().CreateSimulationModel(dir, ini, tec, new RalneVo.WorkBed.v2.BenchData());
+
+            foreach (string drill in new[] { "061", "062", "063", "071", "072" })
+                Assert.Equal("workbed.axe_x.axe_y.axe_z.drill_head.odrill_" + drill, File.ReadAllText(Path.Combine(model2, "CollisionModel", "odrill_" + drill + ".csx")));
+        }
     }
 }
