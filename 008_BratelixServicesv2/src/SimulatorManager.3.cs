@@ -1,6 +1,7 @@
 namespace Bratelix.Services.v2
 {
     using System;
+    using System.Globalization;
     using System.IO;
     using System.Windows.Forms;
     using Microsoft.VisualBasic;
@@ -485,9 +486,9 @@ namespace Bratelix.Services.v2
             str = My.Resources.Resources.mill2;
             path = Main.gSysFolder + @"\SimulModel\mill\mill2.xml";
             // The C angle written to the template is -OffsetC - 90. Example: OffsetC 0 writes -90.
-            // The number is written with ToString(), so the current culture sets the decimal
-            // separator.
-            str = Strings.Replace(str, "<w>offset_c</w>", "<w>" + (-this.gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0).ToString().Trim() + "</w>", 1, -1, CompareMethod.Binary);
+            // The number is written with the invariant culture, so the decimal separator is
+            // always a point.
+            str = Strings.Replace(str, "<w>offset_c</w>", "<w>" + (-this.gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0).ToString(CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
             piece2 = -205.037 - this.gWoodTech.ParCorrector[0].Spindle[1].CorrectorY;
             // Z uses CorrZ from Corrector[0] rather than the Spindle[1] corrector that sets X and
             // Y.
@@ -546,10 +547,9 @@ namespace Bratelix.Services.v2
             {
                 this.AttachGroup(!this.NODH, piece2, piece1, piece3, ref str, "attach_drill_head", "[dh_type]", My.Resources.Resources.sDH_18_aggregates, "", "");
             }
-            // NODH is forced to true when none of DH12_4, DH14_3, DH35 or DH34 is set. DH24 and
-            // DH18_Aggregates do not count, so with only those set the head attached above is
-            // followed by an empty [dh_type] fill.
-            if (!this.DH12_4 & !this.DH14_3 & !this.DH35 & !this.DH34)
+            // NODH is forced to true when none of DH12_4, DH14_3, DH35, DH34, DH24 or
+            // DH18_Aggregates is set.
+            if (!this.DH12_4 & !this.DH14_3 & !this.DH35 & !this.DH34 & !this.DH24 & !this.DH18_Aggregates)
             {
                 this.NODH = true;
             }
