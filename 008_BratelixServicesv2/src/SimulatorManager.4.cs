@@ -401,6 +401,7 @@ namespace Bratelix.Services.v2
 
                 default:
                     {
+                        sData = Strings.Replace(sData, "[ycarter]", "", 1, -1, CompareMethod.Binary);
                         break;
                     }
             }
@@ -522,7 +523,7 @@ namespace Bratelix.Services.v2
 
 
         // Remove Axe 
-        sData = Strings.Replace(sData, "<w>offset_c</w>", @"<w>" + ((-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0).ToString().Trim()) + @"</w>", 1, -1, CompareMethod.Binary);
+        sData = Strings.Replace(sData, "<w>offset_c</w>", @"<w>" + ((-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim()) + @"</w>", 1, -1, CompareMethod.Binary);
 
         path = Main.gSysFolder + @"\SimulModel\mill\" + "mill2.xml";
         // The drill head base frame is built from fixed template distances plus z_s, less the
