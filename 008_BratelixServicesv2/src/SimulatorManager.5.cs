@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -373,8 +374,8 @@ namespace Bratelix.Services.v2
             src = Strings.Replace(src, "[piston1]", gWoodTech.ParCorrector[0].Spindle[1].PistoneLav.ToString().Trim(), 1, -1, CompareMethod.Binary);
             src = Strings.Replace(src, "[piston2]", gWoodTech.ParCorrector[0].Spindle[1].Pistone2.ToString().Trim(), 1, -1, CompareMethod.Binary);
             // offset_c becomes -OffsetC - 90. For example, OffsetC 15 writes <w>-105</w>. ToString
-            // follows the current culture.
-            src = Strings.Replace(src, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0D).ToString().Trim() + "</w>", 1, -1, CompareMethod.Binary);
+            // uses the invariant culture.
+            src = Strings.Replace(src, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0D).ToString(CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
             // scrivo l'xml
             filename = Main.gSysFolder + "\\SimulModel\\mill\\mill2.xml";
 
