@@ -392,9 +392,9 @@ namespace Bratelix.Services.v2
             AttachGroup(AxeC_Exist, 0, 0, 0, ref sTextFile, "empty_frame", "[caxe]", Resources.sCAxeH200, "", "");   //H200
 
             // The C-axis offset is written negated and shifted by -90 degrees. For example,
-            // OffsetC 30 gives "-120". ToString uses the current culture, so a comma decimal
-            // separator can appear in the XML.
-            sTextFile = sTextFile.Replace("<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC-90.0).ToString().Trim() + "</w>");
+            // OffsetC 30 gives "-120". ToString uses the invariant culture, so the decimal
+            // separator in the XML is always a dot.
+            sTextFile = sTextFile.Replace("<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC-90.0).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>");
             sFile = Main.gSysFolder + "\\SimulModel\\mill\\mill.xml";
             Y = -gWoodTech.ParCorrector[0].Spindle[0].CorrectorY;
             // Z = total head Z offset + 250.0 - first corrector Z, so the drill head hangs below
