@@ -116,7 +116,7 @@ namespace Bratelix.Services.v2
             else if (Array8_chiptoolExist)
             {
                 if (LightSimulation == 0)
-                    AttachGroup(Array8_chiptoolExist, Y, Z, X, ref Mystr, "attach_array10_lin", "[array12_lin]", Bratelix.Services.v2.My.Resources.Resources.sArray8_lin_H200);
+                    AttachGroup(Array8_chiptoolExist, Y, Z, X, ref Mystr, "attach_array12_lin", "[array12_lin]", Bratelix.Services.v2.My.Resources.Resources.sArray8_lin_H200);
                 else
                     AttachGroup(Array8_chiptoolExist, Y, Z, X, ref Mystr, "attach_array12_lin", "[array12_lin]", Bratelix.Services.v2.My.Resources.Resources.sArray8_lin_H200);
             }
