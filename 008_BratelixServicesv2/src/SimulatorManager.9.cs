@@ -276,8 +276,8 @@ namespace Bratelix.Services.v2
 				sString = Microsoft.VisualBasic.Strings.Replace(sString, "[cover_type]", Resources.sEmtyUri, 1);
 			}
 			// The C angle is written as -OffsetC - 90; for example, OffsetC 0 gives -90. ToString
-			// uses the current culture, so the decimal separator follows the system settings.
-			sString = Microsoft.VisualBasic.Strings.Replace(sString, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90).ToString().Trim() + "</w>", 1);
+			// uses the invariant culture, so the decimal separator is always a period.
+			sString = Microsoft.VisualBasic.Strings.Replace(sString, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>", 1);
 			sTxtFile = Main.gSysFolder + "\\SimulModel\\mill\\mill2.xml";
 			// fY_field, fZ_field and fX_field still hold the axe_z plate position from above.
 			AttachGroup(false, fY_field, fZ_field, fX_field, ref sString, "attach_drill_head", "[dh_type]");
