@@ -103,6 +103,13 @@ namespace ObmeVan
 				CodeEditorControl.Document.Text = mGlobals.sUserCodeFile;
 				OriginalUserCode = CodeEditorControl.Document.Text;
 			}
+			else if (chBratelixLog.Checked && !codePlc && Strings.StrComp(OriginalUserCode, CodeEditorControl.Document.Text, CompareMethod.Binary) != 0)
+			{
+				if (Interaction.MsgBox(mGlobals.mMsg.GetMessage(13), MsgBoxStyle.YesNo, "Warning") == MsgBoxResult.Yes)
+				{
+					SaveUserCode();
+				}
+			}
 		}
 
 		private void CheckTechCode_CheckedChanged(object sender, EventArgs e)
@@ -121,6 +128,13 @@ namespace ObmeVan
 				CodeEditorControl.ReadOnly = false;
 				CodeEditorControl.Document.Text = mGlobals.sTechCodeFile;
 				OriginalTechCode = CodeEditorControl.Document.Text;
+			}
+			else if (chBratelixLog.Checked && !codePlc && Strings.StrComp(OriginalTechCode, CodeEditorControl.Document.Text, CompareMethod.Binary) != 0)
+			{
+				if (Interaction.MsgBox(mGlobals.mMsg.GetMessage(13), MsgBoxStyle.YesNo, "Warning") == MsgBoxResult.Yes)
+				{
+					SaveTechCode();
+				}
 			}
 		}
 
