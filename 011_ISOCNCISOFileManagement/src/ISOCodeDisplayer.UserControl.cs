@@ -1132,7 +1132,7 @@ namespace ISOCNC.ISOFileManagement
 
             // Se stavo visualizzando l'ultima linea, devo tenere
             // memoria che non sto più visualizzando l'ultima linea.
-            if (isLastSelected)
+            if (isLastSelected && this.selectedLineIndex != this.Lines.Count - 1)
             {
                 this.raiseLastLineSelectionStateChangedEvent(false);
                 this.setSelectedLine_VisualStyle();
@@ -1317,11 +1317,12 @@ namespace ISOCNC.ISOFileManagement
             this.scintilla.IsReadOnly = false;
 
 
+            bool atLastLine = this.SelectedLine.IsLast;
+
             // Aggiungo il testo.
             Range range = this.scintilla.InsertText(text);
 
             // Se ero all'ultima riga devo dare il giusto stile.
-            bool atLastLine = this.SelectedLine.IsLast;
             range.SetStyle(StyleIds.NormalStyles.NormalLineStyle);
             if (atLastLine)
             {
