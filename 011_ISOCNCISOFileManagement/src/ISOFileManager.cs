@@ -89,8 +89,8 @@ namespace ISOCNC.ISOFileManagement
             /// </returns>
             public override string ToString()
             {
-                // The paths are placed between the tags as they are, with no XML escaping.
-                return("<?xml version=\"1.0\" encoding=\"utf-8\" ?><RalneVo.Base.ISOCNC.OpenISOFileChangedEvent><OldISOFilePath>" + OldISOFilePath + "</OldISOFilePath><NewISOFilePath>" + NewISOFilePath + "</NewISOFilePath></RalneVo.Base.ISOCNC.OpenISOFileChangedEvent>");
+                // The paths are placed between the tags with XML escaping.
+                return("<?xml version=\"1.0\" encoding=\"utf-8\" ?><RalneVo.Base.ISOCNC.OpenISOFileChangedEvent><OldISOFilePath>" + System.Security.SecurityElement.Escape(OldISOFilePath) + "</OldISOFilePath><NewISOFilePath>" + System.Security.SecurityElement.Escape(NewISOFilePath) + "</NewISOFilePath></RalneVo.Base.ISOCNC.OpenISOFileChangedEvent>");
             }
             #endregion
         }
@@ -216,6 +216,7 @@ namespace ISOCNC.ISOFileManagement
                 // On failure the path is emptied and the file kind is reset to text (0) before the
                 // throw, so callers never see the old path after a failed open. The exception
                 // carries the requested path as its message.
+                string oldPath = openFilePath_;
                 if (!OpenISOFile(value))
                 {
                     openFilePath_ = string.Empty;
@@ -226,6 +227,7 @@ namespace ISOCNC.ISOFileManagement
                 {
                     // changedOpenISOFile reads openFilePath_ as the old path for the event
                     // arguments, so it must run before the field is overwritten here.
+                    openFilePath_ = oldPath;
                     changedOpenISOFile(value);
                     openFilePath_ = value;
                 }
@@ -435,7 +437,7 @@ namespace ISOCNC.ISOFileManagement
             if (File.Exists(openFilePath_) || Directory.Exists(openFilePath_))
                 saveIsoFilePath.FilePath = openFilePath_;
 
-            else if (!File.Exists(saveIsoFilePath.FilePath) || !Directory.Exists(saveIsoFilePath.FilePath))
+            else if (!File.Exists(saveIsoFilePath.FilePath) && !Directory.Exists(saveIsoFilePath.FilePath))
                 saveIsoFilePath.FilePath = TpaIni.GetDirProduct() + "\\User"; //Document path is the default file path.
 
             //We show the dialog window
@@ -523,9 +525,10 @@ namespace ISOCNC.ISOFileManagement
             saveOpenedFile();
 
             saveOpenFileButton_.ButtonState = RCPButton.RCPButtonState.Default;
-            // The button goes back to Default first and then ends hidden. Hide is the final
-            // visible state after a save.
-            saveOpenFileButton_.ButtonState = RCPButton.RCPButtonState.Hide; //Once the user saves the file, the panel hides the save button.
+            // The button goes back to Default first and then ends hidden when nothing is left
+            // unsaved.
+            if (!isoLinesManager.FileModified)
+                saveOpenFileButton_.ButtonState = RCPButton.RCPButtonState.Hide; //Once the user saves the file, the panel hides the save button.
 
         }
 
@@ -761,11 +764,13 @@ namespace ISOCNC.ISOFileManagement
             // The current file is released before the attempt, so if the open fails the editor is
             // left empty and no file is open.
             isoLinesManager.ClearISOFile();
+            string oldPath = openFilePath_;
             bool open = OpenISOFile(filePath);
             if (open)
             {
                 // The event is raised before openFilePath_ is reassigned, so listeners get the
                 // stored path as the old value.
+                openFilePath_ = oldPath;
                 changedOpenISOFile(filePath);
                 openFilePath_ = filePath;
             }
