@@ -387,6 +387,7 @@ namespace ISOCNC.ISOFileManagement
                 // after.
                 form.ShowDialog();
                 form.DoSomethingWithISOLine -= this.DoSomethingWithISOLine;
+                form.Dispose();
 
                 // The visual state is reset only if the button is still enabled. The handlers
                 // triggered by the edit may have disabled it.
@@ -412,6 +413,7 @@ namespace ISOCNC.ISOFileManagement
                 form.DoSomethingWithISOLine += this.DoSomethingWithISOLine;
                 form.ShowDialog();
                 form.DoSomethingWithISOLine -= this.DoSomethingWithISOLine;
+                form.Dispose();
 
                 if (((RCPImageButton)sender).Enabled == true)
                 {
@@ -563,6 +565,8 @@ namespace ISOCNC.ISOFileManagement
             // ResetContentsModified must run before the flag is cleared again.
             _editingSuspended = true;
             _fileModified = false;
+            try
+            {
 
             // The true argument lets the reader detect the encoding from a byte order mark.
             using (System.IO.StreamReader reader = new System.IO.StreamReader(fileName, true))
@@ -596,7 +600,11 @@ namespace ISOCNC.ISOFileManagement
             }
 
             this.isoCodeDisplayer.ResetContentsModified();
-            _editingSuspended = false;
+            }
+            finally
+            {
+                _editingSuspended = false;
+            }
 
             AdeguaLibertàDiAzione();
 

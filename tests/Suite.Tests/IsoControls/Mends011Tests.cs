@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ISOCNC.ISOFileManagement;
+using ISOCNC.ISOFileManagement.LinesEditor;
+using Xunit;
+using static Suite.Tests.IsoControls.IsoFileManagementTests;
+
+namespace Suite.Tests.IsoControls
+{
+    /// <summary>011 ISOCNC.ISOFileManagement: the line editor's line navigation and a program that cannot be read.</summary>
+    [Collection("WinForms and registry")]
+    public class Mends011Tests
+    {
+        static string IsoFile(string text)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "i48_" + Guid.NewGuid().ToString("N") + ".iso");
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        static string[] Texts(RalneVo.Base.ScintillaNET.SimpleLinesCollection c) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(c, l => l.Text)); }
+
+        [Fact]
+        public void AfterAProgramThatCouldNotBeReadEditsStillMarkTheFileModified()
+        {
+            string file = IsoFile("N10 G0 X0 Y0\r\nN20 M30\r\n");
+            string locked = IsoFile("N10 M30\r\n");
+            using (var form = new Form())
+            {
+                var lines = new ISOLinesManager();
+                form.Controls.Add(lines);
+                form.Show();
+                lines.LoadISOFile(file);
+                using (new FileStream(locked, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    Assert.ThrowsAny<IOException>(() => lines.LoadISOFile(locked));
+                lines.Mode = InteractionMode.FreeSelection;
+                Assert.True(lines.AddISOLineAfterSelected("N15 G0 Z10"));
+                Assert.True(lines.FileModified);
+            }
+            File.Delete(file);
+            File.Delete(locked);
+        }
+    }
+}
