@@ -201,9 +201,9 @@ namespace ISOCNC.ISOFileManagement.LinesEditor.ISOEditingLineElements
                     returnValue += temp.ISOLineString;
                     temp = temp.NextElement;
 
-                    // When a Space follows, the walk skips both the Space and the element after
-                    // it. A single " " is emitted only if something still follows those two, and
-                    // that element is then skipped as well.
+                    // Text elements are separated by Space, VoidElement, Space (the container
+                    // builds them so), so the walk skips that whole separator and emits a single
+                    // " " only if something still follows it.
                     if (temp is Space)
                     {
                         temp = temp.NextElement.NextElement;
@@ -978,6 +978,7 @@ namespace ISOCNC.ISOFileManagement.LinesEditor.ISOEditingLineElements
             if (keyboard.ShowDialog() == DialogResult.OK)
             {
                 textInserted = keyboard.TextInserted;
+                keyboard.Dispose();
 
                 // The method returns true when there was no previous text, or when the text
                 // entered differs from it. Entering identical text returns false. A cancelled
@@ -987,6 +988,7 @@ namespace ISOCNC.ISOFileManagement.LinesEditor.ISOEditingLineElements
             else
             {
                 textInserted = null;
+                keyboard.Dispose();
 
                 return false;
             }
