@@ -42,9 +42,11 @@ internal static bool isReady;
         private ISOCodeDisplayer codeDisplayer;
         /// <summary>
         /// Only ModifyExisting and EditNewLine change behaviour; the constructor stores the type
-        /// without updating the buttons, so their state comes from the Type setter.
+        /// through the Type setter, which also sets the state of the buttons.
         /// </summary>
         private EditorType editorType = EditorType.Unspecified;
+
+        private bool lineTextLoaded = true;
 
         public event DoSomethingWithISOLineEventHandler DoSomethingWithISOLine = null;
         public event CloseEditorEventHandler CloseEditor = null;
@@ -53,7 +55,7 @@ internal static bool isReady;
         {
             InitializeComponent();
 
-            editorType = type;
+            Type = type;
 
             // Same reasoning for elements: the head and tail events report only later changes, so
             // the starting state is read directly.
@@ -87,12 +89,14 @@ internal static bool isReady;
             {
                 try
                 {
-                    // Text that the displayer cannot parse is ignored, and the editor keeps
-                    // whatever it showed before.
+                    // Text that the displayer cannot parse is not loaded; the line is then
+                    // marked so that line navigation does not write the editor's text over it.
                     elementsDisplayer.SetLineText(value);
+                    lineTextLoaded = true;
                 }
                 catch (ISOEditingLineElementsDisplayer.InvalidISOLineTextException)
                 {
+                    lineTextLoaded = false;
                     return;
                 }
             }
@@ -237,7 +241,7 @@ internal static bool isReady;
         {
             // In ModifyExisting mode the edited text is written back over the selected line before
             // the selection moves; moving first would overwrite the neighbouring line instead.
-            if (editorType == EditorType.ModifyExisting)
+            if (editorType == EditorType.ModifyExisting && lineTextLoaded)
                 RaiseDoSomethingWithISOLine(ActionType.InsertReplacingSelectedLine, elementsDisplayer.GetLineText());
 
             codeDisplayer.SelectPreviousLine();
@@ -261,7 +265,7 @@ internal static bool isReady;
         {
             // Same order as GoToPreviousLine: write back the current line, then move, then load
             // the new selection.
-            if (editorType == EditorType.ModifyExisting)
+            if (editorType == EditorType.ModifyExisting && lineTextLoaded)
                 RaiseDoSomethingWithISOLine(ActionType.InsertReplacingSelectedLine, elementsDisplayer.GetLineText());
 
             codeDisplayer.SelectNextLine();

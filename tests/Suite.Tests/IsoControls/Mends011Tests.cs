@@ -23,6 +23,33 @@ namespace Suite.Tests.IsoControls
         static string[] Texts(RalneVo.Base.ScintillaNET.SimpleLinesCollection c) { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(c, l => l.Text)); }
 
         [Fact]
+        public void SteppingThroughALineTheEditorCannotReadLeavesItAsItWas()
+        {
+            string file = IsoFile("N10 G0 X0 Y0\r\n(UNCLOSED\r\nN30 M30\r\n");
+            using (var form = new Form())
+            {
+                var manager = new ISOFileManager(false);
+                form.Controls.Add(manager);
+                form.Show();
+                Assert.True(manager.OpenISOFile(file));
+                manager.Mode = InteractionMode.FreeSelection;
+                ISOLinesManager lines = Field<ISOLinesManager>(manager, "isoLinesManager");
+                ISOCodeDisplayer displayer = Field<ISOCodeDisplayer>(lines, "isoCodeDisplayer");
+                using (var editor = new ISOLineEditorForm(EditorType.ModifyExisting, displayer, true))
+                {
+                    editor.SetISOLineText(displayer.SelectedLine.Text);
+                    editor.DoSomethingWithISOLine += (s, e) => typeof(ISOLinesManager).GetMethod("DoSomethingWithISOLine", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lines, new object[] { s, e });
+                    editor.Show();
+                    var isoEditor = Field<ISOLineEditor>(editor, "isolEd");
+                    Touch(Field<Control>(isoEditor, "nextLineButton"));
+                    Touch(Field<Control>(isoEditor, "nextLineButton"));
+                }
+                Assert.Equal(new[] { "N10 G0 X0 Y0", "(UNCLOSED", "N30 M30" }, Texts(manager.ISOLines));
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void AfterAProgramThatCouldNotBeReadEditsStillMarkTheFileModified()
         {
             string file = IsoFile("N10 G0 X0 Y0\r\nN20 M30\r\n");
