@@ -315,11 +315,11 @@ namespace ISOCNC.ISOFileManagement.LinesEditor
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override String ToString()
         {
-            // The line text is placed before the action in the output, and the closing brace
-            // follows the line text rather than ending the whole string.
-            String isoLTxt = ", ISOLine = " + this.possiblyModifiedISOLine + "}";
-            String actionTxt = ", Action = " + this.action;
-            return isoLTxt + ", " + actionTxt;
+            // The action is placed before the line text in the output, and the closing brace
+            // ends the whole string.
+            String isoLTxt = "ISOLine = " + this.possiblyModifiedISOLine + "}";
+            String actionTxt = "{Action = " + this.action;
+            return actionTxt + ", " + isoLTxt;
         }
     }
 
