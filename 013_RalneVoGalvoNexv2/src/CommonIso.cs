@@ -298,6 +298,8 @@ namespace RalneVo.GalvoNex.v2
         internal void ReadSettings(string szArgs = "")
         {
             int i = 0;
+            bool bArgIJK = false;
+            bool bArgDrill = false;
 
             bZzero = false;
             bXYzero = true;
@@ -340,12 +342,15 @@ namespace RalneVo.GalvoNex.v2
                                     {
                                         Int32.TryParse(stOp, out i);
                                         gIJKmodo = (i > 0 ? true : false);
+                                        bArgIJK = true;
                                     }
                                     else if (string.Compare(stKey, StringTable.U43RJ2rilf(188)) == 0)
                                     {
                                         Int32.TryParse(stOp, out gDrill);
+                                        bArgDrill = true;
                                         // A command-line cycle code outside 82 to 89 falls back to
-                                        // 81. The ini value below accepts 81 to 89.
+                                        // 81. The ini value below, used when no command-line code
+                                        // is given, accepts 81 to 89.
                                         if ((gDrill <= 81) || (gDrill >= 90))
                                             gDrill = 81;
                                     }
@@ -362,10 +367,14 @@ namespace RalneVo.GalvoNex.v2
                 // Options
                 bZzero = IniSettings.IniReadValueBool(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(210), bZzero);
                 bXYzero = IniSettings.IniReadValueBool(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(230), bXYzero);
-                gIJKmodo = IniSettings.IniReadValueBool(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(170), gIJKmodo);
+                if (!bArgIJK)
+                    gIJKmodo = IniSettings.IniReadValueBool(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(170), gIJKmodo);
                 bDrillInOut = IniSettings.IniReadValueBool(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(248), bDrillInOut);
-                i = (int)IniSettings.IniReadValueLong(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(188), (long)gDrill);
-                gDrill = (i < 81) || (i >= 90) ? 81 : i;
+                if (!bArgDrill)
+                {
+                    i = (int)IniSettings.IniReadValueLong(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(188), (long)gDrill);
+                    gDrill = (i < 81) || (i >= 90) ? 81 : i;
+                }
                 bMillInOut = IniSettings.IniReadValueBool(StringTable.U43RJ2rilf(68), StringTable.U43RJ2rilf(280), bMillInOut);
                 // The heights are truncated to whole numbers before they are clamped, so
                 // fractional settings are lost.
@@ -1192,7 +1201,7 @@ namespace RalneVo.GalvoNex.v2
                     }
                 }
             }
-            catch { mResult = -1; }
+            catch (Exception ex) { mResult = -1; szError = ex.Message; }
             #endregion
             #region Fase di scrittura file output
 
