@@ -396,8 +396,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 				// del primissimo livello di gruppo della configurazione.
 				//
 				subGroupName = null;
-				// Two parts, as in "3.main.motor": the group is set and the subgroup is null.
+				// Two parts, as in "3.main.motor": the group is set (null when empty) and the subgroup is null.
 				groupName = notValidBeforeFirstSeparator;
+				if (groupName.Length == 0)
+					groupName = null;
 
 				return;
 			}
@@ -407,7 +409,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			// Acquisizione del nome contenuto nel primo gruppo di configurazione, in quanto da specifiche
 			//  (se non c'è la paraola librerie).
 			//
-			groupName = sACDPath.Substring(0, indexOfFirstDocConfigurationObjectPathSeparator);
+			groupName = sACDPath.Substring(0, indexOfFirstDocConfigurationObjectPathSeparator).Trim();
 
 
 			//
