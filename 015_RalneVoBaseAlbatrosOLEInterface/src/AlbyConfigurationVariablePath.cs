@@ -61,7 +61,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			//
 			if ( devicePath.GroupName == " LIB" )
 				variableKind = VariableConfigurationKind.Library;
-			else if ( !devicePath.IsSubGroupSpecified )
+			else if ( devicePath.IsGroupSpecified )
 				variableKind = VariableConfigurationKind.Group;
 			else variableKind = VariableConfigurationKind.Module;
 		}
@@ -87,6 +87,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			{
 				devicePath = Verify( new AlbyConfigurationDevicePath(
 					supposedAlbyConfigurationVariablePath) );
+				AssignVariableConfigurationKind();
 			}
 
 			//
@@ -122,6 +123,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			// A path built in code skips parsing and is only checked by Verify; a null argument
 			// throws NullReferenceException there.
 			devicePath = Verify( supposedAlbyConfigurationVariablePath );
+			AssignVariableConfigurationKind();
 		}
 		#endregion
 
