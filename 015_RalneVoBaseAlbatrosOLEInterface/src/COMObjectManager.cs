@@ -48,7 +48,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
             string result="parameters = {";
             for (int i=0; i<parametersArray.Length; i++)
             {
-                result+="[" + i + "]: " + parametersArray[i].ToString();
+                result+="[" + i + "]: " + parametersArray[i];
                 if (i < parametersArray.Length - 1)
                     result+=", ";
             }
@@ -135,7 +135,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
             }
             catch (TargetInvocationException tie)
             {
-                string result=GetGetPropertyHeader(propertyName) + "TargetInvocationException with inner exception = {" + GetCOMExceptionString((COMException)tie.InnerException) + "}";
+                string result=GetGetPropertyHeader(propertyName) + "TargetInvocationException with inner exception = {" + (tie.InnerException is COMException ? GetCOMExceptionString((COMException)tie.InnerException) : "" + tie.InnerException) + "}";
 #if (DEBUG == true)
                 if (DebugInfo.Exceptions)
                     MessageBox.Show(result, "AlbatrosOLEInterface.COMObjectManager eccezione");
@@ -166,7 +166,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
             }
             catch (TargetInvocationException tie)
             {
-                string result=GetSetPropertyHeader(propertyName, parameters) + "TargetInvocationException with inner exception = {" + GetCOMExceptionString((COMException)tie.InnerException) + "}";
+                string result=GetSetPropertyHeader(propertyName, parameters) + "TargetInvocationException with inner exception = {" + (tie.InnerException is COMException ? GetCOMExceptionString((COMException)tie.InnerException) : "" + tie.InnerException) + "}";
 #if (DEBUG == true)
                 if (DebugInfo.Exceptions)
                     MessageBox.Show(result, "AlbatrosOLEInterface.COMObjectManager eccezione");
@@ -197,7 +197,7 @@ namespace RalneVo.Base.AlbatrosOLEInterface
             }
             catch (TargetInvocationException tie)
             {
-                string result=GetExecuteHeader(methodName, parameters) + "TargetInvocationException with inner exception = {" + GetCOMExceptionString((COMException)tie.InnerException) + "}";
+                string result=GetExecuteHeader(methodName, parameters) + "TargetInvocationException with inner exception = {" + (tie.InnerException is COMException ? GetCOMExceptionString((COMException)tie.InnerException) : "" + tie.InnerException) + "}";
 #if (DEBUG == true)
                 if (DebugInfo.Exceptions)
                     MessageBox.Show(result, "AlbatrosOLEInterface.COMObjectManager eccezione");
