@@ -1089,11 +1089,12 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
             }
 			remove
 			{
-                // The count goes down before the handler is removed, so on the last removal the
-                // device registration is cancelled first. Removing a handler that was never added
-                // still decrements the count.
-                realCoordinateNotifier.Decrement();
+                // The count goes down only when the handler was actually removed, so removing a
+                // handler that was never added leaves the device registration in place.
+                ChangeEventHandler before = realCoordinateChanged;
                 realCoordinateChanged -= value;
+                if (before != realCoordinateChanged)
+                    realCoordinateNotifier.Decrement();
 			}
 		}
         
@@ -1106,8 +1107,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
             }
 			remove
 			{
-                theoricalCoordinateNotifier.Decrement();
+                ChangeEventHandler before = theoricalCoordinateChanged;
                 theoricalCoordinateChanged -= value;
+                if (before != theoricalCoordinateChanged)
+                    theoricalCoordinateNotifier.Decrement();
 			}            
         }
 
@@ -1120,8 +1123,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
             }
             remove
             {
-                loopErrorNotifier.Decrement();
+                ChangeEventHandler before = loopErrorChanged;
                 loopErrorChanged -= value;
+                if (before != loopErrorChanged)
+                    loopErrorNotifier.Decrement();
             }
         }
         
@@ -1134,8 +1139,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
             }
 			remove
 			{
-                motionStatusNotifier.Decrement();
+                MotionStatusChangeEventHandler before = motionStatusChanged;
                 motionStatusChanged -= value;
+                if (before != motionStatusChanged)
+                    motionStatusNotifier.Decrement();
 			}
         }
 
@@ -1148,8 +1155,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
             }
             remove
             {
-                motionDirectionNotifier.Decrement();
+                MotionDirectionChangeEventHandler before = motionDirectionChanged;
                 motionDirectionChanged -= value;
+                if (before != motionDirectionChanged)
+                    motionDirectionNotifier.Decrement();
             }
         }
 

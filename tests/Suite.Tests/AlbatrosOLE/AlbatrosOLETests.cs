@@ -177,6 +177,18 @@ matrix Heads 12 2 double:X double:Y string:Name
         }
 
         [Fact]
+        public void RemovingAHandlerThatWasNeverAddedKeepsTheOthersNotified()
+        {
+            var moves = new List<double>();
+            AlbyAxis x = Device<AlbyAxis>("0.Axes.Main.X");
+            x.RealCoordinateChanged += (s, e) => moves.Add(e.NewValue);
+            x.RealCoordinateChanged -= (s, e) => { };
+
+            nc.SetValue("0.Axes.Main.X", 40.25);
+            Assert.Equal(new[] { 40.25 }, moves);
+        }
+
+        [Fact]
         public void AlarmsAreNotifiedAndDeleted()
         {
             var added = new List<AlbyAlarmKernelData>();
