@@ -29,9 +29,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			}
 			set
 			{
-				// Only values above 255 are rejected. Negative shorts are written to the device
-				// unchanged.
-				if(value>255)
+				// Values below 0 or above 255 are rejected.
+				if(value<0 || value>255)
 				{
 					// The message text says that only values from 0 to 255 are allowed.
 					throw new InvalidValueException();
@@ -72,8 +71,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			}
 			remove
 			{
-                notifyRegistrationManager.DeregisterFromNotify();
+                ChangeEventHandler before = changed;
                 changed -= value;
+                if(changed != before)
+                    notifyRegistrationManager.DeregisterFromNotify();
 			}
 		}
 		#endregion
