@@ -260,9 +260,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 		{
 			set
 			{
-				// Only values above 255 are rejected here, before any call reaches the device. For
+				// Values outside 0-255 are rejected here, before any call reaches the device. For
 				// example, 256 throws InvalidValueException.
-				if (value > 255)
+				if (value < 0 || value > 255)
 				{
 					throw new InvalidValueException();
 				}
@@ -474,9 +474,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 		{
 			set
 			{
-				// Only values above 15 are rejected before writing. For example, 16 throws
+				// Values outside 0-15 are rejected before writing. For example, 16 throws
 				// InvalidValueException.
-				if (value > 15)
+				if (value < 0 || value > 15)
 				{
 					throw new InvalidValueException();
 				}
@@ -904,9 +904,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables
 		{
 			get
 			{
-				// The row count is fetched lazily once and never refreshed, so a matrix that grows
-				// or shrinks on the device keeps reporting its first-seen size.
-				if (!righe.HasValue)
+				// The row count is fetched lazily once, except for a matrix, whose row count is
+				// read again on every access because it can grow or shrink on the device.
+				if (!righe.HasValue || varType == VarType.Matrix)
 				{
 					righe = GetRows();
 				}
@@ -1587,9 +1587,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables
 		{
 			get
 			{
-				// Rows and Columns are read from the device only once and then cached, so this
-				// bound is checked against the size seen on first access. An index equal to the
-				// count is already out of range.
+				// Rows is read from the device on each access, while Columns is cached from the
+				// first access. An index equal to the count is already out of range.
 				if (rowIndex >= Rows || colIndex >= Columns)
 					throw new IndexOutOfRangeException();
 				try
