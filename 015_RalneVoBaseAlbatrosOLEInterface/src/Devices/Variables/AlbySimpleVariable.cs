@@ -226,8 +226,11 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		}
 		remove
 		{
-		    simpleVariableNotifier.Decrement();
-		    changed -= value;
+		    if ((changed - value) != changed)
+		    {
+			simpleVariableNotifier.Decrement();
+			changed -= value;
+		    }
 		}
 	    }
 	    /// Delegate function called when the event occurs
