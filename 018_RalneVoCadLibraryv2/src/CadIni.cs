@@ -833,6 +833,7 @@ namespace RalneVo.CadLibrary.v2
             }
             // The code is stored without checking it against the known cultures; GetLanguage
             // rejects unknown ones on read.
+            string stOld = GetLanguage();
             _PrinefenIniFile.IniWriteValueString(_MainSection, "ForceLanguage", stNew);
             if (!bOnlyMachine)
             {
@@ -840,7 +841,7 @@ namespace RalneVo.CadLibrary.v2
                 // machines without their own value follow it.
                 _PrinefenIniFile.IniWriteValueString("RALNEVO", "ForceLanguage", stNew);
             }
-            return stNew;
+            return stOld;
         }
         /// <summary>
         /// Classe CadIni - Interfaccia linguaggio
@@ -1211,15 +1212,15 @@ namespace RalneVo.CadLibrary.v2
                 {
                     break;
                 }
-                // The passes after this one assume the match succeeded, although bval is not set
-                // again; a failed initial match keeps every pass skipped.
+                // bval is set again from each new match, so a failed initial match does not skip
+                // the later passes.
                 if (i == 0)
                 {
-                    CadIni.MatchLangWin(GetDefaultLanguage(), ref stLNG, ref stLW, ref stENGLS, ref stCult);
+                    bval = CadIni.MatchLangWin(GetDefaultLanguage(), ref stLNG, ref stLW, ref stENGLS, ref stCult);
                 }
                 else if (i == 1)
                 {
-                    CadIni.MatchLangWin(@"ENU", ref stLNG, ref stLW, ref stENGLS, ref stCult);
+                    bval = CadIni.MatchLangWin(@"ENU", ref stLNG, ref stLW, ref stENGLS, ref stCult);
                 }
                 else
                 {
@@ -1842,9 +1843,9 @@ namespace RalneVo.CadLibrary.v2
             {
                 return "";
             }
-            // Strings under 3 characters, e.g. "C:\", are returned untouched so a root keeps its
+            // Strings of up to 3 characters, e.g. "C:\", are returned untouched so a root keeps its
             // backslash.
-            if (szPath.Length < 3)
+            if (szPath.Length <= 3)
             {
                 return szPath;
             }
