@@ -408,8 +408,7 @@ namespace RalneVo.CadLibrary.v2
             int num = 0;
             do
             {
-              this._objinstance = null;
-              if (this._objinstance != null)
+              if (this._objinstance != null && Marshal.IsComObject(this._objinstance))
               {
                 if (Marshal.ReleaseComObject(this._objinstance) != 0)
                   num = num + 1;
@@ -653,6 +652,7 @@ namespace RalneVo.CadLibrary.v2
                 this._objinstance = Activator.CreateInstance(this._objtype);
                 if (this._objinstance != null && assembly.GetName() != null && (assembly.GetName().GetPublicKey() != null && assembly.GetName().GetPublicKey().GetLength(0) > 0))
                 {
+                  this.isSigned = true;
                   this.pKey = assembly.GetName().GetPublicKey();
                   this.pKeyToken = assembly.GetName().GetPublicKeyToken();
                   foreach (byte num in this.pKey)
