@@ -584,7 +584,7 @@ namespace RalneVo.CadLibrary.v2
 
 		/// <summary>
 		/// Id zero or below, or an unknown id, reports success so that closing twice is harmless.
-		/// Library entries are only dropped from the list.
+		/// Library entries are closed and dropped from the list.
 		/// </summary>
 		public bool Close(int idFile)
 		{
@@ -600,6 +600,7 @@ namespace RalneVo.CadLibrary.v2
 			}
 			else if (myListDll.ContainsKey(idFile))
 			{
+				myListDll[idFile].Close();
 				myListDll.Remove(idFile);
 			}
 			return result;
