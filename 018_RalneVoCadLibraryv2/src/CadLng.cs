@@ -1083,7 +1083,7 @@ namespace RalneVo.CadLibrary.v2 {
         /// <summary>
         /// Returns the object to the not-opened state. The loaded documents, the message cache and
         /// all pending edits are dropped. The file names stay as they were, except m_fileNameEx.
-        /// maxId is not reset here.
+        /// maxId is reset to 0.
         /// </summary>
         private void ResettaAll()
         {
@@ -1096,6 +1096,7 @@ namespace RalneVo.CadLibrary.v2 {
             usingEx = false;
             foundEx = false;
             foundDefEx = false;
+            maxId = 0;
             m_fileNameEx = string.Empty;
             try {
                 if (fs != null) {
@@ -1280,18 +1281,17 @@ namespace RalneVo.CadLibrary.v2 {
             return freeID;
         }
         /// <summary>
-        /// Next id after from that has a message, or -1 when from+1 is beyond maxId. The scan ends
-        /// only when it reaches a key in msgHash, so it relies on maxId being one of them.
+        /// Next id after from that has a message, or -1 when no such id exists up to maxId.
         /// </summary>
         internal int GetValidID(int from) {
             int nextID = from + 1;
             if (nextID > maxId) {
                 return -1;
             }
-            while (!msgHash.ContainsKey(nextID)) {
+            while (nextID <= maxId && !msgHash.ContainsKey(nextID)) {
                 nextID++;
             }
-            return nextID;
+            return nextID > maxId ? -1 : nextID;
         }
 
         /// <summary>
@@ -1928,8 +1928,8 @@ namespace RalneVo.CadLibrary.v2 {
             }
         }
         /// <summary>
-        /// Removes the pending deleted ids from langNode. The walk stops at the first child that is
-        /// not an element, and also stops once as many nodes as pending ids have been removed.
+        /// Removes the pending deleted ids from langNode. The walk skips children that are not
+        /// elements, and stops once as many nodes as pending ids have been removed.
         /// </summary>
         private void DelMessagesFromLanguage(XmlNode langNode)
         {
@@ -1938,7 +1938,11 @@ namespace RalneVo.CadLibrary.v2 {
             }
             XmlNode xNode = langNode.FirstChild;
             int delRec = delMsgVec.Count;
-            while (xNode != null && xNode.NodeType == XmlNodeType.Element) {
+            while (xNode != null) {
+                if (xNode.NodeType != XmlNodeType.Element) {
+                    xNode = xNode.NextSibling;
+                    continue;
+                }
                 int nID = CastToInt(LeggiAttributo(xNode, CadUtily.CadConst.TXT_ID), 0);
                 if (delMsgVec.Contains(nID)) {
                     try {

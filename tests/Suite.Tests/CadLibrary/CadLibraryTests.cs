@@ -195,6 +195,21 @@ namespace Suite.Tests.CadLibrary
             Assert.True(File.Exists(Path.Combine(folder, "New_ITA.xml")));
         }
 
+        [Fact]
+        public void ADeletedMessageAfterACommentIsRemovedFromTheSavedCatalogue()
+        {
+            string folder = NewFolder();
+            File.WriteAllText(Path.Combine(folder, "Msg_ENU.xml"),
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><languages><language name=\"x\" code=\"enu\" xml:lang=\"en-US\">" +
+                "<message MsgID=\"1\">One</message><!-- split --><message MsgID=\"2\">Two</message></language></languages>");
+            CadListLng list = new CadListLng(Installation(), "");
+            int id = list.Open(folder, "Msg", true, "ENU", true);
+            list.DelMessage(id, 2);
+            Assert.Equal(id, list.Save(id, true, false));
+            list.CloseAll();
+            Assert.DoesNotContain("Two", File.ReadAllText(Path.Combine(folder, "Msg_ENU.xml")));
+        }
+
         // ---- J4 components loaded by path ----
 
         /// <summary>Builds F1Plugin.dll with a class named as CadInvokeCOM composes type names.</summary>
