@@ -163,6 +163,8 @@ namespace RalneVo.CadLibrary.v2
                     if (objCom.ResInstance != null)
                         break;
                     //se non ha funzionato prosegue
+                    objCom.DestroyCOM();
+                    objCom = null;
                 }
 
                 // The plain "<name>.exe" is tried only once fallback is active or the code in use
@@ -178,12 +180,15 @@ namespace RalneVo.CadLibrary.v2
                         if (objCom.ResInstance != null)
                             break;
                         //se non ha funzionato prosegue
+                        objCom.DestroyCOM();
+                        objCom = null;
                     }
                 }
 
                 //FALLBACK ... A questo punto se mi fosse stata impostata una lingua specifica, non torno al default
                 if (!string.IsNullOrEmpty(stLang))
                 {
+                    realLanguage = false;
                     return "";
                 }
 
