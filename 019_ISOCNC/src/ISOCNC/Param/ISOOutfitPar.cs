@@ -489,8 +489,8 @@ namespace ISOCNC.Param
         /// <param name="bEnable"></param>
         public void EnableHeadsDataManagerSaveButton(bool bEnable)
         {
-            // The argument is passed on negated, so passing true disables saving in the grid.
-            headsDataManager.SetSaveEnabled(!bEnable);
+            // The argument is passed on as is, so passing true enables saving in the grid.
+            headsDataManager.SetSaveEnabled(bEnable);
         }
 
         /// <summary>
@@ -499,8 +499,8 @@ namespace ISOCNC.Param
         /// <param name="bEnable"></param>
         public void EnableToolHoldersDataManagerSaveButton(bool bEnable)
         {
-            // Negated as for the heads grid: passing true turns saving off.
-            toolHoldersDataManager.IsSaveAllowed = !bEnable;
+            // As for the heads grid: passing true turns saving on.
+            toolHoldersDataManager.IsSaveAllowed = bEnable;
         }
 
         /// <summary>
@@ -509,8 +509,8 @@ namespace ISOCNC.Param
         /// <param name="bEnable"></param>
         public void EnableToolsDataManagerSaveButton(bool bEnable)
         {
-            // Negated as for the heads grid: passing true turns saving off.
-            toolsDataManager.IsSaveAllowed = !bEnable;
+            // As for the heads grid: passing true turns saving on.
+            toolsDataManager.IsSaveAllowed = bEnable;
         }
 
         #region Metodi di update
