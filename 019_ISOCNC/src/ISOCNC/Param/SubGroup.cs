@@ -23,7 +23,7 @@ namespace ISOCNC.Param
 			m_sText = null;
 			m_bEnabled = bEnabled;
 			// Nothing in this class assigns m_sTechCode or m_sText after this, so ToString writes
-			// the null label for both unless they are set elsewhere.
+			// the null label for the text unless it is set elsewhere.
 			m_sTechCode = null;
 			m_cDetailedDescription = cDetailedDescr;
 			m_sImagePathFile = sImagePathFile;
@@ -146,7 +146,7 @@ namespace ISOCNC.Param
 			// The disabled marker goes directly after the ID inside the opening line. An enabled
 			// subgroup adds nothing there.
 			string sEnabled = ( m_bEnabled? "" : DB.COMMENT + DB.BLANK_STRING  + DB.DISABLED_STMT );
-			string sDetailedDescription = "\t\t" + DB.COMPONENT.DETAILED_DESCRIPTION + DB.Plane_Identification_char.ASSIGN  + (m_sTechCode != null? cDQUOTE + m_sTechCode + cDQUOTE : DB.NULL_LABEL);
+			string sDetailedDescription = "\t\t" + DB.COMPONENT.DETAILED_DESCRIPTION + DB.Plane_Identification_char.ASSIGN  + (m_cDetailedDescription != null? cDQUOTE + m_cDetailedDescription.Text + cDQUOTE : DB.NULL_LABEL);
 			string sImagePathFile = "\t\t" + DB.COMPONENT.IMAGE_CODE_FILE + DB.Plane_Identification_char.ASSIGN  + (m_sImagePathFile != null? cDQUOTE + m_sImagePathFile  + cDQUOTE : DB.NULL_LABEL);
 
 			// The fields are joined by a comma followed by an end-of-line. The last field has no
