@@ -198,10 +198,11 @@ namespace ParamEditor
                         // ﾍｯﾀﾞに行ｲﾝﾃﾞｯｸｽを格納（画面用だから0開始じゃない）
                         row.HeaderCell.Value = (rowIndex + 1).ToString();
 
-                        // This loop goes over every column, hidden ones included. So a row gets
-                        // one cell per ColumnList entry, not one per grid column.
+                        // This loop skips hidden columns, as the column loop does. So a row gets
+                        // one cell per grid column.
                         foreach (ISOCNC.Param.Dialog.Column column in dialog.ColumnList)
                         {
+                            if (column.Hidden == 1) { continue; }
                             // セルを同じ数格納
                             System.Windows.Forms.DataGridViewTextBoxCell cell = new System.Windows.Forms.DataGridViewTextBoxCell();
 
@@ -319,20 +320,21 @@ namespace ParamEditor
         /// </summary>
         private void StoreGridValues()
         {
-            // The grid column index is assumed to follow ColumnList order one to one, with no gap
-            // for hidden columns, because it goes up once for every column in the list.
+            // The grid column index follows ColumnList order, skipping hidden columns as LoadGrid
+            // does.
             System.Int32 columnIndex = 0;
             foreach (ISOCNC.Param.SubGroup subGroup in this.groups["10000"].SubGroups)
             {
                 ISOCNC.Param.Dialog dialog = subGroup.GetDialog();
                 foreach (ISOCNC.Param.Dialog.Column column in dialog.ColumnList)
                 {
+                    if (column.Hidden == 1) { continue; }
                     for (System.Int32 rowIndex = 0; rowIndex < dialog.RowCount; rowIndex++)
                     {
-                        // Any cell whose value is not a Double, including an Int32 cell loaded by
-                        // LoadGrid, is reset to 0.0 in the grid first. That 0.0 is then what gets
-                        // written back. A null Value throws here.
-                        if (this.dataGridView[columnIndex, rowIndex].Value.GetType() != typeof(System.Double))
+                        // Any cell whose value is empty or is neither a Double nor an Int32 is reset
+                        // to 0.0 in the grid first. That 0.0 is then what gets written back.
+                        object cellValue = this.dataGridView[columnIndex, rowIndex].Value;
+                        if (cellValue == null || (cellValue.GetType() != typeof(System.Double) && cellValue.GetType() != typeof(System.Int32)))
                         {
                             this.dataGridView[columnIndex, rowIndex].Value = 0d;
                         }
@@ -464,13 +466,14 @@ namespace ParamEditor
                     keyboard.FormCaption = "";
                     // If the keypad is cancelled, neither the parameter set nor the grid is
                     // touched, and the change flag stays as it was.
-                    if (keyboard.ShowDialog() != System.Windows.Forms.DialogResult.OK) { break; }
+                    if (keyboard.ShowDialog() != System.Windows.Forms.DialogResult.OK) { keyboard.Dispose(); break; }
 
                     // 諸元表にも格納
-                    this.GetFirstDialog().ColumnList[cell.ColumnIndex].SetValue(keyboard.Value, cell.RowIndex);
+                    this.GetFirstDialog().ColumnList.FindAll(c => c.Hidden != 1)[cell.ColumnIndex].SetValue(keyboard.Value, cell.RowIndex);
 
                     // 表ｺﾝﾄﾛｰﾙ側にも設定
                     cell.Value = keyboard.Value;
+                    keyboard.Dispose();
 
                     // パラを変更したら保存ボタン使用可
                     this.MarkChanged();
@@ -529,14 +532,13 @@ namespace ParamEditor
             this.editButton.Enabled = true;
 
             // 保存できる状態にしておくこと
-            this.saveCmdButton.Enabled = true;
+            this.MarkChanged();
         }
 
         private void DataGridView_CellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            // This enables saving directly, without checking saveEnabled and without setting
-            // hasChanges.
-            this.saveCmdButton.Enabled = true;
+            // This records the change, and saving is enabled only if the host allows it.
+            this.MarkChanged();
         }
 
         private void DataGridView_CellMouseDoubleClick(object sender, System.Windows.Forms.DataGridViewCellMouseEventArgs e)
