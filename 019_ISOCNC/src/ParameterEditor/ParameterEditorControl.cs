@@ -44,7 +44,7 @@ namespace ParameterEditor
 			set
 			{
 				// Locking disables every command and the grid. Unlocking re-enables all of them
-				// without regard to the selection.
+				// without regard to the selection; paste also needs a copied item.
 				isLocked = value;
 				plMaster.Enabled = !value;
 				btnSetNC.Enabled = !value;
@@ -58,7 +58,7 @@ namespace ParameterEditor
 				btnImageHelp.Enabled = !value;
 				btnUndo.Enabled = !value;
 				btnNewItem.Enabled = !value;
-				btnDown.Enabled = !value;
+				btnDown.Enabled = !value && copiedItem != null;
 				btnRefresh.Enabled = !value;
 			}
 		}
@@ -317,7 +317,9 @@ namespace ParameterEditor
 			// the node then shows no icon.
 			if ((treeMaster.ImageList.Images.ContainsKey(uri2) == false) && (File.Exists(uri2)))
 			{
-				System.Drawing.Image img = System.Drawing.Image.FromFile(uri2);
+				System.Drawing.Image img;
+				using (System.Drawing.Image src = System.Drawing.Image.FromFile(uri2))
+					img = new System.Drawing.Bitmap(src);
 				treeMaster.ImageList.Images.Add(uri2, img);
 			}
 		}
@@ -495,9 +497,11 @@ namespace ParameterEditor
 					parentName = n.Parent.Parent.Name;
 					name = n.Parent.Name;
 					btnNewItem.Enabled = true;
-					// At instance level paste can only be turned on here, never off.
+					// At instance level paste is also offered only in the subgroup the item was copied from.
 					if (copiedItem != null && copiedGroupName == parentName && copiedSubGroupName == name)
 						btnDown.Enabled = true;
+					else
+						btnDown.Enabled = false;
 					
 					btnDropItem.Enabled = true;
 					btnEdit.Enabled = true;
@@ -789,7 +793,9 @@ namespace ParameterEditor
 			{
 				if (treeMaster.ImageList.Images.ContainsKey(iMyF.FileChoose)==false)
 				{
-					Image img = System.Drawing.Image.FromFile(iMyF.FileChoose);
+					Image img;
+					using (Image src = System.Drawing.Image.FromFile(iMyF.FileChoose))
+						img = new Bitmap(src);
 					treeMaster.ImageList.Images.Add(iMyF.FileChoose, img);
 				}
 				
@@ -813,7 +819,9 @@ namespace ParameterEditor
 			if (!readOnly && !IsLocked)
 			{
 				// Row 0 of the grid always holds the shown instance's ID.
-				int itemID = (int)plMaster.GetItemByID(0).Value;
+				RalneVo.Controls.Property idItem = plMaster.GetItemByID(0);
+				if (idItem == null) return;
+				int itemID = (int)idItem.Value;
 				string groupName, subGroupName;
 				GetGroupAndSubGroupNames(out groupName, out subGroupName);
 				if (groupName != null && subGroupName != null)

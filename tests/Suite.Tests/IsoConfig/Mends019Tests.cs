@@ -27,8 +27,8 @@ namespace Suite.Tests.IsoConfig
             typeof(Control).GetMethod("OnMouseUp", Private).Invoke(button, args);
         }
 
-        [Fact]
-        public void HeadsWithAnIntegerAndAHiddenColumnAreShownEditedAndKept()
+        /// <summary>An installation whose System folder holds the language file and module 1's CONFIG folder the outfit files.</summary>
+        static string Install()
         {
             string root = IsoConfigTests.Install();
             string config = Path.Combine(root, "Mod.1", "CONFIG");
@@ -36,6 +36,13 @@ namespace Suite.Tests.IsoConfig
             foreach (string file in Directory.GetFiles(IsoConfigTests.Shipped, "ISOCNCGroupsList*.xml"))
                 File.Copy(file, Path.Combine(config, Path.GetFileName(file)));
             File.Copy(Path.Combine(IsoConfigTests.Shipped, "ISOCNC.Param.xlng"), Path.Combine(root, "System", "ISOCNC.Param.xlng"));
+            return config;
+        }
+
+        [Fact]
+        public void HeadsWithAnIntegerAndAHiddenColumnAreShownEditedAndKept()
+        {
+            string config = Install();
             string heads = Path.Combine(config, "ISOCNCGroupsListChanged.xml");
             File.WriteAllText(heads, File.ReadAllText(heads).Replace("</Columns>",
                 "<IntCol Witdh=\"80\" Hidden=\"0\"><DetDescr MsgID=\"109\" /><Range MinValue=\"0\" MaxValue=\"100\" /><Values><IntVal>7</IntVal><IntVal>9</IntVal></Values></IntCol>" +
@@ -57,6 +64,27 @@ namespace Suite.Tests.IsoConfig
                     Assert.Equal(12.5, par.Heads[1].Delta);
                     Dialog dialog = par.HeadsGroups["10000"].SubGroups["10001"].GetDialog();
                     Assert.Equal(new object[] { 7, 9, 1.5, 2.5 }, new[] { dialog.ColumnList[8].GetValue(0), dialog.ColumnList[8].GetValue(1), dialog.ColumnList[9].GetValue(0), dialog.ColumnList[9].GetValue(1) });
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+    
+        [Fact]
+        public void PasteIsOfferedOnlyOnceSomethingWasCopied()
+        {
+            Install();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                using (var par = new ISOOutfitPar())
+                {
+                    par.LoadDataFromOutfitFiles(new ModuleIndex(1));
+                    par.ReadOnly = true;
+                    par.ReadOnly = false;
+                    Assert.False(Field<Control>(Field<object>(par, "toolsDataManager"), "btnDown").Enabled);
                 }
             }
             finally
