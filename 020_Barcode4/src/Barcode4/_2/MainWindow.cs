@@ -44,6 +44,7 @@ namespace Barcode4._2
             {
                 statusLabel.Text = Loc("tpaIniLoadFail");
                 Logger.Log("Failed to load TPAini: " + e, Logger.Level.Error);
+                return;
             }
 
             ReloadLang();
@@ -216,6 +217,13 @@ namespace Barcode4._2
 
         private void port_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            // Handed to the UI thread without waiting: a blocking Invoke here would deadlock
+            // with port.Close() called on the UI thread.
+            if (InvokeRequired)
+            {
+                this.BeginInvoke(new SerialDataReceivedEventHandler(port_DataReceived), new object[] { sender, e });
+                return;
+            }
             Logger.Log("Scanner recieved Data", Logger.Level.Info);
             try
             {
@@ -249,7 +257,7 @@ namespace Barcode4._2
                     string tempText = Loc("resultCodeTooLong");
 
                     statusLabel.Text = (Loc("labelBarVeriFail") + ": " + Values.VerifyResult.BarcodeTooLong);
-
+                    return;
                 }
                 Values.VerifyResult result = VerifyBarcode(textBox1.Text.TrimEnd(symbolCon[0], symbolExe[0]) + " " + indata);
                 if (result == Values.VerifyResult.FinishedContinued || result == Values.VerifyResult.FinishedExicuted || result == Values.VerifyResult.CommandClear || result == Values.VerifyResult.CommandEnd || result == Values.VerifyResult.CommandSetpoint || result == Values.VerifyResult.CommandStart || result == Values.VerifyResult.CommandStop)
@@ -311,35 +319,40 @@ namespace Barcode4._2
             }
             if (barcodeTest.Equals("%START%"))
             {
-                cncBoardApp.StartList();
+                if (cncBoardApp != null)
+                    cncBoardApp.StartList();
                 Logger.Log("Command Value: START", Logger.Level.Info);
                 Loc("resultCommandSTART");
                 return Values.VerifyResult.CommandStart;
             }
             else if (barcodeTest.Equals("%STOP%"))
             {
-                cncBoardApp.StopList();
+                if (cncBoardApp != null)
+                    cncBoardApp.StopList();
                 Logger.Log("Command Value: STOP", Logger.Level.Info);
                 Loc("resultCommandSTOP");
                 return Values.VerifyResult.CommandStop;
             }
             else if (barcodeTest.Equals("%END%"))
             {
-                cncBoardApp.EndList();
+                if (cncBoardApp != null)
+                    cncBoardApp.EndList();
                 Logger.Log("Command Value: END", Logger.Level.Info);
                 Loc("resultCommandEND");
                 return Values.VerifyResult.CommandEnd;
             }
             else if (barcodeTest.Equals("%CLEAR%"))
             {
-                listener.ClearList();
+                if (listener != null)
+                    listener.ClearList();
                 Logger.Log("Command Value: CLEAR", Logger.Level.Info);
                 Loc("resultCommandCLEAR");
                 return Values.VerifyResult.CommandClear;
             }
             else if (barcodeTest.Equals("%SETP%") || barcodeTest.Equals("%SETPOINT%"))
             {
-                cncBoardApp.Setpoint();
+                if (cncBoardApp != null)
+                    cncBoardApp.Setpoint();
                 Logger.Log("Command Value: SETPOINT", Logger.Level.Info);
                 Loc("resultCommandSETPOINT");
                 return Values.VerifyResult.CommandSetpoint;
