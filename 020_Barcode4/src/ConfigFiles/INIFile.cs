@@ -45,7 +45,7 @@ namespace ConfigFiles
                     string _Trimmed = item.Replace(" ", "");
                     if (_Trimmed.ToLower() == section)
                         _Found = true;
-                    if (_Found && _Trimmed.ToLower() != section && _Trimmed.Substring(0, 1) == "[" && _Trimmed.Substring(_Trimmed.Length - 1, 1) == "]")
+                    if (_Found && _Trimmed.Length > 0 && _Trimmed.ToLower() != section && _Trimmed.Substring(0, 1) == "[" && _Trimmed.Substring(_Trimmed.Length - 1, 1) == "]")
                         break;
                     // The matched header line itself passes this test, so the returned list starts
                     // with the header. Lines starting with ";" and blank lines are left out.
@@ -104,10 +104,13 @@ namespace ConfigFiles
                             _Found = true;
                             // The section is copied from GetSection's list, not from the raw
                             // lines. That list begins with the header (x = 0), has trimmed
-                            // entries, and omits comment and blank lines.
+                            // entries, and omits comment and blank lines, which are copied
+                            // from the raw lines on the way.
                             List<string> _Section = GetSection(section);
+                            int _Raw = i;
                             for (int x = 0; x < _Section.Count; x++)
                             {
+                                if (x > 0) _Raw = CopySkippedLines(_Items, _Raw, _Settings);
                                 string[] _keyValue = _Section[x].Split(new string[] { "=" }, StringSplitOptions.None);
                                 if (_keyValue[0].ToLower() == _key)
                                 {
@@ -116,7 +119,7 @@ namespace ConfigFiles
                                     // Together with the loop's i++, this moves past the lines
                                     // already copied. Lines after the key are then copied
                                     // unchanged.
-                                    i += x;
+                                    i = _Raw;
                                     break;
                                 }
                                 else
@@ -129,7 +132,7 @@ namespace ConfigFiles
                                         // Key wurde nicht gefunden erstelle einen neuen
                                         if (convertValueToLower) _Settings.Add(_key + "=" + value.ToLower());
                                         else _Settings.Add(key + "=" + value);
-                                        i += x;
+                                        i = _Raw;
                                         break;
                                     }// else continue
                                 }
@@ -169,6 +172,15 @@ namespace ConfigFiles
             foreach (string Item in _Settings)
                 _UpdatedFile.WriteLine(Item);
             _UpdatedFile.Close();
+        }
+
+        private int CopySkippedLines(string[] items, int index, List<string> settings)
+        {
+            // Moves to the next line that GetSection keeps, copying comment and blank lines.
+            index++;
+            while (string.IsNullOrWhiteSpace(items[index]) || items[index].Replace(" ", "").Substring(0, 1) == ";")
+                settings.Add(items[index++]);
+            return index;
         }
 
         private string CheckSection(string section)
