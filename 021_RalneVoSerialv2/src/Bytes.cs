@@ -74,7 +74,7 @@ namespace RalneVo.Serial.v2 {
             return b;
         }
         public static byte HiByteU(int w) {
-            byte b = checked((byte)Math.Round((short)(w & -256) / (double)256));
+            byte b = checked((byte)Math.Round((w & 0xFF00) / (double)256));
             return b;
         }
         public static short MakeWord(byte bLo, byte bHi) {
@@ -153,11 +153,11 @@ string Chr, sDisp;
             if ((int)ehdFmt <= (int)EHexDump.ehdTwoColumn) {
                 // After the loop, j is one past the last byte, so this checks whether the final
                 // line is partial.
-                if ((j + 1) % wCols != 0) {
+                if (j % wCols != 0) {
                     // Pads the hex part to a fixed width so the ASCII column of a short last line
-                    // lines up with the full lines: 53 characters for 16 columns, 26 for 8.
+                    // lines up with the full lines: 51 characters for 16 columns, 26 for 8.
                     if (ehdFmt != 0) { // Pad Hex out to make room for ASCII on short lines
-                        sOut = Strings.Left(sOut + Strings.Space(53), 53) + sDisp;
+                        sOut = Strings.Left(sOut + Strings.Space(51), 51) + sDisp;
                     } else {
                         sOut = Strings.Left(sOut + Strings.Space(26), 26) + sDisp;
                     }
