@@ -318,7 +318,7 @@ namespace RalneVo.Serial.v2
 							this.m_abOutHexByte[6] = Bytes.LoByte(this.m_nTotRegister);
 							// Byte-count field of the write request: two bytes per register.
 							this.m_abOutHexByte[7] = checked((byte)((int)this.m_nTotRegister * 2));
-							this.m_nMinColData = checked((short)Information.LBound((Array)MxData, 1));
+							this.m_nMinColData = checked((short)Information.LBound((Array)MxData, 2));
 							this.m_nRegister = 1;
 							short num4 = checked((short)((int)this.m_nTotRegister * 2));
 							// m_nRegister runs 1,3,5..., so register k is written at bytes 6+2k
@@ -581,7 +581,7 @@ namespace RalneVo.Serial.v2
 			if (!this.m_Broadcast)
 			{
 				int num2;
-				int num = checked(ModBus.GetTickCount() + msWait);
+				int num = ModBus.GetTickCount();
 				do
 				{
 					Application.DoEvents();
@@ -595,7 +595,7 @@ namespace RalneVo.Serial.v2
 						break;
 					}
 				}
-				while (ModBus.GetTickCount() < num);
+				while (unchecked(ModBus.GetTickCount() - num) < msWait);
 			}
 		}
 
