@@ -910,10 +910,19 @@ namespace RalneVo.Serial.v2
                 // does not convert stops the handler here, so a partial write never happens.
                 // Conversions.ToInteger rounds fractional text to the nearest even integer, so
                 // "2.5" becomes 2 and "3.5" becomes 4.
-                rs.PollingTime = Conversions.ToInteger(this.txtPollingTime.Text);
-                rs.ResponseTime = Conversions.ToInteger(this.txtResponseTime.Text);
-                rs.PauseTime = Conversions.ToInteger(this.txtPauseTime.Text);
-                rs.RetryCount = Conversions.ToInteger(this.txtRetryCount.Text);
+                try
+                {
+                    rs.PollingTime = Conversions.ToInteger(this.txtPollingTime.Text);
+                    rs.ResponseTime = Conversions.ToInteger(this.txtResponseTime.Text);
+                    rs.PauseTime = Conversions.ToInteger(this.txtPauseTime.Text);
+                    rs.RetryCount = Conversions.ToInteger(this.txtRetryCount.Text);
+                }
+                catch (InvalidCastException)
+                {
+                    MessageBox.Show("The timing values must be numbers", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    this.DialogResult = DialogResult.None;
+                    return;
+                }
                 rs.WriteComSettings(this.serialSettingsKey);
             }
         }
