@@ -629,6 +629,7 @@ namespace RalneVo.Elaborator.v2
           }
           else
           {
+            bool collisionFound = false;
             foreach (Point3D p in _pntsBackCollisionCheck)
             {
               double x1R, y1R, z1R;
@@ -638,7 +639,7 @@ namespace RalneVo.Elaborator.v2
 
               if (!CheckBackCollisionPoint(y1R, z1R, ref errorMessage))
               {
-                if (kt < maxAttempts) { continue; }
+                if (kt < maxAttempts) { collisionFound = true; break; }
                 else { return null; }
               }
 
@@ -648,8 +649,11 @@ namespace RalneVo.Elaborator.v2
                 {
                   return null;
                 }
+                collisionFound = true;
+                break;
               }
             }
+            if (collisionFound) { continue; }
             double lx1 = 0, lx2 = 0, ly1 = 0, ly2 = 0, lz1 = 0, lz2 = 0;
             itemOut.gDouble5 = itemOut.gDouble1;//useful in limit control
             lx1 = header.MinX + pistoneXYZ.X + _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X;
