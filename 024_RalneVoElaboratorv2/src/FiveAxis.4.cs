@@ -241,9 +241,8 @@ internal partial class FiveAxis
 				_lastFeed = ((record.VRe > 0.001) ? record.VRe : _lastFeed);
 				CAD_PNT3D arcStart = default(CAD_PNT3D);
 				CAD_PNT3D arcEnd = default(CAD_PNT3D);
-				// The arc is built from the first record of the step together with the current
-				// one.
-				CAD_ARC3D arc = Milling.GetGeoArc(rec, record, ref arcStart, ref arcEnd);
+				// The arc is built from the previous record together with the current one.
+				CAD_ARC3D arc = Milling.GetGeoArc(curr, record, ref arcStart, ref arcEnd);
 				List<CAD_PNT3D> linearizedArc = GetLinearizedArc(arc);
 				foreach (CAD_PNT3D arcItem in linearizedArc)
 				{
@@ -359,6 +358,11 @@ internal partial class FiveAxis
 		{
 			if (pistonSteps > 1 && !Milling.ComputePistoneData(k, _aggregat, ref pistonOffset, ref pistonConfig))
 			{
+				if (k >= pistonSteps)
+				{
+					errorMessage = _lang.GetMessage(102) + _axisLimit.ExtraLimitInfo;
+					return null;
+				}
 				continue;
 			}
 			headOffset.X = _aggregat.parMachine.ParHead[nGruppo - 1].Offs0X;
@@ -399,8 +403,9 @@ internal partial class FiveAxis
 				}
 				continue;
 			}
-			// A continue inside this loop moves to the next check point, not to the next piston
-			// step.
+			// A back collision before the last piston step ends the check and moves on to the
+			// next piston step.
+			bool backCollision = false;
 			foreach (Point3D checkPoint in _pntsBackCollisionCheck)
 			{
 				double x = checkPoint.X + headOffset.X + _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X;
@@ -410,7 +415,8 @@ internal partial class FiveAxis
 				{
 					if (k < pistonSteps)
 					{
-						continue;
+						backCollision = true;
+						break;
 					}
 					return null;
 				}
@@ -419,6 +425,10 @@ internal partial class FiveAxis
 				{
 					return null;
 				}
+			}
+			if (backCollision)
+			{
+				continue;
 			}
 			// Header bounds are in program coordinates. Adding head offset, tool corrector and
 			// program offset gives machine positions for the limit tests.
