@@ -366,6 +366,8 @@ namespace RalneVo.Elaborator.v2
 
                             double spl_minZ = splineMinZ + quotaZ + zAdjCorrect;
                             double spl_maxZ = splineMaxZ + quotaZ + zAdjCorrect;
+                            minZ = header.MinZ + quotaZ + zAdjCorrect;
+                            maxZ = header.MaxZ + quotaZ + zAdjCorrect;
 
                             //--------- check axis limits
                             if (_tecno.EnableTestLimit5Axis)
@@ -892,6 +894,9 @@ namespace RalneVo.Elaborator.v2
                         errorMessage = _lang.GetMessage(102) + _axisLimit.ExtraLimitInfo;
                         return null;
                     }
+
+                    result.gDouble15 = minZ;
+                    result.gDouble16 = maxZ;
 
                     // Controlla se il punto di entrata con il grezzo fa urtare il mandrino andando in direzione opposta al motore
                     foreach (Point3D pnt in _pntsBackCollisionCheck)
