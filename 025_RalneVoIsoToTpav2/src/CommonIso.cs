@@ -204,6 +204,7 @@ namespace RalneVo.IsoToTpa.v2
 			m_g0Single = false;             // gInterpR flag to interpolate or not the R cycles in t
 			m_gDims = 70;                   // code for interp operation
 			m_gDrill = 81;                  // default code for drilling
+			m_gExtendAxeBA = false;         // extended supported axis
             AxisBaMode = 0;					// axes for G18 code
 			//---- SET cicli
 			m_codeSetup = 89;               // workspace for REAL M/C		settati in ISOSETUP da gestire CODE se entrambi 0 nessum setup
@@ -454,6 +455,7 @@ namespace RalneVo.IsoToTpa.v2
 			mCadIni.IniRemoveOneSection("signals");
 			// The same ranges as in ReadSettings are applied, so the file never holds a value that
 			// reading would reset.
+			mCadIni.IniWriteValueLong("signals", "allmax", (m_MaxLines < 0) ? 0 : ((m_MaxLines > 1000000) ? 1000000 : m_MaxLines));
 			mCadIni.IniWriteValueLong("signals", "quadra", (m_quadXY >= 1 && m_quadXY <= 4) ? m_quadXY : 0x0001);
 			mCadIni.IniWriteValueBool("signals", "GCodeR", m_gSdRZeta);
 			mCadIni.IniWriteValueBool("signals", "GCodeIJK", m_gIJKmodo);

@@ -115,6 +115,16 @@ namespace Suite.Tests.Converters
             Assert.Equal("}SIDE", prg.Last());
         }
 
+        [Fact]
+        public void Iso_RowLimitSetting_IsSaved()
+        {
+            CadInvokeCOM com = Host.Create("RalneVo.IsoToTpa.v2.dll", "RalneVo.IsoToTpa.v2.Converte");
+            Assert.Equal(0, Host.Settings(com, dir, "/maxrow=500"));
+            string ini = File.ReadAllText(F("Iso2Tpa.ini"));
+            Assert.Contains("allmax", ini);
+            Assert.Contains("500", ini);
+        }
+
         private static string Rec(params KeyValuePair<int, string>[] cols)
         {
             string[] f = Enumerable.Repeat("0", 40).ToArray();
