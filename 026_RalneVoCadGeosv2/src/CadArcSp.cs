@@ -35,7 +35,8 @@ namespace RalneVo.CadGeos.v2
 
             // For a circle ep equals sp and would give a degenerate plane, so dp is used as the
             // third point.
-            if ((CadFace.FaceSet(0, arc.cp, arc.sp, ((bIsCircle == false) ? arc.ep : arc.dp), ref Fc) == 0))
+            if ((CadFace.FaceSet(0, arc.cp, arc.sp, ((bIsCircle == false) ? arc.ep : arc.dp), ref Fc) == 0) &&
+                ((bIsCircle != false) || (CadFace.FaceSet(0, arc.cp, arc.sp, arc.dp, ref Fc) == 0)))
                 return false;
 
             CAD_MATRIX44 mtx = new CAD_MATRIX44();

@@ -130,6 +130,18 @@ namespace Suite.Tests.CadGeos
 		}
 
 		[Fact]
+		public void HalfCircleInSpaceIsAdjusted()
+		{
+			// centre on the chord: the plane comes from the centre, start and mid point
+			bool circle = true;
+			CAD_ARCSPACE half = new CAD_ARCSPACE(new CAD_PNT3D(10, 0, 5), new CAD_PNT3D(-10, 0, 5), new CAD_PNT3D(0, 0, 5), new CAD_PNT3D(0, 0, 15), 0, 1);
+			Assert.True(half.ArcAdjust(ref circle));
+			Assert.False(circle);
+			Assert.Equal(10.0, half.rad, 6);
+			Assert.Equal(5.0, half.cp.z, 6);
+		}
+
+		[Fact]
 		public void GeometryWithArcRowsBoundsAndMirrors()
 		{
 			// square 10x10 whose right side is an anticlockwise half circle (row type 12)
