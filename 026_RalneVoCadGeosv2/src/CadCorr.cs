@@ -395,10 +395,15 @@ namespace RalneVo.CadGeos.v2
                     // equals the cutter radius.
                     if (m_RfList[i].tpnRac == 11 || m_RfList[i].tpnRac == 12)
                     {
+                        // Zero-length lines are skipped to reach the element that holds the
+                        // compensated start.
+                        int k = i + 1;
+                        while (k < nRows - 1 && m_RfList[k].tpn == 10 && m_RfList[k].tpnArc > 0)
+                            k++;
                         varRes[nt, nCols = 0] = (int)m_RfList[i].tpnRac;
-                        varRes[nt, nCols += 1] = pnt0.x = m_RfList[i + 1].c_sp.x; 
-						varRes[nt, nCols += 1] = pnt0.y = m_RfList[i + 1].c_sp.y;
-                        varRes[nt, nCols += 1] = m_RfList[i + 1].sp.z;
+                        varRes[nt, nCols += 1] = pnt0.x = m_RfList[k].c_sp.x; 
+						varRes[nt, nCols += 1] = pnt0.y = m_RfList[k].c_sp.y;
+                        varRes[nt, nCols += 1] = m_RfList[k].sp.z;
                         varRes[nt, nCols += 1] = m_RfList[i].ep.x;
                         varRes[nt, nCols += 1] = m_RfList[i].ep.y;
                         varRes[nt, nCols += 1] = m_RfList[i].nProg;

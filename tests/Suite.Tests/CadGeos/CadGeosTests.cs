@@ -281,6 +281,23 @@ namespace Suite.Tests.CadGeos
 		}
 
 		[Fact]
+		public void FilletBeforeARepeatedPointEndsOnTheNextElement()
+		{
+			CadPnt.LicenseKey = Key056.Guid;
+			// outside corner at (100,0) filleted on the right, then the corner point repeated
+			double[,] prof = { { 10, 0, 0, 0, 0, 0 }, { 10, 100, 0, 0, 0, 0 }, { 10, 100, 0, 0, 0, 0 }, { 10, 100, 50, 0, 0, 0 } };
+			double[,] res = null;
+			int rowErr = 0;
+			Assert.Equal(CAD_RFRET.INTERSEZIONE, CadCorr.CorrProfile(CAD_SIDE.RIGHT, 5, 0.001, false, false, prof, true, ref res, ref rowErr));
+			int fillet = -1;
+			for (int i = 1; i < res.GetLength(0); i++)
+				if (res[i, 0] != 10) fillet = i;
+			Assert.True(fillet > 0);
+			Assert.Equal(105.0, res[fillet, 1], 6);
+			Assert.Equal(0.0, res[fillet, 2], 6);
+		}
+
+		[Fact]
 		public void RefusedWithoutTheKey()
 		{
 			double[,] res = null;
