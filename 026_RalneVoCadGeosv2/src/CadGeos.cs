@@ -2427,7 +2427,7 @@ namespace RalneVo.CadGeos.v2
 
             // The area sum is the shoelace term x2*y1 - y2*x1 for each step. It is later halved
             // and keeps its sign. For the square (0,0),(0,1),(1,1),(1,0),(0,0) the terms are 0, 1,
-            // 1 and 0, giving 2. That yields rot 0 and area 1.
+            // 1 and 0, giving 2. That yields rot 1 and area 1.
             for (int ip = 1; ip < nRow; ip++)
             {
                 p2x = varLines[ip, posX];
@@ -2574,7 +2574,7 @@ namespace RalneVo.CadGeos.v2
                 // The winding is only set when the doubled area exceeds the squared tolerance. A
                 // degenerate polygon therefore keeps rot at -1 but still returns ok.
                 if (Math.Abs(area) >= epsTo * epsTo)
-                    rot = (short)(area > 0.0 ? 0 : 1);
+                    rot = (short)(area > 0.0 ? 1 : 0);
                 area *= 0.5;
             }
 

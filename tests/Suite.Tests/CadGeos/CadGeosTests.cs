@@ -155,6 +155,7 @@ namespace Suite.Tests.CadGeos
 			short rot = 0;
 			Assert.Equal(1, CadGeo.GeoGeometry(geo, ref area, ref perim, ref rot));
 			Assert.Equal(100.0 + Math.PI * 12.5, Math.Abs(area), 1);
+			Assert.Equal(0, rot); // anticlockwise
 
 			double[,] mirr = null;
 			CadGeo.GeometryMirror(geo, new CAD_LINE2D(0, 0, 0, 10), ref mirr);
