@@ -85,9 +85,9 @@ namespace RalneVo.CadGeos.v2 {
                     var phi = angle;
                     while (tg_parmltzero(phi)) phi += 4.0;
                     while (tg_parmge(phi, 4.0)) phi -= 4.0;
-                    if (tg_parmzero(phi)) return 1;
-                    if (tg_parmeq(phi, 1.0)) return 2;
-                    if (tg_parmeq(phi, 2.0)) return 3;
+                    if (tg_parmlt(phi, 1.0)) return 1;
+                    if (tg_parmlt(phi, 2.0)) return 2;
+                    if (tg_parmlt(phi, 3.0)) return 3;
                     return 4;
                 case 2: return tg_quadrant_deg(angle);
             }
