@@ -539,9 +539,9 @@ namespace RalneVo.CadGeos.v2
 				{
 					linOut.a = -1;
 					linOut.b = 0;
-					// With a less than 0, c + dd over a = -1 gives x = c/|a| + dd, so the line
-					// moves the same way, toward +X by dd.
-					linOut.c = (lin.c / Math.Abs(lin.a)) + dd;
+					// With a less than 0, c - dd over a = -1 gives x = c/|a| - dd, so the line
+					// moves along its normal, toward -X by dd, as in the other cases.
+					linOut.c = (lin.c / Math.Abs(lin.a)) - dd;
 				}
 			}
 
