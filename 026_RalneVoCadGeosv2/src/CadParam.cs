@@ -203,6 +203,8 @@ namespace RalneVo.CadGeos.v2
                 }
                 else     // Funzione  normale
                 {
+                    if (n2 == n + 1)
+                        return -105;        // Funzione senza argomenti
                     qpbuftri = pst_buf.Substring(n + 1, n2 - n - 1);
                     nlst = CalcolaQPloop(ref qpbuftri);
                     if (nlst < 0)
@@ -276,7 +278,7 @@ namespace RalneVo.CadGeos.v2
                 fun_namereplace(ref qpbuf, "xTCi", "(PI/180.0)");	    // Radianti da gradi
                 fun_namereplace(ref qpbuf, "TANG", "T__ANG_0nS0ceZo08ZU_LB3KEgP9g");
             }
-            fun_namereplace(ref qpbuf, "COS", "c", 1);
+            fun_namereplace(ref qpbuf, "cos", "c", 1);
             fun_namereplace(ref qpbuf, "SIN", "d", 1);
             fun_namereplace(ref qpbuf, "SEN", "d", 1);
             fun_namereplace(ref qpbuf, "TAN", "s", 1);
@@ -284,20 +286,20 @@ namespace RalneVo.CadGeos.v2
             fun_namereplace(ref qpbuf, "asin", "e", 1);
             fun_namereplace(ref qpbuf, "acos", "g", 1);
             fun_namereplace(ref qpbuf, "atan", "f", 1);
-            fun_namereplace(ref qpbuf, "SQR", "p", 1);
+            fun_namereplace(ref qpbuf, "sqr", "p", 1);
             fun_namereplace(ref qpbuf, "abs", "a", 1);
             fun_namereplace(ref qpbuf, "int", "i", 1);
             fun_namereplace(ref qpbuf, "raz", "b", 1);
             fun_namereplace(ref qpbuf, "deg", "h", 1);
             fun_namereplace(ref qpbuf, "rec", "n", 1);   // 1/x
-            // Mode 3 means "PI" is replaced only when no letter, digit or separator follows it.
+            // Mode 3 means "pi" is replaced only when no letter, digit or separator follows it.
             // The bracketed form is later substituted with the 6-decimal value of pi.
-            fun_namereplace(ref qpbuf, "PI", "(PI)", 3);
+            fun_namereplace(ref qpbuf, "pi", "(PI)", 3);
             if (bUseDims)
             {
-                fun_namereplace(ref qpbuf, "ABS_X", "U", 3);
-                fun_namereplace(ref qpbuf, "ABS_Y", "V", 3);
-                fun_namereplace(ref qpbuf, "ABS_Z", "W", 3);
+                fun_namereplace(ref qpbuf, "abs_x", "U", 3);
+                fun_namereplace(ref qpbuf, "abs_y", "V", 3);
+                fun_namereplace(ref qpbuf, "abs_z", "W", 3);
             }
             return nret;
         }
@@ -316,6 +318,8 @@ namespace RalneVo.CadGeos.v2
                 fpar[0] = CadType.CastToDbl(qpbuf, 0d, double.MinValue, double.MaxValue);
                 return 1;
             }
+            // pi goes in before the letter check, which would refuse the letters of "(PI)".
+            qpbuf = qpbuf.Replace("(PI)", CadType.FormattaQuota(Math.PI, 6, m_chSep));
             nlenpos = qpbuf.Length - 1;
             // An 's' directly followed by a digit is rewritten as '7' before validation. An 's' at
             // the very end is left alone.
@@ -362,7 +366,7 @@ namespace RalneVo.CadGeos.v2
                             nerr = 1;
                             break;
                         }
-                        if (Char.IsDigit(ch) != (spsrc.IndexOf(cc) >= 0))
+                        if (Char.IsDigit(ch) == (spsrc.IndexOf(cc) >= 0))
                         {
                             nerr = 1;
                             break;
@@ -374,7 +378,7 @@ namespace RalneVo.CadGeos.v2
                         break;
                     }
                 }
-                else if ("#$~`´^,\"'§!°_".IndexOf(cc) >= 0)
+                else if ("$~`´^\"'§!°_".IndexOf(cc) >= 0)
                 {
                     nerr = 1;
                     break;
@@ -398,7 +402,6 @@ namespace RalneVo.CadGeos.v2
                 qpbuf = qpbuf.Replace("V", CadType.FormattaQuota(arrDims[1], 6, m_chSep));
                 qpbuf = qpbuf.Replace("W", CadType.FormattaQuota(arrDims[2], 6, m_chSep));
             }
-            qpbuf = qpbuf.Replace("(PI)", CadType.FormattaQuota(Math.PI, 6, m_chSep));
             qpbuf = qpbuf.Replace("E", null);   // Toglie separatori per il formato standard
             qpbuf = qpbuf.Replace('}', '-');    // Trasforma la chiave chiusa identica al segno meno
             // Trigonometric functions (stage 3) are resolved before the other one-argument
@@ -936,10 +939,10 @@ namespace RalneVo.CadGeos.v2
                             nrf = npos + 1;
                             if (chpar[nlf] == 1 && chpar[nrf] == 1)
                             {
-                                // For %, ?, & and | a zero right operand gives -107. In
+                                // For /, %, ? and # a zero right operand gives -107. In
                                 // syntax-only mode it is replaced by 1 so evaluation can go on.
-                                // Plain '/' is not checked here.
-                                if ("%?&|".IndexOf(chpar[npos]) >= 0 && fpar[nrf] == 0)
+                                // AND and OR are not checked here.
+                                if ("/%?#".IndexOf(chpar[npos]) >= 0 && fpar[nrf] == 0)
                                 {
                                     if (!bOnlySintax)
                                     {
@@ -1053,7 +1056,7 @@ namespace RalneVo.CadGeos.v2
                                     nrf = npos + 1;
                                     if (chpar[nlf] == 1 && chpar[nrf] == 1)
                                     {
-                                        if ("%?&|".IndexOf(chpar[npos]) >= 0 && fpar[nrf] == 0)
+                                        if ("/%?#".IndexOf(chpar[npos]) >= 0 && fpar[nrf] == 0)
                                         {
                                             if (!bOnlySintax)
                                             {

@@ -383,6 +383,9 @@ namespace Suite.Tests.CadGeos
 			Assert.Equal(0, CadStr.SbufResolStrPar("(10/4)*2", ref v));
 			Assert.Equal(5.0, v, 9);
 			Assert.Equal(-102, CadStr.SbufResolStrPar("6/(", ref v));
+			Assert.Equal(0, CadStr.SbufResolStrPar("ABS_X/2", new CAD_PNT3D(800, 600, 18), ref v));
+			Assert.Equal(400.0, v, 9);
+			Assert.Equal(-107, CadStr.SbufResolStrPar("6/0", ref v));
 		}
 
 		[Fact]
