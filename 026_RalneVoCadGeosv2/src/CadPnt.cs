@@ -2368,7 +2368,7 @@ namespace RalneVo.CadGeos.v2
 			c = new CAD_CONICA();
 			c = conica.ell;
 			
-			double	ax = ( conica.ell.ax >= conica.ell.ay)?(conica.ell.ax):(conica.ell.ax);
+			double	ax = ( conica.ell.ax >= conica.ell.ay)?(conica.ell.ax):(conica.ell.ay);
 			
 			// Extends the reach of the radial probes so the lines surely run out past the conic
 			// from its centre.
@@ -4402,7 +4402,7 @@ namespace RalneVo.CadGeos.v2
 			// becomes the absolute angle of the line from pnt to pntC.
 			if( brel_ang > 0 )
 			{
-				angtmp = apu;
+				angtmp = ang;
 				
 				// Rotations below the angular tolerance are skipped.
 				if( Math.Abs(apu) >= 0.000017453292519943296)
