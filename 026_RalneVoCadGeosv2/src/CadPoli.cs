@@ -316,8 +316,8 @@ namespace RalneVo.CadGeos.v2
 
 			double angx = CadGeo.GeoAngle(figura.angType, CAD_ANGLE.AG_DEGREE, figura.angx);
 			double deltAng = 360.0 / figura.nside;
-			// Clockwise output negates the step; the start vertex is rotated with a separate call
-			// whose direction flag differs.
+			// Clockwise output negates the step; the start vertex is rotated counterclockwise by
+			// angx with a separate call.
 			if (figura.sr == (short)CL_ROT.CL_NOROT)
 				deltAng = -deltAng;
 			double radPnt = 0.0;
@@ -674,9 +674,9 @@ namespace RalneVo.CadGeos.v2
 			}
 			else
 			{
-				// Oval radius must lie strictly between tolerance and both full axes.
-				if (Math.Abs(conica.rad) < epsQappross || Math.Abs(conica.rad) >= ax
-				 || Math.Abs(conica.rad) >= ay)
+				// Oval radius must lie strictly between tolerance and both half-axes.
+				if (Math.Abs(conica.rad) < epsQappross || Math.Abs(conica.rad) >= semiax
+				 || Math.Abs(conica.rad) >= semiay)
 					return 0;
 
 				short inverse = 0;
@@ -687,8 +687,8 @@ namespace RalneVo.CadGeos.v2
 					ax = ay;
 					ay = quad;
 				}
-				// The half-axes are passed in their original order even after the swap above.
-				pnt = PuntoOnConica(CompileArrConica(ref arr_quad, ref arr_ell, 1, semiax, semiay, 0,
+				// The half-axes are passed in the order left by the swap above.
+				pnt = PuntoOnConica(CompileArrConica(ref arr_quad, ref arr_ell, 1, ax * 0.5, ay * 0.5, 0,
 				Math.Abs(conica.rad), epsQappross, false, 0.0, 0.0),
 				pc, (short)CL_ROT.CL_NOROT, inverse, CAD_ANGLE.AG_RADIAN, angx, angp, false);
 			}
@@ -845,9 +845,9 @@ namespace RalneVo.CadGeos.v2
 			//Conica angI
 			CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY_PLAN, angType, pc0, arc.sp,ref conicaOut.angI);
 			//Conica angO
-			CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY_PLAN, angType, pc0, arc.ep, ref conicaOut.angO);
+			CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY_PLAN, angType, pc0, arc0.ep, ref conicaOut.angO);
 			//Conica angx
-			CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY_PLAN, angType, pc0, arc0.ep, ref conicaOut.ell.angx);
+			CadGeo.GeoAngleTwoPnt(CAD_PLANE.XY_PLAN, angType, pc0, arc.ep, ref conicaOut.ell.angx);
  			return 1;
 		}
 		/// <summary>

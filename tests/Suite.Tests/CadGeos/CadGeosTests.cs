@@ -142,6 +142,21 @@ namespace Suite.Tests.CadGeos
 		}
 
 		[Fact]
+		public void EllipticArcRotatedKeepsItsAxis()
+		{
+			CadPnt.LicenseKey = Key056.Guid;
+			CAD_ARCCONICA arc = new CAD_ARCCONICA();
+			arc.ell = new CAD_CONICA(new CAD_PNT2D(0, 0), 100, 40, CAD_ANGLE.AG_DEGREE, 0, 10.0);
+			arc.sr = 1;
+			arc.angO = 90;
+			CAD_ARCCONICA turned = new CAD_ARCCONICA();
+			Assert.Equal(1, CadPoli.ArcConicaRotate(CAD_ANGLE.AG_DEGREE, arc, new CAD_PNT2D(0, 0), 30, ref turned));
+			Assert.Equal(30.0, turned.angI, 6);
+			Assert.Equal(120.0, turned.angO, 6);
+			Assert.Equal(30.0, turned.ell.angx, 6);
+		}
+
+		[Fact]
 		public void GeometryWithArcRowsBoundsAndMirrors()
 		{
 			// square 10x10 whose right side is an anticlockwise half circle (row type 12)
