@@ -245,10 +245,10 @@ namespace RalneVo.CadGeos.v2
                     // at the point itself when no digits follow.
                     for (; k < lenS && Char.IsDigit(Car[k]); k++) ;
                     k--;
-                    // Digits are marked from the right while there are more than numDec decimals,
+                    // Trailing zeros are marked from the right while there are more than numDec decimals,
                     // or while bInt > 0. With "12.3400" and numDec 2, "00" is marked and the
                     // result is "12.34".
-                    for (int i = k - m; k > m && (bInt > 0 || (numDec > 0 && i >numDec)) ; k--, i--)
+                    for (int i = k - m; k > m && Car[k] == '0' && (bInt > 0 || i > numDec) ; k--, i--)
                         Car[k] = '~';
 
                     // The decimal point itself is dropped only when the first fractional digit was
@@ -302,8 +302,8 @@ namespace RalneVo.CadGeos.v2
                 //Non è il mio campo, passa oltre
                 if (!fld.StartsWith(pszName))
                 {
-                    // Every kept field is followed by a separator, so the output ends with a
-                    // trailing separator unless the field is appended last.
+                    // Every kept field is followed by a separator; a trailing one is removed at
+                    // the end unless the field is appended last.
                     strOut += fld + sep;
                     continue;
                 }
@@ -315,6 +315,8 @@ namespace RalneVo.CadGeos.v2
             }
             if (!bFind)
                 strOut += pszName + szNewVal;
+            else if (strOut.EndsWith(sep))
+                strOut = strOut.Substring(0, strOut.Length - sep.Length);
             return strOut;
         }
         /// <summary>

@@ -385,7 +385,7 @@ namespace Suite.Tests.CadGeos
 			Assert.Equal(2.25, d);
 			CadStr.SbufToOneField("X=1,5;Y=2.25", "X=", ";", ref d);
 			Assert.Equal(1.5, d);
-			Assert.Equal("A=1;B=7;C=3;", CadStr.SbufReplaceField("A=1;B=2;C=3", "B=", ";", "7"));
+			Assert.Equal("A=1;B=7;C=3", CadStr.SbufReplaceField("A=1;B=2;C=3", "B=", ";", "7"));
 		}
 
 		[Fact]
