@@ -430,7 +430,7 @@ namespace RalneVo.CadPiece.v2
             // release 0, or on a piece with no database progressive.
             if (isImported || nRel == 0 || nProg == 0)
             {
-                CadStr.SbufToOneField(sSector, ModuleCommon.SECT_COMMON_VAR_GLOBAL, ModuleCommon.VAR_O, ref nLen);
+                CadStr.SbufToOneField(sSector, ModuleCommon.SECT_COMMON_VAR_SPEC, ModuleCommon.VAR_O, ref nLen);
                 // The spec section is guarded by the "S" lock letter, the same letter as the
                 // sides, and not by a letter of its own.
                 if (mType.IndexOf("S") < 0 && nLen > 0 && (isImported || (nProg != 0 || mSetSections.IndexOf('s') >= 0)))
