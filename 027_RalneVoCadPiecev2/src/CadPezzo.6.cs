@@ -44,11 +44,11 @@ namespace RalneVo.CadPiece.v2
                 pezzo.GetPropLav(System.Convert.ToByte('E'), out stAux, out nAux1, out nAux, 1, 0, 0); stcLav.fieldE = (short)nAux1; 
                 pezzo.GetPropLav(System.Convert.ToByte('V'), out stAux, out nAux1, out nAux, 1, 0, 0); stcLav.fieldV = (short)nAux1; 
 
-                // Side props F are read with the first selector 0, unlike every other property
-                // here that passes 1. The status that comes back in fieldSO is appended to
+                // Side props F are read with the first selector 1, like every other property
+                // here. The status that comes back in fieldSO is appended to
                 // stPropsState as "F(0)=n", then fieldSO is cleared so the S read below can fill
                 // it with its own value.
-                pezzo.GetPropLav(System.Convert.ToByte('F'), out stcLav.fieldF, out stcLav.numSide, out stcLav.fieldSO, 0, 0, 0);
+                pezzo.GetPropLav(System.Convert.ToByte('F'), out stcLav.fieldF, out stcLav.numSide, out stcLav.fieldSO, 1, 0, 0);
                 // Appends straight onto stPropsState with no separator, so the text from
                 // GetPropsLav must not end in a way that would merge with this entry.
                 stcLav.stPropsState += "F(0)=" + stcLav.fieldSO.ToString();
