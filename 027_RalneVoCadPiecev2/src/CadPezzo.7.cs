@@ -713,11 +713,11 @@ namespace RalneVo.CadPiece.v2
                             if (string.IsNullOrEmpty(stValPars) == false)
                             {
                               // determino tipo confronto
-                              if ((stXInit.StartsWith("S'") && stXInit.EndsWith("'+"))
-                                  || (stXInit.StartsWith("P\"") && stXInit.EndsWith("\"=")))
+                              if ((stXInit.StartsWith("s'") && stXInit.EndsWith("'+"))
+                                  || (stXInit.StartsWith("p\"") && stXInit.EndsWith("\"=")))
                               {
                                 // assegno 
-                                lpRetSet09[sCntWrk, nValLim] = (stXInit.StartsWith("S'")) ? (short)1 : (short)2;
+                                lpRetSet09[sCntWrk, nValLim] = (stXInit.StartsWith("s'")) ? (short)1 : (short)2;
 
                                 // depuro
                                 if (stXInit.Length > 2)
@@ -726,10 +726,10 @@ namespace RalneVo.CadPiece.v2
                                   stXInit = string.Empty;
                               }
                               else
-                              if (stXInit.StartsWith("M'") || stXInit.StartsWith("C\""))
+                              if (stXInit.StartsWith("m'") || stXInit.StartsWith("c\""))
                               {
                                 // assegno 
-                                lpRetSet09[sCntWrk, nValLim] = (stXInit.StartsWith("M'")) ? (short)1 : (short)2;
+                                lpRetSet09[sCntWrk, nValLim] = (stXInit.StartsWith("m'")) ? (short)1 : (short)2;
 
                                 // depuro
                                 if (stXInit.Length > 2)
