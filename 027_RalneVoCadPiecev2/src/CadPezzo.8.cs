@@ -115,7 +115,8 @@ namespace RalneVo.CadPiece.v2
                         // open during drawing.
                         using (FileStream fs = new FileStream(mProtoLabel.ModelImage, FileMode.Open, FileAccess.Read))
                         {
-                            bmpTmp = (Bitmap)Bitmap.FromStream(fs, true);
+                            using (Image imgSrc = Image.FromStream(fs, true))
+                                bmpTmp = new Bitmap(imgSrc);
                         }
                     }
                     catch
@@ -235,8 +236,9 @@ namespace RalneVo.CadPiece.v2
                                             stTmp = stInfo;
                                         else if (string.Compare(stKeyFmt, CadLabel.Formato.__NOMEFILE__, StringComparison.InvariantCultureIgnoreCase) == 0)
                                             stTmp = Path.GetFileName(stInfo);
-                                        else if (string.Compare(stKeyFmt, CadLabel.Formato.__ESTENSIONE__, StringComparison.InvariantCultureIgnoreCase) == 0 ||
-                                                string.Compare(stKeyFmt, CadLabel.Formato.__NOMEFILE_NO_EXT__, StringComparison.InvariantCultureIgnoreCase) == 0)
+                                        else if (string.Compare(stKeyFmt, CadLabel.Formato.__ESTENSIONE__, StringComparison.InvariantCultureIgnoreCase) == 0)
+                                            stTmp = Path.GetExtension(stInfo);
+                                        else if (string.Compare(stKeyFmt, CadLabel.Formato.__NOMEFILE_NO_EXT__, StringComparison.InvariantCultureIgnoreCase) == 0)
                                             stTmp = Path.GetFileNameWithoutExtension(stInfo);
                                         else if (string.Compare(stKeyFmt, CadLabel.Formato.__DISEGNO__, StringComparison.InvariantCultureIgnoreCase) == 0 ||
                                                 string.Compare(stKeyFmt, CadLabel.Formato.__CARTELLA__, StringComparison.InvariantCultureIgnoreCase) == 0 ||
@@ -284,14 +286,12 @@ namespace RalneVo.CadPiece.v2
                                 // gives only width, because it stops before k = 2.
                                 for (k = 0; k < 3; k++)
                                 {
-                                    if (k == 0 && (mProtoLabel[index].IdInfo == (int)ITEM_LABEL.i_lab_ywxmz || 
-                                                   mProtoLabel[index].IdInfo == (int)ITEM_LABEL.i_lab_xwymz))
+                                    if (k == 0 && mProtoLabel[index].IdInfo != (int)ITEM_LABEL.i_lab_thick)
                                         continue;
                                     if (k == 1 && (mProtoLabel[index].IdInfo == (int)ITEM_LABEL.i_lab_length || 
                                                    mProtoLabel[index].IdInfo == (int)ITEM_LABEL.i_lab_xwymz))
                                         continue;
-                                    if (k == 2 && mProtoLabel[index].IdInfo != (int)ITEM_LABEL.i_lab_xwymz && 
-                                                  mProtoLabel[index].IdInfo != (int)ITEM_LABEL.i_lab_thick)
+                                    if (k == 2 && mProtoLabel[index].IdInfo == (int)ITEM_LABEL.i_lab_ywxmz)
                                         continue;
                                     //--
 
