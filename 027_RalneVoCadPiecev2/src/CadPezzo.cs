@@ -115,15 +115,15 @@ namespace RalneVo.CadPiece.v2
             for(sty = 1; sty <= 6; sty++) {
                 sidesLav[sty - 1, 0] = sidesLav[sty - 1, 1] = -1;
                 // Custom orientation is read only for valid sides and only when nSty is 1. sSides
-                // has no dots, so the ".n." search never matches and every side keeps its default.
-                if(sSides.IndexOf($".{sty}.") < 0 || nSty != 1) continue;
+                // holds bare digits, so the side digit is searched directly.
+                if(sSides.IndexOf(sty.ToString()) < 0 || nSty != 1) continue;
                 sTmp = stInitSideCust[sty - 1].Replace((char)31, '\xf');
                 CadStr.SbufToOneField(sTmp, ".12.", "", ref sidesLav[sty - 1, 0]);
                 CadStr.SbufToOneField(sTmp, ".23.", "", ref sidesLav[sty - 1, 1]);
                 // The pair is rejected if either index is missing, or if its concatenation (e.g.
-                // "12") starts the default marker of that side; IndexOf returns 0 only when the
-                // match is at the very start.
-                if (sidesLav[sty - 1, 0] <= 0 || sidesLav[sty - 1, 1] <= 0 || facetAssi[sty - 1].IndexOf($"{sidesLav[sty - 1, 0]}{sidesLav[sty - 1, 1]}") == 0) {
+                // "12") starts the default marker of that side right after its leading dot;
+                // IndexOf returns 1 only when the match is at that position.
+                if (sidesLav[sty - 1, 0] <= 0 || sidesLav[sty - 1, 1] <= 0 || facetAssi[sty - 1].IndexOf($"{sidesLav[sty - 1, 0]}{sidesLav[sty - 1, 1]}") == 1) {
                     sidesLav[sty - 1, 0] = sidesLav[sty - 1, 1] = -1;
                     }
                 else {
@@ -1067,6 +1067,7 @@ namespace RalneVo.CadPiece.v2
                                         GetParLav(ref oPar);
                                         bMirrorFull = (oPar.numValue > 0.5);
                                         // Angolo
+                                        bDataMove = false;
                                         /*8044*/oPar.Id = 8044;
                                         GetParLav(ref oPar);
                                         dVal3 = oPar.numValue;
@@ -1392,8 +1393,8 @@ namespace RalneVo.CadPiece.v2
                                     //
                                     sLavSides = @"LAV" + CAD_FNZTOOL.FNZ_SELPOLAV.ToString() + "TYPE" + ((int)nTpSel).ToString() + "FORCE1";
                                     //
-                                    if(nside > 0) sTmp += (@"|SIDE=" + sty.ToString());
-                                    nCode = Tool(CAD_TOOL.TOOL_SPECULA_XY, sLavSides, "", sTmp, string.Empty, ref sData);
+                                    string sTmpXY = sTmp + (nside > 0 ? (@"|SIDE=" + sty.ToString()) : "");
+                                    nCode = Tool(CAD_TOOL.TOOL_SPECULA_XY, sLavSides, "", sTmpXY, string.Empty, ref sData);
                                     //
                                     // DESELEZIONO LAV
                                     SelectLav(0);
@@ -1429,6 +1430,7 @@ namespace RalneVo.CadPiece.v2
                                                     stVal8020 = oPar.stData;
                                                     if(oPar.stData.StartsWith(@"VAR")) bRotate90In = true;
                                                     }
+                                                bDataRot90Out = false;
                                                 /*8021*/oPar.Id = 8021;
                                                 GetParLav(ref oPar);
                                                 dVal2 = oPar.numValue;
