@@ -122,12 +122,12 @@ namespace RalneVo.CadPiece.v2
             if (bField)
             {
                 //------------
-                stTmp = stSep + CadSectionLight.AREAMODE + nAreaMode.ToString() + 
-                        stSep + CadSectionLight.AREA + nArea.ToString() +
+                stTmp = stSep + CadSectionLight.AREAMODE + CAD_CST.FIELDS_ASSIGN + nAreaMode.ToString() + 
+                        stSep + CadSectionLight.AREA + CAD_CST.FIELDS_ASSIGN + nArea.ToString() +
                         //----
-                        stSep + CadSectionLight.DISTZERO + CAD_GEOS.AXIS_NAME_X + zeroArea.x.ToString(CAD_CST.FMT_UNIT) +
-                        stSep + CadSectionLight.DISTZERO + CAD_GEOS.AXIS_NAME_Y + zeroArea.y.ToString(CAD_CST.FMT_UNIT) +
-                        stSep + CadSectionLight.DISTZERO + CAD_GEOS.AXIS_NAME_Z + zeroArea.z.ToString(CAD_CST.FMT_UNIT);
+                        stSep + CadSectionLight.DISTZERO + CAD_GEOS.AXIS_NAME_X + CAD_CST.FIELDS_ASSIGN + zeroArea.x.ToString(CAD_CST.FMT_UNIT) +
+                        stSep + CadSectionLight.DISTZERO + CAD_GEOS.AXIS_NAME_Y + CAD_CST.FIELDS_ASSIGN + zeroArea.y.ToString(CAD_CST.FMT_UNIT) +
+                        stSep + CadSectionLight.DISTZERO + CAD_GEOS.AXIS_NAME_Z + CAD_CST.FIELDS_ASSIGN + zeroArea.z.ToString(CAD_CST.FMT_UNIT);
             }
             //-----
             if (bParams)

@@ -262,5 +262,21 @@ namespace Suite.Tests.Piece
             Assert.NotEqual(0, p.FileCreateLabel(file + ".missing", true, "", image, label));
             Assert.False(File.Exists(image));
         }
+
+        [Fact]
+        public void ExecutionAreaSurvivesItsText()
+        {
+            PieceExe exe = new PieceExe();
+            exe.Initialize();
+            exe.nAreaMode = 2;
+            exe.nArea = 3;
+            exe.zeroArea = new CAD_PNT3D(10, 20, 5);
+            PieceExe back = new PieceExe();
+            back.Initialize(exe.GetString(true, false, ""), "");
+            Assert.Equal(2, back.nAreaMode);
+            Assert.Equal(3, back.nArea);
+            Assert.Equal(20.0, back.zeroArea.y);
+        }
+
     }
 }
