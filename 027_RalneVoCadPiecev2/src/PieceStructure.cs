@@ -236,10 +236,9 @@ namespace RalneVo.CadPiece.v2
                                     unit = (byte)((stVal > 0) ? 1 : 0);
                                     break;
                                 case "Label":
-                                    // Zero and negative labels are both stored as 0 here. Because
-                                    // of this, a negative label can never be read back from a
-                                    // setting string.
-                                    copLabel = (short)((stVal > 0) ? stVal : 0);
+                                    // The label is stored as read, so negative code action labels
+                                    // are kept and zero stays invalid.
+                                    copLabel = stVal;
                                     break;
                                 case "Pin":
                                     // The value is parsed again as a double, because stVal holds
@@ -303,9 +302,14 @@ namespace RalneVo.CadPiece.v2
         /// <returns>true se per la componente richiesta esiste una definizione</returns>
         public bool IsSetting(bool bFlags, bool bProps, bool bCodes)
         {
-            // bFlags is accepted but no check here uses it. The result is true only when a
-            // requested Props or Codes text is non-empty. With both bProps and bCodes false it is
-            // always false.
+            // With bFlags, a set unit or label counts as a definition. Otherwise the result is
+            // true only when a requested Props or Codes text is non-empty. With all three flags
+            // false it is always false.
+            if (bFlags && (unit > 0 || copLabel != 0))
+            {
+                return true;
+            }
+
             if (bProps && !string.IsNullOrEmpty(stProps))
             {
                 return true;

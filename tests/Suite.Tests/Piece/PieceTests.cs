@@ -278,5 +278,16 @@ namespace Suite.Tests.Piece
             Assert.Equal(20.0, back.zeroArea.y);
         }
 
+        [Fact]
+        public void NestingCodeActionLabelSurvivesItsText()
+        {
+            PieceNesting nest = new PieceNesting();
+            nest.Initialize();
+            nest.copLabel = -2;
+            PieceNesting back = new PieceNesting();
+            back.Initialize(nest.GetString(false, ""), "");
+            Assert.Equal(-2, back.copLabel);
+            Assert.True(back.IsSetting(true, false, false));
+        }
     }
 }
