@@ -182,8 +182,8 @@ namespace RalneVo.ImageToPRINEFEN
 
 				// The dialog gets values already corrected by LoadSettingsFromXML, such as a scale
 				// clamped to 1..50.
-				Settings setting = new Settings(szPathConfig, manager.BackgroundColor, manager.ForegroundColor, manager.Scale);
-				setting.ShowDialog();
+				using (Settings setting = new Settings(szPathConfig, manager.BackgroundColor, manager.ForegroundColor, manager.Scale))
+					setting.ShowDialog();
 
 				return 0;
 			}
