@@ -95,9 +95,8 @@ namespace RalneVo.ImageToPRINEFEN
                 ProfileManager profileManager = new ProfileManager();
                 List<ProfileManager.Profile> liste = profileManager.GetProfiles(bitmap, BackgroundColor, ForegroundColor);
 
-                // The return value of DoTCNFile is ignored, so a failed write still yields true.
-                DoTCNFile(width, height, szPathFileOut, liste);
-                return true;
+                // A failed write of the program file yields false.
+                return DoTCNFile(width, height, szPathFileOut, liste) == 0;
             }
             catch
             {
@@ -139,10 +138,10 @@ namespace RalneVo.ImageToPRINEFEN
 
         private long DoTCNFile(int width, int height, string szPathFileOut, List<ProfileManager.Profile> liste)
         {
+            StreamWriter sw = null;
             try
             {
                 string prova = String.Empty;
-                StreamWriter sw = null;
                 sw = new StreamWriter(szPathFileOut, false, System.Text.Encoding.ASCII);
                 sw.WriteLine("(COM$gibi import image file ini xml 1.0)");
                 sw.WriteLine("0$0$0$0");
@@ -180,7 +179,14 @@ namespace RalneVo.ImageToPRINEFEN
                 sw.Close();
                 return 0;
             }
-            catch { return -1; }
+            catch
+            {
+                if (sw != null)
+                {
+                    try { sw.Close(); } catch { }
+                }
+                return -1;
+            }
         }
 
         private void ChangeInternalPixels(ref Bitmap bitmap, List<Point> pixelsIntoEdges, int color)
@@ -245,7 +251,7 @@ namespace RalneVo.ImageToPRINEFEN
                      top == foreColor.ToArgb() &&
                      topRight == foreColor.ToArgb() &&
                      right == foreColor.ToArgb() &&
-                     topRight == foreColor.ToArgb() &&
+                     bottomRight == foreColor.ToArgb() &&
                      bottom == foreColor.ToArgb() &&
                      bottomLeft == foreColor.ToArgb() &&
                      left == foreColor.ToArgb() &&

@@ -76,6 +76,15 @@ namespace Suite.Tests.Converters
         }
 
         [Fact]
+        public void Image_ProgramThatCannotBeWritten_IsReportedAsFailed()
+        {
+            string img = Image(120, 100);
+            CadInvokeCOM com = Host.Create("RalneVo.ImageToPRINEFEN.dll", "RalneVo.ImageToPRINEFEN.Converte");
+            string info, err;
+            Assert.Equal(-1, Host.Import(com, img, Path.Combine(dir, "missing", "img.tcn"), "", dir, out info, out err));
+        }
+
+        [Fact]
         public void Iso_IsConvertedToTcn()
         {
             File.WriteAllText(F("a.iso"), Iso);
