@@ -263,11 +263,14 @@ namespace ISOCNC
 
 				// The targets are pushed only after all five End values are set, so each target
 				// receives the value already converted to the axes' unit system.
-				this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('X', EndXYZPoint.X);
-				this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('Y', EndXYZPoint.Y);
-				this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('Z', EndXYZPoint.Z);
-				this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('C', EndCBPoint.X);
-				this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('B', EndCBPoint.Y);
+				if (this.isoAxesTargetCoords != null)
+				{
+					this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('X', EndXYZPoint.X);
+					this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('Y', EndXYZPoint.Y);
+					this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('Z', EndXYZPoint.Z);
+					this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('C', EndCBPoint.X);
+					this.isoAxesTargetCoords.UpdateAxisTargetCoordinate('B', EndCBPoint.Y);
+				}
 			}
 		}
 
