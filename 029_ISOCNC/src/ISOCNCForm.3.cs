@@ -114,11 +114,12 @@ namespace ISOCNC
 			if(!serverActive) return;
 
 			// Deactivate the server.
-			RemotingServices.Unmarshal(internalRef);
+			RemotingServices.Disconnect(this);
 			try
 			{
 				// Unregister channel
 				ChannelServices.UnregisterChannel(serverChannel);
+				serverActive = false;
 			}
 			catch(Exception e)
 			{
@@ -297,7 +298,7 @@ namespace ISOCNC
 								File.Copy(paEA.ProgramFilePath, fileDestPath);
 							}
 							// Insert a program in the selected list position.
-							if(!_remClientObj.AddProgramToListAtIndex(paEA.ProgramFilePath, paEA.Index))
+							if(_remClientObj.AddProgramToListAtIndex(fileDestPath, paEA.Index))
 							{
 								// If machine is in end then update this program.
 								if(_remClientObj.MachineOperativeStatus == (int)MachineOperatingState.End)
@@ -411,9 +412,10 @@ namespace ISOCNC
 			/// #IMPORTANTE# The state logic for the remotely coordinated activity is *all* here because it must 
 			///                be executed in "this" thread ( this problem gets complicated due to the threading 
 			///                "freedom" OLE seems to enjoy ).
-			if(rem_EventArgument is CommandRequestedEventArgs)
+			object handledArgument = rem_EventArgument;
+			if(handledArgument is CommandRequestedEventArgs)
 			{
-				switch(((CommandRequestedEventArgs)rem_EventArgument).Command)
+				switch(((CommandRequestedEventArgs)handledArgument).Command)
 				{
 					// Complete.
 					case 3:
@@ -588,7 +590,7 @@ namespace ISOCNC
 						isoFlux.ForceHold_ServerMode();
 						break;
 				}
-				rem_EventArgument = new object();
+				System.Threading.Interlocked.CompareExchange(ref rem_EventArgument, new object(), handledArgument);
 			}
 			else if(rem_EventArgument is OnClientConnectDisconnectEventArgs)
 			{
