@@ -100,6 +100,12 @@ namespace ISOCNC
 			catch (Exception e)
 			{
 				error = e.Message;
+				if (_remIPCChannel != null)
+				{
+					try { ChannelServices.UnregisterChannel(_remIPCChannel); } catch (Exception) { }
+					_remIPCChannel = null;
+				}
+				_remClientObj = null;
 				return false;
 			}
 		}
@@ -118,6 +124,7 @@ namespace ISOCNC
 					_remClientObj.AlarmNotification -= new ISOCNC.Remoting.AlarmNotificationEventHandler(_eventProxy_RemClientObj.LocallyHandleAlarmNotification);
 					_remClientObj.ListInfoResponse -= new ISOCNC.Remoting.ListInfoEventHandler(_eventProxy_RemClientObj.LocallyHandleListInfo);
 					_remClientObj.RPCUpdate -= new ISOCNC.Remoting.RPCUpdateEventHandler(_eventProxy_RemClientObj.LocallyHandleRPCUpdate);
+					_remClientObj.VariableCommandExecuted -= new VariableCommandExecutedEventHandler(_eventProxy_RemClientObj.LocallyHandleVariableCommandExecuted);
 				}
 				if (_eventProxy_RemClientObj != null)
 				{
@@ -128,6 +135,7 @@ namespace ISOCNC
 					_eventProxy_RemClientObj.AlarmNotification -= new ISOCNC.Remoting.AlarmNotificationEventHandler(this.RemClientObject_AlarmNotification);
 					_eventProxy_RemClientObj.ListInfoResponse -= new ISOCNC.Remoting.ListInfoEventHandler(this.RemClientObject_ListInfoResponse);
 					_eventProxy_RemClientObj.RPCUpdate -= new ISOCNC.Remoting.RPCUpdateEventHandler(this.RemClientObject_RPCUpdate);
+					_eventProxy_RemClientObj.VariableCommandExecuted -= new VariableCommandExecutedEventHandler(RemClientObject_VariableCommandExecuted);
 				}
 			}
 			catch (Exception)
@@ -216,7 +224,10 @@ namespace ISOCNC
 			{
 				// if the remote object is already set, stop this timer
 				if (_remClientObj != null)
+				{
 					_remClientStartTimer.Stop();
+					return;
+				}
 
 				// tentativo di aggancio oggetto Server da parte del Client.
 				if (SetUpRemotingClient(out error))
