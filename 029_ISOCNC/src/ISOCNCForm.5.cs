@@ -140,8 +140,8 @@ namespace ISOCNC
                 CompilableMatrix compMatrix = new CompilableMatrix(new AlbyConfigurationDevicePath(variablePath), albatros.Configuration);
                 object varValueObj = compMatrix.Device[r, c];
 
-                // Column 0 decides the type used to format every cell, whatever column c is.
-                if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.REAL)
+                // The type of column c decides how the cell is formatted.
+                if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.REAL)
                 {
                     float varValuefloat = 0;
                     // If TryParse fails, the value stays 0, and "0.000…" is returned with true.
@@ -152,26 +152,26 @@ namespace ISOCNC
                     varValue = varValuefloat.ToString("N20", System.Globalization.CultureInfo.InvariantCulture);
                     varType = VariableType.FLOAT;
                 }
-                else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.DOUBLE)
+                else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.DOUBLE)
                 {
                     double varValuedouble = 0;
                     double.TryParse(varValueObj.ToString(), out varValuedouble);
                     varValue = varValuedouble.ToString("N20", System.Globalization.CultureInfo.InvariantCulture);
                     varType = VariableType.DOUBLE;
                 }
-                else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.LONG)
+                else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.LONG)
                 {
                     int varValueInt = 0;
                     int.TryParse(varValueObj.ToString(), out varValueInt);
                     varValue = varValueInt.ToString();
                     varType = VariableType.INT;
                 }
-                else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.CHAR)
+                else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.CHAR)
                 {
                     varValue = varValueObj.ToString();
                     varType = VariableType.CHAR;
                 }
-                else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.STRING)
+                else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.STRING)
                 {
                     varValue = varValueObj.ToString();
                     varType = VariableType.STRING;
@@ -212,28 +212,28 @@ namespace ISOCNC
 				CompilableMatrix compMatrix = new CompilableMatrix(new AlbyConfigurationDevicePath(variablePath), albatros.Configuration);
 				object varValueObj = compMatrix.Device[r, c];
 
-				// As in the read, the type of column 0 decides the conversion for every cell.
-				if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.LONG)
+				// As in the read, the type of column c decides the conversion for the cell.
+				if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.LONG)
 				{
 					varType = VariableType.INT;
 					compMatrix.Device[r, c] = Convert.ToInt32(varValue);
 				}
-				else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.REAL)
+				else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.REAL)
 				{
 					varType = VariableType.FLOAT;
-					compMatrix.Device[r, c] = Convert.ToSingle(varValue);
+					compMatrix.Device[r, c] = float.Parse(varValue, NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
 				}
-				else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.DOUBLE)
+				else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.DOUBLE)
 				{
 					varType = VariableType.DOUBLE;
-					compMatrix.Device[r, c] = Convert.ToDouble(varValue);
+					compMatrix.Device[r, c] = double.Parse(varValue, NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
 				}
-				else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.CHAR)
+				else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.CHAR)
 				{
 					varType = VariableType.CHAR;
 					compMatrix.Device[r, c] = varValue;
 				}
-				else if (compMatrix.Device.ColumnInfos[0].Type == AlbyVar.DataType.STRING)
+				else if (compMatrix.Device.ColumnInfos[c].Type == AlbyVar.DataType.STRING)
 				{
 					varType = VariableType.STRING;
 					compMatrix.Device[r, c] = varValue;
@@ -377,12 +377,12 @@ namespace ISOCNC
 				else if (varVector.Device.Type == AlbyVar.DataType.REAL)
 				{
 					varType = VariableType.FLOAT;
-					varVector.Device[r].Value = Convert.ToSingle(varValue);
+					varVector.Device[r].Value = float.Parse(varValue, NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
 				}
 				else if (varVector.Device.Type == AlbyVar.DataType.DOUBLE)
 				{
 					varType = VariableType.DOUBLE;
-					varVector.Device[r].Value = Convert.ToDouble(varValue);
+					varVector.Device[r].Value = double.Parse(varValue, NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture);
 				}
 				else if (varVector.Device.Type == AlbyVar.DataType.CHAR)
 				{
