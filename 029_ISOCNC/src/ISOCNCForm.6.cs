@@ -93,9 +93,8 @@ namespace ISOCNC
 
 		private void Isocnc_Loading_Timer_Tick(object sender, EventArgs e)
 		{
-			// Runs once: isocnc_loaded is cleared at the end of the first tick, so later ticks
-			// change nothing. Hiding here instead of in Load lets the form finish being shown
-			// first.
+			// Runs once: the timer is stopped and released at the end of the first tick. Hiding
+			// here instead of in Load lets the form finish being shown first.
 			if (isocnc_loaded && configFile.AppConfiguration.ISOCNCHiddenForUser)
 			{
 				switch (prinefenPass.CurrentAccessLevel)
@@ -111,8 +110,10 @@ namespace ISOCNC
 						break;
 				}
 			}
-			// The timer itself keeps ticking every 200 ms after this.
+			// The timer is stopped and released after this first tick.
 			isocnc_loaded = false;
+			this.isocnc_Loading_Timer.Stop();
+			this.isocnc_Loading_Timer.Dispose();
 		}
 
 
