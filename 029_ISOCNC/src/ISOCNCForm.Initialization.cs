@@ -408,11 +408,8 @@ namespace ISOCNC
 						string filename = filenameArray[filenameArray.Length - 1];
 						if (filename.Split('.').Length > 1)
 						{
-							// Drops the last four characters on the assumption of a three-letter
-							// extension plus dot; a name such as "a.b" splits into two parts yet
-							// loses more than its extension, and a name shorter than four
-							// characters throws here.
-							filename = filename.Substring(0, filename.Length - 4);
+							// Drops the extension, i.e. everything from the last dot onwards.
+							filename = filename.Substring(0, filename.LastIndexOf('.'));
 							// set the form text name to the initial document name
 							Text = applicationProductName + " " + Application.ProductVersion.ToString() + " | " +
 								_CncTPA_ModuleNumber.ToString() + " - " + filename;
