@@ -83,8 +83,8 @@ namespace ISOCNC
 			}
 			
 			/// <summary>
-			/// Every button is read here, so all six must be non-null; the returned text never gets
-			/// a closing bracket.
+			/// Every button is read here, so all six must be non-null; the returned text is enclosed
+			/// in brackets.
 			/// </summary>
 			public override string ToString()
 			{
@@ -95,7 +95,7 @@ namespace ISOCNC
 				string Step = "  Step: " + this.btnStep.ButtonState;
 				string Pending = "  Pending: " + this.btnPending.ButtonState;
 				
-				return "[" + SetPoint + ", " + Start + ", " + Stop + ", " + End + ", " + Step + ", " + Pending;
+				return "[" + SetPoint + ", " + Start + ", " + Stop + ", " + End + ", " + Step + ", " + Pending + "]";
 			}
 		}
 		
