@@ -163,9 +163,9 @@ namespace ISOCNC
 		{
 			// The running flag is cleared before anything is saved or disposed, while isoFlux
 			// still exists; after isoFlux is disposed further down, this variable can no longer be
-			// reached. The cast leaves a null isoFlux as null, but an isoFlux of another concrete
-			// type, such as DebugISOFlux, makes the cast throw.
-			if (((FWManagedISOFlux)isoFlux != null) && (((FWManagedISOFlux)isoFlux).VariablesAndFunctions != null) && (((FWManagedISOFlux)isoFlux).VariablesAndFunctions.ISOCNC_RunningGPLVariable != null))
+			// reached. The type test skips a null isoFlux and an isoFlux of another concrete
+			// type, such as DebugISOFlux.
+			if ((isoFlux is FWManagedISOFlux) && (((FWManagedISOFlux)isoFlux).VariablesAndFunctions != null) && (((FWManagedISOFlux)isoFlux).VariablesAndFunctions.ISOCNC_RunningGPLVariable != null))
 			{
 				((FWManagedISOFlux)isoFlux).VariablesAndFunctions.ISOCNC_RunningGPLVariable.Value = 0;
 			}
@@ -633,9 +633,11 @@ namespace ISOCNC
 				case ISOCNCMode.Debug:
 					// The dialog is modal and blocks until it is closed; its settings are returned
 					// as they are, whether or not the user confirmed.
-					DebugModeSettingsForm f = new DebugModeSettingsForm(applicationStartupPath);
-					f.ShowDialog();
-					return f.FileCreatorSettings;
+					using (DebugModeSettingsForm f = new DebugModeSettingsForm(applicationStartupPath))
+					{
+						f.ShowDialog();
+						return f.FileCreatorSettings;
+					}
 			}
 
 			return null;
