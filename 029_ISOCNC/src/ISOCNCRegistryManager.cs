@@ -59,18 +59,19 @@ namespace ISOCNC
         /// </summary>
         RegistryKey GetISOFluxKey(AccessMode mode, ushort isoFluxID)
         {
-           RegistryKey isoFluxesKey = GetISOFluxesKey(AccessMode.Write);
+           using (RegistryKey isoFluxesKey = GetISOFluxesKey(AccessMode.Write))
+           {
+               if (isoFluxesKey == null)
+                   return null;
 
-           if (isoFluxesKey == null)
-               return null;
+               // Subkey name is the stem plus the id, e.g. flux 0 gives "ISOFlux0".
+               string keyString = ISOFluxStem + isoFluxID.ToString();
 
-           // Subkey name is the stem plus the id, e.g. flux 0 gives "ISOFlux0".
-           string keyString = ISOFluxStem + isoFluxID.ToString();
+               if (mode == AccessMode.Read)
+                   return isoFluxesKey.OpenSubKey(keyString);
 
-           if (mode == AccessMode.Read)
-               return isoFluxesKey.OpenSubKey(keyString);
-
-           return isoFluxesKey.CreateSubKey(keyString);
+               return isoFluxesKey.CreateSubKey(keyString);
+           }
         }
 
 
@@ -124,9 +125,10 @@ namespace ISOCNC
         /// </summary>
         public void SaveCurrentOpenISOFilesToRegistry()
         {
-            RegistryKey isoFlux0Key = GetISOFluxKey(AccessMode.Write, 0);
-
-            isoFlux0Key.SetValue(OpenFilePathValueString, WF.OpenISOFilePath);
+            using (RegistryKey isoFlux0Key = GetISOFluxKey(AccessMode.Write, 0))
+            {
+                isoFlux0Key.SetValue(OpenFilePathValueString, WF.OpenISOFilePath);
+            }
         }
 
 
@@ -140,17 +142,18 @@ namespace ISOCNC
         /// </summary>
         public bool LoadCurrentOpenISOFilesFromRegistry(out string openFilePath)
         {
-            RegistryKey isoFlux0Key = GetISOFluxKey(AccessMode.Read, 0);
-
-            if (isoFlux0Key == null)
+            using (RegistryKey isoFlux0Key = GetISOFluxKey(AccessMode.Read, 0))
             {
-                openFilePath = "";
-                return false;
-            }
+                if (isoFlux0Key == null)
+                {
+                    openFilePath = "";
+                    return false;
+                }
 
-            // A missing value converts to an empty string, not null, so the length test below is
-            // safe.
-            openFilePath = Convert.ToString(isoFlux0Key.GetValue(OpenFilePathValueString));
+                // A missing value converts to an empty string, not null, so the length test below is
+                // safe.
+                openFilePath = Convert.ToString(isoFlux0Key.GetValue(OpenFilePathValueString));
+            }
 
             if (openFilePath.Length == 0)
             {
@@ -176,12 +179,13 @@ namespace ISOCNC
 
         public void SaveCurrentISOCNCModeToRegistry()
         {
-            RegistryKey operatingModeKey = GetOperationKey(AccessMode.Write);
+            using (RegistryKey operatingModeKey = GetOperationKey(AccessMode.Write))
+            {
+                ISOCNCForm.ISOCNCMode mode = WF.OperatingMode;
 
-            ISOCNCForm.ISOCNCMode mode = WF.OperatingMode;
-
-            // Stored as the enum name so the Load side can parse it back with Enum.Parse.
-            operatingModeKey.SetValue(ModeValueString, mode.ToString());
+                // Stored as the enum name so the Load side can parse it back with Enum.Parse.
+                operatingModeKey.SetValue(ModeValueString, mode.ToString());
+            }
         }
 
 
@@ -196,12 +200,15 @@ namespace ISOCNC
         /// </summary>
         public bool LoadCurrentISOCNCModeFromRegistry()
         {
-            RegistryKey operatingModeKey = GetOperationKey(AccessMode.Read);
+            string modeString;
 
-            if (operatingModeKey == null)
-                return false;
+            using (RegistryKey operatingModeKey = GetOperationKey(AccessMode.Read))
+            {
+                if (operatingModeKey == null)
+                    return false;
 
-            string modeString = Convert.ToString(operatingModeKey.GetValue(ModeValueString));
+                modeString = Convert.ToString(operatingModeKey.GetValue(ModeValueString));
+            }
 
             try
             {
@@ -222,9 +229,10 @@ namespace ISOCNC
 
         public void SaveCurrentVisibleInMFAToRegistry()
         {
-            RegistryKey operatingModeKey = GetOperationKey(AccessMode.Write);
-
-            operatingModeKey.SetValue(MFAValueString, WF.VisibleInMFA.ToString());
+            using (RegistryKey operatingModeKey = GetOperationKey(AccessMode.Write))
+            {
+                operatingModeKey.SetValue(MFAValueString, WF.VisibleInMFA.ToString());
+            }
         }
 
 
@@ -236,12 +244,15 @@ namespace ISOCNC
         /// </summary>
         public bool LoadCurrentVisibleInMFAFromRegistry()
         {
-            RegistryKey operatingModeKey = GetOperationKey(AccessMode.Read);
+            string vString;
 
-            if (operatingModeKey == null)
-                return false;
+            using (RegistryKey operatingModeKey = GetOperationKey(AccessMode.Read))
+            {
+                if (operatingModeKey == null)
+                    return false;
 
-            string vString = Convert.ToString(operatingModeKey.GetValue(MFAValueString));
+                vString = Convert.ToString(operatingModeKey.GetValue(MFAValueString));
+            }
 
             try
             {
@@ -267,9 +278,10 @@ namespace ISOCNC
         /// </summary>
         public void SaveCurrentRegistersIndexToRegistry()
         {
-            RegistryKey machineStatusKey = GetMachineStatusKey(AccessMode.Write);
-
-            machineStatusKey.SetValue(RegistersIndexString, WF.RegistersIndexValue);
+            using (RegistryKey machineStatusKey = GetMachineStatusKey(AccessMode.Write))
+            {
+                machineStatusKey.SetValue(RegistersIndexString, WF.RegistersIndexValue);
+            }
         }
 
 
@@ -281,12 +293,15 @@ namespace ISOCNC
         /// </summary>
         public bool LoadCurrentRegistersIndexToRegistry()
         {
-            RegistryKey machineStatusKey = GetMachineStatusKey(AccessMode.Read);
+            string rIndex;
 
-            if (machineStatusKey == null)
-                return false;
+            using (RegistryKey machineStatusKey = GetMachineStatusKey(AccessMode.Read))
+            {
+                if (machineStatusKey == null)
+                    return false;
 
-            string rIndex = Convert.ToString(machineStatusKey.GetValue(RegistersIndexString));
+                rIndex = Convert.ToString(machineStatusKey.GetValue(RegistersIndexString));
+            }
 
             try
             {
@@ -306,16 +321,17 @@ namespace ISOCNC
 
         public void SaveCurrentVisibleInOutfitParamToRegistry()
         {
-            RegistryKey operatingModeKey = GetOperationKey(AccessMode.Write);
-
-            // Any failure while writing this value is swallowed, so saving it never throws past
-            // here.
-            try
+            using (RegistryKey operatingModeKey = GetOperationKey(AccessMode.Write))
             {
-                operatingModeKey.SetValue(ParamVisibleString, WF.VisibleInParamTab.ToString());
+                // Any failure while writing this value is swallowed, so saving it never throws past
+                // here.
+                try
+                {
+                    operatingModeKey.SetValue(ParamVisibleString, WF.VisibleInParamTab.ToString());
+                }
+                catch
+                { }
             }
-            catch
-            { }
         }
 
 
@@ -326,12 +342,15 @@ namespace ISOCNC
         /// </summary>
         public bool LoadCurrentVisibleInOutfitParamFromRegistry()
         {
-            RegistryKey operatingModeKey = GetOperationKey(AccessMode.Read);
+            string pString;
 
-            if (operatingModeKey == null)
-                return false;
+            using (RegistryKey operatingModeKey = GetOperationKey(AccessMode.Read))
+            {
+                if (operatingModeKey == null)
+                    return false;
 
-            string pString = Convert.ToString(operatingModeKey.GetValue(ParamVisibleString));
+                pString = Convert.ToString(operatingModeKey.GetValue(ParamVisibleString));
+            }
 
             try
             {
