@@ -1459,6 +1459,8 @@ namespace ISOCNC.ISOFluxes
 				{
 					OperatingStateAllowedTransitions.VerifyTransition(CurrentOperatingState, OperatingState.Hold,
 						RequestDirection.Outgoing);
+					ExecutionModeAllowedTransitions.VerifyTransition(CurrentOperatingState, OperatingState.Hold,
+						CurrentExecutionMode, RequestDirection.Outgoing);
 
 					buttonsActuators.MDIStartBA.ButtonStateRequested = FWManaged_MDIManager_ButtonsActuators.ButtonActuator.ButtonState.Released;
 					buttonsActuators.MDIEndBA.ButtonStateRequested = FWManaged_MDIManager_ButtonsActuators.ButtonActuator.ButtonState.Released;
@@ -2579,15 +2581,21 @@ namespace ISOCNC.ISOFluxes
 					// FWMISOFEC01 means the outfit matrixes could not be sent to Albatros. Missing
 					// or unconfigured parametrics are reported by the two more specific codes
 					// below, and FWMISOFEC11 appends the offending element to its message.
+					this.sssesActuator.Dispose();
+					this.pelraBex.Dispose();
 					throw new FWManagedISOFluxException(FWManagedISOFluxExceptionCode.FWMISOFEC01, MessagesResourceManager.GetMessageOf(MessagesCodes.FWMISOFEC01));
 				}
 			}
 			catch (CompilableOutfitMatrixesSequence.IsoParLackingException fe)
 			{
+				this.sssesActuator.Dispose();
+				this.pelraBex.Dispose();
 				throw new FWManagedISOFluxException(FWManagedISOFluxExceptionCode.FWMISOFEC04, MessagesResourceManager.GetMessageOf(MessagesCodes.FWMISOFEC04), fe);
 			}
 			catch (CompilableOutfitMatrixesSequence.IsoParNotConfigured fe)
 			{
+				this.sssesActuator.Dispose();
+				this.pelraBex.Dispose();
 				throw new FWManagedISOFluxException(FWManagedISOFluxExceptionCode.FWMISOFEC11, MessagesResourceManager.GetMessageOf(MessagesCodes.FWMISOFEC11) + fe.Element, fe);
 			}
 
@@ -2615,7 +2623,14 @@ namespace ISOCNC.ISOFluxes
 				// successful processor construction.
 				this.pelraBex.GPLInstDict = ((FWManagedISOProcessor) this.processor).GPLInstrDict;
 			}
-			catch (Exception e) { throw new ISOFluxException(ISOFluxExceptionCode.IFEC02, e); }
+			catch (Exception e)
+			{
+				// Disposes of the objects created so far to undo the operations performed so far.
+				cvUpdater.Dispose();
+				this.sssesActuator.Dispose();
+				this.pelraBex.Dispose();
+				throw new ISOFluxException(ISOFluxExceptionCode.IFEC02, e);
+			}
 
 			// Subscribes to the ISOProcessor relevant events.
 			((FWManagedISOProcessor) this.processor).FValueChanged += new FWManagedISOProcessor.FValueChangedEventHandler(this.FWManagedISOFlux_FValueChanged);
@@ -3098,9 +3113,12 @@ namespace ISOCNC.ISOFluxes
 			// The order matches the undo sequence in the constructor: updaters and processor
 			// first, then the actuator, and PELRABEX last, because the actuator unhooks itself
 			// from it.
+			this.isocncDSCs.ISOPar.UpdateOutfitCmd -= new ISOCNC.Param.ISOOutfitPar.UpdateOutfitCmdEventHandler(this.ISOOutfitPar_UpdateOutfitCmd);
+			this.isocncDSCs.ISOFileManager.ValidateISOFile -= this.ISOFileManager_ValidateISOFile;
 			msvUpdater.Dispose();
 			this.processor.Dispose();
 			cvUpdater.Dispose();
+			this.mdiSSESActuator.Dispose();
 			this.sssesActuator.Dispose();
 			this.pelraBex.Dispose();
 		}
