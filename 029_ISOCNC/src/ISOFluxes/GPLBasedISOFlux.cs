@@ -102,9 +102,8 @@ namespace ISOCNC.ISOFluxes
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool SearchISOGroup(ushort moduleIndex)
         {
-            // Always scans module 0's groups whatever moduleIndex is passed; the parameter is not
-            // read here.
-            foreach (AlbyGroup g in albatros.Configuration.Modules[0].Groups)
+            // Scans the groups of the module at moduleIndex.
+            foreach (AlbyGroup g in albatros.Configuration.Modules[moduleIndex].Groups)
             {
                 if (String.Compare(g.Name, ISOLibraryOrGroupName, true) == 0)
                     return true;
