@@ -23,6 +23,7 @@ namespace ISOCNC
         private CharVector activeMVector = null;
         private RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Double sVariable = null;
         private FValue fVariable = null;
+        private ActiveGs activeGs = null;
 
 		#endregion Private variables
 
@@ -43,6 +44,7 @@ namespace ISOCNC
             this.outfitStatusVector = outfitStatusVector;
             this.sVariable = sVariable;
             this.fVariable = fVariable;
+            this.activeGs = activeGs;
 
 			//Initialize MachineStatusVisualizer event listeners
 
@@ -101,8 +103,7 @@ namespace ISOCNC
 
 			//active g's
 			activeGs.MotionGSet += new ActiveGs.MotionGSettingEventHandler(activeGs_MotionGSet);
-			// The active G handlers are attached here; the Dispose method below has no matching
-			// removal for them.
+			// The active G handlers are attached here; the Dispose method below removes them.
 			activeGs.MotionGReset += new ActiveGs.MotionGResettingEventHandler(activeGs_MotionGReset);
 			activeGs.MotionGChanged += new ActiveGs.MotionGChangeEventHandler(activeGs_MotionGChanged);
 			activeGs.PlaneSelectionGChanged += new ActiveGs.PlaneSelectionGChangeEventHandler(activeGs_PlaneSelectionGChanged);
@@ -198,6 +199,19 @@ namespace ISOCNC
 
                     //S variable
                     this.sVariable.Changed -= new RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbySimpleVariable.Double.ChangeEventHandler(this.sVariable_Changed);
+
+                    //active g's
+                    this.activeGs.MotionGSet -= new ActiveGs.MotionGSettingEventHandler(activeGs_MotionGSet);
+                    this.activeGs.MotionGReset -= new ActiveGs.MotionGResettingEventHandler(activeGs_MotionGReset);
+                    this.activeGs.MotionGChanged -= new ActiveGs.MotionGChangeEventHandler(activeGs_MotionGChanged);
+                    this.activeGs.PlaneSelectionGChanged -= new ActiveGs.PlaneSelectionGChangeEventHandler(activeGs_PlaneSelectionGChanged);
+                    this.activeGs.FaceCoordinateSystemGChanged -= new ActiveGs.FaceCoordinateSystemGChangeEventHandler(activeGs_FaceCoordinateSystemGChanged);
+                    this.activeGs.FeedRateModeGChange -= new ActiveGs.FeedRateModeGChangeEventHandler(activeGs_FeedRateModeGChange);
+                    this.activeGs.InterpolationTypeGChanged -= new ActiveGs.InterpolationTypeGChangeEventHandler(activeGs_InterpolationTypeGChanged);
+                    this.activeGs.ProfileReductionGChanged -= new ActiveGs.ProfileReductionGChangeEventHandler(activeGs_ProfileReductionGChanged);
+                    this.activeGs.ToolRadiusCompensationGChanged -= new ActiveGs.ToolRadiusCompensationGChangeEventHandler(activeGs_ToolRadiusCompensationGChanged);
+                    this.activeGs.UnitsSystemGChanged -= new ActiveGs.UnitsSystemGChangeEventHandler(activeGs_UnitsSystemGChanged);
+                    this.activeGs.DistanceModeGChanged -= new ActiveGs.DistanceModeGChangeEventHandler(activeGs_DistanceModeGChanged);
 
                     //F variable
                     this.fVariable.Changed -= new FValue.ChangedEventHandler(this.fVariable_Changed);
