@@ -66,10 +66,13 @@ namespace ISOCNC
         /// </summary>
         private void SynopticForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closes that reach this event are cancelled and the form is hidden instead. The
+            // User closes that reach this event are cancelled and the form is hidden instead. The
             // synoptic control and its page survive for the next Show.
-            e.Cancel = true;
-            this.Hide();
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
         }
         private void SynopticForm_Load(object sender, EventArgs e)
         {
@@ -90,9 +93,8 @@ namespace ISOCNC
                 }
                 else
                 {
-                    // The paths are joined by plain concatenation, so both directories must end
-                    // with a separator.
-                    object[] parameters = new object[] { dirSynoptic + @"StdSynoptic\", dirBin + "Syn.ini" };
+                    // Neither directory ends with a separator, so one is put before each name.
+                    object[] parameters = new object[] { dirSynoptic + @"\StdSynoptic\", dirBin + @"\Syn.ini" };
                     methodInfo.Invoke(_Synoptic, parameters);
 
                 }
@@ -114,7 +116,7 @@ namespace ISOCNC
             try
             {
                 TpaIni.GetDirSynoptic();
-                return OpenSynopticPage(@"StdSynoptic\Synoptic.tcf", out error);
+                return OpenSynopticPage(@"Synoptic.tcf", out error);
             }
             catch (Exception ex)
             {
@@ -140,7 +142,7 @@ namespace ISOCNC
                 dirSynoptic = TpaIni.GetDirSynoptic();
                 // synPage is relative to the StdSynoptic folder. If the file is missing, the
                 // current page stays open.
-                if (File.Exists(dirSynoptic + @"StdSynoptic\" + synPage))
+                if (File.Exists(dirSynoptic + @"\StdSynoptic\" + synPage))
                 {
                     // The open page is closed before the new one is shown.
                     MethodInfo methodInfo = _SynopticType.GetMethod("CloseSynoptic");
@@ -153,7 +155,7 @@ namespace ISOCNC
                     methodInfo = _SynopticType.GetMethod("ShowSynopticPage");
                     if (methodInfo != null)
                     {
-                        object[] parameters = new object[] { dirSynoptic + @"StdSynoptic\" + synPage, dirBin + "Syn.ini" };
+                        object[] parameters = new object[] { dirSynoptic + @"\StdSynoptic\" + synPage, dirBin + @"\Syn.ini" };
                         methodInfo.Invoke(_Synoptic, parameters);
                     }
                 }
