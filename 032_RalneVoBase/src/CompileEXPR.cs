@@ -338,7 +338,7 @@ namespace RalneVo.Base
         private void PushZero()
         {
             // Pushes Operand.Null, not 0.0, so later steps do not treat it as a numeric zero.
-            Push(Operand.Null);
+            Push((Object)Operand.Null);
         }
 
         /// <summary>
@@ -719,7 +719,7 @@ namespace RalneVo.Base
                     {
                         throw new Exception("Modulo di zero.");
                     }
-                    return IsOne(secondo);
+                    return IsOne(secondo) && IsValue(primo);
                 case Operand.Somma:
                     if (IsZero(primo) && IsValue(secondo))
                     {
@@ -730,8 +730,8 @@ namespace RalneVo.Base
                     // x - 0 reduces to x; 0 - x is kept, because it is not the same as x.
                     return IsZero(secondo);
                 case Operand.Potenza:
-                    // x ^ 0 and x ^ 1 both reduce; see SimplifyForTwoVarArgs.
-                    return IsZero(secondo) || IsOne(secondo);
+                    // x ^ 1 reduces, and x ^ 0 when x is a single value; see SimplifyForTwoVarArgs.
+                    return IsOne(secondo) || (IsZero(secondo) && IsValue(primo));
                 default:
                     return false;
             }
