@@ -220,7 +220,7 @@ namespace RalneVo.Base.Diagnostics {
 
 		public static void WriteLineIf (bool condition, object value) {
 			if (condition)
-				Write(value);
+				WriteLine(value);
 		}
 
 		
@@ -242,7 +242,7 @@ namespace RalneVo.Base.Diagnostics {
 
 		public static void WriteLineIf (bool condition, byte[] byteArray) {
 			if (condition)
-				Write(byteArray);
+				WriteLine(byteArray);
 		}
 
 
