@@ -28,7 +28,11 @@ namespace RalneVo.Base.Drawing {
 					return;
 				}
 
-				// A current width of 0 gives an infinite or NaN ratio.
+				// A current width of 0 would give an infinite or NaN ratio, so height is kept.
+				if(width == 0) {
+					width = value;
+					return;
+				}
 				double ratio = (double)(value)/(double)(width);
 				width = value;
 				height = (int)(height*ratio);
