@@ -28,7 +28,11 @@ namespace RalneVo.Base.Drawing {
 					return;
 				}
 
-				// A current width of 0 makes the ratio infinite or NaN.
+				// A current width of 0 gives no ratio to keep, so only the width is set.
+				if(width == 0) {
+					width = value;
+					return;
+				}
 				double ratio = value/width;
 				width = value;
 				height *= ratio;
@@ -85,7 +89,7 @@ namespace RalneVo.Base.Drawing {
 		}
 
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			return 0;
 		}
 
 		public override string ToString() {
