@@ -70,7 +70,9 @@ namespace RalneVo.Base.Drawing {
 
 			// The thumbnail has the proportional size computed above, e.g. 400x200 with max
 			// 100x100 gives 100x50.
-			return resetImage.GetThumbnailImage(fpsz.Width, fpsz.Height, null, IntPtr.Zero);
+			Image thumbnail = resetImage.GetThumbnailImage(fpsz.Width, fpsz.Height, null, IntPtr.Zero);
+			resetImage.Dispose();
+			return thumbnail;
 		}
 
 		#endregion
