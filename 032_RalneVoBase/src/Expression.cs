@@ -325,18 +325,12 @@ namespace RalneVo.Base
 				return false;
 			}
 			string capsWord = word.ToUpper();
-			// Substring matching rejects any name that contains a function name, such as "DESIGN"
-			// (contains SIN) or "COST" (contains COS).
+			// Operator symbols and brackets inside a word are rejected; function names are
+			// matched only as whole words by IsOperand.
 			if(capsWord.Contains("+") || capsWord.Contains("-") ||
 				capsWord.Contains("*") || capsWord.Contains("/") ||
 				capsWord.Contains("%") || capsWord.Contains("^") ||
-				capsWord.Contains("ABS") || capsWord.Contains("ROUND") ||
-				capsWord.Contains("TRUNC") || capsWord.Contains("LOG") ||
-				capsWord.Contains("LOGDEC") || capsWord.Contains("EXP") ||
-				capsWord.Contains("SQR") || capsWord.Contains("SIN") ||
-				capsWord.Contains("COS") || capsWord.Contains("TAN") ||
-				capsWord.Contains("ARCSIN") || capsWord.Contains("ARCCOS") ||
-				capsWord.Contains("ARCTAN") || capsWord.Contains("(") ||
+				capsWord.Contains("(") ||
 				capsWord.Contains(")") 
 				)
 			{

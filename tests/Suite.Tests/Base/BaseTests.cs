@@ -65,6 +65,12 @@ namespace Suite.Tests.Base
         }
 
         [Fact]
+        public void ANameThatHoldsAFunctionNameIsAVariable()
+        {
+            Assert.Equal(new object[] { Operand.Moltiplicazione, "COST", "2" }, new Expression("COST * 2").PreFixExpr);
+        }
+
+        [Fact]
         public void ExpressionErrorsNameTheWordOrTheMissingBracket()
         {
             Assert.Equal("4", Assert.Throws<Expression.SyntaxException>(() => new Expression("X * 3 4")).WordInError);
