@@ -53,16 +53,24 @@ namespace RalneVo.Base.RegistryManagement {
 					return null;
 				}
 				tpaKey = softwareKey.OpenSubKey(CompanyNameString);
+				softwareKey.Close();
 				if(tpaKey == null) {
 					return null;
 				}
-				return tpaKey.OpenSubKey(appName);
+				RegistryKey readAppKey = tpaKey.OpenSubKey(appName);
+				tpaKey.Close();
+				return readAppKey;
 			}
 
 			// open Software key with write permissions
 			// open/create company key
 			// open/create the current application Key
-			return Registry.CurrentUser.OpenSubKey(SoftwareKeyString, true).CreateSubKey(CompanyNameString).CreateSubKey(appName);
+			softwareKey = Registry.CurrentUser.OpenSubKey(SoftwareKeyString, true);
+			tpaKey = softwareKey.CreateSubKey(CompanyNameString);
+			softwareKey.Close();
+			RegistryKey writeAppKey = tpaKey.CreateSubKey(appName);
+			tpaKey.Close();
+			return writeAppKey;
 		}
 
 		/// <summary>
@@ -71,6 +79,9 @@ namespace RalneVo.Base.RegistryManagement {
 		/// </summary>
 		protected RegistryKey GetLatestUseKey(AccessMode mode) {
 			// at first retrieve the application key
+			if(appKey != null) {
+				appKey.Close();
+			}
 			if((appKey = GetAppKey(mode)) == null) {
 				return null;
 			}
@@ -85,6 +96,9 @@ namespace RalneVo.Base.RegistryManagement {
 		/// </summary>
 		public void SaveClosingConditionsToRegistry(CloseReason closingReason, DateTime closingTime) {
 			// create the [HK_CURRENT_USER\Software\Company\App\LatestUse] Key
+			if(latestUseKey != null) {
+				latestUseKey.Close();
+			}
 			latestUseKey = GetLatestUseKey(AccessMode.WriteTo);
 
 			// save both the closing reason and the end user time 
@@ -99,6 +113,9 @@ namespace RalneVo.Base.RegistryManagement {
 		/// </summary>
 		public bool RetrieveClosingConditionsFromRegistry(out CloseReason closingReason, out DateTime closingTime) {
 			// open the [HK_CURRENT_USER\Software\Company\App\LatestUse] Key with the current application
+			if(latestUseKey != null) {
+				latestUseKey.Close();
+			}
 			if((latestUseKey = GetLatestUseKey(AccessMode.ReadFrom)) == null) {
 				closingReason = CloseReason.None;
 				closingTime = new DateTime();
