@@ -64,11 +64,14 @@ namespace RalneVo.Base.RegistryManagement {
 				RegistryKey locationKey = windowKey.CreateSubKey(LocationKeyString);
 				locationKey.SetValue(XValueStr, wf.DesktopLocation.X);
 				locationKey.SetValue(YValueStr, wf.DesktopLocation.Y);
+				locationKey.Close();
 
 				RegistryKey sizeKey = windowKey.CreateSubKey(SizeKeyString);
 				sizeKey.SetValue(WidthValueStr, wf.Width);
 				sizeKey.SetValue(HeightValueStr, wf.Height);
+				sizeKey.Close();
 			}
+			windowKey.Close();
 		}
 
         /// <summary>
@@ -85,6 +88,7 @@ namespace RalneVo.Base.RegistryManagement {
 
 			object fwsValue = windowKey.GetValue(StateValueStr);
 			if(fwsValue == null) {
+				windowKey.Close();
 				return false;
 			}
 
@@ -93,6 +97,7 @@ namespace RalneVo.Base.RegistryManagement {
 				// leaves the restored state on the form.
 				wf.WindowState = (FormWindowState)Enum.Parse(wf.WindowState.GetType(), fwsValue.ToString());
 			} catch(ArgumentException) {
+				windowKey.Close();
 				return false;
 			}
             
@@ -101,11 +106,14 @@ namespace RalneVo.Base.RegistryManagement {
 
 				RegistryKey locationKey = windowKey.OpenSubKey(LocationKeyString);
 				if(locationKey == null) {
+					windowKey.Close();
 					return false;
 				}
 
 				RegistryKey sizeKey = windowKey.OpenSubKey(SizeKeyString);
 				if(sizeKey == null) {
+					locationKey.Close();
+					windowKey.Close();
 					return false;
 				}
 
@@ -114,6 +122,9 @@ namespace RalneVo.Base.RegistryManagement {
 
 				string widthValueStr = Convert.ToString(sizeKey.GetValue(WidthValueStr));
 				string heightValueStr = Convert.ToString(sizeKey.GetValue(HeightValueStr));
+				locationKey.Close();
+				sizeKey.Close();
+				windowKey.Close();
 
 				if(xValueStr.Length == 0 || yValueStr.Length == 0 || widthValueStr.Length == 0 || heightValueStr.Length == 0) {
 					return false;
@@ -132,6 +143,8 @@ namespace RalneVo.Base.RegistryManagement {
 				wf.DesktopLocation = l;
 				wf.Width = width;
 				wf.Height = height;
+			} else {
+				windowKey.Close();
 			}
 
 			return true;
