@@ -40,8 +40,8 @@ namespace RalneVo.Base
 				}
 
 			bool ret = false;
-			// i is a ushort, so a builder longer than 65535 characters would cause i to wrap.
-			ushort i = 0;
+			// i is an int, so it covers the full length of the builder.
+			int i = 0;
 			// The index advances only when no character is removed, because removal shifts the
 			// next character into position i.
 			while (i < sb.Length)
