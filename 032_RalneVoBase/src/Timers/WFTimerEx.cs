@@ -38,7 +38,7 @@ namespace RalneVo.Base.Timers {
 
 			public override string ToString() {
 				string str1 = "TT # " + timerTickIndex;
-				string str2 = "time elapsed since start = {" + timeSpanSinceStart.Minutes + " min, " + timeSpanSinceStart.Seconds + " s, " + timeSpanSinceStart.Milliseconds + " ms}";
+				string str2 = "time elapsed since start = {" + (long)timeSpanSinceStart.TotalMinutes + " min, " + timeSpanSinceStart.Seconds + " s, " + timeSpanSinceStart.Milliseconds + " ms}";
 				return str1 + ", " + str2;
 			}
 		}
