@@ -16,8 +16,7 @@ namespace RalneVo.Base.XML
 
 		/// <summary>
 		/// Warnings are reported, but the handler ignores them; with a handler attached, schema
-		/// errors go to it instead of being thrown, so the XmlSchemaValidationException catch may
-		/// not fire.
+		/// errors go to it, and it rethrows them so the document is not accepted.
 		/// </summary>
 		public ValidatedXMLDocument(string schemaFilePath, string xmlFilePath, string nameSpace)
 			{
@@ -73,8 +72,10 @@ namespace RalneVo.Base.XML
 			{
 			// note: "sender" represents the sender object ("XmlReader" in this specific case)
 			// and "args" arguments, spesifically the "Exception" (ValidationException")
-			// instance  and a "Severity" severity value. Validation warnings and errors
-			// reported here are ignored.
+			// instance  and a "Severity" severity value. Validation warnings reported here
+			// are ignored; errors are thrown.
+			if (args.Severity == XmlSeverityType.Error)
+				throw args.Exception;
 			}
 
 		//**************

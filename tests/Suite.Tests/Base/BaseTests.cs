@@ -50,6 +50,14 @@ namespace Suite.Tests.Base
         }
 
         [Fact]
+        public void AConfigurationThatBreaksItsSchemaIsRefused()
+        {
+            var e = Assert.Throws<XMLConfigFile.ConfigurationFileOpeningAndValidationException>(
+                () => new MachineConfig(ConfigFolder("<config xmlns='{0}'><machine>Bench 3D</machine><machine>Bench 5D</machine></config>")));
+            Assert.Equal(ValidatedXMLDocument.ValidatedXMLDocumentExceptionCode.VXMLEC002, e.InnerValidatedXMLDocumentException.Code);
+        }
+
+        [Fact]
         public void AConfigurationWithoutItsSchemaIsRefused()
         {
             Assert.Throws<XMLConfigFile.ConfigurationXMLSchemaFileLackException>(
