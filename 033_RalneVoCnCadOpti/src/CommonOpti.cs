@@ -83,9 +83,9 @@ namespace RalneVo.CnCadOpti
 
 		internal void ReadSettings()
 		{
-			// _nQuad is always reset to 0 here and not read from the file, so the range check
-			// below never changes it.
-			_nQuad = 0;
+			// _nQuad is read from the file; a value that fails to parse or lies outside 1..4
+			// becomes 0.
+			short.TryParse(_cadIniFile.IniReadValueString(USR.INIFILE_SECTION, USR.set_QuadOrientation, "0"), out _nQuad);
 			if (_nQuad < 1 || _nQuad > 4)
 			{
 				_nQuad = 0;
@@ -144,7 +144,7 @@ namespace RalneVo.CnCadOpti
 			// file.
 			_cadIniFile.IniRemoveOneSection(USR.INIFILE_SECTION);
 
-			// The quadrant is written even though ReadSettings does not read it back.
+			// The quadrant is written so ReadSettings can read it back.
 			_cadIniFile.IniWriteValueLong(USR.INIFILE_SECTION, USR.set_QuadOrientation, _nQuad);
 			_cadIniFile.IniWriteValueBool(USR.INIFILE_SECTION, USR.set_ExeMirror, _exeMirror);
 			_cadIniFile.IniWriteValueBool(USR.INIFILE_SECTION, USR.set_UseToolSpec, _enToolSpec);

@@ -322,5 +322,19 @@ namespace Suite.Tests.CadOpti
             sett.InitForCompute(true);
             Assert.Equal(!before, sett.mCommonOpti._enHoleSetup);
         }
+
+        [Fact]
+        public void TheCnQuadrantIsReadBackFromItsSettings()
+        {
+            var opt = new RalneVo.CnCadOpti.Optimize();
+            Assert.True(opt.UpdateAll(root, ""));
+            var sett = Field<RalneVo.CnCadOpti.CommonSet>(opt, "mySett");
+            sett.InitForCompute(true);
+            sett.mCommonOpti._nQuad = 3;
+            sett.mCommonOpti.WriteSettings();
+            sett.mCommonOpti._cadIniFile.IniXmlUpdate();
+            sett.InitForCompute(true);
+            Assert.Equal(3, sett.mCommonOpti._nQuad);
+        }
     }
 }
