@@ -1435,7 +1435,7 @@ namespace RalneVo.CnCadOpti
 
                             // For a blade, the first path row is written from the blade start
                             // point, not from its own end point.
-                            if (instx.IsBlade) rowIn.EndPoint = instx.RigaMx.StartPoint;
+                            if (instx.IsBlade && k == 1) rowIn.EndPoint = instx.RigaMx.StartPoint;
 
                             for (i = 11; i <= 25; i++)
                             {
@@ -1502,8 +1502,9 @@ namespace RalneVo.CnCadOpti
                                     }
                                     if (Math.Abs(instx.RigaMx.Colonna(38)) >= _pieceEps)
                                     {
-                                        szLine += CadType.FormattaQuota(instx.RigaMx.Colonna(38), _nDec, '.') + CadType.PipeDef(); // B4
+                                        szLine += CadType.FormattaQuota(instx.RigaMx.Colonna(38), _nDec, '.');
                                     }
+                                    szLine += CadType.PipeDef(); // B4
                                     for (i = 39; i <= 42; i++)
                                     {
                                         szLine += CadType.FormattaQuota(rowIn.Colonna(i), _nDec, '.') + CadType.PipeDef();
@@ -1903,7 +1904,7 @@ namespace RalneVo.CnCadOpti
                                 document.WriteElementString("campoM", rowIn.CampoM.ToString());
                             }
 
-                            if (instx.IsBlade) rowIn.EndPoint = instx.RigaMx.StartPoint;
+                            if (instx.IsBlade && j == 1) rowIn.EndPoint = instx.RigaMx.StartPoint;
 
                             q = rowIn.EndPoint;
                             document.WriteElementString("we_x", CadType.FormattaQuota(q.x, _nDec, '.'));
@@ -2261,7 +2262,7 @@ namespace RalneVo.CnCadOpti
                 rowIn.isFaccia0 = true;
                 rowIn.Faccia -= 1000;
 
-                mxTmp[nRow, 2] = rowIn.Faccia;
+                mxTmp[nRow, 1] = rowIn.Faccia;
             }
 
             LeggiValore(nRow, 3, ref rowIn.ProgOrig);

@@ -302,6 +302,43 @@ namespace Suite.Tests.CadOpti
         }
 
         [Fact]
+        public void AFaceZeroWorkKeepsItsProgramIndexInTheStoredProgram()
+        {
+            File.WriteAllText(Path.Combine(Custom, "cad_tecno.mac.xml"),
+                "<CadMacchina TimeLimit=\"5\" Unit=\"0\"><Impianto><Tool Nr=\"150\" Valore=\"2500\" /></Impianto>" +
+                "<Head Nr=\"1\"><Tool Nr=\"6\" Valore=\"1\" /><Tool Nr=\"1001\" Valore=\"1\" /></Head></CadMacchina>");
+            var opt = new RalneVo.CnCadOpti.Optimize();
+            Assert.True(opt.UpdateAll(root, ""));
+            var sett = Field<RalneVo.CnCadOpti.CommonSet>(opt, "mySett");
+            object inner;
+            BehindLicence(sett._CadOpti, out inner);
+            CadPezzo piece = Field<CadPezzo>(inner, "mCadPiece");
+            Assert.Equal(0, piece.FileNew(""));
+            Assert.Equal(0, piece.SetDims(0, 800, 600, 18));
+            string upd = "", error = "";
+            Assert.Equal(0, piece.InsertLav(1, 30, "1=300;2=200;3=-5", "", "mark", "", 0, 0, "", ref upd));
+            string file = Path.Combine(root, "door.pgm");
+            Assert.Equal(0, piece.FileStore(file, ""));
+            object matrix = null;
+            Assert.Equal(0, sett._CadOpti.OptimizePiece(file, "", "", "", "", "", "", "", "", "", "", "", "", ref error, ref matrix));
+            // the mark as a face-0 work (face 1 + 1000) with program index 7
+            var m = (object[,])matrix;
+            int row = 0;
+            while (Convert.ToInt32(m[row, 0]) != 30) row++;
+            m[row, 1] = 1001;
+            m[row, 2] = 7;
+
+            sett.tecMacc._CadTecno = sett._CadOpti.GetCadTecno;
+            sett.InitForCompute(true);
+            sett._arrMatrix = matrix;
+            sett._szPathFile = file;
+            Assert.Equal(0, sett.Elabora());
+            string store = Path.Combine(root, "DataFX2m.chk");
+            Assert.Equal(0, sett.StoreFile(store, ""));
+            Assert.Contains(File.ReadAllLines(store), l => l.StartsWith("30|1001|7|"));
+        }
+
+        [Fact]
         public void TheCnSettingsDialogSavesItsOptions()
         {
             var opt = new RalneVo.CnCadOpti.Optimize();
