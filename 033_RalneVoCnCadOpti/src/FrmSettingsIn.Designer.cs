@@ -86,21 +86,24 @@ namespace RalneVo.CnCadOpti
 			{
 				this.mCommonSet.ApplyMessagesToForm(this);
 			}
-			this.HelpButton = (!string.IsNullOrEmpty(this.mCommonSet.szHelpFile) | !string.IsNullOrEmpty(this.mCommonSet.szPdfFile));
+			this.HelpButton = this.mCommonSet != null && (!string.IsNullOrEmpty(this.mCommonSet.szHelpFile) | !string.IsNullOrEmpty(this.mCommonSet.szPdfFile));
 			System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
 			System.Diagnostics.FileVersionInfo versionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(assembly.Location);
 			Text = assembly.GetName().Name + StringLookup.GetString(5438) + string.Format(StringLookup.GetString(5452), versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart);
-			this.chk_mirx.Checked = this.mCommonOpti._exeMirror;
-			this.chk_mirt.Checked = this.mCommonOpti._enToolSpec;
-			this.chk_holesetup.Checked = this.mCommonOpti._enHoleSetup;
-			this.chk_mct.Checked = this.mCommonOpti._enMathTool;
-			this.chk_mcfr.Checked = this.mCommonOpti._enMathRPM;
-			this.chk_ordtip.Checked = this.mCommonOpti._enGroupType;
-			this.chk_ordtool.Checked = this.mCommonOpti._enOptiTool;
-			this.chk_xmltype.Checked = this.mCommonOpti._enStoreXML;
-			this.txt_type.Text = this.mCommonOpti._szExtension;
-			this.txt_pathdll.Text = this.mCommonOpti._szPathDll;
-			this.txt_argsdll.Text = this.mCommonOpti._szArgsDll;
+			if (this.mCommonOpti != null)
+			{
+				this.chk_mirx.Checked = this.mCommonOpti._exeMirror;
+				this.chk_mirt.Checked = this.mCommonOpti._enToolSpec;
+				this.chk_holesetup.Checked = this.mCommonOpti._enHoleSetup;
+				this.chk_mct.Checked = this.mCommonOpti._enMathTool;
+				this.chk_mcfr.Checked = this.mCommonOpti._enMathRPM;
+				this.chk_ordtip.Checked = this.mCommonOpti._enGroupType;
+				this.chk_ordtool.Checked = this.mCommonOpti._enOptiTool;
+				this.chk_xmltype.Checked = this.mCommonOpti._enStoreXML;
+				this.txt_type.Text = this.mCommonOpti._szExtension;
+				this.txt_pathdll.Text = this.mCommonOpti._szPathDll;
+				this.txt_argsdll.Text = this.mCommonOpti._szArgsDll;
+			}
 			this.isLoad = true;
 		}
 
