@@ -334,7 +334,9 @@ namespace RalneVo.CnCadOpti
             }
             // The Z passed is the air clearance above the face instead of the worked depth, so
             // this is the retract position before plunging.
-            return GetAbsoluteCoord(InfoProg, RigaMx.EndPoint.x, RigaMx.EndPoint.y, offsetZ);
+            CAD_PNT3D pointAria = GetAbsoluteCoord(InfoProg, RigaMx.EndPoint.x, RigaMx.EndPoint.y, offsetZ);
+            pointAria.PntAdd(GetHeadOffset(InfoProg, TecnoMandr));
+            return pointAria;
         }
 
         /// <summary>
