@@ -164,7 +164,7 @@ namespace RalneVo.CnCadOpti
                 // Settings read it to decide whether a new update is needed.
                 this.isOptiUpdate = true;
                 this.mySett._CadOpti.UpdateAll(this.mySett._stFolder, this.mySett._stMachine);
-                if (this.mySett.LoadAllIni(true) == false) { return false; }
+                if (this.mySett.LoadAllIni(true) == false) { this.isOptiUpdate = false; return false; }
             }
 
             if (this.mySett._CadOpti == null)
@@ -369,8 +369,8 @@ namespace RalneVo.CnCadOpti
             szBackDents = string.Empty;
             szBackClear = string.Empty;
 
-            // The first pass uses the areaN limits (ME). The second pass switches to areaM (MS) at
-            // the end of the loop.
+            // The first pass uses the areaN limits (ME). The second pass always switches to
+            // areaM (MS).
             szBackBord = string.Concat("ME{", RalneVo.CadGeos.v2.CadType.FormattaQuota(this.mySett.tecMacc.areaN.x, this.mySett._nDec, '.'), ",", RalneVo.CadGeos.v2.CadType.FormattaQuota(this.mySett.tecMacc.areaN.y, this.mySett._nDec, '.'), ",", RalneVo.CadGeos.v2.CadType.FormattaQuota(this.mySett.tecMacc.areaN.z, this.mySett._nDec, '.'));
             szBackSchede = string.Concat("MS{", RalneVo.CadGeos.v2.CadType.FormattaQuota(this.mySett.tecMacc.areaM.x, this.mySett._nDec, '.'), ",", RalneVo.CadGeos.v2.CadType.FormattaQuota(this.mySett.tecMacc.areaM.y, this.mySett._nDec, '.'), ",", RalneVo.CadGeos.v2.CadType.FormattaQuota(this.mySett.tecMacc.areaM.z, this.mySett._nDec, '.'));
 
@@ -379,6 +379,7 @@ namespace RalneVo.CnCadOpti
             // pass 0 uses continue so that pass 1 still runs.
             for (nType = 0; nType < 2; nType++)
             {
+                if (nType > 0) { szBackBord = szBackSchede; }
                 this.mySett._arrMatrix = null;
                 this.mySett.InitAll(this.mySett._pieceUnit, false);
                 szError = string.Empty;
@@ -594,7 +595,7 @@ namespace RalneVo.CnCadOpti
                     // of the exporter's own text.
                     if (nLocRc < 0)
                     {
-                        szError = string.Concat("Errore: ", (0 - nLocRc).ToString(), " ", this.mySett.LeggiMessaggio(nLocRc, true));
+                        szError = string.Concat("Errore: ", (0 - nLocRc).ToString(), " ", this.mySett.LeggiMessaggio(0 - nLocRc, true));
                     }
                     else
                     {
@@ -602,7 +603,7 @@ namespace RalneVo.CnCadOpti
                     }
                     if (nType == 0)
                     {
-                        nBack = (short)((0) - nLocRc);
+                        nBack = (short)((0) - System.Math.Abs(nLocRc));
                         szErrorSaveBak = szError;
                     }
                     else { szErrorSaveAdv = szError; }
@@ -658,10 +659,10 @@ namespace RalneVo.CnCadOpti
         /// <returns>nRc se restituito = -1 interrompo l'analisi ==0 continuo con il nIDFount = n+1</returns>
         public short ReadOptimizeError(int nID, ref bool bIsWarning, ref string msgError, ref short numSide, ref string msgLine, ref string msgContext)
         {
-            // For invalid input, 0 is returned and the ref outputs are left untouched.
+            // For invalid input, -1 is returned and the ref outputs are left untouched.
             if (this.mySett == null || this.mySett._CadOpti == null || nID < 0)
             {
-                return 0;
+                return -1;
             }
             // The outputs are cleared before the engine fills them, so fields the engine does not
             // set come back empty.
