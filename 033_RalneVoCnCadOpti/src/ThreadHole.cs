@@ -82,7 +82,7 @@ namespace RalneVo.CnCadOpti
             _numTot = 1;
             lstMatchSolution = new ListaMatch(50);
             // The thread is created once here and can only be started once; a second StartThread
-            // in threading mode throws and the exception is swallowed, so reuse of this object for
+            // in threading mode throws and StartThread returns false, so reuse of this object for
             // a new hole must go through sequential mode.
             _threadAnalyse = new Thread(new ThreadStart(ResolMathHole));
             if (_threadAnalyse != null) { _threadAnalyse.Name = "RalneVo.CnCad.OptiThreadHole"; _threadAnalyse.CurrentCulture = Thread.CurrentThread.CurrentCulture; }
@@ -139,9 +139,9 @@ namespace RalneVo.CnCadOpti
             }
             catch (Exception)
             {
+                return false;
             }
-            // Any exception other than an abort, including one from the inline search, still
-            // reports true.
+            // Reports true only when no exception was raised, including from the inline search.
             return true;
         }
         private void ResolMathHole()
@@ -224,7 +224,7 @@ namespace RalneVo.CnCadOpti
                             if (CadGeo.GeoDistancePntToPnt(CAD_PLANE.XYZ, ActualPr, FinalPr) >= pieceEps) { continue; }
                             if (_Fori[inCnt].VerificaLimiti(ref _optiTesta._InfoProg, _optiTesta._lstMandrGr_match[gCnt]) != 0) { continue; }
                             //<-------
-                            if (!_optiTesta._InfoProg.mCommonOpti._enMathRPM || _Fori[inCnt].ConfrontaVelocita(_optiTesta._InfoProg.tecMacc, _optiTesta._lstMandrGr_match[tCnt], _Fori[inCnt], _optiTesta._lstMandrGr_match[gCnt]))
+                            if (!_optiTesta._InfoProg.mCommonOpti._enMathRPM || _Fori[inIni].ConfrontaVelocita(_optiTesta._InfoProg.tecMacc, _optiTesta._lstMandrGr_match[tCnt], _Fori[inCnt], _optiTesta._lstMandrGr_match[gCnt]))
                             {
                                 lstMatchSolution_.Add(new Match(_Fori[inCnt].LineaMxPezzoIn, _optiTesta._lstMandrGr_match[gCnt].Tool));
                                 mathIdx = mathIdx + gCnt.ToString() + "#";
