@@ -168,9 +168,11 @@ namespace RalneVo.TaltaNo
             {
                 // Gestione del caso in cui il thread di progress diverso dal thread principale
                 // Il controllo della multiThreading viene demandato alla classe figlia , quella principale
-                if (InvokeRequired && !this.InvokeRequired)
+                if (InvokeRequired)
                 {
-                    OnSplashUpdateForm();
+                    // Without a subscriber the update is posted to the form's own thread.
+                    if (SplashUpdateForm != null) OnSplashUpdateForm();
+                    else BeginInvoke(new Action<string>(ChangeStatusText), stValue);
                     return;
                 }
                 if (!lblStatus.Visible)
@@ -199,9 +201,10 @@ namespace RalneVo.TaltaNo
             {
                 // Gestione del caso in cui il thread di progress diverso dal thread principale
                 // Il controllo della multiThreading viene demandato alla classe figlia , quella principale
-                if (InvokeRequired && !this.InvokeRequired)
+                if (InvokeRequired)
                 {
-                    OnSplashUpdateForm();
+                    if (SplashUpdateForm != null) OnSplashUpdateForm();
+                    else BeginInvoke(new MethodInvoker(ChangeProgressBar));
                     return;
                 }
                 // _ProgressInfo is already within 0..100, because the setter clamps it and Load
