@@ -62,6 +62,7 @@ namespace RalneVo.TaltaNo {
 			}
 			bool bSts = true;																				// OK-GESTIONE COMPONENTI CAD
 			if (bAppUnload) {
+				if (mWatcher != null) { mWatcher.Dispose(); }
 				mWatcher = null;
 				mWatcherCmd = null;
 				try {
@@ -126,7 +127,9 @@ namespace RalneVo.TaltaNo {
 									AppendFileReport("Write error into config file: " + mCadIni[0].ReadException + " !");
 									// A top-most owner form keeps the write error visible above
 									// other windows during shutdown.
-									System.Windows.Forms.MessageBox.Show(new System.Windows.Forms.Form { TopMost = true, TopLevel = true }, mCadIni[0].ReadException, "Write", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+									using (System.Windows.Forms.Form fOwner = new System.Windows.Forms.Form { TopMost = true, TopLevel = true }) {
+										System.Windows.Forms.MessageBox.Show(fOwner, mCadIni[0].ReadException, "Write", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+									}
 								}
 								mCadIni[0].XmlChangedOff();
 							}
@@ -149,9 +152,9 @@ namespace RalneVo.TaltaNo {
 				return;
 			}
 			string szWinPos = mCadIni[0].IniReadValueString("MAIN_SCREEN", "STATE_FORM", string.Empty);
-			// Only a saved state starting with "Maximized" restores the stored bounds; an empty or
-			// any other value opens the window maximized.
-			if (string.IsNullOrEmpty(szWinPos) || !szWinPos.StartsWith("Maximized")) {
+			// A saved state starting with "Maximized", or an empty value, opens the window
+			// maximized; any other value restores the stored bounds.
+			if (string.IsNullOrEmpty(szWinPos) || szWinPos.StartsWith("Maximized")) {
 				f.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 			} else {
 				try {
@@ -174,14 +177,14 @@ namespace RalneVo.TaltaNo {
 					// it still cannot fit it is pinned to the left edge at full width. Example:
 					// area 0..1920, width 1000, left 1500 gives left 460.
 					if ((lLeft + lWidth) > rcDesk.Right) {
-						lLeft = (rcDesk.Right - rcDesk.Left) / 2 - lWidth / 2;
+						lLeft = rcDesk.Left + (rcDesk.Right - rcDesk.Left) / 2 - lWidth / 2;
 						if (lLeft < rcDesk.Left) {
 							lLeft = rcDesk.Left;
 							lWidth = rcDesk.Width;
 						}
 					}
 					if ((lTop + lHeight) > rcDesk.Bottom) {
-						lTop = (rcDesk.Bottom - rcDesk.Top) / 2 - lHeight / 2;
+						lTop = rcDesk.Top + (rcDesk.Bottom - rcDesk.Top) / 2 - lHeight / 2;
 						if (lTop < rcDesk.Top) {
 							lTop = rcDesk.Top;
 							lHeight = rcDesk.Height;
@@ -236,6 +239,7 @@ namespace RalneVo.TaltaNo {
 		internal static bool HandleWatcher(bool bReset, string szPathName) {
 			mWatcherCommand = false;
 			mWatcherFile = string.Empty;
+			if (mWatcher != null) { mWatcher.Dispose(); }
 			mWatcher = null;
 			mWatcherCmd = null;
 			mWatcherProgres = false;
