@@ -28,10 +28,14 @@ namespace RalneVo.TaltaNo
 							if ((arrPaletteDB[count].stNode == arrPaletteDB[j].stNode))
 							{
 								arrPaletteDB[count].Initialize();
+								break;
 							}
 						}
-						mPaletteNodes = (mPaletteNodes + arrPaletteDB[count].stNode + " ; ");
-						count = checked(count + 1);
+						if (!string.IsNullOrEmpty(arrPaletteDB[count].stNode))
+						{
+							mPaletteNodes = (mPaletteNodes + arrPaletteDB[count].stNode + " ; ");
+							count = checked(count + 1);
+						}
 					}
 				}
 			}
