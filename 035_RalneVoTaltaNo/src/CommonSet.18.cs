@@ -429,10 +429,10 @@ namespace RalneVo.TaltaNo
                         continue;
                     if (bRepProps == true)
                     {
-                        if (stF == "{XC?}")
-                            stF = "{XC}";
-                        else if (stF == "{XE?}")
-                            stF = "{XE}";
+                        if (stF == "XC?")
+                            stF = "XC";
+                        else if (stF == "XE?")
+                            stF = "XE";
                     }
                 }
                 if (bNumber == true)
