@@ -543,12 +543,12 @@ namespace RalneVo.TaltaNo
                                 // The list is wrapped in ';' so that every side number is matched
                                 // as a whole token. Each face from 1 to 6 is remapped through
                                 // mCustFaces, and this needs mCustFaces to have at least 6
-                                // characters. After one pass str1 holds the remapped text, so a
-                                // face mapped onto a later number can be remapped again.
+                                // characters. Each remapped number is marked with '*' so that
+                                // later passes skip it, and the marks are removed afterwards.
                                 string str1 = ";" + stAux + ";";
                                 for (nSide = 1; nSide <= 6; nSide++)
                                 {
-                                    stAux = str1.Replace(";" + nSide.ToString() + ";", ";" + mCustFaces[nSide - 1].ToString() + ";");
+                                    stAux = str1.Replace(";" + nSide.ToString() + ";", ";*" + mCustFaces[nSide - 1].ToString() + ";");
                                     str1 = stAux;
                                 }
                                 stAux = stAux.Replace("*", "");
