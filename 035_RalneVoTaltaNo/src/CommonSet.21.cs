@@ -550,11 +550,12 @@ namespace RalneVo.TaltaNo
         System.Reflection.ParameterModifier modsValue = new System.Reflection.ParameterModifier(args.Length);
         System.Reflection.ParameterModifier[] mods = new System.Reflection.ParameterModifier[] { modsValue };
         nRet_thread = mClsOptimize._comObject.InvokeCOMMethod(tagOptiSettingsAll, args, mods);
-        bRet = false;
-        if (nRet_thread != null) Boolean.TryParse(nRet_thread.ToString(), out bRet);
+        bool bSet = false;
+        if (nRet_thread != null) Boolean.TryParse(nRet_thread.ToString(), out bSet);
+        bRet = bRet && bSet;
       }
       //
-      return true;
+      return bRet;
     }
 
     internal static bool OptimizeIsVerbose
