@@ -196,9 +196,8 @@ namespace RalneVo.TaltaNo
         modsValue_thread[nPos] = true;
         mods_thread = new System.Reflection.ParameterModifier[1] { modsValue_thread };
         nRet_thread = mClsPreview._comObject.InvokeCOMMethod("PreviewWithoutExchangeValues", args_thread, mods_thread);
-        // With bDestroy the object is released after the first try. The second try then invokes a
-        // destroyed object.
-        if (bDestroy)
+        // With bDestroy the object is released once no further try follows.
+        if (bDestroy && (nRet_thread != null || i != 0))
           mClsPreview.DestroyCom(false);
 
         nRet = -1;
