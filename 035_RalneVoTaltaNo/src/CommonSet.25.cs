@@ -34,13 +34,14 @@ namespace RalneVo.TaltaNo
             #region Upload automatico
 
             // Waits while another instance holds "CAD/Update" with a value above zero; the marker
-            // written next is a non-numeric string, and the wait only covers markers that read as
-            // a positive number.
-            while (mCadFileUpdate.IniReadValueLong("CAD", "Update", 0) > 0)
+            // written next is this process's id, which reads as a positive number, so other
+            // instances wait on it. A marker whose process no longer runs is not waited on.
+            long lHolder;
+            while ((lHolder = mCadFileUpdate.IniReadValueLong("CAD", "Update", 0)) > 0 && IsOtherProcessRunning(lHolder))
             {
                 Thread.Sleep(15);
             }
-            mCadFileUpdate.IniWriteValueString("CAD", "Update", "CloseInstanceCAD");
+            mCadFileUpdate.IniWriteValueLong("CAD", "Update", Process.GetCurrentProcess().Id);
 
             try
             {
@@ -72,6 +73,19 @@ namespace RalneVo.TaltaNo
             #endregion
 
             return true;
+        }
+
+        private static bool IsOtherProcessRunning(long lId)
+        {
+            try
+            {
+                using (Process p = Process.GetProcessById((int)lId))
+                    return p.Id != Process.GetCurrentProcess().Id;
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         #endregion
