@@ -403,7 +403,7 @@ namespace RalneVo.TaltaNo
                     {
                         if (nSysFaces == CommonSet.GEO_FACES.GEO_CUSTOM)
                             if (int.TryParse(strValue, out pos))
-                                nPnt0 = (byte)((pos > 0 && pos <= 8) ? pos : -1);
+                                nPnt0 = (byte)((pos > 0 && pos <= 8) ? pos : 0);
                     }
                     else if (strName == TConvert.ToStr(S.A.A140))
                     {
@@ -639,18 +639,18 @@ namespace RalneVo.TaltaNo
 
             /// <summary>
             /// bEnable, nCode and the params pair are always written. Props and name follow only
-            /// when they are not empty, with no "|" after the params.
+            /// when they are not empty, each after a "|".
             /// </summary>
             public string WriteSettings()
             {
                 string retWrite =
                     TConvert.ToStr(S.A.A33BC) + bEnable.ToString() + "|" +
                     TConvert.ToStr(S.A.A64) + nCode.ToString() + "|" +
-                    TConvert.ToStr(S.A.A169) + stParams;
+                    TConvert.ToStr(S.A.A169) + "=" + stParams;
                 if (!string.IsNullOrEmpty(stProps))
-                    retWrite += (TConvert.ToStr(S.A.A1EC) + stProps);
+                    retWrite += ("|" + TConvert.ToStr(S.A.A1EC) + "=" + stProps);
                 if (!string.IsNullOrEmpty(stName))
-                    retWrite += (TConvert.ToStr(CadGloble.enumDataString.A52) + stName);
+                    retWrite += ("|" + TConvert.ToStr(CadGloble.enumDataString.A52) + "=" + stName);
                 return retWrite;
             }
 
