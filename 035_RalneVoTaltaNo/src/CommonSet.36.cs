@@ -257,7 +257,7 @@ namespace RalneVo.TaltaNo
                     }
                     else if (item.StartsWith("xnote") && item.Length > 1)
                     {
-                        idx = CadType.CastToInt(item.Substring(1), -1);
+                        idx = CadType.CastToInt(item.Substring(5), -1);
                         if (idx >= 1 && idx <= 10 &&
                             _stAllFind.IndexOf("n1" + idx) < 0)
                         {

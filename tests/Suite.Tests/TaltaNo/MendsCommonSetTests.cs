@@ -39,5 +39,16 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal(FormWindowState.Normal, state);
             Assert.Equal(400, width);
         }
+
+        static object NewCsvRow() => Activator.CreateInstance(TaltaNoApp.Asm.GetType("RalneVo.TaltaNo.CommonSet+SET_CSVNEST"));
+
+        // A nesting CSV with a numbered note column stores that note.
+        [Fact]
+        public void CsvNoteColumnIsStored()
+        {
+            object row = NewCsvRow();
+            TaltaNoApp.Call(row, "ReadSettings", "600;note three", "length;xnote3", (short)0);
+            Assert.Equal("note three", ((string[])TaltaNoApp.Get(row, "_refRowN"))[2]);
+        }
     }
 }
