@@ -204,7 +204,7 @@ namespace RalneVo.TaltaNo
                             break;
                    }
                    if (bFind)
-                        _stAllFind += stitem; // add to found
+                        _stAllFind += stitem + "."; // add to found
                 }
                 if (!String.IsNullOrEmpty(_stAllFind))
                    _stAllFind += ".";
@@ -222,7 +222,8 @@ namespace RalneVo.TaltaNo
                 // Every entry is prefixed with '|', so a non-empty result always begins with a
                 // separator.
                 string sbAux = string.Empty;
-                // Each field is written only if its key name appears somewhere in _stAllFind.
+                // Each field is written only if its key name appears somewhere in _stAllFind; the
+                // sizes also when the CSV row reader (CommonSet.36) tagged them "LL", "HH", "SS".
                 // Output order is fixed by these checks, not by the order of the input.
                 if (_stAllFind.IndexOf("cut") >= 0)
                     sbAux += "|cut=" + (_bON ? "1" : "0");
@@ -232,11 +233,11 @@ namespace RalneVo.TaltaNo
                     sbAux += "|descr=" + _descr;
                 if (_stAllFind.IndexOf("unit") >= 0)
                     sbAux += "|unit=" + _unit.ToString();
-                if (_stAllFind.IndexOf("L") >= 0)
+                if (_stAllFind.IndexOf("#l.") >= 0 || _stAllFind.IndexOf("LL") >= 0)
                     sbAux += "|L=" + _L.ToString("0.###");
-                if (_stAllFind.IndexOf("H") >= 0)
+                if (_stAllFind.IndexOf("#h.") >= 0 || _stAllFind.IndexOf("HH") >= 0)
                     sbAux += "|H=" + _H.ToString("0.###");
-                if (_stAllFind.IndexOf("S") >= 0)
+                if (_stAllFind.IndexOf("#s.") >= 0 || _stAllFind.IndexOf("SS") >= 0)
                     sbAux += "|S=" + _S.ToString("0.###");
                 if (_stAllFind.IndexOf("vars") >= 0)
                     sbAux += "|vars=" + _arrVars;
@@ -244,7 +245,7 @@ namespace RalneVo.TaltaNo
                     sbAux += "|grain=" + _grain.ToString();
                 if (_stAllFind.IndexOf("fiber") >= 0)
                     sbAux += "|fiber=" + _fiber;
-                if (_stAllFind.IndexOf("PieceN") >= 0)
+                if (_stAllFind.IndexOf("piecen") >= 0)
                     sbAux += "|PieceN=" + _N.ToString();
                 if (_stAllFind.IndexOf("rotate") >= 0)
                     sbAux += "|rotate=" + _rotate.ToString();
@@ -256,13 +257,13 @@ namespace RalneVo.TaltaNo
                     sbAux += "|exlonge=" + (_bCut ? "1" : "0");
                 if (_stAllFind.IndexOf("refrow") >= 0)
                     sbAux += "|refrow=" + _refRow;
-                if (_stAllFind.IndexOf("EdgeT") >= 0)
+                if (_stAllFind.IndexOf("edget") >= 0)
                     sbAux += "|EdgeT=" + _edgeT;
-                if (_stAllFind.IndexOf("EdgeB") >= 0)
+                if (_stAllFind.IndexOf("edgeb") >= 0)
                     sbAux += "|EdgeB=" + _edgeB;
-                if (_stAllFind.IndexOf("EdgeL") >= 0)
+                if (_stAllFind.IndexOf("edgel") >= 0)
                     sbAux += "|EdgeL=" + _edgeL;
-                if (_stAllFind.IndexOf("EdgeR") >= 0)
+                if (_stAllFind.IndexOf("edger") >= 0)
                     sbAux += "|EdgeR=" + _edgeR;
                 // Numbered reference rows are written last. Each one requires the key name
                 // followed by '.' inside _stAllFind.

@@ -50,5 +50,23 @@ namespace Suite.Tests.TaltaNo
             TaltaNoApp.Call(row, "ReadSettings", "600;note three", "length;xnote3", (short)0);
             Assert.Equal("note three", ((string[])TaltaNoApp.Get(row, "_refRowN"))[2]);
         }
+
+        // Row settings read and written again keep their sizes, quantity and numbered references,
+        // and a CSV row's sizes are written as before.
+        [Fact]
+        public void RowSettingsWrittenKeepSizesQuantityAndReferences()
+        {
+            object row = NewCsvRow();
+            TaltaNoApp.Call(row, "ReadSettings", "#L=600|#PieceN=2|#refrow1=a|#refrow2=b", (short)0);
+            string written = (string)TaltaNoApp.Call(row, "WriteSettings");
+            Assert.Contains("|L=600", written);
+            Assert.Contains("|PieceN=2", written);
+            Assert.Contains("|refrow1=a", written);
+            Assert.Contains("|refrow2=b", written);
+
+            object csv = NewCsvRow();
+            TaltaNoApp.Call(csv, "ReadSettings", "600;300", "length;height", (short)0);
+            Assert.Equal("|L=600|H=300", (string)TaltaNoApp.Call(csv, "WriteSettings"));
+        }
     }
 }
