@@ -446,8 +446,9 @@ namespace RalneVo.TaltaNo
 			if (CadType.IsNumeric(col, true))
 				return ColorToName(CadType.CastToInt(col, 0));
 
-			// Unknown names become "", since the empty color maps to an empty string.
-			if (Color.FromName(col) == Color.Empty)
+			// Unknown names become "", since the empty color maps to an empty string; the
+			// "=RGB(r,g,b)" text that ColorToName(Color) writes is kept.
+			if (!col.StartsWith("=RGB(", StringComparison.InvariantCulture) && !Color.FromName(col).IsKnownColor)
 				return ColorToName(Color.Empty);
 
 			return col;

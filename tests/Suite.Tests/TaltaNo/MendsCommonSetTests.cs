@@ -68,5 +68,15 @@ namespace Suite.Tests.TaltaNo
             TaltaNoApp.Call(csv, "ReadSettings", "600;300", "length;height", (short)0);
             Assert.Equal("|L=600|H=300", (string)TaltaNoApp.Call(csv, "WriteSettings"));
         }
+
+        // A colour name that is no colour reads as none; a named and an RGB colour stay.
+        [Fact]
+        public void ColorToNameEmptiesAnUnknownName()
+        {
+            MethodInfo name = CS.GetMethod("ColorToName", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(string) }, null);
+            Assert.Equal("", name.Invoke(null, new object[] { "notacolour" }));
+            Assert.Equal("red", name.Invoke(null, new object[] { "red" }));
+            Assert.Equal("=RGB(10,20,30)", name.Invoke(null, new object[] { "=RGB(10,20,30)" }));
+        }
     }
 }
