@@ -516,8 +516,8 @@ namespace RalneVo.TaltaNo
       else if (buttons == MessageBoxButtons.AbortRetryIgnore)
       {
         // Abort/Retry/Ignore uses the three Yes/No/Cancel slots labelled 301, 201 and 202. The
-        // result mapping at the end turns Yes into Abort and No into Retry, returns Cancel as
-        // Cancel, and turns every other result into Ignore.
+        // result mapping at the end turns Yes into Abort and No into Retry, turns Cancel into
+        // Ignore, and turns every other result into Ignore.
         CadTaskDialog.ShowTaskStruct.Buttons = eTaskDialogButtons.YesNoCancel;
         nuovoPulsanteId1 = 301;
         nuovoPulsanteId2 = 201;
@@ -554,7 +554,7 @@ namespace RalneVo.TaltaNo
         buttons == MessageBoxButtons.YesNoCancel || buttons == MessageBoxButtons.YesNo) return r;
       if (buttons == MessageBoxButtons.RetryCancel)
         return (r != DialogResult.OK ? DialogResult.Cancel : DialogResult.Retry);
-      if (r == DialogResult.Cancel) return r;
+      if (r == DialogResult.Cancel) return DialogResult.Ignore;
       if (r == DialogResult.Yes) return DialogResult.Abort;
       if (r != DialogResult.No) return DialogResult.Ignore;
       return DialogResult.Retry;
