@@ -637,7 +637,7 @@ namespace RalneVo.TaltaNo
                                 }
                                 iCodeIso = 2;
                                 iCodeMat = arcCw == 0 ? 11 : 12;
-                                checkPiece.GeoArcCenterLav(0, 0, ref fPoint);
+                                checkPiece.GeoArcCenterLav(0, fCw, ref fPoint);
                                 if (strKind == "iso")
                                 {
                                     fPoint.x = fPoint.x - ptPrev.x;
