@@ -205,7 +205,7 @@ namespace RalneVo.TaltaNo
 
             this.pgEXE.Visible = CommonSet.mEnSecExe;
             this.pListEXE.ShowToolBar = false;
-            this.pListLHS.ShowHelp = false;
+            this.pListEXE.ShowHelp = false;
             this.pListEXE.DecimalNumber = (CommonSet.mPrgUnit == 0 ? CommonSet.mDecMM : CommonSet.mDecINCH);
             this.pListEXE.DecimalSeparator = (CommonSet.mCharSep == '.' ? DecimalSeparator.DOT : DecimalSeparator.COMMA);
             this.pListEXE.ForeColorDisabled = Color.DimGray;
@@ -1007,7 +1007,8 @@ namespace RalneVo.TaltaNo
             pProperty = this.pListProp.Properties[nAux];
             ((CadEditBox)pProperty).Value = false;
             ((PropertyItem)pProperty).Visible = false;
-            // The Tag holds CAD_ENABLED from Initialize; OFF rows are never shown or read.
+            // The Tag holds CAD_ENABLED from Initialize; OFF rows are never shown. The rows below
+            // that stay unloaded hold the piece's own state, which UpdatePezzo writes back unchanged.
             if (CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
                 bAttrState = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.INFO);
@@ -1046,7 +1047,7 @@ namespace RalneVo.TaltaNo
             }
             nAux = (int)CTRL_PROPID.ATR_SECEXE;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_EXE);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1061,7 +1062,7 @@ namespace RalneVo.TaltaNo
             // NO ODBC
             nAux = (int)CTRL_PROPID.ATR_ODBC;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.ODBC);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1076,7 +1077,7 @@ namespace RalneVo.TaltaNo
             // NO TECNO
             nAux = (int)CTRL_PROPID.ATR_TECNO;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_VARIANT);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1091,7 +1092,7 @@ namespace RalneVo.TaltaNo
             // NO CUSTOM
             nAux = (int)CTRL_PROPID.ATR_CUST;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_CUSTOM);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1110,7 +1111,7 @@ namespace RalneVo.TaltaNo
             // NO CST 1
             nAux = (int)CTRL_PROPID.ATR_SPEC0;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_CUST1);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1125,7 +1126,7 @@ namespace RalneVo.TaltaNo
             // NO CST 2
             nAux = (int)CTRL_PROPID.ATR_SPEC1;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_CUST2);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1140,7 +1141,7 @@ namespace RalneVo.TaltaNo
             // NO WRAP
             nAux = (int)CTRL_PROPID.ATR_WRAP;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_BACK);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1155,7 +1156,7 @@ namespace RalneVo.TaltaNo
             // NO CST 3
             nAux = (int)CTRL_PROPID.ATR_SPEC3;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_CUST3);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1170,7 +1171,7 @@ namespace RalneVo.TaltaNo
             // NO CST 4
             nAux = (int)CTRL_PROPID.ATR_SPEC4;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_CUST4);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1185,7 +1186,7 @@ namespace RalneVo.TaltaNo
             // NO CST 5
             nAux = (int)CTRL_PROPID.ATR_SPEC5;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_CUST5);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1200,7 +1201,7 @@ namespace RalneVo.TaltaNo
             // NO CST FORATURE
             nAux = (int)CTRL_PROPID.ATR_SPEC2;
             pProperty = this.pListProp.Properties[nAux];
-            ((CadEditBox)pProperty).Value = false;
+            ((CadEditBox)pProperty).Value = CommonSet.mCadPiece.GetPieceAttribute(CAD_PIECEATTR.DISABLED_DRILLING);
             ((PropertyItem)pProperty).Visible = false;
             if (!bAttrState && CadType.CastToInt(((Control)this.pListProp.Properties[nAux]).Tag, (int)CAD_BOOL.FALSE) > (int)CAD_ENABLED.OFF)
             {
@@ -1259,7 +1260,7 @@ namespace RalneVo.TaltaNo
             if (!(bCancel || !this.mEnableEdit || !this.mEditModify))
             {
                 // m_isInCommand brackets all piece writes; an early return on a type or crypto
-                // error leaves it set and skips the reload.
+                // error clears it and skips the reload.
                 CommonSet.m_isInCommand = true;
                 if (this.mModifyDim && !bDimsHook)
                 {
@@ -1275,6 +1276,7 @@ namespace RalneVo.TaltaNo
                         if (nAux != (int)CAD_RESULT.NOERR)
                         {
                             CommonSet.ShowError(this, (short)nAux, string.Empty, string.Empty, string.Empty, true);
+                            CommonSet.m_isInCommand = false;
                             return false;
                         }
                     }
@@ -1287,6 +1289,7 @@ namespace RalneVo.TaltaNo
                         if (nCrypto > (int)CAD_CRYPTO.NONE && this.nTipo != CAD_PIECETYPE.MACRO_PIECE)
                         {
                             CommonSet.MessageShow(this, CommonSet.LeggiMessaggio((int)CAD_MESSAGE.M_CRYPTO, false), CadUtil.W_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation, false);
+                            CommonSet.m_isInCommand = false;
                             return false;
                         }
                         else if (nCrypto > (int)CAD_CRYPTO.NONE)
@@ -1380,7 +1383,7 @@ namespace RalneVo.TaltaNo
                 if (this.mModifyProps)
                 {
                     CommonSet.mCadPiece.PieceCode = (short)CadType.CastToInt(((CadEditBox)this.pListProp.Properties[(int)CTRL_PROPID.PROPS_CODE]).Value, (int)0);
-                    if (CommonSet.mEnEditAttribute > 0)
+                    if (CommonSet.mEnEditAttribute > 0 && nLivello >= CadPezzo.MinLevelMacro)
                     {
                         // All attributes are cleared first and only the ticked ones are set again,
                         // so an unticked box ends up cleared without an explicit false.
@@ -1792,8 +1795,8 @@ namespace RalneVo.TaltaNo
             }
 
             this.pListLHS.EndEdit();
-            // The exe list is committed only when it has pending changes and is not locked.
-            if (CommonSet.mEnSecExe && mModifyExe && !bExeHook)
+            // The exe list is committed only when the section is on and is not locked.
+            if (CommonSet.mEnSecExe && !bExeHook)
                 this.pListEXE.EndEdit();
             this.pListProp.EndEdit();
 
