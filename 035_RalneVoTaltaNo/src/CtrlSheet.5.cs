@@ -82,7 +82,7 @@ namespace RalneVo.TaltaNo
                     }
 
                     stOut = "1:2201;2:" + 2201 + ";3:1;19:" + CadType.FormattaQuota(nItemLine.p2.x, nDec, '.') +
-                            ";5:2;19:" + CadType.FormattaQuota(nItemLine.p2.y, nDec, '.') + ";";
+                            ";5:2;19:" + CadType.FormattaQuota(nItemLine.p2.y, nDec, '.');
                     // Feed is attached only to the first 2201 record after a 30002 insertion,
                     // since bPunto1 is reset to false after each segment.
                     if (bUseFeed && bPunto1)
@@ -104,10 +104,11 @@ namespace RalneVo.TaltaNo
             }
             catch
             {
+                return (false);
             }
 
-            // Any write or read error is swallowed and the method still returns true, so callers
-            // cannot tell a partial output from a full one.
+            // Any write or read error returns false, so callers can tell a partial output from a
+            // full one.
             return (true);
         }
 
@@ -540,18 +541,18 @@ namespace RalneVo.TaltaNo
 
             // nessun evento in stato nidification!
             if (!CommonSet.m_CadNesting.IsNested || !IsNested
-                || treeSheet.SelectedNode == null)
+                || e.Cell.Parent == null)
             {
                 return;
             }
 
             // i foglio di tecnigrafo non hanno nidificazioni
-            if (treeSheet.SelectedNode.Name.StartsWith("ND_"))
+            if (e.Cell.Parent.Name.StartsWith("ND_"))
             {
                 return;
             }
 
-            int nIndex = CadType.CastToInt(treeSheet.SelectedNode.Name, -1);
+            int nIndex = CadType.CastToInt(e.Cell.Parent.Name, -1);
             if (nIndex < 0 || nIndex >= _tmpfile.Length)
             {
                 return;

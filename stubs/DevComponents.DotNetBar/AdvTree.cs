@@ -144,11 +144,13 @@ namespace DevComponents.AdvTree
 
     public class AdvTreeCellBeforeCheckEventArgs : TreeCellCancelEventArgs
     {
-        public AdvTreeCellBeforeCheckEventArgs(CheckState newCheckState)
+        public AdvTreeCellBeforeCheckEventArgs(Cell cell, CheckState newCheckState)
         {
+            Cell = cell;
             NewCheckState = newCheckState;
         }
 
+        public Cell Cell { get; }
         public CheckState NewCheckState { get; }
     }
 
@@ -259,7 +261,7 @@ namespace DevComponents.AdvTree
             base.OnBeforeCheck(e);
             Node n = e.Node as Node;
             if (BeforeCheck == null || n == null) return;
-            AdvTreeCellBeforeCheckEventArgs a = new AdvTreeCellBeforeCheckEventArgs(n.Checked ? CheckState.Unchecked : CheckState.Checked);
+            AdvTreeCellBeforeCheckEventArgs a = new AdvTreeCellBeforeCheckEventArgs(new Cell(n), n.Checked ? CheckState.Unchecked : CheckState.Checked);
             BeforeCheck(this, a);
             e.Cancel = a.Cancel;
         }
