@@ -275,7 +275,7 @@ namespace RalneVo.TaltaNo
         internal int FirstGroupSheet(short nGr)
         {
             // A negative group or an empty tree always gives -1.
-            if ((nGr < 0) || (this.treeSheet.Nodes.Count == 0))
+            if ((nGr < 0) || (this.treeSheet.Nodes.Count == 0) || (this._nGroup == null))
             {
                 return -1;
             }
