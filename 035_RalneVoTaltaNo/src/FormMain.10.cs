@@ -53,11 +53,11 @@ namespace RalneVo.TaltaNo
 				// imposta la faccia da visualizzare ...
 				CommonSet.mFaceF0_Actual = CommonSet.mFaceF0_View = CommonSet.mActualFace;
 				// On face 0, the viewed face comes from the first character of mStrFaces. It
-				// defaults to 1, and TryParse sets it to 0 when that character is not a digit.
+				// defaults to 1, and stays 1 when that character is not a digit.
 				if (CommonSet.IsFaceSIDE0 && !string.IsNullOrEmpty(CommonSet.mStrFaces))
 				{
 					CommonSet.mFaceF0_View = 1;
-					_ = short.TryParse(CommonSet.mStrFaces.Substring(0, 1), out CommonSet.mFaceF0_View);
+					if (short.TryParse(CommonSet.mStrFaces.Substring(0, 1), out short nFaceView)) CommonSet.mFaceF0_View = nFaceView;
 				}
 
 				// legge eventuali vincoli per la vista solo in faccia 0 ...
@@ -301,8 +301,8 @@ namespace RalneVo.TaltaNo
 			if (CommonSet.stcActualLine.nTipo == enTipoLav.Iso20Circle)
 			{
 				CommonSet.mCadPiece.GeoArcInfoLav(0, 0, ref CommonSet.actCircle, ref CommonSet.actPlane, ref CommonSet.actRot, ref CommonSet.actRad);
-				// The conic call passes actPy1 twice, so actPy2 is not filled in here.
-				CommonSet.mCadPiece.GeoConicaInfoLav(ref CommonSet.actConica, ref CommonSet.actAxe1, ref CommonSet.actAxe2, ref CommonSet.actAngX2, ref CommonSet.actPx1, ref CommonSet.actPy1, ref CommonSet.actPx2, ref CommonSet.actPy1);
+				// The conic call fills both points, actPx1/actPy1 and actPx2/actPy2.
+				CommonSet.mCadPiece.GeoConicaInfoLav(ref CommonSet.actConica, ref CommonSet.actAxe1, ref CommonSet.actAxe2, ref CommonSet.actAngX2, ref CommonSet.actPx1, ref CommonSet.actPy1, ref CommonSet.actPx2, ref CommonSet.actPy2);
 				CommonSet.mCadPiece.GeoArcCenterLav(0, 0, ref CommonSet.actPctr);
 				CommonSet.mCadPiece.GeoArcPmidLav(0, 0, ref CommonSet.actPmid);
 
@@ -419,7 +419,8 @@ namespace RalneVo.TaltaNo
 			strClear = strClear.Replace(" ] ", "");
 			// The full "[ Faccia n ]" text is used only if the stripped text still fits in the
 			// button width minus 18 px for the icon. Otherwise the short form is shown.
-			SizeF stMis = Graphics.FromHwnd(statusBar.Handle).MeasureString(strClear, statusBar.Font);
+			SizeF stMis;
+			using (Graphics gMis = Graphics.FromHwnd(statusBar.Handle)) stMis = gMis.MeasureString(strClear, statusBar.Font);
 			qidXYZ.Text = stMis.Width <= (qidXYZ.Size.Width - 18) ? CommonSet.stBar : strClear;
 
 			if (nFace <= 0) qidXYZ.Image = imageFaces.Images["Face_99"];

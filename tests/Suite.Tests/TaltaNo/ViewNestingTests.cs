@@ -53,6 +53,18 @@ namespace Suite.Tests.TaltaNo
         }
 
         [Fact]
+        public void FaceZeroOfAProgramWithoutWorksViewsFaceOneWhenTheFaceListStartsWithNoDigit()
+        {
+            app.NewProgram(false);
+            // the installation's face list (here the shipped name) does not start with a face number
+            Assert.False(char.IsDigit(((string)CS("mStrFaces"))[0]));
+            app.Do(() => TaltaNoApp.Call(app.Main, "AttivaSelezioneFaccia", true, (short)0));
+            Assert.Equal((short)0, CS("mActualFace"));
+            Assert.Equal((short)1, CS("mFaceF0_View"));
+            app.Command("idFileClose");
+        }
+
+        [Fact]
         public void ViewButtonsLeaveTheDrawingWithoutAProgram()
         {
             app.NewProgram(false);
