@@ -75,7 +75,10 @@ namespace RalneVo.TaltaNo
 						result = CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(173, false), CommonSet.m_stCommandCaption,
 							MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, false);
 						if (result == DialogResult.Cancel)
+						{
+							SetAllStatusFree(0, false);
 							return false;
+						}
 						else if (result == DialogResult.Yes)
 							nMode = 0;
 						else
@@ -268,7 +271,7 @@ namespace RalneVo.TaltaNo
 						pa.numProg--;
 					}
 				}
-				m = pa.numProg;
+				m = curLavProg > 1 ? pa.numProg : curLavProg;
 				pa.nList = 0;
 				pa.numProg = curLavProg + 1;
 				pa.numKey = 0;
@@ -292,7 +295,10 @@ namespace RalneVo.TaltaNo
 					result = CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio(1394, VarsDbgCadL.Decode(5078) + CommonSet.m_stCommandCaption + VarsDbgCadL.Decode(5078), ""), CommonSet.m_stCommandCaption,
 						MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, false);
 					if (result == DialogResult.Cancel)
+					{
+						SetAllStatusFree(0, false);
 						return;
+					}
 					else if (result == DialogResult.Yes)
 						bAll = true;
 				}
@@ -313,7 +319,10 @@ namespace RalneVo.TaltaNo
 						result = CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(173, false), CommonSet.m_stCommandCaption,
 							MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, false);
 						if (result == DialogResult.Cancel)
+						{
+							SetAllStatusFree(0, false);
 							return;
+						}
 						else if (result != DialogResult.Yes)
 							curLavProg = curLavPos == 1 ? CommonSet.prog_Setup : CommonSet.prog_End;
 					}
