@@ -406,7 +406,7 @@ public partial class FormMain : DevComponents.DotNetBar.Office2007RibbonForm
 
             //======================================= Tool Avanzati
             nHeight = (short)(CommonSet.mEnApplyAdv > 0 ? 4 : 0);
-            if (nHeight > 0 && !CommonSet.ApplyDirectsToItems(barApply, CommonSet.mApplica_barToolAdv))
+            if (nHeight > 0 && !CommonSet.ApplyDirectsToItems(barToolAdv, CommonSet.mApplica_barToolAdv))
                 nHeight = 0;
 
             if (nHeight > 0) {
@@ -839,7 +839,8 @@ public partial class FormMain : DevComponents.DotNetBar.Office2007RibbonForm
                     nType = 0;
                     szLngTmp = "|";
                     foreach (string st in szLngWin.Split(new[]{'|'}, System.StringSplitOptions.RemoveEmptyEntries)) {
-                        CadIni.MatchLangWin(st, ref ci);
+                        if (!CadIni.MatchLangWin(st, ref ci))
+                            continue;
                         szLang = ci.ThreeLetterWindowsLanguageName.ToUpperInvariant();
                         // Entries are deduplicated by their three-letter Windows language name, so
                         // that two folders mapping to the same language produce only one item.
