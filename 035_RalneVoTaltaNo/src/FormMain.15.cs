@@ -201,9 +201,9 @@ namespace RalneVo.TaltaNo
         idLayout.Enabled                = bButtonEnabled = CommonSet.CanChangeConfig(false, false);
         // Checked marks a pending change.
         idLayout.Checked                = CommonSet.bChangedIni;
-        // While disabled, the pending state needs its own greyed image to stay visible; the index
-        // points into imageLayout, which must hold that entry.
-        if (!(bButtonEnabled)) idLayout.DisabledImage = (CommonSet.bChangedIni ? imageLayout.Images[170892] : null);
+        // While disabled, the pending state needs its own greyed image to stay visible; the image
+        // is taken from imageLayout only when it holds that entry.
+        if (!(bButtonEnabled)) idLayout.DisabledImage = (CommonSet.bChangedIni && imageLayout.Images.Count > 170892 ? imageLayout.Images[170892] : null);
         // Refresh only when the button is shown, so a hidden button is not repainted.
         if (bRefresh) idLayout.Refresh();
         //ASSIST
