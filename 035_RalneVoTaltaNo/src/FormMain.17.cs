@@ -41,7 +41,7 @@ namespace RalneVo.TaltaNo
 				if (!String.IsNullOrEmpty(watcherCommand)) {
 					// Trailing NUL characters are dropped before splitting so they cannot form a
 					// last command.
-					watcherCommand = watcherCommand.TrimEnd(new Char[] { Convert.ToChar(0) });
+					watcherCommand = watcherCommand.TrimEnd(new Char[] { Convert.ToChar(0), Convert.ToChar(13), Convert.ToChar(10) });
 					// Carriage returns become line feeds, so a CRLF pair yields an empty entry
 					// that RemoveEmptyEntries then drops.
 					watcherCommand = watcherCommand.Replace('\r', Convert.ToChar(10));  // elimina garbage-char

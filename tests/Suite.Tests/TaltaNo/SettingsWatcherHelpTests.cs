@@ -121,6 +121,14 @@ namespace Suite.Tests.TaltaNo
                 Assert.False(File.Exists(file));
                 Assert.Contains(" '" + app.Do(() => ((DevComponents.DotNetBar.BaseItem)TaltaNoApp.Get(app.Main, "idFileSave")).Text) + "'", CommandPage());
 
+                // an open line padded with NULs (as a fixed-size writer leaves the last line) opens its file
+                string program = Path.Combine(app.Root, "c7w_open.xml");
+                File.WriteAllText(program, "PIECE\t1\nNAME\tc7w_open\nDESCR\t\nDIMS\t0\t800\t400\t18\t\n");
+                Changed(WatcherFile("\u00B2\u00C0" + program + "\0\0\0\0"));
+                Assert.True(IsPiece());
+                Assert.Equal(program, (string)TaltaNoApp.Get(CS, "m_PrgPathName"));
+                NoPiece();
+
                 file = WatcherFile("MILES_BAR_FILE_CLOSE\r\n");
                 int page = CommandPage().Length;
                 Changed(file);
