@@ -641,8 +641,8 @@ namespace RalneVo.TaltaNo
 				{
 					if (string.IsNullOrEmpty(CommonSet.mStrFaces))
 						return;
-					CommonSet.mFaceF0_View = 1;
-					short.TryParse(CommonSet.mStrFaces.Substring(0, 1), out CommonSet.mFaceF0_View);
+					short nFirstFace;
+					CommonSet.mFaceF0_View = short.TryParse(CommonSet.mStrFaces.Substring(0, 1), out nFirstFace) ? nFirstFace : (short)1;
 					bNewTab = true;
 				}
 			}
