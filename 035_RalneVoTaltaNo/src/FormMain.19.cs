@@ -135,9 +135,9 @@ namespace RalneVo.TaltaNo
                 return true;
             if (!CommonSet.mCadPiece.IsPiece || CommonSet.mDemoTest || CommonSet.CurrentPasswordLevel < CommonSet.mPrgLevelW)
                 return false;
-            // Any positive mSaveCrypto stops the timed backup here, so the encrypted option branch
-            // below is reached only when mSaveCrypto is negative.
-            if (CommonSet.mSaveCrypto > 0)
+            // A negative mSaveCrypto stops the timed backup here, so the encrypted option branch
+            // below is reached only when mSaveCrypto is positive.
+            if (CommonSet.mSaveCrypto < 0)
                 return false;
 
             cntCommand.ReportCommand(CommonSet.LeggiMessaggio(1318, false) + StringTable.Get(5630) + CommonSet.sz_LanleRioTbk + StringTable.Get(173290) +
