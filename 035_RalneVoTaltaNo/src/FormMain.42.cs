@@ -630,7 +630,7 @@ namespace RalneVo.TaltaNo
 												CommonSet.mCadPiece.GeoArcInfoLav(0, lavSide, ref arcInfo, ref arcNoCenter, ref arcDirection, ref arcRadius);
 												if (arcNoCenter == 0)
 												{
-													CommonSet.mCadPiece.GeoArcCenterLav(0, 0, ref point);
+													CommonSet.mCadPiece.GeoArcCenterLav(0, lavSide, ref point);
 													line = string.Concat(line, ",", CommonSet.FormattaQuota(point.x * scale, decimals, false), ",", CommonSet.FormattaQuota(point.y * scale, decimals, false));
 													if (arcDirection > 0)
 													{
