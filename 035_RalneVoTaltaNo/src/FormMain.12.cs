@@ -545,9 +545,8 @@ namespace RalneVo.TaltaNo
 			{
 				cntDraw.locPanel.BeginUpdate();
 				// With no face chosen for the 3D view, the first character of mStrFaces gives the
-				// face, and the panel face is 1000 plus it. If parsing fails, TryParse leaves the
-				// face at 0.
-				Int16.TryParse(CommonSet.mStrFaces.Substring(0, 1), out CommonSet.mFaceF0_View);
+				// face, and the panel face is 1000 plus it. If parsing fails, face 1 is shown.
+				CommonSet.mFaceF0_View = Int16.TryParse(CommonSet.mStrFaces.Substring(0, 1), out short nFirstFace) ? nFirstFace : (short)1;
 				cntDraw.locPanel.ActualFace = (short)(1000 + CommonSet.mFaceF0_View);
 				cntDraw.locPanel.ViewMode = CommonSet.mDrawViewSide;
 				cntDraw.locPanel.EndUpdate();
