@@ -36,11 +36,11 @@ namespace RalneVo.TaltaNo
                 {
                     numSide = (short)((CommonSet.mFaceF0_View >= 1000 ? CommonSet.mFaceF0_View - 1000 : CommonSet.mFaceF0_View));
                     // When no face view is set, the first character of mStrFaces chooses the face.
-                    // If it doesn't parse, TryParse leaves 0, not the 1 set before it.
+                    // If it doesn't parse, face 1 is chosen.
                     if (((numSide == 0) && (!string.IsNullOrEmpty(CommonSet.mStrFaces))))
                     {
-                        numSide = 1;
-                        short.TryParse(CommonSet.mStrFaces.Substring(0, 1), out numSide);
+                        if (!short.TryParse(CommonSet.mStrFaces.Substring(0, 1), out numSide))
+                            numSide = 1;
                         CommonSet.mFaceF0_View = numSide;
                     }
 
