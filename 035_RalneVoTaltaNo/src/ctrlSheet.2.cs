@@ -821,7 +821,8 @@ namespace RalneVo.TaltaNo
                             }
                             if (nFileFlip == 1 && !CommonSet.mDemoTest && CommonSet.bNest_Scrap)
                             {
-                                InsertCuts_Scrup(ref writer, iInitSheet, nCurPallet);
+                                if (!InsertCuts_Scrup(ref writer, iInitSheet, nCurPallet))
+                                    bFileErr = true;
                             }
                             // eventuali attacchi e/o linetes..
                             nWorks = ((nFileFlip == 1) ? 1 : 3);
