@@ -441,7 +441,7 @@ namespace Bratelix.Services.v2 {
 
             // The C rotation written into the model is -OffsetC - 90. For example, OffsetC = 0
             // gives -90 and OffsetC = 30 gives -120.
-            sStreamMill = Strings.Replace(sStreamMill, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90.0).ToString().Trim() + "</w>", 1, -1, CompareMethod.Binary);
+            sStreamMill = Strings.Replace(sStreamMill, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90.0).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
 
             OutFileSim = Main.gSysFolder + "\\SimulModel\\mill\\mill.xml";
 
