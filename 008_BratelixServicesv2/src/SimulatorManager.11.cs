@@ -526,8 +526,8 @@ namespace Bratelix.Services.v2
 				s = Microsoft.VisualBasic.Strings.Replace(s, "[cover_type]", Bratelix.Services.v2.My.Resources.Resources.sEmtyUri);
 			}
 			// The C rotation written into the file is -OffsetC - 90. For example, OffsetC 0 gives
-			// -90 and OffsetC 30 gives -120. The number is formatted with the current culture.
-			s = Microsoft.VisualBasic.Strings.Replace(s, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90).ToString().Trim() + "</w>"); //'#5366
+			// -90 and OffsetC 30 gives -120. The number is formatted with the invariant culture.
+			s = Microsoft.VisualBasic.Strings.Replace(s, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>"); //'#5366
 			mydest = Main.gSysFolder + @"\SimulModel\mill\mill.xml";
 			// Both attach calls reuse the offsets left over from the axe_z block (-369, ZeroZ +
 			// 170, -ZeroX), so that block must run first.
