@@ -249,21 +249,21 @@ namespace Bratelix.Services.v2
 			// Worked example: CorrectorZ = 2 gives 258.2 + 2 - 0.25 = 259.95. It is written
 			// negated, as -259.95.
 			coord3 = 258.2 + (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorZ - 0.25;
-			xml = Strings.Replace(xml, "[piston1]", this.gWoodTech.ParCorrector[0].Spindle[0].PistoneLav.ToString().Trim(), 1, -1, CompareMethod.Binary);
-			xml = Strings.Replace(xml, "[attach_unitx]", Conversions.ToString(AttachToCollision), 1, -1, CompareMethod.Binary);
-			xml = Strings.Replace(xml, "[attch_unity]", Conversions.ToString(coord2), 1, -1, CompareMethod.Binary);
-			xml = Strings.Replace(xml, "[attach_unitz]", Conversions.ToString(-coord3), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[piston1]", this.gWoodTech.ParCorrector[0].Spindle[0].PistoneLav.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim(), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[attach_unitx]", Conversions.ToString(AttachToCollision, System.Globalization.NumberFormatInfo.InvariantInfo), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[attch_unity]", Conversions.ToString(coord2, System.Globalization.NumberFormatInfo.InvariantInfo), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[attach_unitz]", Conversions.ToString(-coord3, System.Globalization.NumberFormatInfo.InvariantInfo), 1, -1, CompareMethod.Binary);
 			// The elman positions are fixed values shifted by the correctors. CorrectorX = 5 gives
 			// elmanX = 1113.
-			xml = Strings.Replace(xml, "[elmanX]", Conversions.ToString(1118.0 - (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorX), 1, -1, CompareMethod.Binary);
-			xml = Strings.Replace(xml, "[elmanY]", Conversions.ToString(-(205.12 - (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorY)), 1, -1, CompareMethod.Binary);
-			xml = Strings.Replace(xml, "[elmanZ]", Conversions.ToString(-1050.1 - (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorZ), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[elmanX]", Conversions.ToString(1118.0 - (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorX, System.Globalization.NumberFormatInfo.InvariantInfo), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[elmanY]", Conversions.ToString(-(205.12 - (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorY), System.Globalization.NumberFormatInfo.InvariantInfo), 1, -1, CompareMethod.Binary);
+			xml = Strings.Replace(xml, "[elmanZ]", Conversions.ToString(-1050.1 - (double)this.gWoodTech.ParCorrector[0].Spindle[0].CorrectorZ, System.Globalization.NumberFormatInfo.InvariantInfo), 1, -1, CompareMethod.Binary);
 			if (!this.AxeC_Exist)
 			{
 				xml = Strings.Replace(xml, "[spindle]", "mill2_h200.wrl", 1, -1, CompareMethod.Binary);
 				// Without a C axis, the spindle angle is OffsetC + 90, so 10 becomes 100. The
 				// C-axis group is attached enabled.
-				xml = Strings.Replace(xml, "<w>offset_c</w>", "<w>" + Conversions.ToString(Conversions.ToDouble(this.gWoodTech.ParCorrector[0].Spindle[0].OffsetC.ToString().Trim()) + 90.0) + "</w>", 1, -1, CompareMethod.Binary);
+				xml = Strings.Replace(xml, "<w>offset_c</w>", "<w>" + (Conversions.ToDouble(this.gWoodTech.ParCorrector[0].Spindle[0].OffsetC.ToString().Trim()) + 90.0).ToString(System.Globalization.CultureInfo.InvariantCulture) + "</w>", 1, -1, CompareMethod.Binary);
 				this.AttachGroup(true, 0.0, 0.0, 0.0, ref xml, "empty_frame", "[caxe]", Resources.sCAxeH200, "", "");
 			}
 			else
@@ -596,7 +596,7 @@ namespace Bratelix.Services.v2
 				if (!this.MachineStartModel)
 				{
 					xml = Resources.mill2h08;
-					xml = Strings.Replace(xml, "[piston1]", this.gWoodTech.ParCorrector[0].Spindle[0].PistoneLav.ToString().Trim(), 1, -1, CompareMethod.Binary);
+					xml = Strings.Replace(xml, "[piston1]", this.gWoodTech.ParCorrector[0].Spindle[0].PistoneLav.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim(), 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
@@ -604,7 +604,7 @@ namespace Bratelix.Services.v2
 					xml = Resources.mill2Starth08;
 				}
 				// The angle is negated and then 90 is subtracted. OffsetC = 10 gives -100.
-				xml = Strings.Replace(xml, "<w>offset_c</w>", "<w>" + (-this.gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90.0).ToString().Trim() + "</w>", 1, -1, CompareMethod.Binary);
+				xml = Strings.Replace(xml, "<w>offset_c</w>", "<w>" + (-this.gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90.0).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
 				// Indexer and C axis are always attached disabled for this family.
 				this.AttachGroup(false, 0.0, 0.0, 0.0, ref xml, "empty_frame", "[indexer]", Resources.sIndexerH30, "", "");
 				this.AttachGroup(false, 0.0, 0.0, 0.0, ref xml, "empty_frame", "[caxe]", Resources.sCAxeH10, "", "");

@@ -56,7 +56,9 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
-        /// An H80: each horizontal drill gets its own collision model under its own object path.
+        /// An H80 on a system whose culture writes a decimal comma: the spindle model keeps
+        /// decimal points (the C angle of a fractional OffsetC, the fixed unit positions), and
+        /// each horizontal drill gets its own collision model under its own object path.
         /// </summary>
         [Fact]
         public void H80ModelGenerated()
@@ -73,9 +75,22 @@ namespace Suite.Tests.BratelixServices
             var tec = new TecParameter();
             tec.ParMachine = new[] { new ParMachineStruct { ParHead = new[] { new ParHeadStruct() }, Fields = new FieldsStruct[1] } };
             tec.ParCorrector = new[] { new ParCorrectorStruct { Spindle = new ElectroSpindleStruct[2], Corrector = new CorrectorStruct[1000] } };
+            tec.ParCorrector[0].Spindle[0].OffsetC = 12.5;
 
-            new SimulatorManager().CreateSimulationModel(dir, ini, tec, new RalneVo.WorkBed.v2.BenchData());
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");
+            try
+            {
+                new SimulatorManager().CreateSimulationModel(dir, ini, tec, new RalneVo.WorkBed.v2.BenchData());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
 
+            string mill = File.ReadAllText(Path.Combine(model2, "mill", "mill.xml"));
+            Assert.Contains("<w>102.5</w>", mill);
+            Assert.DoesNotContain(",", mill);
             foreach (string drill in new[] { "061", "062", "063", "071", "072" })
                 Assert.Equal("workbed.axe_x.axe_y.axe_z.drill_head.odrill_" + drill, File.ReadAllText(Path.Combine(model2, "CollisionModel", "odrill_" + drill + ".csx")));
         }
