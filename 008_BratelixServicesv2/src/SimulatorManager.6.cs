@@ -387,7 +387,7 @@ namespace Bratelix.Services.v2
             AttachGroup(AxeC_Exist, 0, 0, 0, ref mill2, "empty_frame", "[caxe]", My.Resources.Resources.sCAxeH20, "", "");
             // The template's C rotation becomes -OffsetC - 90. For example, OffsetC 30 is written
             // as -120.
-            mill2 = Strings.Replace(mill2, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90).ToString().Trim() + "</w>", 1, -1, CompareMethod.Binary);
+            mill2 = Strings.Replace(mill2, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
 
             Path = Main.gSysFolder + "\\SimulModel\\mill\\mill2.xml";
             // The drill head and the horizontal mill share this origin. Only the spindle 1
