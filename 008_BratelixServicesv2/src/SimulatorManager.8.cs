@@ -316,7 +316,7 @@ namespace Bratelix.Services.v2
                 Mystr = Microsoft.VisualBasic.Strings.Replace(Mystr, "[cover_type]", Bratelix.Services.v2.My.Resources.Resources.sEmtyUri);
             // The rotation is the negated C offset minus 90. For example, OffsetC 0 gives -90, and
             // OffsetC 15 gives -105.
-            Mystr = Microsoft.VisualBasic.Strings.Replace(Mystr, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90.0d).ToString().Trim() + "</w>");
+            Mystr = Microsoft.VisualBasic.Strings.Replace(Mystr, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90.0d).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>");
             mypath = Main.gSysFolder + @"\SimulModel\mill\mill.xml";
             // *** AXE Z2 HMILL
             AttachGroup(false, Y, Z, X, ref Mystr, "ini_pos_omill", "[hmill]");
