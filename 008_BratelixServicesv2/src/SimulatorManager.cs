@@ -550,12 +550,12 @@ private void H10()
 	}
 	WBTableName = Bratelix.Services.v2.My.Resources.Resources.mill2h10;
 	filename = Main.gSysFolder + @"\SimulModel\mill\mill2.xml";
-	// The piston values come from ToString, so they use the current culture's number format.
-	WBTableName = Strings.Replace(WBTableName, "[piston1]", gWoodTech.ParCorrector[0].Spindle[0].PistoneLav.ToString().Trim(), 1, -1, CompareMethod.Binary);
-	WBTableName = Strings.Replace(WBTableName, "[piston2]", gWoodTech.ParCorrector[0].Spindle[0].Pistone2.ToString().Trim(), 1, -1, CompareMethod.Binary);
+	// The piston values are written with the invariant culture's number format.
+	WBTableName = Strings.Replace(WBTableName, "[piston1]", gWoodTech.ParCorrector[0].Spindle[0].PistoneLav.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim(), 1, -1, CompareMethod.Binary);
+	WBTableName = Strings.Replace(WBTableName, "[piston2]", gWoodTech.ParCorrector[0].Spindle[0].Pistone2.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim(), 1, -1, CompareMethod.Binary);
 	// The C offset element gets -OffsetC - 90. For example, OffsetC 0 gives -90 and OffsetC 30
 	// gives -120.
-	WBTableName = Strings.Replace(WBTableName, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90).ToString().Trim() + "</w>", 1, -1, CompareMethod.Binary);
+	WBTableName = Strings.Replace(WBTableName, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[0].OffsetC - 90).ToString(System.Globalization.CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
 	AttachGroup(IndexerExist, 0, 0, 0, ref WBTableName, "empty_frame", "[indexer]", Bratelix.Services.v2.My.Resources.Resources.sIndexerH30, "", "");
 	AttachGroup(AxeC_Exist, 0, 0, 0, ref WBTableName, "empty_frame", "[caxe]", Bratelix.Services.v2.My.Resources.Resources.sCAxeH10, "", "");
 	// The drilling head is placed using the negated spindle correctors and offsetZ minus the
