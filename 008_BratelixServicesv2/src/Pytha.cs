@@ -1040,6 +1040,8 @@ namespace Bratelix.Services.v2
                 }
                 IsFirst = !IsFirst;
             }
+            rd.Close();
+            rd = null;
             // With no matching entity, an empty geometry is returned so callers can still read
             // GeometryList.
             if (NewGeometryTemp == null)
