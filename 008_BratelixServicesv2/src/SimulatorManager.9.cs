@@ -102,6 +102,7 @@ namespace Bratelix.Services.v2
 				fY_field = -PosYArrayCuffia + ZeroY + gWoodTech.ParCorrector[0].Spindle[1].CorrectorY + gWoodTech.ParMachine[0].ParHead[0].Offs0Y;
 				fZ_field = PosZArrayCuffia + ZeroZ - gWoodTech.ParCorrector[0].Spindle[1].CorrectorZ - gWoodTech.ParMachine[0].ParHead[0].Offs0Z;
 				fX_field = (-ZeroX - PosXArrayCuffia) - ((double)(-gWoodTech.ParCorrector[0].Spindle[1].CorrectorX - gWoodTech.ParMachine[0].ParHead[0].Offs0X));
+				fX_field = fX_field + gWoodTech.ParCorrector[0].Spindle[1].Offset5;
 				fY_field = fY_field + gWoodTech.ParCorrector[0].Spindle[1].Offset5 - 50;
 				fZ_field = fZ_field - 59.5 - gWoodTech.ParCorrector[0].Spindle[1].Offset1;
 				if (LightSimulation == 0) {
