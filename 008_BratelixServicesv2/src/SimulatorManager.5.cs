@@ -371,8 +371,8 @@ namespace Bratelix.Services.v2
             // CAxe
             AttachGroup(AxeC_Exist, 0.0D, 0.0D, 0.0D, ref src, "empty_frame", "[caxe]", Bratelix.Services.v2.My.Resources.Resources.sCAxeH30, "", "");
             // sistemazione pistoni
-            src = Strings.Replace(src, "[piston1]", gWoodTech.ParCorrector[0].Spindle[1].PistoneLav.ToString().Trim(), 1, -1, CompareMethod.Binary);
-            src = Strings.Replace(src, "[piston2]", gWoodTech.ParCorrector[0].Spindle[1].Pistone2.ToString().Trim(), 1, -1, CompareMethod.Binary);
+            src = Strings.Replace(src, "[piston1]", gWoodTech.ParCorrector[0].Spindle[1].PistoneLav.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim(), 1, -1, CompareMethod.Binary);
+            src = Strings.Replace(src, "[piston2]", gWoodTech.ParCorrector[0].Spindle[1].Pistone2.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim(), 1, -1, CompareMethod.Binary);
             // offset_c becomes -OffsetC - 90. For example, OffsetC 15 writes <w>-105</w>. ToString
             // uses the invariant culture.
             src = Strings.Replace(src, "<w>offset_c</w>", "<w>" + (-gWoodTech.ParCorrector[0].Spindle[1].OffsetC - 90.0D).ToString(CultureInfo.InvariantCulture).Trim() + "</w>", 1, -1, CompareMethod.Binary);
