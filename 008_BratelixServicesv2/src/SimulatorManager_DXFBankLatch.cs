@@ -305,10 +305,10 @@ namespace Bratelix.Services.v2
                         // add dOffSet. With OffSetY 20 and dOffSet 15, [offsetynbr] becomes -20
                         // and [offsetyn] becomes -5. The closing bracket keeps "[offsetyn]" from
                         // matching inside "[offsetynbr]".
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                     }
                     else
                     {
@@ -317,18 +317,18 @@ namespace Bratelix.Services.v2
                         // whether a front reference is added alongside the back one.
                         if (gWoodTech.ParMachine[0].Fields[1].NField.OffSetY != 0d)
                         {
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet)));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                             sContent_bak = Strings.Replace(sContent_bak, "[frontref]", Bratelix.Services.v2.My.Resources.Resources.sFrontRef_H200);
                         }
                         else
                         {
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet)));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                             sContent_bak = Strings.Replace(sContent_bak, "[frontref]", "");
                         }
                     }
@@ -341,28 +341,28 @@ namespace Bratelix.Services.v2
                         sContent_bak = Strings.Replace(sContent_bak, "[backref]", "");
                         // For types 350/300, 148.5 is added to OffSetY before it is negated.
                         // OffSetY 20 gives [offsetynbr] -168.5 and [offsetyn] -168.5 + dOffSet.
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet)));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet)));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                     }
                     else
                     {
                         sContent_bak = Strings.Replace(sContent_bak, "[backref]", Bratelix.Services.v2.My.Resources.Resources.sBackRef_H200);
                         if (gWoodTech.ParMachine[0].Fields[1].NField.OffSetY != 0d)
                         {
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet)));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim()) + dOffSet)));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                             sContent_bak = Strings.Replace(sContent_bak, "[frontref]", Bratelix.Services.v2.My.Resources.Resources.sFrontRef_H200);
                         }
                         else
                         {
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet)));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim()))));
-                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim()) + dOffSet)));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY + 148.5)).Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                            sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(Conversions.ToString(checked(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY + 148.5)).Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                             sContent_bak = Strings.Replace(sContent_bak, "[frontref]", "");
                         }
                     }
@@ -371,30 +371,30 @@ namespace Bratelix.Services.v2
                 {
                     sContent_bak = Strings.Replace(sContent_bak, "[frontref]", Bratelix.Services.v2.My.Resources.Resources.sFrontRef);
                     sContent_bak = Strings.Replace(sContent_bak, "[backref]", "");
-                    sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                    sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
-                    sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                    sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
+                    sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                    sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                    sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                    sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                 }
                 else
                 {
                     sContent_bak = Strings.Replace(sContent_bak, "[backref]", Bratelix.Services.v2.My.Resources.Resources.sBackRef);
                     if (gWoodTech.ParMachine[0].Fields[1].NField.OffSetY != 0d)
                     {
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet)));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                         // For types outside 200/350/300, a nonzero Fields[1] offset fills
                         // [frontref] with the mid reference rather than the front one.
                         sContent_bak = Strings.Replace(sContent_bak, "[frontref]", Bratelix.Services.v2.My.Resources.Resources.sMidRef);
                     }
                     else
                     {
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet)));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()))));
-                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet)));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetynbr]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[0].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1r]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim())), System.Globalization.NumberFormatInfo.InvariantInfo));
+                        sContent_bak = Strings.Replace(sContent_bak, "[offsetyn1]", Conversions.ToString(checked(-Conversions.ToDouble(gWoodTech.ParMachine[0].Fields[1].NField.OffSetY.ToString().Trim()) + dOffSet), System.Globalization.NumberFormatInfo.InvariantInfo));
                         sContent_bak = Strings.Replace(sContent_bak, "[frontref]", "");
                     }
                 }
