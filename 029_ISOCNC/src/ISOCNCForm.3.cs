@@ -592,13 +592,13 @@ namespace ISOCNC
 				}
 				System.Threading.Interlocked.CompareExchange(ref rem_EventArgument, new object(), handledArgument);
 			}
-			else if(rem_EventArgument is OnClientConnectDisconnectEventArgs)
+			else if(handledArgument is OnClientConnectDisconnectEventArgs)
 			{
 				// Debug: Write remoting message.
 				isocnc_server.WriteRemotingDebugFile(PRyNfW6mjuaTGj2S0j.x2e4SAFyXo7xT4t2H1.x18ZyIKtY(5236));
 				
 				// Check message type.
-				if(((OnClientConnectDisconnectEventArgs)rem_EventArgument).IsConnect == true)
+				if(((OnClientConnectDisconnectEventArgs)handledArgument).IsConnect == true)
 				{
 					// Debug: Write remoting message.
 					isocnc_server.WriteRemotingDebugFile(PRyNfW6mjuaTGj2S0j.x2e4SAFyXo7xT4t2H1.x18ZyIKtY(5274));
@@ -637,18 +637,18 @@ namespace ISOCNC
 				}
 
 				// Response sent, clear the "packet".
-				rem_EventArgument = new object();
+				System.Threading.Interlocked.CompareExchange(ref rem_EventArgument, new object(), handledArgument);
 
 				// Debug: Write remoting message.
 				isocnc_server.WriteRemotingDebugFile(PRyNfW6mjuaTGj2S0j.x2e4SAFyXo7xT4t2H1.x18ZyIKtY(5314));
 			}
-			else if(rem_EventArgument is MDIManagementEventArgs)
+			else if(handledArgument is MDIManagementEventArgs)
 			{
 				// Change tab to the remote MDI page.
 				TabSelectionChanged(3);
 
 				// Check the type of event.
-				MDIManagementEventArgs mmEA = ((MDIManagementEventArgs)rem_EventArgument);
+				MDIManagementEventArgs mmEA = ((MDIManagementEventArgs)handledArgument);
 				switch(mmEA.MDI_Function)
 				{
 					case MDIManagementEventArgs.MDIFunction.Add:
@@ -689,7 +689,7 @@ namespace ISOCNC
 				}
 
 				// Response sent, clear the "packet".
-				rem_EventArgument = new object();
+				System.Threading.Interlocked.CompareExchange(ref rem_EventArgument, new object(), handledArgument);
 			}
 
 			if(update_ISOCNC_Icon_State != ISOCNCIconState.Neutral)
