@@ -546,9 +546,9 @@ namespace ISOCNC
             if (isoFileName.Length != 0)
             {
                 string newISOFileName = isoFileName[isoFileName.Length - 1];
-                if (newISOFileName.Length > 4)
+                if (newISOFileName.LastIndexOf('.') > 0)
                 {
-                    newISOFileName = newISOFileName.Substring(0, newISOFileName.Length - 4);
+                    newISOFileName = newISOFileName.Substring(0, newISOFileName.LastIndexOf('.'));
                 }
 
                 this.Text = this.applicationProductName +
