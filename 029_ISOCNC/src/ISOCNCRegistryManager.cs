@@ -40,15 +40,16 @@ namespace ISOCNC
         /// </summary>
         RegistryKey GetISOFluxesKey(AccessMode mode)
         {
-            RegistryKey appKey = base.GetAppKey(mode);
+            using (RegistryKey appKey = base.GetAppKey(mode))
+            {
+                if (appKey == null)
+                    return null;
 
-            if (appKey == null)
-                return null;
+                if (mode == AccessMode.Read)
+                    return appKey.OpenSubKey(ISOFluxesKeyString);
 
-            if (mode == AccessMode.Read)
-                return appKey.OpenSubKey(ISOFluxesKeyString);
-
-            return appKey.CreateSubKey(ISOFluxesKeyString);
+                return appKey.CreateSubKey(ISOFluxesKeyString);
+            }
         }
 
 
@@ -77,29 +78,31 @@ namespace ISOCNC
 
         RegistryKey GetOperationKey(AccessMode mode)
         {
-            RegistryKey appKey = base.GetAppKey(mode);
+            using (RegistryKey appKey = base.GetAppKey(mode))
+            {
+                if (appKey == null)
+                    return null;
 
-            if (appKey == null)
-                return null;
+                if (mode == AccessMode.Read)
+                    return appKey.OpenSubKey(OperationKeyString);
 
-            if (mode == AccessMode.Read)
-                return appKey.OpenSubKey(OperationKeyString);
-
-            return appKey.CreateSubKey(OperationKeyString);
+                return appKey.CreateSubKey(OperationKeyString);
+            }
         }
 
 
         RegistryKey GetMachineStatusKey(AccessMode mode)
         {
-            RegistryKey appKey = base.GetAppKey(mode);
+            using (RegistryKey appKey = base.GetAppKey(mode))
+            {
+                if (appKey == null)
+                    return null;
 
-            if (appKey == null)
-                return null;
+                if (mode == AccessMode.Read)
+                    return appKey.OpenSubKey(MachineStatusKeyString);
 
-            if (mode == AccessMode.Read)
-                return appKey.OpenSubKey(MachineStatusKeyString);
-
-            return appKey.CreateSubKey(MachineStatusKeyString);
+                return appKey.CreateSubKey(MachineStatusKeyString);
+            }
         }
 
         #endregion
