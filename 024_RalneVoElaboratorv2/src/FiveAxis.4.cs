@@ -403,8 +403,8 @@ internal partial class FiveAxis
 				}
 				continue;
 			}
-			// A back collision before the last piston step ends the check and moves on to the
-			// next piston step.
+			// A collision before the last piston step ends the check and moves on to the next
+			// piston step.
 			bool backCollision = false;
 			foreach (Point3D checkPoint in _pntsBackCollisionCheck)
 			{
@@ -420,9 +420,14 @@ internal partial class FiveAxis
 					}
 					return null;
 				}
-				// A left collision is ignored except on the last piston step.
-				if (!CheckLeftCollisionPoint(x, zSrc, ref errorMessage) && k >= pistonSteps)
+				// A left collision, too, moves on to the next piston step, and fails on the last.
+				if (!CheckLeftCollisionPoint(x, zSrc, ref errorMessage))
 				{
+					if (k < pistonSteps)
+					{
+						backCollision = true;
+						break;
+					}
 					return null;
 				}
 			}
