@@ -436,6 +436,7 @@ namespace RalneVo.Elaborator.v2
                             //In order to prevent collisions with clamping on the right just check current max collision point, to prevent collisions with items that change
                             //geometry like pods and backrests ignore the rest of the profile 
 
+                            bool collisionFound = false;
                             foreach (Point3D curPntColl in _pntsBackCollisionCheck)
                             {
                                 Point3D chkPnt3 = new Point3D(curPntColl.X + singleAggregatOffset.X + _aggregat.ToolDataInfo.f_corX + _pgmInfo.pgmOffsetTotal.X,
@@ -444,8 +445,7 @@ namespace RalneVo.Elaborator.v2
 
                                 if (!CheckBackCollisionPoint(chkPnt3.Y, chkPnt3.Z, ref errorMessage))
                                 {
-                                    if (lp < loop)
-                                        continue;
+                                    if (lp < loop) { collisionFound = true; break; }
                                     else
                                         return null;
                                 }
@@ -453,11 +453,14 @@ namespace RalneVo.Elaborator.v2
                                 if (!CheckLeftCollisionPoint(chkPnt3.X, chkPnt3.Z, ref errorMessage))
                                 {
                                     // A left-side collision aborts only on the last piston try.
-                                    // Before that, checking goes on with the next point.
+                                    // Before that, the next piston try is taken.
                                     if (lp >= loop)
                                         return null;
+                                    collisionFound = true;
+                                    break;
                                 }
                             }
+                            if (collisionFound) { continue; }
 
                             //If here header collisions ok and points on collision ok
 
@@ -556,6 +559,12 @@ namespace RalneVo.Elaborator.v2
                                 }
                             }
                         }
+                    }
+                    else if (lp >= loop)
+                    {
+                        // No piston data for the last try: no try passed the checks.
+                        errorMessage = _lang.GetMessage(102) + _axisLimit.ExtraLimitInfo;
+                        return null;
                     }
                 }
 
