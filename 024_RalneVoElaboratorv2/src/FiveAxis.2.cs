@@ -596,7 +596,15 @@ namespace RalneVo.Elaborator.v2
         {
           if (maxAttempts > 1)
           {
-            if (!Milling.ComputePistoneData(kt, _aggregat, ref pistoneZ, ref TryPistonNumber)) { continue; }
+            if (!Milling.ComputePistoneData(kt, _aggregat, ref pistoneZ, ref TryPistonNumber))
+            {
+              if (kt >= maxAttempts)
+              {
+                errorMessage = _lang.GetMessage(102) + _axisLimit.ExtraLimitInfo;
+                return null;
+              }
+              continue;
+            }
           }
           pistoneXYZ.X = _aggregat.parMachine.ParHead[nGroupMachining - 1].Offs0X;
           pistoneXYZ.Y = _aggregat.parMachine.ParHead[nGroupMachining - 1].Offs0Y;
