@@ -554,6 +554,12 @@ namespace RalneVo.Elaborator.v2
 
                             break;
                         }
+                        else if (n >= npist && _tecno.EnableTestLimit5Axis)
+                        {
+                            // No piston data for the last configuration: none passed the checks.
+                            errorMessage = _lang.GetMessage(102) + _axisLimit.ExtraLimitInfo;
+                            return null;
+                        }
                     }
 
                     //leggo posizione fulcro iniziale per get punto tacca
@@ -654,6 +660,12 @@ namespace RalneVo.Elaborator.v2
                             result.gDouble15 = Z_1;
                             result.gDouble16 = Z_2;
                             break;
+                        }
+                        else if (n >= npist && _tecno.EnableTestLimit5Axis)
+                        {
+                            // No piston data for the last configuration: none passed the checks.
+                            errorMessage = _lang.GetMessage(102) + _axisLimit.ExtraLimitInfo;
+                            return null;
                         }
                     }
                     // Assigned again after the loop. If no configuration was usable, both stay 0.
