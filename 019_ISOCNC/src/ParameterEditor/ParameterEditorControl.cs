@@ -911,6 +911,7 @@ namespace ParameterEditor
 				// Only one keyboard is ever created, so a null alphanumeric keyboard means the
 				// numeric one was shown.
 				text = (alphakbd == null) ? (object)numkbd.Value : alphakbd.TextInserted;
+				form_.Dispose();
 				
 				int itemID = (int)plMaster.GetItemByID(0).Value;
 
@@ -941,6 +942,8 @@ namespace ParameterEditor
 				
 				TreeAfterSelect2(false);
 			}
+			else
+				form_.Dispose();
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
