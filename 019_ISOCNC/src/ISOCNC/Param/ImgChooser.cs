@@ -80,9 +80,11 @@ namespace ISOCNC.Param
                     if (theExt == ".PNG" || theExt == ".BMP" || theExt == ".JPG")
                     {
 
-                        // Image.FromFile keeps the file open while the image lives, and a file
+                        // The image is copied so that the file is not kept open, and a file
                         // that is not a valid image throws here, which ends the loading.
-                        Image imgFile = Image.FromFile(theFile.FullName);
+                        Image imgFile;
+                        using (Image src = Image.FromFile(theFile.FullName))
+                            imgFile = new Bitmap(src);
                         this.lvRelevantFiles.LargeImageList.Images.Add(theFile.FullName, imgFile);
                         this.lvRelevantFiles.Items.Add(theFile.Name, theFile.FullName);
                     }
@@ -99,7 +101,9 @@ namespace ISOCNC.Param
                     if (theExt == ".PNG" || theExt == ".BMP" || theExt == ".JPG")
                     {
 
-                        Image imgFile = Image.FromFile(theFile.FullName);
+                        Image imgFile;
+                        using (Image src = Image.FromFile(theFile.FullName))
+                            imgFile = new Bitmap(src);
                         this.lvRelevantFiles.LargeImageList.Images.Add(theFile.FullName, imgFile);
                         this.lvRelevantFiles.Items.Add(theFile.Name, theFile.FullName);
                     }
