@@ -398,17 +398,17 @@ namespace ISOCNC.ISOFileManagement.LinesEditor
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public override String ToString()
         {
-            String baseStr = ", SelectionDirection = " + this.selectionDirection;
+            String baseStr = "{SelectionDirection = " + this.selectionDirection;
             // A null text means no neighbouring line was selected, so only the direction is
             // reported.
             if (this.newISOLineText != null)
             {
-                String isoLTxt = ", newISOLineText = " + this.newISOLineText + "}";
-                return baseStr + ", Action = " + isoLTxt;
+                String isoLTxt = "newISOLineText = " + this.newISOLineText + "}";
+                return baseStr + ", " + isoLTxt;
             }
             else
             {
-                return baseStr;
+                return baseStr + "}";
             }
         }
         #endregion
