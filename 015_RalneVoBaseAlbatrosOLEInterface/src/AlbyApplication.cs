@@ -224,10 +224,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			}
 			remove
 			{
-				// Removing a handler that was never added still decrements, which can unregister
-				// while other handlers remain.
+				// Only a handler that was added is counted down.
+				if ((this.alarmAdditionNotified - value) != this.alarmAdditionNotified)
+					this.notifyCounter.Decrement();
 				this.alarmAdditionNotified -= value;
-				this.notifyCounter.Decrement();
 			}
 		}
 
@@ -282,8 +282,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			}
 			remove
 			{
+				if ((this.alarmDeletionNotified - value) != this.alarmDeletionNotified)
+					this.notifyCounter.Decrement();
 				this.alarmDeletionNotified -= value;
-				this.notifyCounter.Decrement();
 			}
 		}
 
@@ -313,8 +314,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			}
 			remove
 			{
+				if ((this.allMessagesDeletionNotified - value) != this.allMessagesDeletionNotified)
+					this.notifyCounter.Decrement();
 				this.allMessagesDeletionNotified -= value;
-				this.notifyCounter.Decrement();
 			}
 		}
 
@@ -340,8 +342,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			}
 			remove
 			{
+				if ((this.allSystemErrorsDeletionNotified - value) != this.allSystemErrorsDeletionNotified)
+					this.notifyCounter.Decrement();
 				this.allSystemErrorsDeletionNotified -= value;
-				this.notifyCounter.Decrement();
 			}
 		}
 
