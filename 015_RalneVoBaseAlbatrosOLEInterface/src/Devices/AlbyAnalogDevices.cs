@@ -24,10 +24,11 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices {
                 this.changed += value;
                 notifyRegistrationManager.RegisterOnNotify();
             }
-            // Deregistration runs before the handler is removed, and runs even if the handler was
-            // never added, so adds and removes must stay paired.
+            // Deregistration runs before the handler is removed, and only for a handler that was
+            // added.
             remove {
-                notifyRegistrationManager.DeregisterFromNotify();
+                if ((this.changed - value) != this.changed)
+                    notifyRegistrationManager.DeregisterFromNotify();
                 this.changed -= value;
             }
         }
@@ -115,9 +116,10 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices {
                 this.changed += value;
                 notifyRegistrationManager.RegisterOnNotify();
             }
-            // Deregisters first, even for a handler that was never added.
+            // Deregisters first, only for a handler that was added.
             remove {
-                notifyRegistrationManager.DeregisterFromNotify();
+                if ((this.changed - value) != this.changed)
+                    notifyRegistrationManager.DeregisterFromNotify();
                 this.changed -= value;
             }
         }
