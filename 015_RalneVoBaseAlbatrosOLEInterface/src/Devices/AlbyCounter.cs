@@ -56,8 +56,9 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			
 			remove
 			{
-                // Deregistration runs before removal, even if the handler was never added.
-                notifyRegistrationManager.DeregisterFromNotify();
+                // Deregistration runs before removal, only for a handler that was added.
+                if ((changed - value) != changed)
+                    notifyRegistrationManager.DeregisterFromNotify();
                 changed -= value;
             }
 		}
