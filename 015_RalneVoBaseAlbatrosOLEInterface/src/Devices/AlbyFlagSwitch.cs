@@ -53,7 +53,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			}
 			remove
 			{
-                notifyRegistrationManager.DeregisterFromNotify();
+                if ((changed - value) != changed)
+                    notifyRegistrationManager.DeregisterFromNotify();
                 changed -= value;
 			}
 		}
