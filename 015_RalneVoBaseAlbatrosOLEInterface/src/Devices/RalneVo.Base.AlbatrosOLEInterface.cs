@@ -169,7 +169,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			{
 				// Deregistering comes before the handler is dropped, the mirror of the add order,
 				// so register and deregister calls stay balanced per handler.
-				notifyRegistrationManager.DeregisterFromNotify();
+				if ((changed - value) != changed)
+					notifyRegistrationManager.DeregisterFromNotify();
 				changed -= value;
 			}
 		}
@@ -293,7 +294,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			remove
 			{
 				// Deregister before removing, keeping register and deregister calls paired.
-				notifyRegistrationManager.DeregisterFromNotify();
+				if ((changed - value) != changed)
+					notifyRegistrationManager.DeregisterFromNotify();
 				changed -= value;
 			}
 		}
@@ -383,7 +385,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			remove
 			{
 				// Deregistration precedes removal so the two counts stay balanced.
-				notifyRegistrationManager.DeregisterFromNotify();
+				if ((changed - value) != changed)
+					notifyRegistrationManager.DeregisterFromNotify();
 				changed -= value;
 			}
 		}
@@ -506,7 +509,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			remove
 			{
 				// Deregister first, then remove the handler, mirroring add.
-				notifyRegistrationManager.DeregisterFromNotify();
+				if ((changed - value) != changed)
+					notifyRegistrationManager.DeregisterFromNotify();
 				changed -= value;
 			}
 		}
@@ -607,7 +611,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices
 			remove
 			{
 				// Deregister before removal, keeping the calls paired.
-				notifyRegistrationManager.DeregisterFromNotify();
+				if ((changed - value) != changed)
+					notifyRegistrationManager.DeregisterFromNotify();
 				changed -= value;
 			}
 		}
