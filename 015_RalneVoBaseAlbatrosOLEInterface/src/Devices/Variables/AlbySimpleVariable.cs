@@ -148,7 +148,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
             remove {
 		// Unregistering before the handler is removed means a failing COM call leaves the handler
 		// attached and the count consistent with it.
-		this.simpleVariableNotifier.Decrement();
+		if ((this.changed - value) != this.changed)
+		    this.simpleVariableNotifier.Decrement();
 		this.changed -= value;
 	    }
 	}
@@ -294,7 +295,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		}
 		remove
 		{
-		    simpleVariableNotifier.Decrement();
+		    if ((changed - value) != changed)
+			simpleVariableNotifier.Decrement();
 		    changed -= value;
 		}
 	    }
@@ -360,7 +362,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		}
 		remove
 		{
-		    simpleVariableNotifier.Decrement();
+		    if ((changed - value) != changed)
+			simpleVariableNotifier.Decrement();
 		    changed -= value;
 		}
 	    }
@@ -426,7 +429,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		}
 		remove
 		{
-		    simpleVariableNotifier.Decrement();
+		    if ((changed - value) != changed)
+			simpleVariableNotifier.Decrement();
 		    changed -= value;
 		}
 	    }
