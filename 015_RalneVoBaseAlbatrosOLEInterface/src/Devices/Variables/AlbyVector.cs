@@ -154,7 +154,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		    }
 		    remove
 		    {
-			ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
+			if ((changed - value) != changed)
+			    ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
 			changed -= value;
 		    }
 		}
@@ -255,7 +256,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		    }
 		    remove
 		    {
-			ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
+			if ((changed - value) != changed)
+			    ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
 			changed -= value;
 		    }
 		}
@@ -349,7 +351,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 		    }
 		    remove
 		    {
-			ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
+			if ((changed - value) != changed)
+			    ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
 			changed -= value;
 		    }
 		}
@@ -444,7 +447,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 			}
 			remove
 			{
-			    ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
+			    if ((changed - value) != changed)
+				ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
 			    changed -= value;
 			}
 		    }
@@ -539,7 +543,8 @@ namespace RalneVo.Base.AlbatrosOLEInterface.Devices.Variables {
 			}
 			remove
 			{
-			    ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
+			    if ((changed - value) != changed)
+				ownerVector.vectorElementsNotifiersArray[rowIndex].Decrement();
 			    changed -= value;
 			}
 		    }
