@@ -48,6 +48,10 @@ namespace RalneVo.Base.Drawing {
 					return;
 				}
 
+				if(height == 0) {
+					height = value;
+					return;
+				}
 				double ratio = value/height;
 				height = value;
 				width *= ratio;
