@@ -41,6 +41,9 @@ namespace RalneVo.Base.RegistryManagement {
 
 		protected RegistryKey GetWindowsKey(AccessMode mode) {
 			// at first retrieve the application key
+			if(appKey != null) {
+				appKey.Close();
+			}
 			if((appKey = GetAppKey(mode)) == null) {
 				return null;
 			}
