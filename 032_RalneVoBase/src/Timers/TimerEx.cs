@@ -74,10 +74,9 @@ namespace RalneVo.Base.Timers
 			public override string ToString()
 				{
 				string timerTickIndexStr = "TT # " + timerTickIndex;
-				// Shows only the Minutes, Seconds and Milliseconds components, so hours are
-				// dropped: 1 h 2 min displays as 2 min.
+				// Whole minutes include the hours: 1 h 2 min displays as 62 min.
 				string timeElapsedStr =
-					"time elapsed since start = {" + timeSpanSinceStart.Minutes +
+					"time elapsed since start = {" + (long)timeSpanSinceStart.TotalMinutes +
 					" min, " + timeSpanSinceStart.Seconds + " s, " +
 					timeSpanSinceStart.Milliseconds + " ms}";
 					return timerTickIndexStr + ", " + timeElapsedStr;
