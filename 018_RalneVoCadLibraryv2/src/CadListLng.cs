@@ -627,6 +627,7 @@ namespace RalneVo.CadLibrary.v2
 			}
 			if (myListDll.ContainsKey(idFile))
 			{
+				myListDll[idFile].Close();
 				myListDll.Remove(idFile);
 			}
 			return flag;
