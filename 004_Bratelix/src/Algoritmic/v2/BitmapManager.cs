@@ -299,6 +299,7 @@ namespace Bratelix.Algoritmic.v2
    this.Lock();
    MultiBitColor oldColor;
    if (oldColorX == null) { oldColor = this.GetPixel(xStart, yStart); } else { oldColor = oldColorX.Value; }
+   if (newColor == oldColor) { this.UnLock(); return this.GetImage(); }
 
    Point[] stack = new Point[_stackSize]; // To remember the points to check
    int stackPointer = 0; // points to the top of the stack
