@@ -1868,11 +1868,11 @@ namespace Bratelix.FlashMotors.v2
         // 20050315 in replacement of Application.DoEvents()
         internal static void DoWaitEvents( int msWait )
         {
-            long delayTime = checked( Environment.TickCount + msWait );
+            int startTime = Environment.TickCount;
             do
             {
                 Application.DoEvents();
-            } while ( (Environment.TickCount < delayTime) );
+            } while ( unchecked( Environment.TickCount - startTime ) < msWait );
         }
 
         /// <summary>
@@ -1883,10 +1883,10 @@ namespace Bratelix.FlashMotors.v2
         {
             checked
             {
-                long delayTime = Environment.TickCount + msWait;
+                int startTime = Environment.TickCount;
                 do
                 {
-                }             while ( Environment.TickCount < delayTime );
+                }             while ( unchecked( Environment.TickCount - startTime ) < msWait );
             }
         }
 
