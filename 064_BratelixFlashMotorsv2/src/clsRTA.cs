@@ -590,7 +590,7 @@ namespace Bratelix.FlashMotors.v2
 
 			MainModule.AddressSlave = 0;
 
-			long EndTime = System.Environment.TickCount + 2000;
+			int StartTime = System.Environment.TickCount;
 
 			do {
 				MainModule.m_strToSend = CreaPacchetto(MainModule.AddressSlave, MainModule.RtaCommand.cmdRDSTATUS);
@@ -598,7 +598,7 @@ namespace Bratelix.FlashMotors.v2
 
 				ComRet = ReadResponseFromSend(ref m_StrReceive, MainModule.AddressSlave, MainModule.RtaCommand.cmdRDSTATUS);
 				System.Windows.Forms.Application.DoEvents();
-			} while ((ComRet != MainModule.comReturn.ComOk) & (System.Environment.TickCount < EndTime));
+			} while ((ComRet != MainModule.comReturn.ComOk) & (unchecked(System.Environment.TickCount - StartTime) < 2000));
 		}
 
 		private void BloccoVentoseSync()
