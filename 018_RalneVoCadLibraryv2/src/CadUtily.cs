@@ -538,15 +538,11 @@ namespace RalneVo.CadLibrary.v2 {
         return imgNew;
 
       try {
-        // The stream is disposed when the using block ends. The Image is built from a stream that
-        // is closed by the time the caller receives it.
+        // The stream is disposed when the using block ends, so the caller receives a copy that
+        // does not need it.
         using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
-          if (useEmbeddedColorManagement) {
-            imgNew = Image.FromStream(fs, useEmbeddedColorManagement);
-            return imgNew;
-          }
-
-          imgNew = Image.FromStream(fs);
+          using (Image imgSrc = Image.FromStream(fs, useEmbeddedColorManagement))
+            imgNew = new Bitmap(imgSrc);
           return imgNew;
         }
       }
