@@ -124,23 +124,7 @@ namespace Bratelix.Services.v2
 		public DxfSemaRouting GetRoutingId(int Number)
 		{
 			Dxfgeometry geometry;
-			DxfSemaRouting copy = new Bratelix.Services.v2.DxfSemaRouting();
-			
-			copy.ToolId = ToolId;
-			copy.Priority = Priority;
-			copy.zPosition = zPosition;
-			copy.zPositionFirstStep = zPositionFirstStep;
-			copy.RadiusCompensation = RadiusCompensation;
-			copy.LayerName = LayerName;
-			copy.ToolRadius = ToolRadius;
-			copy.IsOneRapid = IsOneRapid;
-			copy.RapidPosX = RapidPosX;
-			copy.RapidPosY = RapidPosY;
-			copy.RapidPosZ = RapidPosZ;
-			copy.RapidFunction = RapidFunction;
-			copy.ApproachType = ApproachType;
-			copy.ExitType = ExitType;
-			copy.IsVerticalPocket = IsVerticalPocket;
+			DxfSemaRouting copy = GetCopy();
 			
 			geometry = new Dxfgeometry();
 			geometry.GeometryList = new System.Collections.Generic.List<DxfSingleGeometry>();
