@@ -245,7 +245,9 @@ namespace RalneVo.TaltaNo
                 return;
             string stIn = CommonSet.stBar.Replace(CommonSet.stTitleQuota, "");
             stIn = stIn.Replace(CommonSet.stTitleQuota,"");
-            SizeF size = Graphics.FromHwnd(this.statusBar.Handle).MeasureString(stIn, this.statusBar.Font);
+            SizeF size;
+            using (Graphics g = Graphics.FromHwnd(this.statusBar.Handle))
+                size = g.MeasureString(stIn, this.statusBar.Font);
             this.qidXYZ.Text = (size.Width <= (this.qidXYZ.Size.Width - 18) ? CommonSet.stBar : stIn);
             this.qidXYZ.Refresh();
         }
@@ -342,10 +344,6 @@ namespace RalneVo.TaltaNo
             string stActiveTab = this.tabFaces.SelectedTab.Name;
             if (stActiveTab == nameficNum)
                 return;
-            // The status is set busy here and freed at the end. Early returns after this point
-            // leave it busy.
-            SetAllStatusFree(1,false);
-
             short faceNum = CommonSet.mActualFace;
             if(stActiveTab == nameficCur)
             {
@@ -359,6 +357,8 @@ namespace RalneVo.TaltaNo
                     return;
             }
 
+            // The status is set busy here and freed at the end.
+            SetAllStatusFree(1,false);
             CommonSet.m_isInCommand = true;
             if (e.EventSource == eEventSource.Mouse)
             {
