@@ -451,7 +451,7 @@ namespace RalneVo.TaltaNo {
       System.Drawing.Graphics g = this.CreateGraphics();
       // If no Graphics is obtained, the scale falls back to 1.
       double _zoomG = (g != null) ? (g.DpiX / 96) : 1;
-      g = null;
+      if (g != null) { g.Dispose(); g = null; }
       ///<summary>
       /// Se non va inizializzazione, esci!!
       ///</summary>
