@@ -153,7 +153,7 @@ namespace RalneVo.TaltaNo
                     // Non-table programs get three filters: default, the same extension again for
                     // the progressive name, and optionally an edit filter when saving unencrypted.
                     sbuf = FilterFileDefault[0] + "|*." + CommonSet.CONF_FILE_UNICODE + "|*." + CommonSet.CONF_FILE_UNICODE +
-                        "|" + FilterFileDefault[2];
+                        "|" + FilterFileDefault[2] + "|*." + CommonSet.CONF_FILE_UNICODE + "|*." + CommonSet.CONF_FILE_UNICODE;
                     if (CommonSet.mSaveLormeBex && CommonSet.mSaveCrypto == 0)
                         sbuf += "|" + CommonSet.LeggiMessaggio(112) + "|*." + CommonSet.CONF_FILE_UNICODE + "|*." + CommonSet.CONF_FILE_UNICODE;
                 }
