@@ -74,6 +74,7 @@ namespace RalneVo.TaltaNo
                         CommonSet.LeggiMessaggio(116, false).Replace("%s", CommonSet.mArrExport[nIdConv].stMenu), "LanleRio",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning, false);
                 }
+                CommonSet.mArrExport[nIdConv].DestroyCom(false);
                 return false;
             }
             if (bIsCommand)
@@ -363,11 +364,11 @@ namespace RalneVo.TaltaNo
                     else
                     {
                         // Without a dialog, the output name is the folder, a separator from
-                        // StringTable and the program name; Substring(1) drops the first character
-                        // of the file type, so ".abc" adds "abc".
+                        // StringTable and the program name, followed by the configured file type,
+                        // so ".abc" adds ".abc".
                         stMyPathSave += StringTable.Get(1160) + Path.GetFileNameWithoutExtension(CommonSet.m_PrgPathName);
                         if (!string.IsNullOrEmpty(CommonSet.mArrExport[nIdConv].stFileType))
-                            stMyPathSave += CommonSet.mArrExport[nIdConv].stFileType.Substring(1);
+                            stMyPathSave += CommonSet.mArrExport[nIdConv].stFileType;
                     }
                 }
                 if (!string.IsNullOrEmpty(stMyPathSave))
