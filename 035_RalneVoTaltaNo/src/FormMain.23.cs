@@ -246,7 +246,8 @@ namespace RalneVo.TaltaNo
             string szOptiHtml = "";
             string szOptiDxf = "";
 
-            string szAuxPiece = CommonSet.GetTempFile("AUX", "", "");
+            string szAuxFile = CommonSet.GetTempFile("AUX", "", "");
+            string szAuxPiece = szAuxFile;
             // A positive mOptiBuild adds the BUILD option to the value passed to ComputeRun.
             if (CommonSet.mOptiBuild > 0)
                 szAuxPiece += " BUILD";
@@ -289,6 +290,7 @@ namespace RalneVo.TaltaNo
                     catch { }
 
                     CommonSet.mAuxPiece.FileClose();
+                    CadUtily.EliminaFile(szAuxFile);
                     SetAllStatusFree(0, false);
                     return false;
                 }
@@ -300,6 +302,7 @@ namespace RalneVo.TaltaNo
                 {
                     CommonSet.mAuxPiece.FileClose();
                     CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(117, false), CommonSet.m_stCommandCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    CadUtily.EliminaFile(szAuxFile);
                     SetAllStatusFree(0, false);
                     return false;
                 }
@@ -339,6 +342,7 @@ namespace RalneVo.TaltaNo
                         CommonSet.MessageShow(this, String.IsNullOrEmpty(err_msg) ? CommonSet.LeggiMessaggio(298, false) : err_msg, CommonSet.m_stCommandCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     
                     CadUtily.EliminaFile(szFolder);
+                    CadUtily.EliminaFile(szAuxFile);
                     SetAllStatusFree(0, false);
                     return true;
                 }
@@ -359,6 +363,7 @@ namespace RalneVo.TaltaNo
             CadUtily.EliminaFile(szFolder);
             CadUtily.EliminaFile(szOptiHtml);
             CadUtily.EliminaFile(szOptiDxf);
+            CadUtily.EliminaFile(szAuxFile);
 
             SetAllStatusFree(0, false);
             return true;
