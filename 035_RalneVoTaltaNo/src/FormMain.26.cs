@@ -348,11 +348,11 @@ namespace RalneVo.TaltaNo
 						if (bOK)
 						{
 							// create file to write
-							int nExt = frmOpen.sN[i].IndexOf('.');
+							int nExt = frmOpen.sN[i].LastIndexOf('.');
 							string sToWrite = "";
-							// IndexOf finds the first dot, so "a.b.prg" gives the stem "a".
+							// LastIndexOf finds the last dot, so "a.b.prg" gives the stem "a.b".
 							// Imported panels get "_X" plus index+2, so panel 0 is written as
-							// "a_X2" plus stDefExt.
+							// "a.b_X2" plus stDefExt.
 							if (i_xPanel < 0)
 								sToWrite = ((nExt > 0) ? frmOpen.sN[i].Substring(0, nExt) : frmOpen.sN[i]) +
 											((!string.IsNullOrEmpty(frmOpen.stDefExt)) ? "" + frmOpen.stDefExt : "");
