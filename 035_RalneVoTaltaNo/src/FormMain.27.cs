@@ -81,7 +81,7 @@ namespace RalneVo.TaltaNo
             // This is the progress step per program, in integer percent. With 4 programs each step
             // is 25. With 3 programs it is 33, so the bar never quite reaches 100.
             iTotal = 100 / CommonSet.m_PrgImported.Length;
-            iSuccess = 1;
+            iSuccess = 0;
             iFailede = 0;
             //ciclo sui programmi da importazione
             iAnswer = System.Windows.Forms.DialogResult.No;
