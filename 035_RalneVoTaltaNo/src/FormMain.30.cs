@@ -386,9 +386,9 @@ namespace RalneVo.TaltaNo
               CommonSet.mNamesFunRet[i] = string.Empty;
             }
           }
-          // The result of TrimEnd is discarded, so the list always ends with the ";" added by the
+          // Trailing separators are trimmed, so the list ends with the single ";" added by the
           // next line.
-          CommonSet.mNamesFunCst.TrimEnd(new char[] { ';' });
+          CommonSet.mNamesFunCst = CommonSet.mNamesFunCst.TrimEnd(new char[] { ';' });
           CommonSet.mNamesFunCst += ";";
         }
         if (bOnlyUpdate == false)
