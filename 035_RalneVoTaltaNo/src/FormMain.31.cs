@@ -340,7 +340,7 @@ namespace RalneVo.TaltaNo
 
             //Editor tipo parametri/comandi
             bool locRestart = false;
-            // A CAD change: if only one group changed (Tecno counts as two), that group's own
+            // A CAD change: if only one group changed, that group's own
             // editor reloads silently; two or more points, a Setting change or a DB change as well
             // reopen the full machine edit.
             if (locCAD_Update != CommonSet.mCAD_Update)
@@ -351,9 +351,9 @@ namespace RalneVo.TaltaNo
                     if (locCAD_Macros != CommonSet.mCAD_Macros) locCAD_Count++;
                     if (locCAD_Funz != CommonSet.mCAD_Funz) locCAD_Count++;
                     if (locCAD_Global != CommonSet.mCAD_Global) locCAD_Count++;
-                    // Tecno counts 2 so that a Tecno change together with any other group already
-                    // passes the threshold of 1.
-                    if (locCAD_Tecno != CommonSet.mCAD_Tecno) locCAD_Count += 2;
+                    // Tecno counts 1 like the other groups, so a Tecno change together with any
+                    // other group passes the threshold of 1.
+                    if (locCAD_Tecno != CommonSet.mCAD_Tecno) locCAD_Count++;
                     if (locCAD_Nesting != CommonSet.mCAD_Nesting) locCAD_Count++;
                 }
 
