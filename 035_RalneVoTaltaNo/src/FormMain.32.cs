@@ -427,19 +427,19 @@ namespace RalneVo.TaltaNo
                                 CommonSet.mEnEditSub <= 0)))
                             bMode = false;
                         }
-                    else if (si.StartsWith("|PW"))
+                    else if (si.StartsWith("PW"))
                         {
-                        if ((short)RalneVo.CadGeos.v2.CadType.CastToInt(si.Substring(3), 0) > nPsw)
+                        if ((short)RalneVo.CadGeos.v2.CadType.CastToInt(si.Substring(2), 0) > nPsw)
                             bMode = false;
                         }
-                    else if (si.StartsWith("|SD"))
+                    else if (si.StartsWith("SD"))
                         {
                         // SD and SE entries disable the item when GetModeInsCode returns non-zero
                         // for the current face.
                         if (CommonSet.mCadPiece.GetModeInsCode(shWcode, CAD_PIECETYPE.PRG_stdSide, nSide, 0) != 0) // abilita solo per quella faccia
                             bMode = false;
                         }
-                    else if (si.StartsWith("|SE"))
+                    else if (si.StartsWith("SE"))
                         {
                         if (CommonSet.mCadPiece.GetModeInsCode(shWcode, CAD_PIECETYPE.PRG_stdSide, nSide, 0) != 0) // abilita solo per quella faccia
                             bMode = false;
