@@ -343,10 +343,10 @@ namespace RalneVo.TaltaNo
             this.cntAscii.Enabled = false;
             this.tabFaces.Enabled = false;
             this.barClip.Enabled = false;
-            // The Tag remembers whether Undo was enabled ("-") or not ("+") before disabling it.
+            // The Tag remembers whether Undo was enabled ("1") or not ("0") before disabling it.
             // EnableAfterPanelXY reads it back through CastToInt, so both overloads must write the
             // same marker.
-            qidEditUndo.Tag = ((qidEditUndo.Enabled == true) ? "-" : "+");
+            qidEditUndo.Tag = ((qidEditUndo.Enabled == true) ? "1" : "0");
             qidEditUndo.Enabled = false;
             this.barReport.SelectedDockTab = 1;
             CommonSet.OpenPanelXY(bSnapGrid, bEnd, bBuildXY, cBuildXY, bKeysBuild);
@@ -361,7 +361,7 @@ namespace RalneVo.TaltaNo
             this.cntAscii.Enabled = false;
             this.tabFaces.Enabled = false;
             this.barClip.Enabled = false;
-            qidEditUndo.Tag = ((qidEditUndo.Enabled == true) ? "-" : "+");
+            qidEditUndo.Tag = ((qidEditUndo.Enabled == true) ? "1" : "0");
             qidEditUndo.Enabled = false;
             this.barReport.SelectedDockTab = 1;
             CommonSet.OpenPanelXY(cBuildXY);
