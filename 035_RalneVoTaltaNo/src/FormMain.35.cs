@@ -246,7 +246,7 @@ public partial class FormMain : Office2007RibbonForm {
          sz_exportfilename= string.Empty;
       d_response = DialogResult.None;
       bool b_opened = false;
-      bool bAll = true;
+      bool bAll = false;
       int lav_count = 0;
 
       CommonSet.mTcnMultiEqual = false;
@@ -262,8 +262,8 @@ public partial class FormMain : Office2007RibbonForm {
       // A negative export index means no export, so no export folder is made.
       if (nest_idExport >= 0) CadUtily.CreateDirectory(sz_exportfullname);
 
-      // bAll starts true, so the rotation-copy question is never asked in this loop and
-      // mTcnMultiEqual stays false unless the user is asked.
+      // bAll starts false, so the rotation-copy question is asked once, at the first sheet with
+      // several rotations, and mTcnMultiEqual stays false unless the user is asked.
       for (i = 0; i < cntSheet.TempFileNames.Length; i++) {
          //richiesta generazione NESTING
          if(!string.IsNullOrEmpty(cntSheet.SafeFileNames(i)) && cntSheet.CheckedNode(i)) {
@@ -313,15 +313,17 @@ public partial class FormMain : Office2007RibbonForm {
                   //scrittura programma                    
                   if(System.IO.File.Exists(sz_prgname)) {
                      // After prompting stops, an existing file is overwritten only if b_keeprecord
-                     // is true. It is never set true here, so the answer is No and the file is
-                     // kept.
+                     // is true. It keeps the last answer given when the verify box was ticked.
                      if(b_onlyshow) {
                         CommonSet.ProgresClose();
                         d_response = CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio(1362
                            , "[" + sz_prgname + "]", "")
                            , LCC.szSTR_Attention, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, b_onlyshow);
                         if(d_response == DialogResult.Cancel) break;
-                        else if(b_onlyshow && CommonSet.mVerifyChecked) b_onlyshow = false;
+                        else if(b_onlyshow && CommonSet.mVerifyChecked) {
+                           b_onlyshow = false;
+                           b_keeprecord = d_response == DialogResult.Yes;
+                        }
                      } else d_response = b_keeprecord ? DialogResult.Yes : DialogResult.No;
                   }
                   if(d_response != DialogResult.No) {
@@ -558,7 +560,7 @@ public partial class FormMain : Office2007RibbonForm {
                i_result = 2;
             }
             if (CommonSet.bNest_SaveWsc) {
-               if (flag) CommonSet.bNest_MaskSaveAux += i_result;
+               CommonSet.bNest_MaskSaveAux += i_result;
                i_result = 4;
             }
             if (flag) CommonSet.bNest_MaskSaveAux += i_result;
