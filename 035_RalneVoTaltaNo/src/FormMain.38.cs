@@ -102,10 +102,9 @@ namespace RalneVo.TaltaNo
                     {
                         try
                         {
-                            // Directory.GetFiles returns an empty array rather than null, so this
-                            // check returns false only if the call throws. An existing folder with
-                            // no programs still goes on to the question below.
-                            if (Directory.GetFiles(stPath, "*.TCN") == null)
+                            // Directory.GetFiles returns an empty array rather than null. The check returns
+                            // false when the call throws, or in test mode when it finds no programs.
+                            if (Directory.GetFiles(stPath, "*.TCN").Length == 0 && bOnlyTest)
                                 return false;
                         }
                         catch
@@ -214,10 +213,9 @@ namespace RalneVo.TaltaNo
             DateTime dDate = default(DateTime);
             DateTime dDateAppo = default(DateTime);
             dDateAppo = CommonSet.m_NestDateTime;
-            // DateTime is immutable and Subtract returns a new value, so dDateAppo stays equal to
-            // m_NestDateTime. A file whose time cannot be read therefore counts as current and is
-            // deleted.
-            dDateAppo.Subtract(new TimeSpan(1, 0, 0));
+            // DateTime is immutable and Subtract returns a new value, so the result is stored back.
+            // A file whose time cannot be read therefore counts as older and is kept.
+            dDateAppo = dDateAppo.Subtract(new TimeSpan(1, 0, 0));
 
             string stPathTcn = CommonSet.BuildPathForTcn(false);
             string stPathImg = CommonSet.BuildPathForLabel(false);
