@@ -301,13 +301,13 @@ namespace RalneVo.TaltaNo
 				return;
 			}
 			int tn = CadType.CastToInt(vSTime, 0);
-			// Environment.TickCount wraps to a negative value after about 24.9 days. Resetting tn
-			// to 0 then keeps the difference from going negative.
-			if (tnAdesso < tn)
-				tn = 0;
+			// Environment.TickCount wraps to a negative value after about 24.9 days. The unchecked
+			// subtraction still gives the elapsed time across the wrap.
+			if (unchecked(tnAdesso - tn) < 0)
+				tn = tnAdesso;
 			// The autosave fires after three timer intervals; for example, with Interval 60000 it
 			// fires once 180000 ms have passed since Tag was set.
-			if ((tnAdesso - tn) >= 3 * CommonSet.mSaveTimer.Interval)
+			if (unchecked(tnAdesso - tn) >= 3 * CommonSet.mSaveTimer.Interval)
 			{
 				CommonSet.mSaveTimer.Tag = ("STORE_" + tn.ToString());
 				CheckAutoStore(false);
