@@ -444,7 +444,7 @@ namespace RalneVo.TaltaNo
 						//
 						todo = -1;
 						progini = -1;
-						if (CommonSet.mIdExportSave >= 0 || (todo = CommonSet.NestingExport(true)) >= 0)
+						if ((todo = CommonSet.NestingExport(true)) >= 0 || CommonSet.mIdExportSave >= 0)
 						{
 							CadTaskDialog.IsTrace = CommonSet.mDebugTrace;
 							CadTaskDialog.TraceCategory = CommonSet.mDebugTraceCat;
