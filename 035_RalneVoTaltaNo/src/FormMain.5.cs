@@ -270,7 +270,9 @@ namespace RalneVo.TaltaNo
                 return;
             string stIn = CommonSet.stBar.Replace(CommonSet.stTitleQuota, "");
             stIn = stIn.Replace(CommonSet.stTitleQuota, "");
-            SizeF size = Graphics.FromHwnd(this.statusBar.Handle).MeasureString(stIn, this.statusBar.Font);
+            SizeF size;
+            using (Graphics g = Graphics.FromHwnd(this.statusBar.Handle))
+                size = g.MeasureString(stIn, this.statusBar.Font);
             this.qidXYZ.Text = (size.Width <= (this.qidXYZ.Size.Width - 18) ? CommonSet.stBar : stIn);
             this.qidXYZ.Refresh();
         }
