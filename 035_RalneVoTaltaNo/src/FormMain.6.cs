@@ -838,7 +838,7 @@ namespace RalneVo.TaltaNo
                             // through cmdExit.
                             if (bGetIncr == true)
                             {
-                                if (sInXY.IndexOf('A') >= 0)
+                                if (nameKey == "LINE")
                                 {
                                     if (string.IsNullOrEmpty(CommonSet.mbsPlaneCmd) == false && CommonSet.CommandIs(CommonSet.mbsPlaneCmd, "A") == true)
                                     {
