@@ -190,9 +190,9 @@ namespace RalneVo.TaltaNo
                     {
                     dDist = CadGeo.GeoDistancePntToPnt(CAD_PLANE.PLANE_XY,CommonSet.st_arco.sp,CommonSet.st_arco.ep);
                     dRad		= CadGeo.GeoDistancePntToPnt(CAD_PLANE.PLANE_XY,CommonSet.st_piArc,CommonSet.st_arco.ep);
-                    // The third point is rejected only when it falls on both the first and the
+                    // The third point is rejected when it falls on either the first or the
                     // second point. Collinear points are not checked here.
-                    if (dDist < dEPS && dRad < dEPS)
+                    if (dDist < dEPS || dRad < dEPS)
                         {
                         cntCommand.ReportCommand(CommonSet.arrStr[10],false,true,false);
                         --n_Ret;
