@@ -376,9 +376,9 @@ namespace RalneVo.TaltaNo
                 szInsPars = szInsPars + "*0+" + keyDeltaX.ToString() + "=" + CommonSet.FormattaQuota(dx);  //deltaX coordinata X centro bounding rispetto alla precedente
                 szInsPars = szInsPars + "*0+" + keyDeltaY.ToString() + "=" + CommonSet.FormattaQuota(dy);  //deltaY coordinata Y centro bounding rispetto alla precedente
                 szInsPars = szInsPars + "*0+" + keySides.ToString() + "=" + num_poligon.ToString();  //numero di lati del poligono
-                // This writes st_arco.sr with plain ToString instead of FormattaQuota, so its
+                // This writes st_arco.rad with plain ToString instead of FormattaQuota, so its
                 // number format can differ from the other values.
-                szInsPars = szInsPars + "*0+" + keyRadius.ToString() + "=" + CommonSet.st_arco.sr.ToString();   //raggio del bounding del poligono
+                szInsPars = szInsPars + "*0+" + keyRadius.ToString() + "=" + CommonSet.st_arco.rad.ToString();   //raggio del bounding del poligono
  
 
 				//Domanda 3400 Aggiunta del raggio del bounding ">" se il poligono è una stella
