@@ -468,7 +468,7 @@ namespace RalneVo.TaltaNo
                                                            , szComment
                                                            , szVars
                                                            , _ignoreError
-                                                           , 1
+                                                           , (Int16)(bActNext ? 1 : 0)
                                                            , msgTrans
                                                            , ref errMessage);
                     }
@@ -673,7 +673,7 @@ namespace RalneVo.TaltaNo
             // The IF value is taken out of the properties and put back below under the name key
             // once it has been resolved.
             if (!String.IsNullOrEmpty(tmpStr))
-                CadStr.SbufReplaceField(strModSave, CostLav.FIELD_IF_WORD, CostSpcRect.SBF_FNAME_SAPM, String.Empty);
+                strModSave = CadStr.SbufReplaceField(strModSave, CostLav.FIELD_IF_WORD, CostSpcRect.SBF_FNAME_SAPM, String.Empty);
 
             if (!String.IsNullOrEmpty(tmpStr) && tmpStr.IndexOf('%') > 0 && !tmpStr.StartsWith(CostProg.FIELD_NEW))
             {
