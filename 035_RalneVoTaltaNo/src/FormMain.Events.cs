@@ -35,9 +35,9 @@ namespace RalneVo.TaltaNo
                 this.qidXYZmouse.Text = stMouse.Substring(0, iPos);
                 // If the image list has no entry for the derived key, the plain eye icon is used,
                 // so the status item always has an image.
-                if (imageList1.Images[stMouse.Substring(iPos + 2)] != null)
+                if (imageList1.Images[stMouse.Substring(iPos + "#==isnap=#".Length)] != null)
                 {
-                    this.qidXYZmouse.Image = imageList1.Images[stMouse.Substring(iPos + 2)];
+                    this.qidXYZmouse.Image = imageList1.Images[stMouse.Substring(iPos + "#==isnap=#".Length)];
                 }
                 else
                 {
@@ -435,6 +435,7 @@ namespace RalneVo.TaltaNo
             // Selezione BarInfo/BarReport
             if (this.DesignMode) return;
             if (CommonSet.mbApprendiQuotaXY || !this.barReport.Enabled) return;
+            if (e.NewTab == null) return;
             // Names are wrapped in '|' so that a name does not match inside a longer one. For
             // example, "|tab1|" does not match "|tab10|". Tabs that are not report tabs are
             // forwarded to the info handler when listed there.
