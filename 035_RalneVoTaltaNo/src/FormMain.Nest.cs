@@ -286,6 +286,7 @@ namespace RalneVo.TaltaNo
             //-- preview
             frmReportPreview frm = new frmReportPreview();
             DialogResult rd = frm.ShowDialog(this);
+            frm.Dispose();
             //-- waring no print            
             if (rd == DialogResult.Abort)
             {
