@@ -199,7 +199,13 @@ namespace RalneVo.TaltaNo
                      if (!string.IsNullOrEmpty(strSetup))
                         nCount++;
                      }
-                  if (nCount == 0) { bExit = true; break; }
+                  if (nCount == 0)
+                     {
+                     bExit = true;
+                     try { ((frmPrTools)frm).Dispose(); frm = null; }
+                     catch { }
+                     break;
+                     }
                   sbAnaPlaneMembers = new string[nCount];
                   nCount = 0;
                   for (int i = 0; i < ret; i++)
