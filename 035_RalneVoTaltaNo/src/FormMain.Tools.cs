@@ -109,11 +109,10 @@ namespace RalneVo.TaltaNo
 					bRetX = ApprendiOnCommand(cmdFirst, ptPos == 1 ? 1074 : 1017, ptPos, ptPos == 1 ? "Secondo punto: " : "Terzo punto: ", CommonSet.apSTRING, false, true, ref keyboardString);
 				cmdFirst = false;
 				if (!bRetX) break; 
-				// Restore command steps back one pick. From the first pick this makes ptPos
-				// negative, and that value is what the next ApprendiOnCommand call receives.
+				// Restore command steps back one pick. At the first pick ptPos stays at 0.
 				if (CommonSet.CommandIs(keyboardString, CommonSet.cmCANRIPRISTINA))
 				{
-					ptPos--;
+					if (ptPos > 0) ptPos--;
 					continue;
 				}
 				CadStr.SbufToOneField(keyboardString, CommonSet.csESCI, CommonSet.STR_SEPARE_SUB, ref valStr);
@@ -412,6 +411,11 @@ namespace RalneVo.TaltaNo
 				}
 				else if (CommonSet.bZetaCmd)
 				{
+					if (nVariOk == 0)
+					{
+						toDraw = false;
+						break;
+					}
 					nDispl = CommonSet.stcActualLine.numProg;
 					CommonSet.mCadPiece.CutLavs(CAD_SELLAV.qcLAV_TUTTE, 0, (short)0, true, false, ref nUndoStep, String.Empty, ref lineClicked);
 					cntDraw.DrawSide(CommonSet.mActualFace, true);
