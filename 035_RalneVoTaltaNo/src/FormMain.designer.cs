@@ -97,6 +97,7 @@ namespace RalneVo.TaltaNo
                     zStr_P2 = CommonSet.arrStr[5];
 
                     CommonSet.st_line.p1.PntSet(ptBase.x, ptBase.y);
+                    CommonSet.st_line.p1.z = ptBase.z;
 
                     if (string.IsNullOrEmpty(xStr_P2))
                     {
