@@ -107,7 +107,7 @@ namespace RalneVo.TaltaNo
 						CommonSet.st_arco.rad = pp.z;
 						CadGeo.GeoAngleTwoPnt(CAD_ANGLE._DEG, CommonSet.st_arco.cp, new CAD_PNT2D(CommonSet.st_arco.sp.x, CommonSet.st_arco.sp.y), ref dA);
 						pp.PntSet(CommonSet.st_arco.cp.x, CommonSet.st_arco.cp.y, 0);
-						CadLine.LinPntLengthAng(CAD_ANGLE._DEG, pp, pp.z * .5, dA+90, ref lp);
+						CadLine.LinPntLengthAng(CAD_ANGLE._DEG, pp, CommonSet.st_arco.rad * .5, dA+90, ref lp);
 						CommonSet.st_arco.ep = lp.p2;
 					}
 					else
@@ -219,9 +219,9 @@ namespace RalneVo.TaltaNo
 				CommonSet.st_arcconica.ell.ay = CommonSet.st_arco.rad;
 				CommonSet.st_arcconica.sr = CommonSet.st_arco.sr;
 
-				// The axis angle is measured toward the mirror image of ep through the centre.
-				dH = CommonSet.st_arco.cp.x + (CommonSet.st_arco.cp.x - CommonSet.st_arco.ep.x);
-				dV = CommonSet.st_arco.cp.y + (CommonSet.st_arco.cp.y - CommonSet.st_arco.ep.y);
+				// The axis angle is measured toward the first point, which lies on the major axis.
+				dH = CommonSet.st_arco.sp.x;
+				dV = CommonSet.st_arco.sp.y;
 				CadGeo.GeoAngleTwoPnt(CAD_ANGLE._DEG, CommonSet.st_arco.cp, new CAD_PNT2D(dH, dV), ref CommonSet.st_arcconica.ell.angx);
 
 				CadGeo.GeoAngleTwoPnt(CAD_ANGLE._DEG, CommonSet.st_arco.cp, new CAD_PNT2D(CommonSet.st_line.p1.x, CommonSet.st_line.p1.y), ref dA);
@@ -235,8 +235,8 @@ namespace RalneVo.TaltaNo
 				CommonSet.st_arcconica.angO = dA;
 			}
 
-			// A circle finishes after step 2, and an ellipse or arc after step 5. Note that &&
-			// binds tighter than ||.
+			// A circle finishes after step 3 (its minor axis), and an ellipse or arc after step 5.
+			// Note that && binds tighter than ||.
 			if (!bCircle && step_Draw > 4 || bCircle && step_Draw > 2)
 			{
 				step = -1;
