@@ -161,11 +161,11 @@ namespace RalneVo.TaltaNo{
 							+ ",2,8122," + CommonSet.FormattaQuota(CommonSet.st_arco.sp.y);
 					}
 					else if (string.IsNullOrEmpty(sSr)) {
-						szInsPars = ",2,8121," + sRc
+						szInsPars = "2,8121," + sRc
 							+ ",2,8122," + sRe;
 					}
 					else {
-						szInsPars = ",2,8121," + (string.IsNullOrEmpty(sX) ? CommonSet.FormattaQuota(CommonSet.st_arco.cp.x) : sX)
+						szInsPars = "2,8121," + (string.IsNullOrEmpty(sX) ? CommonSet.FormattaQuota(CommonSet.st_arco.cp.x) : sX)
 							+ "|" + sSr + "|";
 						szInsPars += ",2,8122," + (string.IsNullOrEmpty(sY) ? CommonSet.FormattaQuota(CommonSet.st_arco.cp.y) : sY);
 					}
