@@ -460,6 +460,7 @@ namespace RalneVo.TaltaNo
             if (nState == 2) stRef += "H";
 
             // A key missing from the image list is ignored and the previous icon stays.
+            if (!this.imageList2.Images.ContainsKey(stRef)) return;
             try 
             {
                 ((DockContainerItem)this.barInfo.Items[(int)mPage]).Image = this.imageList2.Images[stRef];
