@@ -116,10 +116,17 @@ namespace RalneVo.TaltaNo
                 // Reuse path: the index must be inside m_PrgImported and the stored file must
                 // still exist.
                 if (CommonSet.m_PrgImported == null || CommonSet.mIdx_PrgImported >= CommonSet.m_PrgImported.Length)
+                {
+                    SetAllStatusFree(0, false);
                     return false;
+                }
 
                 mszBuffer = CommonSet.m_PrgImported[CommonSet.mIdx_PrgImported];
-                if (string.IsNullOrEmpty(mszBuffer) || !File.Exists(mszBuffer)) return false;
+                if (string.IsNullOrEmpty(mszBuffer) || !File.Exists(mszBuffer))
+                {
+                    SetAllStatusFree(0, false);
+                    return false;
+                }
 
                 CommonSet.m_PrgPathImport = mszFilePath;
             }
@@ -384,6 +391,8 @@ namespace RalneVo.TaltaNo
                     }
                     else if (CommonSet.mOpenMulti)
                         kre = CommonSet.mApplyOpenMulti == 2 ? DialogResult.No : DialogResult.Yes;
+                    else if (!CommonSet.mWatcherProgres && CommonSet.mOpenOldRelease == 1)
+                        kre = DialogResult.Yes;
                 }
             }
 
