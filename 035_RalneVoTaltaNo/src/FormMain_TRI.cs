@@ -193,7 +193,7 @@ namespace RalneVo.TaltaNo
                 {
                     // The third point goes into a local pt, so st_line itself is unchanged by step
                     // 3.
-                    res = CommonSet.ExtractInfoDraw(bsPunto, numSide, ref pt, 3);
+                    res = CommonSet.ExtractInfoDraw(bsPunto, numSide, ref pt, 6);
                     szX3 = CommonSet.arrStr[6];
                     szY3 = CommonSet.arrStr[7];
                 }
