@@ -702,7 +702,7 @@ namespace RalneVo.TaltaNo
                                             CadStr.SbufToOneField(newStr, CommonSet.KEY_FSH, CommonSet.DEL_PAR, ref Num1Prg);
                                             // A positive KEY_FSH marks a nested item in the list,
                                             // which is rejected.
-                                            Num1Prg = Num1Prg > 0 ? 0 : 1;
+                                            Num1Prg = Num1Prg > 0 ? 1 : 0;
                                         }
                                     }
                                 }
