@@ -153,6 +153,10 @@ namespace RalneVo.TaltaNo
                 // gets that closing field.
                 sbLeadText += CommonSet.sepPrg;
             }
+            else
+            {
+                sbLeadText += sbPlnOut;
+            }
             CommonSet.mbIsCommandXY = true;
             //Editor X Y
             bool bItem3D = (CommonSet.mEnApprendi3D <= 0 && (CommonSet.mEnMarker <= 0 || CommonSet.mItemsMarker <= 0)) ? false : true;
@@ -402,6 +406,7 @@ namespace RalneVo.TaltaNo
                     if ((nIndex > 1) && (string.Compare(sbLeadText, CommonSet.fld_TLX_Return_Xy2) == 0))
                     {
                         nIndex--;
+                        break;
                     }
                     else
                     {
