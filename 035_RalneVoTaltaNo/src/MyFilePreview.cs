@@ -207,7 +207,7 @@ namespace RalneVo.TaltaNo
             {
                 CommonSet.mAuxPiece.PieceRunVars(CAD_PIECESECT.ST_NULL, stVars, 0, 1, 1);   
             }
-            if (_bModoCompute != 0)
+            if (!bcompute)
                 CommonSet.mAuxPiece.Compute(_bModoCompute, 0, "");
             if (!string.IsNullOrEmpty(TextFileName))
                 this.Text = NumRow.ToString() + " - " + TextFileName;
