@@ -290,8 +290,13 @@ namespace RalneVo.TaltaNo
             // Filtro file
             cadSaveDlg.FilterItems = FileDlgFilter;
             // Items go in before the index. Filter events raised here come before isLoad is set,
-            // so the combo is not touched.
+            // so the combo is locked here when filter 3 is selected.
             cadSaveDlg.FilterIndex = FileDlgFilterIndex;
+            if (CodePiece && FileDlgFilterIndex == 3)
+            {
+                cntCode.SelectedIndex = 0;
+                cntCode.Enabled = false;
+            }
 
             // CartellaIniziale
             if (!string.IsNullOrEmpty(FileDlgInitialDirectory) && Directory.Exists(FileDlgInitialDirectory))
