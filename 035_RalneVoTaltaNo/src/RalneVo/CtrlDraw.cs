@@ -552,7 +552,6 @@ namespace RalneVo
                               if ( CommonSet.mNest_ProtoLabel[n1].IdInfo > 0 && myPiece.GetParLav(stcAddrLav, ref strOnePar) == 0 ) {
                                 if ( !string.IsNullOrEmpty(stData1) ) {
                                   // con formato
-                                  stData1 = stData1.Substring(CommonSet.cFormatRaw.Length);
                                   if ( strOnePar.nTipo == 1 ) {
                                     // An invalid format string makes ToString throw. The fallback
                                     // writes the value with 0 decimals for integers and 2 decimals
