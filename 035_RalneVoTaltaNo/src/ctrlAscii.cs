@@ -252,12 +252,12 @@ namespace RalneVo.TaltaNo {
 				bChgEvent = true;
 			}
 			// The validate and end-edit handlers are needed only when D or N can be typed into.
-			// Key filtering is added only for N.
+			// Key filtering is added for N and D.
 			if (bChgEvent) {
 				dataAscii.CellBeginEdit += new DataGridViewCellCancelEventHandler(DataAscii_CellBeginEdit);
 				dataAscii.CellEndEdit += new DataGridViewCellEventHandler(DataAscii_CellEndEdit);
 				dataAscii.CellValidating += new DataGridViewCellValidatingEventHandler(DataAscii_CellValidating);
-				if (CommonSet.mFieldN.nValMax > 0 && CommonSet.mbEditAsciiN) {
+				if (CommonSet.mbEditAsciiD || (CommonSet.mFieldN.nValMax > 0 && CommonSet.mbEditAsciiN)) {
 					dataAscii.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(DataAscii_EditingControlShowing);
 				}
 			}
@@ -573,7 +573,7 @@ namespace RalneVo.TaltaNo {
 									e.CellBounds.Right - 1, e.CellBounds.Bottom);
 
 								if (e.ColumnIndex >= 0 && dataAscii.Columns[e.ColumnIndex].Name != "RGB") {
-									e.Graphics.DrawRectangle(new Pen(colorPaint, 2), r1);
+									using (Pen framePen = new Pen(colorPaint, 2)) e.Graphics.DrawRectangle(framePen, r1);
 									if (e.Value != null) {
 										e.Graphics.DrawString((String)e.Value, e.CellStyle.Font, foreColorBrush,
 											e.CellBounds.X + 2, e.CellBounds.Y + 2, StringFormat.GenericDefault);
@@ -583,11 +583,11 @@ namespace RalneVo.TaltaNo {
 									// A colour that is not fully opaque also gets an opaque
 									// outline, so pale fills stay visible.
 									if (colorPaint.A == 255) {
-										e.Graphics.FillEllipse(new SolidBrush(colorPaint), r1);
+										using (Brush fillBrush = new SolidBrush(colorPaint)) e.Graphics.FillEllipse(fillBrush, r1);
 									}
 									else {
-										e.Graphics.FillEllipse(new SolidBrush(colorPaint), r1);
-										e.Graphics.DrawEllipse(new Pen(Color.FromArgb(255, colorPaint)), r1);
+										using (Brush fillBrush = new SolidBrush(colorPaint)) e.Graphics.FillEllipse(fillBrush, r1);
+										using (Pen outlinePen = new Pen(Color.FromArgb(255, colorPaint))) e.Graphics.DrawEllipse(outlinePen, r1);
 									}
 								}
 								else {
@@ -1065,7 +1065,7 @@ namespace RalneVo.TaltaNo {
 					// An empty strip replaces the text box's default menu, so its cut and paste
 					// bypass the filters. The editing control can be reused, so the handlers are
 					// removed before they are added to avoid double subscription.
-					txf.ContextMenuStrip = new ContextMenuStrip();
+					if (txf.ContextMenuStrip == null || txf.ContextMenuStrip.Items.Count > 0) txf.ContextMenuStrip = new ContextMenuStrip();
 					txf.ContextMenu = null;
 					txf.KeyPress -= new KeyPressEventHandler(TextBox_KeyPress);
 					txf.KeyDown -= new KeyEventHandler(TextBox_KeyDown);
@@ -1702,7 +1702,11 @@ namespace RalneVo.TaltaNo {
                 if (stcNeededLav[act_numProg].nCode == 2805) {
                     par.nID = VPROP.IF_DISTEQ;
                     stIdx = "";
-                    if (CommonSet.mCadPiece.GetParLav(stcAddrLav, ref par) == 0) {
+                    PieceAddressLav addrIf = stcAddrLav;
+                    addrIf.nList = 0;
+                    addrIf.numProg = nRow + 1;
+                    addrIf.numKey = 0;
+                    if (CommonSet.mCadPiece.GetParLav(addrIf, ref par) == 0) {
                         if (Math.Abs(par.numValue) >= 0.01) stIdx = stcAddNeededLav[act_numProg].stateExe == 1 ? "EXECOO" : "GRIX";
                         else stIdx = stcAddNeededLav[act_numProg].stateExe == 1 ? "EXECKO" : "GRIX";
                     }
