@@ -348,12 +348,12 @@ namespace RalneVo.TaltaNo
 
             if (CommonSet.IsFaceSIDE0 && !string.IsNullOrEmpty(stProps))
             {
-                // Everything from "FACE=" onward is cut off and rebuilt. Substring(nPos + 3) keeps
-                // "E=" in front of the number, and CastToInt parses that text.
+                // Everything from "FACE=" onward is cut off and rebuilt. Substring(nPos + 5) skips
+                // "FACE=", so CastToInt parses the number that follows.
                 int nPos = stProps.IndexOf("FACE=");
                 if (nPos >= 0)
                 {
-                    string stf = stProps.Substring(nPos + 3).ToLowerInvariant();
+                    string stf = stProps.Substring(nPos + 5).ToLowerInvariant();
                     stProps = stProps.Substring(0, nPos);
                     stf = stf.Trim();
                     if (!string.IsNullOrEmpty(stf))
