@@ -554,9 +554,9 @@ namespace RalneVo.TaltaNo
 			{
 				if(StrEdit.StartsWith("#STvr") || StrEdit.StartsWith("#STvo") || StrEdit.StartsWith("#STvv") || StrEdit.StartsWith("#STvj"))
 				{
-					// The number is parsed from Substring(1), which still holds the "STv" letters;
+					// The number is parsed from the text after the five-character prefix;
 					// an id outside the section limits returns with value 0.
-					nID = (short)CadType.CastToInt(StrEdit.Substring(1),-1);
+					nID = (short)CadType.CastToInt(StrEdit.Substring(5),-1);
 					if(nID<0 || 
 						(StrEdit.StartsWith("#STvr") && nID>=CadPezzo.MaxVarsR) ||
 						(StrEdit.StartsWith("#STvo") && nID>=CommonSet.mVarO) ||
