@@ -335,6 +335,7 @@ namespace RalneVo.TaltaNo
 				{
 					Cancel = true;
 				}
+				fTbVar.Dispose();
 			}
 			else
 			{
