@@ -261,12 +261,12 @@ namespace RalneVo.TaltaNo {
 			// The search starts one past the caret so repeated clicks move on to the next match.
 			// At or near the end of the text it restarts from the top.
 			if(indexStart >= dataCommand.Text.Length - 1)
-				indexStart = 0;
+				indexStart = -1;
 			// search forwards
 			Int32 index = dataCommand.Text.IndexOf(this.txtFind.Text, indexStart + 1, StringComparison.CurrentCultureIgnoreCase);
 			// A search that began at the top and found nothing means there is no match anywhere,
 			// so the second search is skipped.
-			if(index < 0 && indexStart == 0)
+			if(index < 0 && indexStart < 0)
 				return;
 			// Wraps around and searches again from the start of the text.
 			if(index < 0)
