@@ -595,7 +595,7 @@ namespace RalneVo.TaltaNo
                 }
 
                 if (nSnapTypeMode != CommonSet.TIPO_SNAP.SNAP_TAN)
-                    continue;
+                    break;
 
                 pntMarker = CommonSet.mPuntoPreXY;
                 RalneVo.CadGeos.v2.CAD_PNT2D pntTan = new RalneVo.CadGeos.v2.CAD_PNT2D(pntMarker.x, pntMarker.y);
@@ -648,12 +648,13 @@ namespace RalneVo.TaltaNo
                 break;
             }
 
-            // An auxiliary marker replaces the result only when no geometry snap was found and the
-            // marker is closer to the mouse than the current pntSnap. Its Z is forced to 0.
+            // An auxiliary marker replaces the result only when no geometry snap was found and
+            // pntSnap is still the mouse position or the marker is closer to the mouse than the
+            // current pntSnap. Its Z is forced to 0.
             if (nSnapTypeMode == CommonSet.TIPO_SNAP.SNAP_NONE && nIndxAux >= 0)
             {
                 dblDist = CadGeo.GeoDistancePntToPnt(RalneVo.CadGeos.v2.CAD_PLANE.XY_PLANE, pntAux, pntSnap);
-                if (dblAuxMarkerDist < dblDist)
+                if (dblDist <= 0 || dblAuxMarkerDist < dblDist)
                 {
                     pntSnap.PntSet(CommonSet.mAuxSnap[nIndxAux].x, CommonSet.mAuxSnap[nIndxAux].y, 0);
                     bZetaSnap = false;
