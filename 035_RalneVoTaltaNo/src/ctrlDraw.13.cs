@@ -136,7 +136,7 @@ namespace RalneVo.TaltaNo {
 					Bitmap picTmp = null;
 					try {
 						using (FileStream fs = new FileStream(CommonSet.mNest_ProtoLabel.ModelImage, FileMode.Open, FileAccess.Read)) {
-							picTmp = new Bitmap(fs, true);
+							picTmp = new Bitmap(new MemoryStream(new BinaryReader(fs).ReadBytes((int)fs.Length)), true);
 						}
 					} catch {
 						picTmp = null;
