@@ -269,12 +269,12 @@ namespace RalneVo.TaltaNo
                                         {
                                             // This keeps the aspect ratio. For example, a 200x100
                                             // box with a 300x150 image gives a height of
-                                            // 100*150/300 = 50.
-                                            rDest.Height = CommonSet.mNest_ProtoLabel[i].ItemSizePixel.Height * picNest_ImageOne.Height / picNest_ImageOne.Width;
+                                            // 200*150/300 = 100.
+                                            rDest.Height = CommonSet.mNest_ProtoLabel[i].ItemSizePixel.Width * picNest_ImageOne.Height / picNest_ImageOne.Width;
                                         }
                                         else
                                         {
-                                            rDest.Width = CommonSet.mNest_ProtoLabel[i].ItemSizePixel.Width * picNest_ImageOne.Width / picNest_ImageOne.Height;
+                                            rDest.Width = CommonSet.mNest_ProtoLabel[i].ItemSizePixel.Height * picNest_ImageOne.Width / picNest_ImageOne.Height;
                                         }
                                         g.DrawImage(picNest_ImageOne, rDest);
                                     }
@@ -774,7 +774,7 @@ namespace RalneVo.TaltaNo
             bNest_IsPicLabel = false;
             bNest_WrPicLabel = false;
             nNest_ImageLabel = -1;
-            picNest_Bitmap = null;
+            if (picNest_Bitmap != null) { picNest_Bitmap.Dispose(); picNest_Bitmap = null; }
             if (picNest_ImageOne != null) { picNest_ImageOne.Dispose(); picNest_ImageOne = null; }
             mNest_NameLabel = string.Empty;
             mNest_RectID = 0;
