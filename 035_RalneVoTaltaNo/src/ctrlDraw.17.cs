@@ -147,7 +147,7 @@ namespace RalneVo.TaltaNo
                     // current face. The order matters: the second call reads the result of the
                     // first.
                     CommonSet.mCadPiece.GetPntToSide((short)((structMatch.nSideOut >= 1000) ? structMatch.nSideOut - 1000 : structMatch.nSideOut), 0, pnt3d, ref pnt3d);
-                    CommonSet.mCadPiece.GetPntToSide((short)((nFace > 1000) ? nFace - 1000 : nFace), 1, pnt3d, ref pnt3d);
+                    CommonSet.mCadPiece.GetPntToSide((short)((nFace >= 1000) ? nFace - 1000 : nFace), 1, pnt3d, ref pnt3d);
                     strP0 = pnt3d;
                     isModel = true;
                 }
@@ -291,10 +291,10 @@ namespace RalneVo.TaltaNo
                 if (this.AttivaVista != MODE_DRAW.DRAW_GEOSINGLE)
                 {
                     // Outside the single-geometry view, XY learning or an XY command opens no
-                    // context menu. The event is left uncancelled, so the XY logic owns the right
+                    // context menu. The event is cancelled, so the XY logic owns the right
                     // click.
                     if (CommonSet.mbApprendiQuotaXY || CommonSet.mbIsCommandXY)
-                        return;
+                        bEnable = false;
                 }
                 if (string.Compare(CommonSet.mMenu_CtrlDraw, "ANNULLA") == 0)
                 {
