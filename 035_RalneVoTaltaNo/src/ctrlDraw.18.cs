@@ -48,7 +48,7 @@ namespace RalneVo.TaltaNo
 
                     bOk = false;
 
-            }else if( locPanel.ActualFace <= 0 )
+            }else if( locPanel.ActualFace == -1 )
             {
                     bOk = false;
             }
