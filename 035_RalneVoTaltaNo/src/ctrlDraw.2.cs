@@ -403,7 +403,10 @@ namespace RalneVo.TaltaNo
                     if (tabControlPanel2.Controls.Contains(panelGeos))
                         tabControlPanel2.Controls.Remove(panelGeos);
                 if (panelGeos != null)
+                {
+                    panelGeos.Dispose();
                     panelGeos = null;
+                }
             }
             catch { panelGeos = null; }
 
