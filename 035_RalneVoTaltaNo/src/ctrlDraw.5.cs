@@ -44,7 +44,7 @@ namespace RalneVo.TaltaNo
                         CommonSet.mFaceF0_View = numSide;
                     }
 
-                    locPanel.ActualFace = (short)(1000 + CommonSet.mFaceF0_View);
+                    locPanel.ActualFace = (short)(1000 + numSide);
                     locPanel.ActiveWorkActual(1000, 0d, 0d, 0d, 0, -1);
                 }
 
@@ -489,9 +489,9 @@ namespace RalneVo.TaltaNo
                         locPanel.PanelAddItem(new CAD_PNT2D(0d, mFaceDim[1]), new CAD_PNT2D(mFaceDim[0], mFaceDim[1]), false, false, 0);
                         locPanel.PanelAddItem(new CAD_PNT2D(mFaceDim[0], mFaceDim[1]), new CAD_PNT2D(mFaceDim[0], 0d), false, false, 0);
                         locPanel.PanelAddItem(new CAD_PNT2D(mFaceDim[0], 0d), new CAD_PNT2D(0d, 0d), false, false, 0);
+                        bHead = false;
                     }
 
-                    bHead = false;
                     CadStr.SbufToPnt3d(stK, "XYZPnt", "=", ref strPX);
                     // A label of 0 starts a new contour at this point and records its TipoLine for
                     // the lines that follow.
