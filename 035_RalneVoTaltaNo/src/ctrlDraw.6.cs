@@ -763,7 +763,7 @@ namespace RalneVo.TaltaNo
 
                         if (!CommonSet.IsActiveGeoCurve(false) || stSideGet.nIsArc == 0)
                         {
-                            locPanel.PanelAddItem(new CAD_PNT2D(strP0.x, strP0.y), new CAD_PNT2D(strPX.x, strPX.y), bFnn, bFaceEmptyNew, -1);
+                            locPanel.PanelAddItem(new CAD_PNT2D(strP0.x, strP0.y), new CAD_PNT2D(pEnd.x, pEnd.y), bFnn, bFaceEmptyNew, -1);
                         }
                         else
                         {
