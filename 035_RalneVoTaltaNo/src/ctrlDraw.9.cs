@@ -34,9 +34,12 @@ namespace RalneVo.TaltaNo
         /// </summary>
         internal bool GetKeySnap(string KeyCommand, bool bSnapLav = true, bool bSnapGrid = false)
         {
-            // With no pending plane command nothing can match, so no mode changes and the caller
-            // sees false.
-            if (string.IsNullOrEmpty(CommonSet.mbsPlaneCmd)) return false;
+            // With no pending plane command nothing can match, so no mode changes. The Z and G
+            // keys still report whether their mode is active, and the other keys see false.
+            if (string.IsNullOrEmpty(CommonSet.mbsPlaneCmd))
+                return CommonSet.CommandIs(KeyCommand, "Z") ? (bSnapLav && CommonSet.mSnapPoints)
+                    : (CommonSet.CommandIs(KeyCommand, "G") && bSnapGrid && CommonSet.mSnapPoints == false
+                        && CommonSet.mbSnapQuotaXY && CommonSet.mSnapGrid);
             bool bRet = false;
 
             if (CommonSet.CommandIs(KeyCommand, "Z"))
