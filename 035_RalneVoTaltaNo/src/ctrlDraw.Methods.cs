@@ -239,7 +239,7 @@ namespace RalneVo.TaltaNo
 						}
 						catch
 						{
-							g.DrawLine(Epen, overImageS.X, overImageS.Y - overImageW.X, overImageW.X, overImageW.X);
+							g.DrawLine(Epen, overImageS.X, overImageS.Y - overImageW.X, overImageS.X + overImageW.X, overImageS.Y);
 						}
 					}
 				}
