@@ -146,8 +146,7 @@ namespace RalneVo.TaltaNo {
                     // lengths and strP0 stays put (see the bEmpty check below), so a run of tiny
                     // steps becomes one line once the total passes epsilon. numFirst counts the
                     // rows that were skipped.
-                    if (dTmpR < mEpsilon)
-                        bEmpty = true;
+                    bEmpty = dTmpR < mEpsilon;
                     if (bDraw_addWorks) {
                         if (bEmpty) {
                             numFirst++;
@@ -300,7 +299,7 @@ namespace RalneVo.TaltaNo {
             CAD_PNT3D pntSide = new CAD_PNT3D(), pntFace = new CAD_PNT3D();
             CAD_PNT2D pn2 = new CAD_PNT2D();
 
-            string snapRes = CommonSet.S_SNAP_GRID;
+            string snapRes = string.Empty;
 
             // SE C'E' UNO SNAP DA FAIRE ----------------------------------------
             if (bSnapEntity && CommonSet.mSnapPoints) {
