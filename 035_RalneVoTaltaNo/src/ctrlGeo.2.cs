@@ -522,12 +522,12 @@ namespace RalneVo.TaltaNo
 					{
 						arr_rowGeo[nEditRow].m_axeSURF = (byte)nSurfaceAxe;
 						nSur = 0;
-						// The nSurfaceItems - 1 extra items are joined with "<CR>" between them
-						// and not after the last one. Three items give "a<CR>b<CR>c".
+						// The nSurfaceItems - 1 extra items are joined with "£" between them
+						// and not after the last one. Three items give "a£b£c".
 						while (nSur < (nSurfaceItems - 1))
 						{
 							if (nSur > 0)
-								arr_rowGeo[nEditRow].m_stSURF += "<CR>";
+								arr_rowGeo[nEditRow].m_stSURF += "£";
 							arr_rowGeo[nEditRow].m_stSURF += frmPnt.stItemSurface[nSur];
 							nSur++;
 						}
