@@ -241,7 +241,6 @@ namespace RalneVo.TaltaNo
 			{
 				this.StrToolTip = string.Empty;
 				this.superTooltipEdit.HideTooltip();
-				this.superTooltipEdit.Dispose();
 				// Every column except colStPnt counts as a parameter field for the word/parameter
 				// menu setup.
 				bool flag = this.dataGeos.Columns[this.dataGeos.CurrentCell.ColumnIndex].Name != "colStPnt";
