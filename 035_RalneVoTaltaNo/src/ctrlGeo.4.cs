@@ -30,10 +30,12 @@ namespace RalneVo.TaltaNo
             bool bVal;
             
 
-            // mIsInEvent stays true for the whole switch and is reset only after it; if a branch
-            // throws, the reset below is skipped and the flag stays set.
+            // mIsInEvent stays true for the whole switch and is reset after it, also when a
+            // branch throws.
             mIsInEvent = true;
 
+            try
+            {
             switch (e.ClickedItem.Name)
             {
                 case "mnuChange":
@@ -191,7 +193,7 @@ namespace RalneVo.TaltaNo
                             stGeoSide = "[q.x," + nDirX.ToString() + "]" +
                                 "[q.y," + nQuadXY.ToString() + "]" +
                                 "[rese.striscia," + nOnlyEdit.ToString() + "]" +
-                                "[angolo," + nExtrusion.ToString();
+                                "[angolo," + nExtrusion.ToString() + "]";
 
                             // A false bVal from the clipboard means the copied slot was empty, so
                             // the target side is removed.
@@ -238,7 +240,7 @@ namespace RalneVo.TaltaNo
                                     for (z = 1; z <= nMax; z++)
                                     {
                                         string[] stSing = null;
-                                        if (string.IsNullOrEmpty(stDiscrim[z - 1]) == false)
+                                        if (z - 1 < stDiscrim.Length && string.IsNullOrEmpty(stDiscrim[z - 1]) == false)
                                             stSing = stDiscrim[z - 1].Split(new char[] { '|' }, 8);
 
                                         stGeos = ((stSing != null && stSing.Length >= 1) ? 
@@ -477,13 +479,15 @@ namespace RalneVo.TaltaNo
                                         stMatEx += nIDY.ToString() + EditState.Strings.GeneralSeparator;
 
                                     // Follows the chain of linked sides row by row, recording each
-                                    // linked ID once in stMatEx. The loop stops only when a linked
-                                    // row is not drawn or has a Tag value below 1.
+                                    // linked ID once in stMatEx. The loop stops when an ID maps to
+                                    // no grid row, or a linked row is not drawn or has a Tag value below 1.
                                     do
                                     {
                                         k = nIDY;
                                         k--;
                                         k -= 6;
+                                        if (k < 0 || k >= dataGeos.RowCount)
+                                            break;
                                         isToChangeMat = (bool)dataGeos["GEOSIDE_Draw", k].Value;
                                         if (isToChangeMat == false)
                                             break;
@@ -575,8 +579,16 @@ namespace RalneVo.TaltaNo
                     dataGeos.Enabled = true;
                     break;
             }
-
-            mIsInEvent = false;
+            }
+            catch
+            {
+                dataGeos.Enabled = true;
+                throw;
+            }
+            finally
+            {
+                mIsInEvent = false;
+            }
 
         }
     }
