@@ -31,8 +31,8 @@ namespace RalneVo.TaltaNo
 				return;
 			}
 			if (bRealModify) {
-				// For a real edit, nothing is applied while editing is disabled, or when the side
-				// is being kept (bRes true) but the grid reported no modification.
+				// For a real edit, nothing is applied while editing is disabled, or when a pending
+				// edit is committed (bRes false) but the grid reported no modification.
 				if (mEnableEdit == false || (bRes == false && mEditModify == false)) {
 					nEditRow = -1;
 					return;
@@ -58,7 +58,7 @@ namespace RalneVo.TaltaNo
 			nOnlyEdit = (short)(string.IsNullOrEmpty(RalneVo.CadGeos.v2.CadType.CastStFromObj(dataGeos["colActiveSide", i].Tag)) ? 1 : 0);
 			if (bRes == false || bActiveSide == false) {
 				// Delete or remove only EditOnly
-				if ((bRes && bActiveSide && nOnlyEdit != 0) || (bRes == false && bActiveSide == false)) {
+				if ((bRes && bActiveSide == false && nOnlyEdit != 0) || (bRes == false && bActiveSide == false)) {
 					CommonSet.mAuxPiece.RemoveSide(nIDSide);
 				}
 			}
@@ -144,7 +144,7 @@ namespace RalneVo.TaltaNo
 					stSideAux.stModeP1 = string.Empty;
 					stSideAux.stModeP2 = string.Empty;
 					stSideAux.stModeP3 = string.Empty;
-                    stAux = arr_rowGeo[i].m_stSURF.Replace(CommonSet.mCHARSEP3D, CommonSet.CH_SEP_ROW);
+                    stAux = arr_rowGeo[i].m_stSURF.Replace(CommonSet.mCHARSEP3D.ToString(), "£");
 					// The stored string holds one entry fewer than the item count, because item 0
 					// is the base side. The separator is changed to '£' so that Split can cut on
 					// it; for example, 4 items give 3 sections.
