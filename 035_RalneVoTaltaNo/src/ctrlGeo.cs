@@ -385,7 +385,6 @@ namespace RalneVo.TaltaNo
 
       StrToolTip = String.Empty;
       superTooltipEdit.HideTooltip();
-      superTooltipEdit.Dispose();
 
       dataGeos.Enabled = false;
 
