@@ -191,16 +191,16 @@ namespace RalneVo.TaltaNo
         {
           iFace = (short)CadType.CastToInt(CommonSet.mStrFaces[0].ToString(), 1);
         }
-        // Any face outside 1..6, including the 0 used for the absolute column, falls back to 7,
-        // which selects the image keyed "Num" instead of a numbered face image.
-        if (iFace == 0 || iFace > 6)
-          iFace = 7;
       }
+      // Any face outside 1..6, including the 0 used for the absolute column, falls back to 7,
+      // which selects the image keyed "Num" instead of a numbered face image.
+      if (iFace == 0 || iFace > 6)
+        iFace = 7;
 
       // Centres the image vertically in the header cell; the caption is drawn to its right using
       // the column tooltip text.
       int y = e.CellBounds.Top + (int)((e.CellBounds.Height - imageList1.ImageSize.Height) * 0.5);
-      e.Graphics.DrawImage(this.imageList1.Images["Num" + iFace.ToString()], new Point(e.CellBounds.Left + 2, y));
+      e.Graphics.DrawImage(this.imageList1.Images[iFace], new Point(e.CellBounds.Left + 2, y));
       e.Graphics.DrawString(this.dataReport.Columns[e.ColumnIndex].ToolTipText, e.CellStyle.Font, Brushes.Black,
           new Point(e.CellBounds.Left + 5 + imageList1.ImageSize.Width, e.CellBounds.Top + 2));
       e.Handled = true;
@@ -308,7 +308,7 @@ namespace RalneVo.TaltaNo
       this.MarkerDraw = !this.MarkerDraw;
       this.btnView.Checked = this.MarkerDraw;
       if (CommonSet.mbApprendiQuotaXY) return;
-      if (!CommonSet.mCadPiece.IsPiece) return;
+      if (CommonSet.mCadPiece == null || !CommonSet.mCadPiece.IsPiece) return;
       if (this.dataReport.RowCount == 0) return;
 
       OnDrawMarker(this.MarkerDraw);
