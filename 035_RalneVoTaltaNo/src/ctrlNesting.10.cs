@@ -471,6 +471,7 @@ namespace RalneVo.TaltaNo
                     // row reaches this branch, so the sign alone tells the two apart when the Tag
                     // is read back.
                     dataPrg.Rows[nRow].Tag = (-nItem_maskWarning).ToString();
+                    dataPrg.Rows[nRow].ErrorText = "";
                     dataPrg["Execute", nRow].Tag = nItemWarningText;
                 }
                 else
