@@ -54,11 +54,11 @@ namespace RalneVo.TaltaNo
                 dataSheet[COL_N, nRow].Value = nItemSheet.N;
                 dataSheet[COL_RELOAD, nRow].Value = String.Empty;
                 dataSheet[COL_GRAIN, nRow].Value = ((DataGridViewComboBoxColumn)dataSheet.Columns[COL_GRAIN]).Items[nItemSheet.grain];
-                // If fiber is larger than mNestNumPanels, the cell gets the raw panel count
-                // instead of a combo item.
+                // If fiber is larger than mNestNumPanels, the cell gets the combo item for the
+                // panel count.
                 if ((CommonSet.mNestNumPanels >= nItemSheet.fiber))
                     dataSheet[COL_FIBER, nRow].Value = ((DataGridViewComboBoxColumn)dataSheet.Columns[COL_FIBER]).Items[nItemSheet.fiber];
-                else dataSheet[COL_FIBER, nRow].Value = CommonSet.mNestNumPanels;
+                else dataSheet[COL_FIBER, nRow].Value = ((DataGridViewComboBoxColumn)dataSheet.Columns[COL_FIBER]).Items[CommonSet.mNestNumPanels];
                 dataSheet[COL_ORDER, nRow].Value = nItemSheet.order;
                 dataSheet[COL_COLORE, nRow].Value = "";
                 // The colour index lives in the cell Tag, not its value; any negative colour is
