@@ -361,6 +361,7 @@ namespace RalneVo.TaltaNo
                         CadStr.SbufToOneField(stCustom, CostCST.CST_EL_FMT_TOOL_THICK, STR_DBLQUOTE, ref dimX);
                         if (dimX > epsQ)		// possono essere osservazioni differenziate s0,ss...
                             nItemRow.fiTecno = dimX;
+                        nRef = 0;
                         CadStr.SbufToOneField(stCustom, CostCST.CST_EL_FMT_IS_SMALL, STR_DBLQUOTE, ref nRef);
                         if (nRef > 0)
                             nItemRow.isSmall = true;
