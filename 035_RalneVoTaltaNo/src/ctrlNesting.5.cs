@@ -262,6 +262,12 @@ namespace RalneVo.TaltaNo
                                         // as a failure.
                                         if (!File.Exists(stFilein) && (shRetCod == 0))
                                             shRetCod = -1;
+
+                                        if (shRetCod != 0)
+                                        {
+                                            CadUtily.EliminaFile(stFilein);
+                                            stFilein = string.Empty;
+                                        }
                                     }
                                 }
 
@@ -552,10 +558,10 @@ namespace RalneVo.TaltaNo
 
                                         if (frmA.ShowDialog(this) == DialogResult.OK)
                                         {
-                                            // Both empty and transparent are stored as the OLE
-                                            // value of Color.Empty.
+                                            // Both empty and transparent are stored as -1, the
+                                            // no-colour value.
                                             dataPrg[CommonSet.GRIGLIA_PRG_COLOR, e.RowIndex].Tag = (frmA.Colore == Color.Empty || frmA.Colore == Color.Transparent ? 
-                                                                                                    ColorTranslator.ToOle(Color.Empty).ToString() :
+                                                                                                    (-1).ToString() :
                                                                                                     ColorTranslator.ToOle(frmA.Colore).ToString());
 
                                             mEditModify = true;
