@@ -420,11 +420,11 @@ namespace RalneVo.TaltaNo
                      e.ColumnIndex == dataPrg.Columns["colYO"].Index || e.ColumnIndex == dataPrg.Columns["colYSP"].Index)
             {
                 // Combo values are copied by their item index so each row gets the column's own
-                // item object. A source value that is not in the list gives -1 and Items[-1]
-                // throws.
+                // item object. A source value that is not in the list gives -1 and no row is
+                // changed.
                 nNum = (short)((DataGridViewComboBoxColumn)dataPrg.Columns[stColumn]).Items.IndexOf(
                         CadType.CastStFromObj(dataPrg[stColumn, nC].Value));
-                for (i = 0; i < dataPrg.RowCount; i++)
+                for (i = 0; nNum >= 0 && i < dataPrg.RowCount; i++)
                 {
                     if (!bSelected || dataPrg.Rows[i].Selected)
                     {
