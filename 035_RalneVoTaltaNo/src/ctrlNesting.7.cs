@@ -364,7 +364,7 @@ namespace RalneVo.TaltaNo
 				{
 					if (!_selRows || dataSheet.Rows[i].Selected) 
 					{
-						dataSheet[e.ColumnIndex, i].Value = nItem;
+						dataSheet[e.ColumnIndex, i].Value = (e.ColumnIndex == dataSheet.Columns["Sel"].Index ? dataSheet[e.ColumnIndex, nRow].Value : (object)nItem);
 						bModif = true;
 						mNestModify = true;
 					}
@@ -374,9 +374,9 @@ namespace RalneVo.TaltaNo
 			{
 				// The combo value is turned into its list index and that index's item is written,
 				// so each row gets an entry that exists in the column's list. A value missing from
-				// the list gives -1, and indexing Items with it throws.
+				// the list gives -1, and then no row is changed.
 				nItem = (short)((DataGridViewComboBoxColumn)dataSheet.Columns[colNome]).Items.IndexOf(CadType.CastStFromObj(dataSheet[colNome,nRow].Value));
-				for (int i = 0; i < dataSheet.RowCount; i++) 
+				for (int i = 0; nItem >= 0 && i < dataSheet.RowCount; i++) 
 				{
 					if (!_selRows || dataSheet.Rows[i].Selected) 
 					{
