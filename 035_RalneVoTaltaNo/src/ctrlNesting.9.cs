@@ -110,7 +110,7 @@ namespace RalneVo.TaltaNo
       // Moving up needs a row above the current one, and moving down needs a row below it. Both
       // are limited to tabs 0 and 1.
       this.btnRowUp.Enabled = (nTab < 2 && nRow > 1 && nCur > 0);
-      this.btnRowDown.Enabled = (nTab < 2 && nRow > 1 && nCur < nRow - 1);
+      this.btnRowDown.Enabled = (nTab < 2 && nRow > 1 && nCur >= 0 && nCur < nRow - 1);
 
       this.btnView.Checked = (this.btnView.Visible && this.bPrgDraw);
       this.btnSingle.Checked = this.bInsertSingle;
