@@ -195,11 +195,14 @@ namespace RalneVo.TaltaNo
             propTmp = propParam.CreateProperty(16, CommonSet.LeggiMessaggio(1834, false), RalneVo.CadEditControl.v2.Mask.Bool, RalneVo.CadEditControl.v2.MaskEditor.Bool);
             propTmp.Visible = (tipNesting != ClassSquare.TYPE_NEST.NEST_RCT);
             this.propParam.EndUpdate();
-            for (i = 0; i < this.barNesting.Items.Count; i++) this.barNesting.Items[i].Tooltip = CommonSet.LeggiMessaggio(this.barNesting.Items[i].Tooltip, false);
-            this.btnOpenM.Tooltip += "(F2)";
-            this.btnOpenS.Tooltip += "(F2)";
-            this.btnShape.Tooltip += ((CommonSet.mKeyHight3 & 1) != 0) ? "(F3 + Stile)" : "(F1)";
-            this.btnPath.Tooltip = CommonSet.LeggiMessaggio(this.btnPath.Tooltip, false);
+            if (bAppLoad)
+            {
+                for (i = 0; i < this.barNesting.Items.Count; i++) this.barNesting.Items[i].Tooltip = CommonSet.LeggiMessaggio(this.barNesting.Items[i].Tooltip, false);
+                this.btnOpenM.Tooltip += "(F2)";
+                this.btnOpenS.Tooltip += "(F2)";
+                this.btnShape.Tooltip += ((CommonSet.mKeyHight3 & 1) != 0) ? "(F3 + Stile)" : "(F1)";
+                this.btnPath.Tooltip = CommonSet.LeggiMessaggio(this.btnPath.Tooltip, false);
+            }
             this.btnPath.Visible = true;
             this.btnError.Visible = false;
             this.btnWarning.Visible = false;
