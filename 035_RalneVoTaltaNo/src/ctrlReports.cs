@@ -238,7 +238,8 @@ namespace RalneVo.TaltaNo {
             // GetOptimizeError returns 0.
             short nPezzoError = (short)errCount;
             // The grid is sized to at most 100 rows before filling; line 385 later trims it to the
-            // rows actually written.
+            // rows actually written. Test mode on a piece writes no rows and leaves the grid empty.
+            if(!bTestErrors || mmPiece == null)
             dataReport.RowCount = (nPezzoError <= 100) ? nPezzoError : 100;             
 
             // nOnlyOne counts the rows written so far; it is the target row index and the bound of
