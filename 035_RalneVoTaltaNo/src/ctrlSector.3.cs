@@ -39,9 +39,8 @@ namespace RalneVo.TaltaNo
 
 			StrToolTip = string.Empty;
 
-			// The tooltip is disposed here, so it cannot be used again after a close.
+			// The tooltip is only hidden here, so it can be used again after a close.
 			this.superTooltipEdit.HideTooltip();
-			this.superTooltipEdit.Dispose();
 
 			// pageSetting holds 10 entries; a value of 0 or less marks a page that is not in use.
 			for (short index = 0; index < 10; ++index)
@@ -146,8 +145,8 @@ namespace RalneVo.TaltaNo
 			// itself further down.
 			ClosePezzo();
 
-			// Attributes are read-only when attribute editing is off, or when the password level
-			// is at or above the macro threshold. A hooked sector also stays read-only.
+			// The hook attribute is ignored when attribute editing is off, or when the password
+			// level is at or above the macro threshold; otherwise a hooked sector stays read-only.
 			bool bReadOnly = CommonSet.mEnEditAttribute == 0 || CommonSet.CurrentPasswordLevel >= CadPezzo.MinLevelMacro;
 
 			bSectorHook = !bReadOnly && CommonSet.mCadPiece.GetPieceAttribute(CommonSet.mSectionCst[nIdSection].mNameHook);
