@@ -283,6 +283,7 @@ namespace RalneVo.TaltaNo
                             if (!strPath.StartsWith(beginP, StringComparison.OrdinalIgnoreCase))
                             {
                                 CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(110, false), CommonSet.mTpaTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning, false);
+                                locDlg.Dispose();
                                 mIsInEvent = false;
                                 return;
                             }
@@ -300,8 +301,8 @@ namespace RalneVo.TaltaNo
                         else
                             e.FillWidth = !string.IsNullOrEmpty(strFil) ? strFil.ToLowerInvariant() : string.Empty;
 
-                        // The file dialog is disposed only on this path; on cancel or an invalid
-                        // path it is left to the garbage collector.
+                        // The file dialog is disposed here on success; on cancel or an invalid
+                        // path it is disposed at the end of this branch.
                         locDlg.Dispose();
                         locDlg = null;
                         if (!mEditModify)
@@ -309,6 +310,8 @@ namespace RalneVo.TaltaNo
                         mEditModify = true;
                     }
                 }
+                if (locDlg != null)
+                    locDlg.Dispose();
 
                 #endregion
             }
