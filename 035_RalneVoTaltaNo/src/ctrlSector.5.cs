@@ -476,11 +476,11 @@ namespace RalneVo.TaltaNo
                 }
                 else if (chMode == '<')
                 {
-                  if ((string.IsNullOrEmpty(sValueParTmp) && string.IsNullOrEmpty(sSet)) || (string.Compare(sValueParTmp, sSet, true) > 0)) ((CadEditBox)cProp).Enabled = false;
+                  if ((string.IsNullOrEmpty(sValueParTmp) && string.IsNullOrEmpty(sSet)) || (string.Compare(sValueParTmp, sSet, true) >= 0)) ((CadEditBox)cProp).Enabled = false;
                 }
                 else
                 {
-                  if ((string.IsNullOrEmpty(sValueParTmp) && string.IsNullOrEmpty(sSet)) || (string.Compare(sValueParTmp, sSet, true) < 0)) ((CadEditBox)cProp).Enabled = false;
+                  if ((string.IsNullOrEmpty(sValueParTmp) && string.IsNullOrEmpty(sSet)) || (string.Compare(sValueParTmp, sSet, true) <= 0)) ((CadEditBox)cProp).Enabled = false;
                 }
                 break;
             }
