@@ -203,6 +203,10 @@ namespace RalneVo.TaltaNo
                 TextBox textBox;
                 if ((textBox = e.Control as TextBox) != null)
                 {
+                    if ((textBox.ContextMenuStrip != null) && (textBox.ContextMenuStrip != this.locMenuHelp))
+                    {
+                        textBox.ContextMenuStrip.Dispose();
+                    }
                     if (this.columnTipo[dataCell.ColumnIndex] == CommonSet.TIPO_CUSTSET.SETTIPO_PAR)
                     {
                         textBox.ContextMenuStrip = this.locMenuHelp;
@@ -295,7 +299,6 @@ namespace RalneVo.TaltaNo
                 {
                     this.StrToolTip = string.Empty;
                     this.superTooltipEdit.HideTooltip();
-                    this.superTooltipEdit.Dispose();
                     bool bPar = this.columnTipo[ColumnIndex] == CommonSet.TIPO_CUSTSET.SETTIPO_PAR;
                     try
                     {
