@@ -298,7 +298,8 @@ namespace RalneVo.TaltaNo
             // Drops the reference to the column array before the base class disposes the grid that
             // holds those columns.
             colTable = null;
-			superTooltipEdit.Dispose();
+			if (disposing)
+				superTooltipEdit.Dispose();
 			// components is null when the designer created no container-owned parts, so it is only
 			// disposed when it exists and disposing is true.
 			if (disposing && (components != null))
