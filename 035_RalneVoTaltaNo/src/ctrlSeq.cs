@@ -696,11 +696,12 @@ namespace RalneVo.TaltaNo
 
             if (!dataSeq.Enabled)
                 return;
-            if (!mEnableEdit)
-                return;
 
             if (e.StateChanged == DataGridViewElementStates.Selected)
-                UpdateRow(e.Row.Index, false);
+            {
+                if (mEnableEdit)
+                    UpdateRow(e.Row.Index, false);
+            }
             else if (bFileTemp && e.StateChanged == DataGridViewElementStates.Displayed)
             {
                 int nprog = CadType.CastToInt(dataSeq[ASCII_INDEX, e.Row.Index].Tag, 0);
@@ -815,7 +816,8 @@ namespace RalneVo.TaltaNo
                         e.Graphics.FillRectangle(back_brush, e.CellBounds);
                         e.Graphics.DrawLine(grid_pen, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
                         e.Graphics.DrawLine(grid_pen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
-                        e.Graphics.FillEllipse(new SolidBrush(bulb_color), shadow_rectangle);
+                        using (Brush bulb_brush = new SolidBrush(bulb_color))
+                            e.Graphics.FillEllipse(bulb_brush, shadow_rectangle);
                     }
             e.Handled = true;
         }
@@ -908,6 +910,8 @@ namespace RalneVo.TaltaNo
             dragMode = false;
             dragRect = Rectangle.Empty;
 
+            if (!mEnableEdit || mStartSeq || mPauseSeq)
+                return;
             if (dataSeq.RowCount <= 1 || dataSeq.HitTest(e.X, e.Y).RowIndex < 0)
                 return;
             if ((e.Button & MouseButtons.Right) != MouseButtons.Right)
@@ -1201,6 +1205,7 @@ namespace RalneVo.TaltaNo
                     dataSeq.Enabled = false;
                     dataSeq.SuspendLayout();
 
+                    dataSeq.RowCount = numSeqInList;
                     InitSequenze(false);
                     try
                     {
