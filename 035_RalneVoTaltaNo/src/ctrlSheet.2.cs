@@ -841,6 +841,8 @@ namespace RalneVo.TaltaNo
                     }
                     catch
                     {
+                        bFileErr = true;
+                        break;
                     }
                     finally
                     {
