@@ -215,9 +215,10 @@ namespace RalneVo.TaltaNo
 										!string.IsNullOrEmpty(strValue))
 									{
 										if (strValue.StartsWith("q(") ||
-											strValue.StartsWith("qq(") ||
 											strValue.StartsWith("t("))
 											strValue = strValue.Substring(2);
+										else if (strValue.StartsWith("qq("))
+											strValue = strValue.Substring(3);
 										strBuf += " " + (8500 + nNumeIdx).ToString() + " " + strValue;
 									}
 								}
@@ -229,7 +230,7 @@ namespace RalneVo.TaltaNo
 					}
 				}
 			}
-			catch { }
+			catch { return false; }
 			return true;
 		}
 
