@@ -73,7 +73,7 @@ namespace RalneVo.TaltaNo
 			double attRadQZ=0;
 			
 			// Bridges apply only outside mode 0, and the small-cut setting restricts them to
-			// pallets that are either free of small cuts or made entirely of small cuts.
+			// pallets made entirely of small parts; elsewhere the small parts get them in their own pass.
 			if ((bModo > 0) && CommonSet.bNest_CutAtt)
 			{
 				if ((!CommonSet.mNest_CutAttSmall || (!pallet_smallCuts)))
@@ -428,7 +428,9 @@ namespace RalneVo.TaltaNo
 			}
 			}
 			catch
-			{}
+			{
+				return false;
+			}
 			return true;
 		}
 		#endregion
