@@ -307,6 +307,9 @@ namespace RalneVo.TaltaNo
 
 			this.txtY.DecimalNumber = nDec;
 			this.txtY.DecimalSeparator = decSep;
+
+			this.txtXn.DecimalNumber = nDec;
+			this.txtXn.DecimalSeparator = decSep;
 			//
 			this.txtValue.ContextMenuStrip	= new ContextMenuStrip();
 			this.txtX.ContextMenuStrip		= null;
