@@ -127,8 +127,7 @@ namespace RalneVo.TaltaNo
                         _tmpLinkedCount[jj] = 0;
                         nSideSlave = (short)(CadType.CastToInt(_tmpLink[jj].Trim(), 0));
                         // Only linked faces with a positive number that GetLinkedLav resolves are
-                        // stored, packed from index nActLinked. _tmpLinkedFace, however, is set at
-                        // the index jj of the source entry.
+                        // stored, packed from index nActLinked.
                         if (nSideSlave > 0 && CommonSet.mCadPiece.GetLinkedLav(nSideSlave, jForSlave, ref pProgSlave, ref pKeySlave, ref strSlave) == 0)
                         {
                             // With pTipoLink > 0 the slave key is the position in the link list
@@ -137,7 +136,7 @@ namespace RalneVo.TaltaNo
                             if (CommonSet.pTipoLink > 0) pKeySlave = jForSlave + 1;
                             _tmpLinkedInfo[nActLinked] = "FaceSlave=" + nSideSlave.ToString() + "|ProgSlave=" + pProgSlave.ToString() + "|KeySlave=" + pKeySlave.ToString() +
                                 (this.LimitedExpansion ? string.Empty : "|Count=@n") + "|Ascii=" + this.nameASCII + "|RowEsp=" + strSlave;
-                            _tmpLinkedFace[jj] = nSideSlave;
+                            _tmpLinkedFace[nActLinked] = nSideSlave;
                             nActLinked++;
                         }
                         if (CommonSet.pTipoLink > 0) jForSlave++;
@@ -608,10 +607,14 @@ namespace RalneVo.TaltaNo
                         e.Graphics.DrawLine(gridLinePen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
                         if (expHook > 0)
                         {
-                            e.Graphics.FillEllipse(new SolidBrush(Color.FromArgb(100,stateColor)), rect);
-                            e.Graphics.DrawEllipse(new System.Drawing.Pen(Color.FromArgb(255,stateColor)), rect);
+                            using (Brush hookBrush = new SolidBrush(Color.FromArgb(100,stateColor)))
+                            using (Pen hookPen = new System.Drawing.Pen(Color.FromArgb(255,stateColor)))
+                            {
+                                e.Graphics.FillEllipse(hookBrush, rect);
+                                e.Graphics.DrawEllipse(hookPen, rect);
+                            }
                         }
-                        else e.Graphics.FillEllipse(new SolidBrush(stateColor), rect);
+                        else using (Brush stateBrush = new SolidBrush(stateColor)) e.Graphics.FillEllipse(stateBrush, rect);
                     }
                 }
             }
