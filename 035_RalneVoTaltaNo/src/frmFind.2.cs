@@ -475,7 +475,7 @@ namespace RalneVo.TaltaNo
 					return 0; // OK
 				// Reads index 1, so the string needs at least two characters. A one-character
 				// dimension variable fails to parse and reaches this check.
-				if ((stParams[1] == '\\') && ((stParams[0] == 'r') || (stParams[0] == 'o') || (stParams[0] == 'v')))
+				if ((stParams.Length > 1) && (stParams[1] == '\\') && ((stParams[0] == 'r') || (stParams[0] == 'o') || (stParams[0] == 'v')))
 					bIsSize = true;
 			}
 			else if (stParams.StartsWith(Str.Str._VAR_TEST_U))
@@ -496,7 +496,7 @@ namespace RalneVo.TaltaNo
 				else if (((c < 'a') || (c > 'z')) && ((c < '0') || (c > '9'))) 
 					return 2;
 			}
-			if (!bIsSize)
+			if (!bIsSize && !bIsUser)
 				return 1;
 			return 0; // OK
 		}
