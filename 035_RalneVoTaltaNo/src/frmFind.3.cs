@@ -253,8 +253,9 @@ namespace RalneVo.TaltaNo
 				gFindString = string.Empty;
 				gFindNameString = string.Empty;
 				gFindParString = string.Empty;
-				// This clears the replacement property, not gFindPropString, so a property search
-				// string left over from an earlier search stays set here.
+				// This clears the replacement property and the property search string, so no
+				// criterion left over from an earlier search narrows this one.
+				gFindPropString = string.Empty;
 				gRepPropString = string.Empty;
 				gFindVarString = CadType.CastStFromObj(this.txtWhatVar.Value).Trim();
 				gRepVarString = CadType.CastStFromObj(this.txtReplaceVar.Value).Trim();
@@ -351,6 +352,7 @@ namespace RalneVo.TaltaNo
 				gFindString = string.Empty;
 				gFindNameString = string.Empty;
 				gFindParString = string.Empty;
+				gFindPropString = string.Empty;
 				gRepPropString = string.Empty;
 				gFindVarString = CadType.CastStFromObj(this.txtWhatVar.Value).Trim();
 				gRepVarString = CadType.CastStFromObj(this.txtReplaceVar.Value).Trim();
