@@ -342,7 +342,7 @@ namespace RalneVo.TaltaNo
                 this.tabControl1.Tabs[3].Visible = false;   // variabili
             }
 
-            if (CommonSet.CommandIs(CommonSet.m_KeyTool, "PrinefenMcd_Piece_Find"))
+            if (CommonSet.IsFaceNoSIDE && CommonSet.CommandIs(CommonSet.m_KeyTool, "PrinefenMcd_Piece_Find"))
                 this.tabControl1.SelectedTabIndex = 0;
             else
                 if (CommonSet.CommandIs(CommonSet.m_KeyTool, "PrinefenMcd_Find_Replace"))
