@@ -219,7 +219,7 @@ namespace RalneVo.TaltaNo
                         else if (iY == 2) stMode += CommonSet.sPAR_ValRelPolPerpADT;
                         else stMode += CommonSet.sPAR_ValRelPolPerpADT_;
                                                         
-                        m_szPparCOP += CommonSet.sPAR_FREE_PNT_INS + (((int)EnumFreePnt.P1_REL_CHGY) + i + 1).ToString() + CommonSet.sPAR_STRONLY + iY.ToString() + CommonSet.sPAR_TEXTPNT;
+                        m_szPparCOP += CommonSet.sPAR_FREE_PNT_INS + (((int)EnumFreePnt.P1_REL_CHGY) + i).ToString() + CommonSet.sPAR_STRONLY + iY.ToString() + CommonSet.sPAR_TEXTPNT;
 
                         stx = CadType.CastStFromObj(txtX22.Value);
                         sty = CadType.CastStFromObj(txtY22.Value);
