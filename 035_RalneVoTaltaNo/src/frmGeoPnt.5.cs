@@ -363,7 +363,6 @@ namespace RalneVo.TaltaNo {
 
             StrToolTip = string.Empty;
             this.superTooltipEdit.HideTooltip();
-            this.superTooltipEdit.Dispose();
 
             try {
                 RalneVo.CadEditControl.v2.CadEditBox box = this.ActiveControl as
