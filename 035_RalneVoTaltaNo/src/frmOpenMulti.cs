@@ -82,6 +82,7 @@ namespace RalneVo.TaltaNo
         bool bIsEvent;
         bool isOpti;
         bool isPreRead;
+        bool bViewWrite = true;
 
         #endregion Variabili private
 
@@ -126,12 +127,14 @@ namespace RalneVo.TaltaNo
                 else
                 {
                     panel2.Visible = false;
+                    bViewWrite = false;
                 }
             }
             else
             {
                 Tag = 98109;
                 panel2.Visible = false;
+                bViewWrite = false;
             }
 
             if (!CommonSet.mViewNesting)
@@ -236,7 +239,7 @@ namespace RalneVo.TaltaNo
 
             // In nesting view, writing options are enabled only when a custom read converter is
             // selected.
-            if (!isOpti && panel2.Visible && CommonSet.mViewNesting && nIdConv < 0)
+            if (!isOpti && bViewWrite && CommonSet.mViewNesting && nIdConv < 0)
                 panel2.Enabled = false;
 
             if (isPreRead)
@@ -340,17 +343,17 @@ namespace RalneVo.TaltaNo
 
             if (!isOpti)
             {
-                // Stored read type: -2 selects the second filter (index 1), 0..n selects custom
-                // filter 2+n, and anything else falls back to the first filter with nIdConv reset
-                // to -1.
+                // Stored read type: -2 selects the second filter (index 1), a listed converter
+                // selects its filter from nIdxConv, and anything else falls back to the first
+                // filter with nIdConv reset to -1.
                 nIdConv = CommonSet.mTipoReadMulti;
                 if (nIdConv == -2)
                 {
                     nIdFilter = 1;
                 }
-                else if (nIdConv >= 0 && numInCst > nIdConv)
+                else if (nIdConv >= 0 && nIdConv < 8 && numInCst > 0 && nIdxConv[nIdConv] >= 0)
                 {
-                    nIdFilter = 2 + nIdConv;
+                    nIdFilter = nIdxConv[nIdConv];
                 }
                 else
                 {
@@ -360,7 +363,7 @@ namespace RalneVo.TaltaNo
                 cntTypeRead.Value = stFilterIn[nIdFilter];
             }
 
-            if (panel2.Visible)
+            if (bViewWrite)
             {
                 // A saved output converter is restored only if it is still enabled and was added
                 // to the combo (a positive slot in nIdxConvOut); otherwise index 0 set in Load is
