@@ -56,6 +56,9 @@ namespace RalneVo.TaltaNo
             txtMaxCord.DecimalSeparator = _charSep;
             txtMaxRad.DecimalSeparator = _charSep;
             txtLinkL.DecimalSeparator = _charSep;
+            txtMinL.DecimalSeparator = _charSep;
+            txtValidA.DecimalSeparator = _charSep;
+            txtValidL.DecimalSeparator = _charSep;
 
 			// qEps and the decimal count depend on mUnit, which the caller must set before showing
 			// the form.
