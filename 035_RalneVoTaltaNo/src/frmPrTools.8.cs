@@ -136,13 +136,13 @@ namespace RalneVo.TaltaNo
 					if (CommonSet.IsValidWork(num, false))
 					{
 						string prefix = CommonSet.LeggiMessaggio(CommonSet.WorkIdMess(CommonSet.mCadWork.NomeLavorazione, (short)0), CommonSet.mCadWork.NomeLavorazione, false);
-						((DataGridView)dtbSetups)[1, rowIndex].Value = CommonSet.mCadWork.FormatoAscii;
+						((DataGridView)dtbSetups)[1, rowIndex].Value = CommonSet.mCadWork.FormatoAscii + ": " + prefix;
 						((DataGridView)dtbSetups)[4, rowIndex].Value = num.ToString();
 						((DataGridView)dtbSetups)[2, rowIndex].Value = frmSetWork.stActParams;
 						((DataGridView)dtbSetups)[3, rowIndex].Value = frmSetWork.stActPropertyW;
 						// When the dialog returns parameters, they are loaded into mCadWork and
-						// the description in column 1 is rebuilt from them, replacing the plain
-						// format text set just above.
+						// the description in column 1 is rebuilt from them, replacing the
+						// description set just above.
 						if (!string.IsNullOrEmpty(frmSetWork.stActParams))
 						{
 							CommonSet.mCadWork.PutDataString(frmSetWork.stActParams, (short)0, CommonSet.mPrgUnit, (short)0);
