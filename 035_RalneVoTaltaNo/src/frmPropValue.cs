@@ -254,9 +254,9 @@ namespace RalneVo.TaltaNo
                     // The control checks the range only on page 1. On page 0 the value comes from
                     // the option buttons instead.
                     txtValue.ValidateRange = (m_iTab == 1);
-                    // The numeric box always starts at the minimum, not at stVal. stVal stays only
-                    // in StringSel.
-                    txtValue.Value = nValMin;
+                    // The numeric box starts at stVal, or at the minimum when stVal is not a
+                    // number.
+                    txtValue.Value = CadType.CastToInt(StringSel, nValMin);
                 }
                 else
                 {
@@ -316,7 +316,7 @@ namespace RalneVo.TaltaNo
             txtValue.MaxValue = nValMax;
             txtValue.AlphaNumeric = false;
             txtValue.ValidateRange = true;
-            // Unlike the field overload, the box starts at the given value, not at the minimum.
+            // As in the field overload, the box starts at the given value.
             txtValue.Value = numVal;
 
             lblValue.Visible = true;
