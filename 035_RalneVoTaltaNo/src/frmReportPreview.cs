@@ -154,7 +154,7 @@ namespace RalneVo.TaltaNo
         private void frmReportPreview_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing without printing asks the user first; answering No keeps the form open.
-            if (!CommonSet.mDemoTest && !this.mIsPrinted && CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(1497, false), hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(262), MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) == DialogResult.No)
+            if (!CommonSet.mDemoTest && !this.mIsPrinted && this.DialogResult != DialogResult.Abort && CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(1497, false), hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(262), MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) == DialogResult.No)
             {
                 e.Cancel = true;
                 return;
@@ -187,8 +187,8 @@ namespace RalneVo.TaltaNo
                 this.pdfImage.Dispose();
                 this.pdfImage = null;
             }
-            // Any user close that gets this far reports OK to the caller.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // Any user close that gets this far reports OK to the caller, unless the preview was aborted.
+            if (e.CloseReason == CloseReason.UserClosing && this.DialogResult != DialogResult.Abort)
             {
                 this.DialogResult = DialogResult.OK;
             }
@@ -724,7 +724,8 @@ namespace RalneVo.TaltaNo
                 this.yPosBottom_pdf = 2f + this.pdfGraphImage.MeasureString(hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(221196), this.printFont).Height;
                 // The 12 pixel bold font is replaced by an 8 pixel regular one before the line
                 // height is measured, so every body line uses the smaller font while the footer
-                // height used the larger. The 12 pixel font object is not disposed here.
+                // height used the larger. The 12 pixel font object is disposed first.
+                this.printFont.Dispose();
                 this.printFont = new Font(hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(220872), 8f, FontStyle.Regular, GraphicsUnit.Pixel);
                 this.hPosSepara_pdf = 2f + this.pdfGraphImage.MeasureString(hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(221196), this.printFont).Height;
             }
@@ -767,7 +768,7 @@ namespace RalneVo.TaltaNo
 
                 iCol_items = 0;
                 string stText = CommonSet.LeggiMessaggio(851, true).ToUpperInvariant();
-                RectangleF rText = new RectangleF((float)this.xPos, (float)this.yPos, (float)this.pdfImage_Width, (float)this.hPosSepara_pdf);
+                RectangleF rText = new RectangleF(0f, 0f, (float)this.pdfImage_Width, (float)this.hPosSepara_pdf);
                 this.strForm = new StringFormat(StringFormatFlags.LineLimit);
                 // 28.34645669291339 is 0.75 cm at 96 dpi (96 / 2.54 * 0.75); the tab stops split
                 // the half width left after a 130 pixel allowance into proportional columns.
@@ -1305,7 +1306,7 @@ namespace RalneVo.TaltaNo
                                                 {
                                                     // A picture that does not fit below the current
                                                     // position forces a new page; it is not scaled down.
-                                                    if (((this.yPos + bmpA.Height) > this.pdfImage_Height) && !this.TestFinePagina(true, ref this.yPos, ref this.numPage_pdf)) { break; }
+                                                    if (((this.yPos + bmpA.Height) > this.pdfImage_Height) && !this.TestFinePagina(true, ref this.yPos, ref this.numPage_pdf)) { bmpA.Dispose(); bmpA = null; break; }
                                                     this.pdfGraphImage.DrawImage(bmpA, (float)((this.pdfImage_Width - bmpA.Width) * 0.5), (float)this.yPos);
                                                     this.yPos += bmpA.Height;
                                                     bmpA.Dispose();
@@ -1319,7 +1320,7 @@ namespace RalneVo.TaltaNo
                                                     // swapped, so it is turned back to portrait before
                                                     // placing.
                                                     bmpB.RotateFlip(RotateFlipType.Rotate270FlipNone);
-                                                    if (((this.yPos + bmpB.Height) > this.pdfImage_Height) && !this.TestFinePagina(true, ref this.yPos, ref this.numPage_pdf)) { break; }
+                                                    if (((this.yPos + bmpB.Height) > this.pdfImage_Height) && !this.TestFinePagina(true, ref this.yPos, ref this.numPage_pdf)) { bmpB.Dispose(); bmpB = null; break; }
                                                     this.pdfGraphImage.DrawImage(bmpB, (float)((this.pdfImage_Width - bmpB.Width) * 0.5), (float)this.yPos);
                                                     this.yPos += bmpB.Height;
                                                     bmpB.Dispose();
@@ -1449,6 +1450,8 @@ namespace RalneVo.TaltaNo
 
         private bool TestFinePagina(bool bForce, ref double yPos, ref int nPage, bool bNewPage = true)
         {
+            // With no page bitmap open the report has already ended at its last written page.
+            if (this.pdfImage == null) { return false; }
             // A page ends only when the next line would reach past the body height less one line,
             // unless bForce asks for it.
             if (!bForce && yPos <= this.pdfImage_Height - this.hPosSepara_pdf) { return true; }
