@@ -377,8 +377,8 @@ public partial class frmSetCustom : Form
     {
         if (!(e.SubItem.Text != "XXXXXX"))
         {
-            // This brush is created on every paint of a swatch.
-            e.Graphics.FillRectangle(new SolidBrush(e.SubItem.BackColor), e.Bounds);
+            using SolidBrush brush = new SolidBrush(e.SubItem.BackColor);
+            e.Graphics.FillRectangle(brush, e.Bounds);
             e.DrawDefault = false;
         }
     }
