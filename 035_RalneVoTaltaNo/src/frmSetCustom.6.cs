@@ -614,6 +614,7 @@ namespace RalneVo.TaltaNo
 			e.Cancel = true;
 			isLoad = false;
 
+			string stLastCommandCaption = CommonSet.m_stCommandCaption;
 			CommonSet.m_stCommandCaption = CommonSet.LeggiMessaggio(1442);
 			frmSetWork frmConfig = new frmSetWork();
 			frmConfig.InitializeFlags(true, true, false);
@@ -638,6 +639,7 @@ namespace RalneVo.TaltaNo
 					dtbGlbSetups["dtbgl_Tecnica", e.RowIndex].Value = CommonSet.mCadWork.GetAsciiString(1, 0, 1, ref stLastNameGlb);
 				}
 			}
+			CommonSet.m_stCommandCaption = stLastCommandCaption;
 			try
 			{
 				frmConfig.Dispose();
