@@ -183,13 +183,13 @@ namespace RalneVo.TaltaNo
           if (this.TypeLabel == 0 && File.Exists(CommonSet.sz_LanleRioNtHelp) && !String.IsNullOrEmpty(helpname))
           {
             Trace.WriteLineIf(CommonSet.mDebugTrace, CommonSet.sz_LanleRioNtHelp + "::" + helpname, "DebugInfo");
-            try { Help.ShowHelp(this, CommonSet.sz_LanleRioNtHelp, HelpNavigator.TopicId, helpname); }
+            try { Help.ShowHelp(this, CommonSet.sz_LanleRioNtHelp, HelpNavigator.Topic, helpname); }
             catch { }
           }
           else if(this.TypeLabel == 1 && File.Exists(CommonSet.sz_LanleRioAdHelp) && !String.IsNullOrEmpty(helpname))
           {
             Trace.WriteLineIf(CommonSet.mDebugTrace, CommonSet.sz_LanleRioAdHelp + "::" + helpname, "DebugInfo");
-            try { Help.ShowHelp(this, CommonSet.sz_LanleRioAdHelp, HelpNavigator.TopicId, helpname); }
+            try { Help.ShowHelp(this, CommonSet.sz_LanleRioAdHelp, HelpNavigator.Topic, helpname); }
             catch { }
           }
           else
