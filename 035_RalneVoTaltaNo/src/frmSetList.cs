@@ -446,9 +446,9 @@ namespace RalneVo.TaltaNo
             splitMain.Panel1Collapsed = true;
             splitDown.Visible = false;
 
+            splitList.Panel2Collapsed = false;
             lstVoci.Nodes.Clear();
-            // Nothing sets Panel2Collapsed back, so the up/down panel shows only if the designer
-            // state or an earlier call left it open.
+            // The up/down panel is reopened here, because the other setups collapse it.
             if (String.IsNullOrEmpty(stOrderList)) return;
 
             lstVoci.BeginUpdate();
@@ -666,7 +666,7 @@ namespace RalneVo.TaltaNo
             else if ((!bOldEmpty) && (String.Compare(txtOld.Value.ToString(), txtNew.Value.ToString()) == 0)) return;
 
             // scrive la nuova stringa e la rilegge nella versione troncata
-            String stNew = CommonSet.ScriviMessaggio(m_idFileMsg, m_msgAct, txtNew.Value.ToString(), cntAllLng.Checked);
+            String stNew = CommonSet.ScriviMessaggio(m_idFileMsg, m_msgAct, (bNewEmpty ? String.Empty : txtNew.Value.ToString()), cntAllLng.Checked);
             // flag di variazione
             m_WriteMess = true;
             // se si accetta la variazione di dimensione possono esserci delle differenza tra quanto in input e quanto registrato
