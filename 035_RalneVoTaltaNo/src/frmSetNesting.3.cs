@@ -59,7 +59,7 @@ namespace RalneVo.TaltaNo {
 			// A numeric Tooltip on the selected tab takes over from the form's id, so each page
 			// opens its own help topic.
 			if(!string.IsNullOrEmpty(tabControl1.SelectedTab.Tooltip)) {
-				tag= CadType.CastToInt(tabControl1.SelectedTab.Tooltip, 0);
+				tag= CadType.CastToInt(tabControl1.SelectedTab.Tooltip, tag);
 			}
 			// Help is shown only for a positive id, so 0 means this page has no topic.
 			if(tag> 0) {
