@@ -215,7 +215,7 @@ namespace RalneVo.TaltaNo
                     // The stored value is relative, so it is appended to the "table" folder to
                     // rebuild the start folder and file for the dialog. If that fails, the dialog
                     // falls back to the folder root with no file name.
-                    locIniFile = locIniDir + locStF;
+                    locIniFile = locIniDir + @"\" + locStF;
                     try {
                         locIniDir = System.IO.Path.GetDirectoryName(locIniFile);
                         locStF = System.IO.Path.GetFileName(locIniFile);
@@ -298,11 +298,11 @@ namespace RalneVo.TaltaNo
                 locDialog.Dispose();
                 locDialog = null;
             } else if (locProp.Id == 23) { //Armatura tabella sfridi
-                locIniFile = locIniDir + locStF;
+                locIniFile = locIniDir + @"\" + locStF;
                 string locTst = string.Empty;
                 locStF = RalneVo.CadGeos.v2.CadType.CastStFromObj(((CadEditControl.v2.CadEditBox)propReport.Properties[22]).Value);
                 if (!string.IsNullOrEmpty(locStF)) {
-                    locTst = locIniDir + locStF;
+                    locTst = locIniDir + @"\" + locStF;
                     // A second file named in property 22 that does not exist on disk is passed as
                     // an empty string.
                     if (!System.IO.File.Exists(locTst)) {
