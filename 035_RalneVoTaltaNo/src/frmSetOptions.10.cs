@@ -157,8 +157,8 @@ namespace RalneVo.TaltaNo {
 				loc_0 = CadType.CastToInt(locVal, 0);
 				isActive = (loc_0 != 0);
 				locGeoFaces[nRow - 1, 0] = (byte)(isActive ? 1 : 0);
-				((CadEditBox)listOneFace.Properties[4]).Enabled = isActive;
-				((CadEditBox)listOneFace.Properties[6]).Enabled = isActive;
+				((CadEditBox)listOneFace.Properties[4]).Enabled = isActive && (cntSysFaces.SelectedIndex != 0);
+				((CadEditBox)listOneFace.Properties[6]).Enabled = isActive && cntDIM_xy.Checked;
 				// Inactive faces use the "_R<n>_F" image and active ones use "_R<n>".
 				setButton.ImageIndex = imageList1.Images.IndexOfKey(isActive ? ("_R" + nRow.ToString()) : "_R" + nRow.ToString() + "_F");
 				return;
@@ -223,7 +223,9 @@ namespace RalneVo.TaltaNo {
 				return;
 			}
 			isCstChanged[nIdSection] = CommonSet.UpdateOneType(ref mEnError[nIdSection], (byte)(cntCstError.Checked ? 1 : 0), isCstChanged[nIdSection]);
-			isCstChanged[nIdSection] = CommonSet.UpdateOneType(ref mEnParam[nIdSection], (byte)(cntCstHelp.Checked ? 1 : 0), isCstChanged[nIdSection]);
+			if(!CommonSet.IsLevelEssential(true)) {
+				isCstChanged[nIdSection] = CommonSet.UpdateOneType(ref mEnParam[nIdSection], (byte)(cntCstHelp.Checked ? 1 : 0), isCstChanged[nIdSection]);
+			}
 			isCstChanged[nIdSection] = CommonSet.UpdateOneType(ref mStoreMx[nIdSection], (byte)(cntCstMx.Checked ? 1 : 0), isCstChanged[nIdSection]);
 			// Table rows are clamped to 1..16, with 1 as the default.
 			isCstChanged[nIdSection] = CommonSet.UpdateOneType(ref mRowTable[nIdSection], CadType.CastToInt(CadType.CastStFromObj(cntCstRow.Value), 1, 1, 16), isCstChanged[nIdSection]);
