@@ -207,7 +207,11 @@ namespace RalneVo.TaltaNo
         //Crea build
         cntMxBuild.Checked = CommonSet.mOptiBuild > 0;
 
+        //Crea report
+        cntMxPars.Checked = CommonSet.mOptiParams > 0;
+
         //Larghezza profili profondità
+        for (nCol = 0; nCol < CommonSet.DIM_GIUST; nCol++) dtbMxPars[nCol, 0].Value = CommonSet.mOptiPrun[nCol];
         dtbMxPars.Visible = false;
       }
 
