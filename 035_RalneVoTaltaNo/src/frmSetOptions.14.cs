@@ -415,6 +415,7 @@ namespace RalneVo.TaltaNo
                 // entry without a command can't be enabled.
                 locArrImport[nRow - 1].bEnable = false;
                 buttonItem.ImageIndex = imgSector.Images.IndexOfKey("spuntaRossa");
+                UpdateOneImport(buttonItem);
             }
             else if (locProp.Id == FIELD_IMPORT_FILETYPES)
             {
