@@ -178,12 +178,12 @@ namespace RalneVo.TaltaNo
             }
             else if (prp.Id == 64 || prp.Id == 63)
             {
-                // Template values are stored relative to Label/Modelli/. The full path is rebuilt
-                // here so the dialog opens where the file is.
+                // Template values are stored relative to Label/. The full path is rebuilt
+                // here so the dialog opens where the file is; with none it opens in Label/Modelli/.
                 stDir = CommonSet.mCadSystem.GetDirCadCstConfig() + "Label/Modelli/";
                 if (!string.IsNullOrEmpty(stValue))
                 {
-                    stTemp = stDir + stValue;
+                    stTemp = CommonSet.mCadSystem.GetDirCadCstConfig() + "Label/" + stValue;
                     try
                     {
                         stDir = Path.GetDirectoryName(stTemp);
@@ -281,7 +281,7 @@ namespace RalneVo.TaltaNo
             }
             else if (prp.Id == 65)
             {
-                stDir = CommonSet.mCadSystem.GetDirCadCstConfig() + "Label/Modelli/";
+                stDir = CommonSet.mCadSystem.GetDirCadCstConfig() + "Label/";
                 // The label editor needs the XML file from 63. If 63 is empty, the button does
                 // nothing.
                 stValue = CadType.CastStFromObj(tabOle.Properties[63].Value);
