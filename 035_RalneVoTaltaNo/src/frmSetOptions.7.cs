@@ -380,9 +380,9 @@ namespace RalneVo.TaltaNo
 			string	stNewTabs	= "";
 			bool	bMenu	= (itemTabsName == "MenCtxEV");
 			bool	bOk	= false;
-			// Only the first 30 rows are read, even though the grid can show 50. Reading stops at
+			// All 50 rows the grid can show are read. Reading stops at
 			// the first hidden row.
-			for(nRow = 1; nRow <= 30; nRow++)
+			for(nRow = 1; nRow <= 50; nRow++)
 			{
 				if(!((Property)propTabs.Properties[nRow]).Visible)	break;
 				bool	bCopy = CadType.CastToBool(((CadEditBox)propTabs.Properties[nRow]).Value, false);
