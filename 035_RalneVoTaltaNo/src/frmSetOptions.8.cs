@@ -141,10 +141,10 @@ namespace RalneVo.TaltaNo
                 // The category label has the form "Set. Orizzontali N. i (description) - name"
                 // followed by the unit caption. Example: row 0 with name "lun" and unit code 2
                 // ends in " - lun" plus the second unit text.
-                locStrAux = "Set. Orizzontali N. " + i.ToString() + " (";
+                locStrAux = "Set. Orizzontali N. " + i.ToString();
                 if (CommonSet.nIdMessCstaux > 0)
                 {
-                    locStrAux += CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux, 51 + i, string.Empty, true) + ")";
+                    locStrAux += " (" + CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux, 51 + i, string.Empty, true) + ")";
                 }
                 if (!string.IsNullOrEmpty(locStr))
                 {
@@ -201,10 +201,10 @@ namespace RalneVo.TaltaNo
                     ((CadEditBox)listVarsV.Properties[51 + i]).Value = CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux, 911 + i, string.Empty, true);
                     ((CadEditBox)listVarsV.Properties[67 + i]).Value = CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux, 931 + i, string.Empty, true);
                 }
-                locStrAux = "Set. Verticali N. " + i.ToString() + " (";
+                locStrAux = "Set. Verticali N. " + i.ToString();
                 if (CommonSet.nIdMessCstaux > 0)
                 {
-                    locStrAux += CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux, 911 + i, string.Empty, true) + ")";
+                    locStrAux += " (" + CommonSet.LeggiMessaggio(CommonSet.nIdMessCstaux, 911 + i, string.Empty, true) + ")";
                 }
                 if (!string.IsNullOrEmpty(locStr))
                 {
