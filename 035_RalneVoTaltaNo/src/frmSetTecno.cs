@@ -290,7 +290,7 @@ namespace RalneVo.TaltaNo
 			mModelTool[n = n + 1].Initialize(0, 0, false, "", 0, 0, 0, true);
 			LoadFile();
 
-			viewUnit = tecUnit;
+			viewUnit = (bSelectTecno || bSelectParTecno || bViewTecno) ? mPrgUnit : tecUnit;
 			//
 			//  Inizializza property
 			//
@@ -2048,7 +2048,7 @@ namespace RalneVo.TaltaNo
 				nVal = CadType.CastToInt(dataTecno["F", riga].Value, 0);
 				bool bShow = false;
 				//  Faccia '123456'  => sempre visibile
-				if (nVal == mPrgSide || nVal == 123456)
+				if (nVal == mPrgSide || nVal == 123456 || (mPrgSide == 7 && nVal == 3456))
 				{
 					bShow = true;
 				}
