@@ -17,7 +17,7 @@ namespace RalneVo.TaltaNo
         private bool bEnableCodes;
         private string stListWorks = "";
         /// <summary>
-        /// Holds at most 50 codes; unused slots stay zero, so a lookup for code 0 would match an
+        /// Starts with 50 slots and grows as needed; unused slots stay zero, so a lookup for code 0 would match an
         /// empty slot.
         /// </summary>
         private short[] arrCodes = new short[50];
@@ -148,7 +148,7 @@ namespace RalneVo.TaltaNo
             foreach (string sc in cr)
             {
                 // Entries that are not numbers, are zero or negative, or are rejected by
-                // IsValidWork are skipped. More than 50 valid entries would overflow arrCodes.
+                // IsValidWork are skipped. arrCodes grows when more valid entries arrive than it holds.
                 if (short.TryParse(sc, out code) && code > 0 && CommonSet.IsValidWork(code, false))
                 {
                     // IsValidWork is expected to load the matching work into CommonSet.mCadWork,
@@ -158,6 +158,8 @@ namespace RalneVo.TaltaNo
                     ComboItem cItem = new ComboItem("(" + CommonSet.mCadWork.FormatoAscii + ") - " + stDesc);
                     cItem.Tag = code.ToString();
                     lstCodes.Items.Add(cItem);
+                    if (kC >= arrCodes.Length)
+                        Array.Resize(ref arrCodes, kC + 1);
                     arrCodes[kC++] = code;
                 }
             }
