@@ -204,13 +204,13 @@ namespace RalneVo.TaltaNo {
 						// nTipo picks the icon: 0 is a point, 1 is a number, and any other value
 						// is shown as a string.
 						if (mVar.nTipo == 0) {
-							mEdi.NodeImage = new Bitmap(this.imageList.Images["Point"]);
+							mEdi.NodeImage = (Bitmap)this.imageList.Images["Point"];
 						}
 						else if (mVar.nTipo == 1) {
-							mEdi.NodeImage = new Bitmap(this.imageList.Images["Num"]);
+							mEdi.NodeImage = (Bitmap)this.imageList.Images["Num"];
 						}
 						else {
-							mEdi.NodeImage = new Bitmap(this.imageList.Images["String"]);
+							mEdi.NodeImage = (Bitmap)this.imageList.Images["String"];
 						}
 						((RalneVo.CadEditControl.v2.CadEditBox)mEdi).Value = mVar.stData;
 					}
