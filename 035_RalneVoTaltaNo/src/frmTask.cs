@@ -168,8 +168,15 @@ namespace RalneVo.TaltaNo
             {
                 // This uses the shared optimize COM object. It is not created here, so it is not
                 // destroyed below.
-                CommonSet.nRet_thread = CommonSet.mClsOptimize._comObject.InvokeCOMMethod(m_Method,
-                    CommonSet.args_thread, CommonSet.mods_thread);
+                try
+                {
+                    CommonSet.nRet_thread = CommonSet.mClsOptimize._comObject.InvokeCOMMethod(m_Method,
+                        CommonSet.args_thread, CommonSet.mods_thread);
+                }
+                catch
+                {
+                    CommonSet.nRet_thread = null;
+                }
             }
 
             try
@@ -188,11 +195,14 @@ namespace RalneVo.TaltaNo
                 //Delete thread Instance
                 newThread = null;
 
-                this.timer1.Enabled = false;
-                // OK is set even when the result is null. Callers must check nRet_thread as well
-                // as the dialog result.
-                this.DialogResult = DialogResult.OK;
-                this.Close();
+                this.BeginInvoke((MethodInvoker)delegate
+                {
+                    this.timer1.Enabled = false;
+                    // OK is set even when the result is null. Callers must check nRet_thread as well
+                    // as the dialog result.
+                    this.DialogResult = DialogResult.OK;
+                    this.Close();
+                });
             }
             catch (Exception)
             {
@@ -269,7 +279,7 @@ namespace RalneVo.TaltaNo
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
 
-            this.cmdCancel.DialogResult = DialogResult.Cancel;
+            this.cmdCancel.DialogResult = DialogResult.None;
             this.cmdCancel.Image = RalneVo.TaltaNo.Properties.Resources.btnCancel;
             this.cmdCancel.Location = new System.Drawing.Point(168, 96);
             this.cmdCancel.Name = "cmdCancel";
