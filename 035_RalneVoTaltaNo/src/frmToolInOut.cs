@@ -416,9 +416,9 @@ namespace RalneVo.TaltaNo {
             // values are lowercased too.
             sBuff = sBuff.Replace("\r\n", " ");
             sBuff = sBuff.ToLowerInvariant();
-            // Each entry is key=value split on '§'. Entries with no key, no '=' or an empty value
+            // Each entry is key=value split on ';'. Entries with no key, no '=' or an empty value
             // are skipped.
-            string[] aBuff = sBuff.Split(new char[] { '§' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] aBuff = sBuff.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries);
             foreach (string sl in aBuff) {
                 int iPos = sl.IndexOf('=');
                 if (iPos < 1) continue;
