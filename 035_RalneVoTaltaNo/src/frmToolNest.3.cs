@@ -525,9 +525,8 @@ namespace RalneVo.TaltaNo
 			
 								} while(tvs != null && tvs.Length > 0);
 								xw.WriteEndElement();
-								// After a read error the remaining pieces are not written and the
-								// document is left unfinished; the missing Flush and Close mean
-								// the file is not used, since the flag is false.
+								// After a read error the remaining pieces are not written; the
+								// file is not used, since the flag is false, and is deleted below.
 								if (!bForeverTrue) break; // errore
 							}
 						}
@@ -535,6 +534,11 @@ namespace RalneVo.TaltaNo
 						xw.WriteEndDocument();
 						xw.Flush();
 						xw.Close();
+					}
+					if (!bForeverTrue)
+					{
+						xw.Close();
+						CadUtily.EliminaFile(cc); cc="";
 					}
 				}
 				catch (System.Exception) 
