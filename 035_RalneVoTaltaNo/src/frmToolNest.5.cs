@@ -158,7 +158,8 @@ namespace RalneVo.TaltaNo
 					// at a master.
 					if ((!CommonSet._tmpNest[error]._enable) ||
 							(!string.IsNullOrEmpty(CommonSet._tmpNest[error]._tmpInner) && CommonSet._tmpNest[error]._tmpInner.StartsWith("INNER")) ||
-							(CommonSet._tmpNest[error]._idxMaster > 0))
+							(CommonSet._tmpNest[error]._idxMaster > 0) ||
+							(CadType.CastToInt(dataRect["idxOwner", npOwn - 1].Value, (int)0, 0) > 0))
 					{	// disabilitata, ignorata
 						dataRect["idxOwner", nRow].Value = (int)0;
 						bUpdRow = true;
@@ -290,7 +291,7 @@ namespace RalneVo.TaltaNo
 				{
 					dataRect.Refresh();
 					if ((dataRect.CurrentCell == null) || ((nrUpd >= 0) && (dataRect.CurrentCell.RowIndex != nrUpd)))
-						dataRect.CurrentCell = dataRect["seleFIG", nrUpd];
+						dataRect.CurrentCell = dataRect["seleFIG", Math.Max(nrUpd, 0)];
 					else
 						dataRect.CurrentCell = dataRect["seleFIG", dataRect.CurrentCell.RowIndex];
 				}
@@ -310,7 +311,7 @@ namespace RalneVo.TaltaNo
 				{
 					// Only enabled, rotatable, rotating master pieces are measured; linked and
 					// inner pieces enter through their master.
-					if ((!CommonSet._tmpNest[nRow]._enable) || (CommonSet._tmpNest[nRow]._idxMaster > 0) || CommonSet._tmpNest[nRow]._tmpInner.StartsWith("INNER") ||
+					if ((!CommonSet._tmpNest[nRow]._enable) || (CommonSet._tmpNest[nRow]._idxMaster > 0) || (!string.IsNullOrEmpty(CommonSet._tmpNest[nRow]._tmpInner) && CommonSet._tmpNest[nRow]._tmpInner.StartsWith("INNER")) ||
 							!CommonSet._tmpNest[nRow]._rotable || (CommonSet._tmpNest[nRow]._rotate == 0))
 						continue;
 					npOwn = 0;
