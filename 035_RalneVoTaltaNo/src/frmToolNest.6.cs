@@ -60,8 +60,8 @@ namespace RalneVo.TaltaNo
         }
       }
 
-      // After the first full draw, an "only rectangle" call skips redrawing the sheets unless a
-      // row is given to highlight.
+      // Before the first full draw, an "only rectangle" call skips the sheets; later ones redraw
+      // them, since RemoveWork2Key above also removed them.
       if (!bOlyRct || !bFirstDraw || nRow >= 0)
       {
         // Disegnare le lavorazioni come nesting
@@ -563,8 +563,11 @@ namespace RalneVo.TaltaNo
         {
           if (!mbMultiple || dataRect.Rows[i].Selected)
           {
-            dataRect[e.ColumnIndex, i].Value = nN;
-            bDone = true;
+            if (!dataRect[e.ColumnIndex, i].ReadOnly)
+            {
+              dataRect[e.ColumnIndex, i].Value = (e.ColumnIndex == dataRect.Columns["KEY"].Index && nN == 1 + i) ? 0 : nN;
+              bDone = true;
+            }
           }
         }
       }
@@ -576,7 +579,7 @@ namespace RalneVo.TaltaNo
         {
           if (!mbMultiple || dataRect.Rows[i].Selected)
           {
-            if (!dataRect[e.ColumnIndex, i].ReadOnly)
+            if (nN >= 0 && !dataRect[e.ColumnIndex, i].ReadOnly)
             {
               dataRect[e.ColumnIndex, i].Value = ((DataGridViewComboBoxColumn)dataRect.Columns["Loader"]).Items[nN];
               bDone = true;
