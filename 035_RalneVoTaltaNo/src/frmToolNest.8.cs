@@ -271,9 +271,9 @@ namespace RalneVo.TaltaNo
                                                 // Parts whose _idxMaster points at this part
                                                 // (1-based) are added as children together with
                                                 // their own inner parts. The IndexOf check skips an
-                                                // inner program that is already listed, but it needs
-                                                // a leading ';', so the first entry in the string is
-                                                // never matched.
+                                                // inner program that is already listed, and a leading
+                                                // ';' is added to the list so the first entry in the
+                                                // string is matched too.
                                                 if (this._locTmpNest[kRect]._idxMaster == i + 1)
                                                 {
                                                     tmpSolution = tmpSolution + this._locTmpNest[kRect]._progIni.ToString() + ";";
@@ -288,7 +288,7 @@ namespace RalneVo.TaltaNo
                                                             foreach (string strKey in tmpFiles)
                                                             {
                                                                 j = CadType.CastToInt(strKey, -1);
-                                                                if (j >= 0 && tmpSolution.IndexOf(";" + this._locTmpNest[j]._progIni.ToString() + ";") < 0)
+                                                                if (j >= 0 && (";" + tmpSolution).IndexOf(";" + this._locTmpNest[j]._progIni.ToString() + ";") < 0)
                                                                 {
                                                                     tmpSolution = tmpSolution + this._locTmpNest[j]._progIni.ToString() + ";";
                                                                 }
@@ -376,7 +376,7 @@ namespace RalneVo.TaltaNo
                                         }
                                         // Each placement is stored as NestK under its part, where
                                         // K is the running count for that part on this sheet.
-                                        CommonSet.iniUtili.IniWriteValueString("NestPart" + Volume.nID.ToString(), "Nest" + this._locTmpNest[i]._countPlaced.ToString(), tmpSolution);
+                                        CommonSet.iniUtili.IniWriteValueString("NestPart" + Volume.nID.ToString(), "Nest" + (applyReal ? this._locTmpNest[i]._countPlaced / this.nRepetition : this._locTmpNest[i]._countPlaced).ToString(), tmpSolution);
                                     }
                                 }
                                 nodeSheetRect = nodeSheetRect.NextSibling;
