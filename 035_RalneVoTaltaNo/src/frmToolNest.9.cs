@@ -46,7 +46,7 @@ namespace RalneVo.TaltaNo
           continue;
 
         strDef = strDef.Replace("\r\n", "¶");
-        foreach(string str in strDef.Split(new char[] { '§' }, StringSplitOptions.RemoveEmptyEntries))
+        foreach(string str in strDef.Split(new char[] { '¶' }, StringSplitOptions.RemoveEmptyEntries))
         {
           // Each entry has the form key=value and is split at the first '='.
           int i1 = str.IndexOf('=');
