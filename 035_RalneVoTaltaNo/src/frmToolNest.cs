@@ -482,7 +482,7 @@ namespace RalneVo.TaltaNo
                 Trace.WriteLineIf(CommonSet.mDebugTrace, CommonSet.sz_LanleRioHelp + "::" + this.Tag.ToString(), "DISPLAY HELP FILE");
                 try
                 {
-                    Help.ShowHelp(this, CommonSet.sz_LanleRioHelp, HelpNavigator.TopicId, this.Tag.ToString());
+                    Help.ShowHelp(this, CommonSet.sz_LanleRioHelp, HelpNavigator.KeywordIndex, this.Tag.ToString());
                 }
                 catch
                 {
