@@ -371,11 +371,11 @@ namespace RalneVo.TaltaNo
             wrk.ActiveCurLav(nCop, strPars, strProps, string.Empty, TSTYLE_OP, true);
             // mostro il form; se selezionato aggiorno la macro per lo Script
             if (wrk.ShowDialog(this) == DialogResult.OK) {
-                // nCop is taken even when IsValidWork then fails; in that case the label and the
+                // nCop is taken only when IsValidWork accepts the code; otherwise nCop, the label and the
                 // parameter strings keep their previous values.
-                nCop = wrk.numCode;
                 // controllo se è lavorazione valida - limitatamente alla lavorazione per caratteri incisione/intaglio
-                if (CommonSet.IsValidWork(nCop, false)) {
+                if (CommonSet.IsValidWork(wrk.numCode, false)) {
+                    nCop = wrk.numCode;
                     // The description comes from CommonSet.mCadWork, which is read here after the
                     // IsValidWork call.
                     string stMsg = CommonSet.LeggiMessaggio(CommonSet.WorkIdMess(CommonSet.mCadWork.NomeLavorazione), CommonSet.mCadWork.NomeLavorazione);
