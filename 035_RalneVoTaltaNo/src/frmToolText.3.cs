@@ -24,6 +24,15 @@ namespace RalneVo.TaltaNo
                     String.Empty);
                 if (!String.IsNullOrEmpty(stPrecV))
                 {
+                    // The text is written first and as typed, so it runs up to ";FONT=" and may
+                    // hold ';' itself.
+                    int posFont = stPrecV.LastIndexOf(";FONT=");
+                    if (i == 0 && stPrecV.StartsWith("TEXT=") && posFont > 0)
+                    {
+                        if (stPrecV.Substring(5, posFont - 5).Trim().Length > 0)
+                            txtText.Value = stPrecV.Substring(5, posFont - 5).Trim();
+                        stPrecV = stPrecV.Substring(posFont + 1);
+                    }
                     stPrecV = stPrecV.Replace(";", "\u00a7");
                     string[] stpr = stPrecV.Split(new char[] { '\u00a7' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string stw in stpr)
