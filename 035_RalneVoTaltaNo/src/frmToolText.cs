@@ -446,8 +446,8 @@ namespace RalneVo.TaltaNo
             this.txtYc2.Value = geoRes.ell.cp.y.ToString();
             this.txtXc3.Value = pAxeX.x.ToString();
             this.txtYc3.Value = pAxeX.y.ToString();
-            // This sets cntRot, the box on the circular arc tab, not cntRotc on the elliptic tab.
-            this.cntRot.Checked = geoRes.sr > 0;
+            // This sets cntRotc, the rotation box on the elliptic tab.
+            this.cntRotc.Checked = geoRes.sr > 0;
             this.txtA1.Value = geoRes.ell.ay;
             // The second radius is shown only when ell.tipo is positive; otherwise the field is
             // left blank.
