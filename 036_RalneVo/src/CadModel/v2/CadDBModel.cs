@@ -204,7 +204,7 @@ namespace RalneVo.CadModel.v2
 							nUpdPgs+=bLoadDB_cst;
 							continue;
 						}
-						else if(m_TimeLoadDB_cli==fileDate) {
+						else if(i==2 && m_TimeLoadDB_cli==fileDate) {
 							nUpdPgs+=bLoadDB_cli;
 							continue;
 						}
@@ -1902,7 +1902,7 @@ namespace RalneVo.CadModel.v2
 					m_WorkList.Insert(++ipos,nWLav);
 				}
 			}
-			return(-1);
+			return(0);
 		}
 
 		private string LeggiAttributo(XmlNode cNode,string name)
