@@ -1117,11 +1117,11 @@ namespace RalneVo.CadModel.v2
 
             i = 0;
             int nP = 0;
-            // Each ';'-separated piece of the incoming row fills one slot of nMat, in order. The
+            // Each ';'- or '|'-separated piece of the incoming row fills one slot of nMat, in order. The
             // count of 100 caps the split, so any text past the 99th separator stays in the last
             // piece. Pieces that are not positive integers leave their slot at 0. For example
             // "12;;7" gives nMat[0]=12, nMat[1]=0 and nMat[2]=7.
-            string[] stMat = this.m_szRigaMatrice.Split(new char[] { ';' }, 100);
+            string[] stMat = this.m_szRigaMatrice.Split(new char[] { ';', '|' }, 100);
             if (stMat != null)
                 foreach (string stN in stMat)
                 {
@@ -1131,7 +1131,7 @@ namespace RalneVo.CadModel.v2
                 }
 
             this.m_szRigaMatNamed = this.m_szRigaMatNamed.Replace(" ", string.Empty);
-            stMat = this.m_szRigaMatNamed.Split(new char[] { ';' }, 100);
+            stMat = this.m_szRigaMatNamed.Split(new char[] { ';', '|' }, 100);
             // The symbolic row is widened to exactly 100 entries so it can be indexed by the same
             // column slot as nMat. Missing trailing entries become null.
             if (stMat != null) Array.Resize(ref stMat, 100);
@@ -1653,11 +1653,12 @@ namespace RalneVo.CadModel.v2
         /// 
         public bool RemoveAllParameter()
         {
-            // Fails when the work is locked or already empty. The current parameter index is not
+            // Fails when the work is locked or already empty. The current parameter index is
             // reset here.
             if (!this.m_bCanWrite || this.myListParam.Count == 0)
                 return false;
             this.myListParam.Clear();
+            this.m_indexPar = -1;
             return true;
         }
 
@@ -1680,7 +1681,12 @@ namespace RalneVo.CadModel.v2
             // Removes only the first entry with this kind. InitializePar keeps kinds unique, so
             // there is at most one.
             int nE = this.myListParam.FindIndex(x => x.m_nKind == nIdPar);
-            if (nE >= 0) this.myListParam.RemoveAt(nE);
+            if (nE >= 0)
+            {
+                this.myListParam.RemoveAt(nE);
+                if (this.m_indexPar == nE) this.m_indexPar = -1;
+                else if (this.m_indexPar > nE) this.m_indexPar--;
+            }
             return (nE >= 0);
         }
 
