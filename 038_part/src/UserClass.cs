@@ -623,6 +623,7 @@ public class UserClass : Bratelix.AutomaticBench.v2.BenchManager.iUserClass
         }
         catch (Exception ex)
         {
+            System.Diagnostics.Trace.TraceError(ex.ToString());
             return false;
         }
     }
