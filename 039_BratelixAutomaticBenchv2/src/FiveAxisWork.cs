@@ -121,8 +121,9 @@ namespace Bratelix.AutomaticBench.v2
 	        ArrayList SplineTmp=new ArrayList();
 	        string TmpTabFileName=GetTabFileName(GInt1);
 	        // _Spline is replaced only when both the header and the spline frame are read; if
-	        // either read fails, it keeps whatever it held before.
+	        // either read fails, it is left empty.
 	        if ( _Header.ReadHeader(TmpTabFileName)==true && _Header.ReadSplineFWFrame(TmpTabFileName, 0, _Header.MatrixRows,SplineTmp)==true)_Spline=SplineTmp;
+	        else _Spline=new ArrayList();
 	    }
 
         public void DrawSpline(ref System.Drawing.Graphics g, double millDistance, bool Prismatic, double BetaAggregate = 0)
@@ -502,6 +503,7 @@ namespace Bratelix.AutomaticBench.v2
 	                 }
 	            }
 	        }
+	        myPen.Dispose();
         }
 
         private double PointFDistance(System.Drawing.PointF p1, System.Drawing.PointF p2)
