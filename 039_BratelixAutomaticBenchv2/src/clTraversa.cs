@@ -493,8 +493,10 @@ namespace Bratelix.AutomaticBench.v2
                                             cZonaLibera = currentCZonaLibera4;
 
                                             // Mi sposto dal basso in alto per la ventosa partendo da quella iniziale
-                                            if (VentosaMedia.cZonaRef == null || cZonaLibera.Numero <= VentosaMedia.cZonaRef.Numero)
+                                            if (VentosaMedia.cZonaRef == null)
                                                 break;
+                                            if (cZonaLibera.Numero <= VentosaMedia.cZonaRef.Numero)
+                                                continue;
                                             if (!cZonaLibera.bZonaParcheggio) // Per adesso non lo sposto nella zona di parcheggio
                                             {
                                                 if (!VentosaMedia.mVerificaDimensioneLiberaZona(cZonaLibera, ref dOffsetY, false, cVentose))
@@ -789,12 +791,11 @@ namespace Bratelix.AutomaticBench.v2
 
                 if (MyCventosaBefore != null)
                 {
-                    // A layout where any cup lies below its predecessor in Y scores 0, so
-                    // overlapping or swapped orders are rejected whenever a valid layout scores
-                    // below zero.
+                    // A layout where any cup lies below its predecessor in Y scores negative
+                    // infinity, so overlapping or swapped orders never beat a valid layout.
                     if (MyCventosaBefore.QuotaYVentosa > venEl.QuotaYVentosa)
                     {
-                        GetVotoSpartizione = 0d;
+                        GetVotoSpartizione = double.NegativeInfinity;
                         return GetVotoSpartizione;
                     }
                 }
