@@ -380,8 +380,8 @@ namespace Bratelix.AutomaticBench.v2 {
                         for (int ii = myiper; ii <= cVentose.Count; ii++) {
                             clVentosa myVentosa = (clVentosa)cVentose[ii];
 
-                            // myQuota is never advanced inside the loop, so every later pod is
-                            // tested and placed from the same reference.
+                            // myQuota follows the chain: each later pod is tested and placed from
+                            // the footprint start of the pod placed before it.
                             if (myQuota + myVentosa.dInterasseMinimoVentosaPrecedente + myVentosa.DimensioneY > ZonaDaVerificare.PosY + ZonaDaVerificare.DimensioneY
                                 |
                                 myQuota < ZonaDaVerificare.PosY) {
@@ -404,6 +404,7 @@ namespace Bratelix.AutomaticBench.v2 {
 
                             } else {
                                 myVentosa.YPod = myQuota + myVentosa.dInterasseMinimoVentosaPrecedente;
+                                myQuota = myVentosa.QuotaYVentosa;
                             }
 
                         }
@@ -470,6 +471,13 @@ namespace Bratelix.AutomaticBench.v2 {
             }
 
 
+
+            if (!mybVerifica && mycVentosePrima.Count > 0) {
+                foreach(clVentosa myVentosa2 in cVentose) {
+                    myVentosa2.YPod = (double)(mycVentosePrima[myVentosa2.Numero]);
+                    myVentosa2.cZonaRef = (clZonaLibera)(mycZoneRefVentosePrima[myVentosa2.Numero]);
+                }
+            }
 
             return mybVerifica;
 
