@@ -124,9 +124,9 @@ namespace Bratelix.AutomaticBench.v2
                     {
                         // Only rail 1 sets the valve spacing, first valve position and diameter
                         // for the whole bench.
-                        mGlobals.PianoMacchina.dPosPrimaValvola = mGlobals.RailsPars.RailsParameters[T.Numero].YFirstVacuumDispenser;
-                        mGlobals.PianoMacchina.dInterasseValvole = mGlobals.RailsPars.RailsParameters[T.Numero].YStepVacuumDispenser;
-                        mGlobals.PianoMacchina.dDiametroValvole = mGlobals.RailsPars.RailsParameters[T.Numero].DiameterVacuumDispenser;
+                        mGlobals.PianoMacchina.dPosPrimaValvola = mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].YFirstVacuumDispenser;
+                        mGlobals.PianoMacchina.dInterasseValvole = mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].YStepVacuumDispenser;
+                        mGlobals.PianoMacchina.dDiametroValvole = mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].DiameterVacuumDispenser;
                         // OLD
                         mGlobals.dPosPrimaValvola = mGlobals.PianoMacchina.dPosPrimaValvola;
                         mGlobals.dInterasseValvole = mGlobals.PianoMacchina.dInterasseValvole;
@@ -138,22 +138,19 @@ namespace Bratelix.AutomaticBench.v2
                     // TRAVERSA VERTICALE
                     if (T.Numero == 1)
                     {
-                        // The step, first dispenser and diameter are read from
-                        // RailsParameters[T.Numero], which is index 1 here. The length and height
-                        // are read from index n - 1, which is index 0.
-                        mGlobals.PianoMacchina.dInterasseValvole = mGlobals.RailsPars.RailsParameters[T.Numero].YStepVacuumDispenser;
+                        mGlobals.PianoMacchina.dInterasseValvole = mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].YStepVacuumDispenser;
                         // With a vertical rail the first valve position is computed in two steps.
                         // This line first stores how many whole valve steps fit in the rail length
                         // beyond the first dispenser. For example, Length 1000,
                         // YFirstVacuumDispenser 50 and step 100 give Int(9.5) = 9.
-                        mGlobals.PianoMacchina.dPosPrimaValvola = Conversion.Int((mGlobals.RailsPars.RailsParameters[checked(n - 1)].Length - mGlobals.RailsPars.RailsParameters[T.Numero].YFirstVacuumDispenser) / mGlobals.PianoMacchina.dInterasseValvole);
+                        mGlobals.PianoMacchina.dPosPrimaValvola = Conversion.Int((mGlobals.RailsPars.RailsParameters[checked(n - 1)].Length - mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].YFirstVacuumDispenser) / mGlobals.PianoMacchina.dInterasseValvole);
                         // The step count from the previous line becomes the first valve position
                         // measured from the other end. It is Height minus YFirstVacuumDispenser
                         // minus step times count. With Height 1000 the example gives 1000 - 50 -
                         // 900 = 50. The two lines must stay in this order, because this one reads
                         // the count that the previous line left in the same field.
-                        mGlobals.PianoMacchina.dPosPrimaValvola = mGlobals.RailsPars.RailsParameters[checked(n - 1)].Height - mGlobals.RailsPars.RailsParameters[T.Numero].YFirstVacuumDispenser - mGlobals.PianoMacchina.dInterasseValvole * mGlobals.PianoMacchina.dPosPrimaValvola;
-                        mGlobals.PianoMacchina.dDiametroValvole = mGlobals.RailsPars.RailsParameters[T.Numero].DiameterVacuumDispenser;
+                        mGlobals.PianoMacchina.dPosPrimaValvola = mGlobals.RailsPars.RailsParameters[checked(n - 1)].Height - mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].YFirstVacuumDispenser - mGlobals.PianoMacchina.dInterasseValvole * mGlobals.PianoMacchina.dPosPrimaValvola;
+                        mGlobals.PianoMacchina.dDiametroValvole = mGlobals.RailsPars.RailsParameters[checked(T.Numero - 1)].DiameterVacuumDispenser;
                         // OLD
                         mGlobals.dPosPrimaValvola = mGlobals.PianoMacchina.dPosPrimaValvola;
                         mGlobals.dInterasseValvole = mGlobals.PianoMacchina.dInterasseValvole;
@@ -335,10 +332,10 @@ namespace Bratelix.AutomaticBench.v2
                                 V.DimensioneX = Math.Round(((RalneVo.WorkBed.v2.PodParameters)Position.Rails[checked(n - 1)].Pods[checked(k - 1)]).Length) + 1.0d;
                                 // dimensione y della ventosa in posizione 0
                                 V.DimensioneY = ((RalneVo.WorkBed.v2.PodParameters)Position.Rails[checked(n - 1)].Pods[checked(k - 1)]).Height;
-                                V.QuotaYBase = V.YPod - V.yOffset - V.DimensioneBaseY;
                                 // Offset di riferimento
                                 V.yOffset = -(V.DimensioneBaseY - (V.DimensioneY - mGlobals.RailsPars.PodsParameters[checked(V.TipoVentosa - 1)].BaseYOffset));
                                 V.xOffset = -mGlobals.RailsPars.PodsParameters[checked(V.TipoVentosa - 1)].BaseXOffset;
+                                V.QuotaYBase = Position.Rails[checked(n - 1)].Pods[checked(k - 1)].YPod - V.yOffset - V.DimensioneBaseY;
                                 break;
                             }
 
