@@ -134,8 +134,15 @@ namespace Bratelix.AutomaticBench.v2
                 // A null resolver stops the reader from fetching external entities or DTDs named
                 // in the file.
                 xmlText.XmlResolver = null;
-                myPars = (Bratelix.Algoritmic.v2.clParameters)mReader.Deserialize(xmlText);
-                xmlText.Close();
+                try
+                {
+                    myPars = (Bratelix.Algoritmic.v2.clParameters)mReader.Deserialize(xmlText);
+                }
+                finally
+                {
+                    xmlText.Close();
+                    fStream.Close();
+                }
             }
 
             // Measurements for preliminary optimization tests
@@ -682,7 +689,7 @@ namespace Bratelix.AutomaticBench.v2
             if (Valore > -1 & Valore < 0)
             {
                 Valore = -Valore;
-                ASNRet = -90 + Ang_Ret(ArcSin(Valore));
+                ASNRet = -Ang_Ret(ArcSin(Valore));
             }
             return ASNRet;
         }
