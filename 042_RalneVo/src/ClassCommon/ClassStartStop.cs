@@ -30,11 +30,8 @@ namespace RalneVo.ClassCommon {
             // A positive argument overrides the stored total for this call only.
             Double t = (totalTime > 0) ? totalTime : _totalTime;
             timeStop = Environment.TickCount;
-            if (timeStop < timeStart) {
-                timeStart = 0;
-            }
             // Milliseconds to seconds, so 2500 ticks gives 2.5.
-            Double tRet = (timeStop - timeStart) / 1000.0;
+            Double tRet = unchecked((UInt32)(timeStop - timeStart)) / 1000.0;
             // Remaining time never goes negative: with a total of 10, 12.5 elapsed returns 0 and
             // 2.5 elapsed returns 7.5.
             if (t <= 0 || t <= tRet) {
@@ -49,10 +46,7 @@ namespace RalneVo.ClassCommon {
         /// <returns>Double time.</returns>
         internal Double StopTime() {
             timeStop = Environment.TickCount;
-            if (timeStop < timeStart) {
-                timeStart = 0;
-            }
-            timeTime = (timeStop - timeStart) / 1000.0;
+            timeTime = unchecked((UInt32)(timeStop - timeStart)) / 1000.0;
             return timeTime;
         }
     }
