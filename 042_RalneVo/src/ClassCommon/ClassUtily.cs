@@ -99,7 +99,7 @@ namespace RalneVo.ClassCommon
             // An empty path makes GetTempDirectory create a new random subfolder of the current
             // directory and use it as the folder for the file.
             szAppo2 = string.IsNullOrEmpty(PathName) ? GetTempDirectory("") : PathName;
-            StringBuilder sb = new StringBuilder(255);
+            StringBuilder sb = new StringBuilder(260);
             try
             {
                 // The return value is not checked; on failure the buffer may stay empty, so
