@@ -515,7 +515,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                 if (mPart._num == 0 || mPart._numExtra <= mPart._num)
                                     effp += mPart._num;
                                 else
-                                    effp += mPart._numExtra;
+                                    effp += mPart._num + mPart._numExtra;
                             }
                             else
                             {
