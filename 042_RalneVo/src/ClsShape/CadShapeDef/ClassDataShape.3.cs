@@ -145,7 +145,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 }
 
                 // Children Section
-                if (_pjData.m_parts[ni].AreChildren && _pjData.m_parts.Count(po => po.id_master == _pjData.m_parts[ni].id) > 1)
+                if (_pjData.m_parts[ni].AreChildren)
                 {
                     for (nc = 0; nc < _pjData.m_parts[ni].children.Count; nc++)
                     {
