@@ -482,10 +482,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                     area = _pjData.m_partsPolygon[nItem].maxAreaChild;
                     nc = _pjData.m_partsPolygon[nItem].source;
 
-                    // Holes are kept only when some polygon has a source value equal to this
-                    // polygon's source. Otherwise no piece is left to place inside them and the
-                    // children are reset.
-                    if (_pjData.m_partsPolygon.Count(part => part.source == nc) == 0)
+                    // Holes are kept only when some polygon is smaller than the largest hole.
+                    // Otherwise no piece is left to place inside them and the children are reset.
+                    if (_pjData.m_partsPolygon.Count(part => Math.Abs(part.areaPoints) < area) == 0)
                     {
                         _pjData.m_partsPolygon[nItem].ResetChildren(); // no more pieces to discarge children
                     }
@@ -1129,30 +1128,30 @@ namespace RalneVo.ClsShape.CadShapeDef
                 }
                 nc = _pjData.m_allGroup[idxGroup]._group;
                 // no dubbign
-                _pjData.m_allGroup[idxGroup].m_partGrain0 = (short)_pjData.m_parts.Count(part => part.id_master < 0 && part.grain == OnePart_grain.NONE);
-                _pjData.m_allGroup[idxGroup].m_partGrainX = (short)_pjData.m_parts.Count(part => part.id_master < 0 && part.grain == OnePart_grain.ALONG_X);
-                _pjData.m_allGroup[idxGroup].m_partGrainY = (short)_pjData.m_parts.Count(part => part.id_master < 0 && part.grain == OnePart_grain.ALONG_Y);
-                _pjData.m_allGroup[idxGroup].m_binGrain0 = (short)_pjData.m_bin.Count(part => part.grain == OnePart_grain.NONE);
-                _pjData.m_allGroup[idxGroup].m_binGrainX = (short)_pjData.m_bin.Count(part => part.grain == OnePart_grain.ALONG_X);
-                _pjData.m_allGroup[idxGroup].m_binGrainY = (short)_pjData.m_bin.Count(part => part.grain == OnePart_grain.ALONG_Y);
-                _pjData.m_allGroup[idxGroup]._allPartKnow = _pjData.m_parts.FindIndex(part => part.id_master < 0 && !part.IsKnowShape) < 0;
-                if (_pjData.m_parts.FindIndex(part => part.id_master < 0 && part._onPairs) >= 0)
+                _pjData.m_allGroup[idxGroup].m_partGrain0 = (short)_pjData.m_parts.Count(part => part._group == nc && part.id_master < 0 && part.grain == OnePart_grain.NONE);
+                _pjData.m_allGroup[idxGroup].m_partGrainX = (short)_pjData.m_parts.Count(part => part._group == nc && part.id_master < 0 && part.grain == OnePart_grain.ALONG_X);
+                _pjData.m_allGroup[idxGroup].m_partGrainY = (short)_pjData.m_parts.Count(part => part._group == nc && part.id_master < 0 && part.grain == OnePart_grain.ALONG_Y);
+                _pjData.m_allGroup[idxGroup].m_binGrain0 = (short)_pjData.m_bin.Count(part => part._group == nc && part.grain == OnePart_grain.NONE);
+                _pjData.m_allGroup[idxGroup].m_binGrainX = (short)_pjData.m_bin.Count(part => part._group == nc && part.grain == OnePart_grain.ALONG_X);
+                _pjData.m_allGroup[idxGroup].m_binGrainY = (short)_pjData.m_bin.Count(part => part._group == nc && part.grain == OnePart_grain.ALONG_Y);
+                _pjData.m_allGroup[idxGroup]._allPartKnow = _pjData.m_parts.FindIndex(part => part._group == nc && part.id_master < 0 && !part.IsKnowShape) < 0;
+                if (_pjData.m_parts.FindIndex(part => part._group == nc && part.id_master < 0 && part._onPairs) >= 0)
                     _pjData.m_allGroup[idxGroup]._partsCluster = true;
-                if (_pjData.m_parts.FindIndex(part => part.id_master < 0 && part._onGrid) >= 0)
+                if (_pjData.m_parts.FindIndex(part => part._group == nc && part.id_master < 0 && part._onGrid) >= 0)
                     _pjData.m_allGroup[idxGroup]._partsGrid = true;
-                if (_pjData.m_partsPolygon.FindIndex(poly => poly.id_master < 0 && poly.model == 0) >= 0)
+                if (_pjData.m_partsPolygon.FindIndex(poly => poly._group == nc && poly.id_master < 0 && poly.model == 0) >= 0)
                     _pjData.m_allGroup[idxGroup]._partsLinear = true;
 
                 _pjData.m_allGroup[idxGroup]._singlePart = false;
                 _pjData.m_allGroup[idxGroup].m_areaMiddle = 0;
-                nb = _pjData.m_partsPolygon.Count(poly => poly.id_master < 0);
+                nb = _pjData.m_partsPolygon.Count(poly => poly._group == nc && poly.id_master < 0);
                 _pjData.m_allGroup[idxGroup]._partsPoints = 0;
                 // For a single part that is ROT_ANY, rotation is limited to 90° when only one
                 // piece is needed or the part fills at least 90% of its box.
                 if (nb < 2)
                 {
                     _pjData.m_allGroup[idxGroup]._singlePart = true;
-                    nItem = _pjData.m_partsPolygon.FindIndex(poly => poly.id_master < 0);
+                    nItem = _pjData.m_partsPolygon.FindIndex(poly => poly._group == nc && poly.id_master < 0);
                     IDpart = _pjData.m_parts.FindIndex(part => part.id == _pjData.m_partsPolygon[nItem].idPart);
                     if (_pjData.m_parts[IDpart]._rotate == OnePart_rot.ROT_ANY &&
                         (_pjData.m_parts[IDpart]._num + _pjData.m_parts[IDpart]._numExtra == 1 ||
@@ -1164,7 +1163,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 }
                 else
                 {
-                    if (_pjData.m_partsPolygon.Count(poly => poly.id_master < 0 && poly.IsChild) > 0)
+                    if (_pjData.m_partsPolygon.Count(poly => poly._group == nc && poly.id_master < 0 && poly.IsChild) > 0)
                         _pjData.m_allGroup[idxGroup]._islePart = true;
 
                     List<double> l1 = new List<double>();
