@@ -505,6 +505,7 @@ namespace RalneVo.ClsShape.CadShapeDef
               // The arc's first point equals the previous end point already in the list, so it is
               // dropped and re-added from the linearized array.
               points.RemoveAt(points.Count - 1);
+              points.Add(new DoublePoint(arr[1, 0], arr[1, 1]));
               iarc = arr.GetLength(0);
               // Loop starts at row 2, skipping the first two rows of the array; each later row is
               // one point along the arc.
