@@ -267,7 +267,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 do
                 {
                     first = data.config.rdn.Next(0, M_psmato - 1);         // crossover point
-                } while (first == start);
+                } while (first == start && M_psmato > 2);
 
                 // The two cuts are swapped so that first is never above start.
                 if (first > start)
