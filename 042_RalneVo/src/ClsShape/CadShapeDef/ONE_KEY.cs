@@ -742,7 +742,7 @@ namespace RalneVo.ClsShape.CadShapeDef
             items_placed = items_placed + od.items_placed;
             items_bin = items_bin + od.items_bin;
             empty_bin = empty_bin + od.empty_bin;
-            double tot_perc = ((100.0 * areaPlacement) / placeInPerc);
+            double tot_perc = (placeInPerc != 0) ? ((100.0 * areaPlacement) / placeInPerc) : 0.0;
             // controlli per perdita di informazioni
             double nPerc = ((100.0 * od.areaPlacement) / od.placeInPerc);
             tot_perc += nPerc;
