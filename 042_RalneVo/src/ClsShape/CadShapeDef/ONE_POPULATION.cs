@@ -140,6 +140,8 @@ namespace RalneVo.ClsShape.CadShapeDef
             // riempio nuovo array rotazione (rotation)
             int np = 0;
             List<ONE_ADAM> adam_placement = new List<ONE_ADAM>();
+            List<int> adam_rotation = new List<int>();
+            bool keepRot = rotation != null && rotation.Count == num_parts;
             for (int nbin = 0; nbin < allplacements.Count; nbin++)
             {
                 for (np = 0; np < allplacements[nbin].Count; np++)
@@ -156,10 +158,16 @@ namespace RalneVo.ClsShape.CadShapeDef
                         // Removing the matched entry means a duplicate source in the solution
                         // matches the next remaining entry rather than the same one.
                         placement.RemoveAt(ord_placement);
+                        if (keepRot)
+                        {
+                            adam_rotation.Add((int)adam.rotation);
+                            rotation.RemoveAt(ord_placement);
+                        }
                     }
                 }
             }
             placement.InsertRange(0, adam_placement);
+            if (keepRot) rotation.InsertRange(0, adam_rotation);
 
             return true;
 
@@ -392,6 +400,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                             // From here on, source points at the part now sitting at position i,
                             // so the rotation step below works on the part that was just moved in.
                             source = source2;
+                            source1 = _mainData.m_partsPolygon.FindIndex(x => x.source == placement[i].source);
                         }
                     }
 
