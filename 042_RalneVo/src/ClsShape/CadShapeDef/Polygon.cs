@@ -612,10 +612,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                 {
                     var halo = config.eps_clip * 10.0;
                     var distC = Clipper.DistanceSqrd(ptCenter, ptCenter2);
-                    if (distC > 0)
-                        distC = Math.Sqrt(distC);
-                    else
+                    if (distC <= 0)
                         ptCenter2.Add((Int64)halo, (Int64)halo);
+                    distC = Math.Sqrt(Clipper.DistanceSqrd(ptCenter, ptCenter2));
                     pHull.Add(new IntPoint(ptCenter.X - (ptCenter2.Y - ptCenter.Y) * (halo / distC), ptCenter.Y + (ptCenter2.X - ptCenter.X) * (halo / distC)));
                     pHull.Add(new IntPoint(ptCenter2.X - (ptCenter2.Y - ptCenter.Y) * (halo / distC), ptCenter2.Y + (ptCenter2.X - ptCenter.X) * (halo / distC)));
                     pHull.Add(new IntPoint(ptCenter2.X - (ptCenter2.Y - ptCenter.Y) * (-halo / distC), ptCenter2.Y + (ptCenter2.X - ptCenter.X) * (-halo / distC)));
@@ -1443,10 +1442,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                     var pC2 = ClassGeometry.FindCentroid(poliR, Math.Abs(areaPoints), true);
                     per0 = _mainData.config.eps_clip * 10.0; // distance
                     var distC = Clipper.DistanceSqrd(pC1, pC2);
-                    if (distC > 0)
-                        distC = Math.Sqrt(distC);
-                    else
+                    if (distC <= 0)
                         pC2.Add((long)per0, (long)per0);
+                    distC = Math.Sqrt(Clipper.DistanceSqrd(pC1, pC2));
                     hull = new List<IntPoint>() {
                         new IntPoint(pC1.X-(pC2.Y-pC1.Y)*(per0/distC), pC1.Y+(pC2.X-pC1.X)*(per0/distC)),
                         new IntPoint(pC2.X-(pC2.Y-pC1.Y)*(per0/distC), pC2.Y+(pC2.X-pC1.X)*(per0/distC)),
@@ -2081,9 +2079,9 @@ namespace RalneVo.ClsShape.CadShapeDef
             m1 += "points: " + points.Count.ToString() + "; \r\n";
             a1 = Math.Abs(areaPoints);
             if (_mainData != null)
-                a1 /= _mainData.config.clipperScale;
+                a1 /= (double)_mainData.config.clipperScale * _mainData.config.clipperScale;
             else
-                a1 /= 100000;
+                a1 /= 100000.0 * 100000.0;
             m1 += "area: " + a1.ToString("F2") + " mmq; \r\n";
             m1 += "areaPerc(0): ";
             for (Int32 i = 0; i < 4; i++)
