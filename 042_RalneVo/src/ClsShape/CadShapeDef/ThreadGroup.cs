@@ -702,6 +702,12 @@ namespace RalneVo.ClsShape.CadShapeDef
             }
             catch (Exception e)
             {   // exception strange
+                if (e is ThreadAbortException || e is ThreadInterruptedException)
+                    LastError = TYPE_ERROR_NEST.ERR_RESET;
+                else
+                    LastError = TYPE_ERROR_NEST.ERR_MEMORY;
+                // any thread active
+                ClearListThreadWork();
                 if (_mainData.IsTrace)
                 {
                     Trace.WriteLine("ThreadGroup Generation exception Thread Work Nested Group=" + _Ngroup.ToString() + ", msg = " + e.Message, "K0Prli");
