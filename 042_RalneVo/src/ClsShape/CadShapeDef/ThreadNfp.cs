@@ -321,7 +321,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 // _OneM_MT reads m_partsPolygon[pB], so pB must be set before this search.
                 iB = _mainData.m_parts.FindIndex(_OneM_MT);     // ne peut normalement pas etre équal à -1
 
-                if (_key.A < 0)
+                if (_key.A <= 0)
                 {
                     // _OneId_bin reads m_binPolygon[pA], so this search relies on pA having been
                     // found in the sheet list.
@@ -344,8 +344,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                             // cgarge utile si une des pièces est 1 (pas de pavage) : pas besoin de faire ce NFP
                             //
                             if (_key.A == _key.B
-                                || A.AreChildren(false) == false
-                                || Math.Abs(A.maxAreaChild) < B.AreaPoly(_key.Bpair))
+                                || _mainData.m_partsPolygon[pA].AreChildren(false) == false
+                                || Math.Abs(_mainData.m_partsPolygon[pA].maxAreaChild) < _mainData.m_partsPolygon[pB].AreaPoly(_key.Bpair))
                             {
                                 Terminate(true);
                                 return;
@@ -377,10 +377,10 @@ namespace RalneVo.ClsShape.CadShapeDef
                 A = (_key.A > 0 ? ClassGeometry.RotatePolygon(_mainData.m_partsPolygon[pA], angleA) : ClassGeometry.RotatePolygon(_mainData.m_binPolygon[pA], angleA));
                 // For the sheet, or for a part without a pair, the rotated outline is used; for a
                 // paired part, its first cluster is used instead.
-                List<IntPoint> ptsA = (_key.A < 0 || !_key.Apair ? A.points : A.userCluster[0]);
+                List<IntPoint> ptsA = (_key.A <= 0 || !_key.Apair ? A.points : A.userCluster[0]);
 
                 bool bExploreConcaveA = false;
-                if (_key.A < 0)
+                if (_key.A <= 0)
                 {
                     // The sheet is explored as concave when it is not convex or when its hull is
                     // flagged as original.
@@ -736,13 +736,15 @@ namespace RalneVo.ClsShape.CadShapeDef
             }
             catch (Exception ex)
             {
-                // An exception, including the one raised by an abort, skips Terminate, so
-                // StateClosed stays false and A and B are not released.
+                // An exception, including the one raised by an abort, closes the run through
+                // Terminate(false), so StateClosed stays false and any partial solution is dropped.
                 if (enTrace
                     && _mainData.IsTrace)
                 {
                     Trace.WriteLine("ResolNfpPair.EXEC " + _Ngroup.ToString() + " - " + _IDga.ToString() + " - " + _IDkey.ToString() + " - " + ex.Message, "c.3.2 multi-part");
                 }
+                IsComputing = false;
+                Terminate(false);
             }
 
             #endregion
