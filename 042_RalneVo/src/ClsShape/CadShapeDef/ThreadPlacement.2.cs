@@ -524,14 +524,14 @@ namespace RalneVo.ClsShape.CadShapeDef
             if (useSinglePart && autoPcl && arrFor_parts[nP].placeGrid == 0 &&
                 !_mainData.m_parts[nP].IsKnowShape && !_mainData.m_parts[nP]._convex && !isBinShape && !isOriginalplaced)
             {
-                count = _population.placement.FindIndex(_p => (_p.source == IDplaceSource));
-                positionOne.X = boundsBIN.Width / _population.placement[nP].poly._boundsBig.Width;
-                positionOne.Y = boundsBIN.Height / _population.placement[nP].poly._boundsBig.Height;
+                count = _population.placement.FindIndex(_p => (_p.source == _mainData.m_parts[nP].id));
+                positionOne.X = boundsBIN.Width / _population.placement[count].poly._boundsBig.Width;
+                positionOne.Y = boundsBIN.Height / _population.placement[count].poly._boundsBig.Height;
 
                 if (positionOne.X > 1 && positionOne.Y > 1)
                 {
-                    positionOne.pCenter.X = boundsBIN.Width - (_population.placement[nP].poly._boundsBig.Width * positionOne.X);
-                    positionOne.pCenter.Y = boundsBIN.Height - (_population.placement[nP].poly._boundsBig.Height * positionOne.Y);
+                    positionOne.pCenter.X = boundsBIN.Width - (_population.placement[count].poly._boundsBig.Width * positionOne.X);
+                    positionOne.pCenter.Y = boundsBIN.Height - (_population.placement[count].poly._boundsBig.Height * positionOne.Y);
 
                     bool okClpart;
                     if (onep_direction == 0)
@@ -539,27 +539,27 @@ namespace RalneVo.ClsShape.CadShapeDef
                         // In direction 0 the leftover height must be 20–75 % of a part height, and
                         // the leftover width at least 75 % of a part width. Direction 1 swaps the
                         // roles.
-                        okClpart = !(positionOne.pCenter.Y < _population.placement[nP].poly._boundsBig.Height * 0.2D ||
-                            positionOne.pCenter.Y > _population.placement[nP].poly._boundsBig.Height * 0.75D ||
-                            positionOne.pCenter.X < _population.placement[nP].poly._boundsBig.Width * 0.75D);
+                        okClpart = !(positionOne.pCenter.Y < _population.placement[count].poly._boundsBig.Height * 0.2D ||
+                            positionOne.pCenter.Y > _population.placement[count].poly._boundsBig.Height * 0.75D ||
+                            positionOne.pCenter.X < _population.placement[count].poly._boundsBig.Width * 0.75D);
 
                         if (okClpart)
                         {
                             // The leftover is spread over the row. Example: bin width 1000, part
                             // 300 gives 3 fits and 100 left, so the offset is (300 - 100) / 3.
-                            ofsBestClpart.X = (_population.placement[nP].poly._boundsBig.Width - positionOne.pCenter.X) / positionOne.X;
+                            ofsBestClpart.X = (_population.placement[count].poly._boundsBig.Width - positionOne.pCenter.X) / positionOne.X;
                             ofsBestClpart.Y = positionOne.pCenter.Y;
                         }
                     }
                     else
                     {
-                        okClpart = !(positionOne.pCenter.Y < _population.placement[nP].poly._boundsBig.Height * 0.75D ||
-                            positionOne.pCenter.X < _population.placement[nP].poly._boundsBig.Width * 0.2D ||
-                            positionOne.pCenter.X > _population.placement[nP].poly._boundsBig.Width * 0.75D);
+                        okClpart = !(positionOne.pCenter.Y < _population.placement[count].poly._boundsBig.Height * 0.75D ||
+                            positionOne.pCenter.X < _population.placement[count].poly._boundsBig.Width * 0.2D ||
+                            positionOne.pCenter.X > _population.placement[count].poly._boundsBig.Width * 0.75D);
 
                         if (okClpart)
                         {
-                            ofsBestClpart.Y = (_population.placement[nP].poly._boundsBig.Height - positionOne.pCenter.Y) / positionOne.Y;
+                            ofsBestClpart.Y = (_population.placement[count].poly._boundsBig.Height - positionOne.pCenter.Y) / positionOne.Y;
                             ofsBestClpart.X = positionOne.pCenter.X;
                         }
                     }
@@ -930,7 +930,14 @@ namespace RalneVo.ClsShape.CadShapeDef
 
                                             UpdateForComputeFunz(false);
 
-                                            _population.placement[nP].source = -IDplaceSource;
+                                            if (p2 == 0)
+                                                _population.placement[nP].source = -IDplaceSource;
+                                            else
+                                            {
+                                                count = _population.placement.FindIndex(nP, _p => (_p.source == IDplaceSource));
+                                                if (count >= 0)
+                                                    _population.placement[count].source = -IDplaceSource;
+                                            }
 
                                             rct_placed.IntRectSet(allplacements[idxLast][idxOld].boundsAll);
                                             if (p2 == 0)
@@ -1160,7 +1167,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                                             mltStepAngle * 2, mltMaxStep, 1, false);
                                                     }
                                                     else if (arrFor_parts[IDXpart].polyAnglesOK.Count(_c => _c == '#') <= 2)
-                                                        arrFor_parts[IDXpart].polyAnglesOK += (rotUsed * 0.5D).ToString();
+                                                        arrFor_parts[IDXpart].polyAnglesOK += (rotUsed * 0.5D).ToString() + "#";
                                                 }
                                                 else
                                                 {
@@ -1186,7 +1193,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                                         }
                                                     }
                                                     else if (arrFor_parts[IDXpart].polyAnglesOK.Count(_c => _c == '#') <= 2)
-                                                        arrFor_parts[IDXpart].polyAnglesOK += (rotUsed * 0.5D).ToString();
+                                                        arrFor_parts[IDXpart].polyAnglesOK += (rotUsed * 0.5D).ToString() + "#";
                                                 }
                                             }
 
@@ -1256,7 +1263,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                                 {
                                                     // A cluster holds the part and its 180-degree copy,
                                                     // so both angles are recorded.
-                                                    int rotOpposite = rotUsed + ClassGeometry._angDoubleToInt(180D);
+                                                    int rotOpposite = ClassGeometry._reduceAngle(rotUsed + ClassGeometry._angDoubleToInt(180D));
                                                     if (arrFor_parts[IDXpart].polyPlaced.IndexOf("#" + rotOpposite.ToString() + "#") < 0)
                                                         arrFor_parts[IDXpart].polyPlaced += rotOpposite.ToString() + "#";
                                                 }
