@@ -199,7 +199,7 @@ namespace RalneVo.ClsShape.CadShapeDef
             // next call.
             arrFor_placement[i].inNfp = false;
             arrFor_placement[i].inThread = false;
-            return positionOld.source > 0;
+            return arrFor_placement[i].placeOld.source > 0;
         }
         #endregion
     }
