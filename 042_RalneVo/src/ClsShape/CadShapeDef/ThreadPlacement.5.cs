@@ -824,9 +824,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                                 if (n_place.source != placements[k].source)
                                 {
                                     // Hole checks apply only when a placed part has children. The
-                                    // lookup uses the other of the first two placements as the
-                                    // reference source.
-                                    if (_mainData.m_partsPolygon.Find(fi => fi.ID == (k == 0 ? placements[1].source : placements[0].source)).AreChildren(true))
+                                    // lookup uses the source of placement k itself.
+                                    if (_mainData.m_partsPolygon.Find(fi => fi.ID == placements[k].source).AreChildren(true))
                                     {
                                         chInPl = placements[k];
                                         if (chInPl.bounds.IncludeRect(n_place.bounds, true) && placements[k]._boundsCh != null && placements[k]._boundsCh.Count > 0)
