@@ -80,7 +80,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 // swap, and so do top and bottom, so the result is still ordered. For example,
                 // with both origins at 0 and the rectangle's left/right at 2/5, the new left/right
                 // is -5/-2.
-                arrFor_placement[idx_arrFor].placeOne.bounds.IntRectSet(arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOne.bounds.right), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOne.bounds.top), arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOne.bounds.left), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOne.bounds.bottom));
+                arrFor_placement[idx_arrFor].placeOne.bounds.IntRectSet(arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOne.bounds.right), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOne.bounds.bottom), arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOne.bounds.left), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOne.bounds.top));
                 arrFor_placement[idx_arrFor].placeOld.bounds.IntRectSet(arrFor_placement[idx_arrFor].placeOne.bounds);
                 if (arrFor_placement[idx_arrFor].placeOld._boundsCh != null && arrFor_placement[idx_arrFor].placeOld._boundsCh.Count > 0)
                 {
@@ -89,7 +89,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                     {
                         // Each child (hole) rectangle is mirrored the same way as the outer
                         // bounds.
-                        bnd.IntRectSet(arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].right), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].top), arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].left), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].bottom));
+                        bnd.IntRectSet(arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].right), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].bottom), arrFor_placement[idx_arrFor].placeOld.X + (pt.X - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].left), arrFor_placement[idx_arrFor].placeOld.Y + (pt.Y - arrFor_placement[idx_arrFor].placeOld._boundsCh[i].top));
                         arrFor_placement[idx_arrFor].placeOne.AddChildrenBound(bnd);
                     }
                     // placeOne now holds the mirrored child rectangles; they are copied back so
@@ -104,9 +104,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                 // rct_placed already includes the whole pair, set at the start of this method.
                 arrFor_placement[idx_arrFor].placeOld.boundsAll.IntRectSet(rct_placed);
             }
-            // This entry is added by reference, not as a copy. For a pair, the restore below
-            // changes it in place.
-            placements.Add(arrFor_placement[idx_arrFor].placeOld);
+            // This entry is added as a copy. For a pair, the restore below changes placeOld in
+            // place.
+            placements.Add(new ONE_PLACEMENT(arrFor_placement[idx_arrFor].placeOld));
             arrFor_parts[IDXpart]._numused++;
             UpdateForComputeFunz(false);
             // Brings back the combined pair bounds saved earlier, so that placeOld again describes
