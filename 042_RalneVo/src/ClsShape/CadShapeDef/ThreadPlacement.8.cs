@@ -1007,7 +1007,7 @@ namespace RalneVo.ClsShape.CadShapeDef {
                     }
 
                     if (this.IsCornerBottom(this.onep_corner)) {
-                        d = (Double)(nextPair.Y - pZero.Y);
+                        d = (Double)(nextPair.Y - firstPair.Y);
                         if (d != 0) {
                             return -Math.Sign(d);
                         }
@@ -1016,7 +1016,7 @@ namespace RalneVo.ClsShape.CadShapeDef {
                         }
                     }
                     else {
-                        d = (Double)(pZero.Y - nextPair.Y);
+                        d = (Double)(firstPair.Y - nextPair.Y);
                         if (d != 0) {
                             return -Math.Sign(d);
                         }
