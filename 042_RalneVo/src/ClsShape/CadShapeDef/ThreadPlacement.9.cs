@@ -305,6 +305,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                     }
                     else if (!lstThreadMulti[i].IsSolution)
                     {
+                        if (lstThreadMulti[i].LastError == TYPE_ERROR_NEST.ERR_NO && !lstThreadMulti[i].TimeStop)
                         for (int k = 0; ; k++)
                         {   // while
                             if (_mainData.m_allGroup[_IDgroup].gaFailedLook.LockWrite(0))
@@ -598,7 +599,7 @@ namespace RalneVo.ClsShape.CadShapeDef
 
             if (rot < 0) { return true; }
             double ang = ClassGeometry._angIntToDouble(rot);
-            ang = (ang > 359.5 ? 0 : Math.Round(ang));
+            ang = (ang >= 359.5 ? 0 : Math.Round(ang));
             int ang_uni = (int)ang;
 
             rot_uni = ang_uni * 1000;
