@@ -310,17 +310,17 @@ namespace RalneVo.ClsShape.CadShapeDef
                     if (countX > 0)
                         break;
 
-                    // The column test checks the vertical limits with cornerInsideH, the same as
-                    // the row test above.
+                    // The column test checks the horizontal limits with cornerInsideW, as the row
+                    // test above checks the vertical ones.
                     if (locp_direction > (int)ProjectData.eComboBoxPosP.TopBottom && ZGridAlt.X != 0)
                     {
                         tr.Move(-ZGridAlt.X, 0);
                         if (!brdBin.IncludeRect(tr, true))
                             canGridForPlace = false;
-                        else if (!noPlacements && !cornerInsideH && !_isOfGridZone)
+                        else if (!noPlacements && !cornerInsideW && !_isOfGridZone)
                         {
-                            if (_mainData.config.IsCornerBottom && tr.top > rct_placed.top ||
-                                _mainData.config.IsCornerTop && tr.bottom < rct_placed.bottom)
+                            if (_mainData.config.IsCornerLeft && tr.right > rct_placed.right ||
+                                _mainData.config.IsCornerRight && tr.left < rct_placed.left)
                                 canGridForPlace = false;
                         }
                     }
@@ -725,7 +725,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                             else
                                 AddOnePlacement(idx_arrFor);
 
-                            if (arrFor_parts[IDXpart]._numused == arrFor_parts[IDXpart]._numres ||
+                            if ((_loopExtra == 0 && arrFor_parts[IDXpart]._numused >= arrFor_parts[IDXpart]._numres) ||
+                                (_loopExtra > 0 && arrFor_parts[IDXpart]._numused >= (arrFor_parts[IDXpart]._numres + arrFor_parts[IDXpart]._numresEx)) ||
+                                arrFor_parts[IDXpart]._numused >= _mainData.m_bin[_idxBin]._numParts[IDXpart] ||
                                 isCL && arrFor_parts[IDXpart]._numused == arrFor_parts[IDXpart]._numres - 1)
                                 okHorV = true;
                         }
@@ -781,7 +783,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                             else
                                 AddOnePlacement(idx_arrFor);
 
-                            if (arrFor_parts[IDXpart]._numused == arrFor_parts[IDXpart]._numres ||
+                            if ((_loopExtra == 0 && arrFor_parts[IDXpart]._numused >= arrFor_parts[IDXpart]._numres) ||
+                                (_loopExtra > 0 && arrFor_parts[IDXpart]._numused >= (arrFor_parts[IDXpart]._numres + arrFor_parts[IDXpart]._numresEx)) ||
+                                arrFor_parts[IDXpart]._numused >= _mainData.m_bin[_idxBin]._numParts[IDXpart] ||
                                 isCL && arrFor_parts[IDXpart]._numused == arrFor_parts[IDXpart]._numres - 1)
                                 okHorV = true;
                         }
