@@ -481,8 +481,9 @@ namespace RalneVo.ClsShape.CadShapeDef
             {
                 if (_mainData.IsTrace)
                     System.Diagnostics.Trace.WriteLine("ThreadAnalyse ResolWorker_2 ERROR - Ngroup=" + _Ngroup + "  _IDga=" + _IDga + "    MessageError=" + e.Message + (!String.IsNullOrEmpty(_methodInExec) ? "    (" + _methodInExec + ")" : ""), _Type.ToString());
-                // An exception returns without Terminate, so the pair list stays open and
-                // StateClosed false.
+                // An exception ends through Terminate, so the pair list is closed while
+                // StateClosed stays false.
+                Terminate(true);
                 return;
             }
 
@@ -529,6 +530,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                     bLocFailed = _mainData.m_allGroup[_IDgroup].gaFailedLook.LockRead(0);
             } while (!bLocCache || !bLocFailed);
 
+            try
+            {
             _countGlobalCache = _mainData.m_allGroup[_IDgroup].nfpCache.Count;
             cntB = _mainData.m_allGroup[_IDgroup].GA[_IDga].placement.Count;
             int kis, kip;
@@ -705,7 +708,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                         continue;
                                     iPoly_a = _mainData.m_partsPolygon.FindIndex((x) => x.source == _mainData.m_parts[IDpart_a].id);
                                     // check children
-                                    if (!_mainData.m_partsPolygon[iPoly_a].AreChildren(false) || Math.Abs(_mainData.m_partsPolygon[iPoly_a].maxAreaChild) < _mainData.m_partsPolygon[iPoly_a].AreaPoly(bOtherPart))
+                                    if (!_mainData.m_partsPolygon[iPoly_a].AreChildren(false) || Math.Abs(_mainData.m_partsPolygon[iPoly_a].maxAreaChild) < _mainData.m_partsPolygon[_mainData.m_partsPolygon.FindIndex((x) => x.source == _mainData.m_parts[IDpart_b].id)].AreaPoly(bOtherPart))
                                         continue;
                                 }
 
@@ -782,9 +785,12 @@ namespace RalneVo.ClsShape.CadShapeDef
                 if (TimeStop)
                     break;
             }
-
-            _mainData.m_allGroup[_IDgroup].cacheLook.UnLockRead();
-            _mainData.m_allGroup[_IDgroup].gaFailedLook.UnLockRead();
+            }
+            finally
+            {
+                _mainData.m_allGroup[_IDgroup].cacheLook.UnLockRead();
+                _mainData.m_allGroup[_IDgroup].gaFailedLook.UnLockRead();
+            }
 
             return bFoundPrev;
         }
@@ -817,6 +823,8 @@ namespace RalneVo.ClsShape.CadShapeDef
                     bLocFailed = _mainData.m_allGroup[_IDgroup].gaFailedLook.LockRead(0);
             } while (!bLocCache || !bLocFailed);
 
+            try
+            {
             int IDsource = _mainData.m_allGroup[_IDgroup].GA[_IDga].placement[0].source;
             int IDpart_b = _mainData.m_parts.FindIndex((x) => { return x.id == IDsource; });
 
@@ -918,8 +926,12 @@ namespace RalneVo.ClsShape.CadShapeDef
                 if (TimeStop)
                     break;
             }
-            _mainData.m_allGroup[_IDgroup].cacheLook.UnLockRead();
-            _mainData.m_allGroup[_IDgroup].gaFailedLook.UnLockRead();
+            }
+            finally
+            {
+                _mainData.m_allGroup[_IDgroup].cacheLook.UnLockRead();
+                _mainData.m_allGroup[_IDgroup].gaFailedLook.UnLockRead();
+            }
             return bFoundPrev;
         }
 
