@@ -396,6 +396,7 @@ namespace RalneVo.ClsShape.GeometryUtil
             }
             else if (marea < masd) {
                 minangle = angle2;
+                minRct.IntRectSet(mbound);
             }
             else {
                 // When 1 degree is not smaller, the comparison starts again from the unrotated
