@@ -89,7 +89,7 @@ namespace RalneVo.ClsShape.GeometryUtil
             {
                 // A rectangle counts as empty only when both sides are under 0.01. A 0 by 5 strip
                 // is not empty, and negative sizes from LimitRect count as empty.
-                return ( width < 0.01 && height < 0.01 );
+                return ( width < 0 || height < 0 || ( width < 0.01 && height < 0.01 ) );
             }
         }
         // verifica se il rettangolo non è valido 
