@@ -1062,6 +1062,22 @@ namespace RalneVo.ClsSquare.CadSquareDef
         }
 
         /// <summary>
+        /// Flags are stored as "yes" or "no"; other text (a number, true/false) goes through CastToBool.
+        /// </summary>
+        private static bool ReadFlag(string text, bool nValDef)
+        {
+            if (string.Compare(text, "yes", StringComparison.InvariantCultureIgnoreCase) == 0)
+            {
+                return true;
+            }
+            if (string.Compare(text, "no", StringComparison.InvariantCultureIgnoreCase) == 0)
+            {
+                return false;
+            }
+            return CadType.CastToBool(text, nValDef);
+        }
+
+        /// <summary>
         /// This resets bUseOrder and bUseOrderSheet to false, unlike their field defaults.
         /// </summary>
         internal void FileInitParams()
@@ -1075,7 +1091,7 @@ namespace RalneVo.ClsSquare.CadSquareDef
             bUseOrderSheet = false;
             bMatchZeta = true;
             bMatchType = (bMatchColor = false);
-            unit = 0;
+            UnitPiece = 0;
             qsInner = (qsL = (qsR = (qsB = (qsT = 0.0))));
             nDirection = (nCorner = 0);
         }
@@ -1350,43 +1366,43 @@ namespace RalneVo.ClsSquare.CadSquareDef
                         }
                         if (string.Compare(paramName, "works", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bWorks = intValue > 0;
+                            bWorks = intValue > 0 || ReadFlag(text, false);
                             continue;
                         }
                         if (string.Compare(paramName, "cuts", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bCuts = intValue > 0;
+                            bCuts = intValue > 0 || ReadFlag(text, false);
                             continue;
                         }
                         if (string.Compare(paramName, "rect_minimize", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bRctMinimize = intValue > 0;
+                            bRctMinimize = intValue > 0 || ReadFlag(text, false);
                             continue;
                         }
                         if (string.Compare(paramName, "match_zeta", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bMatchZeta = intValue > 0;
+                            bMatchZeta = intValue > 0 || ReadFlag(text, false);
                             continue;
                         }
                         // use_order and use_order_sheet are read only when Initialize enabled
                         // ordering. Otherwise they keep the value set by FileInitParams.
                         if (bOrderNest && string.Compare(paramName, "use_order", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bUseOrder = intValue > 0;
+                            bUseOrder = intValue > 0 || ReadFlag(text, false);
                             continue;
                         }
                         if (bOrderSheetNest && string.Compare(paramName, "use_order_sheet", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bUseOrderSheet = intValue > 0;
+                            bUseOrderSheet = intValue > 0 || ReadFlag(text, false);
                             continue;
                         }
                         if (string.Compare(paramName, "match_type", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bMatchType = intValue > 0;
+                            bMatchType = intValue > 0 || ReadFlag(text, false);
                         }
                         else if (bColorNest && string.Compare(paramName, "match_color", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
-                            bMatchColor = intValue > 0;
+                            bMatchColor = intValue > 0 || ReadFlag(text, false);
                         }
                     }
                     continue;
@@ -1469,7 +1485,7 @@ namespace RalneVo.ClsSquare.CadSquareDef
                         nItem.bCut = bCuts;
                         numRow = (sheetItem.nID = (nItem.nID = (short)(numRow + 1)));
                     }
-                    nItem.bON = (sheetItem.bON = CadType.CastToBool(ClassUtily.LeggiAttributo(child, "active"), true));
+                    nItem.bON = (sheetItem.bON = ReadFlag(ClassUtily.LeggiAttributo(child, "active"), true));
                     nItem.label = (sheetItem.label = ClassUtily.LeggiAttributo(child, "label"));
                     if (section == 1 && string.IsNullOrEmpty(sheetItem.label))
                     {
@@ -1501,7 +1517,7 @@ namespace RalneVo.ClsSquare.CadSquareDef
                     else if (!string.IsNullOrEmpty(text))
                     {
                         Color color = Color.FromName(text);
-                        if (color != Color.Empty)
+                        if (color.IsKnownColor)
                         {
                             intValue = ColorTranslator.ToOle(color);
                         }
@@ -1522,26 +1538,26 @@ namespace RalneVo.ClsSquare.CadSquareDef
                         continue;
                     }
                     nItem.rotate = (short)CadType.CastToInt(ClassUtily.LeggiAttributo(child, "rotate"), 0, 0, 2);
-                    nItem.mirror = CadType.CastToBool(ClassUtily.LeggiAttributo(child, "mirror"), false);
+                    nItem.mirror = ReadFlag(ClassUtily.LeggiAttributo(child, "mirror"), false);
                     text = ClassUtily.LeggiAttributo(child, "bCut");
                     if (!string.IsNullOrEmpty(text))
                     {
-                        nItem.bCut = CadType.CastToBool(text, nItem.bCut);
+                        nItem.bCut = ReadFlag(text, nItem.bCut);
                     }
                     text = ClassUtily.LeggiAttributo(child, "bUseIsle");
                     if (!string.IsNullOrEmpty(text))
                     {
-                        nItem.bUseIsle = CadType.CastToBool(text, nItem.bUseIsle);
+                        nItem.bUseIsle = ReadFlag(text, nItem.bUseIsle);
                     }
                     text = ClassUtily.LeggiAttributo(child, "bAutoPair");
                     if (!string.IsNullOrEmpty(text))
                     {
-                        nItem.bAutoPair = CadType.CastToBool(text, nItem.bAutoPair);
+                        nItem.bAutoPair = ReadFlag(text, nItem.bAutoPair);
                     }
                     text = ClassUtily.LeggiAttributo(child, "bAutoGrid");
                     if (!string.IsNullOrEmpty(text))
                     {
-                        nItem.bAutoGrid = CadType.CastToBool(text, nItem.bAutoGrid);
+                        nItem.bAutoGrid = ReadFlag(text, nItem.bAutoGrid);
                     }
                     nItem.arrVars = ClassUtily.LeggiAttributo(child, "arrVars");
                     nItem.refRow = ClassUtily.LeggiAttributo(child, "refRow");
