@@ -992,6 +992,8 @@ namespace RalneVo.ClsSquare.CadSquareDef
             // controlla presenza di stop
             if (TimeStop)
             {
+                ClassUtily.EliminaFile(stfilename, false);
+                ClassUtily.EliminaFile(stfile_in, false);
                 LastError = RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_RESET;
                 return;
             }
@@ -1097,6 +1099,7 @@ namespace RalneVo.ClsSquare.CadSquareDef
             // InitForRetry.
             if (ret != RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE || !File.Exists(stfile_out))
             {
+                LastError = (ret != RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_NONE ? ret : RalneVo.CadSquare.CadMulti.TYPE_ERROR_NEST.ERR_XMLOUT_IOERROR);
                 ClassUtily.EliminaFile(stfile_out, false);
                 return;
             }
