@@ -641,7 +641,7 @@ public short FileLoad(string pszPathName,bool bReadRows,bool bRecover)
 	Clear(true);
 	if(!IsLicenseKey)return -1;
 
-	short rc=_data.FileLoad(pszPathName,true,bReadRows,true);
+	short rc=_data.FileLoad(pszPathName,true,bReadRows,bRecover);
 	if(rc==0)
 		IsPiece=true;
 	return rc;
@@ -3049,11 +3049,10 @@ public bool StoreResult(string pathSTORE)
 							(_data.listNestPallet[i].listBox!=null && _data.listNestPallet[i].listBox.Count>0) 
 							|| (_data.listNestPallet[i].bCopyPreview)
 						){
-							// A copy pallet writes its source pallet's ID, repetition and area.
+							// A copy pallet writes its source pallet's ID, repetition, area and boxes: the last
+							// pallet before it that is no copy.
 							if(!_data.listNestPallet[i].bCopyPreview)
 								_idxSource=i;
-							else
-								_idxSource=i-1;
 
 
                             writer.WriteStartElement("SHEET");
@@ -3067,7 +3066,7 @@ public bool StoreResult(string pathSTORE)
 
 							  for(_numRows=0; _numRows < _data.listNestPallet[_idxSource].listBox.Count; _numRows++){
 
-									  GetPallet(i,_numRows,ref item);
+									  GetPallet(_idxSource,_numRows,ref item);
 
 									  _Length=item.qX;
 									  _Height=item.qY;
