@@ -179,6 +179,7 @@ namespace App.RegisterLabels
 			// Assigned to the field directly, so the range check and the caption rebuild in
 			// DigitCount are skipped; the value matches the property's DefaultValue of 2.
 			_registerDigits = 2;
+			this.LabelText = GenerateCaptionText();
 			this.LabelDoubleClick +=
 				new LabelDoubleClickHandler(RegisterLabel_DoubleClickInLabel);
 			CenterTheGaugeContainer();
