@@ -88,9 +88,8 @@ namespace ISOCNC.Controls
         }
 
 /// <summary>
-/// This hash is per reference, yet equality is by value, so two equal alarms usually hash
-/// differently. Hash-based collections such as Dictionary or HashSet will not treat them as
-/// duplicates.
+/// Each alarm type overrides this with a hash of its identifying fields, so equal alarms hash
+/// alike and hash-based collections such as Dictionary or HashSet treat them as duplicates.
 /// </summary>
 [MethodImpl(MethodImplOptions.NoInlining)] public override int GetHashCode()
         {
@@ -228,7 +227,7 @@ namespace ISOCNC.Controls
 
 [MethodImpl(MethodImplOptions.NoInlining)] public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return lineIndex.GetHashCode();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] bool IEquatable<ISOErrorAlarm>.Equals(ISOErrorAlarm other)
@@ -370,7 +369,13 @@ namespace ISOCNC.Controls
 
 [MethodImpl(MethodImplOptions.NoInlining)] public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = ModuleNumber;
+                hash = (hash * 397) ^ (Code == null ? 0 : Code.GetHashCode());
+                hash = (hash * 397) ^ Info;
+                return hash;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] bool IEquatable<AlbyAlarm>.Equals(AlbyAlarm other)
