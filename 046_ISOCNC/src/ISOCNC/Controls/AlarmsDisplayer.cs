@@ -77,6 +77,7 @@ namespace ISOCNC.Controls
         /// </summary>
         private void FillAlarmsList()
         {
+            foreach (AlarmPanel oldPanel in currentAlarmPanelList) { oldPanel.Dispose(); }
             currentAlarmPanelList.Clear();
 
             foreach (Alarm alarm in alarmsSource.GetActualAlarmList())
@@ -347,6 +348,7 @@ namespace ISOCNC.Controls
             /* Riaggiorniamo l'elenco degli allarmi e il loro posizionamento,
              * mantenendo il punto di scorrimento corrente. */
             FillAlarmsList();
+            if (!AreAllPanelsDisaplyable()) { firstShownAlarm = 0; }
             UpdateAlarmsPanels();
         }
     } /* class AlarmsDisplayer */
