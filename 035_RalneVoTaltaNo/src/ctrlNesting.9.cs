@@ -314,12 +314,11 @@ namespace RalneVo.TaltaNo
         this.dataPrg[PrgColNames.RefChk,      nRow].Value = this.nItemRow.refRowAdd;
       }
 
-      // A fiber index greater than the panel count is not looked up in the combo items. The cell
-      // takes the panel count itself instead.
+      // A fiber index greater than the panel count takes the combo item for the panel count.
       if (CommonSet.mNestNumPanels >= this.nItemRow.fiber) {
         this.dataPrg[PrgColNames.Fiber, nRow].Value = ((DataGridViewComboBoxColumn)this.dataPrg.Columns[PrgColNames.Fiber]).Items[(int)this.nItemRow.fiber];
       } else {
-        this.dataPrg[PrgColNames.Fiber, nRow].Value = CommonSet.mNestNumPanels;
+        this.dataPrg[PrgColNames.Fiber, nRow].Value = ((DataGridViewComboBoxColumn)this.dataPrg.Columns[PrgColNames.Fiber]).Items[CommonSet.mNestNumPanels];
       }
       this.dataPrg[PrgColNames.Collect,     nRow].Value = this.nItemRow.order;
       this.dataPrg[PrgColNames.Color,       nRow].Value = "";
