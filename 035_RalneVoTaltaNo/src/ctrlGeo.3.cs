@@ -70,7 +70,7 @@ namespace RalneVo.TaltaNo
 						this.isSurface = frmGeoPnt.isSideSurface;
 						this.nSurfaceAxe = frmGeoPnt.nAxeSurface;
 						// The dialog's surface count is stored plus one; the loop below then joins
-						// nSurfaceItems - 1 items, so a count of 3 gives 4 here and "a;b;c" in
+						// nSurfaceItems - 1 items, so a count of 3 gives 4 here and "a£b£c" in
 						// m_stSURF.
 						this.nSurfaceItems = (short)(1 + frmGeoPnt.nNumSurface);
 						this.arr_rowGeo[this.nEditRow].m_stSURF = string.Empty;
@@ -86,13 +86,13 @@ namespace RalneVo.TaltaNo
 						if (this.isSurface)
 						{
 							this.arr_rowGeo[this.nEditRow].m_axeSURF = (byte)this.nSurfaceAxe;
-							// Items are joined with ";" and no trailing separator; with no items
+							// Items are joined with "£" and no trailing separator; with no items
 							// m_stSURF stays empty.
 							for (int num = 0; num < this.nSurfaceItems - 1; num++)
 							{
 								if (num > 0)
 								{
-									this.arr_rowGeo[this.nEditRow].m_stSURF += ";";
+									this.arr_rowGeo[this.nEditRow].m_stSURF += "£";
 								}
 								this.arr_rowGeo[this.nEditRow].m_stSURF += frmGeoPnt.stItemSurface[num];
 							}
