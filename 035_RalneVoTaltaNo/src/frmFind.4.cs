@@ -40,9 +40,9 @@ namespace RalneVo.TaltaNo {
       else {
         if (tabControl1.SelectedTab.Name == CommonSet.sz_TabPageVar) {
           gReplaceMode = REPLACE_MODE.REPLACE_VAR;
-          // The plain variable page clears the code, name and parameter filters so the search
-          // matches on variables only.
-          gFindString = gFindNameString = gFindParString = gRepPropString = string.Empty;
+          // The plain variable page clears the code, name, parameter and property filters so the
+          // search matches on variables only.
+          gFindString = gFindNameString = gFindParString = gFindPropString = gRepPropString = string.Empty;
           gFindVarString = CadType.CastStFromObj(txtWhatVar.Value).Trim();
           gRepVarString = CadType.CastStFromObj(txtReplaceVar.Value).Trim();
           gVarSintax = cntSintax.Checked;
