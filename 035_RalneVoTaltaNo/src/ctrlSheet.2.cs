@@ -720,7 +720,8 @@ namespace RalneVo.TaltaNo
                                         for (j = 0; j < worksProto[nWorks].Count; j++)
                                             writer.WriteLine(worksProto[nWorks][j]);
                                     }
-                            InsertSubNest(ref writer, iInitSheet, nCurPallet, nItemPallet, nPalletRow, nFileFlip, bWorks);
+                            if (!InsertSubNest(ref writer, iInitSheet, nCurPallet, nItemPallet, nPalletRow, nFileFlip, bWorks))
+                                bFileErr = true;
 
                             if (nFileFlip == 1 && !CommonSet.mDemoTest && !b_worksOnlyCuts)
                             {
@@ -778,6 +779,8 @@ namespace RalneVo.TaltaNo
                                             pallet_preCuts = InsertCuts_Opti(ref writer, iInitSheet, nCurPallet, 0);
                                             if (pallet_preCuts)
                                                 bPreCut = true;
+                                            else
+                                                bFileErr = true;
                                             bPreVirtual = true;
                                         }
                                         else if (CommonSet.bNest_PrecutSmallAll || bAllSmall)
@@ -815,7 +818,8 @@ namespace RalneVo.TaltaNo
                                             pl_cutall = !pl_cutall;
                                             bColorCutNeedUpdate = true;
                                         }
-                                        InsertCuts_Opti(ref writer, iInitSheet, nCurPallet, (Int16)(bPreCut == true ? 1 : 2));
+                                        if (!InsertCuts_Opti(ref writer, iInitSheet, nCurPallet, (Int16)(bPreCut == true ? 1 : 2)))
+                                            bFileErr = true;
                                     }
                                 }
                             }
