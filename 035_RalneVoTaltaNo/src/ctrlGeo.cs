@@ -259,7 +259,8 @@ namespace RalneVo.TaltaNo
       arrInMemory = null;
       nGeoInMemory = 0;
       arr_rowGeo = null;
-      superTooltipEdit.Dispose();
+      if (disposing)
+        superTooltipEdit.Dispose();
 
       // The temp file backing the clone's working copy is removed here as well as in ClosePezzo.
       if (!String.IsNullOrEmpty(_tmpfile)) CadUtily.EliminaFile(_tmpfile);
