@@ -378,10 +378,6 @@ namespace RalneVo.TaltaNo
             // The bare prefix tab is not a face and is ignored.
             if (stActiveTab == nameficNum)
                 return;
-            // The status is set busy here and freed at the end. Early returns after this point
-            // leave it busy.
-            SetAllStatusFree(1, false);
-
             short faceNum = CommonSet.mActualFace;
             if (stActiveTab == nameficCur)
             {
@@ -396,6 +392,8 @@ namespace RalneVo.TaltaNo
                     return;
             }
 
+            // The status is set busy here and freed at the end.
+            SetAllStatusFree(1, false);
             CommonSet.m_isInCommand = true;
             if (e.EventSource == eEventSource.Mouse)
             {
