@@ -429,10 +429,8 @@ public partial class FormMain : Office2007RibbonForm {
                               //salvataggio file per esportazione
                               if (b_opened && nest_idExport >= 0) {
                                  sz_exportfilename = System.IO.Path.GetFileNameWithoutExtension(CommonSet.m_PrgPathName);
-                                 // Substring(1) drops the first character of the file type, which
-                                 // is assumed to be non-empty here.
                                  if (!string.IsNullOrEmpty(CommonSet.mArrExport[nest_idExport].stFileType))
-                                    sz_exportfilename += CommonSet.mArrExport[nest_idExport].stFileType.Substring(1);
+                                    sz_exportfilename += CommonSet.mArrExport[nest_idExport].stFileType;
 
                                  CommonSet.ProgresStatusBar(false, idFileExport.Text + LCC.szSTR_13 + sz_exportfullname
                                     + LCC.szSTR_BackSlash + sz_exportfilename, i_pp * i);
@@ -446,7 +444,7 @@ public partial class FormMain : Office2007RibbonForm {
                                  } else {
                                     sz_exportSubpath = Path.GetFileNameWithoutExtension(sz_prgnamesub);
                                     if (!string.IsNullOrEmpty(CommonSet.mArrExport[nest_idExport].stFileType))
-                                       sz_exportSubpath += CommonSet.mArrExport[nest_idExport].stFileType.Substring(1);
+                                       sz_exportSubpath += CommonSet.mArrExport[nest_idExport].stFileType;
                                     i_result = (short)(CadUtily.CopiaFile(sz_exportfullname + LCC.cSTR_BackSlash + sz_exportSubpath
                                        , sz_exportfullname + LCC.cSTR_BackSlash + sz_exportfilename) ? 0 : -1);
                                  }
