@@ -1,0 +1,78 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Suite.Tests.TaltaNo
+{
+    /// <summary>Issue 50, group 1: mends of the main window (035 FormMain), through its face tabs and draw commands.</summary>
+    [Collection("TaltaNo")]
+    public class Mends50G1Tests
+    {
+        readonly TaltaNoApp app;
+        public Mends50G1Tests(TaltaNoApp app) { this.app = app; UndoTests.Idle(app); }
+
+        /// <summary>Runs a draw command and types each point when the command asks for one; false when it stops asking.</summary>
+        bool Draw(string key, params string[] points)
+        {
+            Task draw = Task.Run(() => app.Command(key));
+            bool askedAll = true;
+            foreach (string pt in points)
+            {
+                bool asked = false;
+                for (int i = 0; i < 100 && !draw.IsCompleted && !(asked = (bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mbApprendiQuotaXY")); i++)
+                    Thread.Sleep(100);
+                if (!asked) { askedAll = false; break; }
+                app.Do(() => TaltaNoApp.Call(TaltaNoApp.Get(app.Main, "cntDraw"), "OnCloseXY", pt, pt.Length > 0));
+            }
+            Assert.True(draw.Wait(20000));
+            return askedAll;
+        }
+
+        DevComponents.DotNetBar.BaseItem UndoItem => (DevComponents.DotNetBar.BaseItem)TaltaNoApp.Get(app.Main, "qidEditUndo");
+
+        void Tab(string name)
+        {
+            app.Do(() =>
+            {
+                var faces = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
+                faces.SelectedTab = faces.Tabs[name];
+            });
+        }
+
+        /// <summary>FormMain.5.cs: a face tab whose face is already the active one changes nothing and leaves the window free
+        /// (it was left busy: wait cursor and busy light).</summary>
+        [Fact]
+        public void TheTabOfTheActiveFaceLeavesTheWindowFree()
+        {
+            app.NewProgram(true);
+            // face 2 active while the tab strip still shows face 1, then face 2's tab chosen
+            TaltaNoApp.Set(TaltaNoApp.CommonSet, "mActualFace", (short)2);
+            Tab("F2");
+            Assert.False(app.Do(() => app.Main.UseWaitCursor));
+            Tab("F1");
+            Assert.Equal((short)1, (short)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mActualFace"));
+            Assert.False(app.Do(() => app.Main.UseWaitCursor));
+        }
+
+        /// <summary>FormMain.33.cs: Undo, enabled before a point entry opens, is enabled again when it closes.</summary>
+        [Fact]
+        public void UndoComesBackAfterAPointEntryCloses()
+        {
+            app.NewProgram(true);
+            app.Do(() => UndoItem.Enabled = true);
+            // the line command opens the point entry; an empty entry ends it
+            Assert.True(Draw("idDrawLine", ""));
+            Assert.True(app.Do(() => UndoItem.Enabled));
+        }
+
+        /// <summary>FormMain.8.cs: a three-point circle whose third point repeats the first is refused and the third point
+        /// asked again.</summary>
+        [Fact]
+        public void ACircleWhoseThirdPointRepeatsTheFirstIsAskedAgain()
+        {
+            app.NewProgram(true);
+            Assert.True(Draw("idDrawCircle3p", "X0 Y0 ", "X10 Y0 ", "X0 Y0 ", ""));
+            Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
+        }
+    }
+}
