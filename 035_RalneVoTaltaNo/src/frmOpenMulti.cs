@@ -306,12 +306,6 @@ namespace RalneVo.TaltaNo
                     }
                 }
                 stDefExt = CommonSet.mArrExport[nIdConvOut].stFileType;
-                if (!string.IsNullOrEmpty(stDefExt))
-                {
-                    // stFileType is taken to have the form "*.ext", so dropping two characters
-                    // leaves the extension; for example, "*.dwg" becomes "dwg".
-                    stDefExt = stDefExt.Substring(2);
-                }
             }
             // The coding applies only to the two fixed output types, which matches how
             // cntTypeWrite_SelectedIndexChanged enables cntCodeWrite.
