@@ -317,11 +317,11 @@ namespace RalneVo.TaltaNo
 			if (!File.Exists(CommonSet.sz_LanleRioAdHelp))
 				return;
 
-			// Topic id comes from the form Tag, and the selected tab's tooltip overrides it when
-			// present; a non-numeric value gives 0, which shows no help.
+			// Topic id comes from the form Tag, and a numeric tooltip on the selected tab overrides
+			// it; a non-numeric Tag gives 0, which shows no help.
 			int nHelpTag = (this.Tag != null && !string.IsNullOrEmpty(this.Tag.ToString())) ? CadType.CastToInt(this.Tag.ToString(), 0) : 0;
 			if (!string.IsNullOrEmpty(tabControl1.SelectedTab.Tooltip))
-				nHelpTag = CadType.CastToInt(tabControl1.SelectedTab.Tooltip, 0);
+				nHelpTag = CadType.CastToInt(tabControl1.SelectedTab.Tooltip, nHelpTag);
 			if (nHelpTag > 0)
 			{
 				Trace.WriteLineIf(CommonSet.mDebugTrace, CommonSet.sz_LanleRioAdHelp + "->" + nHelpTag.ToString(), "Help");
