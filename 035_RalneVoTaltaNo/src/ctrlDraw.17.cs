@@ -206,7 +206,7 @@ namespace RalneVo.TaltaNo
             short nSideTemp = -1;
             if (isModel) {
                 if (CommonSet.mSnapSideNum != -1) {
-                    nSideTemp = (short)((CommonSet.mSnapSideNum > 1000) ? CommonSet.mSnapSideNum - 1000 : CommonSet.mSnapSideNum);
+                    nSideTemp = (short)((CommonSet.mSnapSideNum >= 1000) ? CommonSet.mSnapSideNum - 1000 : CommonSet.mSnapSideNum);
                     // Only sides 1 to 6 are mapped to their custom display name. Other side
                     // numbers are shown as they are.
                     if (nSideTemp > 0 && nSideTemp <= 6) {
