@@ -177,8 +177,15 @@ namespace Bratelix.AutomaticBench.v2
                 var mReader = new System.Xml.Serialization.XmlSerializer(typeof(Bratelix.Algoritmic.v2.clNestingOptions));
                 var xmlText = new System.Xml.XmlTextReader(fStream);
                 xmlText.XmlResolver = null;
-                mGlobals.NestingOptions = (Bratelix.Algoritmic.v2.clNestingOptions)mReader.Deserialize(xmlText);
-                xmlText.Close();
+                try
+                {
+                    mGlobals.NestingOptions = (Bratelix.Algoritmic.v2.clNestingOptions)mReader.Deserialize(xmlText);
+                }
+                finally
+                {
+                    xmlText.Close();
+                    fStream.Close();
+                }
             }
             // A zero opacity is taken as the sign of options that were never saved, and it resets
             // the whole colour and sequence set, not only the opacity.
