@@ -316,12 +316,11 @@ namespace Bratelix.Services.v2
             double Angolo = 0;
 
             // Arcsine in degrees, with a result in [-90,90]. Inputs outside [-1,1] return 0.
-            // Negative values come out as -90 + asin(|v|), not as -asin(|v|).
             if (Valore == 1) { Angolo = 90; }
             if (Valore == -1) { Angolo = -90; }
             if (Valore == 0) { Angolo = 0; }
             if (Valore < 1 & Valore > 0) { Angolo = Main.Ang_Ret(Main.ArcSin(Valore)); }
-            if (Valore > -1 & Valore < 0) { Valore = -Valore; Angolo = -90 + Main.Ang_Ret(Main.ArcSin(Valore)); }
+            if (Valore > -1 & Valore < 0) { Valore = -Valore; Angolo = -Main.Ang_Ret(Main.ArcSin(Valore)); }
 
             return Angolo;
         }
