@@ -830,7 +830,7 @@ namespace Bratelix.FlashMotors.v2
             if ( Valore > -1.0d & Valore < 0.0d )
             {
                 Valore = -Valore;
-                ASNRet = -90.0d + Ang_Ret( ArcSin( Valore ) );
+                ASNRet = -Ang_Ret( ArcSin( Valore ) );
             }
 
             return ASNRet;
