@@ -1169,6 +1169,7 @@ namespace RalneVo.CadModel.v2
                 }
                 this.m_indexPar++;
             }
+            this.m_indexPar = -1;
 
             if (bMyForced)
             {
