@@ -630,9 +630,9 @@ namespace RalneVo.ClsShape.CadShapeDef
             // Clearing these flags leaves slot 0 free for later placement calls.
             arrFor_placement[_IDc].inNfp = false;
             arrFor_placement[_IDc].inThread = false;
-            // Reports the copied position, so a failed try returns the positionOld state from
-            // before this call.
-            return positionOld.source > 0;
+            // Reports this call's own result, so a failed try returns false even when
+            // positionOld still holds an earlier position.
+            return arrFor_placement[_IDc].placeOld.source > 0;
         }
         #endregion
         #endregion
