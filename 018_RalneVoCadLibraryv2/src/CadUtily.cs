@@ -174,8 +174,8 @@ namespace RalneVo.CadLibrary.v2 {
       // When no folder is given, a new random subfolder is created each call. With an empty
       // TempPath that subfolder is relative to the current directory.
       string stTemp = string.IsNullOrEmpty(PathName) ? CadUtily.GetTempDirectory("") : PathName;
-      // The 255-character capacity bounds the name the native call can return.
-      StringBuilder stNewTemp = new StringBuilder(255);
+      // The 260-character (MAX_PATH) capacity bounds the name the native call can return.
+      StringBuilder stNewTemp = new StringBuilder(260);
 
       try {
         // The native call creates the file, so the returned name already exists as an empty file.
@@ -195,7 +195,7 @@ namespace RalneVo.CadLibrary.v2 {
       string stPrefix = string.IsNullOrEmpty(Prefix) ? string.Empty : Prefix;
       string stTemp = string.IsNullOrEmpty(PathName) ? CadUtily.GetTempDirectory("") : PathName;
       string stName = string.Empty;
-      StringBuilder stNewTemp = new StringBuilder(255);
+      StringBuilder stNewTemp = new StringBuilder(260);
 
       // The file created by GetTempFileName is deleted first. The loop repeats only while a file
       // with the new extension already exists.
