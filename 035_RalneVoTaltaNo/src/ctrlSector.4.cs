@@ -301,8 +301,8 @@ namespace RalneVo.TaltaNo
                         else
                             e.FillWidth = !string.IsNullOrEmpty(strFil) ? strFil.ToLowerInvariant() : string.Empty;
 
-                        // The file dialog is disposed here on success; on cancel or an invalid
-                        // path it is disposed at the end of this branch.
+                        // The file dialog is disposed here on success, before the return on an
+                        // invalid path, and at the end of this branch on cancel.
                         locDlg.Dispose();
                         locDlg = null;
                         if (!mEditModify)

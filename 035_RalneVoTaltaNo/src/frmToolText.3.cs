@@ -29,8 +29,9 @@ namespace RalneVo.TaltaNo
                     int posFont = stPrecV.LastIndexOf(";FONT=");
                     if (i == 0 && stPrecV.StartsWith("TEXT=") && posFont > 0)
                     {
-                        if (stPrecV.Substring(5, posFont - 5).Trim().Length > 0)
-                            txtText.Value = stPrecV.Substring(5, posFont - 5).Trim();
+                        string stText = stPrecV.Substring(5, posFont - 5).Trim();
+                        if (stText.Length > 0)
+                            txtText.Value = stText;
                         stPrecV = stPrecV.Substring(posFont + 1);
                     }
                     stPrecV = stPrecV.Replace(";", "\u00a7");
