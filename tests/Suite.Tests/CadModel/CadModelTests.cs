@@ -11,14 +11,14 @@ namespace Suite.Tests.CadModel
     public class CadModelTests
     {
         /// <summary>The identity text the programs pass as LicenseKey / ticket (their own copy of the GUID), read from the library.</summary>
-        static string ProgramIdentity()
+        internal static string ProgramIdentity()
         {
             Type cm = typeof(CadDBModel).Assembly.GetType("RalneVo.GalriVia.ClassCM");
             return (string)cm.GetProperty("IdentityText", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         }
 
-        /// <summary>An installation (tpaspa.ini, machine M2) whose CAD config folder holds a standard and a custom DB.</summary>
-        static string Installation(out string config, out string custom)
+        /// <summary>An installation (tpaspa.ini, machine M2) with an empty CAD config folder.</summary>
+        internal static string Root(out string config, out string custom)
         {
             string root = Path.Combine(Path.GetTempPath(), "f2b_" + Guid.NewGuid().ToString("N"));
             config = Path.Combine(root, "bin", "system", "config");
@@ -27,6 +27,13 @@ namespace Suite.Tests.CadModel
             Directory.CreateDirectory(Path.Combine(root, "bin", "tmp"));
             File.WriteAllText(Path.Combine(root, "tpaspa.ini"),
                 "[RALNEVO]\r\nMachine=M2\r\n[M2]\r\nDirUserDefault=" + root + "\\bin\r\nDirCst=mycst\r\n");
+            return root;
+        }
+
+        /// <summary>An installation (tpaspa.ini, machine M2) whose CAD config folder holds a standard and a custom DB.</summary>
+        static string Installation(out string config, out string custom)
+        {
+            string root = Root(out config, out custom);
             File.WriteAllText(Path.Combine(config, "CAD_Config.dbs"),
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><CAD_DB Release=\"1.0\" Progressivo=\"4\">" +
                 "<Line Id=\"1\" Name=\"cut-1\" View=\"0\" Tipo=\"3\" Note=\"Cut\" LimitApplyGeo=\"Geo06D13=12 Geo21D13=40\">" +
@@ -48,7 +55,7 @@ namespace Suite.Tests.CadModel
             return root;
         }
 
-        static CadDBModel Open(string root, string licenseKey)
+        internal static CadDBModel Open(string root, string licenseKey)
         {
             CadDBModel db = new CadDBModel();
             db.LicenseKey = licenseKey;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using RalneVo.CadLibrary.v2;
 using RalneVo.CadModel.v2;
 using Xunit;
@@ -10,24 +9,10 @@ namespace Suite.Tests.CadModel
     /// <summary>Issue 50, group 7: 036's works DB (AddWork, the matrix rows) and one work's current parameter.</summary>
     public class Mends50G7Tests
     {
-        static string ProgramIdentity()
-        {
-            Type cm = typeof(CadDBModel).Assembly.GetType("RalneVo.GalriVia.ClassCM");
-            return (string)cm.GetProperty("IdentityText", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-        }
-
         /// <summary>A writable DB of an installation (tpaspa.ini, machine M2) with no works loaded.</summary>
         static CadDBModel EmptyDb()
         {
-            string root = Path.Combine(Path.GetTempPath(), "m50g7_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "bin", "system", "config", "mycst"));
-            Directory.CreateDirectory(Path.Combine(root, "bin", "tmp"));
-            File.WriteAllText(Path.Combine(root, "tpaspa.ini"),
-                "[RALNEVO]\r\nMachine=M2\r\n[M2]\r\nDirUserDefault=" + root + "\\bin\r\nDirCst=mycst\r\n");
-            CadDBModel db = new CadDBModel();
-            db.LicenseKey = ProgramIdentity();
-            db.Initialize(root, "", '.');
-            return db;
+            return CadModelTests.Open(CadModelTests.Root(out _, out _), CadModelTests.ProgramIdentity());
         }
 
         /// <summary>Work 1500 with parameters 8140 (matrix column 1) and 8170 (column 3).</summary>
@@ -50,13 +35,7 @@ namespace Suite.Tests.CadModel
         [Fact]
         public void AChangedStandardDbFileIsReadAgainForTheProgressiveSum()
         {
-            string root = Path.Combine(Path.GetTempPath(), "m50g7_" + Guid.NewGuid().ToString("N"));
-            string config = Path.Combine(root, "bin", "system", "config");
-            string custom = Path.Combine(config, "mycst");
-            Directory.CreateDirectory(custom);
-            Directory.CreateDirectory(Path.Combine(root, "bin", "tmp"));
-            File.WriteAllText(Path.Combine(root, "tpaspa.ini"),
-                "[RALNEVO]\r\nMachine=M2\r\n[M2]\r\nDirUserDefault=" + root + "\\bin\r\nDirCst=mycst\r\n");
+            string root = CadModelTests.Root(out string config, out string custom);
             // Standard, custom and machine DB files, each written at its own time.
             string standard = Path.Combine(config, "CAD_Config.dbs");
             string machine = Path.Combine(custom, "CAD_CSTComm.dbm");
@@ -71,9 +50,7 @@ namespace Suite.Tests.CadModel
             File.WriteAllText(plain, "[CadDB]\r\nLoad=1;1;1\r\n");
             string error = "";
             Assert.True(CadIniFile.WriteXmlFromIni(plain, Path.Combine(custom, "CAD_Config.ini"), false, ref error), error);
-            CadDBModel db = new CadDBModel();
-            db.LicenseKey = ProgramIdentity();
-            db.Initialize(root, "", '.');
+            CadDBModel db = CadModelTests.Open(root, CadModelTests.ProgramIdentity());
             Assert.Equal(0, db.FileLoadDB(1, 1, 1, 0));
             Assert.Equal(13, db.ProgDBFiles);
 

@@ -15,12 +15,24 @@ namespace Suite.Tests.Elaborator
 {
     public class BenchManagerTests
     {
-        private class Board : ICncBoard
+        internal class Board : ICncBoard
         {
             public double StopsRadius
             {
                 get { return 10; }
             }
+        }
+
+        /// <summary>The assemblies the bench manager's domain loads.</summary>
+        internal static readonly Type[] Types = { typeof(BenchManager), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
+            typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(global::Bratelix.Algoritmic.v2.BitmapManager),
+            typeof(RalneVo.ElabSpline.v2.RowIsoProfile), typeof(RalneVo.TorriNia.Point3D), typeof(Infragistics.Win.UltraWinGrid.UltraGrid),
+            typeof(HwKey), typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Span<byte>),
+            typeof(System.Buffers.ArrayPool<byte>), typeof(System.Runtime.CompilerServices.Unsafe), typeof(System.Numerics.Vector<int>) };
+
+        internal static string Ini(string dir)
+        {
+            return "[prinefen]\r\nBin=" + dir + "\r\n[PARAMETER]\r\nPROGPARAMETER=1\r\n";
         }
 
         private static void Set(string name, object value)
@@ -120,7 +132,7 @@ namespace Suite.Tests.Elaborator
         [Fact]
         public void PodsArePlacedForAPieceAndTheUserScriptChecksThem()
         {
-            Suite.Tests.ClassLibraries.IniDomain.Run(dir => "[prinefen]\r\nBin=" + dir + "\r\n[PARAMETER]\r\nPROGPARAMETER=1\r\n", PositionForAPiece, d =>
+            Suite.Tests.ClassLibraries.IniDomain.Run(Ini, PositionForAPiece, d =>
             {
                 // The piece lies at X 500-800, Y 0-200 (the list's offset in field N); every rail
                 // comes under it and its two pods under the piece, clear of its edges.
@@ -132,11 +144,7 @@ namespace Suite.Tests.Elaborator
                 Assert.Equal("Check", d.GetData("policies"));
                 Assert.True((bool)d.GetData("policyKept"));
                 Assert.Equal("3:2:30", d.GetData("curve"));
-            }, typeof(BenchManager), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
-               typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(global::Bratelix.Algoritmic.v2.BitmapManager),
-               typeof(RalneVo.ElabSpline.v2.RowIsoProfile), typeof(RalneVo.TorriNia.Point3D), typeof(Infragistics.Win.UltraWinGrid.UltraGrid),
-               typeof(HwKey), typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Span<byte>),
-               typeof(System.Buffers.ArrayPool<byte>), typeof(System.Runtime.CompilerServices.Unsafe), typeof(System.Numerics.Vector<int>));
+            }, Types);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Bratelix.AutomaticBench.v2;
-using RalneVo.CncBoard.v2;
 using RalneVo.ClassLibraries;
 using RalneVo.Elaborator.v2;
 using RalneVo.FictitiousFields.v2;
@@ -14,14 +13,6 @@ namespace Suite.Tests.Elaborator
     /// <summary>Issue 50, group 7: 039's bench manager on a one-rail bench, a 5-axis work without its spline file.</summary>
     public class Mends50G7Tests
     {
-        private class Board : ICncBoard
-        {
-            public double StopsRadius
-            {
-                get { return 10; }
-            }
-        }
-
         /// <summary>
         /// A bench 1000 x 600 whose data file holds one SA rail (its parameters list has one
         /// entry), the rail's two pods at Y 0 and 300.
@@ -54,7 +45,7 @@ namespace Suite.Tests.Elaborator
             }
             ProgList list = new ProgList();
             list.Columns.AddRange(new[] { "SEL", "NAME", "OFFSET X", "OFFSET Y", "OFFSET Z", BenchManager.FIELD_COLUMN });
-            return new BenchManager(list, new Fields(), new Board(), bench, new Optimize(), new OutfitCollection(), new DBTools(), tec);
+            return new BenchManager(list, new Fields(), new BenchManagerTests.Board(), bench, new Optimize(), new OutfitCollection(), new DBTools(), tec);
         }
 
         /// <summary>The collision check builds the bench list.</summary>
@@ -89,34 +80,23 @@ namespace Suite.Tests.Elaborator
             Suite.Tests.ClassLibraries.IniDomain.Set("rewritten", true);
         }
 
-        private static readonly Type[] Types = { typeof(BenchManager), typeof(TecParameter), typeof(Fields), typeof(BenchData), typeof(RalneVo.MacTecno.v2.ExeField),
-            typeof(RalneVo.CadGeos.v2.CadArc), typeof(Optimize), typeof(ProgList), typeof(ICncBoard), typeof(global::Bratelix.Algoritmic.v2.BitmapManager),
-            typeof(RalneVo.ElabSpline.v2.RowIsoProfile), typeof(RalneVo.TorriNia.Point3D), typeof(Infragistics.Win.UltraWinGrid.UltraGrid),
-            typeof(HwKey), typeof(System.Resources.Extensions.DeserializingResourceReader), typeof(System.Span<byte>),
-            typeof(System.Buffers.ArrayPool<byte>), typeof(System.Runtime.CompilerServices.Unsafe), typeof(System.Numerics.Vector<int>) };
-
-        private static string Ini(string dir)
-        {
-            return "[prinefen]\r\nBin=" + dir + "\r\n[PARAMETER]\r\nPROGPARAMETER=1\r\n";
-        }
-
         [Fact]
         public void TheBenchListIsBuiltForABenchOfOneRail()
         {
-            Suite.Tests.ClassLibraries.IniDomain.Run(Ini, OneRailBench, d =>
+            Suite.Tests.ClassLibraries.IniDomain.Run(BenchManagerTests.Ini, OneRailBench, d =>
             {
                 Assert.False((bool)d.GetData("apart"));
-            }, Types);
+            }, BenchManagerTests.Types);
         }
 
         [Fact]
         public void ADamagedParameterFileCanBeWrittenAgain()
         {
-            Suite.Tests.ClassLibraries.IniDomain.Run(Ini, DamagedParameterFile, d =>
+            Suite.Tests.ClassLibraries.IniDomain.Run(BenchManagerTests.Ini, DamagedParameterFile, d =>
             {
                 Assert.True((bool)d.GetData("refused"));
                 Assert.True((bool)d.GetData("rewritten"));
-            }, Types);
+            }, BenchManagerTests.Types);
         }
 
         [Fact]

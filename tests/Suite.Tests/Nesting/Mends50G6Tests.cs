@@ -30,10 +30,8 @@ namespace Suite.Tests.Nesting
             sheet.Initialize(1);
             sheet.L = 1000; sheet.H = 500; sheet.N = 5;
             Assert.True(sq.AddSheet(sheet));
-            var row = new ClassSquare.NEST_ROW();
-            row.Initialize(1);
-            row.rowTipo = ClassSquare.TYPE_ROW_NEST.RCT_RCT;
-            row.L = 400; row.H = 200; row.N = parts; row.mirror = mirror;
+            var row = SquareTests.Row(1, 400, 200, parts);
+            row.mirror = mirror;
             Assert.True(sq.AddRow(row));
             return sq;
         }

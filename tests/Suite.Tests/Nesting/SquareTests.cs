@@ -18,7 +18,7 @@ namespace Suite.Tests.Nesting
 
         static ClassSquare Engine() => NestingEngines.Make<ClassSquare>();
 
-        static ClassSquare.NEST_ROW Row(short id, double l, double h, int n)
+        internal static ClassSquare.NEST_ROW Row(short id, double l, double h, int n)
         {
             var r = new ClassSquare.NEST_ROW();
             r.Initialize(id);

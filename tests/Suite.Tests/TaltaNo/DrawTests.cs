@@ -1,6 +1,4 @@
 using System;
-using System.Threading;
-using System.Threading.Tasks;
 using RalneVo.CadPiece.v2;
 using Xunit;
 
@@ -16,23 +14,6 @@ namespace Suite.Tests.TaltaNo
 
         CadPezzo Piece => (CadPezzo)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mCadPiece");
 
-        /// <summary>Runs a draw command and types each point when the command asks for one; false when it stops asking.</summary>
-        bool Draw(string key, params string[] points)
-        {
-            Task draw = Task.Run(() => app.Command(key));
-            bool askedAll = true;
-            foreach (string pt in points)
-            {
-                bool asked = false;
-                for (int i = 0; i < 100 && !draw.IsCompleted && !(asked = (bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mbApprendiQuotaXY")); i++)
-                    Thread.Sleep(100);
-                if (!asked) { askedAll = false; break; }
-                app.Do(() => TaltaNoApp.Call(TaltaNoApp.Get(app.Main, "cntDraw"), "OnCloseXY", pt, pt.Length > 0));
-            }
-            Assert.True(draw.Wait(20000));
-            return askedAll;
-        }
-
         string Par(int id)
         {
             var par = new PieceOnePar { Id = id };
@@ -46,7 +27,7 @@ namespace Suite.Tests.TaltaNo
         public void ALineIsDrawnFromItsTwoTypedPoints()
         {
             app.NewProgram(true);
-            Assert.True(Draw("idDrawLine", "X10 Y20 ", "X100 Y20 ", ""));
+            Assert.True(app.Draw("idDrawLine", "X10 Y20 ", "X100 Y20 ", ""));
 
             Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
             Assert.Equal(2201, ActualCode);
@@ -58,7 +39,7 @@ namespace Suite.Tests.TaltaNo
         {
             app.NewProgram(true);
             // the second point repeats the first: the step goes back and asks for it again
-            Assert.True(Draw("idDrawLine", "X10 Y20 ", "X10 Y20 ", ""));
+            Assert.True(app.Draw("idDrawLine", "X10 Y20 ", "X10 Y20 ", ""));
             Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
         }
 
@@ -67,7 +48,7 @@ namespace Suite.Tests.TaltaNo
         {
             app.NewProgram(true);
             // centre, start point (the radius), start angle, end angle
-            Assert.True(Draw("idDrawArc", "X0 Y0 ", "X50 Y0 ", "X0 ", "X90 ", ""));
+            Assert.True(app.Draw("idDrawArc", "X0 Y0 ", "X50 Y0 ", "X0 ", "X90 ", ""));
 
             Assert.Equal(1, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
             Assert.Equal(2101, ActualCode);

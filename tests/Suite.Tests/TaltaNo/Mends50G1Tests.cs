@@ -1,5 +1,3 @@
-using System.Threading;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace Suite.Tests.TaltaNo
@@ -10,23 +8,6 @@ namespace Suite.Tests.TaltaNo
     {
         readonly TaltaNoApp app;
         public Mends50G1Tests(TaltaNoApp app) { this.app = app; UndoTests.Idle(app); }
-
-        /// <summary>Runs a draw command and types each point when the command asks for one; false when it stops asking.</summary>
-        bool Draw(string key, params string[] points)
-        {
-            Task draw = Task.Run(() => app.Command(key));
-            bool askedAll = true;
-            foreach (string pt in points)
-            {
-                bool asked = false;
-                for (int i = 0; i < 100 && !draw.IsCompleted && !(asked = (bool)TaltaNoApp.Get(TaltaNoApp.CommonSet, "mbApprendiQuotaXY")); i++)
-                    Thread.Sleep(100);
-                if (!asked) { askedAll = false; break; }
-                app.Do(() => TaltaNoApp.Call(TaltaNoApp.Get(app.Main, "cntDraw"), "OnCloseXY", pt, pt.Length > 0));
-            }
-            Assert.True(draw.Wait(20000));
-            return askedAll;
-        }
 
         DevComponents.DotNetBar.BaseItem UndoItem => (DevComponents.DotNetBar.BaseItem)TaltaNoApp.Get(app.Main, "qidEditUndo");
 
@@ -61,7 +42,7 @@ namespace Suite.Tests.TaltaNo
             app.NewProgram(true);
             app.Do(() => UndoItem.Enabled = true);
             // the line command opens the point entry; an empty entry ends it
-            Assert.True(Draw("idDrawLine", ""));
+            Assert.True(app.Draw("idDrawLine", ""));
             Assert.True(app.Do(() => UndoItem.Enabled));
         }
 
@@ -71,7 +52,7 @@ namespace Suite.Tests.TaltaNo
         public void ACircleWhoseThirdPointRepeatsTheFirstIsAskedAgain()
         {
             app.NewProgram(true);
-            Assert.True(Draw("idDrawCircle3p", "X0 Y0 ", "X10 Y0 ", "X0 Y0 ", ""));
+            Assert.True(app.Draw("idDrawCircle3p", "X0 Y0 ", "X10 Y0 ", "X0 Y0 ", ""));
             Assert.Equal(0, (int)TaltaNoApp.Get(TaltaNoApp.CommonSet, "nLavActFace"));
         }
     }

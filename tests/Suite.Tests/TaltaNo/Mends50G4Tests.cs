@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -47,14 +46,7 @@ namespace Suite.Tests.TaltaNo
             int file = Convert.ToInt32(TaltaNoApp.Get(CS, "nIdMessCstaux"));
             Assert.True(file > 0);
             object lng = TaltaNoApp.Get(CS, "mCadLng");
-            app.Answer = f =>
-            {
-                Button b = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<FlowLayoutPanel>()).SelectMany(p => p.Controls.OfType<Button>())
-                    .FirstOrDefault(x => x.DialogResult == DialogResult.Yes);
-                if (b == null) return false;
-                b.PerformClick();
-                return true;
-            };
+            app.Answer = UndoTests.Yes;
             try
             {
                 string left = app.Do(() =>

@@ -107,7 +107,7 @@ namespace Suite.Tests.TaltaNo
         static object Common(string name) => TaltaNoApp.Get(TaltaNoApp.CommonSet, name);
 
         /// <summary>Answers a question with Yes (or OK), as the user confirming it.</summary>
-        static bool Yes(Form f)
+        internal static bool Yes(Form f)
         {
             Button b = f.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<FlowLayoutPanel>()).SelectMany(p => p.Controls.OfType<Button>())
                 .FirstOrDefault(x => x.DialogResult == DialogResult.Yes || x.DialogResult == DialogResult.OK);

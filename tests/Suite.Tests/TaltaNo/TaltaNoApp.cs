@@ -126,6 +126,23 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal((short)1, (short)Get(CommonSet, "mActualFace"));
         }
 
+        /// <summary>Runs a draw command and types each point when the command asks for one; false when it stops asking.</summary>
+        public bool Draw(string key, params string[] points)
+        {
+            System.Threading.Tasks.Task draw = System.Threading.Tasks.Task.Run(() => Command(key));
+            bool askedAll = true;
+            foreach (string pt in points)
+            {
+                bool asked = false;
+                for (int i = 0; i < 100 && !draw.IsCompleted && !(asked = (bool)Get(CommonSet, "mbApprendiQuotaXY")); i++)
+                    Thread.Sleep(100);
+                if (!asked) { askedAll = false; break; }
+                Do(() => Call(Get(Main, "cntDraw"), "OnCloseXY", pt, pt.Length > 0));
+            }
+            Assert.True(draw.Wait(20000));
+            return askedAll;
+        }
+
         /// <summary>The texts of a control and of all it holds.</summary>
         public static IEnumerable<string> Texts(Control c)
         {
