@@ -167,6 +167,7 @@ namespace ISOCNC.Controls
 				
 
 			// Inizializza la lista degli allarmi
+			ReleaseAlarmsList();
 			alarmsList = new AlarmsList(plcApp, plcMemoryAddress);
 			// Addition and deletion refresh the text bars. The four counter events below drive the
 			// button lamps.
@@ -576,6 +577,12 @@ namespace ISOCNC.Controls
 			// The lamp changes only when the count crosses zero. Going 0 to 2 lights it, 2 to 3
 			// leaves it on, and 1 to 0 turns it off. A change from nonzero to nonzero never
 			// touches the button.
+			if(button.InvokeRequired)
+			{
+				button.BeginInvoke(new MethodInvoker(delegate { RequestISOErrorsIndicatorUpdate(button, eventArgs); }));
+				return;
+			}
+
 			if(eventArgs.OldValue == 0 && eventArgs.NewValue != 0)
 				button.ImageStatus = RCPTextAndImageButton.ImageActivationStatus.ON;
 
@@ -626,10 +633,12 @@ namespace ISOCNC.Controls
 			if (alarmsList == null)
 				return;
 
-			AlarmsDisplayerForm alarmsDisplayerForm = new AlarmsDisplayerForm(alarmsList, mask);
-			// ShowDialog blocks until the form closes, so the button stays drawn as pressed for
-			// that whole time.
-			alarmsDisplayerForm.ShowDialog();
+			using (AlarmsDisplayerForm alarmsDisplayerForm = new AlarmsDisplayerForm(alarmsList, mask))
+			{
+				// ShowDialog blocks until the form closes, so the button stays drawn as pressed for
+				// that whole time.
+				alarmsDisplayerForm.ShowDialog();
+			}
 		}
 
 		/// <summary>
@@ -932,8 +941,24 @@ namespace ISOCNC.Controls
 				{
 					components.Dispose();
 				}
+				ReleaseAlarmsList();
 			}
 			base.Dispose( disposing );
+		}
+
+		private void ReleaseAlarmsList()
+		{
+			if(alarmsList == null)
+				return;
+
+			alarmsList.Counts.AlbySystemErrorsCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageAlbySystemErrorsCountChanged);
+			alarmsList.Counts.AlbyCycleErrorsCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageAlbyCycleErrorsCountChanged);
+			alarmsList.Counts.AlbyMessagesCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageAlbyMessagesCountChanged);
+			alarmsList.Counts.ISOErrorsCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageISOErrorsCountChanged);
+			alarmsList.AlarmAdditionNotified -= new AlarmsList.AlarmAdditionNotifiedHandler(this.ManageAlarmAdditionNotified);
+			alarmsList.AlarmDeletionNotified -= new AlarmsList.AlarmDeletionNotifiedHandler(this.ManageAlarmDeletionNotified);
+			alarmsList.Dispose();
+			alarmsList = null;
 		}
 		#region Component Designer generated code
 		/// <summary>
