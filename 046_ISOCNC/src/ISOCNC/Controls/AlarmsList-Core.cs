@@ -279,23 +279,24 @@ namespace ISOCNC.Controls
 						if (!foundError)
 						{
 							Alarm alarm = _aList[alarmIndx];
-							if (alarm is AlbyAlarm && ((AlbyAlarm)alarm).Type == AlbyAlarmType.Message)
+							if (alarm is AlbyAlarm && ((AlbyAlarm)alarm).Type == AlbyAlarmType.CycleError)
 							{
 								foundError = true;
 								lastErrorMessage = alarm;
-							} // if ((alarm is AlbyAlarm) && (((AlbyAlarm)alarm).Type == AlbyAlarmType.Message))
+							} // if ((alarm is AlbyAlarm) && (((AlbyAlarm)alarm).Type == AlbyAlarmType.CycleError))
 						} // if (!foundError)
-						else if (!foundMessage)
+						if (!foundMessage)
 						{
 							Alarm alarm = _aList[alarmIndx];
 							if (alarm is AlbyAlarm && ((AlbyAlarm)alarm).Type == AlbyAlarmType.Message)
 							{
 								foundMessage = true;
 								lastMessage = alarm;
-
-								break;
 							} // if ((alarm is AlbyAlarm) && (((AlbyAlarm)alarm).Type == AlbyAlarmType.Message))
-						} // else if (!foundMessage)
+						} // if (!foundMessage)
+
+						if (foundError && foundMessage)
+							break;
 				    } // for
 				} // else (раздельное отслеживание сообщений и ошибок)
 			} // if (_aList.Count > 0)
