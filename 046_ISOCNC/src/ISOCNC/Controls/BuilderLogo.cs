@@ -58,7 +58,11 @@ namespace ISOCNC.Controls
             // The control takes the requested size even when the image turns out smaller.
             Height = height;
             Width = width;
-            Image image = new Bitmap(path);
+            Image image;
+            using (Bitmap fileImage = new Bitmap(path))
+            {
+                image = new Bitmap(fileImage);
+            }
             // Only shrinks; an image already inside both limits is shown at its own size and
             // centred by the picture box.
             if (height < image.Size.Height || width < image.Size.Width)
@@ -66,8 +70,13 @@ namespace ISOCNC.Controls
                 image = ResizeImageRatioFriendly( image, width, height );
             }
             // The same Image object serves as both the current and the initial image.
+            Image oldImage = LogoPictureBox.Image;
             LogoPictureBox.Image = image;
             LogoPictureBox.InitialImage = image;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
         
         private Image ResizeImageRatioFriendly(Image originalImage, long width, long height)
@@ -96,6 +105,10 @@ namespace ISOCNC.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && LogoPictureBox != null && LogoPictureBox.Image != null)
+            {
+                LogoPictureBox.Image.Dispose();
             }
             base.Dispose(disposing);
         }
