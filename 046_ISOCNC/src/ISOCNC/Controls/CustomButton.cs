@@ -67,7 +67,10 @@ namespace ISOCNC.Controls {
                     finalImage = new Bitmap(imageFile);
                     if (!ButtonAttributes.IsWithinLimit(finalImage))
                     {
-                        finalImage = ButtonAttributes.ResizeImage(finalImage);
+                        using (Image original = finalImage)
+                        {
+                            finalImage = ButtonAttributes.ResizeImage(original);
+                        }
                     }
                 }
                 catch
@@ -84,7 +87,10 @@ namespace ISOCNC.Controls {
                 {
                     // This throws when the program file path is null or does not exist, which
                     // lands in the default icon below.
-                    finalImage = Icon.ExtractAssociatedIcon(iso).ToBitmap();
+                    using (Icon icon = Icon.ExtractAssociatedIcon(iso))
+                    {
+                        finalImage = icon.ToBitmap();
+                    }
                 }
                 catch
                 {
