@@ -17,7 +17,7 @@ namespace ISOCNC.Controls
     public class CustomButtonsToolbar : System.Windows.Forms.UserControl
     {
         /// <summary>
-        /// Null until the first ReDraw; Relocate reads Value, so calling it before any ReDraw would
+        /// Null until the first ReDraw and again after Initialize; Relocate reads Value, so calling it before any ReDraw would
         /// throw.
         /// </summary>
         private AccessLevel? prevAccessLevel;
@@ -69,7 +69,7 @@ namespace ISOCNC.Controls
             // When false, Initialize does nothing, so no buttons are created.
             this.initializable = true;
 
-            this.accessLevelTimer = new Timer();
+            this.accessLevelTimer = new Timer(this.components);
             this.accessLevelTimer.Interval = 1000;
             // Polls every 1000 ms instead of redrawing from the caller, so access level changes
             // reach the UI through the timer thread only.
@@ -127,6 +127,8 @@ namespace ISOCNC.Controls
                 button.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Button_MouseDown);
                 this.buttonsList.Add(button);
             }
+
+            this.prevAccessLevel = null;
         }
         
         private void accessLevelTimer_Tick(object sender, EventArgs e)
