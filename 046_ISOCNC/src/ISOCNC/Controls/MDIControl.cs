@@ -68,10 +68,10 @@ namespace ISOCNC.Controls
             InitializeComponent();
 
             // The constructor binds its four arguments in order to Start, Stop, End and Step.
-            this.theSSESButtons = new MDISSESButtons(buttonStop
-                , buttonStart
-                , buttonStep
-                , buttonEnd);
+            this.theSSESButtons = new MDISSESButtons(buttonStart
+                , buttonStop
+                , buttonEnd
+                , buttonStep);
 
             // The designer sets the manager to AutoallInteractionDisabled, so Start and Step begin
             // disabled.
