@@ -181,9 +181,8 @@ namespace ISOCNC.Controls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetAllValuesToZero()
         {
-            // Clears register indices 0 through 14 (15 writes), whatever RegisterCount is set to;
-            // any registers above 14 keep their current values.
-            for (ushort i = 0; i <= 14; i = (ushort) (i + 1))
+            // Clears every register index the panel reports, from 0 up to Registers.Length - 1.
+            for (ushort i = 0; i < this.Registers.Length; i = (ushort) (i + 1))
             {
                 this.Registers[i] = 0.0;
             }
@@ -371,8 +370,8 @@ namespace ISOCNC.Controls
                 [MethodImpl(MethodImplOptions.NoInlining)]
                 get
                 {
-                    // The length is reported by the panel itself, so it can differ from the 15
-                    // registers cleared by SetAllValuesToZero.
+                    // The length is reported by the panel itself, and SetAllValuesToZero clears
+                    // that many registers.
                     return this.owner.ucActiveGs.Values.GetRegistryValuesLength();
                 }
             }
