@@ -356,9 +356,9 @@ namespace ISOCNC.Controls
             /// <returns>a ready to print string representation of the object</returns>
             public override string ToString()
             {
-                // The closing bracket after the position index is not added.
+                // The closing bracket after the position index is added.
                 return "Selector Index [" + selectorIndex + "] - Position Index [" +
-                    PositionIndex;
+                    PositionIndex + "]";
             }
         }
 
