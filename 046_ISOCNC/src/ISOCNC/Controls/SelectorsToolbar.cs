@@ -447,6 +447,8 @@ namespace ISOCNC.Controls
         {
             // Only the panels are disposed here; timers and the base control are handled by
             // Dispose(bool).
+            selectorsTimer.Stop();
+            toolbarPoll.Stop();
             foreach (SelectorPanel selImplementation in selectors)
                 selImplementation.Dispose();
         }
@@ -457,6 +459,11 @@ namespace ISOCNC.Controls
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                selectorsTimer.Dispose();
+                toolbarPoll.Dispose();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
