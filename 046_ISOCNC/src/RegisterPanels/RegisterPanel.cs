@@ -30,7 +30,7 @@ namespace RegisterPanels
 			}
 			// The text is built as "a; b; " and its trailing space is removed, giving e.g. "0; 1;
 			// 2;". SetRegisterString reads this form back.
-			return text.Remove( text.Length - 1 );
+			return text.Length > 0 ? text.Remove( text.Length - 1 ) : text;
 		}
 
 		public void SetRegisterString( string value )
@@ -71,6 +71,7 @@ namespace RegisterPanels
 						// the keypad.
 						labels[ index ].RegisterDoubleClick -= OnRegisterDoubleClick;
 						Controls.Remove( labels[ index ] );
+						labels[ index ].Dispose();
 					}
 					RegisterLabel[] newLabels = new RegisterLabel[ value ];
 					Array.Copy( labels, newLabels, value );
@@ -121,6 +122,7 @@ namespace RegisterPanels
 					( (RegisterLabel)sender ).IndicatorValue = registerValues.GetValue( (ushort)index );
 				}
 			}
+			keyboard.Dispose();
 		}
 		public RegisterPanel() : this( 30 )
 		{
@@ -130,7 +132,7 @@ namespace RegisterPanels
 		{
 			// Labels fill columns top to bottom with a 1 px gap. At a height of 221, rows = 220 /
 			// 31 = 7, so index 9 goes to column 1, row 2, at (182, 63).
-			int rows = ( ( Size.Height - 1 ) / ( labelSize.Height + 1 ) );
+			int rows = Math.Max( 1, ( Size.Height - 1 ) / ( labelSize.Height + 1 ) );
 			int column = (int)index / rows;
 			int row = (int)index - rows * column;
 			return new Point( 1 + ( 1 + labelSize.Width ) * column, 1 + ( 1 + labelSize.Height ) * row );
