@@ -410,7 +410,7 @@ namespace RalneVo.CadTecno.v2
 			if (!IsValidPar())
 				return false;
 			qValue = 0;
-			if (!GotoNodeTecno(nMac, 0, 0))
+			if (!GotoNodeTecno(nMac, 1, 0))
 				return false;
 			// nKind 0 with no name is an existence probe: it returns 1 when the machine node
 			// exists.
@@ -431,7 +431,7 @@ namespace RalneVo.CadTecno.v2
 			if (!IsValidPar())
 				return false;
 			sValue = string.Empty;
-			if (!GotoNodeTecno(nMac, 0, 0))
+			if (!GotoNodeTecno(nMac, 1, 0))
 				return false;
 			if (nKind == 0 && string.IsNullOrEmpty(nName))
 				return true;
@@ -649,7 +649,6 @@ namespace RalneVo.CadTecno.v2
 				ConvertiInfo(ValidateTecno(nUnit), ref myParam);
 				qLC = myParam.qValue;
 			}
-			qLC = 0;
 			// Cone height is worked out only for angles between 0.5 and 89.5 degrees. A flat
 			// radius wins over a corner radius, and values within qEps count as zero.
 			if (qAngle >= 0.5 && qAngle <= 89.5)
@@ -670,6 +669,8 @@ namespace RalneVo.CadTecno.v2
 					qR1 = 0;
 				if (qR > qDiam * 0.5 - qEps * 10 || qR1 > qDiam * 0.5 - qEps * 10)
 					qAngRad = 0;
+				if (qAngRad == 0)
+					return true;
 				// Sharp cone: diameter 10 at 45 degrees gives 5 / tan 45 = 5.
 				if (qR <= qEps && qR1 <= qEps)
 					qLC = qDiam * 0.5 / Math.Tan(qAngRad);
