@@ -430,7 +430,7 @@ namespace RalneVo.CadTecno.v2
         }
         /// <summary>
         /// Binds the main and plane components by command name. When neither the current state nor
-        /// the new names call for a change, it returns true without touching anything. Otherwise
+        /// the new names call for a change, it keeps the sources, marks the data unloaded and returns true. Otherwise
         /// all existing sources are released and rebuilt. Returns false only if a named component
         /// could not be instantiated.
         /// </summary>
@@ -490,9 +490,15 @@ namespace RalneVo.CadTecno.v2
                     stCheckIn = false;
                 }
             }
-            // Nothing to rebind: the early return keeps the loaded XML source and its state.
+            // Nothing to rebind: the early return keeps the XML source, but passes it the current
+            // folder and machine and marks the data unloaded so the new arguments are applied.
             if ((stCheckOut == 0) && (!stCheckIn))
             {
+                if (this._comTcnXml != null)
+                {
+                    this._comTcnXml.NameMachine(this.myClassSet.m_stFolder, this.myClassSet.m_stMachine);
+                }
+                this.ClearParam(false);
                 return true;
             }
             // Reset before the sources are dropped, so the next query reloads from the new
@@ -687,8 +693,8 @@ namespace RalneVo.CadTecno.v2
             return this._comTcnXml.LeggiRelTecnoStore(nMac);
         }
         /// <summary>
-        /// This call skips the readiness check, so it depends on the primary or XML source already
-        /// existing.
+        /// This call skips the readiness check when the primary or XML source already exists;
+        /// otherwise it triggers the lazy load first.
         /// </summary>
         [System.Runtime.InteropServices.ComVisible(false)]
         public string LeggiAttrezzaggioTitle(Int16 nAttr)
@@ -696,6 +702,14 @@ namespace RalneVo.CadTecno.v2
             if (this._comObject != null)
             {
                 return this._comObject.LeggiAttrezzaggioTitle(nAttr);
+            }
+            if (this._comTcnXml == null)
+            {
+                this.IsValidPar();
+            }
+            if (this._comTcnXml == null)
+            {
+                return string.Empty;
             }
             return this._comTcnXml.LeggiAttrezzaggioTitle(nAttr);
         }
