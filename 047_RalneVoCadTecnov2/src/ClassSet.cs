@@ -47,7 +47,7 @@ namespace RalneVo.CadTecno.v2
                                 if (!string.IsNullOrEmpty(stVal))
                                 {
                                     stVar = stVar.ToLowerInvariant();
-                                    if (stVar == "enable") // abilitazione export
+                                    if (stVar == "#enable") // abilitazione export
                                     {
                                         lFound = true;
                                         if (int.TryParse(stVal, out nPos))
@@ -58,11 +58,11 @@ namespace RalneVo.CadTecno.v2
                                             bEnable = (byte)((nPos > 0) ? 1 : 0);
                                         }
                                     }
-                                    else if (stVar == "execpath") // EXE Path
+                                    else if (stVar == "#execpath") // EXE Path
                                     {
                                         stCommand = stVal;
                                     }
-                                    else if (stVar == "execargs") // EXE Args
+                                    else if (stVar == "#execargs") // EXE Args
                                     {
                                         stArgs = stVal;
                                     }
