@@ -424,7 +424,7 @@ namespace RalneVo.PanelViewer.v2 {
 			Point3D o;
 			Point3D x = versor(face.p1 - face.p0);
 			Point3D y = versor(face.p2 - face.p0);
-			if (!x.Null() && !y.Null()) {
+			if (!(face.p1 - face.p0).Null() && !(face.p2 - face.p0).Null()) {
 				Point3D z;
 				z.x = x.y*y.z - y.y*x.z;
 				z.y = x.z*y.x - y.z*x.x;
@@ -1196,11 +1196,11 @@ namespace RalneVo.PanelViewer.v2 {
 				double ap2 = beta-System.Math.PI/2;
 				double d1y;
 				// The half chord the blade leaves on the surface. It is used only when
-				// center.depth > radius. Otherwise the full radius is used, and the cut ends are
+				// the blade crosses the surface. Otherwise the full radius is used, and the cut ends are
 				// drawn at center.depth + radius.
 				double d1yy = System.Math.Pow(radius, 2)-System.Math.Pow((center.depth+radius), 2);
 				PointDepth d1, d2;
-				if (center.depth > radius) {
+				if (d1yy > 0) {
 					d1y = System.Math.Sqrt(d1yy);
 					d1.depth = 0.0;
 					d2.depth = 0.0;
@@ -1640,10 +1640,12 @@ namespace RalneVo.PanelViewer.v2 {
 
 		private void BuildAxisTextures() {
       			ResourceManager rm = new ResourceManager("PanelViewer.axis", this.GetType().Assembly);
-			axisTex = new uint[3];
-			// The resource bitmaps are read as 8-bit indexed data, but each pair of bytes is
-			// uploaded as one LUMINANCE_ALPHA texel. That is why the texture width is Width/2.
-			GL.glGenTextures(3, axisTex);
+			if (axisTex == null) {
+				axisTex = new uint[3];
+				// The resource bitmaps are read as 8-bit indexed data, but each pair of bytes is
+				// uploaded as one LUMINANCE_ALPHA texel. That is why the texture width is Width/2.
+				GL.glGenTextures(3, axisTex);
+			}
 			
 			Bitmap bitmap;
 			Rectangle rect;
@@ -1665,6 +1667,8 @@ namespace RalneVo.PanelViewer.v2 {
                         GL.glTexImage2D(OpenGL.GL_TEXTURE_2D, 0, (int)OpenGL.GL_RGBA8,
                                                     bitmap.Width/2, bitmap.Height, 0,
                                                     OpenGL.GL_LUMINANCE_ALPHA, OpenGL.GL_UNSIGNED_BYTE, bitmapData.Scan0);
+                        bitmap.UnlockBits(bitmapData);
+                        bitmap.Dispose();
                         
 			bitmap = (Bitmap)rm.GetObject("y_axis");
 			bitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -1680,6 +1684,8 @@ namespace RalneVo.PanelViewer.v2 {
                         GL.glTexImage2D(OpenGL.GL_TEXTURE_2D, 0, (int)OpenGL.GL_RGBA8,
                                                     bitmap.Width/2, bitmap.Height, 0,
                                                     OpenGL.GL_LUMINANCE_ALPHA, OpenGL.GL_UNSIGNED_BYTE, bitmapData.Scan0);
+                        bitmap.UnlockBits(bitmapData);
+                        bitmap.Dispose();
         
 			bitmap = (Bitmap)rm.GetObject("z_axis");
 			bitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -1695,6 +1701,8 @@ namespace RalneVo.PanelViewer.v2 {
                         GL.glTexImage2D(OpenGL.GL_TEXTURE_2D, 0, (int)OpenGL.GL_RGBA8,
                                                     bitmap.Width/2, bitmap.Height, 0,
                                                     OpenGL.GL_LUMINANCE_ALPHA, OpenGL.GL_UNSIGNED_BYTE, bitmapData.Scan0);
+                        bitmap.UnlockBits(bitmapData);
+                        bitmap.Dispose();
 		}
 		
 		private void BuildAxisDisplayList() {
@@ -1751,6 +1759,7 @@ namespace RalneVo.PanelViewer.v2 {
 		  OpenGL.glPopMatrix();
 		  OpenGL.glEndList();
 		  
+		  GLU.gluDeleteQuadric(qAxis);
 		  BuildAxisTextures();
 		  
 		  OpenGL.glNewList(AXIS_DISPLAYLIST+1, OpenGL.GL_COMPILE);

@@ -128,6 +128,7 @@ namespace RalneVo.CsGL.OpenGL
 		public static void glTexImage2D(uint target, int level, int internalformat, int width, int height, int border, uint format, uint type, IntPtr pixels) { }
 
 		public static GLUquadric gluNewQuadric() { return new GLUquadric(); }
+		public static void gluDeleteQuadric(GLUquadric quad) { }
 		public static void gluSphere(GLUquadric quad, double radius, int slices, int stacks) { }
 		public static void gluCylinder(GLUquadric quad, double baseRadius, double topRadius, double height, int slices, int stacks) { }
 	}
