@@ -671,17 +671,17 @@ namespace RalneVo.PanelViewer.v2 {
 
 				//Estraggo i numeri
 				if(ixp >= 0) {
-					// Single.Parse uses the current culture, so a comma decimal separator can
-					// reject "12.5". An axis letter with no digits after it throws.
-					p.x = Single.Parse(isoLine.Substring(ixp+1, CountDigit(isoLine.Substring(ixp+1))));
+					// Numbers are read with the invariant culture, so the decimal separator is
+					// always a dot. An axis letter with no digits after it throws.
+					p.x = Single.Parse(isoLine.Substring(ixp+1, CountDigit(isoLine.Substring(ixp+1))), System.Globalization.CultureInfo.InvariantCulture);
 					lastX = p.x;
 				}
 				if(iyp >= 0) {
-					p.y = Single.Parse(isoLine.Substring(iyp+1, CountDigit(isoLine.Substring(iyp+1))));
+					p.y = Single.Parse(isoLine.Substring(iyp+1, CountDigit(isoLine.Substring(iyp+1))), System.Globalization.CultureInfo.InvariantCulture);
 					lastY = p.y;
 				}
 				if(izp >= 0) {
-					p.z = Single.Parse(isoLine.Substring(izp+1, CountDigit(isoLine.Substring(izp+1))));
+					p.z = Single.Parse(isoLine.Substring(izp+1, CountDigit(isoLine.Substring(izp+1))), System.Globalization.CultureInfo.InvariantCulture);
 					lastZ = p.z;
 				}
 
@@ -1516,6 +1516,9 @@ namespace RalneVo.PanelViewer.v2 {
 				while(sr.Peek() >= 0) {
 					ParseIsoLine(sr.ReadLine(), ref lastX, ref lastY, ref lastZ, isoLines);
 				}
+			} catch {
+				OpenGL.glEndList();
+				throw;
 			} finally {
 				if(sr != null)
 					sr.Close();
@@ -1901,6 +1904,8 @@ namespace RalneVo.PanelViewer.v2 {
 			OpenGL.glVertex2d(-4, -5);
 			OpenGL.glEnd();
 			OpenGL.glEndList();
+
+			GLU.gluDeleteQuadric(o);
 		}
 
 		private void BuildFaceDisplayList() {
@@ -1929,7 +1934,7 @@ namespace RalneVo.PanelViewer.v2 {
 					if(fw.face == 1) { //La primera face contiene anche l'origine
 						OpenGL.glPushMatrix();
 						OpenGL.glTranslated(0, 0, -data.spessore);
-						OpenGL.glPushAttrib(OpenGL.GL_COLOR);
+						OpenGL.glPushAttrib(OpenGL.GL_CURRENT_BIT);
 						glColor(data.originColor);
 
 						// The circle uses at least minCircleSegments, otherwise originSize times
