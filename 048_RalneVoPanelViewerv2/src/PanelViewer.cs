@@ -713,7 +713,7 @@ namespace RalneVo.PanelViewer.v2
 					model.MakePieceList();
 					model.ViewPiece();
 					AddFaceListNodes();
-					GeneralViewport.GrabContext();
+					OpenGLContext.Current = prec;
 				}
 			}
 			get{return(this.data.viewFace2);}
