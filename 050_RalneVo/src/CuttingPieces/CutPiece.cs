@@ -112,6 +112,7 @@ namespace CuttingPieces
       copy.WorkWidth = WorkWidth;
       copy.StepLength = StepLength;
       copy.MeasuredLength = MeasuredLength;
+      copy.ChordHalfLength = ChordHalfLength;
       copy.ReferencePoint.PntSet(ReferencePoint.x, ReferencePoint.y, ReferencePoint.z);
       copy.StartPoint.PntSet(StartPoint.x, StartPoint.y, StartPoint.z);
       copy.MinPoint.PntSet(MinPoint.x, MinPoint.y, MinPoint.z);
