@@ -58,7 +58,7 @@ namespace Envelopes {
 			stop=matrix[1, 17];
 			limit=matrix[1, 19];
 			// A narrower matrix leaves ExtraA and ExtraB at 0.0.
-			if(matrix.GetUpperBound(1)>=26) {
+			if(matrix.GetUpperBound(1)>=27) {
 				extraA=matrix[1, 26];
 				extraB=matrix[1, 27];
 			}
