@@ -236,7 +236,7 @@ namespace Layout
                 }
                 if (this.rows[0].ColTn[15] == 1)
                 {
-                    lower = Math.Min(lower, reference - this.job.GetBoardWidth() + this.GetCurrentSegment().BasePrice() * 2.0 + this.GetCurrentSegment().SecondOffset() + 20.0);
+                    lower = Math.Max(lower, reference - this.job.GetBoardWidth() + this.GetCurrentSegment().BasePrice() * 2.0 + this.GetCurrentSegment().SecondOffset() + 20.0);
                 }
                 // The offset must stay above the other side's offset by at least this segment's
                 // BasePrice plus SecondOffset.
