@@ -2126,6 +2126,10 @@ namespace Machining.Rows
                }
                else
                {
+                  if (MxPezzoInCom == null)
+                  {
+                     MxPezzoInCom = new List<RowMxPezzoOut>();
+                  }
                   MxPezzoInCom.Clear();
                }
 
