@@ -342,8 +342,8 @@ namespace Machining2
 
         internal bool IsSawSubWork()
         {
-            // Covers codes 50 through 54. MULTI_LAMA_Y (55) is outside this range.
-            return m_iCodSubWork >= (int)CodSubWork.LAMA_XY && m_iCodSubWork <= (int)CodSubWork.MULTI_LAMA_X;
+            // Covers codes 50 through 55.
+            return m_iCodSubWork >= (int)CodSubWork.LAMA_XY && m_iCodSubWork <= (int)CodSubWork.MULTI_LAMA_Y;
         }
 
         internal double GetCorrectorU()
