@@ -153,11 +153,11 @@ namespace Modeling
                         { // yv crescente: 1,2,3,4
                             // Swapped entries are stored as copies, so references taken from the
                             // list before sorting may no longer be in it.
-                            if (chf1.InsertPoint.y > chf2.InsertPoint.y) { CadMemberModel.SectionElement tmp = chf1.CreateCopy(); this[i] = chf2.CreateCopy(); this[j] = tmp; };
+                            if (chf1.InsertPoint.y > chf2.InsertPoint.y) { CadMemberModel.SectionElement tmp = chf1.CreateCopy(); this[i] = chf2.CreateCopy(); this[j] = tmp; chf1 = this[i]; };
                         }
                         else
                         { // yv decrescente: 4,3,2,1
-                            if (chf1.InsertPoint.y < chf2.InsertPoint.y) { CadMemberModel.SectionElement tmp = chf1.CreateCopy(); this[i] = chf2.CreateCopy(); this[j] = tmp; };
+                            if (chf1.InsertPoint.y < chf2.InsertPoint.y) { CadMemberModel.SectionElement tmp = chf1.CreateCopy(); this[i] = chf2.CreateCopy(); this[j] = tmp; chf1 = this[i]; };
                         }
                     }
                 }
@@ -390,6 +390,7 @@ namespace Beams
                 && Math.Abs(this.WidthX - delF1.WidthX) < 0.001
                 && this.TargetPanelIndex == delF1.TargetPanelIndex
                 && this.TargetSpanIndex == delF1.TargetSpanIndex
+                && this.TargetType == delF1.TargetType
 
                 && Math.Abs(this.ViewOffsetX - delF1.ViewOffsetX) < 0.001
                 && Math.Abs(this.ViewOffsetY - delF1.ViewOffsetY) < 0.001
