@@ -342,6 +342,10 @@ namespace PanelLayout
                                                     if (Math.Abs(extraPoint.x - startPoint.x) < 0.001 && Math.Abs(extraPoint.y - startPoint.y) < 0.001 && Math.Abs(extraPoint.z - startPoint.z) < 0.001)
                                                     {
                                                         extra.Add(new ToolEntry(stored, pass));
+                                                        if (extra.Count + found.Count == pass.GetCompensationMode())
+                                                        {
+                                                            m = this.pieces.Count;
+                                                        }
                                                         break;
                                                     }
                                                 }
@@ -540,6 +544,7 @@ namespace PanelLayout
             ToolList secondaryCandidates = new ToolList(50);
             double primaryDistance = 0.0;
             double secondaryDistance = 0.0;
+            double listDistance = 0.0;
             double candidateDistance = 0.0;
             double lowerEdge = 0.0;
             double upperEdge = 0.0;
@@ -854,11 +859,11 @@ namespace PanelLayout
                                                                 // A larger set wins. With equal counts, the set
                                                                 // nearer the reference wins, but only when a
                                                                 // reference exists and a set was already kept.
-                                                                if (secondaryCandidates.Count > secondaryList.Count || (secondaryList.Count > 0 && secondaryCandidates.Count == secondaryList.Count && !this.noReference && candidateDistance < secondaryDistance))
+                                                                if (secondaryCandidates.Count > secondaryList.Count || (secondaryList.Count > 0 && secondaryCandidates.Count == secondaryList.Count && !this.noReference && candidateDistance < listDistance))
                                                                 {
                                                                     secondaryPoint.PntSet(secondaryCandidate.x, secondaryCandidate.y, secondaryCandidate.z);
                                                                     secondaryList = secondaryCandidates.Clone();
-                                                                    secondaryDistance = candidateDistance;
+                                                                    listDistance = candidateDistance;
                                                                 }
                                                             }
                                                         }
