@@ -105,6 +105,8 @@ namespace PieceLayout
                         {
                             // COPIA I VALORI NELLA TABELLA PRECEDENTE
                             SetSuction(suction);
+                            // INIZIALIZZA LE VARIABILI
+                            ResetMode();
                         }
                         // ALTRIMENTI CERCA DI INSERIRE I VALORI SULLA TABELLA DEI PANNELLI, E QUALORA
                         // NECESSARIO VERRA' DIVISA.
