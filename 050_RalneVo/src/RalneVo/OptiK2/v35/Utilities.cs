@@ -153,7 +153,7 @@ namespace RalneVo.OptiK2.v35
 
 			//calcolo l'intero del rapporto molt 1 vs molt 2
 			value = Math.Max(value, multiplo);
-			ret = (int)(value / multiplo) ;
+			ret = (int)Math.Round(value / multiplo) ;
 
 			//ora calcolo il resto fra il massimo e il prodotto del molt minimo per l'intero trovato in precedenza
 			return Math.Abs(value - ret * multiplo) < .001;
