@@ -102,6 +102,10 @@ namespace Sequencing2
 
 				// Aggiorna l'elenco delle overlap exlusions
 				this.RemovePieces(pieces);
+
+				// Nuovo inserimento per le intersezioni, affiancato a quello appena accettato
+				this.previous = this.current;
+				this.current = new Paths.PathGroup(this.profile, this.job, type);
 			}
 
 			// Adatta la lista delle intersezioni alle informazioni recuperate dal rispetto dei tempi di fermata
