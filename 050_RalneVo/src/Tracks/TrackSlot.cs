@@ -83,14 +83,14 @@ namespace Tracks {
 			}
 			if(IsActive()) {
 				// From here on, slot holds groupIndex*2+slotIndex. This value feeds the head
-				// lookup, the rows below, LoadPasses and Slot(). Group 1, slot 1 gives 3, so the
-				// start row is 16+20+30=66.
+				// lookup, LoadPasses and Slot(). The rows below use slotIndex, so for group 1,
+				// slot 1 the start row is 16+20+10=46.
 				slot=groupIndex*2+slotIndex;
 				ParHeadStruct head=technology.GetHead(machine.GetMachineId(), slot);
 				offsetX=head.Offs0X;
 				offsetY=head.Offs0Y;
 				offsetZ=head.Offs0Z;
-				row=16+group*20+slot*10;
+				row=16+group*20+slotIndex*10;
 				StartBounds.IsEnabled=true;
 				StartBounds.MaxValue=matrix[row, 2];
 				StartBounds.MinValue=matrix[row, 3];
@@ -103,7 +103,7 @@ namespace Tracks {
 				if(timeout==0.0) {
 					timeout=10000.0;
 				}
-				row=17+group*20+slot*10;
+				row=17+group*20+slotIndex*10;
 				EndBounds.IsEnabled=true;
 				EndBounds.MaxValue=matrix[row, 2];
 				EndBounds.MinValue=matrix[row, 3];
