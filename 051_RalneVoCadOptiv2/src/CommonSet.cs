@@ -1036,7 +1036,7 @@ namespace RalneVo.CadOpti.v2
             // ------ Works di TecnoWNT.
             iIni_Db = Environment.TickCount;
             if (!bMountResource)
-                mCadWork = null;
+                mCadWorks = null;
             else if (mCadWorks == null)
             {
                 try
@@ -1315,9 +1315,9 @@ namespace RalneVo.CadOpti.v2
         // Test permette verifica scrittura prima impostazioni chiave.
         internal bool WriteFromModel(bool setLockedSection, string stLocked, bool bTest)
         {
-            // Operator precedence makes this "(not test and no piece) or no system". In test mode
-            // a missing piece does not cause the early return.
-            if (!bTest && (mCadPiece == null || !mCadPiece.IsPiece) || mCadSystem == null)
+            // A missing piece engine or system always causes the early return. In test mode a
+            // piece engine without a loaded piece does not.
+            if (mCadPiece == null || (!bTest && !mCadPiece.IsPiece) || mCadSystem == null)
                 return false;
 
             if (!File.Exists(mCadPiece.GetModelFile(CAD_PIECETYPE.Primary, false))) // Nessun file.
@@ -1798,9 +1798,9 @@ namespace RalneVo.CadOpti.v2
             if(CadType.IsNumeric(stColor, true))
                 return CadType.CastToInt(stColor, nValDef);
             Color clrpro = Color.FromName(stColor);
-            // Unknown names give a colour that differs from Color.Empty but has value 0. Such a
-            // name converts to OLE 0, black, instead of falling back to nValDef.
-            if (clrpro != Color.Empty)
+            // Unknown names give a colour that differs from Color.Empty but has value 0. Only
+            // known colours are converted; any other name falls back to nValDef.
+            if (clrpro.IsKnownColor)
                 return ColorTranslator.ToOle(clrpro);
             return nValDef;
         }
