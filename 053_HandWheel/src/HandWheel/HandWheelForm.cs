@@ -405,24 +405,24 @@ namespace HandWheel
             if ((this.externalDisplay) && !(values[0] == null))
             {
                 parts = values;
-                // Substring throws if a field is shorter than its width, so the controller must
-                // send at least 11/16/16/16 characters per field.
-                parts[0] = parts[0].Substring(0, 11);
+                // Each field is cut to at most 11/16/16/16 characters; shorter fields are padded
+                // below.
+                parts[0] = parts[0].Substring(0, System.Math.Min(11, parts[0].Length));
                 if (parts[0].Contains("</b>"))
                 {
                     parts[0] = parts[0].Substring(0, parts[0].IndexOf("</b>"));
                 }
-                parts[1] = parts[1].Substring(0, 16);
+                parts[1] = parts[1].Substring(0, System.Math.Min(16, parts[1].Length));
                 if (parts[1].Contains("</b>"))
                 {
                     parts[1] = parts[1].Substring(0, parts[1].IndexOf("</b>"));
                 }
-                parts[2] = parts[2].Substring(0, 16);
+                parts[2] = parts[2].Substring(0, System.Math.Min(16, parts[2].Length));
                 if (parts[2].Contains("</b>"))
                 {
                     parts[2] = parts[2].Substring(0, parts[2].IndexOf("</b>"));
                 }
-                parts[3] = parts[3].Substring(0, 16);
+                parts[3] = parts[3].Substring(0, System.Math.Min(16, parts[3].Length));
                 if (parts[3].Contains("</b>"))
                 {
                     parts[3] = parts[3].Substring(0, parts[3].IndexOf("</b>"));
