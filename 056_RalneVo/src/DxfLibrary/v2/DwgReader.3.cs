@@ -44,7 +44,7 @@ namespace RalneVo.DxfLibrary.v2
         {
             byte ret1 = 0;
 
-            if (dat.version >= DWG_VERSION_TYPE.R_13)
+            if (dat.version >= DWG_VERSION_TYPE.R_2000)
                 ret1 = bit_read_B(ref dat);
 
             if (ret1 == 0)
@@ -120,7 +120,6 @@ namespace RalneVo.DxfLibrary.v2
                 {
                     stRead += StringLookup.U43RJ2rilf(3854);
                     stRead += StringLookup.U43RJ2rilf(1870);
-                    length++;
                 }
 
                 else if (val < 32 || val > 126)
@@ -194,7 +193,6 @@ namespace RalneVo.DxfLibrary.v2
                 {
                     stRead += StringLookup.U43RJ2rilf(3854);
                     stRead += StringLookup.U43RJ2rilf(1870);
-                    length++;
                 }
 
                 else if (val < 32 || Char.GetUnicodeCategory(newChar) == System.Globalization.UnicodeCategory.Control)
@@ -247,7 +245,6 @@ namespace RalneVo.DxfLibrary.v2
                 {
                     stRead += StringLookup.U43RJ2rilf(3854);
                     stRead += StringLookup.U43RJ2rilf(1870);
-                    length++;
                 }
                 else if (val < 32 || val > 126)
                 {
