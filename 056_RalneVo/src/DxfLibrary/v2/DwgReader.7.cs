@@ -35,7 +35,7 @@ namespace RalneVo.DxfLibrary.v2
             {
                 PushPosition(ref dat);
 
-                spl.fit_tol = bit_read_BL(ref dat);
+                spl.fit_tol = bit_read_BD(ref dat);
 
                 if (debugWriter != null)
                     debugWriter.WriteLine((this.m_setObj.IsLanleRio ? GetPosition() : "") + "    fit_tol        " + spl.fit_tol.ToString("00.00"));
@@ -307,6 +307,16 @@ namespace RalneVo.DxfLibrary.v2
                         debugWriter.WriteLine((this.m_setObj.IsLanleRio ? GetPosition() : "") + "    width_factor    " + txt.width_factor.ToString("00.00"));
                 }
 
+                if (this.st_bit_chain.version >= DW_CAD_VERSION.cv_R2000)
+                {
+                    PushPosition(ref dat);
+
+                    txt.text_value = bit_read_TV(ref dat);
+
+                    if (debugWriter != null)
+                        debugWriter.WriteLine((this.m_setObj.IsLanleRio ? GetPosition() : "") + "    text_value      " + txt.text_value);
+                }
+
                 if (this.st_bit_chain.version < DW_CAD_VERSION.cv_R2000)
                 { 
                     PushPosition(ref dat);
@@ -335,15 +345,6 @@ namespace RalneVo.DxfLibrary.v2
                 if (debugWriter != null)
                     debugWriter.WriteLine((this.m_setObj.IsLanleRio ? GetPosition() : "") + "    generation      " + txt.generation.ToString() + " - horiz_alignment " + txt.horiz_alignment.ToString() + " - vert_alignment " + txt.vert_alignment.ToString());
 
-                if (this.st_bit_chain.version >= DW_CAD_VERSION.cv_R2000)
-                {
-                    PushPosition(ref dat);
-
-                    txt.text_value = bit_read_TV(ref dat);
-
-                    if (debugWriter != null)
-                        debugWriter.WriteLine((this.m_setObj.IsLanleRio ? GetPosition() : "") + "    text_value      " + txt.text_value);
-                }
             }
             Dwg_decode_entity_handles(ref objCurrentAll, ref dat);
             bit_read_H(ref dat, ref txt.style);
