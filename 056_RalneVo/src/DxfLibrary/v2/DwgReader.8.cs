@@ -85,7 +85,19 @@ namespace RalneVo.DxfLibrary.v2
                 bit_read_B(ref dat);
                 if (st_bit_chain.version >= BS_R2004)
                 {
-                    bit_read_BL(ref dat);
+                    long bgFlags = bit_read_BL(ref dat);
+                    if ((bgFlags & 1) != 0)
+                    {
+                        bit_read_BL(ref dat);
+                        bit_read_BS(ref dat);
+                        bit_read_BL(ref dat);
+                        byte bgColorFlag = bit_read_RC(ref dat);
+                        if ((bgColorFlag & 1) != 0)
+                            bit_read_TV(ref dat);
+                        if ((bgColorFlag & 2) != 0)
+                            bit_read_TV(ref dat);
+                        bit_read_BL(ref dat);
+                    }
                 }
             }
 
