@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using CadGeos = RalneVo.CadGeos.v2;
 using CadLib = RalneVo.CadLibrary.v2;
@@ -192,6 +193,8 @@ namespace RalneVo.DxfLibrary.v2
 				if (br != null) br.Close();
 				br = null;
 				st_bit_chain.Initialize();
+				m_setObj.WriteError(CommonSet.Err_num.ERR_PRGACCESS,
+				                    "Il file ['" + sNomeDwg + "'] non è accessibile ...", true);
 				if (debugWriter != null) debugWriter.WriteLine("ERRORE [" + ex.Message + "]");
 				return false;
 			}
@@ -294,7 +297,12 @@ namespace RalneVo.DxfLibrary.v2
 								wrT.WriteLine(s_t);
 					}
 				}
-				catch{}
+				catch(Exception ex){
+					m_setObj.WriteError(CommonSet.Err_num.ERR_PRGACCESS,
+					                    ex.Message + "\n" +
+					                    "Il file ['" + sNomeDxfT + "'] non è accessibile ...", true);
+					bRet = false;
+				}
 				if (wrT!=null) wrT.Close();
 			}
 			// Decoded objects are discarded once the lists are written, so StoreDXF cannot follow
@@ -491,11 +499,11 @@ namespace RalneVo.DxfLibrary.v2
 		private void Dxf_entity_3Dpoint(int idX, int idY, int idZ, ref CadGeos.v2.CAD_PNT3D pnt)	// Punto 3D
 		{
 			wrDXF.WriteLine(idX.ToString());
-			wrDXF.WriteLine(pnt.x);
+			wrDXF.WriteLine(pnt.x.ToString(CultureInfo.InvariantCulture));
 			wrDXF.WriteLine(idY.ToString());
-			wrDXF.WriteLine(pnt.y);
+			wrDXF.WriteLine(pnt.y.ToString(CultureInfo.InvariantCulture));
 			wrDXF.WriteLine(idZ.ToString());
-			wrDXF.WriteLine(pnt.z);
+			wrDXF.WriteLine(pnt.z.ToString(CultureInfo.InvariantCulture));
 		}
 
 		private void Dxf_entity_point()		// punto
