@@ -346,9 +346,9 @@ namespace RalneVo.DxfLibrary.v2
 					if (this.groupCode == 8)
 						layer = this.code;
 					else if (this.groupCode == 1)
-						text = this.code;
+						text = temp + this.code;
 					else if (this.groupCode == 3)
-						temp = this.code;
+						temp += this.code;
 					else if (this.groupCode == 7)
 						stileTestoStrg = this.code;
 					else if (this.groupCode == 71)
