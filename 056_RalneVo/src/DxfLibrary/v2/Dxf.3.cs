@@ -600,11 +600,11 @@ namespace RalneVo.DxfLibrary.v2 {
             if (!bLayOk && m_setObj.bConnette && !m_setObj.m_ImportMinimal && entityArray.Count > 0) {
                if (!ep.IsClosed(m_setObj.mEpsQuote, CAD_PLANE.XYZ, false)) {
                   if (m_setObj.CanConnectLayer(ep.nameLayer)) {
-                     // Only the most recent entity with the same layer, face and no LayerPiece is
+                     // Only the most recent polyline with the same layer, face and no LayerPiece is
                      // a candidate, so joining follows the order of reading.
                      iConnect = entityArray.FindLastIndex(new Predicate<Entity>(
                         delegate(Entity entity) {
-                           return entity.nameLayer.Equals(ep.nameLayer) && !entity.LayerPiece && entity.numFaccia == ep.numFaccia;
+                           return entity is EntityPOLI && entity.nameLayer.Equals(ep.nameLayer) && !entity.LayerPiece && entity.numFaccia == ep.numFaccia;
                         }
                         )
                      );
@@ -730,7 +730,7 @@ namespace RalneVo.DxfLibrary.v2 {
                m_setObj.QuoteIngToUsc(ePoly.vect, ePoly.thickness, ref pBase);
 
                // Controlla coincidenza con punto precedente.
-               dCorda = GeoMath.GeoDistancePntToPnt(CAD_PLANE.XY, pBase, pPrec);
+               dCorda = GeoMath.GeoDistancePntToPnt(CAD_PLANE.XYZ, pBase, pPrec);
                // Coincident points are skipped. There is no bulge to carry in the 3D path.
                if (dCorda < 1e-5f) {
                   // I punti coincidono.
