@@ -186,7 +186,7 @@ namespace RalneVo.DxfLibrary.v2
                         // tests fail. With delta 0.1 that gives 1.0, above the limit, so only the
                         // first matching pair of ends is used.
                         dist = bTrovati ? delta * 10 : GeoMath.GeoDistancePntToPnt(CAD_PLANE.PLXY, pntEnd, pnttestEnd);
-                        if (dist <= delta)
+                        if (!bTrovati && dist <= delta)
                         {
                             // poli2 runs the other way. Reversing it makes its matched end the
                             // start, so its vertices can still be appended after poli1.
@@ -195,7 +195,7 @@ namespace RalneVo.DxfLibrary.v2
                             bTrovati = true;
                         }
                         dist = bTrovati ? delta * 10 : GeoMath.GeoDistancePntToPnt(CAD_PLANE.PLXY, pntBeg, pnttestBeg);
-                        if (dist <= delta) 
+                        if (!bTrovati && dist <= delta) 
                         {
                             // Both starts meet. Reversing poli1 turns its start into its end, so
                             // poli2 can be appended unchanged. vl was taken from the points before
@@ -206,7 +206,7 @@ namespace RalneVo.DxfLibrary.v2
                         
                         }
                         dist = bTrovati ? delta * 10 : GeoMath.GeoDistancePntToPnt(CAD_PLANE.PLXY, pntBeg, pnttestEnd);
-                        if (dist <= delta) 
+                        if (!bTrovati && dist <= delta) 
                         {
                             // poli2's end meets poli1's start. Here poli1 is moved onto poli2 and
                             // poli2's vertices go in front of poli1's, not after them.
@@ -390,7 +390,7 @@ namespace RalneVo.DxfLibrary.v2
                         {
                             bElim = true;
                         }
-                        else { area = 2 * Math.PI * ((EntityARC)entEle).entity.rad * ((EntityARC)entEle).entity.rad; }
+                        else { area = Math.PI * ((EntityARC)entEle).entity.rad * ((EntityARC)entEle).entity.rad; }
                     }
                 }
                 else if (entEle is EntityPOLI)
