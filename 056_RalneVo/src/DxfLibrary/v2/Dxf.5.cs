@@ -637,11 +637,17 @@ namespace RalneVo.DxfLibrary.v2
 									{
 										rectApp = ( (EntitySPLINE)entAppo ).EntityToRect();
 									}
+									else if( entAppo is EntityLINE )
+									{
+										rectApp = ( (EntityLINE)entAppo ).EntityToRect();
+									}
+									else if( entAppo is EntityCONICA )
+									{
+										CadPoli.ArcConicaToRect( ( (EntityCONICA)entAppo ).entity, ref rectApp );
+									}
 									else
 									{
-										// Every entity other than ARC and SPLINE is cast to
-										// EntityPOLI here, so a LINE or CONICA reaching this
-										// branch in format 3 is not handled by a matching cast.
+										// The remaining entity here is a polyline.
 										rectApp = ( (EntityPOLI)entAppo ).EntityToRect();
 									}
 									line.p1 = rectApp.LC; m_setObj.QuoteIngToUsc( m_zeroPan, entAppo.numFaccia, ref line.p1 );
@@ -959,7 +965,7 @@ namespace RalneVo.DxfLibrary.v2
 												else if( m_outFormat == 3 )
 												{
 													code = "X" + CadType.FormattaQuota( line.p2.x, m_setObj.nDecimaliTxt, '.' ) +
-															",Y" + CadType.FormattaQuota( line.p2.y, m_setObj.nDecimaliTxt, '.' ) + "M72";
+															",Y" + CadType.FormattaQuota( line.p2.y, m_setObj.nDecimaliTxt, '.' ) + ",";
 												}
 												pi = line.p2;
 											}
@@ -1688,7 +1694,7 @@ namespace RalneVo.DxfLibrary.v2
 									// An unknown block is referenced by its trimmed, lowercased
 									// name, with spaces replaced by '~'.
 									codeBis = ( (EntityMACRO)entAppo ).nameBlock.Trim().ToLowerInvariant();
-									codeBis = codeBis.Replace( ' ', '~' ) + "';";
+									codeBis = "'" + codeBis.Replace( ' ', '~' ) + "'";
 									code += "," + ( 8098 ).ToString() + "," + codeBis + ";" + "\n";
 								}
 								if( chType >= 0 ) code += m_setObj.LeggiTecnologiaBlock( chType, iNextLayer, (EntityMACRO)entAppo, true );
