@@ -775,11 +775,14 @@ namespace RalneVo.DxfLibrary.v2
 			{
 				dxfReader.Close();
 				sw.Close();
+				dxfReader = null;
+				sw = null;
+				return false;
 			}
 
 			dxfReader = null;
 			sw = null;
-			// Read errors after both files are open are caught, and the method still returns true.
+			// Read errors after both files are open are caught, and the method returns false.
 			// numElements holds only the names written before the failure.
 			return true;
 		}
@@ -910,6 +913,9 @@ namespace RalneVo.DxfLibrary.v2
 			{
 				dxfReader.Close();
 				sw.Close();
+				dxfReader = null;
+				sw = null;
+				return false;
 			}
 
 			dxfReader = null;
@@ -980,12 +986,12 @@ namespace RalneVo.DxfLibrary.v2
 			CAD_PLANE wPlane = CAD_PLANE.NO_PNL;
 			m_setObj.AdjustVect(ref vectN);
 			// The point is dropped when the normal gives no usable plane. Unless bAltezza3D is
-			// set, it is also dropped when the plane is not XY. Returning false sets bNoError in
-			// ReadEntities, which ends parsing.
+			// set, it is also dropped when the plane is not XY. The point is skipped and reading
+			// goes on.
 			if (CadFace.FaceSet(vectN, ref wPlane, ref face) == 0 || wPlane == CAD_PLANE.NO_PNL || (!m_setObj.bAltezza3D && wPlane != CAD_PLANE.XY_PLN))
 			{
 				if (m_setObj.IsVerbose) m_setObj.AppendFileReport("Point " + layer + " escluso." + CommonSet.m_sEOL);
-				return false;
+				return true;
 			}
 
 			// The elevation is added before the conversion to the work coordinate system, so it
