@@ -248,9 +248,9 @@ namespace RalneVo.DxfLibrary.v2
             }
 
             sout += "r:";
-            sout += CadType.FormattaQuota(this.entity.sp.x, (short)4, '.') + "    ";
-            sout += CadType.FormattaQuota(this.entity.sp.y, (short)4, '.') + "    ";
-            sout += CadType.FormattaQuota(this.entity.sp.z, (short)4, '.') + "    ";
+            sout += CadType.FormattaQuota(this.entity.cp.x, (short)4, '.') + "    ";
+            sout += CadType.FormattaQuota(this.entity.cp.y, (short)4, '.') + "    ";
+            sout += CadType.FormattaQuota(this.entity.cp.z, (short)4, '.') + "    ";
             sout += CadType.FormattaQuota(this.entity.rad, (short)4, '.');
 
             return sout;
