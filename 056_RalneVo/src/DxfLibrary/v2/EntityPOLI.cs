@@ -178,11 +178,11 @@ namespace RalneVo.DxfLibrary.v2
 						qLen=GeoMath.GeoDistancePntToPnt(CAD_PLANE.XY,l3d.p2,l3dExt1.p2);
 						if(qLen<=qEpClose) return true;
 					}
+					// Adjacent elements always touch at their shared vertex, so they are not
+					// counted as an intersection.
+					if(j==(i+1)) continue;
 					if(typ1==0 && typ2==0)
 					{
-						// Adjacent segments always touch at their shared vertex, so they are not
-						// counted as an intersection.
-						if(j==(i+1)) continue;
 						if(CadPnt.PntIntLinLin(l3dExt1,l3d,qResid,ref intPnt)==CAD_RESOLTYPE.CONFIRMED) return true;
 					}
 					else if (typ1 == 0)
@@ -280,7 +280,7 @@ namespace RalneVo.DxfLibrary.v2
 					}
 					else obj.QuoteIngToUsc(pAppo,numFaccia,ref pEnd);
 				}
-				else if(et is EntityLINE || et is EntityARC)
+				else if(et is EntityLINE || et is EntityARC || et is EntityVERTEX)
 				{
 					obj.QuoteIngToUsc(pAppo,numFaccia,ref pEnd);
 				}
