@@ -52,12 +52,13 @@ namespace RalneVo.DxfLibrary.v2
         }
 
         /// <summary>
-        /// Only the alignment line moves; Position stays where it was.
+        /// The alignment line and Position move together.
         /// </summary>
         internal override void Move(CAD_PNT3D pnt)
         {
             this.entityAlign.p1.PntAdd(pnt);
             this.entityAlign.p2.PntAdd(pnt);
+            this.Position.PntAdd(pnt);
         }
         /// <summary>
         /// The box spans the alignment line and is then enlarged by the text height along y; with
