@@ -462,6 +462,8 @@ namespace RalneVo.WSC.v2
 							if(vent.PodRotation==PodRotationMode.Rotate)
 							{
 								ComputeRotantData(trav,vent,ref xMinVent,ref xMaxVent,ref yMinVent,ref yMaxVent,out PointF A,out PointF B,out PointF C,out PointF D);
+								sizeXVent=xMaxVent-xMinVent;
+								sizeYVent=yMaxVent-yMinVent;
 								Rectangle suckPie=new Rectangle(new Point((int)xMinVent*RF_LINEARE,(int)yMinVent*RF_LINEARE),new Size((int)sizeXVent*RF_LINEARE,(int)sizeYVent*RF_LINEARE));
 								if(cutArea.IntersectsWith(suckPie)==true)
 								{
@@ -575,8 +577,8 @@ namespace RalneVo.WSC.v2
 				// The corrector comes from the spindle that the tool position refers to, and
 				// RelativeSpindle is 1-based.
 				short corrPos=_parTech.ParCorrector[g-1].Corrector[toolPosition-1].RelativeSpindle;
-				double correctorX=_parTech.ParCorrector[g-1].Spindle[corrPos-1].CorrectorX;
-				double correctorY=_parTech.ParCorrector[g-1].Spindle[corrPos-1].CorrectorY;
+				double correctorX=corrPos>0?_parTech.ParCorrector[g-1].Spindle[corrPos-1].CorrectorX:0;
+				double correctorY=corrPos>0?_parTech.ParCorrector[g-1].Spindle[corrPos-1].CorrectorY:0;
 				double toolRadius=((double[])((Tool)_dbToolHash[toolId])["diameter"].Value)[0]/2;
 				
 				qx=tempPezzo.qX-correctorX-_parTech.ParMachine[0].ParHead[0].Offs0X;
@@ -658,7 +660,7 @@ namespace RalneVo.WSC.v2
 			{
 				doc.WriteMovePen(qxFin,qyFin,0);
 			}
-			qxPre=qxFin;qxPre=qyFin;
+			qxPre=qxFin;qyPre=qyFin;
 		}
 
 		/// <summary>
@@ -929,7 +931,7 @@ namespace RalneVo.WSC.v2
 						{
 							if(ElaboraProfilo(ref mLavorazioni,i))
 							{
-								i++;
+								continue;
 							}
 						}
 					}
