@@ -121,7 +121,7 @@ namespace RalneVo.WSC.v2
             {
                 if (Math.Abs(xFactor) > Math.Abs(yFactor))
                 {
-                    xFactor = xFactor / Math.Abs(xFactor) * yFactor;
+                    xFactor = xFactor / Math.Abs(xFactor) * Math.Abs(yFactor);
                     panel1.Width = (int)(xBench * xFactor);
                 }
                 else
@@ -176,11 +176,14 @@ namespace RalneVo.WSC.v2
                                     // A PD line with fewer than two numbers is skipped and the
                                     // profile goes on.
                                     if (tokens.Length < 3) { continue; }
-                                    x = (float.Parse(tokens[1]) * xFactor);
-                                    y = (float.Parse(tokens[2]) * yFactor);
-                                    PointF newPoint = new PointF((float)x, (float)y);
-                                    oldPoint = newPoint;
-                                    sequence.Add(newPoint);
+                                    for (int k = 1; k + 1 < tokens.Length && tokens[k + 1].Length > 0; k += 2)
+                                    {
+                                        x = (float.Parse(tokens[k]) * xFactor);
+                                        y = (float.Parse(tokens[k + 1]) * yFactor);
+                                        PointF newPoint = new PointF((float)x, (float)y);
+                                        oldPoint = newPoint;
+                                        sequence.Add(newPoint);
+                                    }
                                 }
                                 else if (line.StartsWith("CI"))
                                 {
