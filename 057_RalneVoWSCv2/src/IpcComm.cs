@@ -798,6 +798,7 @@ namespace RalneVo.WSC.v2
 			{
 				value = rk.GetValue(null);
 			}
+			rk.Close();
 			CultureInfo[] ciList = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
 			foreach (CultureInfo ci in ciList)
 			{
@@ -1338,7 +1339,7 @@ namespace RalneVo.WSC.v2
             {
                 for (int i = 0; i < arrlength; i++)
                 {
-                    data[i + j * IPC_MAX_NUM_DEV_MX] = br.ReadInt16();
+                    data[i] = ms.Position < ms.Length ? br.ReadInt16() : (short)0;
                 }
 
                 mIPCWscDevicesStatus.SendData(0, ref data[0], data.Length);
@@ -1610,9 +1611,9 @@ namespace RalneVo.WSC.v2
 			br = new BinaryReader(ms);
 			#endregion
 			// Each field needs 172 bytes (86 shorts): eight sub-fields of X, Y and kind plus three
-			// ints, which adds up when OffSetX and OffSetY are 8 bytes each. Fields.Length / 2 *
-			// 172 equals that total for an even count; for example, 4 fields give 344 shorts.
-			int n = cnc.parTech.ParMachine[0].Fields.Length / 2 * 172;
+			// ints, which adds up when OffSetX and OffSetY are 8 bytes each. Fields.Length * 172 /
+			// 2 equals that total; for example, 4 fields give 344 shorts.
+			int n = cnc.parTech.ParMachine[0].Fields.Length * 172 / 2;
 			short[] data = new short[n];
 			for (int i = 0; i < data.Length; i++)
 			{
@@ -2226,7 +2227,7 @@ namespace RalneVo.WSC.v2
 
 				case MS_SETACTUALWORK:
 					{
-						if (cnc.comLf != null && !cnc.comLf.ListInRun)
+						if (cnc.comLf == null || !cnc.comLf.ListInRun)
 						{
 							MessageBox.Show("Invalid IPC Command, MS_SETACTUALWORK can't be processed because list in not start");
 							CommandExecutionFailed();
@@ -2304,6 +2305,11 @@ namespace RalneVo.WSC.v2
 					break;
 
 				case MS_STARTTIMER:
+					if (cnc.comLf == null)
+					{
+						CommandExecutionFailed();
+						return;
+					}
 					cnc.comLf.programList.StartTimer();
 					break;
 
@@ -2328,6 +2334,11 @@ namespace RalneVo.WSC.v2
 					break;
 
 				case MS_HOLDTIMER:
+					if (cnc.comLf == null)
+					{
+						CommandExecutionFailed();
+						return;
+					}
 					cnc.comLf.programList.HoldTimer();
 					break;
 
