@@ -30,7 +30,7 @@ namespace RalneVo.WSC.v2
 			}	
 		}
 
-		private Microsoft.Win32.RegistryKey regRec = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("RalneVo").CreateSubKey("Nesting");
+		private Microsoft.Win32.RegistryKey regRec = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\RalneVo\Nesting");
 
 		public bool MDIClosed
 		{
@@ -130,6 +130,11 @@ namespace RalneVo.WSC.v2
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if(regRec != null)
+				{
+					regRec.Close();
+					regRec = null;
 				}
 			}
 			base.Dispose( disposing );
