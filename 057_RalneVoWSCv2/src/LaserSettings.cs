@@ -120,7 +120,8 @@ namespace RalneVo.WSC.v2
                     path = DefaultPath;
                 }
                 // For example, C:\Tmp\ plus the default name gives C:\Tmp\\Laser.hp, which the
-                // Replace turns into C:\Tmp\Laser.hp.
+                // Replace turns into C:\Tmp\Laser.hp. A leading \\ of a network share is kept.
+                bool networkPath = path.StartsWith("\\\\");
                 path+="\\";
                 if(EnablePersonalizedName)
                 {
@@ -131,6 +132,10 @@ namespace RalneVo.WSC.v2
                     path+=DEFAULT_LASER_NAME;
                 }
                 path=path.Replace("\\\\","\\");
+                if(networkPath)
+                {
+                    path = "\\" + path;
+                }
                 return path;
 
             }
