@@ -257,7 +257,7 @@ public partial class ListUserCtrl : System.Windows.Forms.UserControl
                 loading = false;
             }
         }
-        else if(cnc.IsBenchEnabled()) {
+        else if(cnc.BenchCtrl != null) {
             cnc.BenchCtrl.Visible = false;
         }
 
@@ -1266,7 +1266,7 @@ public partial class ListUserCtrl : System.Windows.Forms.UserControl
     {
         // On success the result is written to both the bench control and the list, and the bench
         // is marked modified.
-        if(cnc.IsBenchEnabled() && (cnc.benchManager is not null || cnc.BenchCtrl is null)){
+        if(cnc.IsBenchEnabled() && (cnc.benchManager is not null && cnc.BenchCtrl is not null)){
             Cursor.Current = Cursors.WaitCursor;
             UpdateBenchDataForComputePositioning();
             BenchPosition newPos = new BenchPosition();
@@ -1863,7 +1863,7 @@ public partial class ListUserCtrl : System.Windows.Forms.UserControl
                         // If saving fails on Yes, the close is cancelled. When the last open list
                         // closes, the board's list, display and laser buttons are turned off.
                         if(this.SaveListAs(programList.FileName, 0)) {
-                            parent.AddRecentFile(this.saveList.FileName);
+                            parent.AddRecentFile(programList.FileName != "" ? programList.FileName : this.saveList.FileName);
                             if(parent.OpenedLists == 1) {
                                 parent.DisableListButtons();
                                 parent.AbilDisplay(false);
