@@ -208,7 +208,7 @@ namespace RalneVo.WSC.v2
         /// <summary>
         /// This returns the first control on the selected tab's panel. On the manufacturer tab that
         /// control is not a ListUserCtrl, so the cast fails and the first open list is returned
-        /// instead.
+        /// instead, or null when no list is open.
         /// </summary>
         internal ListUserCtrl GetActiveList()
         {   if (tabControl1.SelectedTab == null ||
@@ -221,7 +221,7 @@ namespace RalneVo.WSC.v2
             }
             catch
             {
-            return _lists[0];
+            return _lists.Count > 0 ? _lists[0] : null;
             }
         }
 
@@ -555,7 +555,7 @@ namespace RalneVo.WSC.v2
             int deltaAccelCounter = 0;
             if (list != null)
             {
-                for (int i = 0; i < list.Rows; i++)
+                for (int i = 0; i + deltaAccelCounter < list.Rows; i++)
                 {
                     // The row read is i + deltaAccelCounter. A skipped row raises
                     // deltaAccelCounter and undoes the coming i++, so the next pass reads the next
@@ -610,7 +610,7 @@ namespace RalneVo.WSC.v2
             int deltaAccelCounter = 0;
             if (list != null)
             {
-                for (int i = 0; i < list.Rows; i++)
+                for (int i = 0; i + deltaAccelCounter < list.Rows; i++)
                 {
                     prog = (RowData)list.programList.Rows[i + deltaAccelCounter];
 
@@ -655,7 +655,7 @@ namespace RalneVo.WSC.v2
             double y = 0;
             if (list != null)
             {
-                for (int i = 0; i < list.Rows; i++)
+                for (int i = 0; i + deltaAccelCounter < list.Rows; i++)
                 {
                     prog = (RowData)list.programList.Rows[i + deltaAccelCounter];
 
