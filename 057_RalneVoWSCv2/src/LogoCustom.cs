@@ -36,7 +36,7 @@ namespace RalneVo.WSC.v2
             }
 			// Collapses the doubled separator produced when the config directory already ends with
 			// a backslash.
-			_logoFile = _logoFile.Replace("\\\\","\\");
+			_logoFile = (_logoFile.StartsWith("\\\\") ? "\\" : "") + _logoFile.Replace("\\\\","\\");
 		}
 		public LogoCustom():base()
 		{
@@ -53,6 +53,7 @@ namespace RalneVo.WSC.v2
 				{
 					logoCustomer.Visible = false;
 					MessageBox.Show("Custom Logo Size is out of bound (256x256 pixel). File " + _logoFile + " must be resize.");
+					img.Dispose();
 					return;
 				}
 				imgListLogoCustomer.ImageSize = img.Size;
@@ -67,6 +68,7 @@ namespace RalneVo.WSC.v2
                 }
 				logoCustomer.Image = imgListLogoCustomer.Images[0];
 				logoCustomer.Size = img.Size;
+				img.Dispose();
 				// Keeps the control's right and bottom edges on the picture's edges.
 				this.Width = logoCustomer.Left + logoCustomer.Width;
 				this.Height = logoCustomer.Top + logoCustomer.Height;
@@ -128,7 +130,7 @@ namespace RalneVo.WSC.v2
 			// 
 			// imgListLogoCustomer
 			// 
-			this.imgListLogoCustomer.ColorDepth = System.Windows.Forms.ColorDepth.Depth8Bit;
+			this.imgListLogoCustomer.ColorDepth = System.Windows.Forms.ColorDepth.Depth32Bit;
 			this.imgListLogoCustomer.ImageSize = new System.Drawing.Size(147, 45);
 			this.imgListLogoCustomer.TransparentColor = System.Drawing.Color.White;
 			// 
