@@ -104,8 +104,8 @@ namespace Machines
             machineGrid.Update();
             foreach (Infragistics.Win.UltraWinGrid.UltraGridRow gr in machineGrid.Rows)
             {
-                // Keyed by the message text, so two machines with equal messages make Add throw.
-                gridRowHash.Add(gr.Cells[2].Value, gr);
+                // Keyed by the message text, so of two machines with equal messages the later row is kept.
+                gridRowHash[gr.Cells[2].Value] = gr;
             }
             #endregion
 
@@ -242,13 +242,13 @@ namespace Machines
 		private void readColWidthFromReg() {
 			// CreateSubKey opens the path and creates any missing level. Values col0, col1, ...
 			// are matched to columns by position.
-			RegistryKey colkey=Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("RalneVo").CreateSubKey("StateMachines").CreateSubKey("Columns");
-
-			int colno=0;
-			foreach(Infragistics.Win.UltraWinGrid.UltraGridColumn uc in machineGrid.DisplayLayout.Bands[0].Columns) {
-				// A stored value that is not an integer makes int.Parse throw.
-				uc.Width=int.Parse(readReg(colkey,"col"+colno.ToString(),uc.Width.ToString()));
-				colno++;
+			using (RegistryKey colkey=Registry.CurrentUser.CreateSubKey("Software\\RalneVo\\StateMachines\\Columns")) {
+				int colno=0;
+				foreach(Infragistics.Win.UltraWinGrid.UltraGridColumn uc in machineGrid.DisplayLayout.Bands[0].Columns) {
+					// A stored value that is not an integer makes int.Parse throw.
+					uc.Width=int.Parse(readReg(colkey,"col"+colno.ToString(),uc.Width.ToString()));
+					colno++;
+				}
 			}
 		}
 
@@ -256,15 +256,15 @@ namespace Machines
 		/// Scrive la larghezza delle colonne nel registry
 		/// </summary>
 		private void writeColWidthToReg() {
-			RegistryKey colkey=Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("RalneVo").CreateSubKey("StateMachines").CreateSubKey("Columns");
-
-			int colno=0;
-			// Widths are saved only when the grid holds more than one row. With zero or one rows
-			// the widths saved earlier stay.
-			if(machineGrid!=null && machineGrid.Rows.Count>1) {
-				foreach(Infragistics.Win.UltraWinGrid.UltraGridColumn uc in machineGrid.DisplayLayout.Bands[0].Columns) {
-					colkey.SetValue("col"+colno.ToString(),uc.Width);
-					colno++;
+			using (RegistryKey colkey=Registry.CurrentUser.CreateSubKey("Software\\RalneVo\\StateMachines\\Columns")) {
+				int colno=0;
+				// Widths are saved only when the grid holds more than one row. With zero or one rows
+				// the widths saved earlier stay.
+				if(machineGrid!=null && machineGrid.Rows.Count>1) {
+					foreach(Infragistics.Win.UltraWinGrid.UltraGridColumn uc in machineGrid.DisplayLayout.Bands[0].Columns) {
+						colkey.SetValue("col"+colno.ToString(),uc.Width);
+						colno++;
+					}
 				}
 			}
 		}
