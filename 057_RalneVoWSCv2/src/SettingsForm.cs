@@ -1958,6 +1958,7 @@ namespace RalneVo.WSC.v2
             this.chkDisabledDisplayList.TabIndex=2;
             this.chkDisabledDisplayList.Text="!2371Disabled DisplayList in Drawing";
             this.chkDisabledDisplayList.UseVisualStyleBackColor=true;
+            this.chkDisabledDisplayList.CheckedChanged += new System.EventHandler(this.BancoDrawSettings_Changed);
             // 
             // chkEnabledTurnbuckleHookupToProfile
             // 
