@@ -75,7 +75,8 @@ namespace RalneVo.WSC.v2
             string err = string.Empty;
             delegateCmd = new OpenSynDelegate(OpenSynopticFun);
 
-            InstantiateSynoptic(ref err);
+            if (!InstantiateSynoptic(ref err))
+                throw new InvalidOperationException(err);
 
             // Initializes DoubleBuffer
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -179,7 +180,7 @@ namespace RalneVo.WSC.v2
                 synViewer.OcxState = ((AxHost.State)(resources.GetObject("synViewer.OcxState")));
                 // The viewer starts 25 pixels down, so 25 is taken off the height to fill the rest
                 // of the form.
-                synViewer.Size = new System.Drawing.Size(Width, Height - 25);
+                synViewer.Size = new System.Drawing.Size(ClientSize.Width, ClientSize.Height - 25);
                 synViewer.TabIndex = 0;
 
                 Controls.Add(synViewer);
