@@ -147,7 +147,9 @@ namespace RalneVo.WSC.v2
 				// and the tooltip is editable only while there is an icon.
 				if (temp.iconName != "" && File.Exists(PrinefenIni.GetDirWsc()+"\\"+temp.iconName))
 				{
+					Image oldImage = toolImage.Image;
 					toolImage.Image = Image.FromFile(PrinefenIni.GetDirWsc()+"\\"+temp.iconName);
+					if (oldImage != null) oldImage.Dispose();
 					toolTip.Enabled = true;
 				}
 				else
@@ -352,12 +354,16 @@ namespace RalneVo.WSC.v2
 
 		private void btnChangeIcon_Click(object sender, System.EventArgs e)
 		{
-			ToolbarIcons ti = new ToolbarIcons(_cnc);
-			if (ti.ShowDialog() == DialogResult.OK && ti.IconName!="")
+			using (ToolbarIcons ti = new ToolbarIcons(_cnc))
 			{
-				toolImage.Image = Image.FromFile(PrinefenIni.GetDirWsc() + "\\" + ti.IconName);
-				((RalneVo.WscSettings.v2.Tool)toolList.SelectedItem).iconName = ti.IconName;
-				this.toolTip.Enabled = true;
+				if (ti.ShowDialog() == DialogResult.OK && ti.IconName!="")
+				{
+					Image oldImage = toolImage.Image;
+					toolImage.Image = Image.FromFile(PrinefenIni.GetDirWsc() + "\\" + ti.IconName);
+					if (oldImage != null) oldImage.Dispose();
+					((RalneVo.WscSettings.v2.Tool)toolList.SelectedItem).iconName = ti.IconName;
+					this.toolTip.Enabled = true;
+				}
 			}
 		}
 
