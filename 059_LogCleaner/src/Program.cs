@@ -55,7 +55,14 @@ namespace LogCleaner
                         // Files exactly at the limit are kept.
                         if (interval.TotalHours > MaxFileAgeHours)
                         {
-                            File.Delete(fileName);
+                            try
+                            {
+                                File.Delete(fileName);
+                            }
+                            catch (IOException)
+                            {
+                                // File still in use; it is tried again on the next pass.
+                            }
                         }
                     }
                     TimeCounter = 60;
