@@ -533,10 +533,10 @@ namespace FlashNest
 			ln.StartPoint = cArc1.CenterPoint.GetCopy();
 			ln.EndPoint = cArc2.CenterPoint.GetCopy();
 			double d = ln.mGetLenght();
-			// Distances are compared after rounding to 3 decimals. The nested test uses r1 − r2
-			// without Abs, so it only rejects when r1 ≥ r2. Coincident centers give d=0 and the
+			// Distances are compared after rounding to 3 decimals. The nested test uses |r1 − r2|,
+			// so it rejects either circle lying inside the other. Coincident centers give d=0 and the
 			// division below produces non-finite values.
-			if (Math.Round(d, 3) > Math.Round(r1 + r2, 3) || Math.Round(d, 3) < Math.Round(r1 - r2, 3))
+			if (Math.Round(d, 3) > Math.Round(r1 + r2, 3) || Math.Round(d, 3) < Math.Round(Math.Abs(r1 - r2), 3))
 			{
 				return null;
 			}
