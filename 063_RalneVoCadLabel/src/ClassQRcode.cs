@@ -80,7 +80,15 @@ namespace RalneVo.CadLabel
 					if (!QRencoder.Encode(CorrectedStringToEncode)) {
 						break;
 					}
-					ResultBitmap = new Bitmap(QRencoder.CreateQRCodeBitmap(new SolidBrush(BackColor), new SolidBrush(ForeColor)));
+					if (ResultBitmap != null) {
+						ResultBitmap.Dispose();
+						ResultBitmap = null;
+					}
+					using (SolidBrush BackBrush = new SolidBrush(BackColor))
+					using (SolidBrush ForeBrush = new SolidBrush(ForeColor))
+					using (Bitmap QrBitmap = QRencoder.CreateQRCodeBitmap(BackBrush, ForeBrush)) {
+						ResultBitmap = new Bitmap(QrBitmap);
+					}
 					if ((ResultBitmap == null || Iter > 0 || this.Width <= 0 || ResultBitmap.Width == this.Width)) {
 						break;
 					}
