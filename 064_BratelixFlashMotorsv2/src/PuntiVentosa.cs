@@ -128,6 +128,7 @@ namespace Bratelix.FlashMotors.v2
                 _PuntoBaseXC = PuntoBaseX[0] + pp.BaseLength / 2.0d;
                 _PuntoBaseYC = PuntoBaseY[0] - pp.BaseHeight / 2.0d;
                 _Type = value;
+                _BaseRotation = 0.0d;
             }
         }
 
