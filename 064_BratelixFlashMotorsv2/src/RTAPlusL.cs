@@ -229,7 +229,7 @@ namespace Bratelix.FlashMotors.v2
                 // so "12,5" would read as 12.
                 Response = Response.Replace(",", ".");
 
-                for (int a = 0; a <= (MainModule.SARails + MainModule.TRRails + MainModule.NUMSEMIAREE + 1); a++)
+                for (int a = 0; a <= (MainModule.SARails + MainModule.TRRails + MainModule.NUMSEMIAREE - 1); a++)
                 {
                     if (MainModule.GetButtonAxe(a + 1).BackColor == Color.Green || MainModule.GetButtonAxe(Index + 1).BackColor == Color.Red)
                     {
@@ -410,7 +410,7 @@ namespace Bratelix.FlashMotors.v2
 
                 if (OverTravel)
                 {
-                    Interaction.MsgBox(MainModule.FWMessage("339-Over travel during one bench movement") + " Servo #" + MainModule.AddressSlave.ToString().Trim() + " Pos:" + MainModule.MainForm.txtVelox.Text, MsgBoxStyle.Critical, "FlashMotor");
+                    Interaction.MsgBox(MainModule.FWMessage("339-Over travel during one bench movement") + " Servo #" + MainModule.AddressSlave.ToString().Trim() + " Pos:" + q.ToString().Trim(), MsgBoxStyle.Critical, "FlashMotor");
                     EmergencyStop();
                     return;
                 }
