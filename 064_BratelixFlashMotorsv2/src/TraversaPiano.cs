@@ -95,9 +95,9 @@ namespace Bratelix.FlashMotors.v2
                 _DimensionXRail = value;
                 try
                 {
-                    // Subtracts half the new length from whatever PositionX holds now. Example:
-                    // PositionX 400 and value 200 gives 300.
-                    MainModule.gBenchPositionsReturn[RailId - 1].PositionX = MainModule.gBenchPositionsReturn[RailId - 1].PositionX - value / 2.0d;
+                    // Subtracts half the new length from the stored rail centre. Example:
+                    // centre 500 and value 200 gives 400.
+                    MainModule.gBenchPositionsReturn[RailId - 1].PositionX = _XRailPosition - value / 2.0d;
                 }
                 catch (Exception ex)
                 {
