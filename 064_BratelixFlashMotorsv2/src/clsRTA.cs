@@ -1337,7 +1337,7 @@ namespace Bratelix.FlashMotors.v2
 								MainModule.MaskSlave = Mask;
 								MainModule.m_strToSend = CreaPacchetto(SlaveCur, MainModule.RtaCommand.cmdRDABSPOS);
 								InviaSuSerialeRTA(ref m_StrReceive);
-								ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdRDABSPOS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
+								ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdRDABSPOS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
 								if ((ComRet != MainModule.comReturn.ComOk)) {
 									MainModule.SerialError = true;
 									return;
@@ -1398,6 +1398,7 @@ namespace Bratelix.FlashMotors.v2
 			// The log is appended, never overwritten, and every early return below closes the
 			// writer first.
 			StreamWriter sw = new StreamWriter(MainModule.MainFolder + "\\..\\System\\Plain\\LogBeltPrecision.txt", true);
+			try {
 
 			sw.Write(DateAndTime.Now.ToString() + "\r\n");
 
@@ -1484,7 +1485,7 @@ namespace Bratelix.FlashMotors.v2
 							MainModule.MaskSlave = Mask;
 							MainModule.m_strToSend = CreaPacchetto(SlaveCur, MainModule.RtaCommand.cmdRDABSPOS);
 							InviaSuSerialeRTA(ref m_StrReceive);
-							ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdRDABSPOS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
+							ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdRDABSPOS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
 							if ((ComRet != MainModule.comReturn.ComOk)) {
 								sw.Close();
 								MainModule.SerialError = true;
@@ -1548,7 +1549,10 @@ namespace Bratelix.FlashMotors.v2
 
 			// New references and resolutions are persisted before the log is closed.
 			MainModule.SaveParameters();
-			sw.Close();
+			}
+			finally {
+				sw.Close();
+			}
 
 			DMasks = new IpcDispMasks();
 
