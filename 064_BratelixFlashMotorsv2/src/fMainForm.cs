@@ -23,15 +23,15 @@ namespace Bratelix.FlashMotors.v2
         }
 
         [DllImport("SHELL32.DLL", EntryPoint = "ShellExecuteA", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true)]
-        public static extern long ShellEx(
-                    long hwnd,
+        public static extern IntPtr ShellEx(
+                    IntPtr hwnd,
             [MarshalAs(UnmanagedType.VBByRefStr)]
         ref string lpszOp,
             [MarshalAs(UnmanagedType.VBByRefStr)]
         ref string lpszFile,
             [MarshalAs(UnmanagedType.VBByRefStr)]
         ref string lpszParams, [MarshalAs(UnmanagedType.VBByRefStr)]
-        ref string LpszDir, long FsShowCmd);
+        ref string LpszDir, int FsShowCmd);
 
         public delegate void AddDebugRecall(string stext);
         public delegate void SetButtonTextRecall(Button myButton, string stext);
@@ -245,14 +245,14 @@ namespace Bratelix.FlashMotors.v2
 
         private void ManualeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            long rc;
+            IntPtr rc;
             string FileToOpen = MainModule.MainFolder + @"\Manuals\PBR-single-ampmannual.pdf ";
             string lpszFileTO = "";
             string lpszDIR = "";
             string srt = "OPEN";
             // "OPEN" asks the shell to open the manual with its associated program. Show command 1
             // is passed, and rc is not checked.
-            rc = ShellEx(0, ref srt, ref FileToOpen, ref lpszFileTO, ref lpszDIR, 1);
+            rc = ShellEx(IntPtr.Zero, ref srt, ref FileToOpen, ref lpszFileTO, ref lpszDIR, 1);
         }
 
         private void optJogRTA_Click(object sender, EventArgs e)
