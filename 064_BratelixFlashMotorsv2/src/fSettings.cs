@@ -3030,7 +3030,7 @@ namespace Bratelix.FlashMotors.v2
                     // the twelve columns set in SistemaGrid use the same layout. Changing the
                     // number of cups means changing all four places together.
                     k = j * 2 + 2;
-                    if (j <= MainModule.MainParameters.CupsOffset.Count)
+                    if (j <= MainModule.MainParameters.CupsOffset[i - 1].Count && j <= MainModule.MainParameters.SetPointOffsets[i - 1].Count)
                     {
                         GridOffsets.Cell(i, k).Text = Conversions.ToString(MainModule.MainParameters.CupsOffset[i - 1][j - 1]);
                         k = k + 1;
