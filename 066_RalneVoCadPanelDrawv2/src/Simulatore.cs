@@ -47,6 +47,7 @@ namespace RalneVo.CadPanelDraw.v2
             {
                 timer.Enabled = false;
                 timer.Tick -= new EventHandler(Timer_Tick);
+                timer.Dispose();
                 timer = null;
                 cadPd._worksFaceList.SetStateSim(-1, enWorkState.Normal);
                 cadPd.OnCommandStateSim(enSimState.Destroy);
@@ -54,9 +55,10 @@ namespace RalneVo.CadPanelDraw.v2
         }
         void InitState()
         {
-            // Delay is reset to 1000 here, so the interval set just after this in CreateSim is
-            // always 1000.
-            Delay = 1000;
+            // Delay falls back to 1000 here when it was never set, so the interval set just after
+            // this in CreateSim is always valid.
+            if (Delay <= 0)
+                Delay = 1000;
             cadPd._worksFaceList.SetStateSim(-1, enWorkState.Disable);
             cadPd.ResetWorkActual();
             primaryKey = 1;
