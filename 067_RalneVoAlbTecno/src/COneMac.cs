@@ -1680,6 +1680,7 @@ namespace RalneVo.AlbTecno
             short bConv = 0;
             // The row is offset by blocks of m_nUtensili rows per group.
             long nr = nRow - 1 + ((nGr - 1) * m_nUtensili);
+            if (nr < 0 || nr >= MatParam.GetLength(0)) return false;
             long nKey = MatParam[nr, nColumn - 1];
             double dVal = MatParam_value[nr, nColumn - 1];
             if (nUnit != m_nUnit && nKey > 0)
@@ -2034,7 +2035,7 @@ namespace RalneVo.AlbTecno
                         // Utensile attivo
                         LeggiUtensileInfo(nUnit, nFRow, nFSub, nFTool, 0, 0, ref dValue);
                         j4 = (int)Math.Round(Math.Abs(dValue));
-                        if (j4 >= 0)
+                        if (j4 > 0)
                         {
                             // Info Tipo Utensile
                             LeggiUtensileInfo(nUnit, nFRow, nFSub, nFTool, 0, parToolOut, ref dValue);
