@@ -809,7 +809,22 @@ namespace RalneVo.Base.RCPControls.Buttons
             [TypeConverter(typeof(CharAndItsColorsConverter))]
             [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
             [NotifyParentProperty(true)]
-            public CharAndItsColors CharAndItsColors { get { return charAndItsColorsInfo; } set { charAndItsColorsInfo = value; } }
+            public CharAndItsColors CharAndItsColors
+            {
+                get { return charAndItsColorsInfo; }
+                set
+                {
+                    if (value == charAndItsColorsInfo)
+                        return;
+
+                    if (charAndItsColorsInfo != null)
+                        charAndItsColorsInfo.StateChanged -= new StateChangeNotifier.ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+                    charAndItsColorsInfo = value;
+                    if (charAndItsColorsInfo != null)
+                        charAndItsColorsInfo.StateChanged += new StateChangeNotifier.ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+                    NotifyStateChangeIfNeeded();
+                }
+            }
 
             [Category("Appearance")]
             [Description("Font utilizzato per il carattere.")]
@@ -881,7 +896,7 @@ namespace RalneVo.Base.RCPControls.Buttons
 
             /// <summary>
             /// Expects "char; colour; font...". The font text may contain further ';' characters,
-            /// so parts from index 2 onward are joined back together without their separators.
+            /// so parts from index 2 onward are joined back together with their ';' separators.
             /// Fewer than three parts throws an exception.
             /// </summary>
             public override SingleChar ConvertFromString(object singleCharInfoStringRepresentationObj)
@@ -893,15 +908,15 @@ namespace RalneVo.Base.RCPControls.Buttons
 
                 string fontRepresentation = "";
                 for (int i = 2; i < parts.Length; i++)
-                    fontRepresentation += parts[i];
+                    fontRepresentation += (i > 2 ? ";" : "") + parts[i];
 
                 try
                 {
                     SingleChar singleCharInfo = new SingleChar();
                     CharAndItsColorsConverter charAndItsColorsConv = new CharAndItsColorsConverter();
-                    // The first two parts are joined without the ';' between them before being
+                    // The first two parts are joined with the ';' between them before being
                     // passed on.
-                    singleCharInfo.CharAndItsColors = charAndItsColorsConv.ConvertFromString(parts[0] + parts[1]);
+                    singleCharInfo.CharAndItsColors = charAndItsColorsConv.ConvertFromString(parts[0] + ";" + parts[1]);
                     FontConverter fontConv = new FontConverter();
                     singleCharInfo.CharFont = (Font)fontConv.ConvertFromString(fontRepresentation);
                     return singleCharInfo;
