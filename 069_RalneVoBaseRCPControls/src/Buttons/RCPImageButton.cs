@@ -55,6 +55,7 @@ namespace RalneVo.Base.RCPControls.Buttons
                 // Rebuilds all three state images, the greyed disabled one included, from the new
                 // image.
                 BuildReleasedPressedAndDisabledImages(ImagesToUpdateMask.ForAllStatuses);
+                Invalidate();
             }
 		}
 
@@ -228,8 +229,7 @@ namespace RalneVo.Base.RCPControls.Buttons
 		/// <param name="imagesToUpdateMask">Specifica quali devono essere creati: Released, Pressed, Disabled.</param>
 		private void BuildReleasedPressedAndDisabledImages(ImagesToUpdateMask imagesToUpdateMask)
 		{
-			// A null image leaves the cached images as they were, so images from a previous value
-			// are still painted.
+			// A null image clears the cached images, so nothing from a previous value is painted.
 			if (imageSetByUser != null)
 			{
                 if ((imagesToUpdateMask & ImagesToUpdateMask.ForReleasedStatus) == ImagesToUpdateMask.ForReleasedStatus)
@@ -237,6 +237,8 @@ namespace RalneVo.Base.RCPControls.Buttons
                     releasedButtonImage = imageSetByUser;
                     // The greyed copy is rebuilt each time the released image changes, so it
                     // always follows the released image.
+                    if (disabledButtonImage != null)
+                        disabledButtonImage.Dispose();
                     disabledButtonImage = ImageUtilities.GetBlackAndWhiteOf(releasedButtonImage);
                 }
 
@@ -250,8 +252,18 @@ namespace RalneVo.Base.RCPControls.Buttons
                 if ((imagesToUpdateMask & ImagesToUpdateMask.ForDisabledStatus) == ImagesToUpdateMask.ForDisabledStatus)
                     if ((imagesToUpdateMask & ImagesToUpdateMask.ForReleasedStatus) != ImagesToUpdateMask.ForReleasedStatus)
                     {
+                        if (disabledButtonImage != null)
+                            disabledButtonImage.Dispose();
                         disabledButtonImage = ImageUtilities.GetBlackAndWhiteOf(releasedButtonImage);
                     }
+			}
+			else
+			{
+				if (disabledButtonImage != null)
+					disabledButtonImage.Dispose();
+				disabledButtonImage = null;
+				releasedButtonImage = null;
+				pressedButtonImage = null;
 			}
 		}
 
