@@ -64,9 +64,9 @@ namespace RalneVo.Base.RCPControls.Buttons
             get { return turnOFFImage; }
             set
             {
-                // Sets the image without Invalidate, so a change shows only at the next repaint,
-                // unlike ONImage.
+                // Sets the image and repaints, like ONImage.
                 turnOFFImage = value;
+                Invalidate();
             }
         }
 
@@ -148,7 +148,7 @@ namespace RalneVo.Base.RCPControls.Buttons
         /// <remarks>
         /// l'allineamento di testo dentro il pulsante.
         /// </remarks>
-        [DefaultValue(typeof(HorizontalAlignment), "Center")]
+        [DefaultValue(typeof(ContentAlignment), "MiddleCenter")]
         [Category("Appearance")]
         [Description("Allineamento del testo nel sul pulsante")]
         public ContentAlignment TextAlign
@@ -224,6 +224,7 @@ namespace RalneVo.Base.RCPControls.Buttons
                                   textBrush,
                                   new PointF(textInfo.TextLocation.X, textInfo.TextLocation.Y),
                                   stringFormat);
+            textBrush.Dispose();
         }
 
 
