@@ -410,6 +410,9 @@ namespace RalneVo.Base.RCPControls.Buttons
                                   textBrush,
                                   new PointF(textInfo.TextLocation.X, textInfo.TextLocation.Y),
                                   stringFormat);
+
+            stringFormat.Dispose();
+            textBrush.Dispose();
         }
 
         #endregion IMPLEMENTATION
