@@ -783,6 +783,7 @@ namespace RalneVo.Base.RCPControls.Keyboards
         public void ClearText()
         {
             this.textBox.Text = "";
+            this._selectionIndex = 0;
         }
 
 
