@@ -43,7 +43,7 @@ namespace RalneVo.Base.RCPControls.Keyboards
             set
             {
                 initialValue = value;
-                TBT = initialValue.ToString();
+                TBT = Convert.ToString(initialValue, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 

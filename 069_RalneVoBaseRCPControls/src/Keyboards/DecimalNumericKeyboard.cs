@@ -27,7 +27,7 @@ namespace RalneVo.Base.RCPControls.Keyboards
 		{
 			// Double.Parse runs on every change, so every state the handlers leave must parse, for
 			// example "0." or "-0.".
-			value = Double.Parse( TBT );
+			value = Double.Parse( TBT, System.Globalization.CultureInfo.InvariantCulture );
 		}
 
 		protected override void AddChar( char c ) {
