@@ -34,6 +34,9 @@ namespace RalneVo.Base.RCPControls.Keyboards
 			// text.
 			if (textBox.SelectedText.Length != 0)
                 TBT = "0";
+			int parsed;
+			if (textBox.Text != "0" && !Int32.TryParse( textBox.Text + c.ToString(), out parsed ))
+				return;
 			if (textBox.Text == "0")
 				textBox.Text = new string( c, 1 );
 			else
