@@ -89,7 +89,8 @@ namespace RalneVo.Base.RCPControls
                 catch
                 {
                     string resourceBaseName = "RalneVo.Base.RCPControls.Messages";
-                    return new ResourceManager(resourceBaseName, Assembly.GetExecutingAssembly()).GetString(code.ToString() + "M");
+                    return new ResourceManager(resourceBaseName, Assembly.GetExecutingAssembly()).GetString(code.ToString() + "M")
+                        ?? ("unavailable main message for " + code.ToString() + " error");
                 }
             }
             catch
@@ -123,7 +124,8 @@ namespace RalneVo.Base.RCPControls
                 catch
                 {
                     string resourceBaseName = "RalneVo.Base.RCPControls.Messages";
-                    return new ResourceManager(resourceBaseName, Assembly.GetExecutingAssembly()).GetString(code.ToString() + "D");
+                    return new ResourceManager(resourceBaseName, Assembly.GetExecutingAssembly()).GetString(code.ToString() + "D")
+                        ?? ("unavailable detailed message for " + code.ToString() + " error");
                 }
             }
             catch
