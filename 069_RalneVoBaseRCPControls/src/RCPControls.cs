@@ -42,8 +42,9 @@ namespace RalneVo.Base.RCPControls {
         Point charLoc = new Point(x, y);
         // The brush colour is chosen from the current ButtonState on every paint. A state change
         // therefore needs a repaint to show the new colour.
-        SolidBrush charBrush = GetCharBrushForCurrentButtonState(ch);
-        gr.DrawString(ch.CharacterStr, charsCommonFont, charBrush, charLoc);
+        using (SolidBrush charBrush = GetCharBrushForCurrentButtonState(ch)) {
+          gr.DrawString(ch.CharacterStr, charsCommonFont, charBrush, charLoc);
+        }
       }
 
       /// <summary>
@@ -235,7 +236,7 @@ namespace RalneVo.Base.RCPControls {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CharAndItsColors BL {
           get { return blCharAndItsColorsInfo; }
-          set { blCharAndItsColorsInfo = value; }
+          set { blCharAndItsColorsInfo = Resubscribe(blCharAndItsColorsInfo, value); NotifyStateChangeIfNeeded(); }
         }
         [TypeConverter(typeof(CharAndItsColorsConverter))]
         [Category("Appearance")]
@@ -244,7 +245,7 @@ namespace RalneVo.Base.RCPControls {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CharAndItsColors BR {
           get { return brCharAndItsColorsInfo; }
-          set { brCharAndItsColorsInfo = value; }
+          set { brCharAndItsColorsInfo = Resubscribe(brCharAndItsColorsInfo, value); NotifyStateChangeIfNeeded(); }
         }
         [TypeConverter(typeof(CharAndItsColorsConverter))]
         [Category("Appearance")]
@@ -253,7 +254,7 @@ namespace RalneVo.Base.RCPControls {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CharAndItsColors TL {
           get { return tlCharAndItsColorsInfo; }
-          set { tlCharAndItsColorsInfo = value; }
+          set { tlCharAndItsColorsInfo = Resubscribe(tlCharAndItsColorsInfo, value); NotifyStateChangeIfNeeded(); }
         }
         [TypeConverter(typeof(CharAndItsColorsConverter))]
         [Category("Appearance")]
@@ -262,7 +263,7 @@ namespace RalneVo.Base.RCPControls {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CharAndItsColors TR {
           get { return trCharAndItsColorsInfo; }
-          set { trCharAndItsColorsInfo = value; }
+          set { trCharAndItsColorsInfo = Resubscribe(trCharAndItsColorsInfo, value); NotifyStateChangeIfNeeded(); }
         }
 
         public BLBRTLTRChars() {
@@ -273,7 +274,7 @@ namespace RalneVo.Base.RCPControls {
           tlCharAndItsColorsInfo =
             new CharAndItsColors('3', Color.LightGray);
           trCharAndItsColorsInfo =
-            new CharAndItsColors('4', Color.Gray);
+            new CharAndItsColors('4', Color.DarkGray);
 
           // Every corner character sends its change up through this object, so the owning button
           // repaints when any one of them changes.
@@ -281,6 +282,16 @@ namespace RalneVo.Base.RCPControls {
           brCharAndItsColorsInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
           tlCharAndItsColorsInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
           trCharAndItsColorsInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+        }
+
+        private CharAndItsColors Resubscribe(CharAndItsColors oldInfo, CharAndItsColors newInfo) {
+          if (oldInfo != null) {
+            oldInfo.StateChanged -= new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+          }
+          if (newInfo != null) {
+            newInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+          }
+          return (newInfo);
         }
 
         private void charAndItsColorsInfo_StateChanged(object sender, StateChangedEventArgs vcEA) {
@@ -528,7 +539,7 @@ namespace RalneVo.Base.RCPControls {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CharAndItsColors TR {
           get { return trCharAndItsColorsInfo; }
-          set { trCharAndItsColorsInfo = value; }
+          set { trCharAndItsColorsInfo = Resubscribe(trCharAndItsColorsInfo, value); NotifyStateChangeIfNeeded(); }
         }
         [TypeConverter(typeof(CharAndItsColorsConverter))]
         [Category("Appearance")]
@@ -537,7 +548,7 @@ namespace RalneVo.Base.RCPControls {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public CharAndItsColors BL {
           get { return blCharAndItsColorsInfo; }
-          set { blCharAndItsColorsInfo = value; }
+          set { blCharAndItsColorsInfo = Resubscribe(blCharAndItsColorsInfo, value); NotifyStateChangeIfNeeded(); }
         }
 
         public BLTRChars() {
@@ -550,6 +561,16 @@ namespace RalneVo.Base.RCPControls {
           // repaints when either one changes.
           trCharAndItsColorsInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
           blCharAndItsColorsInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+        }
+
+        private CharAndItsColors Resubscribe(CharAndItsColors oldInfo, CharAndItsColors newInfo) {
+          if (oldInfo != null) {
+            oldInfo.StateChanged -= new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+          }
+          if (newInfo != null) {
+            newInfo.StateChanged += new ValueChangedEventHandler(charAndItsColorsInfo_StateChanged);
+          }
+          return (newInfo);
         }
 
         private void charAndItsColorsInfo_StateChanged(object sender, StateChangedEventArgs vcEA) {
