@@ -46,6 +46,7 @@ namespace RalneVo.Base.RCPControls
         {
 
             InitializeComponent();
+            this.textBox1.Text = "";
             this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         }
 
