@@ -355,14 +355,16 @@ namespace RalneVo.Base.RCPControls
 			/// </summary>
 			private string GetFileTypeStr(string extension)
 			{
-				Microsoft.Win32.RegistryKey rootMostSpecificKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(extension);
-				if (rootMostSpecificKey != null) {
-					if (rootMostSpecificKey.GetValue("") != null) {
-						string sectionMostSpecificKeyName = rootMostSpecificKey.GetValue("").ToString();
-						Microsoft.Win32.RegistryKey sectionMostSpecificKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(sectionMostSpecificKeyName);
-						if (sectionMostSpecificKey != null) {
-							if (sectionMostSpecificKey.GetValue("") != null) {
-								return sectionMostSpecificKey.GetValue("").ToString();
+				using (Microsoft.Win32.RegistryKey rootMostSpecificKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(extension)) {
+					if (rootMostSpecificKey != null) {
+						if (rootMostSpecificKey.GetValue("") != null) {
+							string sectionMostSpecificKeyName = rootMostSpecificKey.GetValue("").ToString();
+							using (Microsoft.Win32.RegistryKey sectionMostSpecificKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(sectionMostSpecificKeyName)) {
+								if (sectionMostSpecificKey != null) {
+									if (sectionMostSpecificKey.GetValue("") != null) {
+										return sectionMostSpecificKey.GetValue("").ToString();
+									}
+								}
 							}
 						}
 					}
@@ -827,7 +829,9 @@ namespace RalneVo.Base.RCPControls
 				indentation = 0;
 			}
 
-			e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+			using (SolidBrush backBrush = new SolidBrush(e.BackColor)) {
+				e.Graphics.FillRectangle(backBrush, e.Bounds);
+			}
 
 			Image icon = this.drivesIconsList.Images[driveItem.IconIndex];
 			Point locationIcon = new Point(e.Bounds.X + DirectoryChoiceCBSizes.HorizontalPaddingInterspace + indentation, e.Bounds.Y);
@@ -836,7 +840,9 @@ namespace RalneVo.Base.RCPControls
 
 			string text = driveItem.DescriptiveName;
 			Point locationText = new Point(e.Bounds.X + DirectoryChoiceCBSizes.HorizontalPaddingInterspace + DirectoryChoiceCBSizes.IconImageSize.Width + DirectoryChoiceCBSizes.HorizontalPaddingInterspace + indentation, e.Bounds.Y + (e.Bounds.Height - e.Font.Height) / 2);
-			e.Graphics.DrawString(text, e.Font, new SolidBrush(e.ForeColor), locationText);
+			using (SolidBrush foreBrush = new SolidBrush(e.ForeColor)) {
+				e.Graphics.DrawString(text, e.Font, foreBrush, locationText);
+			}
 
 		}
 		private void directoryChoiceCB_SelectedIndexChanged(object sender, EventArgs e)
@@ -945,7 +951,7 @@ namespace RalneVo.Base.RCPControls
 		private void btnPreviousDirectory_MouseDown(object sender, MouseEventArgs e)
 		{
 			this.ChangeDisplayedFolderIfPathIsValid(this.previouslyDisplayedDirectoriesStack.Pop(), false);
-			if (this.previouslyDisplayedDirectoriesStack.Count == 1) {
+			if (this.previouslyDisplayedDirectoriesStack.Count == 0) {
 				this.btnPreviousDirectory.Enabled = false;
 			}
 			if (((Buttons.RCPButton)sender).Enabled) {
@@ -971,6 +977,10 @@ namespace RalneVo.Base.RCPControls
                         this.Close();
                         return;
                     }
+                    if (((Buttons.RCPButton)sender).Enabled) {
+                        ((Buttons.RCPButton)sender).ButtonState = Buttons.RCPButton.RCPButtonState.Released;
+                    }
+                    return;
 
                 }
                 else
@@ -1000,14 +1010,15 @@ namespace RalneVo.Base.RCPControls
 			if (this.kind == Kind.FileOpen) {
 				return;
 			}
-			Keyboards.AlphanumericKeyboardForm alphanumericKeyboard = new Keyboards.AlphanumericKeyboardForm(this.selectedFileNameTB.Text);
-			alphanumericKeyboard.FormCaption = MessagesResourceManager.GetMessageOf(MessagesCodes.insertFile);
-			if (alphanumericKeyboard.ShowDialog() == DialogResult.OK) {
-				string fileNameTextInserted = alphanumericKeyboard.TextInserted;
-				if (Path.GetExtension(fileNameTextInserted) == string.Empty) {
-					fileNameTextInserted = fileNameTextInserted + "." + this.filters.SelectedFilter.Extension;
+			using (Keyboards.AlphanumericKeyboardForm alphanumericKeyboard = new Keyboards.AlphanumericKeyboardForm(this.selectedFileNameTB.Text)) {
+				alphanumericKeyboard.FormCaption = MessagesResourceManager.GetMessageOf(MessagesCodes.insertFile);
+				if (alphanumericKeyboard.ShowDialog() == DialogResult.OK) {
+					string fileNameTextInserted = alphanumericKeyboard.TextInserted;
+					if (Path.GetExtension(fileNameTextInserted) == string.Empty) {
+						fileNameTextInserted = fileNameTextInserted + "." + this.filters.SelectedFilter.Extension;
+					}
+					this.selectedFileNameTB.Text = fileNameTextInserted;
 				}
-				this.selectedFileNameTB.Text = fileNameTextInserted;
 			}
 		}
 		/// <summary>
@@ -1019,7 +1030,7 @@ namespace RalneVo.Base.RCPControls
 		{
 			if (e.KeyCode == Keys.Return) {
 				bool goodToProceed = false;
-				if (File.Exists(this.selectedFileNameTB.Text)) {
+				if (File.Exists(Path.Combine(this.currentlySelectedDirectoyPath, this.selectedFileNameTB.Text))) {
 					goodToProceed = true;
 				} else if (this.selectedFileNameTB.Text != "") {
 					string extension = Path.GetExtension(this.selectedFileNameTB.Text);
