@@ -392,7 +392,7 @@ namespace RalneVo.Base.RCPControls
                         // The label is first anchored at the right edge of the text column. Its
                         // AutoSize width is only used after it is added, when it is shifted left
                         // by that width.
-                        lbl.Location = new Point(_startMessageWidth + _maxLblLength - OFFSET, offset);
+                        lbl.Location = new Point(_startMessageWidth + _maxLblLength, offset);
                         containerPanel.Controls.Add(lbl);
                         lbl.Location = new Point(lbl.Location.X - lbl.Width, lbl.Location.Y);
                         offset += lbl.Height + OFFSET_VERTICAL_LBL;
