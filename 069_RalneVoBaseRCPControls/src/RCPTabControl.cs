@@ -171,6 +171,8 @@ namespace RalneVo.Base.RCPControls
                     int num2 = size.Height - size2.Height;
                     Point point = new Point(num / 2, num2 / 2);
                     pevent.Graphics.DrawString(textInfo.Text, textInfo.Font, brush, (float)(point.X + textInfo.Rect.X), (float)(point.Y + textInfo.Rect.Y), genericDefault);
+                    brush.Dispose();
+                    genericDefault.Dispose();
                 }
             }
 
@@ -786,6 +788,10 @@ namespace RalneVo.Base.RCPControls
                 rCPTabControl.Visible = true;
                 rCPTabControl.Image.ImageLocation = new Point(0, 0);
                 rCPTabControl.Image.ImageSize = new Size(rCPTabControl.Width, rCPTabControl.Height);
+                if (rCPTabControl.Image.Image != null)
+                {
+                    this.SetHeaderImage((ushort)num3, rCPTabControl.Image.Image);
+                }
                 // Headers start at (6,6) and move along by their size plus a 6-pixel gap. For
                 // example, vertical headers 90 high sit at y=6, 102, 198.
                 rCPTabControl.Location = new Point(num4, num5);
@@ -817,7 +823,10 @@ namespace RalneVo.Base.RCPControls
                 rCPTabControl2.Visible = false;
                 base.Controls.Add(rCPTabControl2);
             }
-            this.SelectPage(0);
+            if (this.rcpTabPagesList.Count > 0)
+            {
+                this.SelectPage(0);
+            }
         }
 
         private void header_MouseDown(object sender, MouseEventArgs e)
@@ -867,10 +876,12 @@ namespace RalneVo.Base.RCPControls
             RoundedCornersPanel roundedCornersPanel = this.rcpTabPagesList[this.rcpTabPagesList.Count - 1];
             this.rcpTabPagesList.Remove(roundedCornersPanel);
             base.Controls.Remove(roundedCornersPanel);
+            roundedCornersPanel.Dispose();
             roundedCornersPanel = null;
             RCPTabControl.HeaderRoundedCornersPanel headerRoundedCornersPanel = this.rcpTabHeadersList[this.rcpTabHeadersList.Count - 1];
             this.rcpTabHeadersList.Remove(headerRoundedCornersPanel);
             base.Controls.Remove(headerRoundedCornersPanel);
+            headerRoundedCornersPanel.Dispose();
             headerRoundedCornersPanel = null;
         }
 
