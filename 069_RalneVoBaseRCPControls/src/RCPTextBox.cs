@@ -307,6 +307,7 @@ namespace RalneVo.Base.RCPControls
             fontFamily.Dispose();
             font.Dispose();
             brush.Dispose();
+            stringFormat.Dispose();
         }
 
         #endregion Local MethodDeclaration
