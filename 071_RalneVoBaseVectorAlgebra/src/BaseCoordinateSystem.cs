@@ -65,7 +65,8 @@ namespace RalneVo.Base.VectorAlgebra
 
 			public override int GetHashCode()
 			{
-				return base.GetHashCode ();
+				// Angles compare within a tolerance, so only a constant hash stays consistent with equality.
+				return 0;
 			}
 
 			public override string ToString()
