@@ -71,7 +71,8 @@ namespace RalneVo.Base.VectorAlgebra
 
 			public override int GetHashCode()
 			{
-				return base.GetHashCode ();
+				// Equality is tolerant per angle, so only a constant hash stays consistent with it.
+				return 0;
 			}
 
 			public sealed class InvalidAngleSpecificationException : Exception
