@@ -70,9 +70,9 @@ namespace RalneVo.Base.VectorAlgebra
 			}
 			PointRepresentation nPR = pr;
 			VectorRepresentation ov_p = nPR - omegaPR;
-			// The projection formula assumes a direction of unit length; the constructor does not
-			// normalize, so a longer direction gives wrong distances.
-			PointRepresentation projectionPR = omegaPR + VectorRepresentation.DotProduct(ov_p, directionVR) * directionVR;
+			// The dot product is divided by the squared module of the direction, since the
+			// constructor does not normalize it.
+			PointRepresentation projectionPR = omegaPR + (VectorRepresentation.DotProduct(ov_p, directionVR) / VectorRepresentation.DotProduct(directionVR, directionVR)) * directionVR;
 
 			return (nPR - projectionPR).Module;
 		}
@@ -107,9 +107,10 @@ namespace RalneVo.Base.VectorAlgebra
 				throw new CoordinateSystemsMismatchException();
 			}
 
-			// This normalizes the caller's vector in place, and throws if its module is zero.
-			vectorR.Normalize();
-			return DoubleAccuracy.AreEqual(Math.Abs(VectorRepresentation.DotProduct(directionVR, vectorR)), 1);
+			// The dot product is divided by both modules, so neither vector needs unit length
+			// and the caller's vector is left untouched.
+			double modulesProduct = directionVR.Module * vectorR.Module;
+			return DoubleAccuracy.AreEqual(Math.Abs(VectorRepresentation.DotProduct(directionVR, vectorR)) / modulesProduct, 1);
 		}
 
 		public OrientedLineRepresentation GetParentCoordinateSystemRepresentation()
