@@ -579,9 +579,9 @@ namespace ISOCNC.ISO.Actions
         {
             try
             {
-                // The block index is treated as a count of links to walk back, one displacement
-                // per block. For example, with before at block 12 and blockIndex 10, the loop
-                // steps back two links. The comparison widens the Int32 index and the UInt32 limit
+                // The walk steps back link by link until it reaches a displacement at or before
+                // the block index. Blocks without a displacement add no link. The comparison
+                // widens the Int32 index and the UInt32 limit
                 // to a common type, so a negative block index never counts as greater.
                 if (before.Location.BlockIndex > blockIndex)
                 {
@@ -590,11 +590,10 @@ namespace ISOCNC.ISO.Actions
                     Displacement iterator = before;
 
                     // We go up to the index requested
-                    for (int i = before.Location.BlockIndex; i > blockIndex; i--)
+                    while ((iterator.PreviousDisplacement != null) && (iterator.Location.BlockIndex > blockIndex))
                     {
-                        // The walk depends on each link having a previous displacement. A null
-                        // link raises an exception, and the catch below then returns before as it
-                        // stands.
+                        // The walk stops at the oldest displacement if the chain ends before the
+                        // requested block.
                         iterator = iterator.PreviousDisplacement;
                     }
 
