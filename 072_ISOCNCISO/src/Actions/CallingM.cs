@@ -119,7 +119,7 @@ namespace ISOCNC.ISO.Actions
 		public override string ToString()
 		{
 			return base.ToString() + 
-				"CallingM [MCODE:"+_mcode+ (Variables_To_Update != null ? ",VARIABLES:" + this.Variables_To_Update.ToString() : "");
+				"CallingM [MCODE:"+_mcode+ (Variables_To_Update != null ? ",VARIABLES:" + string.Join(",", System.Array.ConvertAll(this.Variables_To_Update, a => a.Variable + "=" + a.Value)) : "");
 		}
 	}
 }
