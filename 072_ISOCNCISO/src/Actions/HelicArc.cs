@@ -308,8 +308,8 @@ namespace ISOCNC.ISO.Actions
 				while (num2 < displacementsSequence.Count)
 				{
 					GPLMacro[] correspondingGPLMacros2 = linkedListNode.Value.GetCorrespondingGPLMacros(dictionary);
-					// Index num + num2 offsets the later segments past the extra leading slots.
-					array[num + num2] = correspondingGPLMacros2[0];
+					// Index 3 * num + num2 offsets the later segments past the extra leading slots.
+					array[3 * num + num2] = correspondingGPLMacros2[0];
 					num2++;
 					linkedListNode = linkedListNode.Next;
 				}
@@ -323,16 +323,16 @@ namespace ISOCNC.ISO.Actions
 					array[0] = correspondingGPLMacros3[0];
 					array[1] = correspondingGPLMacros3[1];
 					array[2] = correspondingGPLMacros3[2];
-					array[2] = correspondingGPLMacros3[3];
-					array[2] = correspondingGPLMacros3[4];
-					array[2] = correspondingGPLMacros3[5];
-					array[2] = correspondingGPLMacros3[6];
-					array[2] = correspondingGPLMacros3[7];
-					array[2] = correspondingGPLMacros3[8];
-					array[2] = correspondingGPLMacros3[9];
-					array[2] = correspondingGPLMacros3[10];
-					array[2] = correspondingGPLMacros3[11];
-					array[3] = correspondingGPLMacros3[12];
+					array[3] = correspondingGPLMacros3[3];
+					array[4] = correspondingGPLMacros3[4];
+					array[5] = correspondingGPLMacros3[5];
+					array[6] = correspondingGPLMacros3[6];
+					array[7] = correspondingGPLMacros3[7];
+					array[8] = correspondingGPLMacros3[8];
+					array[9] = correspondingGPLMacros3[9];
+					array[10] = correspondingGPLMacros3[10];
+					array[11] = correspondingGPLMacros3[11];
+					array[12] = correspondingGPLMacros3[12];
 					linkedListNode = displacementsSequence.First.Next;
 					num = 1;
 				}
@@ -346,7 +346,7 @@ namespace ISOCNC.ISO.Actions
 				while (num3 < displacementsSequence.Count)
 				{
 					GPLMacro[] correspondingGPLMacros4 = linkedListNode.Value.GetCorrespondingGPLMacros(dictionary);
-					array[num + num3] = correspondingGPLMacros4[0];
+					array[12 * num + num3] = correspondingGPLMacros4[0];
 					num3++;
 					linkedListNode = linkedListNode.Next;
 				}
@@ -386,14 +386,14 @@ namespace ISOCNC.ISO.Actions
 				}
 				if (((TripleRepresentation)childCoordinateSystemRepresentation).CS.LUSystem == LinearUnitsSystem.Millimetric)
 				{
-					xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, (((Triple)childCoordinateSystemRepresentation).X - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).X) * 25.4);
-					yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, (((Triple)childCoordinateSystemRepresentation).Y - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Y) * 25.4);
-					zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, (((Triple)childCoordinateSystemRepresentation).Z - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Z) * 25.4);
+					xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, (((Triple)childCoordinateSystemRepresentation).X - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).X) / 25.4);
+					yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, (((Triple)childCoordinateSystemRepresentation).Y - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Y) / 25.4);
+					zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, (((Triple)childCoordinateSystemRepresentation).Z - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Z) / 25.4);
 					return;
 				}
-				xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, (((Triple)childCoordinateSystemRepresentation).X - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).X) / 25.4);
-				yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, (((Triple)childCoordinateSystemRepresentation).Y - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Y) / 25.4);
-				zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, (((Triple)childCoordinateSystemRepresentation).Z - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Z) / 25.4);
+				xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, (((Triple)childCoordinateSystemRepresentation).X - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).X) * 25.4);
+				yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, (((Triple)childCoordinateSystemRepresentation).Y - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Y) * 25.4);
+				zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, (((Triple)childCoordinateSystemRepresentation).Z - ((Triple)this.nontrivialFaceCSData.SettingJointFPR).Z) * 25.4);
 				return;
 			}
 			else
@@ -408,14 +408,14 @@ namespace ISOCNC.ISO.Actions
 				}
 				if (((TripleRepresentation)parentCoordinateSystemRepresentation).CS.LUSystem == LinearUnitsSystem.Millimetric)
 				{
-					xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, ((Triple)parentCoordinateSystemRepresentation).X * 25.4);
-					yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, ((Triple)parentCoordinateSystemRepresentation).Y * 25.4);
-					zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, ((Triple)parentCoordinateSystemRepresentation).Z * 25.4);
+					xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, ((Triple)parentCoordinateSystemRepresentation).X / 25.4);
+					yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, ((Triple)parentCoordinateSystemRepresentation).Y / 25.4);
+					zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, ((Triple)parentCoordinateSystemRepresentation).Z / 25.4);
 					return;
 				}
-				xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, ((Triple)parentCoordinateSystemRepresentation).X / 25.4);
-				yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, ((Triple)parentCoordinateSystemRepresentation).Y / 25.4);
-				zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, ((Triple)parentCoordinateSystemRepresentation).Z / 25.4);
+				xAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.X, ((Triple)parentCoordinateSystemRepresentation).X * 25.4);
+				yAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Y, ((Triple)parentCoordinateSystemRepresentation).Y * 25.4);
+				zAxis = new CompilableValuedAxis((CompilableISOAxis)this.abi.CurrentRealAxesRecord.Z, ((Triple)parentCoordinateSystemRepresentation).Z * 25.4);
 				return;
 			}
 		}
