@@ -505,6 +505,7 @@ namespace ISOCNC.ISO.Actions
               return new GPLMacro[]
               {
                   WAITSTILL_McrInst,
+                  ISOM2_McrInst,
                   SETRIFLOC_McrInst,
                   SETVELI_McrInst,
                   chiefToGPLSendableInstruction
@@ -515,6 +516,7 @@ namespace ISOCNC.ISO.Actions
               return new GPLMacro[]
               {
                   WAITSTILL_McrInst,
+                  ISOM2_McrInst,
                   SETVELI_McrInst,
                   chiefToGPLSendableInstruction
               };
@@ -524,6 +526,7 @@ namespace ISOCNC.ISO.Actions
               return new GPLMacro[]
               {
                   WAITSTILL_McrInst,
+                  ISOM2_McrInst,
                   SETVELI_McrInst,
                   chiefToGPLSendableInstruction
               };
@@ -533,6 +536,7 @@ namespace ISOCNC.ISO.Actions
               return new GPLMacro[]
               {
                   WAITSTILL_McrInst,
+                  ISOM2_McrInst,
                   SETVELI_McrInst,
                   chiefToGPLSendableInstruction
               };
@@ -544,6 +548,7 @@ namespace ISOCNC.ISO.Actions
               return new GPLMacro[]
               {
                   WAITSTILL_McrInst,
+                  ISOM2_McrInst,
                   RESRIFLOC_McrInst,
                   SETVELI_McrInst,
                   chiefToGPLSendableInstruction
