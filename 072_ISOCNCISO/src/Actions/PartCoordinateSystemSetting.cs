@@ -109,7 +109,7 @@ namespace ISOCNC.ISO.Actions
 		/// </summary>
 		public override GPLMacro[] GetCorrespondingGPLMacros(GPLMacrosDictionary gmd)
 		{
-			WAITSTILL waitstill;
+			RESRIFLOC waitstill;
 			GetNeededMacros(gmd, out waitstill);
 
 			// The kinematic type is read here but does not change the result.
