@@ -149,9 +149,9 @@ namespace ISOCNC.ISO.Actions
                     else if (outfitChanged) {
                         if (nontrivialFaceCSData != null && nontrivialFaceCSData.SetUsingSETRIFLOC) {
                             nontrivialFaceCSData.SetUsingSETRIFLOC = false;
-                            CreateRESRIFLOCMacro(dictionary, out _);
+                            CreateRESRIFLOCMacro(dictionary, out var resriFloc);
                             GetStandardKinematicsMacros(dictionary, out var waitStill, out var m2, out var g216, out var m6);
-                            return new GPLMacro[] { waitStill, m2, g216, m6, g0, waitStill };
+                            return new GPLMacro[] { waitStill, resriFloc, g216, m6, g0, waitStill };
                         }
                         else {
                             GetStandardKinematicsMacros(dictionary, out var waitStill, out var m2, out var g216, out var m6);
