@@ -131,7 +131,7 @@ namespace ISOCNC.ISO
 		{
 			if( ivar.OutfitMachine != null )
 			{
-				new Actions.ProgramInitialization(ivar.OutfitMachine);
+				wipLL.AddLast( new Actions.ProgramInitialization(ivar.OutfitMachine) );
 				return true;
 			}
 			return false;
@@ -598,6 +598,10 @@ namespace ISOCNC.ISO
 									// can be offset against the next move. Each pass of the outer
 									// loop consumes one more block, counted in count.
 									InstructionsBlock blockFromReading = this.ibpipe.GetNextElement( -1, true, out isIT );
+									if( blockFromReading == null )
+										break;
+									if( isIT )
+										streamEnded = true;
 									count++;
 									for( ushort bu = 0; bu < blockFromReading.Instructions.Count; bu++ )
 									{
@@ -853,6 +857,7 @@ namespace ISOCNC.ISO
 						// starts at the arc's end and not at the corrected end of the current
 						// move.
 						this.previousDisplacement = (Displacement)(ha);
+						ple = null;
 					}
 				}
 			}
