@@ -77,9 +77,9 @@ namespace ISOCNC.ISO.Axes {
 
     public override string ToString() {
       string r = "ModuleIndex=" + this.moduleIndex;
-      // List ToString prints the type name, not the records.
-      string r1 = "Reales: " + this.axesRecord.ToString()+"\n";
-      string r2 = "Virtuales: " + this.virtualAxesRecord.ToString() + "\n";
+      // Each record is listed in order; an absent head shows as an empty entry.
+      string r1 = "Reales: " + string.Join(", ", this.axesRecord)+"\n";
+      string r2 = "Virtuales: " + string.Join(", ", this.virtualAxesRecord) + "\n";
       return r + "\n" + r1 + "\n" + r2;
     }
   }
