@@ -197,7 +197,7 @@ namespace ISOCNC.ISO
 				string t = "Text:\""+(string)this+"\"";
                 string sichar = "StartCharIndex:"+start_+"";
 				string l = "Length:"+Length+"";
-				return "[" + t + ", " + sichar + ", " + l;
+				return "[" + t + ", " + sichar + ", " + l + "]";
 			}
 			
 			///<summary>
@@ -426,7 +426,7 @@ namespace ISOCNC.ISO
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			string idx = "[Idx:"+isoLineIndex_+"";
+			string idx = "Idx:"+isoLineIndex_+"";
 			string t = "Text:\"" + text_ + "\"";
 
 			// The square bracket before the section list is closed by the "]" appended below.
@@ -442,7 +442,7 @@ namespace ISOCNC.ISO
 				}
 			}
 			lw+="]";
-			return "[" + idx + ", "+ t + lw;
+			return "[" + idx + ", "+ t + ", " + lw;
 		}
 		#endregion
 	}
@@ -561,10 +561,10 @@ namespace ISOCNC.ISO
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			string s=", ";
+			string s="";
 			if(wipLL.Count==1)
 				s+= ", WipElement: " + wipLL.First.Value.ISOLineIndex.ToString();
-			if(wipLL.Count>0)
+			else if(wipLL.Count>0)
 				s+= ", WipElements: "+wipLL.First.Value.ISOLineIndex+"->"+wipLL.Last.Value.ISOLineIndex+"]";
 			return base.ToString() + s;
 		}
