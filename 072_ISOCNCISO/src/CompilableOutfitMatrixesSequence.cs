@@ -371,7 +371,7 @@ namespace ISOCNC.ISO
                             Double Result;
                             Int32 Index2;
                             Int32 k = 0;
-                            while (k < 99)
+                            while (k < 99 && k + 2 < ToolDimensionsMatrixColumns)
                             {
                                 // Custom parameters are read in order until the first null, so a
                                 // null in the middle hides every later value; at most 99 are
@@ -386,9 +386,8 @@ namespace ISOCNC.ISO
                                 {
                                     // Custom parameter k lands in column k + 2 because columns 0
                                     // and 1 hold length and diameter; custom parameter 0 goes to
-                                    // column 2. If the matrix has fewer columns than 2 + the
-                                    // number of custom parameters, the array indexer throws
-                                    // IndexOutOfRangeException, which no catch here handles.
+                                    // column 2. Custom parameters beyond the last column of the
+                                    // matrix are not taken.
                                     Index2 = k + 2;
                                     ToolDimensionsMatrix[Index, Index2] = Result;
                                 }
