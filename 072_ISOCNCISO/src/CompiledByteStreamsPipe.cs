@@ -73,10 +73,11 @@ namespace ISOCNC.ISO
                                 //attempt to add to supply-tail
                                 ushort supposedlyAddingElements = (ushort)missingElementsInTail;
                                 ushort effectussAddedElements = 0;
-                                // The count returned by TryAddingElementsToSupplyTail replaces the
-                                // buffered count, so the sum below walks as many nodes as that
-                                // call reports, starting from the head.
-                                if ((howManyFurtherElementsAreExisting = TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements)) < supposedlyAddingElements)
+                                // The count returned by TryAddingElementsToSupplyTail is added to the
+                                // buffered count, so the sum below walks the buffered and the newly
+                                // added nodes, starting from the head.
+                                uint formerlyBufferedElements = howManyFurtherElementsAreExisting;
+                                if ((howManyFurtherElementsAreExisting = formerlyBufferedElements + TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements)) < formerlyBufferedElements + supposedlyAddingElements)
                                 {
                                     // Getting fewer than asked is reported as end of program only
                                     // when this pipe has already flagged eopr; a short supply
@@ -113,7 +114,8 @@ namespace ISOCNC.ISO
 				//attempt to add to supply-tail
 				ushort supposedlyAddingElements = (ushort)howManyFurtherRequestedElements;
 				ushort effectussAddedElements = 0;
-				if ((howManyFurtherElementsAreExisting = TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements)) < supposedlyAddingElements)
+				uint formerlyBufferedElements = howManyFurtherElementsAreExisting;
+				if ((howManyFurtherElementsAreExisting = formerlyBufferedElements + TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements)) < formerlyBufferedElements + supposedlyAddingElements)
 				{
 					// Here an active stop-compilation macro also counts as end of program, unlike
 					// the overload above.
@@ -599,9 +601,9 @@ namespace ISOCNC.ISO
 			{
 				LinkedListNode<CompiledMacro> elementToBeRemoved = wipLL.Last;
 				LinkedListNode<CompiledMacro> first = wipLL.First;
-				// The cut point must lie inside the buffered range and before the last macro;
+				// The cut point must lie inside the buffered range, the last macro included;
 				// otherwise nothing is removed.
-				if (overallIndex < elementToBeRemoved.Value.MacroOverallIndex && overallIndex >= first.Value.MacroOverallIndex)
+				if (overallIndex <= elementToBeRemoved.Value.MacroOverallIndex && overallIndex >= first.Value.MacroOverallIndex)
 				{
 					while (elementToBeRemoved.Value.MacroOverallIndex != overallIndex)
 					{
