@@ -660,7 +660,7 @@ namespace ISOCNC.ISO
 					// The numeric test comes first, so a token holding a number becomes a constant
 					// before the operand and placeholder checks are tried. Strings not listed in
 					// the switch add no element.
-					if (double.TryParse(PrefixExpr[i].ToString(), out Value))
+					if (double.TryParse(PrefixExpr[i].ToString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, Kernel.InvariantCulture, out Value))
 					{
 						CompilableDouble CompDouble = new CompilableDouble(Value);
 
