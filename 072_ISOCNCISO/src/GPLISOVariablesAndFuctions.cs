@@ -222,7 +222,7 @@ namespace ISOCNC.ISO
 			}
 		}
 
-		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyMatrix MFunctionsParametersGPLMatrix => (Devices.Variables.AlbyMatrix)fFunctionsParametersMatrix.Device;
+		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyMatrix MFunctionsParametersGPLMatrix => (Devices.Variables.AlbyMatrix)fFunctionsParametersMatrix?.Device;
 
 		public global::RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.DoubleVector IFInstructionVariablesGPLVector
 		{
