@@ -82,7 +82,7 @@ namespace ISOCNC.ISO.GPLMacros
                     "unassigned" :
                     aOverallPosition.ToString();
 
-                return this.aActLocation.ToString() + ", " + Position;
+                return (this.aActLocation == null ? "null" : this.aActLocation.ToString()) + ", " + Position;
             }
 
             #endregion
@@ -169,7 +169,7 @@ namespace ISOCNC.ISO.GPLMacros
             else Inst = "Instruction: [null]";
             string Position = "position: [" + Addr + ", " + Inst + "]";
 
-            return "{" + name + ", " + Position;
+            return "{" + name + ", " + Position + "}";
         }
 
         #endregion
