@@ -1093,6 +1093,8 @@ namespace ISOCNC.ISO
                       ISOException ex = new ISOException(ISOExceptionCode.ISO089);
                       OnISOErrorComeAcross(ex);
                       OnForceEnd(MessagesResourceManager.GetMessageOf(MessagesCodes.error_Update_Outfit));
+                      isStartable = false;
+                      return;
                     }
                     mdiMacrosCount += addingGPLMacrosToFunctionCount - lastAddingGPLMacrosToFunctionCount;
                     mdiMacrosCountTotal += addingGPLMacrosToFunctionCount - lastAddingGPLMacrosToFunctionCount;
@@ -1282,6 +1284,8 @@ namespace ISOCNC.ISO
                     ISOException ex = new ISOException(ISOExceptionCode.ISO089);
                     OnISOErrorComeAcross(ex);
                     OnForceEnd(MessagesResourceManager.GetMessageOf(MessagesCodes.error_Update_Outfit));
+                    isStartable = false;
+                    return;
                   }
                   mdiMacrosCount += addingGPLMacrosToFunctionCount - lastAddingGPLMacrosToFunctionCount;
                   mdiMacrosCountTotal += addingGPLMacrosToFunctionCount - lastAddingGPLMacrosToFunctionCount;
@@ -1638,6 +1642,7 @@ namespace ISOCNC.ISO
               OnISOErrorComeAcross(ex);
               OnForceEnd(MessagesResourceManager.GetMessageOf(MessagesCodes.error_Update_Outfit));
               isStartable = false;
+              return;
            }
         }
         catch (ISOException e)
@@ -1663,6 +1668,8 @@ namespace ISOCNC.ISO
           ISOException ex = new ISOException(ISOExceptionCode.ISO089);
           OnISOErrorComeAcross(ex);
           OnForceEnd(MessagesResourceManager.GetMessageOf(MessagesCodes.error_Update_Outfit));
+          isStartable = false;
+          return;
         }
         isStartable = true;
       }
@@ -2204,17 +2211,20 @@ namespace ISOCNC.ISO
                     isStartable = oldIsStartable;
                     return false;
                  }
-                 iso.InstructionsBlocksPipe.RemoveHeadInstructionsBlocksUpTo((uint)(iso.InstructionsBlocksPipe.TailElement.LineNumber - 500)
-                                                                            ,out countOfInstructionsBlocksUpToDeleted
-                                                                            ,out actionsFromPipeHeadMustBeDeleted);
-                 if (!iso.ActionsPipe.RemoveActionsFromPipeHead(actionsFromPipeHeadMustBeDeleted))
+                 if (iso.InstructionsBlocksPipe.TailElement.LineNumber > 1000)
                  {
-                    ISOException ex = new ISOException(ISOExceptionCode.ISO085);
-                    OnISOErrorComeAcross(ex);
-                    InitializeVariable();
-                    iso.ResetMachineStatusToDefaults();
-                    isStartable = oldIsStartable;
-                    return false;
+                    iso.InstructionsBlocksPipe.RemoveHeadInstructionsBlocksUpTo((uint)(iso.InstructionsBlocksPipe.TailElement.LineNumber - 500)
+                                                                               ,out countOfInstructionsBlocksUpToDeleted
+                                                                               ,out actionsFromPipeHeadMustBeDeleted);
+                    if (!iso.ActionsPipe.RemoveActionsFromPipeHead(actionsFromPipeHeadMustBeDeleted))
+                    {
+                       ISOException ex = new ISOException(ISOExceptionCode.ISO085);
+                       OnISOErrorComeAcross(ex);
+                       InitializeVariable();
+                       iso.ResetMachineStatusToDefaults();
+                       isStartable = oldIsStartable;
+                       return false;
+                    }
                  }
               }
 
@@ -2728,8 +2738,11 @@ namespace ISOCNC.ISO
            // Before the head is moved, the execution tick is forced to run until the controller
            // index has stayed still for this many ticks. The interval constant (50) is reused here
            // as a tick count, not as milliseconds. The index is only counted as unchanged while
-           // the state is Hold, so this loop depends on being called while held.
-           while (unchangedIndexTicks < ISOFunctionExecutionTimerIntervalDefault)
+           // the state is Hold, so the wait also ends when not held, breaking or idle.
+           while (unchangedIndexTicks < ISOFunctionExecutionTimerIntervalDefault
+                  && operatingState == OperatingState.Hold
+                  && !inBreaking
+                  && ISOExecutionTimer.State == WFTimerEx.WorkingState.Working)
            {
               executionTimer_AfterExecutionTime();
            }
@@ -3455,9 +3468,9 @@ namespace ISOCNC.ISO
                  saveN--;
                  count++;
               }
-              while (count < ISOFunctionTransmissionTimerIntervalDefault && anISOInstruction == null);
+              while (count < ISOFunctionExecutionTimerIntervalDefault && anISOInstruction == null);
 
-              if (count < ISOFunctionTransmissionTimerIntervalDefault 
+              if (count < ISOFunctionExecutionTimerIntervalDefault 
                   && anISOInstruction != null)
               {
                  var blockIndex = (uint)anISOInstruction.IL.BlockIndex;
