@@ -157,7 +157,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// at.
 			if(io_instructionWordIndex >= p_s.Count)
 			{
-				throw new System.ArgumentNullException(@"the 'io_instructionWordIndex' parameter", @"Argument 'io_instructionWordIndex' is supposed to contain a valid index for the 'p_s' parameter of type 'WordsBlock.WordsSequence', but its current value (" + io_instructionWordIndex + @") is greater or equal than property 'Count' of the aforementioned parameter 'p_s' (" + p_s.Count + @").");
+				throw new System.ArgumentOutOfRangeException(@"io_instructionWordIndex", @"Argument 'io_instructionWordIndex' is supposed to contain a valid index for the 'p_s' parameter of type 'WordsBlock.WordsSequence', but its current value (" + io_instructionWordIndex + @") is greater or equal than property 'Count' of the aforementioned parameter 'p_s' (" + p_s.Count + @").");
 			}
 			// The bound check comes first, so the last word of the sequence can be consumed
 			// without reading past it.
