@@ -289,7 +289,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion
 					}
 				}
 				centerPP = new PlanePoint();
-				centerPP.X = (double) abscissaAbsolute;
+				centerPP.X = ((double) abscissaAbsolute) + (explicitDistanceMode == GCodes.DistanceModeGs.G91 ? startingPointPP.X : 0);
 				// this is the vertical bisector equation solved for y
 				centerPP.Y = middlePointPP.Y - ((endPointPP.X - startingPointPP.X) / (endPointPP.Y - startingPointPP.Y))*(centerPP.X-middlePointPP.X);
 			} 
@@ -310,7 +310,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion
 					}
 				}
 				centerPP = new PlanePoint();
-				centerPP.Y = (double) ordinateAbsolute;
+				centerPP.Y = ((double) ordinateAbsolute) + (explicitDistanceMode == GCodes.DistanceModeGs.G91 ? startingPointPP.Y : 0);
 				// this is the vertical bisector equation solved for x
 				centerPP.X = middlePointPP.X - ((endPointPP.Y - startingPointPP.Y) / (endPointPP.X - startingPointPP.X))*(centerPP.Y-middlePointPP.Y);
 			
