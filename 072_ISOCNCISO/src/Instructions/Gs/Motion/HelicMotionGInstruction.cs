@@ -97,7 +97,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 		public override string ToString() {
 			string lCoordinates = "X=" + RalneVo.Base.DoubleAccuracy.ToString(x);
 			string lSpecificInfo = "I=" + RalneVo.Base.DoubleAccuracy.ToString(i) + ",J=" + RalneVo.Base.DoubleAccuracy.ToString(j) + ",K=" + RalneVo.Base.DoubleAccuracy.ToString(k);
-			string lOffSet = "[" + lCoordinates + ",[" + lSpecificInfo + "]";
+			string lOffSet = "[" + lCoordinates + ",[" + lSpecificInfo + "]]";
 			return base.ToString() + '_' + lOffSet;
 		}
 	}
