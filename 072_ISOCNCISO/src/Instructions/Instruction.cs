@@ -427,8 +427,7 @@ namespace ISOCNC.ISO.Instructions
 			}
 
 			/// <summary>
-			/// The text is labelled LineNumber although it shows BlockIndex, and the opening brace
-			/// is never closed.
+			/// The text is labelled LineNumber although it shows BlockIndex.
 			/// </summary>
 			public override string ToString()
 			{
@@ -441,7 +440,7 @@ namespace ISOCNC.ISO.Instructions
 
 				return "InstructionLocation {"
 					+ str_lineNumber + ", " + str_blockIndex
-					+ ", " + str_overallIndex;
+					+ ", " + str_overallIndex + "}";
 			} // public override string ToString()
 
 			private int blockIndex;
@@ -533,7 +532,7 @@ namespace ISOCNC.ISO.Instructions
 			//// Was the index received out of the bounds of the sequence of words to be analysed?
 			if ((int)currentWordsSequenceIndex >= wordsSequence.Count)
 			{
-				throw new ArgumentNullException("currentWordsSequenceIndex",
+				throw new ArgumentOutOfRangeException("currentWordsSequenceIndex",
 					"The value of parameter currentWordsSequenceIndex, " + currentWordsSequenceIndex
 						+ ", while in collection of size " + wordsSequence.Count + ".");
 			}
