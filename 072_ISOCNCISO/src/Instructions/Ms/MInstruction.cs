@@ -72,7 +72,7 @@ namespace ISOCNC.ISO.Instructions.Ms
             {
                 var exceptionData = string.Concat(new object[] { 
                     "f: " + f, ", out of range of words [", e.Count, "]" });
-                throw new ArgumentNullException(nameof(f), exceptionData);
+                throw new ArgumentOutOfRangeException(nameof(f), exceptionData);
             }
             Word wRet = e[f++];
 
@@ -165,8 +165,8 @@ namespace ISOCNC.ISO.Instructions.Ms
 
                             // P and the equal sign must come as adjacent pairs: P is followed by
                             // an equal sign, and an equal sign is preceded by P. A P as the very
-                            // last word would index past the end.
-                            if (e[uIndex].Address == Word.WordAddress.P && e[(ushort)(uIndex + 1)].Address != Word.WordAddress.EqualSign)
+                            // last word is reported as a format error.
+                            if (e[uIndex].Address == Word.WordAddress.P && (uIndex + 1 >= e.Count || e[(ushort)(uIndex + 1)].Address != Word.WordAddress.EqualSign))
                             {
                                 throw new ISOException(ISO.Errors.ISOExceptionCode.ISO108, e.OwnerISOLineIndex + 1);
                             }
@@ -231,8 +231,8 @@ namespace ISOCNC.ISO.Instructions.Ms
                                 resultValor = Int32.Parse(parameters[i, 0].ToString());
                                 // Each parameter number p sets bit p-1. For example, P1, P3 and P4
                                 // give 1+4+8=13, stored in the last row as [30, 13]. A repeated P
-                                // adds its bit twice.
-                                result += (Int32)Math.Pow(2, resultValor - 1);
+                                // sets its bit only once.
+                                result |= 1 << (resultValor - 1);
                                 parameters[arrayCV_VAL.Count, 0] = (Double)30;
                                 parameters[arrayCV_VAL.Count, 1] = (Double)result;
                             }
