@@ -75,9 +75,9 @@ namespace ISOCNC.ISO.Instructions.Ms
                 
                 try
                 {
-                    // Units are read from the axes of the target head in value, while the
-                    // kinematics belong to the current head.
-                    var lus = isoVars.CISOAxes[value.HeadNumber].Linears.Units;//pegando a unidade lus atual da máquina.
+                    // Units are read from the axes of the current head, the same head the
+                    // kinematics belong to.
+                    var lus = isoVars.CISOAxes[machineStatusParam.Outfit.HeadNumber].Linears.Units;//pegando a unidade lus atual da máquina.
                     var TriplelUSystemMov = ((TripleRepresentation)newPositionBlank).CS.LUSystem;//lendo as occ da coordenada útil.
                     // When the axis units and the coordinate-system units match, the point goes to
                     // the kinematics unchanged.
