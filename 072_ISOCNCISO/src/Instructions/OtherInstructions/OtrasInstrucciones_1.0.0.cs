@@ -192,8 +192,20 @@ namespace ISOCNC.ISO.Instructions.OtherInstructions
 			// Reads two words: V with the register number as its code, then "=" whose value is the
 			// one to store. The index moves forward by 2.
 			Word currentWord = wordsSequence[currentWordsSequenceIndex++];
-			// If there is only the V word, this read runs past the end of the sequence.
-			Word equalWord = wordsSequence[currentWordsSequenceIndex++];
+			// If there is only the V word, reading past the end of the sequence raises ISO063.
+			Word equalWord = default(Word);
+			try
+			{
+				equalWord = wordsSequence[currentWordsSequenceIndex++];
+			}
+			catch (IndexOutOfRangeException)
+			{
+				wordsSequence.ThrowISOException(ISOExceptionCode.ISO063);
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				wordsSequence.ThrowISOException(ISOExceptionCode.ISO063);
+			}
 			if (equalWord.Address != WA.EqualSign)
 			{
 				wordsSequence.ThrowISOException(ISOExceptionCode.ISO063);
