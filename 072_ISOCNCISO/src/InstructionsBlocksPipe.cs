@@ -358,7 +358,7 @@ namespace ISOCNC.ISO
 						else
 						{
 							linkedListNode = null;
-							nextOverallIndex = linkedListNode2.Value.Instructions[linkedListNode2.Value.Instructions.Count - 1].IL.OverallIndex + 1u;
+							nextOverallIndex = linkedListNode2.Value.Instructions[0].IL.OverallIndex;
 						}
 						break;
 					}
