@@ -97,6 +97,18 @@ namespace ISOCNC.ISO
             kinData.diamUt = ut.Diameter;
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        void pushOutfitToExplicitKin()
+        {
+            if (this.IsExplicitKinematic)
+            {
+                double[] mOff = { kinData.offX, kinData.offY, kinData.offZ, kinData.disX, kinData.disY, kinData.disZ, kinData.delta, kinData.gamma };
+                double[] tOff = { kinData.puX, kinData.puY, kinData.puZ, kinData.alpha, kinData.beta };
+                double[] offUt = { kinData.lungUt, kinData.diamUt };
+                this.explicitKin.UpdateOutfit(new ExplicitKinematics.OutfitValues(this.selValue, mOff, tOff, offUt));
+            }
+        }
+
         #endregion
 
         #region PUBLIC: constructors
@@ -221,13 +233,15 @@ namespace ISOCNC.ISO
                 {
                     Head headConfig;
 
-                    // Unlike the constructors, 0 is not treated as "no head" here, so it is looked
-                    // up in Heads like any other index.
-                    if ((headConfig = this.currentISOOutfit.Heads[value]) == null)
+                    // As in the constructors, 0 means no head and its parameters are zeroed.
+                    if (value == 0)
+                        this.fillWithZeroHeadPars();
+                    else if ((headConfig = this.currentISOOutfit.Heads[value]) == null)
                         throw new UnconfiguredHeadException(value);
-
-                    this.Update_kinData_usingHead(headConfig);
+                    else
+                        this.Update_kinData_usingHead(headConfig);
                     this.selValue.HeadNumber = value;
+                    this.pushOutfitToExplicitKin();
                 }
             }
         }
@@ -252,6 +266,7 @@ namespace ISOCNC.ISO
 
                     this.UpdateKinData_usingToolHolder(toolHolderConfig);
                     this.selValue.ToolHolderNumber = value;
+                    this.pushOutfitToExplicitKin();
                 }
             }
         }
@@ -274,10 +289,10 @@ namespace ISOCNC.ISO
                     if ((toolConfig = this.currentISOOutfit.Tools[value]) == null)
                         throw new UnconfiguredToolException(value);
 
-                    // The new tool values are not passed to an explicit kinematics instance. Its
-                    // outfit values are set only in the constructor.
+                    // The new tool values are also passed to an active explicit kinematics instance.
                     this.UpdateKinData_usingTool(toolConfig);
                     this.selValue.ToolNumber = value;
+                    this.pushOutfitToExplicitKin();
                 }
             }
         }
