@@ -45,7 +45,7 @@ namespace ISOCNC.ISO
 
             public StreamWriterExtended MacroDebugSW
             {
-                set { this.isoActivityTrackingSW_ = value; }
+                set { this.macroActivityTrackingSW_ = value; }
             }        
             #endregion
 
@@ -565,7 +565,12 @@ namespace ISOCNC.ISO
                     // one.
                     indexOfAdding++;
                     // impostiamo la posizione overall della macroistruzione
-                    g.OverallPosition = Convert.ToInt32(indexOfAdding);
+                    try
+                    {
+                        g.OverallPosition = Convert.ToInt32(indexOfAdding);
+                    }
+                    catch (ISOCNC.ISO.Instructions.Instruction.InvalidMacroIndexAssignmentException)
+                    { }
                     CompiledMacro cm = new CompiledMacro(g);
                     cm.MacroOverallIndex = indexOfAdding;
                     compMacCollection.Add(cm);
