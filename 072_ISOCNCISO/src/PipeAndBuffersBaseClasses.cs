@@ -350,6 +350,7 @@ namespace ISOCNC.ISO
       {
         // The upstream head is removed before it is processed, so an input that produces nothing
         // is consumed and lost, not retried.
+        int countBeforeCall = wipLL.Count;
         ProcessAndAddToTailResult ecrCur = ProcessAndAddToTail(GetParentSupplierHeadElement());
 
         switch (ecrCur)
@@ -411,9 +412,12 @@ namespace ISOCNC.ISO
 
           default:
           {
-            addedElementsCount++;
+            if (wipLL.Count > countBeforeCall)
+              addedElementsCount++;
+            else
+              ecRes++;
 
-            // End of program counts its own call as added and then ends the loop; it does not set
+            // End of program counts its own call as added when it queued output and then ends the loop; it does not set
             // eopr here.
             if (ecrCur == ProcessAndAddToTailResult.EndOfProgramReached)
             {
