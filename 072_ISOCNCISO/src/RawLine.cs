@@ -69,7 +69,7 @@ namespace ISOCNC.ISO
 			string lnStr = "Index:" + (lineIndex_==UnspecifiedLineNumber ? "<None>" : lineIndex_.ToString());
 			string txtStr = "Text:\"" + text_ + "\"";
 
-			return "[" + lnStr + ", "+ txtStr;
+			return "[" + lnStr + ", "+ txtStr + "]";
 		}
 
 		/// <summary>
