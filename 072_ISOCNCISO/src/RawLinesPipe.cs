@@ -144,11 +144,11 @@ namespace ISOCNC.ISO
 		public override string ToString()
 		{
 			string s=", ";
-			// With a single pending element both branches run, so the output contains both the
-			// WipElement and the WipElements parts.
+			// With a single pending element only the WipElement part is written; otherwise the
+			// WipElements range is written.
 			if(wipLL.Count==1)
 				s+= ", WipElement: " + wipLL.First.Value.Index.ToString();
-			if(wipLL.Count>0)
+			else if(wipLL.Count>0)
 				s+= ", WipElements: "+wipLL.First.Value.Index+"->"+wipLL.Last.Value.Index+"]";
 			return base.ToString() + s;
 		}
