@@ -197,7 +197,7 @@ namespace ISOCNC.ISO
     {
       // V must be 1 to 30; any parse failure for VGPL leaves a code of 0 instead of an error.
       if ((wa == WordAddress.G) || (wa == WordAddress.M ) ||  (wa == WordAddress.V) || (wa == WordAddress.VGPL)) 
-      { try { codeValue = CodeValue.Parse ( lws.ValueSubString ); if (wa == WordAddress.V) { if ((int)codeValue == 0 || (int)codeValue > 30) { lws.throwIsoException(ISOExceptionCode.ISO059); } } }
+      { try { codeValue = CodeValue.Parse ( lws.ValueSubString ); }
         catch 
         {
           if  (wa == WordAddress.G) { lws.throwIsoException ( ISOExceptionCode.ISO007 ); }
@@ -208,6 +208,7 @@ namespace ISOCNC.ISO
                  }
                }
               }
+        if (wa == WordAddress.V) { if ((int)codeValue == 0 || (int)codeValue > 30) { lws.throwIsoException(ISOExceptionCode.ISO059); } }
     }
       else
       if (wa == WordAddress.T) { try { toolSelectorValue = OutfitSelectorValue.Parse ( lws.ValueSubString ); } catch { lws.throwIsoException ( ISOExceptionCode.ISO009 ); } }
