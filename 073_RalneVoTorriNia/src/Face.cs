@@ -52,9 +52,10 @@ namespace RalneVo.TorriNia
             _p0 = new Point3D(p0);
             _locSyst = new LocalSystem(mxCosDir);
             // P1 and P2 are set 10 units along the local X and Y axes so the points match the
-            // given matrix. _sx keeps its default false.
+            // given matrix. _sx is set from the handedness of the matrix.
             _p1 = Point3D.AddPoint(_locSyst.LocalToAbsolute(new Point3D(10, 0, 0)), _p0);
             _p2 = Point3D.AddPoint(_locSyst.LocalToAbsolute(new Point3D(0, 10, 0)), _p0);
+            _sx = IsLocSystLeftHanded();
             _faceCreated = true;
         }
 
@@ -69,6 +70,7 @@ namespace RalneVo.TorriNia
             _locSyst = new LocalSystem(locSyst);
             _p1 = Point3D.AddPoint(locSyst.LocalToAbsolute(new Point3D(10, 0, 0)), _p0);
             _p2 = Point3D.AddPoint(locSyst.LocalToAbsolute(new Point3D(0, 10, 0)), _p0);
+            _sx = IsLocSystLeftHanded();
             _faceCreated = true;
         }
 
@@ -365,9 +367,19 @@ namespace RalneVo.TorriNia
             return new LocalSystem(vA, vB, vC);
         }
 
+        /// <summary>
+        /// True if the Z axis of _locSyst is opposite to P0P1 x P0P2
+        /// </summary>
+        private Boolean IsLocSystLeftHanded()
+        {
+            Vector3D vZ = new Vector3D(_p0, Point3D.AddPoint(_locSyst.LocalToAbsolute(new Point3D(0, 0, 10)), _p0));
+            Vector3D vN = Vector3D.VectorProduct(new Vector3D(_p0, _p1), new Vector3D(_p0, _p2));
+            return Vector3D.SubVector(vN, vZ).Module > vN.Module;
+        }
+
         public override string ToString()
         {
-            return _locSyst.ToString();
+            return _locSyst != null ? _locSyst.ToString() : string.Empty;
         }
         #endregion
     }
