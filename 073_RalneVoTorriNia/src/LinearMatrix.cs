@@ -446,7 +446,9 @@ namespace RalneVo.TorriNia
         {
             // Orders 1 to 3 use closed forms; the 3x3 one is the rule of Sarrus. Larger matrices
             // recurse.
-            if( m._M.GetLength(0) == 1 )
+            if( m._M.GetLength(0) == 0 )
+                return 1.0;
+            else if( m._M.GetLength(0) == 1 )
                 return m._M[0,0];
             else if ( m._M.GetLength(0) == 2 )
                 return (m._M[0,0]*m._M[1,1]-m._M[0,1]*m._M[1,0]);
