@@ -269,7 +269,7 @@ namespace RalneVo.TorriNia
             //reset vertexes to get 0,0 as origin
             old.Offset(new Point2D(-Fulcrum.X, -Fulcrum.Y));
             //get a list of new vertexes to allow intermediate calculation
-            List<Point2D> vertex = old.Vertex;
+            List<Point2D> vertex = old.Vertex ?? new List<Point2D>();
             LocalSystem locSyst = new LocalSystem();
             locSyst.RotateAroundZAxe(true,Angle);
             Point2D temp = new Point2D();
