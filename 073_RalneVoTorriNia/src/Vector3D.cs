@@ -333,7 +333,7 @@ namespace RalneVo.TorriNia
             //Support variable to check if the cross product id zero
             Vector3D chk = Vector3D.VectorProduct(v1,v2);
             //The cross product is zero
-            if ( Math.Abs(chk.Module)<0.0001 )
+            if ( Math.Abs(chk.Module) < 0.0001 * v1.Module * v2.Module )
             {
                 // Parallel or antiparallel: the sine is zero for both 0 and PI, so the unit
                 // vectors are compared to tell them apart.
