@@ -76,9 +76,9 @@ namespace RalneVo.ClassLibraries
 			StringBuilder retSb = new StringBuilder(255);
 			string szDefault = Default.ToString();
 			GetPrivateProfileString(Section, Key, szDefault, retSb, 255, path);
-			// A value that is present but empty or non-numeric throws FormatException; the default
-			// only applies when the key is missing.
-			return Convert.ToInt64(retSb.ToString());
+			// A value that is missing, empty or non-numeric yields the default.
+			long result;
+			return long.TryParse(retSb.ToString(), out result) ? result : Default;
 		}
 	}
 }

@@ -676,8 +676,7 @@ namespace RalneVo.ClassLibraries
 			_varDirTmp = _RalbeNiaFile.IniReadValueString(_MainSection, szDirTmpEntry, _varDirReport);
 			_varDirStatistics = _RalbeNiaFile.IniReadValueString(_MainSection, szDirStatsEntry, _varDirReport);
 
-			// Any nonzero value is true. A non-numeric value throws here, and during first use of
-			// the class that surfaces as TypeInitializationException.
+			// Any nonzero value is true. An empty or non-numeric value gives the default.
 			_bMultiDirProg = Convert.ToBoolean(_RalbeNiaFile.IniReadValueLong(_MainSection, szMultiDirProgEntry, 1));
 			
 			//Read machine clipper HW flag
