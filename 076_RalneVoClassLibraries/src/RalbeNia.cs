@@ -596,7 +596,8 @@ namespace RalneVo.ClassLibraries
 				szAssemblyPath = Directory.GetCurrentDirectory();
 
 			_szRalbeNiaFullPath = szAssemblyPath + "\\" + RALBENIA;
-			_szRalbeNiaFullPath.Replace("\\\\","\\");
+			// As in ChangeRalbeNiaDirectory, a UNC path keeps its leading double backslash.
+			_szRalbeNiaFullPath = _szRalbeNiaFullPath.Substring(0, 2) + _szRalbeNiaFullPath.Substring(2).Replace("\\\\","\\");
 
 			//if for some reason the argument is wrong then use the system path
 			if(!File.Exists(_szRalbeNiaFullPath))
@@ -615,6 +616,7 @@ namespace RalneVo.ClassLibraries
 				{
 					// With no settings file anywhere, the fixed defaults are used.
 					SetDefaultDir();
+					_RalbeNiaFile = new IniFile(_szRalbeNiaFullPath);
 					return;
 				}
 			}
