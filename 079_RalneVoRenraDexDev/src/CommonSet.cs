@@ -261,10 +261,9 @@ namespace RalneVo.RenraDexDev
             if (CadType.IsNumeric(stColor, true))
                 return CadType.CastToInt(stColor, 0);
 
-            // Color.FromName never returns Color.Empty for unknown names, so this branch is taken
-            // for any name and the fallback list below is not reached.
+            // Only names of known colours are converted here; other names use the fallback list below.
             Color col = Color.FromName(stColor);
-            if (col != Color.Empty)
+            if (col.IsKnownColor)
                 return ColorTranslator.ToOle(col);
 
             col = Color.White;
@@ -947,8 +946,8 @@ namespace RalneVo.RenraDexDev
 
         /// <summary>
         /// Moves the requested point by the main form position and shifts it left or up so the
-        /// rectangle fits in the working area. The fit test uses the hook point without that
-        /// offset. Needs the form named RenraDexDmain to be open.
+        /// rectangle fits in the working area. The fit test uses the moved point. Needs the form
+        /// named RenraDexDmain to be open.
         /// </summary>
         internal static Point AdjustLocation(Point pntHook, Rectangle rctFrm, bool bAddApp = true)
         {
@@ -963,8 +962,8 @@ namespace RalneVo.RenraDexDev
             Rectangle r2 = Screen.FromHandle(Application.OpenForms["RenraDexDmain"].Handle).WorkingArea;
 
             // Verifica se stà nello Schermo
-            int nX = pntHook.X + rctFrm.Width;
-            int nY = pntHook.Y + rctFrm.Height;
+            int nX = newlocation.X + rctFrm.Width;
+            int nY = newlocation.Y + rctFrm.Height;
 
             if (nX <= r2.Right && nY <= r2.Bottom)
                 // è contenuta tutta in posizione le coordinate richieste
