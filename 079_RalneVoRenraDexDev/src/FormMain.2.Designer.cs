@@ -241,7 +241,7 @@ namespace RalneVo.RenraDexDev
             // 
             // dokSite1
             // 
-            this.dokSite1.AccessibleRole = System.Windows.Forms.AccessibleRole.StatusBar;
+            this.dokSite1.AccessibleRole = System.Windows.Forms.AccessibleRole.Window;
             this.dokSite1.Dock = System.Windows.Forms.DockStyle.Top;
             this.dokSite1.Location = new System.Drawing.Point(0, 0);
             this.dokSite1.Name = "dokSite1";
