@@ -332,8 +332,11 @@ namespace RalneVo.RenraDexDev {
                         // Cancello la precedente.
                         this.dataPars.Rows.RemoveAt(i-1);
                         // After RemoveAt(i-1) the moved row now sits at i-1, so focus follows it.
-                        // Header tooltips are not renumbered in this case.
+                        // Header tooltips are renumbered as in the down case.
                         this.dataPars.CurrentCell=this.dataPars[0,i-1];
+                        k=this.dataPars.RowCount;
+                        for(j=0;j<k;j++)
+                            this.dataPars.Rows[j].HeaderCell.ToolTipText=(j+1).ToString()+" / "+k.ToString();
                         this.dataPars.ResumeLayout();
                         this.dataPars.Enabled=true;
                         CommonSet.m_EditParams=true;
