@@ -120,7 +120,10 @@ namespace RalneVo.RenraDexDev
 			FrmWorkCode frmCode = new FrmWorkCode();
 			frmCode.SistemaForm( nCurWork, nCurType, true, bClone );
 			if ( frmCode.ShowDialog() != DialogResult.OK )
+			{
+				frmCode.Dispose();
 				return false;
+			}
 			nCurWork = frmCode.m_nCode;
 			nCurType = frmCode.m_nTip;
 			try
@@ -470,7 +473,10 @@ namespace RalneVo.RenraDexDev
 			frmSelectFun frmSelect = new frmSelectFun();
 			if ( frmSelect.ShowDialog() != DialogResult.OK ||
 				 String.IsNullOrEmpty( frmSelect.m_stFunName ) )
+			{
+				frmSelect.Dispose();
 				return;
+			}
 			string funName = frmSelect.m_stFunName;
 			string funArgs = frmSelect.m_stFunArgs;
 			string funRets = frmSelect.m_stFunRet;
