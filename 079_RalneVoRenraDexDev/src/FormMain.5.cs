@@ -22,12 +22,12 @@ namespace RalneVo.RenraDexDev {
 			short actVarR = CommonSet.mActualWork.ModoVarR;
 			bool hasWS = false;
 			string localPath = string.Empty;
-			string matchPath = string.Empty;
-			// The login is appended after an opening quote, so the later FileOpen argument reads
-			// /fd "" followed by the login. With mWorksMatch false, it ends with just an opening
-			// quote.
+			string matchPath = "\"";
+			// The closing quote follows the login, so the later FileOpen argument reads
+			// /fd followed by the quoted login. With mWorksMatch false, it ends with an empty
+			// quoted value.
 			if(CommonSet.mWorksMatch) {
-				matchPath = "\"" + CommonSet.mWorksLogin;
+				matchPath = CommonSet.mWorksLogin + "\"";
 			}
 			DialogResult answer = DialogResult.No;
 			if(CommonSet.mActualWork.Tipo == enTipoLav.lav_Normale) {
