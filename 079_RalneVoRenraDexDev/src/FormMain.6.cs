@@ -295,7 +295,7 @@ namespace RalneVo.RenraDexDev
 					bool flag4 = CommonSet.m_ActualNode is null || CommonSet.m_ActualNode.Name[0] != '#' || CadType.CastToInt(CommonSet.m_ActualNode.Name.Substring(1), 0) != (int)CommonSet.m_CopWork;
 					if (flag4)
 					{
-						CommonSet.m_ActualNode = this.treeGroup.Nodes.Find(CommonSet.m_CopWork.ToString(), true)[0];
+						CommonSet.m_ActualNode = this.treeGroup.Nodes.Find("#" + CommonSet.m_CopWork.ToString(), true)[0];
 					}
 					// A '*' in the node's TagString hides the parameters. Write access also
 					// requires view access.
