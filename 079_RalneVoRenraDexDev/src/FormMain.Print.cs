@@ -188,6 +188,7 @@ namespace RalneVo.RenraDexDev
 			// The footer is drawn one line below the counted lines, at the bottom margin edge.
 			nY = top + (float)((double)num * fnt.GetHeight(e.Graphics));
 			e.Graphics.DrawString(text2, fnt, System.Drawing.Brushes.Black, nX, nY, new System.Drawing.StringFormat());
+			fnt.Dispose();
 			numPage_print = System.Convert.ToInt32(numPage_print + 1);
 			e.HasMorePages = !flag;
 		}
