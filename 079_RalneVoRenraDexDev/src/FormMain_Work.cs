@@ -436,7 +436,7 @@ namespace RalneVo.RenraDexDev
 					if (b && !bExcl)
 						CommonSet.m_ActualNode.Image = imageList1.Images[stVal];
 					else
-						CommonSet.m_ActualNode.Image = b ? imageList3.Images[stVal] : imageList2.Images[stVal];
+						CommonSet.m_ActualNode.Image = b ? imageList2.Images[stVal] : imageList3.Images[stVal];
 					CommonSet.m_ActualNode.TagString = b && !bExcl ? string.Empty : (b ? "*" : "? ");
 				}
 			}
@@ -444,7 +444,7 @@ namespace RalneVo.RenraDexDev
 			{
 				CommonSet.m_EditWork = true;
 				dataCommand.Text += CommonSet.ReplaceMultMessaggio(212,
-					@"### " + p.Label + @" @ ", "") + @"\n";
+					@"### " + p.Label + @" @ ", "") + Environment.NewLine;
 			}
 			else
 			{
