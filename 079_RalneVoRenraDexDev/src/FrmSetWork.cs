@@ -447,6 +447,11 @@ namespace RalneVo.RenraDexDev
             }
             else
             {
+                if (CommonSet.mCadSystem == null)
+                {
+                    mIsInEvent = false;
+                    return;
+                }
                 if ((CommonSet.m_DbCustom))
                 {
 
