@@ -84,9 +84,11 @@ namespace RalneVo.RenraDexDev
                     EventLog.CreateEventSource("TPALisp", "Application");
                 }
 
-                EventLog log = new EventLog();
-                log.Source = "TPALisp";
-                log.WriteEntry(errorMsg + ex.Message + "\r\n Стек: " + ex.StackTrace);
+                using (EventLog log = new EventLog())
+                {
+                    log.Source = "TPALisp";
+                    log.WriteEntry(errorMsg + ex.Message + "\r\n Стек: " + ex.StackTrace);
+                }
             }
             catch (Exception exc)
             {
