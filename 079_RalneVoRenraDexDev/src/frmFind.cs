@@ -391,7 +391,7 @@ namespace RalneVo.RenraDexDev
                         else
                         {
                             string s2 = gRepAux + " " + s1;
-                            CommonSet.TestStAlter(ref s2, string.Empty, false);
+                            CommonSet.TestStAlter(ref s2, string.Empty, true);
                             s1 = s2;
                         }
                         CommonSet.mCadWork.DescrAuxParameter = s1;
