@@ -76,8 +76,8 @@ namespace RalneVo.RenraDexDev
 			listRules.EndUpdate();
 			stNameTecno  = "ALTRO;CUBOX;EXTRA;FAST200;GLASS;GLASSPARK;ICE20;MIX;PERFO;VENICE;";
 			cntTecno.Items.Clear();
-			for (int nIndex = 0; nIndex < 10; nIndex++){
-				// The ten captions come from consecutive messages starting at 417, one per entry.
+			for (int nIndex = 0; nIndex < 11; nIndex++){
+				// The eleven captions come from consecutive messages starting at 417, one per entry.
 				cntTecno.Items.Add(CommonSet.LeggiMessaggio(417 + nIndex, false));
 			}
 			((ListControl) cntTecno).SelectedIndex = 0;
@@ -122,7 +122,7 @@ namespace RalneVo.RenraDexDev
 				cntTecno.Enabled = false;
 			}
 			// Formatto stAll 
-			stAll = szValue.ToLowerInvariant().Trim();
+			stAll = szValue.Trim();
 			stAlter = string.Empty;
 			// An empty value leaves every control at its default: technology 0, empty rules, Zeta
 			// unchecked.
@@ -130,7 +130,7 @@ namespace RalneVo.RenraDexDev
 				return;
 			}
 			// Comincia a sistemare il tutto
-			stNameRules = "WAllargaM;WBordatOF;WCentroDuplex;WCopriFiloCut;WDatumComout;WDatumOgg1;WDatumOgg2;WDistColla;WDistFianco;WDistFondo;WDistRange;WDistServi;WHaMargini;WIngombroMax;WLatoFori;WLunghezza;WMacchina;WMisuraLamierino;WMisuraVetro;WModalch;WNotchesMiniPlus;WNumeroFori;WOggettideco;WPOInterno;WPadding;WPercentualeRitacc;WPesoMax;WPoSfalsPrincMAX;WProfondita;WRaggio;WRaggioCN;WRastremazione;WRefSorg1;WRefSorg2;WSmacellaggiob;WSpessoreLame;WSpessoreVetro;WSpessorelamiera;WSuperficieMax;WSviluppo;WVelocitaMax;";
+			stNameRules = ";WAllargaM;WBordatOF;WCentroDuplex;WCopriFiloCut;WDatumComout;WDatumOgg1;WDatumOgg2;WDistColla;WDistFianco;WDistFondo;WDistRange;WDistServi;WHaMargini;WIngombroMax;WLatoFori;WLunghezza;WMacchina;WMisuraLamierino;WMisuraVetro;WModalch;WNotchesMiniPlus;WNumeroFori;WOggettideco;WPOInterno;WPadding;WPercentualeRitacc;WPesoMax;WPoSfalsPrincMAX;WProfondita;WRaggio;WRaggioCN;WRastremazione;WRefSorg1;WRefSorg2;WSmacellaggiob;WSpessoreLame;WSpessoreVetro;WSpessorelamiera;WSuperficieMax;WSviluppo;WVelocitaMax;";
 			int nInd1 = 0;
 			// This local hides the field of the same name and is reused here as the found flag of
 			// the technology search.
