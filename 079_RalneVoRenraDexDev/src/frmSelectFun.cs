@@ -97,7 +97,7 @@ namespace RalneVo.RenraDexDev {
             Node nIn = this.treeGroup.SelectedNode;
             // With nothing selected the dialog stays open and the fields keep their values.
             if(nIn == null) return;
-            if (nIn.Name[0] != '#') // Se e un nodo Figlio prendo il nodo Padre
+            if (nIn.Parent != null) // Se e un nodo Figlio prendo il nodo Padre
                 nIn = this.treeGroup.SelectedNode.Parent;
             this.m_stFunName    = nIn.Text;
             // For a function node named "#3", the text after '#' gives index 3.
