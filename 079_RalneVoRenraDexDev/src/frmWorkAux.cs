@@ -254,7 +254,7 @@ namespace RalneVo.RenraDexDev
                         i = CadType.CastToInt(Valore, -1, -1, 9);
                     }
                 }
-                else if (sKey.StartsWith("TOP" + CommonSet.TXT_SIGN) || (sKey.StartsWith("ACT", StringComparison.InvariantCultureIgnoreCase) && sKey.Length > 4 && (sKey[2] >= '0' && sKey[2] <= '9') && sKey[3] == '='))
+                else if (sKey.StartsWith("TOP" + CommonSet.TXT_SIGN) || (sKey.StartsWith("ACT", StringComparison.InvariantCultureIgnoreCase) && sKey.Length > 4 && (sKey[3] >= '0' && sKey[3] <= '9') && sKey[4] == '='))
                 {
                     if (sKey.StartsWith("TOP" + CommonSet.TXT_SIGN, StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -263,10 +263,11 @@ namespace RalneVo.RenraDexDev
                     }
                     else
                     {
-                        nRow = CadType.CastToInt(sKey[2].ToString(), 0);
+                        nRow = CadType.CastToInt(sKey[3].ToString(), 0);
                         Valore = "ACT" + nRow.ToString() + "=";
                     }
-                    if (stAllField.IndexOf(CommonSet.TXT_SIGN + Valore + CommonSet.TXT_SIGN) >= 0 && stEnabledField.IndexOf(CommonSet.TXT_SIGN + Valore + CommonSet.TXT_SIGN) >= 0)
+                    // Page keys are not in stAllField; a page already switched on is not read again.
+                    if (!(bool)((DataGridView)dtbGroups)["ON", nRow].Value)
                     {
                         stAllField = stAllField.Replace(CommonSet.TXT_SIGN + Valore + CommonSet.TXT_SIGN, string.Empty);
                         Valore = sKey.Substring(Valore.Length);
@@ -322,8 +323,8 @@ namespace RalneVo.RenraDexDev
                         stAllField = stAllField.Replace(CommonSet.TXT_SIGN + "L4" + CommonSet.TXT_SIGN + ";", string.Empty);
                         Valore = sKey.Substring(("L4" + CommonSet.TXT_SIGN).Length).ToUpperInvariant();
                         // The node key is accepted only if it appears in mPaletteNodes wrapped in
-                        // TXT_SIGN. Otherwise the combo stays on "-".
-                        if (!string.IsNullOrEmpty(Valore) && CommonSet.mPaletteNodes.IndexOf(CommonSet.TXT_SIGN + Valore + CommonSet.TXT_SIGN) >= 0)
+                        // ';'. Otherwise the combo stays on "-".
+                        if (!string.IsNullOrEmpty(Valore) && CommonSet.mPaletteNodes.IndexOf(";" + Valore + ";") >= 0)
                         {
                             cntButton.SelectedItem = Valore;
                         }
