@@ -420,7 +420,7 @@ namespace RalneVo.RenraDexDev
         {
             // Both lists are reset on every call, so reusing the same dialog instance does not
             // carry over state from a previous value.
-            stAllField = stEnabledField = "x,y,a,i,s,e,l,?";
+            stAllField = stEnabledField = "x,y,off,a,i,stop,s,e,l,?";
 
             this.numCode = nCode;
             this.numTipo = nTip;
