@@ -99,7 +99,7 @@ namespace RalneVo.RenraDexDev {
             string[] AllStrings = stAll.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string sr in AllStrings) {
 
-                if (sr.StartsWith("#MC=")) {
+                if (sr.StartsWith("#MC=", StringComparison.OrdinalIgnoreCase)) {
                     // Reading a tag drops its marker from stAllField, so only the first tag of
                     // each kind counts. Later duplicates are discarded rather than kept as free
                     // text.
@@ -108,7 +108,7 @@ namespace RalneVo.RenraDexDev {
                         stCheck = sr.Substring("#MC=".Length);
                         this.txtCode.Value = CadType.CastToInt(stCheck, 0, 0, 5000);
                     }
-                } else if (sr.StartsWith("#MS=")) {
+                } else if (sr.StartsWith("#MS=", StringComparison.OrdinalIgnoreCase)) {
                     if (stAllField.IndexOf("ÕÝ") >= 0 && stEnabledField.IndexOf("ÕÝ") >= 0) {
                         stAllField = stAllField.Replace("ÕÝ", "");
                         stCheck = sr.Substring("#MS=".Length);
@@ -162,10 +162,10 @@ namespace RalneVo.RenraDexDev {
                     stAll += "#MC=" + nCheck.ToString();
             }
 
-            // This is appended with no separator. With code 15 and the box checked, stAll is
-            // "#MC=15#MS=1".
+            // This is appended after a CH.Blank. With code 15 and the box checked, stAll is
+            // "#MC=15", blank, "#MS=1".
             if (stEnabledField.IndexOf("ÕÝ") >= 0 && cnt_codeSpec.Checked == true)
-                stAll += "#MS=1";
+                stAll += CH.Blank + "#MS=1";
 
             // The free text always follows a CH.Blank, even when no tag precedes it.
             if (!string.IsNullOrEmpty(stAlter))
