@@ -222,10 +222,9 @@ namespace RalneVo.Base.Compiler
 			/// <returns>A useful informative string</returns>
 			public override string ToString()
 			{
-				// This needs both the name node and the description node to have been present,
-				// since it reads their lengths.
-				string optionalString = (name.Length>0?"\""+name+"\"":"<unspecified>");
-				string descriptionString = (description.Length>0?" ("+description+")":"");
+				// A missing name node or description node is treated as an empty value.
+				string optionalString = (!string.IsNullOrEmpty(name)?"\""+name+"\"":"<unspecified>");
+				string descriptionString = (!string.IsNullOrEmpty(description)?" ("+description+")":"");
 				string typeDescString = " type = "+type.ToString();
 				return "name = "+optionalString+descriptionString+typeDescString+(optional?" OPTIONAL":"");
 			}
@@ -285,9 +284,9 @@ namespace RalneVo.Base.Compiler
 		public override string ToString()
 		{
 			string nameString = "["+name+"]";
-			// The description must be non-null here. A firmware value of "All" is left out of the
+			// A null description is treated as empty. A firmware value of "All" is left out of the
 			// text.
-			string descString = (description.Length!=0?" ("+description+")":"");
+			string descString = (!string.IsNullOrEmpty(description)?" ("+description+")":"");
 			string opCodeString = ": opCode = 0x"+opCode.ToString("X")+" ";
 			string asincString = (!asincOK?" <asincOK = false> ":"");
 			string firmwareString = (firmareVersion!="All"?" <firmware = "+firmareVersion+"> ":"");
