@@ -12,7 +12,7 @@ namespace RalneVo.Base.Compiler
 		public GPLMacrosDictionary(GPLMacrosList gplInstructionsList):base()
 		{
 			foreach(GPLMacroInfo gplII in gplInstructionsList)
-				Add(gplII.Name.ToUpper(), gplII);
+				base[gplII.Name.ToUpper()] = gplII;
 		} // constructor
 
 		public GPLMacrosDictionary(ValidatedXMLDocument xlistGPLInstructionsDoc):this(new GPLMacrosList(xlistGPLInstructionsDoc))
