@@ -346,7 +346,7 @@ namespace RalneVo.Base.Compiler
 		/// <returns>The hash function</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return internalValue.GetHashCode();
 		}
 
 		/// <summary>
@@ -638,7 +638,7 @@ namespace RalneVo.Base.Compiler
 		/// <returns>The hash function</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return internalValue.GetHashCode();
 		}
 
 		/// <summary>
@@ -923,7 +923,7 @@ namespace RalneVo.Base.Compiler
 		/// <returns>The hash function</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return internalValue.GetHashCode();
 		}
 
 		/// <summary>
@@ -1215,7 +1215,7 @@ namespace RalneVo.Base.Compiler
 		/// <returns>The hash function</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return internalValue.GetHashCode();
 		}
 
 		/// <summary>
