@@ -160,7 +160,7 @@ namespace RttlsBCD
                             // "Windows".
                             sRet = szLine.Substring(nLen, TotalLen - nLen);
 
-                            while (sRet[0] == " ".ToCharArray()[0])
+                            while (sRet.Length > 0 && sRet[0] == " ".ToCharArray()[0])
                             {
                                 sRet = sRet.Substring(1, sRet.Length - 1);
                             }
