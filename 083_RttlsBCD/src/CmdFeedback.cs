@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Text;
 
 namespace RttlsBCD
 {
@@ -29,10 +30,13 @@ namespace RttlsBCD
                 ps.Arguments = "\"" + standIn + "\" " + CommandLine;
             }
 
-            Process pr = Process.Start(ps);
-            pr.WaitForExit();
+            using (Process pr = Process.Start(ps))
+            {
+                string output = pr.StandardOutput.ReadToEnd();
+                pr.WaitForExit();
 
-            feedback = pr.StandardOutput;
+                feedback = new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(output)), Encoding.UTF8);
+            }
             
             return 0;
         }
