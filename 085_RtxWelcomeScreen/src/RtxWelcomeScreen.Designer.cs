@@ -184,7 +184,7 @@ namespace RtxWelcomeScreen
                 {
                     // checks that createSubKey has been called on RTX regkey (in HKcu) --- VC SW will read path from HKCU
                     if (regk == null)
-                        Registry.CurrentUser.CreateSubKey(visitedRegKey);
+                        using (Registry.CurrentUser.CreateSubKey(visitedRegKey)) { }
                 }// end of using
 
             }// end of while function
@@ -336,8 +336,9 @@ namespace RtxWelcomeScreen
         {
             try
             {
-                Process proc = new Process();
-                Process txproc = new Process();
+                using (Process proc = new Process())
+                using (Process txproc = new Process())
+                {
 
                 string datstr, timestr;
                 string txpath, wdir;
@@ -370,6 +371,7 @@ namespace RtxWelcomeScreen
                 else
                     throw new Exception(String.Format(
                         "Rtx Analyzer could not finish properly!"));
+                }
             }
             catch (Exception err)
             {
