@@ -71,6 +71,7 @@ namespace RalneVo.DrariRex
             XmlNodeType nodeType;
             // Only the default settings are used. XmlReader.Create below is called without them.
             XmlReaderSettings settings = new XmlReaderSettings();
+            StreamReader descStream = null;
             try
             {
                 settings = new XmlReaderSettings();
@@ -83,6 +84,7 @@ namespace RalneVo.DrariRex
                 {
 
                     StreamReader stream = new StreamReader(dir);
+                    descStream = stream;
                     XmlReader reader = XmlReader.Create(stream);
                     // Counts the drive elements read so far. Parameters are always attached to the
                     // last drive added, at index servoCount - 1.
@@ -932,8 +934,8 @@ namespace RalneVo.DrariRex
                             _ServoTypesParametersDescription[servoCount - 1].AddParameter(parHexAddr, parHexDepVal, enableType, parHexDepVal, parName, enableInverted, format, valField);
                         }
                     }
-                    // The stream is released here only when parsing ends normally. After an
-                    // exception, the catch does not close it.
+                    // The stream is released here when parsing ends normally. After an
+                    // exception, the catch closes it.
                     stream.Close();
                     stream.Dispose();
                     reader.Close();
@@ -944,6 +946,8 @@ namespace RalneVo.DrariRex
                 // Any error anywhere in the description file throws away all drive types,
                 // including those already parsed. The app then runs with no descriptions rather
                 // than with a partial set.
+                if (descStream != null)
+                    descStream.Dispose();
                 this._ServoTypesParametersDescription = new List<ServoDrive>();
                 MessageBox.Show("DrariRex_ParDescription.xml file loading failed");
             }
@@ -970,6 +974,8 @@ namespace RalneVo.DrariRex
                 settings = new XmlReaderSettings();
                 StreamReader stream = new StreamReader(_configFilePath);
                 XmlReader reader = XmlReader.Create(stream);
+                try
+                {
                 while (reader.Read())
                 {
                     if (reader.NodeType == XmlNodeType.Element && reader.Name == "gplComm")
@@ -1026,9 +1032,10 @@ namespace RalneVo.DrariRex
                         try
                         {
                             // Text that is not numeric, or that overflows Int32, falls back to 1.
-                            // Zero or a negative number is accepted here, but then no module
-                            // entries are added below.
+                            // Zero or a negative number also falls back to 1.
                             _modules = Convert.ToInt32(reader.Value);
+                            if (_modules < 1)
+                                _modules = 1;
                         }
                         catch
                         {
@@ -1036,6 +1043,12 @@ namespace RalneVo.DrariRex
                         }
                         modulesNumber = true;
                     }
+                }
+                }
+                catch
+                {
+                    // A malformed file is rebuilt below.
+                    gplCom = false;
                 }
                 stream.Close();
                 stream.Dispose();
@@ -1065,8 +1078,7 @@ namespace RalneVo.DrariRex
                 // number.
                 cmbModNumber.Items.Add("Module " + i.ToString() + ":");
             }
-            // This needs at least one entry. If _modules is 0 or negative the list is empty, and
-            // setting index 0 throws.
+            // This needs at least one entry; _modules is at least 1.
             cmbModNumber.SelectedIndex = 0;
             // The current module number is taken from the selector and starts at 0.
             _modNumber = cmbModNumber.SelectedIndex;
@@ -1099,7 +1111,7 @@ namespace RalneVo.DrariRex
 
             // This writes the XML declaration by hand, as a processing instruction named "xml",
             // before the root element.
-            writer.WriteProcessingInstruction("xml", "version=\"1.0\" encoding=\"UTF-16\"");
+            writer.WriteProcessingInstruction("xml", "version=\"1.0\" encoding=\"UTF-8\"");
             // Configuration is the single root element. appConfiguration and plantConfiguration
             // are its children.
             writer.WriteStartElement("Configuration");
