@@ -99,7 +99,7 @@ public class Utilities
             return false;
         }
         e = Math.Max(e, f);
-        num = (int)(e / f);
+        num = (int)Math.Round(e / f);
         return Math.Abs(e - (double)num * f) < 0.001;
     }
 
