@@ -389,10 +389,17 @@ namespace Bratelix.FlashMotors.v2
             {
                 XmlSerializer xs = new XmlSerializer( typeof( MotorsParameters ) );
                 FileStream fs = new FileStream( NamespaceStr, FileMode.Open );
-                XmlTextReader textReader = new XmlTextReader( fs );
-                textReader.XmlResolver = null;
-                OSSParameters = (MotorsParameters)xs.Deserialize( textReader );
-                textReader.Close();
+                try
+                {
+                    XmlTextReader textReader = new XmlTextReader( fs );
+                    textReader.XmlResolver = null;
+                    OSSParameters = (MotorsParameters)xs.Deserialize( textReader );
+                    textReader.Close();
+                }
+                finally
+                {
+                    fs.Close();
+                }
                 return OSSParameters;
             } else
             {
@@ -422,10 +429,13 @@ namespace Bratelix.FlashMotors.v2
                 {
                     case "toolstrip":
                         ToolStrip ToolLoc = (ToolStrip)ControlObj;
-                        // Every item of a ToolStrip is cast to ToolStripButton, so any other item
-                        // type throws.
-                        foreach ( ToolStripButton MI in ToolLoc.Items )
+                        // Only ToolStripButton items of a ToolStrip are translated; other item
+                        // types are skipped.
+                        foreach ( ToolStripItem TI in ToolLoc.Items )
                         {
+                            ToolStripButton MI = TI as ToolStripButton;
+                            if ( MI == null )
+                                continue;
                             MI.ToolTipText = FWMessage( MI.ToolTipText );
                         }
                         break;
@@ -478,8 +488,11 @@ namespace Bratelix.FlashMotors.v2
 
         public static void LoadLanguageMenuItem( ToolStripMenuItem MyObject )
         {
-            foreach ( ToolStripMenuItem MI in MyObject.DropDownItems )
+            foreach ( ToolStripItem TI in MyObject.DropDownItems )
             {
+                ToolStripMenuItem MI = TI as ToolStripMenuItem;
+                if ( MI == null )
+                    continue;
                 MI.Text = FWMessage( MI.Text );
                 LoadLanguageMenuItem( MI );
             }
@@ -512,12 +525,19 @@ namespace Bratelix.FlashMotors.v2
                         return Str;
                     } else
                     {
+                        string DefStr = Ar.Length > 1 ? Conversions.ToString( Ar.GetValue( 1 ) ) : OriginalStr;
                         MainModule.MsgServer.OpenWrite( MainModule.LanguageFile );
                         // Only the part between the first and second '-' is stored, so "302-Serial
-                        // Setting: " stores "Serial Setting: ".
-                        MainModule.MsgServer.SetMessage( MsgNumInt, Conversions.ToString( Ar.GetValue( 1 ) ) );
-                        MainModule.MsgServer.Close();
-                        return Conversions.ToString( Ar.GetValue( 1 ) );
+                        // Setting: " stores "Serial Setting: ". Text without '-' is stored whole.
+                        try
+                        {
+                            MainModule.MsgServer.SetMessage( MsgNumInt, DefStr );
+                        }
+                        finally
+                        {
+                            MainModule.MsgServer.Close();
+                        }
+                        return DefStr;
                     }
                 } else
                 {
