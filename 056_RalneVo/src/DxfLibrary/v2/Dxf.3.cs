@@ -746,7 +746,7 @@ namespace RalneVo.DxfLibrary.v2 {
                // Unisce come se chiusa tra primo punto e ultimo !!!.
                if ((ePoly.flag70 & 1) != 0) {
                   pBase = p3D;
-                  dCorda = GeoMath.GeoDistancePntToPnt(CAD_PLANE.XY, pBase, pPrec);
+                  dCorda = GeoMath.GeoDistancePntToPnt(CAD_PLANE.XYZ, pBase, pPrec);
                }
 
                if (dCorda < 1e-5f) break;
