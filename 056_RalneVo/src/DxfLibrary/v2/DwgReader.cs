@@ -406,15 +406,15 @@ namespace RalneVo.DxfLibrary.v2
 						wrDXF.WriteLine("70");						// 70
 						wrDXF.WriteLine(ttt.ToString());
 						wrDXF.WriteLine("40");						// 40
-						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).fixed_height.ToString());
+						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).fixed_height.ToString(CultureInfo.InvariantCulture));
 						wrDXF.WriteLine("41");						// 41
-						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).width_factor.ToString());
+						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).width_factor.ToString(CultureInfo.InvariantCulture));
 						wrDXF.WriteLine("50");						// 50
-						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).oblique_ang.ToString());
+						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).oblique_ang.ToString(CultureInfo.InvariantCulture));
 						wrDXF.WriteLine("71");						// 71
 						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).generation.ToString());
 						wrDXF.WriteLine("42");						// 42
-						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).last_height.ToString());
+						wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).last_height.ToString(CultureInfo.InvariantCulture));
 						if (!String.IsNullOrEmpty(((ObjSTYLE)dwgCurrentObj).font_filename)){
 							wrDXF.WriteLine("3");						// 3
 							wrDXF.WriteLine(((ObjSTYLE)dwgCurrentObj).font_filename);
@@ -514,9 +514,9 @@ namespace RalneVo.DxfLibrary.v2
 				Dxf_entity_common();
 				Dxf_entity_3Dpoint(10,20,30,ref obj.entity);
 				wrDXF.WriteLine("38");			// Code 38
-				wrDXF.WriteLine(obj.elevation);
+				wrDXF.WriteLine(obj.elevation.ToString(CultureInfo.InvariantCulture));
 				wrDXF.WriteLine("39");			// Code 39
-				wrDXF.WriteLine(obj.thickness);
+				wrDXF.WriteLine(obj.thickness.ToString(CultureInfo.InvariantCulture));
 				Dxf_entity_3Dpoint(210,220,230,ref obj.vect);
 		}	// end ObjPOINT
 		
