@@ -3118,17 +3118,19 @@ namespace Bratelix.FlashMotors.v2
                                 // Columns from 4 on come in pairs, one pair per cup. Even columns
                                 // hold CupsOffset and odd columns hold SetPointOffsets. With
                                 // twelve columns, j = 4..11 gives g = 1..4, so only inner indexes
-                                // 0 to 3 are written. Every inner list must already hold at least
-                                // four entries, or the indexer throws. Example: j = 9 is odd, g =
+                                // 0 to 3 are written. A shorter inner list is first padded with
+                                // zeros. Example: j = 9 is odd, g =
                                 // (9 - 3) / 2 = 3, so the cell goes to SetPointOffsets[i - 1][2].
                                 if (IsEvenNumber(j))
                                 {
                                     int g = (int)Math.Round((j - 2) / 2d);
+                                    while (MainModule.MainParameters.CupsOffset[i - 1].Count < g) MainModule.MainParameters.CupsOffset[i - 1].Add(0d);
                                     MainModule.MainParameters.CupsOffset[i - 1][g - 1] = Conversion.Val(GridOffsets.Cell(i, j).Text);
                                 }
                                 else
                                 {
                                     int g = (int)Math.Round((j - 3) / 2d);
+                                    while (MainModule.MainParameters.SetPointOffsets[i - 1].Count < g) MainModule.MainParameters.SetPointOffsets[i - 1].Add(0d);
                                     MainModule.MainParameters.SetPointOffsets[i - 1][g - 1] = Conversion.Val(GridOffsets.Cell(i, j).Text);
                                 }
 
