@@ -35,6 +35,11 @@ namespace RalneVo.WSC.v2
             {
                 components.Dispose();
             }
+            if (disposing && regRec != null)
+            {
+                regRec.Close();
+                regRec = null;
+            }
 
             base.Dispose(disposing);
         }
@@ -85,7 +90,7 @@ namespace RalneVo.WSC.v2
         /// Opened, or created if absent, under the current user when the form is built. ShowIndexes
         /// is read from it.
         /// </summary>
-        RegistryKey regRec = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("RalneVo").CreateSubKey("Nesting");
+        RegistryKey regRec = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\RalneVo\Nesting");
 
         public LabelsForm()
         {
