@@ -50,8 +50,9 @@ namespace RalneVo.WSC.v2
             InitializeComponent();
             string err = string.Empty; 
             this.delegateCmd = new SynopticsForm.OpenSynDelegate(OpenSynopticFun);
-            // The error text is not used. If loading fails, _synType and _synopticObj stay null.
-            this.InstantiateSynoptic(ref err);
+            // If loading fails, the error text is thrown, as the viewer would stay null.
+            if (!this.InstantiateSynoptic(ref err))
+                throw new InvalidOperationException(err);
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
         }
 
@@ -168,7 +169,7 @@ namespace RalneVo.WSC.v2
                 this.SettaProprietàReflection("OcxState", ((AxHost.State)(resources.GetObject("_synopticObj.OcxState"))));
                 // Height is reduced by 25 to match the Location offset of 25, so the control ends
                 // at the form's bottom edge.
-                this.SettaProprietàReflection("Size", new Size(this.Width, this.Height - 25));
+                this.SettaProprietàReflection("Size", new Size(this.ClientSize.Width, this.ClientSize.Height - 25));
                 this.SettaProprietàReflection("TabIndex", 0);
 
                 this.Controls.Add((Control)this._synopticObj);
