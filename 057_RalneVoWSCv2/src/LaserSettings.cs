@@ -76,7 +76,7 @@ namespace RalneVo.WSC.v2
             scorta = new double[NUMSCORTA];
             //Usa il file hpgldata.par
             _dataFile = TpaIni.GetDirTecno() + "\\" + HPGLPARAMETER;
-            _dataFile = _dataFile.Replace("\\\\","\\");            
+            _dataFile = (_dataFile.StartsWith("\\\\") ? "\\" : "") + _dataFile.Replace("\\\\","\\");            
 
             EnablePersonalizedName = false;
             EnablePersonalizedPath = false;
