@@ -115,7 +115,7 @@ namespace RalneVo.Base.RCPControls.Keyboards
         {
             if (this._bDouble)
             {
-                this._value = double.Parse(this.textBox.Text);
+                this._value = double.Parse(this.textBox.Text, System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {
@@ -373,7 +373,7 @@ namespace RalneVo.Base.RCPControls.Keyboards
                     tempStr += "#";
                 }
 
-                value = p.ToString(tempStr);
+                value = p.ToString(tempStr, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             return value;
