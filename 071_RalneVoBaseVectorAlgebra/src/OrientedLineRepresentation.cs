@@ -85,7 +85,7 @@ namespace RalneVo.Base.VectorAlgebra
 			}
 			VectorRepresentation ov_p = pr - omegaPR;
 
-			return omegaPR + VectorRepresentation.DotProduct(ov_p, directionVR) * directionVR;
+			return omegaPR + (VectorRepresentation.DotProduct(ov_p, directionVR) / VectorRepresentation.DotProduct(directionVR, directionVR)) * directionVR;
 		}
 
 		public bool IsParallelTo(OrientedLineRepresentation otherOL)
@@ -95,9 +95,9 @@ namespace RalneVo.Base.VectorAlgebra
 				throw new CoordinateSystemsMismatchException();
 			}
 
-			// Parallel means that |dot| equals 1 within tolerance, which only holds when both
-			// directions have unit length.
-			return DoubleAccuracy.AreEqual(Math.Abs(VectorRepresentation.DotProduct(directionVR, otherOL.directionVR)), 1);
+			// Parallel means that |dot| divided by both modules equals 1 within tolerance, so
+			// neither direction needs unit length.
+			return DoubleAccuracy.AreEqual(Math.Abs(VectorRepresentation.DotProduct(directionVR, otherOL.directionVR)) / (directionVR.Module * otherOL.directionVR.Module), 1);
 		}
 
 		public bool IsParallelTo(VectorRepresentation vectorR)
