@@ -132,9 +132,9 @@ namespace RalneVo.Base.VectorAlgebra
 
 		public override int GetHashCode()
 		{
-			// The hash is the one of the reference, so two equal triples usually hash differently;
-			// do not use them as dictionary keys.
-			return base.GetHashCode ();
+			// Components are compared within a tolerance, so only a constant hash stays
+			// consistent with equality.
+			return 0;
 		}
 
 		public static Triple operator * (double multiplier, Triple toBeMultiplied)
