@@ -111,7 +111,8 @@ namespace RalneVo.Base.VectorAlgebra
         }
 
         ///<summary>Hash code method.</summary>
-        public override int GetHashCode() => base.GetHashCode();
+        // Entries are compared within a tolerance, so a constant hash keeps equal vectors consistent with Equals.
+        public override int GetHashCode() => 0;
 
         ///<summary>String representation of the row vector.</summary>
         public override string ToString()
