@@ -18,12 +18,12 @@ namespace Suite.Tests.RCPControls
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, Private).GetValue(owner);
         }
 
-        static void Touch(Control button)
+        internal static void Touch(Control button)
         {
             var args = new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) };
             typeof(Control).GetMethod("OnMouseDown", Private).Invoke(button, args);
@@ -96,7 +96,7 @@ namespace Suite.Tests.RCPControls
             }
         }
 
-        static string FileTree()
+        internal static string FileTree()
         {
             string root = Path.Combine(Path.GetTempPath(), "f4b_rcp_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(root, "Product", "Sub"));
@@ -108,7 +108,7 @@ namespace Suite.Tests.RCPControls
             return root;
         }
 
-        static string[] Names(ListView list)
+        internal static string[] Names(ListView list)
         {
             return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
         }
