@@ -1470,6 +1470,8 @@ namespace ISOCNC.ISO
                 ISOException ex = new ISOException(ISOExceptionCode.ISO089);
                 OnISOErrorComeAcross(ex);
                 OnForceEnd(MessagesResourceManager.GetMessageOf(MessagesCodes.error_Update_Outfit));
+                isStartable = false;
+                return;
               }
               mdiMacrosCount += transmittedCompiledMacroCountForIsoStep;
               mdiMacrosCountTotal += transmittedCompiledMacroCountForIsoStep;
