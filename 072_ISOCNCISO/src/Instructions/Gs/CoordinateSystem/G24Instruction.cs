@@ -203,7 +203,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// Count is rejected before anything is read.
 			if(io_instructionWordIndex >= p_s.Count)
 			{
-				throw new System.ArgumentNullException(@"the 'io_instructionWordIndex' parameter", @"Argument 'io_instructionWordIndex' is supposed to contain a valid index for the 'p_s' parameter of type 'WordsBlock.WordsSequence', but its current value (" + io_instructionWordIndex + @") is greater or equal than property 'Count' of the aforementioned parameter 'p_s' (" + p_s.Count + @").");
+				throw new System.ArgumentOutOfRangeException(@"io_instructionWordIndex", @"Argument 'io_instructionWordIndex' is supposed to contain a valid index for the 'p_s' parameter of type 'WordsBlock.WordsSequence', but its current value (" + io_instructionWordIndex + @") is greater or equal than property 'Count' of the aforementioned parameter 'p_s' (" + p_s.Count + @").");
 			}
 			// Count is checked before track__Coordinates runs, so p_s is never indexed past its
 			// end even when every remaining word is consumed.
