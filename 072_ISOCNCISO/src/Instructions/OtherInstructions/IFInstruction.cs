@@ -76,7 +76,7 @@ namespace ISOCNC.ISO.Instructions.OtherInstructions
             if (f >= e.Count)
             {
                 var exceptionData = string.Concat(new object[] { "f: " + f, ", out of range of words [", e.Count, "]" });
-                throw new System.ArgumentNullException(nameof(f), exceptionData);
+                throw new System.ArgumentOutOfRangeException(nameof(f), exceptionData);
             }
             // Keeps the IF word's position, because f is advanced below and the operand offsets
             // (+1..+4) are measured from the IF itself.
