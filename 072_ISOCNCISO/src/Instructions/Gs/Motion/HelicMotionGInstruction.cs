@@ -68,7 +68,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 										  GCodes.MotionGs pMotionG, WordsBlock.WordsSequence pWordsSequence, ref ushort pCurrentWArrayElementToProcess)
 			: base(pCurrentMS, pILocation, pMotionG) 
 		{
-			if (pCurrentWArrayElementToProcess >= pWordsSequence.Count ) { throw new System.ArgumentNullException("pWordsArray", "index (pCurrentWArrayElementToProcess) = " + pCurrentWArrayElementToProcess + " exceeds the last possible pWordsArray index (" + pWordsSequence.Count + ")."); }
+			if (pCurrentWArrayElementToProcess >= pWordsSequence.Count ) { throw new System.ArgumentOutOfRangeException("pWordsArray", "index (pCurrentWArrayElementToProcess) = " + pCurrentWArrayElementToProcess + " exceeds the last possible pWordsArray index (" + pWordsSequence.Count + ")."); }
 			//>Se analiza si el código corresponde a un movimiento válido para configurar la instancia de HelicMotionGInstruction
             while (pCurrentWArrayElementToProcess < pWordsSequence.Count) 
 			{
