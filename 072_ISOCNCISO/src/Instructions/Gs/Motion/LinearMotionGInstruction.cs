@@ -24,7 +24,7 @@ namespace ISOCNC.ISO.Instructions.Gs.Motion {
 			
 			// The factory has already checked this index. This check guards direct construction
 			// from a subclass.
-			if (pCurrentWArrayElementToProcess >= pWordsSequence.Count ) { throw new System.ArgumentNullException("pWordsArray", "index (pCurrentWArrayElementToProcess) = " + pCurrentWArrayElementToProcess + " exceeds the last possible pWordsArray index (" + pWordsSequence.Count + ")."); }
+			if (pCurrentWArrayElementToProcess >= pWordsSequence.Count ) { throw new System.ArgumentOutOfRangeException("pWordsArray", "index (pCurrentWArrayElementToProcess) = " + pCurrentWArrayElementToProcess + " exceeds the last possible pWordsArray index (" + pWordsSequence.Count + ")."); }
 			
 			while (pCurrentWArrayElementToProcess < pWordsSequence.Count) 
 			{
