@@ -25,7 +25,7 @@ namespace ISOCNC.ISO.Instructions.Gs
 		{
 			// No word is left after the index, for example when a block ends with the G code.
 			if (i>=wsPar.Count)//Ex: G71 F100
-				throw new ArgumentNullException("instructionWords", "(Offset:"+i+") N = "+wsPar.Count+".");
+				throw new ArgumentOutOfRangeException("instructionWords", "(Offset:"+i+") N = "+wsPar.Count+".");
 			// Reading the word moves i past it, so sub-factories continue from the following word.
 			VCode vcG=wsPar[i++];
 
