@@ -65,7 +65,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			#region assertions
 			// G27 takes no words, so only the other codes need a word at sequenceIndex.
 			if(faceCoordinateSystemInstructionGCode != GCodes.FaceCoordinateSystemGs.G27 && sequenceIndex >= wordsSequence.Count)
-				throw new System.ArgumentNullException("wordsSequence", "word's sequence passed dosen't have an element at "+sequenceIndex+", contains instead "+wordsSequence.Count+" elements");
+				throw new System.ArgumentOutOfRangeException("wordsSequence", "word's sequence passed dosen't have an element at "+sequenceIndex+", contains instead "+wordsSequence.Count+" elements");
 			#endregion
 		
 			switch(faceCoordinateSystemInstructionGCode)
