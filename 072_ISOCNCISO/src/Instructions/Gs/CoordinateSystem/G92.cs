@@ -111,7 +111,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// The start index must lie inside the word sequence.
 			if (iniPoint >= words.Count)
 			{
-				throw new ArgumentNullException(Resources.InstructionParameters.WordsSequenceParameterName, Resources.InstructionParameters.WordsSequenceIsShortThanPredicted + iniPoint + Resources.InstructionParameters.WordsSequenceCountString + words.Count + Resources.Symbols.Period);
+				throw new ArgumentOutOfRangeException(Resources.InstructionParameters.WordsSequenceParameterName, Resources.InstructionParameters.WordsSequenceIsShortThanPredicted + iniPoint + Resources.InstructionParameters.WordsSequenceCountString + words.Count + Resources.Symbols.Period);
 			}
 
 			// Consecutive X, Y and Z words are read until another address appears, leaving
