@@ -145,7 +145,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// before any word is read.
 			if (iniPoint >= words.Count)
 			{
-				throw new ArgumentNullException(Resources.InstructionParameters.WordsSequenceParameterName, Resources.InstructionParameters.WordsSequenceIsShortThanPredicted + iniPoint + Resources.InstructionParameters.WordsSequenceCountString + words.Count + Resources.Symbols.Period);
+				throw new ArgumentOutOfRangeException(Resources.InstructionParameters.WordsSequenceParameterName, Resources.InstructionParameters.WordsSequenceIsShortThanPredicted + iniPoint + Resources.InstructionParameters.WordsSequenceCountString + words.Count + Resources.Symbols.Period);
 			}
 
 			// Consecutive X, Y, Z, C and B words are consumed in any order. The first other
