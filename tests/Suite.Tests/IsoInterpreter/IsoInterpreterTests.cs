@@ -26,7 +26,7 @@ namespace Suite.Tests.IsoInterpreter
         }
 
         /// <summary>Every instructions block of the program, in order.</summary>
-        static List<InstructionsBlock> Blocks(SimpleLinesCollection lines)
+        internal static List<InstructionsBlock> Blocks(SimpleLinesCollection lines)
         {
             var processor = new SimulationISOProcessor(lines, null, null, new MachineStatus((ISOCNC.Param.ISOOutfitPar)null));
             var blocks = new List<InstructionsBlock>();
