@@ -143,7 +143,7 @@ namespace ISOCNC.ISO
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			string s=", ";
+			string s="";
 			// With a single pending element only the WipElement part is written; otherwise the
 			// WipElements range is written.
 			if(wipLL.Count==1)
