@@ -19,9 +19,9 @@ namespace Suite.Tests.Converte
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
 		readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-		readonly string dir = Path.Combine(Path.GetTempPath(), "c2conv" + Guid.NewGuid().ToString("N"));
+		internal readonly string dir = Path.Combine(Path.GetTempPath(), "c2conv" + Guid.NewGuid().ToString("N"));
 		readonly DxfConverte conv;
-		readonly object setting, dxf, dwg;
+		internal readonly object setting, dxf, dwg;
 
 		public ConverteTests()
 		{
@@ -40,12 +40,12 @@ namespace Suite.Tests.Converte
 			try { Directory.Delete(dir, true); } catch { }
 		}
 
-		static object Field(object o, string name)
+		internal static object Field(object o, string name)
 		{
 			return o.GetType().GetField(name, Any).GetValue(o);
 		}
 
-		static object Call(object o, string name, params object[] args)
+		internal static object Call(object o, string name, params object[] args)
 		{
 			foreach (MethodInfo m in o.GetType().GetMethods(Any))
 				if (m.Name == name && m.GetParameters().Length == args.Length)
@@ -59,7 +59,7 @@ namespace Suite.Tests.Converte
 		}
 
 		// A drawing: units mm, layers CUT and HOLE, a block BOX, a line, an arc and a circle.
-		const string Drawing =
+		internal const string Drawing =
 			"0\nSECTION\n2\nHEADER\n9\n$INSUNITS\n70\n4\n0\nENDSEC\n" +
 			"0\nSECTION\n2\nTABLES\n0\nTABLE\n2\nLAYER\n70\n2\n" +
 			"0\nLAYER\n2\nCUT\n70\n0\n62\n1\n6\nCONTINUOUS\n" +
@@ -75,7 +75,7 @@ namespace Suite.Tests.Converte
 			"0\nINSERT\n8\nCUT\n2\nBOX\n10\n20.0\n20\n20.0\n30\n0.0\n" +
 			"0\nENDSEC\n0\nEOF\n";
 
-		string Write(string name, string text)
+		internal string Write(string name, string text)
 		{
 			string p = Path.Combine(dir, name);
 			File.WriteAllText(p, text);
@@ -181,7 +181,7 @@ namespace Suite.Tests.Converte
 		/// Writes a DWG bit stream: bits from the most significant one of each byte, multi-byte
 		/// values little-endian.
 		/// </summary>
-		class Bits
+		internal class Bits
 		{
 			readonly System.Collections.Generic.List<bool> bits = new System.Collections.Generic.List<bool>();
 			internal int Count { get { return bits.Count; } }
@@ -273,7 +273,7 @@ namespace Suite.Tests.Converte
 			Assert.Equal(new[] { "CUT" }, File.ReadAllLines(lay));
 		}
 
-		void Chain(byte[] data)
+		internal void Chain(byte[] data)
 		{
 			FieldInfo fi = dwg.GetType().GetField("st_bit_chain", Any);
 			object chain = fi.GetValue(dwg);

@@ -18,26 +18,18 @@ namespace Suite.Tests.Converte
 	public class Mends52G3Tests : IDisposable
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-		static readonly Func<object, string, object[], object> Call = (Func<object, string, object[], object>)
-			Delegate.CreateDelegate(typeof(Func<object, string, object[], object>), typeof(ConverteTests).GetMethod("Call", Any));
-		static readonly Func<object, string, object> Field = (Func<object, string, object>)
-			Delegate.CreateDelegate(typeof(Func<object, string, object>), typeof(ConverteTests).GetMethod("Field", Any));
-		static readonly string Drawing = (string)typeof(ConverteTests).GetField("Drawing", Any).GetRawConstantValue();
 
 		readonly ConverteTests c = new ConverteTests();
 
 		public void Dispose() { c.Dispose(); }
 
-		object Do(string name, params object[] args) { return typeof(ConverteTests).GetMethod(name, Any).Invoke(c, args); }
-
 		// Loads the drawing with the entities added before its end, in the given output format.
 		IList Load(string entities, short format)
 		{
-			object dxf = Field(c, "dxf");
-			string f = (string)Do("Write", "m.dxf", Drawing.Replace("0\nENDSEC\n0\nEOF\n", entities + "0\nENDSEC\n0\nEOF\n"));
-			Call(Field(c, "setting"), "InitEnviron", new object[] { "", "", format });
-			Assert.True((bool)Call(dxf, "LoadDXF", new object[] { f, format }));
-			return (IList)Field(dxf, "entityArray");
+			string f = c.Write("m.dxf", ConverteTests.Drawing.Replace("0\nENDSEC\n0\nEOF\n", entities + "0\nENDSEC\n0\nEOF\n"));
+			ConverteTests.Call(c.setting, "InitEnviron", "", "", format);
+			Assert.True((bool)ConverteTests.Call(c.dxf, "LoadDXF", f, format));
+			return (IList)ConverteTests.Field(c.dxf, "entityArray");
 		}
 
 		[Fact]
@@ -45,7 +37,7 @@ namespace Suite.Tests.Converte
 		{
 			IList e = Load("0\nMTEXT\n8\nCUT\n10\n5.0\n20\n5.0\n30\n0.0\n40\n2.0\n3\nfirst part,\n1\nlast part\n", 0);
 			object text = e.Cast<object>().Single(x => x.GetType().Name == "EntityTESTO");
-			Assert.Equal("first part,last part", Field(text, "entity"));
+			Assert.Equal("first part,last part", ConverteTests.Field(text, "entity"));
 		}
 
 		[Fact]
@@ -65,8 +57,8 @@ namespace Suite.Tests.Converte
 			string closed = "0\nPOLYLINE\n8\nP2\n66\n1\n70\n9\n" + string.Format(v, "P2", "0.0", "0.0") +
 				string.Format(v, "P2", "100.0", "0.0") + string.Format(v, "P2", "0.0", "50.0") + "0\nSEQEND\n8\nP2\n";
 			// (reading stops at a POLYLINE's SEQEND, so one polyline a load)
-			Func<string, string, int> pieces = (entities, layer) => ((IList)Field(Load(entities, 0).Cast<object>().Single(x =>
-				x.GetType().Name == "EntityPOLI" && (string)Field(x, "nameLayer") == layer), "entityVertex")).Count;
+			Func<string, string, int> pieces = (entities, layer) => ((IList)ConverteTests.Field(Load(entities, 0).Cast<object>().Single(x =>
+				x.GetType().Name == "EntityPOLI" && (string)ConverteTests.Field(x, "nameLayer") == layer), "entityVertex")).Count;
 			Assert.Equal(2, pieces(open, "P1"));
 			Assert.Equal(3, pieces(closed, "P2"));
 		}
@@ -75,23 +67,19 @@ namespace Suite.Tests.Converte
 		public void Format3PolylineSegmentsAreCommaSeparated()
 		{
 			Load("0\nLWPOLYLINE\n8\nCUT\n90\n3\n70\n0\n10\n300.0\n20\n0.0\n10\n400.0\n20\n0.0\n10\n400.0\n20\n50.0\n", 3);
-			object dxf = Field(c, "dxf");
-			string txt = Path.Combine((string)Field(c, "dir"), "m.txt");
-			Assert.True((bool)Call(dxf, "ExameDXF", new object[0]));
-			Assert.True((bool)Call(dxf, "StoreTCN", new object[] { txt }));
+			string txt = Path.Combine(c.dir, "m.txt");
+			Assert.True((bool)ConverteTests.Call(c.dxf, "ExameDXF"));
+			Assert.True((bool)ConverteTests.Call(c.dxf, "StoreTCN", txt));
 			string text = File.ReadAllText(txt);
 			Assert.Contains("LWPOLYLINE/X,", text);
 			Assert.DoesNotContain("M72", text);
 		}
 
 		// A bit stream read by the DWG reader at the given release.
-		object[] Stream(string release, params object[][] writes)
+		object[] Stream(string release, ConverteTests.Bits bits)
 		{
-			object bits = Activator.CreateInstance(typeof(ConverteTests).GetNestedType("Bits", Any), true);
-			foreach (object[] w in writes)
-				bits.GetType().GetMethod((string)w[0], Any).Invoke(bits, w.Skip(1).ToArray());
-			Do("Chain", bits.GetType().GetMethod("Bytes", Any).Invoke(bits, null));
-			object chain = Field(Field(c, "dwg"), "st_bit_chain");
+			c.Chain(bits.Bytes());
+			object chain = ConverteTests.Field(c.dwg, "st_bit_chain");
 			FieldInfo version = chain.GetType().GetField("version", Any);
 			version.SetValue(chain, Enum.Parse(version.FieldType, release));
 			return new[] { chain };
@@ -100,19 +88,17 @@ namespace Suite.Tests.Converte
 		[Fact]
 		public void R14ThicknessHasNoFlagBit()
 		{
-			object[] a = Stream("R_14", new object[] { "B", 2, 0 }, new object[] { "RD", 2.5 }, new object[] { "RC", 0x41 });
-			object dwg = Field(c, "dwg");
-			Assert.Equal(2.5, Call(dwg, "bit_read_BT", a));
-			Assert.Equal((byte)0x41, Call(dwg, "bit_read_RC", a));
+			object[] a = Stream("R_14", new ConverteTests.Bits().B(2, 0).RD(2.5).RC(0x41));
+			Assert.Equal(2.5, ConverteTests.Call(c.dwg, "bit_read_BT", a));
+			Assert.Equal((byte)0x41, ConverteTests.Call(c.dwg, "bit_read_RC", a));
 		}
 
 		[Fact]
 		public void TextWithANewlineReadsOnlyItsLength()
 		{
-			object[] a = Stream("R_2000", new object[] { "T", "a\nb" }, new object[] { "RC", 0x41 });
-			object dwg = Field(c, "dwg");
-			Assert.Contains("b", (string)Call(dwg, "bit_read_T", a));
-			Assert.Equal((byte)0x41, Call(dwg, "bit_read_RC", a));
+			object[] a = Stream("R_2000", new ConverteTests.Bits().T("a\nb").RC(0x41));
+			Assert.Contains("b", (string)ConverteTests.Call(c.dwg, "bit_read_T", a));
+			Assert.Equal((byte)0x41, ConverteTests.Call(c.dwg, "bit_read_RC", a));
 		}
 
 		[Fact]
@@ -133,7 +119,7 @@ namespace Suite.Tests.Converte
 		{
 			Type main = typeof(MotorsManager).Assembly.GetType("Bratelix.FlashMotors.v2.MainModule");
 			// 4704 is known only as "???", which FWMessage takes for a missing text
-			string lng = (string)Do("Write", "fm.xmlng", "<?xml version=\"1.0\"?><languages><language code=\"0x09\">" +
+			string lng = c.Write("fm.xmlng", "<?xml version=\"1.0\"?><languages><language code=\"0x09\">" +
 				"<message MsgID=\"4702\">Manual</message><message MsgID=\"4703\">Settings</message><message MsgID=\"4704\">???</message></language></languages>");
 			var server = new RalneVo.ClassLibraries.TpaLanguage();
 			server.OpenRead(lng);
