@@ -102,6 +102,8 @@ namespace ISOCNC.ISO
         {
             if (this.IsExplicitKinematic)
             {
+                // The array order is relied on by ExplicitKinematics.OutfitValues. Keep it
+                // matching the field order in KinematicsChainData.
                 double[] mOff = { kinData.offX, kinData.offY, kinData.offZ, kinData.disX, kinData.disY, kinData.disZ, kinData.delta, kinData.gamma };
                 double[] tOff = { kinData.puX, kinData.puY, kinData.puZ, kinData.alpha, kinData.beta };
                 double[] offUt = { kinData.lungUt, kinData.diamUt };
@@ -195,20 +197,8 @@ namespace ISOCNC.ISO
             // When explicit kinematics are active, the clone is given the current head, tool
             // holder and tool values, so its formulas see the same geometry. Otherwise it is
             // cloned as it is, and IsExplicitKinematic stays false.
-            if (mxExplicitKin.IsExplicitKinematic)
-            {
-                this.explicitKin = mxExplicitKin.Clone();
-                // The array order is relied on by ExplicitKinematics.OutfitValues. Keep it
-                // matching the field order in KinematicsChainData.
-                double[] mOff = { kinData.offX, kinData.offY, kinData.offZ, kinData.disX, kinData.disY, kinData.disZ, kinData.delta, kinData.gamma };
-                double[] tOff = { kinData.puX, kinData.puY, kinData.puZ, kinData.alpha, kinData.beta };
-                double[] offUt = { kinData.lungUt, kinData.diamUt };
-                ExplicitKinematics.OutfitValues outfVal;
-                outfVal = new ExplicitKinematics.OutfitValues(this.selValue, mOff, tOff, offUt);
-                this.explicitKin.UpdateOutfit(outfVal);
-            }
-            else
-                this.explicitKin = mxExplicitKin.Clone();
+            this.explicitKin = mxExplicitKin.Clone();
+            this.pushOutfitToExplicitKin();
         }
 
         #endregion
@@ -231,15 +221,11 @@ namespace ISOCNC.ISO
                 // leaves both unchanged.
                 if (value != this.selValue.HeadNumber)
                 {
-                    Head headConfig;
-
                     // As in the constructors, 0 means no head and its parameters are zeroed.
                     if (value == 0)
                         this.fillWithZeroHeadPars();
-                    else if ((headConfig = this.currentISOOutfit.Heads[value]) == null)
-                        throw new UnconfiguredHeadException(value);
                     else
-                        this.Update_kinData_usingHead(headConfig);
+                        this.Update_kinData_usingHead(this.getHeadConfig(value));
                     this.selValue.HeadNumber = value;
                     this.pushOutfitToExplicitKin();
                 }
