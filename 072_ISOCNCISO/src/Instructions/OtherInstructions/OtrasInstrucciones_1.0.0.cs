@@ -192,20 +192,10 @@ namespace ISOCNC.ISO.Instructions.OtherInstructions
 			// Reads two words: V with the register number as its code, then "=" whose value is the
 			// one to store. The index moves forward by 2.
 			Word currentWord = wordsSequence[currentWordsSequenceIndex++];
-			// If there is only the V word, reading past the end of the sequence raises ISO063.
-			Word equalWord = default(Word);
-			try
-			{
-				equalWord = wordsSequence[currentWordsSequenceIndex++];
-			}
-			catch (IndexOutOfRangeException)
-			{
+			// If there is only the V word, ISO063 is raised.
+			if (currentWordsSequenceIndex >= wordsSequence.Count)
 				wordsSequence.ThrowISOException(ISOExceptionCode.ISO063);
-			}
-			catch (ArgumentOutOfRangeException)
-			{
-				wordsSequence.ThrowISOException(ISOExceptionCode.ISO063);
-			}
+			Word equalWord = wordsSequence[currentWordsSequenceIndex++];
 			if (equalWord.Address != WA.EqualSign)
 			{
 				wordsSequence.ThrowISOException(ISOExceptionCode.ISO063);
