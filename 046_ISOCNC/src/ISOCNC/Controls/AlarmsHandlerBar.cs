@@ -916,20 +916,9 @@ namespace ISOCNC.Controls
 		/// </summary>
 		public void Dispose()
 		{
+			// base.Dispose runs Dispose(true), which detaches the handlers and disposes the list
+			// (ReleaseAlarmsList).
 			base.Dispose();
-
-			// The list exists only if Inizialize completed. Handlers are detached before the list
-			// is disposed, so the list's event subscriptions no longer reference this control.
-			if(alarmsList != null)
-			{
-				alarmsList.Counts.AlbySystemErrorsCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageAlbySystemErrorsCountChanged);
-				alarmsList.Counts.AlbyCycleErrorsCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageAlbyCycleErrorsCountChanged);
-				alarmsList.Counts.AlbyMessagesCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageAlbyMessagesCountChanged);
-				alarmsList.Counts.ISOErrorsCountChanged -= new AlarmsList.CountInfo.CounterValueChanged(this.ManageISOErrorsCountChanged);
-				alarmsList.AlarmAdditionNotified -= new AlarmsList.AlarmAdditionNotifiedHandler(this.ManageAlarmAdditionNotified);
-				alarmsList.AlarmDeletionNotified -= new AlarmsList.AlarmDeletionNotifiedHandler(this.ManageAlarmDeletionNotified);
-				alarmsList.Dispose();
-			}
 		}
 
 		protected override void Dispose( bool disposing )
