@@ -668,8 +668,6 @@ namespace RalneVo.CadTecno.v2
 				if (qR > qEps)
 					qR1 = 0;
 				if (qR > qDiam * 0.5 - qEps * 10 || qR1 > qDiam * 0.5 - qEps * 10)
-					qAngRad = 0;
-				if (qAngRad == 0)
 					return true;
 				// Sharp cone: diameter 10 at 45 degrees gives 5 / tan 45 = 5.
 				if (qR <= qEps && qR1 <= qEps)
