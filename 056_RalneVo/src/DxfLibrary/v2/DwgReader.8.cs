@@ -89,13 +89,7 @@ namespace RalneVo.DxfLibrary.v2
                     if ((bgFlags & 1) != 0)
                     {
                         bit_read_BL(ref dat);
-                        bit_read_BS(ref dat);
-                        bit_read_BL(ref dat);
-                        byte bgColorFlag = bit_read_RC(ref dat);
-                        if ((bgColorFlag & 1) != 0)
-                            bit_read_TV(ref dat);
-                        if ((bgColorFlag & 2) != 0)
-                            bit_read_TV(ref dat);
+                        bit_read_CMC(ref dat);
                         bit_read_BL(ref dat);
                     }
                 }
