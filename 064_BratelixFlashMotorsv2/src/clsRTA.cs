@@ -1395,8 +1395,8 @@ namespace Bratelix.FlashMotors.v2
 			MainModule.EndAll = false;
 
 			MainModule.MaskSlave = 0;
-			// The log is appended, never overwritten, and every early return below closes the
-			// writer first.
+			// The log is appended, never overwritten; the finally below closes the writer on every
+			// path.
 			StreamWriter sw = new StreamWriter(MainModule.MainFolder + "\\..\\System\\Plain\\LogBeltPrecision.txt", true);
 			try {
 
@@ -1408,7 +1408,6 @@ namespace Bratelix.FlashMotors.v2
 			for (SlaveCur = 0; SlaveCur <= MainModule.SARails + MainModule.TRRails - 1; SlaveCur++) {
 
 				if (MainModule.EndAll) {
-					sw.Close();
 					EmergencyStop();
 					return;
 				}
@@ -1418,13 +1417,11 @@ namespace Bratelix.FlashMotors.v2
 				InviaSuSerialeRTA(ref m_StrReceive);
 				ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdREMOTESTARTTARGET, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
 				if ((ComRet != MainModule.comReturn.ComOk)) {
-					sw.Close();
 					MainModule.SerialError = true;
 					return;
 				}
 
 				if (ComunicationStatus(ref m_StrReceive, 4) && ChkAlarm(SlaveCur + 1)) {
-					sw.Close();
 					EmergencyStop();
 					return;
 				}
@@ -1433,12 +1430,10 @@ namespace Bratelix.FlashMotors.v2
 				InviaSuSerialeRTA(ref m_StrReceive);
 				ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdSTART, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
 				if ((ComRet != MainModule.comReturn.ComOk)) {
-					sw.Close();
 					MainModule.SerialError = true;
 					return;
 				}
 				if (ComunicationStatus(ref m_StrReceive, 4) && ChkAlarm(SlaveCur + 1)) {
-					sw.Close();
 					EmergencyStop();
 					return;
 				}
@@ -1454,7 +1449,6 @@ namespace Bratelix.FlashMotors.v2
 				for (SlaveCur = 0; SlaveCur <= MainModule.SARails + MainModule.TRRails - 1; SlaveCur++) {
 
 					if (MainModule.EndAll) {
-						sw.Close();
 						EmergencyStop();
 						return;
 					}
@@ -1464,14 +1458,12 @@ namespace Bratelix.FlashMotors.v2
 						InviaSuSerialeRTA(ref m_StrReceive);
 						ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdRDSTATUS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
 						if ((ComRet != MainModule.comReturn.ComOk)) {
-							sw.Close();
 							MainModule.SerialError = true;
 							return;
 						}
 
 
 						if (ComunicationStatus(ref m_StrReceive, 4) && ChkAlarm(SlaveCur + 1)) {
-							sw.Close();
 							EmergencyStop();
 							return;
 						}
@@ -1487,14 +1479,12 @@ namespace Bratelix.FlashMotors.v2
 							InviaSuSerialeRTA(ref m_StrReceive);
 							ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur, MainModule.RtaCommand.cmdRDABSPOS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
 							if ((ComRet != MainModule.comReturn.ComOk)) {
-								sw.Close();
 								MainModule.SerialError = true;
 								return;
 							}
 
 
 							if (ComunicationStatus(ref m_StrReceive, 4) && ChkAlarm(SlaveCur + 1)) {
-								sw.Close();
 								EmergencyStop();
 								return;
 							}
