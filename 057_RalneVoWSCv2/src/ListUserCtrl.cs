@@ -1863,7 +1863,7 @@ public partial class ListUserCtrl : System.Windows.Forms.UserControl
                         // If saving fails on Yes, the close is cancelled. When the last open list
                         // closes, the board's list, display and laser buttons are turned off.
                         if(this.SaveListAs(programList.FileName, 0)) {
-                            parent.AddRecentFile(programList.FileName != "" ? programList.FileName : this.saveList.FileName);
+                            parent.AddRecentFile(programList.FileName);
                             if(parent.OpenedLists == 1) {
                                 parent.DisableListButtons();
                                 parent.AbilDisplay(false);
