@@ -68,13 +68,7 @@ namespace RalneVo.Base.VectorAlgebra
 			{
 				throw new CoordinateSystemsMismatchException();
 			}
-			PointRepresentation nPR = pr;
-			VectorRepresentation ov_p = nPR - omegaPR;
-			// The dot product is divided by the squared module of the direction, since the
-			// constructor does not normalize it.
-			PointRepresentation projectionPR = omegaPR + (VectorRepresentation.DotProduct(ov_p, directionVR) / VectorRepresentation.DotProduct(directionVR, directionVR)) * directionVR;
-
-			return (nPR - projectionPR).Module;
+			return (pr - Project(pr)).Module;
 		}
 
 		public PointRepresentation Project(PointRepresentation pr)
@@ -85,6 +79,8 @@ namespace RalneVo.Base.VectorAlgebra
 			}
 			VectorRepresentation ov_p = pr - omegaPR;
 
+			// The dot product is divided by the squared module of the direction, since the
+			// constructor does not normalize it.
 			return omegaPR + (VectorRepresentation.DotProduct(ov_p, directionVR) / VectorRepresentation.DotProduct(directionVR, directionVR)) * directionVR;
 		}
 
