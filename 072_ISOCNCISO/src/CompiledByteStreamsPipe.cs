@@ -76,8 +76,9 @@ namespace ISOCNC.ISO
                                 // The count returned by TryAddingElementsToSupplyTail is added to the
                                 // buffered count, so the sum below walks the buffered and the newly
                                 // added nodes, starting from the head.
-                                uint formerlyBufferedElements = howManyFurtherElementsAreExisting;
-                                if ((howManyFurtherElementsAreExisting = formerlyBufferedElements + TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements)) < formerlyBufferedElements + supposedlyAddingElements)
+                                ushort addedElements = TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements);
+                                howManyFurtherElementsAreExisting += addedElements;
+                                if (addedElements < supposedlyAddingElements)
                                 {
                                     // Getting fewer than asked is reported as end of program only
                                     // when this pipe has already flagged eopr; a short supply
@@ -114,8 +115,9 @@ namespace ISOCNC.ISO
 				//attempt to add to supply-tail
 				ushort supposedlyAddingElements = (ushort)howManyFurtherRequestedElements;
 				ushort effectussAddedElements = 0;
-				uint formerlyBufferedElements = howManyFurtherElementsAreExisting;
-				if ((howManyFurtherElementsAreExisting = formerlyBufferedElements + TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements)) < formerlyBufferedElements + supposedlyAddingElements)
+				ushort addedElements = TryAddingElementsToSupplyTail((ushort)supposedlyAddingElements, out effectussAddedElements);
+				howManyFurtherElementsAreExisting += addedElements;
+				if (addedElements < supposedlyAddingElements)
 				{
 					// Here an active stop-compilation macro also counts as end of program, unlike
 					// the overload above.
