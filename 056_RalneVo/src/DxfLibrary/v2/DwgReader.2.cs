@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 
 namespace RalneVo.DxfLibrary.v2
 {
@@ -22,9 +21,9 @@ namespace RalneVo.DxfLibrary.v2
             Dxf_entity_3Dpoint(10, 20, 30, ref line.entity.p1); //3
             Dxf_entity_3Dpoint(11, 21, 31, ref line.entity.p2); //3
             wrDXF.WriteLine("38");
-            wrDXF.WriteLine(line.elevation.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(line.elevation); //1
             wrDXF.WriteLine("39");
-            wrDXF.WriteLine(line.thickness.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(line.thickness); //1
             Dxf_entity_3Dpoint(210, 220, 230, ref line.vect); //3
         }
 
@@ -46,18 +45,18 @@ namespace RalneVo.DxfLibrary.v2
             Dxf_entity_common();
             Dxf_entity_3Dpoint(10, 20, 30, ref arc.entity); //3
             wrDXF.WriteLine("40");
-            wrDXF.WriteLine(arc.radius.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(arc.radius); //1
             if (!arc.bCircle)
             {
                 wrDXF.WriteLine("50");
-                wrDXF.WriteLine(arc.angleS.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(arc.angleS); //1
                 wrDXF.WriteLine("51");
-                wrDXF.WriteLine(arc.angleE.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(arc.angleE); //1
             }
             wrDXF.WriteLine("38");
-            wrDXF.WriteLine(arc.elevation.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(arc.elevation); //1
             wrDXF.WriteLine("39");
-            wrDXF.WriteLine(arc.thickness.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(arc.thickness); //1
             Dxf_entity_3Dpoint(210, 220, 230, ref arc.vect); //3
         }
 
@@ -82,15 +81,15 @@ namespace RalneVo.DxfLibrary.v2
             Dxf_entity_3Dpoint(10, 20, 30, ref ellipse.entity); //3
             Dxf_entity_3Dpoint(11, 21, 31, ref ellipse.sm_axis); //3
             wrDXF.WriteLine("40");
-            wrDXF.WriteLine(ellipse.axis_ratio.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(ellipse.axis_ratio); //1
             wrDXF.WriteLine("41");
-            wrDXF.WriteLine(ellipse.angleS.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(ellipse.angleS); //1
             wrDXF.WriteLine("42");
-            wrDXF.WriteLine(ellipse.angleE.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(ellipse.angleE); //1
             wrDXF.WriteLine("38");
-            wrDXF.WriteLine(ellipse.elevation.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(ellipse.elevation); //1
             wrDXF.WriteLine("39");
-            wrDXF.WriteLine(ellipse.thickness.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(ellipse.thickness); //1
             Dxf_entity_3Dpoint(210, 220, 230, ref ellipse.vect); //3
         }
 
@@ -116,23 +115,23 @@ namespace RalneVo.DxfLibrary.v2
             wrDXF.WriteLine("90");
             wrDXF.WriteLine(lwpoli.num_points); //1
             wrDXF.WriteLine("43");
-            wrDXF.WriteLine(lwpoli.const_width.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(lwpoli.const_width); //1
             wrDXF.WriteLine("38");
-            wrDXF.WriteLine(lwpoli.elevation.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(lwpoli.elevation); //1
             wrDXF.WriteLine("39");
-            wrDXF.WriteLine(lwpoli.thickness.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(lwpoli.thickness); //1
 
             for (int i = 0; i < lwpoli.num_points; i++)
             {
                 wrDXF.WriteLine("10");
-                wrDXF.WriteLine(lwpoli.points[i].x.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(lwpoli.points[i].x); //1
                 wrDXF.WriteLine("20");
-                wrDXF.WriteLine(lwpoli.points[i].y.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(lwpoli.points[i].y); //1
 
                 if (lwpoli.num_bulges > 0 && lwpoli.num_bulges > i)
                 {
                     wrDXF.WriteLine("42");
-                    wrDXF.WriteLine(lwpoli.bulges[i].ToString(CultureInfo.InvariantCulture)); //1
+                    wrDXF.WriteLine(lwpoli.bulges[i]); //1
                 }
             }
 
@@ -152,9 +151,9 @@ namespace RalneVo.DxfLibrary.v2
             wrDXF.WriteLine("20");
             wrDXF.WriteLine("0");
             wrDXF.WriteLine("30");
-            wrDXF.WriteLine(poli.elevation.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(poli.elevation); //1
             wrDXF.WriteLine("39");
-            wrDXF.WriteLine(poli.thickness.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(poli.thickness); //1
             wrDXF.WriteLine("70");
             wrDXF.WriteLine((int)poli.flags);
             wrDXF.WriteLine("75");
@@ -227,12 +226,12 @@ namespace RalneVo.DxfLibrary.v2
                         else
                         {
                             wrDXF.WriteLine("10");
-                            wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.x.ToString(CultureInfo.InvariantCulture)); //1
+                            wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.x); //1
                             wrDXF.WriteLine("20");
-                            wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.y.ToString(CultureInfo.InvariantCulture)); //1
+                            wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.y); //1
 
                             wrDXF.WriteLine("42");
-                            wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).bulge.ToString(CultureInfo.InvariantCulture)); //1
+                            wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).bulge); //1
                         }
 
                         wrDXF.WriteLine("70");
@@ -263,12 +262,12 @@ namespace RalneVo.DxfLibrary.v2
                             else
                             {
                                 wrDXF.WriteLine("10");
-                                wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.x.ToString(CultureInfo.InvariantCulture)); //1
+                                wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.x); //1
                                 wrDXF.WriteLine("20");
-                                wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.y.ToString(CultureInfo.InvariantCulture)); //1
+                                wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).entity.y); //1
 
                                 wrDXF.WriteLine("42");
-                                wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).bulge.ToString(CultureInfo.InvariantCulture)); //1
+                                wrDXF.WriteLine(((DwgReader.ObjVERTEX)obj).bulge); //1
                             }
 
                             wrDXF.WriteLine("70");
@@ -308,11 +307,11 @@ namespace RalneVo.DxfLibrary.v2
             wrDXF.WriteLine("73");
             wrDXF.WriteLine(spline.num_ctrl_pts); //1
             wrDXF.WriteLine("42");
-            wrDXF.WriteLine(spline.knot_tol.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(spline.knot_tol); //1
             wrDXF.WriteLine("43");
-            wrDXF.WriteLine(spline.ctrl_tol.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(spline.ctrl_tol); //1
             wrDXF.WriteLine("44");
-            wrDXF.WriteLine(spline.fit_tol.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(spline.fit_tol); //1
             if (Math.Abs(spline.beg_tan_vec.x) >= 0.000001 || Math.Abs(spline.beg_tan_vec.y) >= 0.000001 || Math.Abs(spline.beg_tan_vec.z) >= 0.000001)
                 Dxf_entity_3Dpoint(12, 22, 32, ref spline.beg_tan_vec); //3
             if (Math.Abs(spline.end_tan_vec.x) >= 0.000001 || Math.Abs(spline.end_tan_vec.y) >= 0.000001 || Math.Abs(spline.end_tan_vec.z) >= 0.000001)
@@ -323,7 +322,7 @@ namespace RalneVo.DxfLibrary.v2
             while (i < spline.num_knots) //1
             {
                 wrDXF.WriteLine("40");
-                wrDXF.WriteLine(spline.knots[i].ToString(CultureInfo.InvariantCulture));
+                wrDXF.WriteLine(spline.knots[i]);
                 i++;
             }
 
@@ -334,7 +333,7 @@ namespace RalneVo.DxfLibrary.v2
                 while (i < spline.num_ctrl_pts) //4
                 {
                     wrDXF.WriteLine("41");
-                    wrDXF.WriteLine(spline.ctrl_pts[i].w.ToString(CultureInfo.InvariantCulture));
+                    wrDXF.WriteLine(spline.ctrl_pts[i].w);
                     i++;
                 }
             }
@@ -343,11 +342,11 @@ namespace RalneVo.DxfLibrary.v2
             while (i < spline.num_ctrl_pts) //2
             {
                 wrDXF.WriteLine("10");
-                wrDXF.WriteLine(spline.ctrl_pts[i].x.ToString(CultureInfo.InvariantCulture));
+                wrDXF.WriteLine(spline.ctrl_pts[i].x);
                 wrDXF.WriteLine("20");
-                wrDXF.WriteLine(spline.ctrl_pts[i].y.ToString(CultureInfo.InvariantCulture));
+                wrDXF.WriteLine(spline.ctrl_pts[i].y);
                 wrDXF.WriteLine("30");
-                wrDXF.WriteLine(spline.ctrl_pts[i].z.ToString(CultureInfo.InvariantCulture));
+                wrDXF.WriteLine(spline.ctrl_pts[i].z);
                 i++;
             }
 
@@ -382,29 +381,29 @@ namespace RalneVo.DxfLibrary.v2
             Dxf_entity_common();
             Dxf_entity_3Dpoint(10, 20, 30, ref text.insertion_pt); //3
             wrDXF.WriteLine("38");
-            wrDXF.WriteLine(text.elevation.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(text.elevation); //1
             wrDXF.WriteLine("39");
-            wrDXF.WriteLine(text.thickness.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(text.thickness); //1
 
             wrDXF.WriteLine("40");
-            wrDXF.WriteLine(text.height.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(text.height); //1
             wrDXF.WriteLine("1");
             wrDXF.WriteLine(text.text_value); //1
 
             if ((text.dataflags & 0x08) == 0)
             {
                 wrDXF.WriteLine("50");
-                wrDXF.WriteLine(text.rotation_ang.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(text.rotation_ang); //1
             }
             if ((text.dataflags & 0x10) == 0)
             {
                 wrDXF.WriteLine("41");
-                wrDXF.WriteLine(text.width_factor.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(text.width_factor); //1
             }
             if ((text.dataflags & 0x04) == 0)
             {
                 wrDXF.WriteLine("51");
-                wrDXF.WriteLine(text.oblique_ang.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(text.oblique_ang); //1
             }
             if ((text.dataflags & 0x20) == 0)
             {
@@ -416,11 +415,11 @@ namespace RalneVo.DxfLibrary.v2
                 wrDXF.WriteLine("72");
                 wrDXF.WriteLine((int)text.horiz_alignment); //1
                 wrDXF.WriteLine("11");
-                wrDXF.WriteLine(text.alignment_pt.x.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(text.alignment_pt.x); //1
                 wrDXF.WriteLine("21");
-                wrDXF.WriteLine(text.alignment_pt.y.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(text.alignment_pt.y); //1
                 wrDXF.WriteLine("31");
-                wrDXF.WriteLine(text.alignment_pt.z.ToString(CultureInfo.InvariantCulture)); //1
+                wrDXF.WriteLine(text.alignment_pt.z); //1
             }
 
             if (string.Compare(text.styleName, "STANDARD", StringComparison.InvariantCultureIgnoreCase) != 0)
@@ -449,7 +448,7 @@ namespace RalneVo.DxfLibrary.v2
             Dxf_entity_3Dpoint(41, 42, 43, ref macro.scale); //3
 
             wrDXF.WriteLine("50");
-            wrDXF.WriteLine(macro.rotation_ang.ToString(CultureInfo.InvariantCulture)); //1
+            wrDXF.WriteLine(macro.rotation_ang); //1
 
             if (macro.has_attribs > 0)
             {

@@ -35,6 +35,12 @@ namespace RalneVo.DxfLibrary.v2
 		private int m_CountWorkingDXF;		// Contatore di elementi effettivamente lavorati per il file 'Dxf'
 		private BinaryReader br;
 		private StreamWriter wrDXF;		// File per scrittura in formato 'Dxf'
+		/// <summary>The 'Dxf' file's writer: the numbers it is given are written in the invariant culture, as DXF needs.</summary>
+		private sealed class DxfWriter : StreamWriter
+		{
+			internal DxfWriter(string path) : base(path) {}
+			public override IFormatProvider FormatProvider { get { return CultureInfo.InvariantCulture; } }
+		}
 		private StreamWriter debugWriter;		// File per scrittura dei messaggi di 'Debug'
 		private bool bDbgAll;			// true=deve scrivere tutti i dati anche se non usati
 		/// <summary>
@@ -347,7 +353,7 @@ namespace RalneVo.DxfLibrary.v2
 			int ttt=0;
 			m_CountWorkingDXF = 0;					// Contatore di elementi effettivi del file 'Dxf'
 			try{			// apre file 'Dxf'
-				wrDXF = File.CreateText(sNomeDxf);
+				wrDXF = new DxfWriter(sNomeDxf);
 				wrDXF.WriteLine(DXF_FIELD);
 				wrDXF.WriteLine(DXF_SECTION);
 				wrDXF.WriteLine(DXF_STOP);
@@ -499,11 +505,11 @@ namespace RalneVo.DxfLibrary.v2
 		private void Dxf_entity_3Dpoint(int idX, int idY, int idZ, ref CadGeos.v2.CAD_PNT3D pnt)	// Punto 3D
 		{
 			wrDXF.WriteLine(idX.ToString());
-			wrDXF.WriteLine(pnt.x.ToString(CultureInfo.InvariantCulture));
+			wrDXF.WriteLine(pnt.x);
 			wrDXF.WriteLine(idY.ToString());
-			wrDXF.WriteLine(pnt.y.ToString(CultureInfo.InvariantCulture));
+			wrDXF.WriteLine(pnt.y);
 			wrDXF.WriteLine(idZ.ToString());
-			wrDXF.WriteLine(pnt.z.ToString(CultureInfo.InvariantCulture));
+			wrDXF.WriteLine(pnt.z);
 		}
 
 		private void Dxf_entity_point()		// punto
@@ -514,9 +520,9 @@ namespace RalneVo.DxfLibrary.v2
 				Dxf_entity_common();
 				Dxf_entity_3Dpoint(10,20,30,ref obj.entity);
 				wrDXF.WriteLine("38");			// Code 38
-				wrDXF.WriteLine(obj.elevation.ToString(CultureInfo.InvariantCulture));
+				wrDXF.WriteLine(obj.elevation);
 				wrDXF.WriteLine("39");			// Code 39
-				wrDXF.WriteLine(obj.thickness.ToString(CultureInfo.InvariantCulture));
+				wrDXF.WriteLine(obj.thickness);
 				Dxf_entity_3Dpoint(210,220,230,ref obj.vect);
 		}	// end ObjPOINT
 		
