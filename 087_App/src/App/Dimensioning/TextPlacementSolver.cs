@@ -161,6 +161,7 @@ namespace App.Dimensioning
             double firstDistance = 0;
             double secondDistance = 0;
             double candidateDistance = 0;
+            double slotDistance = 0;
             double lowX = 0;
             double highX = 0;
             double minX = 0;
@@ -447,7 +448,7 @@ namespace App.Dimensioning
                                                                                         if (elements[q].RegionIndex == 0 && Math.Abs(elements[q].Clearance - secondMarkers[t].GetPrimaryAngle(elements[q].Orientation)) < 0.00100 || elements[q].RegionIndex > 0 && elements[q].RegionIndex == secondMarkers[t].GetCorrectorKey()) {
                                                                                             if (secondMarkers[t].HasBit(elements[q].Orientation) && elements[q].MatchesTag(secondMarkers[t])) {
                                                                                                 candidateOtherPoint = elements[q].ComputeBottomPoint(this.setup, this.layout.Slots()[1], secondMarkers[t]);
-                                                                                                if (Math.Abs(candidateOtherPoint.x - candidatePoint.x) < 0.00100 && Math.Abs(candidateOtherPoint.y - candidatePoint.y) < 0.00100 && Math.Abs(candidateOtherPoint.z - candidatePoint.z) < 0.00100 && elements[q].CheckBounds(this.setup, secondMarkers[t]) == 0 && elements[q].IsEquivalent(this.setup, secondMarkers[s], elements[q], secondMarkers[t])) {
+                                                                                                if (Math.Abs(candidateOtherPoint.x - candidatePoint.x) < 0.00100 && Math.Abs(candidateOtherPoint.y - candidatePoint.y) < 0.00100 && Math.Abs(candidateOtherPoint.z - candidatePoint.z) < 0.00100 && elements[q].CheckBounds(this.setup, secondMarkers[t]) == 0 && elements[q].IsEquivalent(this.setup, secondMarkers[t], elements[k], secondMarkers[s])) {
                                                                                                     candidateEntries.Add(new ToolEntry(elements[q], secondMarkers[t]));
                                                                                                     break;
                                                                                                 }
@@ -461,14 +462,14 @@ namespace App.Dimensioning
                                                                                 // its Y is closer to the previous second-slot Y.
                                                                                 // Without a previous pass the first equal candidate
                                                                                 // stays.
-                                                                                if (candidateEntries.Count > secondEntries.Count || secondEntries.Count > 0 && candidateEntries.Count == secondEntries.Count && !this.noPrevious && candidateDistance < secondDistance) {
+                                                                                if (candidateEntries.Count > secondEntries.Count || secondEntries.Count > 0 && candidateEntries.Count == secondEntries.Count && !this.noPrevious && candidateDistance < slotDistance) {
                                                                                     secondPoint.PntSet(candidatePoint.x, candidatePoint.y, candidatePoint.z);
                                                                                     // Copy is needed because candidateEntries is cleared
                                                                                     // and reused for the next k. Storing the reference
                                                                                     // would let later candidates overwrite the chosen
                                                                                     // set.
                                                                                     secondEntries = candidateEntries.Copy();
-                                                                                    secondDistance = candidateDistance;
+                                                                                    slotDistance = candidateDistance;
                                                                                 }
                                                                             }
                                                                         }
