@@ -834,9 +834,9 @@ namespace Cutting
         {
             int inizio = -1;
             int codice = 0;
-            // The bound is exclusive of GetUpperBound(0), so the last row of the grid is neither
-            // searched nor corrected.
-            for (int i = 0; i < dat.GetUpperBound(0); i++)
+            // The bound includes GetUpperBound(0), so the last row of the grid is both searched
+            // and corrected.
+            for (int i = 0; i <= dat.GetUpperBound(0); i++)
             {
                 // Header rows carry codes of 2500 and above. The first row under 2500 marks where
                 // data rows begin, and only from there are second-column codes reduced.
@@ -849,7 +849,7 @@ namespace Cutting
             // If no data row is found, the grid is left unchanged.
             if (inizio == -1)
                 return;
-            for (int i = inizio; i < dat.GetUpperBound(0); i++)
+            for (int i = inizio; i <= dat.GetUpperBound(0); i++)
             {
                 codice = Convert.ToInt32(dat[i, 1]);
                 // A code such as 1089 becomes 89. This happens before records are read, so the
