@@ -124,6 +124,7 @@ namespace ElementCollections
 								Elements.PlacedElement cell = current.Clone();
 								this[outer] = other.Clone();
 								this[inner] = cell;
+								current = (Elements.PlacedElement)this[outer];
 							}
 						}
 						else
@@ -133,6 +134,7 @@ namespace ElementCollections
 								Elements.PlacedElement cell = current.Clone();
 								this[outer] = other.Clone();
 								this[inner] = cell;
+								current = (Elements.PlacedElement)this[outer];
 							}
 						}
 					}
