@@ -344,8 +344,8 @@ namespace Elements
 				{
 					machine = (Machining.Setup.MachineSetup) runner.GetMachines()[index];
 					orientation = Orientation;
-					// The swapped local orientation is computed but never read; the tests below
-					// use Orientation.
+					// The swapped local orientation is what the tests below use in place of
+					// Orientation.
 					if (job.GetChecksums()[index] == 1)
 					{
 						// handling mirrored machines
@@ -369,11 +369,11 @@ namespace Elements
 								{
 									correction = (Spindle.Correction.ToolCorrection) obj2;
 									// 0 wil match since it is compared to it self
-									if (RegionIndex == 0 && Math.Abs(Clearance - correction.GetPrimaryAngle(Orientation)) < 0.001 || RegionIndex == correction.GetCorrectorKey())
+									if (RegionIndex == 0 && Math.Abs(Clearance - correction.GetPrimaryAngle(orientation)) < 0.001 || RegionIndex == correction.GetCorrectorKey())
 									{
 										if (MatchesTag(correction))
 										{
-											if (correction.HasBit(Orientation))
+											if (correction.HasBit(orientation))
 											{
 												return 0;
 											}	
