@@ -212,9 +212,9 @@ namespace Openings
 				// 114 power button: stroke with single drilling - stroke/slots are to be searched for location
 				SectionIndex = correction.GetPassNumber();
 				PartIndex = correction.GetWorkNumber();
-				if (SectionIndex > runner.GetMachines().Count) return 180;
-				// A SectionIndex of 0 or less would make this index negative; only the upper bound
-				// is checked above.
+				if (SectionIndex < 1 || SectionIndex > runner.GetMachines().Count) return 180;
+				// A SectionIndex of 0 or less would make this index negative; both bounds are
+				// checked above.
 				machine = (Machining.Setup.MachineSetup)runner.GetMachines()[SectionIndex - 1];
 				layout = machine.FindSectionByCode(PartIndex);
 				if (layout == null) return 181;
