@@ -156,6 +156,7 @@ namespace PieceSequencing {
 					for (Int32 j = 0; j < uiMasks.Length; j++) {
 						rowAppo.ColTn[j + 1] = uiMasks[j];
 					}
+					rowAppo.Marker1 = opening.Group;
 					FillOpeningData(entry, rowAppo);
 					if (erReport.GetErrorCode() != 0) return;
 					rowAppo.GDoub02 = correction.GetWorkType();
@@ -205,6 +206,7 @@ namespace PieceSequencing {
 					for (Int32 j = 0; j < uiMasks.Length; j++) {
 						rowAppo.ColTn[j + 1] = uiMasks[j];
 					}
+					rowAppo.Marker1 = beam.Group;
 					FillBeamData(entry, rowAppo);
 					if (erReport.GetErrorCode() != 0) return;
 					rowAppo.GDoub02 = correction.GetWorkType();
@@ -338,6 +340,7 @@ namespace PieceSequencing {
 				rowAppo.ColTn[15] = (UInt32)piece.um;
 				rowAppo.ColTn[16] = (UInt32)correction.GetWorkType();
 				rowAppo.ColTn[17] = (UInt32)correction.GetSubWorkCode();
+				rowAppo.Marker1 = piece.ug;
 				FillPieceData(piece, correction, rowAppo);
 				if (erReport.GetErrorCode() != 0) return;
 				rowAppo.VLav = (Single)piece.vo(msMachine, correction);
@@ -419,6 +422,7 @@ namespace PieceSequencing {
 				rowAppo.ColTn[14] = (UInt32)correction.GetWorkType();
 				rowAppo.ColTn[15] = (UInt32)correction.GetSubWorkCode();
 				rowAppo.ColTn[16] = (UInt32)frame.ClampMode;
+				rowAppo.Marker1 = frame.ug;
 				FillFrameData(frame, correction, rowAppo);
 				if (erReport.GetErrorCode() != 0) return;
 				rowAppo.VLav = (Single)frame.vo(msMachine, correction);
