@@ -178,11 +178,16 @@ namespace RalneVo.OptiCXP
         {
             List<RowMxPezzoOut> rows = null;
             // writeOnly makes Run stop after ProcessGrid, so no optimisation takes place. The flag
-            // is reset only when OttimizzaDaPlancia returns without throwing.
+            // is reset when OttimizzaDaPlancia returns or throws.
             this.writeOnly = true;
-            int result = this.OttimizzaDaPlancia(Plancia, PezzoParams, LineeInterne, ref rows, ref Errori);
-            this.writeOnly = false;
-            return result;
+            try
+            {
+                return this.OttimizzaDaPlancia(Plancia, PezzoParams, LineeInterne, ref rows, ref Errori);
+            }
+            finally
+            {
+                this.writeOnly = false;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
