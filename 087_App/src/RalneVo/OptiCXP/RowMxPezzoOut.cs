@@ -757,15 +757,16 @@ namespace RalneVo.OptiCXP
         internal class SeqLevelComparer : IComparer<RowMxPezzoOut>
         {
             /// <summary>
-            /// When the first sequence level of x is zero the rows compare as equal to any y, so
-            /// only rows whose first level is set are ordered. Otherwise the five levels are
+            /// When the first sequence level of either row is zero only the first levels are compared,
+            /// so rows whose first level is not set compare as equal among themselves and come before
+            /// rows with a positive first level. Otherwise the five levels are
             /// compared left to right and the first difference decides, so SeqLevels[0] has the
             /// highest priority.
             /// </summary>
             int System.Collections.Generic.IComparer<RowMxPezzoOut>.Compare(
                 RowMxPezzoOut x, RowMxPezzoOut y)
             {
-                if (x.SeqLevels[0] != 0)
+                if (x.SeqLevels[0] != 0 && y.SeqLevels[0] != 0)
                 {
                     for (int i = 0; i < x.SeqLevels.Length; i++)
                     {
@@ -779,7 +780,7 @@ namespace RalneVo.OptiCXP
                         }
                     }
                 }
-                return 0;
+                return x.SeqLevels[0].CompareTo(y.SeqLevels[0]);
             }
 
         }
