@@ -1578,7 +1578,7 @@ namespace Scheduling {
                     clampPos = row.Qx - this.rearClamp.Offset;
                     shift = this.rearClamp.LowerLimit - clampPos;
                 }
-                if (shift >= 0.001)
+                if (shift >= -0.001)
                 {
                     shift = this.frontClamp.LowerLimit - this.frontClamp.UpperLimit;
                 }
