@@ -888,7 +888,7 @@ namespace Spindle.Correction
 				int tmp = 0;
 
 				// Equal keys count as the same tool. Otherwise X decides, descending when
-				// incremental is set and ascending when it is not, then Y ascending. Equal offsets
+				// incremental is set and ascending when it is not, then Y ascending, then the key ascending. Equal offsets
 				// never return 0.
 				if (a.GetCorrectorKey() == b.GetCorrectorKey())
 					return 0;
@@ -903,7 +903,7 @@ namespace Spindle.Correction
 					{
 						tmp = 1;
 					}
-					else if (a.OffsetY <= b.OffsetY)
+					else if (a.OffsetY < b.OffsetY || (a.OffsetY == b.OffsetY && a.GetCorrectorKey() < b.GetCorrectorKey()))
 					{
 						tmp = -1;
 					}
@@ -920,7 +920,7 @@ namespace Spindle.Correction
 					{
 						tmp = -1;
 					}
-					else if (a.OffsetY <= b.OffsetY)
+					else if (a.OffsetY < b.OffsetY || (a.OffsetY == b.OffsetY && a.GetCorrectorKey() < b.GetCorrectorKey()))
 					{
 						tmp = -1;
 					}
