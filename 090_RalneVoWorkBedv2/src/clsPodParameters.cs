@@ -198,6 +198,10 @@ namespace RalneVo.WorkBed.v2
 							case "TicknessBase":
 								TicknessBase = Conversion.StringToDouble(reader.ReadString());
 								break;
+
+							default:
+								reader.ReadString();
+								break;
 						}
 					}
 					else
