@@ -513,8 +513,10 @@ namespace Optimizer
 		private void SendToGplCommandExecuteError(string errorMessage)
 		{
 			// An error reply is "-1;" followed by the description. Text longer than 253 characters
-			// makes PadRight a no-op and the loop overruns the 128-short buffer.
+			// is cut so the reply still fits the 128-short buffer.
 			this._commandState = CMD_PCTOGPL_ERROR.ToString() + ";" + errorMessage;
+			if (this._commandState.Length > IPC_STRING_LENGTH)
+				this._commandState = this._commandState.Substring(0, IPC_STRING_LENGTH);
 			MemoryStream stream = new MemoryStream();
 			BinaryWriter bw = new BinaryWriter(stream);
 			this._commandState = this._commandState.PadRight(IPC_STRING_LENGTH, '\0');
