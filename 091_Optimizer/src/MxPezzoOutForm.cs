@@ -143,10 +143,13 @@ namespace Optimizer
 
         private void MxPezzoOutForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form, so this instance stays alive and later Fill or Empty
+            // A close by the user only hides the form, so this instance stays alive and later Fill or Empty
             // calls still work when it is shown again.
-            e.Cancel = true;
-            this.Visible = false;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Visible = false;
+            }
         }
 
         private void InitializeComponent()
