@@ -279,7 +279,8 @@ namespace Optimizer
                 // Converte e scrive direttamente il comando
                 this._command[i] = anConversion.GetString(data);
                 // Cerca l'indice del fine stringa
-                this._command[i] = this._command[i].Remove(this._command[i].IndexOf('\0'), this._command[i].Length - this._command[i].IndexOf('\0'));
+                if (this._command[i].IndexOf('\0') >= 0)
+                    this._command[i] = this._command[i].Remove(this._command[i].IndexOf('\0'), this._command[i].Length - this._command[i].IndexOf('\0'));
                 // Pulisce la stringa
                 this._command[i] = this._command[i].Trim();
 
@@ -601,7 +602,7 @@ namespace Optimizer
 
             // Ora ho scritto i dati su wr
             BinaryReader reader = new BinaryReader(mem);
-            for (int i = 0; i < (_commandState.Length / IPC_SHORT_LENGTH); i++) 
+            for (int i = 0; i < (IPC_STRING_LENGTH / IPC_SHORT_LENGTH); i++) 
                 _commandDataState[i] = reader.ReadInt16();
 
             _IPC_PcToGpl_commandState.SendData(0, ref(_commandDataState[0]),
@@ -633,7 +634,7 @@ namespace Optimizer
 
             // Ora ho scritto i dati su wr
             BinaryReader reader = new BinaryReader(mem);
-            for (int i = 0; i < (_commandState.Length / IPC_SHORT_LENGTH); i++) 
+            for (int i = 0; i < (IPC_STRING_LENGTH / IPC_SHORT_LENGTH); i++) 
                 _commandDataState[i] = reader.ReadInt16();
 
             _IPC_PcToGpl_commandState.SendData(0, ref(_commandDataState[0]),
@@ -814,9 +815,8 @@ namespace Optimizer
                 this._pgmInfo.ticknessClamp = 0;
                 if (split.Length > 14)
                 {
-                    // Unlike the other numbers, these doubles use double.Parse with the current
-                    // culture rather than Conversion.StringToDouble.
-                    this._pgmInfo.ticknessClamp = double.Parse(split[14]);
+                    // Like the other numbers, these doubles use Conversion.StringToDouble.
+                    this._pgmInfo.ticknessClamp = Conversion.StringToDouble(split[14]);
                 }
 
                 this._pgmInfo.enableMeasureWithLaser = false;
@@ -829,7 +829,7 @@ namespace Optimizer
                 this._pgmInfo.freeRotationPieceDegrees = 0;
                 if (split.Length > 16)
                 {
-                    this._pgmInfo.freeRotationPieceDegrees = double.Parse(split[16]);
+                    this._pgmInfo.freeRotationPieceDegrees = Conversion.StringToDouble(split[16]);
                 }
 
                 // parametri inseriti nella V3.112
