@@ -187,9 +187,13 @@ namespace Optimizer
                 Encoding enc = _unicodeConversion ? Encoding.UTF8 : Encoding.GetEncoding(ansiCodePage);
 
                 _command = enc.GetString(bytes);
-                // Only the text before the first NUL is kept, because the buffer is NUL-padded to
-                // 256 bytes.
-                _command = _command.Remove(_command.IndexOf('\0'), _command.Length - _command.IndexOf('\0'));
+                // Only the text before the first NUL, if any, is kept, because the buffer is
+                // NUL-padded to 256 bytes.
+                int nulIndex = _command.IndexOf('\0');
+                if (nulIndex >= 0)
+                {
+                    _command = _command.Remove(nulIndex, _command.Length - nulIndex);
+                }
                 _command = _command.Trim();
 
                 string command = _command;
