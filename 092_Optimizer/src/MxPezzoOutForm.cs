@@ -96,6 +96,7 @@ namespace Optimizer
 			if (_table != null)
 			{
 				_table.Clear();
+				this.mxpezzo_ug.DataSource = null;
 				this.Refresh();
 			}
 		}
