@@ -224,6 +224,13 @@ namespace RalneVo.Banco.v2
 
         public void Dispose() 
         {
+            uint[] lists = { _list, _listGridLeft, _listGridRight, _listVacuumHolesLeft, _listVacuumHolesRight, _listEncumrancesLeft, _listEncumrancesRight };
+            foreach (uint list in lists)
+            {
+                if (list != 0)
+                    OpenGL.glDeleteLists(list, 1);
+            }
+            _list = _listGridLeft = _listGridRight = _listVacuumHolesLeft = _listVacuumHolesRight = _listEncumrancesLeft = _listEncumrancesRight = 0;
         }
         #endregion
  
@@ -571,9 +578,9 @@ namespace RalneVo.Banco.v2
 
             if (pod == null || _encumbrancesPoints == null)
                 return false;
-            else if (!_viewRouterGridTableLeft && pod.XPod <= PlaneXLimitLeft)
+            else if (!_viewRouterGridTableLeft && x <= PlaneXLimitLeft)
                 return true;
-            else if (!_viewRouterGridTableRight && pod.XPod > PlaneXLimitLeft)
+            else if (!_viewRouterGridTableRight && x > PlaneXLimitLeft)
                 return true;
             else
             {
@@ -708,6 +715,10 @@ namespace RalneVo.Banco.v2
             else if (x > PlaneXLimitLeft && !_viewRouterGridTableRight)
             {
                 LimitXYToRouterTable(ref x, ref y, podPars);
+            }
+            else if (_gridPoints == null)
+            {
+                return;
             }
             else
             {
@@ -920,6 +931,9 @@ namespace RalneVo.Banco.v2
                         OpenGL.glEnd();
                     }
 
+                    double upperYmin = ymin;
+                    double upperYmax = ymax;
+
                     //-- linea orizzontale inferiore
                     if (_benchData.GlobalBenchParameters.GridYlimit > 0)
                     {
@@ -964,6 +978,8 @@ namespace RalneVo.Banco.v2
                         // stepping toward smaller X down to GridXlimit.
                         xmin = _battuteCampi[0].MField.OffSetX - _benchData.GlobalBenchParameters.RouterTypeTableGridStartingXOffset_TR;
                         xmax = _benchData.GlobalBenchParameters.GridXlimit;
+                        ymin = upperYmin;
+                        ymax = upperYmax;
 
                         // In the left list this block starts at the first line that is not past
                         // the split.
@@ -1275,10 +1291,10 @@ namespace RalneVo.Banco.v2
             if (_benchData.GlobalBenchParameters.GridXlimit > 0)
             {
                 xmin = _battuteCampi[0].MField.OffSetX - _benchData.GlobalBenchParameters.RouterTypeTableGridStartingXOffset_TR;
-                ymin = -_benchData.GlobalBenchParameters.RouterTypeTableGridStartingBackYOffset;
+                ymin = _benchData.GlobalBenchParameters.RouterTypeTableGridStartingBackYOffset * _direction;
 
                 xmax = _benchData.GlobalBenchParameters.GridXlimit;
-                ymax = _benchData.GlobalBenchParameters.GridYlimit > 0 ? -_benchData.GlobalBenchParameters.GridYlimit : _dimensioneY;
+                ymax = _benchData.GlobalBenchParameters.GridYlimit > 0 ? _benchData.GlobalBenchParameters.GridYlimit * _direction : _dimensioneY;
 
                 //-- crea i punti del gruppo di righe destra
                 rightCount = _gridPoints.Count;
@@ -1291,7 +1307,7 @@ namespace RalneVo.Banco.v2
                 pass = 0;
                 // leftCount is reused here as the number of points in the right block's first row.
                 leftCount = _gridPoints.Count - rightCount;
-                for (yline = ymin; yline > ymax; yline -= gridSize)
+                for (yline = ymin; yline * _direction < ymax * _direction; yline += gridSize * _direction)
                 {
                     if (pass > 0)
                     {
