@@ -76,6 +76,11 @@ namespace RalneVo.Banco.v2
 
         public void Dispose()
         {
+            if (_list != 0)
+            {
+                OpenGL.glDeleteLists(_list, 1);
+                _list = 0;
+            }
         }
         #endregion
 
