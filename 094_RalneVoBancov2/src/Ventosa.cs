@@ -426,7 +426,7 @@ namespace RalneVo.Banco.v2
 			// too small to hold it. Example: Height 20 and Length 40 gives 13*2.2 = 28.6 > 20, so
 			// r = 20/2.2 ≈ 9.09.
 			if (r * 2.2 > parametri.Height || 
-				r + 2 > parametri.Length)
+				r * 2.2 > parametri.Length)
 				r = System.Math.Min(parametri.Height, parametri.Length) / 2.2;
 
 			// A cup with no bar belongs to a grid table. It is drawn in its own frame, translated
@@ -806,7 +806,7 @@ namespace RalneVo.Banco.v2
 					//fulcro di rotazione del pod												
 					OpenGL.glPushMatrix();
                         
-					OpenGL.glTranslated(-parametri.OffsetXBaseFulcrum,-parametri.Height / 2+ parametri.OffsetYPodFulcrum,0);
+					OpenGL.glTranslated(-parametri.OffsetXBaseFulcrum,-parametri.Height / 2 - parametri.BaseYOffset + parametri.OffsetYPodFulcrum,0);
 
 					// The extra 180 degrees turns the cup together with its base.
 					OpenGL.glRotated(angoloVentosa + 180,0,0,1);
