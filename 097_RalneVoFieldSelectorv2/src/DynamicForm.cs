@@ -44,9 +44,11 @@ namespace RalneVo.FieldSelector.v2
             {
 				// Each of these keys must already exist. OpenSubKey returns null for a missing
 				// key, so the next chained call would throw.
-				Microsoft.Win32.RegistryKey RegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software");
-				RegistryKey = RegistryKey.OpenSubKey("RalneVo", true);
-				RegistryKey = RegistryKey.OpenSubKey("Lister", true);
+				Microsoft.Win32.RegistryKey SoftwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software");
+				Microsoft.Win32.RegistryKey RalneVoKey = SoftwareKey.OpenSubKey("RalneVo", true);
+				SoftwareKey.Close();
+				Microsoft.Win32.RegistryKey RegistryKey = RalneVoKey.OpenSubKey("Lister", true);
+				RalneVoKey.Close();
 				object NomiVisibili = RegistryKey.GetValue("ShowNames", "false");
 
 				// SetValue in SetResetNames stores the bool as the text "True" or "False", so the
@@ -712,8 +714,11 @@ namespace RalneVo.FieldSelector.v2
 								NewColumn();
 							}
 
-							CreatePlain(X2StartBase, YStartBase, false, SecondFieldY, S[2], true, 1, ButtonPulling, false, (XAreas / 2), OutMassimiSchedaPotenza, false);
-							CreatePlain(X2StartBase, YStartBase, true, SecondFieldY, R[2], true, 1, ButtonPulling, false, (XAreas / 2), OutMassimiSchedaPotenza, true);
+							if (S[2] != null && R[2] != null)
+							{
+								CreatePlain(X2StartBase, YStartBase, false, SecondFieldY, S[2], true, 1, ButtonPulling, false, (XAreas / 2), OutMassimiSchedaPotenza, false);
+								CreatePlain(X2StartBase, YStartBase, true, SecondFieldY, R[2], true, 1, ButtonPulling, false, (XAreas / 2), OutMassimiSchedaPotenza, true);
+							}
 												
 							if (FourFieldsMaster)
 							{
@@ -1387,9 +1392,11 @@ namespace RalneVo.FieldSelector.v2
 			NamesVisibles = (!NamesVisibles);
 			ResetFields();
 
-			Microsoft.Win32.RegistryKey RegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software");
-			RegistryKey = RegistryKey.OpenSubKey("RalneVo", true);
-			RegistryKey = RegistryKey.OpenSubKey("Lister", true);
+			Microsoft.Win32.RegistryKey SoftwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software");
+			Microsoft.Win32.RegistryKey RalneVoKey = SoftwareKey.OpenSubKey("RalneVo", true);
+			SoftwareKey.Close();
+			Microsoft.Win32.RegistryKey RegistryKey = RalneVoKey.OpenSubKey("Lister", true);
+			RalneVoKey.Close();
 			RegistryKey.SetValue("ShowNames", NamesVisibles);
 
 			RegistryKey.Close();
