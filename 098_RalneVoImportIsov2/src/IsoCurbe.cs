@@ -184,10 +184,6 @@ namespace RalneVo.ImportIso.v2
 				tc += _StQuotaZ;
 			if (_StQuotaZAbs != null)
 				tc += _StQuotaZAbs;
-			// The X position is appended a second time here, so when set it appears twice in the
-			// call.
-			if (_StQuotaX != null)
-				tc += _StQuotaX;
 			if (_StRotMand != null)
 				tc += _StRotMand;
 			if (_StTool != null)
