@@ -38,8 +38,8 @@ namespace RalneVo.ImportIso.v2
 			try
 			{
 				_OutputName = pathFileOut;
-				// The writer is closed only on success; the catch drops the reference without
-				// closing it, so a failed write can leave the output file open and partial.
+				// The writer is closed on success and also in the catch, so a failed write
+				// releases the output file, which may be left partial.
 				_StWr = new StreamWriter(_OutputName);
 				// Order matters: header, then the OPTI section, then the curve call.
 				_StWr.Write(Heading(pathFileIn));
@@ -50,6 +50,10 @@ namespace RalneVo.ImportIso.v2
 			}
 			catch
 			{
+				if (_StWr != null)
+				{
+					try { _StWr.Close(); } catch { }
+				}
 				_StWr = null;
 				return false;
 			}
