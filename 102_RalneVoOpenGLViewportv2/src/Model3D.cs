@@ -316,10 +316,12 @@ namespace RalneVo.OpenGLViewport.v2
 			this.width = (ex1-ex)*(1.0 + border);
 			this.height = (ey-eY)*(1.0 + border);
 				
-			// Only camXPos and camYPos are set, not campos, so the view centre moves on the next
-			// ResetCam or Recenter.
+			// camXPos and camYPos become the new home position, and campos is moved with them so
+			// the view is centred on the points at once.
 			this.camXPos = (ex1+ex)/2.0;
 			this.camYPos = (ey+eY)/2.0;
+			this.campos[0] = this.camXPos;
+			this.campos[1] = this.camYPos;
 
 			this.Reshape();
 		}
