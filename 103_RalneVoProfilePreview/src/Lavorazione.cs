@@ -173,11 +173,11 @@ namespace RalneVo.ProfilePreview
             double angoloDelta;
             if (angoloFine > angoloInizio) angoloDelta = angoloFine - angoloInizio;
             else angoloDelta = 2 * Math.PI - (angoloInizio - angoloFine);
-            // Unlike StandardProfileElement, a clockwise full circle (delta 2π) turns into a zero
+            // As for counter-clockwise arcs, a clockwise full circle (delta 2π) keeps a full
             // sweep here.
-            if (CW) angoloDelta = -(2 * Math.PI - angoloDelta);
+            if (CW) angoloDelta = (angoloFine == angoloInizio) ? -angoloDelta : -(2 * Math.PI - angoloDelta);
             int numSegmenti = NumeroSegmenti(Raggio, angoloDelta * 180 / Math.PI);
-            if (numSegmenti > 1)
+            if (numSegmenti > 0)
             {
                 _indici = new int[numSegmenti + 1];
                 for (int i = 0; i < _indici.Length; i++) _indici[i] = i;
@@ -216,9 +216,9 @@ namespace RalneVo.ProfilePreview
             _indiciFreccia = new int[] { 0, 1, 2 };
             // For example, at scale 2 with L_ARW 8, 8/2 < 8 holds, so L_ARW becomes 4 units, which
             // is 8 pixels after scaling.
-            if (L_ARW / FattoreDiScala < 8 || L_SEG / FattoreDiScala < 8)
+            if (FattoreDiScala!=scalaPrec)
             {
-                if (FattoreDiScala!=scalaPrec) L_ARW /= FattoreDiScala;
+                L_ARW = (L_SEG / FattoreDiScala < 8) ? 8 / FattoreDiScala : 8;
             }
             scalaPrec = FattoreDiScala;
             if (this.Line)
@@ -390,7 +390,7 @@ namespace RalneVo.ProfilePreview
                                 Gl.glVertex2d(_vertici[i + 2], _vertici[i + 3]);
                             }
                         }
-                        else
+                        else if (_vertici != null)
                         {
                             // Two-point lines get dashes every other L_SEG in scaled pixels. The
                             // vertices are assumed horizontal or vertical, and the count uses only
