@@ -53,7 +53,7 @@ namespace RalneVo.ProfilePreview
         private List<List<StandardProfileElement>> _stdProfiles = new List<List<StandardProfileElement>>(); // profili standard
         private List<Lavorazione> _percorsoCentroFresa = new List<Lavorazione>(); // profilo percorso utensile
         private List<Lavorazione> _percorsoProgrammato = new List<Lavorazione>(); // profilo percorso programmato
-        private double _scale;
+        private double _scale = NO_SCALA;
         private bool _loaded;
         private double _lPan;
         private double _hPan;
@@ -134,8 +134,6 @@ namespace RalneVo.ProfilePreview
             InitializeComponent();
             // Handle the hdc for the f
             _hDC = User.GetDC(ctrOGL.Handle);
-            // Create our OpenGL font
-            BuildFont(_hDC, this.Font);
 
             // Inizializzazione colori dei profili ( come valore di default)
             _backColor = Color.LightGray;
@@ -155,7 +153,7 @@ namespace RalneVo.ProfilePreview
 
             Global.Win_7_Embd = ClassLibraries.Utility.IsEmbeddedOS();
 
-            _loaded = true;
+            _loaded = false;
         }
 
         // determina la scala di riduzione in modo che il pezzo esca in pieno nella finestra di calcolo
@@ -410,6 +408,8 @@ namespace RalneVo.ProfilePreview
         {
             // inizializzazione del drivers grafici
             ctrOGL.InitializeContexts();
+            // Create our OpenGL font
+            BuildFont(_hDC, this.Font);
             Gl.glEnable(Gl.GL_POINT_SMOOTH);
             Gl.glBlendFunc(Gl.GL_SRC_ALPHA, Gl.GL_ONE_MINUS_SRC_ALPHA);
             Gl.glShadeModel(Gl.GL_SMOOTH);
@@ -720,10 +720,21 @@ namespace RalneVo.ProfilePreview
                 else
                 {
                     // The list of arc points includes both the start and the end point of the arc.
-                    arcPoints = LinearizzaArco(_xPrec, _yPrec, e.X, e.Y, e.XC, e.YC, e.Raggio);
-                    for (int i = 0; i < arcPoints.Length; i = i + 2)
+                    if (e.CW)
                     {
-                        ltmp.Add( new GeomElement( arcPoints[i], arcPoints[i + 1]));
+                        arcPoints = LinearizzaArco(e.X, e.Y, _xPrec, _yPrec, e.XC, e.YC, e.Raggio);
+                        for (int i = arcPoints.Length - 2; i >= 0; i = i - 2)
+                        {
+                            ltmp.Add( new GeomElement( arcPoints[i], arcPoints[i + 1]));
+                        }
+                    }
+                    else
+                    {
+                        arcPoints = LinearizzaArco(_xPrec, _yPrec, e.X, e.Y, e.XC, e.YC, e.Raggio);
+                        for (int i = 0; i < arcPoints.Length; i = i + 2)
+                        {
+                            ltmp.Add( new GeomElement( arcPoints[i], arcPoints[i + 1]));
+                        }
                     }
                 }
                 // aggiorno il precedente
@@ -764,7 +775,7 @@ namespace RalneVo.ProfilePreview
         }
         /// <summary>
         /// The angle always grows from the start to the end, so every arc is traced
-        /// counterclockwise here whatever its direction flag.
+        /// counterclockwise here; a clockwise arc is passed end first and its points reversed.
         /// </summary>
         private double[] LinearizzaArco(double XStart, double YStart, double XEnd, double YEnd, double XC, double YC, double Raggio)
         {
@@ -776,7 +787,7 @@ namespace RalneVo.ProfilePreview
             double rad = (delta * Math.PI) / 180;
             double cStart = (startAngle * Math.PI) / 180;
             // calcolo il numero di segmenti da dividere
-            int numSeg = NumeroSegmenti(Raggio, delta);
+            int numSeg = Math.Max(1, NumeroSegmenti(Raggio, delta));
             points = new double[(numSeg + 1) * 2];
 
             double angolo;
