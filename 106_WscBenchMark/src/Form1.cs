@@ -164,14 +164,15 @@ namespace WscBenchMark
 			int i = comboBox1.SelectedIndex;
 			VideoDriver.Text = VDvalue[i];
 			RamCardRead.Text = RCRvalue[i]+"MB";
-			// bResult is only ever set to 1, never back to 0. Viewing a card below the minimum
-			// marks the run as failed even if another card passes.
+			// bResult is only ever set to 1, never back to 0. Only the card with the most memory
+			// can mark the run as failed here.
 			if(memoryCard[i] >= ((int)MinimunValues[RAM_CARD]))
 				RamCardRead.BackColor = Color.GreenYellow;
 			else
 			{
 				RamCardRead.BackColor = Color.Red;
-				bResult = 1;
+				if (i == powerIndexCard)
+					bResult = 1;
 			}
 			CPUSpeed.Text = CPUSvalue;
 			VideoDriver.BackColor = txtDriverCol[i];
@@ -287,10 +288,10 @@ namespace WscBenchMark
 					indexLan = ITALIAN;
 					break;
 				case "0x0C":
-					indexLan = FRANCAIS;
+					indexLan = FRA;
 					break;
 				case "0x07":
-					indexLan = DEUTSCH;
+					indexLan = DEU;
 					break;
 				case "0x0A":
 					indexLan = SPANISH;
@@ -628,14 +629,17 @@ namespace WscBenchMark
 				}
 				// DriverDate is a WMI datetime string starting yyyymmdd. The substrings rearrange
 				// it to dd/mm/yyyy, and the same pieces build the DateTime below.
-				VDvalue[nextIndexCard] = "Version " + VideoCardDriverVer + ",   Date " + VideoCardDriverDate.Substring(6, 2) + "/" + VideoCardDriverDate.Substring(4, 2) + "/" + VideoCardDriverDate.Substring(0, 4);
+				VDvalue[nextIndexCard] = "Version " + VideoCardDriverVer + (VideoCardDriverDate == null ? "" : ",   Date " + VideoCardDriverDate.Substring(6, 2) + "/" + VideoCardDriverDate.Substring(4, 2) + "/" + VideoCardDriverDate.Substring(0, 4));
 				RCRvalue[nextIndexCard] = memoryCard[nextIndexCard].ToString();
 
-				int g = int.Parse(VideoCardDriverDate.Substring(6, 2));
-				int m = int.Parse(VideoCardDriverDate.Substring(4, 2));
-				int y = int.Parse(VideoCardDriverDate.Substring(0, 4));
-				DateTime date = new DateTime(y, m, g);
-				txtDriverCol[nextIndexCard] = TimeElapsedCalc(date);
+				if (VideoCardDriverDate != null)
+				{
+					int g = int.Parse(VideoCardDriverDate.Substring(6, 2));
+					int m = int.Parse(VideoCardDriverDate.Substring(4, 2));
+					int y = int.Parse(VideoCardDriverDate.Substring(0, 4));
+					DateTime date = new DateTime(y, m, g);
+					txtDriverCol[nextIndexCard] = TimeElapsedCalc(date);
+				}
 				nextIndexCard++;
 			}
 		}
