@@ -240,7 +240,10 @@ namespace RalneVo.WSC.v2
     internal void CmdSetSpeed(int speed)
     {
       if (this.Simul3D.SetSpeed(speed) == false)
+      {
         MessageBox.Show("Set 1x speed request failed");
+        return;
+      }
       _speedBackup = speed;
 
       // Listeners get the requested speed, not one read back from the simulator.
