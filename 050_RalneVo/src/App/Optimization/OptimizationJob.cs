@@ -1126,7 +1126,7 @@ namespace App.Optimization
         {
             System.Int32 tmp_firstRow = -1;
             System.Int32 tmp_value = 0;
-            for (System.Int32 tmp_row = 0; tmp_row < data.GetUpperBound(0); tmp_row = tmp_row + 1)
+            for (System.Int32 tmp_row = 0; tmp_row <= data.GetUpperBound(0); tmp_row = tmp_row + 1)
             {
                 // The scan finds the first row whose column 0 is below 2500. From there, column 1
                 // values above 1000 lose 1000: 1250 becomes 250, while 1000 stays. Rows before it
@@ -1144,7 +1144,7 @@ namespace App.Optimization
                 return;
             }
 
-            for (System.Int32 tmp_row = tmp_firstRow; tmp_row < data.GetUpperBound(0); tmp_row = tmp_row + 1)
+            for (System.Int32 tmp_row = tmp_firstRow; tmp_row <= data.GetUpperBound(0); tmp_row = tmp_row + 1)
             {
                 tmp_value = System.Convert.ToInt32(data[tmp_row, 1]);
                 if (tmp_value > 1000)
