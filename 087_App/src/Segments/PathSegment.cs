@@ -174,8 +174,8 @@ namespace Segments
 
         /// <summary>
         /// Mirroring in X reverses the sweep (0 and 1 swap) and turns an angle a into 180 - a.
-        /// Mirroring in Y turns an angle a into -a. The angle is then brought back into 0 to 360, e.g.
-        /// -30 becomes 330.
+        /// Mirroring in Y also reverses the sweep and turns an angle a into -a. The angle is then brought
+        /// back into 0 to 360, e.g. -30 becomes 330.
         /// </summary>
         internal void Mirror(CuttingJob job, bool mirrorX, bool mirrorY)
         {
@@ -195,6 +195,8 @@ namespace Segments
                 center.y = job.GetPieceDepth() - center.y;
                 end.y = job.GetPieceDepth() - end.y;
                 startAngle = -startAngle;
+
+                sweepDir = (1 - sweepDir);
             }
 
             if (startAngle < 0.0)
