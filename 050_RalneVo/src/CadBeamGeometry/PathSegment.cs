@@ -169,6 +169,7 @@ namespace CadBeamGeometry
 				this.CenterPoint.y = -this.CenterPoint.y + job.GetBoardDepth();
 				this.StartPoint.y = -this.StartPoint.y + job.GetBoardDepth();
 				this.Angle = -this.Angle;
+				this.Orientation = 1 - this.Orientation;
 			}
 			// Only one correction of 360 is made, so Angle lands in 0..360 only when it was within
 			// one turn of that range. Mirroring X on 270 gives -90, which is corrected to 270.
