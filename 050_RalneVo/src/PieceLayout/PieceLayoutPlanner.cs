@@ -1395,7 +1395,7 @@ namespace PieceLayout
                 }
                 // On the negative side space2 is expected below zero. Otherwise the negative full
                 // span is used.
-                if (space2 >= 0.001)
+                if (space2 >= -0.001)
                     space2 = firstChamber.MinBound - firstChamber.MaxBound;
             }
             // A split length of about zero makes no split.
