@@ -1075,9 +1075,10 @@ namespace RalneVo.OptiK2.v35
 		{
 			int IComparer<RowMxPezzoOut>.Compare(RowMxPezzoOut pLav1, RowMxPezzoOut pLav2)
 			{
-				// A row whose first level is 0 compares equal to any other row. Otherwise the five
-				// levels are compared in order and the first difference decides.
-				if (pLav1.SeqLevels[0] != 0)
+				// Where either first level is 0 only the first levels are compared: rows without one
+				// are equal among themselves and come before rows with a positive one. Otherwise the
+				// five levels are compared in order and the first difference decides.
+				if (pLav1.SeqLevels[0] != 0 && pLav2.SeqLevels[0] != 0)
 				{
 					for (int i = 0; i < pLav1.SeqLevels.Length; i++)
 					{
@@ -1091,7 +1092,7 @@ namespace RalneVo.OptiK2.v35
 						}
 					}
 				}
-				return 0;
+				return pLav1.SeqLevels[0].CompareTo(pLav2.SeqLevels[0]);
 			}
 		}
 
