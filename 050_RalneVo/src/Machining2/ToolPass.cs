@@ -787,7 +787,7 @@ namespace Machining2
                         iRes = 1;
                     else if (p1.OffsetY < p2.OffsetY)
                         iRes = -1;
-                    else if (p1.OffsetX > p2.OffsetX)
+                    else if (p1.OffsetX > p2.OffsetX || (p1.OffsetX == p2.OffsetX && p1.GetSortKey() > p2.GetSortKey()))
                         iRes = 1;
                     else
                         iRes = -1;
@@ -798,7 +798,7 @@ namespace Machining2
                         iRes = -1;
                     else if (p1.OffsetY < p2.OffsetY)
                         iRes = 1;
-                    else if (p1.OffsetX > p2.OffsetX)
+                    else if (p1.OffsetX > p2.OffsetX || (p1.OffsetX == p2.OffsetX && p1.GetSortKey() > p2.GetSortKey()))
                         iRes = 1;
                     else
                         iRes = -1;
@@ -873,7 +873,7 @@ namespace Machining2
                         iRes = 1;
                     else if (p1.OffsetX < p2.OffsetX)
                         iRes = -1;
-                    else if (p1.OffsetY < p2.OffsetY)
+                    else if (p1.OffsetY < p2.OffsetY || (p1.OffsetY == p2.OffsetY && p1.GetSortKey() > p2.GetSortKey()))
                         iRes = 1;
                     else
                         iRes = -1;
@@ -884,7 +884,7 @@ namespace Machining2
                         iRes = -1;
                     else if (p1.OffsetX < p2.OffsetX)
                         iRes = 1;
-                    else if (p1.OffsetY < p2.OffsetY)
+                    else if (p1.OffsetY < p2.OffsetY || (p1.OffsetY == p2.OffsetY && p1.GetSortKey() > p2.GetSortKey()))
                         iRes = 1;
                     else
                         iRes = -1;
