@@ -18,7 +18,7 @@ namespace Suite.Tests.OptiCXP
     {
         const string Params = "0;1;2;3;4;5;6;0;8;9;10;11;12;13;14;15;16;17;18;19;20;0;0;0";
 
-        static void Run(int mails, CrossAppDomainDelegate job, Action<AppDomain> check)
+        internal static void Run(int mails, CrossAppDomainDelegate job, Action<AppDomain> check)
         {
             IniDomain.Run(dir =>
             {
