@@ -103,6 +103,9 @@ namespace RalneVo.WorkBed.v2
 					case "InvertYDisplay":
 						InvertYDisplay = BenchData.StringToBool(reader.ReadString());
 						break;
+					default:
+						reader.ReadString();
+						break;
 				}
 			}
 			return true;
