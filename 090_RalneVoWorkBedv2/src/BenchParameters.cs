@@ -628,6 +628,10 @@ namespace RalneVo.WorkBed.v2
             case "EncumbrancesYPosition":
               EncumbrancesYPosition = BenchData.StringToDoubleArray(reader.ReadString());
               break;
+
+            default:
+              reader.ReadString();
+              break;
           }
         }
         else
