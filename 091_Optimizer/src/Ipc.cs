@@ -286,9 +286,9 @@ namespace Optimizer
 			int intCodePage=Thread.CurrentThread.CurrentCulture.TextInfo.ANSICodePage;
 			Encoding ascii = _unicodeConversion?Encoding.UTF8:Encoding.GetEncoding(intCodePage);
 			_command = ascii.GetString(aByteCode);
-			// Everything from the first NUL on is padding. If the controller fills all 256 bytes
-			// with no NUL, IndexOf returns -1 and Remove throws.
-			_command = _command.Remove(_command.IndexOf('\0'), _command.Length - _command.IndexOf('\0'));
+			// Everything from the first NUL on, if any, is padding.
+			if (_command.IndexOf('\0') >= 0)
+				_command = _command.Remove(_command.IndexOf('\0'), _command.Length - _command.IndexOf('\0'));
 			_command = _command.Trim();
 			// The first ';'-separated field is the command code. A non-numeric field makes
 			// int.Parse throw before any reply is sent.
