@@ -51,6 +51,7 @@ namespace Optimizer
             if (_table != null)
             {
                 _table.Clear();
+                mxpezzo_ug.DataSource = null;
                 this.Refresh();
             }
         }
