@@ -209,14 +209,17 @@ namespace Optimizer
 		}
 
 		/// <summary>
-		/// Closing only hides the form, so the same instance and its grid survive to be shown
-		/// again.
+		/// A close by the user only hides the form, so the same instance and its grid survive to be
+		/// shown again.
 		/// </summary>
 		private void MxPezzoOutForm_FormClosing(object sender, FormClosingEventArgs e)
 		// prevent form closure events
 		{
-			e.Cancel = true;
-			this.Visible = false;
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.Visible = false;
+			}
 		}
 
 		#endregion EventHandling
