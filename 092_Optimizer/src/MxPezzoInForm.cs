@@ -40,6 +40,7 @@ namespace Optimizer
 			if (_table != null)
 			{
 				_table.Clear();
+				this.mxpezzo_ug.DataSource = null;
 				this.Refresh();
 			}
 		}
@@ -70,14 +71,17 @@ namespace Optimizer
 		#region EventHandling
 
 		/// <summary>
-		/// The close is cancelled and the form hidden, so the instance and its data stay available
-		/// for reuse.
+		/// A close by the user is cancelled and the form hidden, so the instance and its data stay
+		/// available for reuse.
 		/// </summary>
 		private void MxPezzoInForm_FormClosing(object sender, FormClosingEventArgs e)
 		// prevent form closure events
 		{
-			e.Cancel = true;
-			this.Visible = false;
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				this.Visible = false;
+			}
 		}
 
 		#endregion EventHandling
