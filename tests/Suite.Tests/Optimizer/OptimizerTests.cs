@@ -23,7 +23,7 @@ namespace Suite.Tests.Optimizer
     {
         const string Line = "<Line><Machine Id=\"1\" Module=\"1\" /><Machine Id=\"2\" Module=\"2\" /></Line>";
 
-        static void Run(CrossAppDomainDelegate job, Action<AppDomain> check)
+        internal static void Run(CrossAppDomainDelegate job, Action<AppDomain> check)
         {
             IniDomain.Run(dir =>
             {
@@ -45,7 +45,7 @@ namespace Suite.Tests.Optimizer
         }
 
         /// <summary>Sends the fields (each 256 bytes) on the channel and pumps the program's timers until the reply comes.</summary>
-        static string Ask(string channel, string reply, int length, int wait, params string[] fields)
+        internal static string Ask(string channel, string reply, int length, int wait, params string[] fields)
         {
             Ipc answer = new Ipc(false);
             answer.SetName(reply);
@@ -76,7 +76,7 @@ namespace Suite.Tests.Optimizer
             return null;
         }
 
-        static string Command(int module, params string[] fields)
+        internal static string Command(int module, params string[] fields)
         {
             return Ask(module + ":GplCommand", module + ":PcCommandState", 10, 5000, fields);
         }
