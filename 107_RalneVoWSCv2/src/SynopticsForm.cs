@@ -127,7 +127,7 @@ namespace RalneVo.WSC.v2
                 this.ChiamaMetodoReflection("CloseSyn");
             }
 
-            if (this._lastSynPage != String.Empty)
+            if (this._lastSynPage != String.Empty && String.Equals(SynName, this._lastSynPathName, StringComparison.OrdinalIgnoreCase))
             {
                 object[] funcArgs = new object[3];
                 funcArgs[0] = SynName;
