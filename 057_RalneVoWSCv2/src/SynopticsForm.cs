@@ -147,8 +147,8 @@ namespace RalneVo.WSC.v2
         {
             if (!String.IsNullOrEmpty(synViewer.GetSynPathName()))
                 synViewer.CloseSyn();
-            // A saved page means this is a reopen, so the viewer goes back to that page.
-            if (_lastSynPage != string.Empty)
+            // A saved page of this same file means this is a reopen, so the viewer goes back to that page.
+            if (_lastSynPage != string.Empty && string.Equals(SynName, _lastSynPathName, StringComparison.OrdinalIgnoreCase))
                 synViewer.OpenSynAndPage(SynName, PrinefenIni.GetDirBin() + @"\Bin\Prinefen.ini", _lastSynPage);
             else
                 synViewer.OpenSyn(SynName, PrinefenIni.GetDirBin() + @"\Bin\Prinefen.ini");
