@@ -71,7 +71,7 @@ namespace RalneVo.ProfilePreview
             RalneVo.ProfilePreview.Global.YLavPrec = Y;
         }
         /// <summary>
-        /// When the computed segment count is 0 or 1, no vertices are made and the element draws
+        /// When the computed segment count is 0, no vertices are made and the element draws
         /// nothing.
         /// </summary>
         private void LinearizzaArco(double Raggio)
@@ -88,7 +88,7 @@ namespace RalneVo.ProfilePreview
             // CCW becomes -270°.
             if (CW && angoloDelta != 2 * Math.PI) angoloDelta = -(2 * Math.PI - angoloDelta);
             int numSegmenti = NumeroSegmenti(Raggio, angoloDelta * 180 / Math.PI);
-            if (numSegmenti > 1)
+            if (numSegmenti > 0)
             {
                 _indici = new int[numSegmenti + 1];
                 for (int i = 0; i < _indici.Length; i++) _indici[i] = i;
