@@ -1906,15 +1906,14 @@ namespace RalneVo.WSC.v2
 
 			BinaryReader br = new BinaryReader(ms);
 			retVal = new string(br.ReadChars(IPC_STRING_LENGTH));
-			// Each field must contain a NUL. A field that fills all 256 chars makes IndexOf return
-			// -1, and Remove then throws.
-			mess[0] = retVal.Remove(retVal.IndexOf('\0'), IPC_STRING_LENGTH - retVal.IndexOf('\0'));
+			// Each field is cut at its first NUL, if it has one.
+			mess[0] = retVal.Split('\0')[0];
 			retVal = new string(br.ReadChars(IPC_STRING_LENGTH));
-			mess[1] = retVal.Remove(retVal.IndexOf('\0'), IPC_STRING_LENGTH - retVal.IndexOf('\0'));
+			mess[1] = retVal.Split('\0')[0];
 			retVal = new string(br.ReadChars(IPC_STRING_LENGTH));
-			mess[2] = retVal.Remove(retVal.IndexOf('\0'), IPC_STRING_LENGTH - retVal.IndexOf('\0'));
+			mess[2] = retVal.Split('\0')[0];
 			retVal = new string(br.ReadChars(IPC_STRING_LENGTH));
-			mess[3] = retVal.Remove(retVal.IndexOf('\0'), IPC_STRING_LENGTH - retVal.IndexOf('\0'));
+			mess[3] = retVal.Split('\0')[0];
 
 			string temp = mess[0];
 			string[] words = temp.Split(';');
@@ -2710,7 +2709,7 @@ namespace RalneVo.WSC.v2
 			byte[] byteACapo = br.ReadBytes(IPC_STRING_LENGTH);
 			retVal = enc.GetString(byteACapo);
 			// Only field 0 is cut at its first NUL; field 1 is only trimmed.
-			retVal = retVal.Remove(retVal.IndexOf('\0'), IPC_STRING_LENGTH - retVal.IndexOf('\0'));
+			retVal = retVal.Split('\0')[0];
 			retVal = retVal.Trim();
 			string buffer = retVal;
 
