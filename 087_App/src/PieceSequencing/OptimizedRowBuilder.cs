@@ -172,7 +172,6 @@ namespace PieceSequencing {
 					rowAppo.GDoub15 = opening.ToWorldPoint(opening.Anchor).z;
 					rowAppo.GDoub16 = opening.ToWorldPoint(opening.Anchor).z;
 					Array.Copy(opening.Codes, rowAppo.SeqLevels, opening.Codes.Length);
-					rowAppo.Marker1 = opening.Group;
 					rowAppo.Marker2 = pass.Index();
 					rowAppo.AddItems(point.Items());
 					lOpeningRows.Add(rowAppo);
@@ -218,7 +217,6 @@ namespace PieceSequencing {
 					rowAppo.GDoub15 = beam.ToWorldPoint(beam.Anchor).z;
 					rowAppo.GDoub16 = beam.ToWorldPoint(beam.Anchor).z;
 					Array.Copy(beam.Codes, rowAppo.SeqLevels, beam.Codes.Length);
-					rowAppo.Marker1 = beam.Group;
 					rowAppo.Marker2 = pass.Index();
 					rowAppo.AddItems(point.Items());
 					lBeamRows.Add(rowAppo);
@@ -390,7 +388,6 @@ namespace PieceSequencing {
 					}
 					rowAppo.AddChild(rowChild);
 				}
-				rowAppo.Marker1 = piece.ug;
 				rowAppo.Marker2 = piece.uo;
 				rowAppo.AddItem(new ToolEntry(piece, correction));
 				lPieceRows.Add(rowAppo);
@@ -460,7 +457,6 @@ namespace PieceSequencing {
 				rowLead.QUsp = first.start.y;
 				rowLead.GDoub09 = first.start.z;
 				rowAppo.AddChild(rowLead);
-				rowAppo.Marker1 = frame.ug;
 				rowAppo.Marker2 = frame.uo;
 				rowAppo.AddItem(new ToolEntry(frame, correction));
 				lFrameRows.Add(rowAppo);
