@@ -42,13 +42,9 @@ namespace RalneVo.FieldSelector.v2
 			// showing the form again does not add the controls twice.
 			if(FictFields == null)
             {
-				// Each of these keys must already exist. OpenSubKey returns null for a missing
-				// key, so the next chained call would throw.
-				Microsoft.Win32.RegistryKey SoftwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software");
-				Microsoft.Win32.RegistryKey RalneVoKey = SoftwareKey.OpenSubKey("RalneVo", true);
-				SoftwareKey.Close();
-				Microsoft.Win32.RegistryKey RegistryKey = RalneVoKey.OpenSubKey("Lister", true);
-				RalneVoKey.Close();
+				// The key must already exist. OpenSubKey returns null for a missing key, so the
+				// next call on it would throw.
+				Microsoft.Win32.RegistryKey RegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\RalneVo\Lister", true);
 				object NomiVisibili = RegistryKey.GetValue("ShowNames", "false");
 
 				// SetValue in SetResetNames stores the bool as the text "True" or "False", so the
@@ -1392,11 +1388,7 @@ namespace RalneVo.FieldSelector.v2
 			NamesVisibles = (!NamesVisibles);
 			ResetFields();
 
-			Microsoft.Win32.RegistryKey SoftwareKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software");
-			Microsoft.Win32.RegistryKey RalneVoKey = SoftwareKey.OpenSubKey("RalneVo", true);
-			SoftwareKey.Close();
-			Microsoft.Win32.RegistryKey RegistryKey = RalneVoKey.OpenSubKey("Lister", true);
-			RalneVoKey.Close();
+			Microsoft.Win32.RegistryKey RegistryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\RalneVo\Lister", true);
 			RegistryKey.SetValue("ShowNames", NamesVisibles);
 
 			RegistryKey.Close();
