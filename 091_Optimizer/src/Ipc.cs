@@ -287,8 +287,7 @@ namespace Optimizer
 			Encoding ascii = _unicodeConversion?Encoding.UTF8:Encoding.GetEncoding(intCodePage);
 			_command = ascii.GetString(aByteCode);
 			// Everything from the first NUL on, if any, is padding.
-			if (_command.IndexOf('\0') >= 0)
-				_command = _command.Remove(_command.IndexOf('\0'), _command.Length - _command.IndexOf('\0'));
+			_command = _command.Split('\0')[0];
 			_command = _command.Trim();
 			// The first ';'-separated field is the command code. A non-numeric field makes
 			// int.Parse throw before any reply is sent.

@@ -279,8 +279,7 @@ namespace Optimizer
                 // Converte e scrive direttamente il comando
                 this._command[i] = anConversion.GetString(data);
                 // Cerca l'indice del fine stringa
-                if (this._command[i].IndexOf('\0') >= 0)
-                    this._command[i] = this._command[i].Remove(this._command[i].IndexOf('\0'), this._command[i].Length - this._command[i].IndexOf('\0'));
+                this._command[i] = this._command[i].Split('\0')[0];
                 // Pulisce la stringa
                 this._command[i] = this._command[i].Trim();
 

@@ -189,11 +189,7 @@ namespace Optimizer
                 _command = enc.GetString(bytes);
                 // Only the text before the first NUL, if any, is kept, because the buffer is
                 // NUL-padded to 256 bytes.
-                int nulIndex = _command.IndexOf('\0');
-                if (nulIndex >= 0)
-                {
-                    _command = _command.Remove(nulIndex, _command.Length - nulIndex);
-                }
+                _command = _command.Split('\0')[0];
                 _command = _command.Trim();
 
                 string command = _command;
