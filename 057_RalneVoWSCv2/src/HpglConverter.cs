@@ -929,10 +929,7 @@ namespace RalneVo.WSC.v2
 						// for right) and at least one profile item.
 						if(mLavorazioni[i].T[15] > 0 && mLavorazioni[i].profileList.Count>0)
 						{
-							if(ElaboraProfilo(ref mLavorazioni,i))
-							{
-								continue;
-							}
+							ElaboraProfilo(ref mLavorazioni,i);
 						}
 					}
 				}
