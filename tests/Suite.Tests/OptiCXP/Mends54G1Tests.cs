@@ -13,22 +13,22 @@ namespace Suite.Tests.OptiCXP
     /// </summary>
     public class Mends54G1Tests
     {
-        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static readonly Assembly Cxp = typeof(RalneVo.OptiCXP.Optimize).Assembly;
+        internal const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        internal static readonly Assembly Cxp = typeof(RalneVo.OptiCXP.Optimize).Assembly;
         static readonly Assembly K2 = typeof(RalneVo.OptiK2.v35.Optimize).Assembly;
 
-        static object New(Assembly asm, string type, params object[] args)
+        internal static object New(Assembly asm, string type, params object[] args)
         {
             return Activator.CreateInstance(asm.GetType(type, true), All, null, args, null);
         }
 
-        static object Call(object o, string method, params object[] args)
+        internal static object Call(object o, string method, params object[] args)
         {
             try { return o.GetType().GetMethod(method, All).Invoke(o, args); }
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
 
-        static void Set(object o, string field, object value)
+        internal static void Set(object o, string field, object value)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {

@@ -9,6 +9,7 @@ using RalneVo.OptiCXP;
 using RalneVo.TorriNia;
 using Suite.Tests.ClassLibraries;
 using Xunit;
+using static Suite.Tests.OptiCXP.Mends54G1Tests;
 
 namespace Suite.Tests.OptiCXP
 {
@@ -18,23 +19,7 @@ namespace Suite.Tests.OptiCXP
     /// </summary>
     public class Mends54G2Tests
     {
-        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static readonly Assembly Cxp = typeof(Optimize).Assembly;
-
-        static object New(Assembly asm, string type, params object[] args)
-        {
-            return Activator.CreateInstance(asm.GetType(type, true), All, null, args, null);
-        }
-
-        static object Call(object o, string method, params object[] args)
-        {
-            try { return o.GetType().GetMethod(method, All).Invoke(o, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
-        }
-
         static object Get(object o, string field) { return o.GetType().GetField(field, All).GetValue(o); }
-
-        static void Set(object o, string field, object value) { o.GetType().GetField(field, All).SetValue(o, value); }
 
         static object Bare(string type, params object[] fields)
         {
