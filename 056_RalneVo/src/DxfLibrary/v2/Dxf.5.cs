@@ -637,18 +637,14 @@ namespace RalneVo.DxfLibrary.v2
 									{
 										rectApp = ( (EntitySPLINE)entAppo ).EntityToRect();
 									}
-									else if( entAppo is EntityLINE )
-									{
-										rectApp = ( (EntityLINE)entAppo ).EntityToRect();
-									}
 									else if( entAppo is EntityCONICA )
 									{
 										CadPoli.ArcConicaToRect( ( (EntityCONICA)entAppo ).entity, ref rectApp );
 									}
 									else
 									{
-										// The remaining entity here is a polyline.
-										rectApp = ( (EntityPOLI)entAppo ).EntityToRect();
+										// A line or a polyline gives its own bounds.
+										rectApp = entAppo.EntityToRect();
 									}
 									line.p1 = rectApp.LC; m_setObj.QuoteIngToUsc( m_zeroPan, entAppo.numFaccia, ref line.p1 );
 									line.p2 = rectApp.UC; m_setObj.QuoteIngToUsc( m_zeroPan, entAppo.numFaccia, ref line.p2 );
