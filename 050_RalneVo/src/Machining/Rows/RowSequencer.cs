@@ -2093,7 +2093,7 @@ namespace Machining.Rows
          List<RowMxPezzoOut> MxPezzoLine = null;
          List<RowMxPezzoOut> MxPezzoAcc = null;
          List<RowMxPezzoOut> MxPezzoOnCom = null;
-         List<RowMxPezzoOut> MxPezzoInCom = null;
+         List<RowMxPezzoOut> MxPezzoInCom = new List<RowMxPezzoOut>();
 
          foreach (int VarAccatast in this.gOutput.GetIds())
          {
@@ -2126,10 +2126,6 @@ namespace Machining.Rows
                }
                else
                {
-                  if (MxPezzoInCom == null)
-                  {
-                     MxPezzoInCom = new List<RowMxPezzoOut>();
-                  }
                   MxPezzoInCom.Clear();
                }
 
