@@ -269,7 +269,6 @@ namespace RalneVo.RenraDexDev
                     // Page keys are not in stAllField; a page already switched on is not read again.
                     if (!(bool)((DataGridView)dtbGroups)["ON", nRow].Value)
                     {
-                        stAllField = stAllField.Replace(CommonSet.TXT_SIGN + Valore + CommonSet.TXT_SIGN, string.Empty);
                         Valore = sKey.Substring(Valore.Length);
                         ((DataGridView)dtbGroups)["ON", nRow].Value = true;
                         // The value after the key is title%icon%state. For example, "Abc_def%3%1"
