@@ -1,5 +1,5 @@
 // FormMain.InitializeComponent: the layout of the main window, written for this build (no layout
-// file of the program is left). It creates the fields FormMain.cs and FormMain.2.Designer.cs declare and
+// file of the program is left). It creates the fields FormMain.cs and FormMain.Initialization.Designer.cs declare and
 // puts them together: the ribbon (menuMain) with its start menu (cadFile), tabs, panels and bars, the
 // quick access items and the status bar; the dock bars barWork (left), barInfo (right) and barReport
 // (bottom) with one page a panel, in the order of BARINFO_TAB and BARREPORT_TAB; the drawing area

@@ -20,7 +20,7 @@ namespace Suite.Tests.TaltaNo
             });
         }
 
-        /// <summary>FormMain.5.cs: a face tab whose face is already the active one changes nothing and leaves the window free
+        /// <summary>FormMain.MenuAndPanelEvents.cs: a face tab whose face is already the active one changes nothing and leaves the window free
         /// (it was left busy: wait cursor and busy light).</summary>
         [Fact]
         public void TheTabOfTheActiveFaceLeavesTheWindowFree()
@@ -35,7 +35,7 @@ namespace Suite.Tests.TaltaNo
             Assert.False(app.Do(() => app.Main.UseWaitCursor));
         }
 
-        /// <summary>FormMain.33.cs: Undo, enabled before a point entry opens, is enabled again when it closes.</summary>
+        /// <summary>FormMain.PanelXYAndNestConfig.cs: Undo, enabled before a point entry opens, is enabled again when it closes.</summary>
         [Fact]
         public void UndoComesBackAfterAPointEntryCloses()
         {
@@ -46,7 +46,7 @@ namespace Suite.Tests.TaltaNo
             Assert.True(app.Do(() => UndoItem.Enabled));
         }
 
-        /// <summary>FormMain.8.cs: a three-point circle whose third point repeats the first is refused and the third point
+        /// <summary>FormMain.StepInsertCircle3P.cs: a three-point circle whose third point repeats the first is refused and the third point
         /// asked again.</summary>
         [Fact]
         public void ACircleWhoseThirdPointRepeatsTheFirstIsAskedAgain()

@@ -26,7 +26,7 @@ namespace Suite.Tests.TaltaNo
         }
 
         // J13: the global variables (idSetGlb) open from their command, writable or read-only as the
-        // account, works login and instance allow (FormMain.30); read-only, OK writes nothing.
+        // account, works login and instance allow (FormMain.EditSettings); read-only, OK writes nothing.
         [Fact]
         public void GlobalVariablesOpenAndReadOnlyWritesNothing()
         {
