@@ -1,5 +1,5 @@
-// FormMain.ToolFilterMatch, which the tool commands call and no file of this part declares (C7):
-// written from its callers (see notes/c7a.md).
+// FormMain.ToolFilterMatch, which the tool commands call and no file of this part declares:
+// written from its callers.
 using System.Windows.Forms;
 using RalneVo.CadPiece.v2;
 
