@@ -51,8 +51,8 @@ namespace RalneVo.TaltaNo
 				else
 				{
 					CommonSet.mDrawViewSide = enViewMode;
-					bool flag3 = false;
-					bool flag4 = true;
+					bool isCancelled = false;
+					bool isFirstPick = true;
 					CAD_PNT3D cad_PNT3D = default(CAD_PNT3D);
 					CAD_LINE3D cad_LINE = default(CAD_LINE3D);
 					CAD_ARC3D cad_ARC = default(CAD_ARC3D);
@@ -64,11 +64,11 @@ namespace RalneVo.TaltaNo
 					string text5 = "";
 					int num2 = 0;
 					int num3 = 0;
-					string text6 = string.Empty;
-					string text7 = string.Empty;
-					string text8 = string.Empty;
-					string text9 = string.Empty;
-					string text10 = string.Empty;
+					string stSetting = string.Empty;
+					string stPlane = string.Empty;
+					string stText = string.Empty;
+					string stFont = string.Empty;
+					string stTecno = string.Empty;
 					CommonSet.mbIsCommandXY = true;
 					// 3D learning counts as on when it is enabled or when markers are in use and
 					// at least one exists.
@@ -83,23 +83,23 @@ namespace RalneVo.TaltaNo
 						bool flag5 = frmToolText.ShowDialog(this) == DialogResult.OK;
 						if (flag5)
 						{
-							text6 = frmToolText.mbsSetting;
-							text8 = frmToolText.mbsText;
-							text9 = frmToolText.mbsFont;
-							text7 = frmToolText.mbsPlane;
-							text10 = frmToolText.mbsTecno;
+							stSetting = frmToolText.mbsSetting;
+							stText = frmToolText.mbsText;
+							stFont = frmToolText.mbsFont;
+							stPlane = frmToolText.mbsPlane;
+							stTecno = frmToolText.mbsTecno;
 							break;
 						}
 						bool isQuotaXY = frmToolText.IsQuotaXY;
 						if (isQuotaXY)
 						{
-							// flag4 is true only for the first pick in this command and false
+							// isFirstPick is true only for the first pick in this command and false
 							// after it.
-							bool flag6 = this.ApprendiOnCommand(flag4, 1017, 0, "", "", false, true, ref text7);
+							bool flag6 = this.ApprendiOnCommand(isFirstPick, 1017, 0, "", "", false, true, ref stPlane);
 							if (flag6)
 							{
-								CadStr.SbufToOneField(text7, AppRuntime.StringTable.Get(16794), AppRuntime.StringTable.Get(4054), ref text);
-								CadStr.SbufToOneField(text7, AppRuntime.StringTable.Get(20108), AppRuntime.StringTable.Get(4054), ref text2);
+								CadStr.SbufToOneField(stPlane, AppRuntime.StringTable.Get(16794), AppRuntime.StringTable.Get(4054), ref text);
+								CadStr.SbufToOneField(stPlane, AppRuntime.StringTable.Get(20108), AppRuntime.StringTable.Get(4054), ref text2);
 								cad_PNT3D.PntSet(CadType.CastToDbl(text, 0.0), CadType.CastToDbl(text2, 0.0), 0.0);
 								text3 = "";
 								text4 = "";
@@ -210,13 +210,13 @@ namespace RalneVo.TaltaNo
 							// The flag is cleared so that a later close without a new pick request
 							// counts as a cancel.
 							frmToolText.IsQuotaXY = false;
-							flag4 = false;
+							isFirstPick = false;
 						}
 						else
 						{
-							flag3 = true;
+							isCancelled = true;
 						}
-						if (flag3)
+						if (isCancelled)
 						{
 							break;
 						}
@@ -229,9 +229,8 @@ namespace RalneVo.TaltaNo
 					catch (Exception)
 					{
 					}
-					// flag3 is true only when the dialog was cancelled, so no work is added.
-					bool flag14 = flag3;
-					if (flag14)
+					// isCancelled is true only when the dialog was cancelled, so no work is added.
+					if (isCancelled)
 					{
 						this.CommonExitTool(-1, false, false, false, 0, false, false);
 					}
@@ -243,25 +242,25 @@ namespace RalneVo.TaltaNo
 						{
 							// The face view is added to the plane settings so the text is placed
 							// on that face.
-							text7 = text7 + AppRuntime.StringTable.Get(41180) + CommonSet.mFaceF0_View.ToString();
+							stPlane = stPlane + AppRuntime.StringTable.Get(41180) + CommonSet.mFaceF0_View.ToString();
 						}
 						else
 						{
 							bool flag15 = CommonSet.mEnKeyChg > 0 && CommonSet.mActFaceType[0] > 0;
 							if (flag15)
 							{
-								text7 += AppRuntime.StringTable.Get(177442);
+								stPlane += AppRuntime.StringTable.Get(177442);
 							}
 						}
-						string text11 = CommonSet.m_stCommandCaption.Replace(' ', '_');
-						string text12 = string.Empty;
+						string stCommandUndo = CommonSet.m_stCommandCaption.Replace(' ', '_');
+						string stUpdate = string.Empty;
 						// The caption has its spaces replaced by underscores before it is passed
 						// to PrText.
-						num = CommonSet.mCadPiece.PrText(text6, text8, text9, text7, text10, text11, ref text12);
+						num = CommonSet.mCadPiece.PrText(stSetting, stText, stFont, stPlane, stTecno, stCommandUndo, ref stUpdate);
 						int num4 = 0;
 						// A positive value in this field of the returned buffer makes the command
 						// show a message before it ends.
-						CadStr.SbufToOneField(text12, AppRuntime.StringTable.Get(180374), AppRuntime.StringTable.Get(4054), ref num4);
+						CadStr.SbufToOneField(stUpdate, AppRuntime.StringTable.Get(180374), AppRuntime.StringTable.Get(4054), ref num4);
 						bool flag16 = num4 > 0;
 						if (flag16)
 						{
@@ -269,7 +268,7 @@ namespace RalneVo.TaltaNo
 						}
 						// The exit receives the PrText result and whether it returned any output
 						// buffer.
-						this.CommonExitTool(num, !string.IsNullOrEmpty(text12), false, false, 0, false, false);
+						this.CommonExitTool(num, !string.IsNullOrEmpty(stUpdate), false, false, 0, false, false);
 					}
 				}
 			}
