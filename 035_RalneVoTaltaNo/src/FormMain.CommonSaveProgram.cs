@@ -60,7 +60,7 @@ namespace RalneVo.TaltaNo
 			// For a large program (m_lastPrgLength / 1000 at or above mDimForBig, e.g. 250000 /
 			// 1000 = 250 >= 200) the user is asked first; answering No forces the recompute-only
 			// path.
-			if (CommonSet.mQueryForBig && ((!flag || flag3) && CommonSet.mDimForBig > 0) && CommonSet.m_lastPrgLength / 1000L >= (long)((int)CommonSet.mDimForBig) && CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(1092, false), "dLFmbU8fZgjw2FesX".Substring(8, 3), MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) == DialogResult.No)
+			if (CommonSet.mQueryForBig && ((!flag || flag3) && CommonSet.mDimForBig > 0) && CommonSet.m_lastPrgLength / 1000L >= CommonSet.mDimForBig && CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(1092, false), "dLFmbU8fZgjw2FesX".Substring(8, 3), MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) == DialogResult.No)
 			{
 				flag = true;
 				flag3 = false;
