@@ -154,23 +154,23 @@ namespace RalneVo.TaltaNo
 			string mKeyTool;
 			string text2;
 			CAD_FNZTOOL e;
-			bool flag3;
-			bool value;
-			bool value2;
-			bool flag4;
+			bool useFilterDialog;
+			bool applyView;
+			bool applySel;
+			bool isCancelled;
 			short num;
 			short value3;
 			short value4;
 			short value5;
-			// flag4 marks the command as cancelled until some dialog confirms it, and flag3
+			// isCancelled marks the command as cancelled until some dialog confirms it, and useFilterDialog
 			// decides whether the view/selection filter dialog is shown afterwards.
 			mKeyTool = CommonSet.m_KeyTool;
 			text2 = string.Empty;
 			e = CAD_FNZTOOL.SETWORKCAD;
-			flag3 = true;
-			value = false;
-			value2 = false;
-			flag4 = true;
+			useFilterDialog = true;
+			applyView = false;
+			applySel = false;
+			isCancelled = true;
 			num = 1;
 			value3 = (value4 = (value5 = 0));
 			CadTaskDialog.IsTrace = CommonSet.mDebugTrace;
@@ -197,7 +197,7 @@ namespace RalneVo.TaltaNo
 						{
 							// Confirming either pass is enough to run the command. When pass 0 is
 							// cancelled, the pass 1 text is appended to an empty string.
-							flag4 = false;
+							isCancelled = false;
 							short numCode = frmSetWork.numCode;
 							if (i == 0)
 							{
@@ -254,7 +254,7 @@ namespace RalneVo.TaltaNo
 				{
 					if (frmPTools.ShowDialog(this) == DialogResult.OK)
 					{
-						flag4 = false;
+						isCancelled = false;
 						text3 += frmPTools.stIniSettings;
 					}
 				}
@@ -265,7 +265,7 @@ namespace RalneVo.TaltaNo
 				e = CAD_FNZTOOL.GEOPIECE;
 				text3 = "";
 				// This tool runs without the filter dialog and calls PieceFunction with num 0.
-				flag3 = false;
+				useFilterDialog = false;
 				num = 0;
 				// A trial call with mode 0 only checks the piece. A non-zero result offers two
 				// command buttons, and a zero result asks a yes/no question instead.
@@ -288,12 +288,12 @@ namespace RalneVo.TaltaNo
 						{
 							text3 = "";
 						}
-						flag4 = false;
+						isCancelled = false;
 					}
 				}
 				else if (CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(229, false), CommonSet.m_stCommandCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, false) == DialogResult.Yes)
 				{
-					flag4 = false;
+					isCancelled = false;
 				}
 			}
 			else if (mKeyTool == CMD.CADKEY_PTOOLSEVALSQUARE)
@@ -301,12 +301,12 @@ namespace RalneVo.TaltaNo
 				// Square evaluation needs no dialog of its own; it goes straight to the filter
 				// options, which get Tag 98211 for it.
 				e = CAD_FNZTOOL.EVALSQUARE;
-				flag4 = false;
+				isCancelled = false;
 			}
 			// The shared task dialog struct is reset so these settings do not leak into the next
 			// task dialog.
 			CadTaskDialog.ShowTaskStruct.Initialize();
-			if (!flag4 && flag3)
+			if (!isCancelled && useFilterDialog)
 			{	
 				using (frmFindOpt frmFindOpt = new frmFindOpt())
 				{
@@ -317,18 +317,18 @@ namespace RalneVo.TaltaNo
 					// Cancelling the filter options cancels the whole command.
 					if (frmFindOpt.ShowDialog(this) == DialogResult.OK)
 					{	
-						value = frmFindOpt.ApplyView;
-						value2 = frmFindOpt.ApplySel;
+						applyView = frmFindOpt.ApplyView;
+						applySel = frmFindOpt.ApplySel;
 					}
 					else
 					{	
-						flag4 = true;
+						isCancelled = true;
 					}
 				}
 			}
 			// This is the only cancel exit. It comes before SetAllStatusFree(1), so nothing has to
 			// be released.
-			if (flag4)
+			if (isCancelled)
 			{	
 				cntCommand.ReportCommand("." + CommonSet.LeggiMessaggio(143, false), false, true, false);
 				return;
@@ -340,10 +340,10 @@ namespace RalneVo.TaltaNo
 			// The match filter is rebuilt from scratch for this run and cleared again right after
 			// the tool runs, so it never affects later commands.
 			CommonSet.mstFilterMatch.Initialize();
-			if (value)
+			if (applyView)
 			{	
 				CommonSet.mstFilterMatch.AppendWork("?W-" + 4.ToString());
-				if (CommonSet.mViewSelect | value2)
+				if (CommonSet.mViewSelect | applySel)
 				{	
 					CommonSet.mstFilterMatch.AppendState("?S5");
 				}
@@ -380,7 +380,7 @@ namespace RalneVo.TaltaNo
 			}
 			else
 			{
-				if (value2)
+				if (applySel)
 				{	
 					CommonSet.mstFilterMatch.AppendState("?S5");
 				}
@@ -400,7 +400,7 @@ namespace RalneVo.TaltaNo
 			CommonSet.mCadPiece.LavsCount(CommonSet.mActualFace, ref pretAll, ref prevSel);
 			// Mode 1 applies the tool for real. With the selection option on, "?S5" is appended,
 			// and the caption is passed with its spaces replaced by underscores.
-			CommonSet.mCadPiece.PieceFunction(e, text3 + (value2 ? ("?S" + 5.ToString()) : ""), 1, num, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref text2);
+			CommonSet.mCadPiece.PieceFunction(e, text3 + (applySel ? ("?S" + 5.ToString()) : ""), 1, num, CommonSet.m_stCommandCaption.Replace(' ', '_'), ref text2);
 			CommonSet.mCadPiece.LavsCount(CommonSet.mActualFace, ref num3, ref num4);
 			CommonSet.mstFilterMatch.Initialize();
 			// For example, 12 machinings before and 9 after reports 3 removed. No message is shown
