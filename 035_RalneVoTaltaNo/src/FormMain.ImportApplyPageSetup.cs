@@ -129,15 +129,15 @@ namespace RalneVo.TaltaNo
 			{	
 				CommonSet.strOpen.bMacros = false;
 			}
-			short num = -1;
-			string text2 = string.Empty;
-			bool flag2 = false;
-			string b = string.Empty;
+			short nIdConv = -1;
+			string cstArgs = string.Empty;
+			bool cstCustom = false;
+			string stFilePath = string.Empty;
 			// OpenDialog hands back the chosen path in its fourth argument, so the result stays an
 			// empty string when the dialog is cancelled.
-			if (OpenDialog(ref num, ref text2, ref flag2, ref b))
+			if (OpenDialog(ref nIdConv, ref cstArgs, ref cstCustom, ref stFilePath))
 			{	
-				result = b;
+				result = stFilePath;
 			}
 			return result;
 		}
