@@ -30,17 +30,17 @@ namespace RalneVo.TaltaNo
 			}
 			string directory = CommonSet.mCadSystem.GetDirCadCstConfig() + StringResources.Get(5566);
 			Image image = null;
-			int num = 0;
+			int nGlobal = 0;
 			checked
 			{
 				for (int i = 0; i <= 9; i++)
 				{
-					num = CommonSet.mGlobalCmd[i];
-					if (num >= 0)
+					nGlobal = CommonSet.mGlobalCmd[i];
+					if (nGlobal >= 0)
 					{
-						if (!string.IsNullOrEmpty(CommonSet.mArrGlobal[num].stFileImage))
+						if (!string.IsNullOrEmpty(CommonSet.mArrGlobal[nGlobal].stFileImage))
 						{
-							image = CadUtily.ImageFromFile(directory + StringResources.Get(1160) + CommonSet.mArrGlobal[num].stFileImage, true, 0, 22);
+							image = CadUtily.ImageFromFile(directory + StringResources.Get(1160) + CommonSet.mArrGlobal[nGlobal].stFileImage, true, 0, 22);
 						}
 						else
 						{
@@ -49,43 +49,43 @@ namespace RalneVo.TaltaNo
 						switch (i)
 						{
 						case 0:
-							idGlb0.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb0.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb0.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 1:
-							idGlb1.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb1.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb1.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 2:
-							idGlb2.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb2.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb2.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 3:
-							idGlb3.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb3.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb3.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 4:
-							idGlb4.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb4.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb4.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 5:
-							idGlb5.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb5.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb5.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 6:
-							idGlb6.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb6.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb6.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 7:
-							idGlb7.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb7.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb7.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 8:
-							idGlb8.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb8.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb8.Image = image ?? imageListGLB.Images[0];
 							break;
 						case 9:
-							idGlb9.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[num].nName;
+							idGlb9.Tooltip = StringResources.Get(32164) + CommonSet.mArrGlobal[nGlobal].nName;
 							idGlb9.Image = image ?? imageListGLB.Images[0];
 							break;
 						}
@@ -96,11 +96,11 @@ namespace RalneVo.TaltaNo
 
 		private void StateMenuItems(bool bAppLoad)
 		{
-			bool flag = CommonSet.mCadPiece.IsPiece;
+			bool bPiece = CommonSet.mCadPiece.IsPiece;
 			checked
 			{
-				bool flag2 = flag && CommonSet.IsFaceNoSIDE;
-				if ((!CommonSet.mViewRf || !flag) | flag2)
+				bool bFaceNoSide = bPiece && CommonSet.IsFaceNoSIDE;
+				if ((!CommonSet.mViewRf || !bPiece) | bFaceNoSide)
 				{
 					CommonSet.mStatusbarXY = false;
 				}
