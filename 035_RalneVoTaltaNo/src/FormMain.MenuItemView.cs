@@ -305,7 +305,7 @@ namespace RalneVo.TaltaNo
                                 // The panel face is saved before DrawPiece and restored
                                 // afterwards, except for side 0. This keeps the face the user was
                                 // on.
-                                nValue = (short)cntDraw.locPanel.ActualFace;
+                                nValue = cntDraw.locPanel.ActualFace;
                                 cntDraw.DrawPiece(true, CommonSet.mDrawViewSide);
 
                                 if (!CommonSet.IsFaceSIDE0)
@@ -482,7 +482,7 @@ namespace RalneVo.TaltaNo
                             cntDraw.DrawPiece(false, CommonSet.mDrawViewSide);
 
                             if (!CommonSet.IsFaceSIDE0)
-                                cntDraw.locPanel.ActualFace = (short)nTmp;
+                                cntDraw.locPanel.ActualFace = nTmp;
 
                             if (!CommonSet.IsFaceNoSIDE)
                             {
@@ -582,7 +582,7 @@ namespace RalneVo.TaltaNo
                             cntDraw.DrawPiece(false, CommonSet.mDrawViewSide);
 
                             if (!CommonSet.IsFaceSIDE0)
-                                cntDraw.locPanel.ActualFace = (short)nTmp;
+                                cntDraw.locPanel.ActualFace = nTmp;
 
                             if (!CommonSet.IsFaceNoSIDE)
                             {
@@ -676,7 +676,7 @@ namespace RalneVo.TaltaNo
                             cntDraw.DrawPiece(false, CommonSet.mDrawViewSide);
 
                             if (!CommonSet.IsFaceSIDE0)
-                                cntDraw.locPanel.ActualFace = (short)nTmp;
+                                cntDraw.locPanel.ActualFace = nTmp;
 
                             if (!CommonSet.IsFaceNoSIDE)
                             {
@@ -999,7 +999,7 @@ namespace RalneVo.TaltaNo
                             nTmp = cntDraw.locPanel.PushZoom();
                             cntDraw.DrawMarker(false, false, -1);
 
-                            nValue = (short)cntDraw.locPanel.ActualFace;
+                            nValue = cntDraw.locPanel.ActualFace;
                             cntDraw.DrawPiece(false, CommonSet.mDrawViewSide);
 
                             if (!CommonSet.IsFaceSIDE0)

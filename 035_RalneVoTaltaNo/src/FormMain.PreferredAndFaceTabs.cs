@@ -333,7 +333,7 @@ namespace RalneVo.TaltaNo
                 if (nIndexFree > nIndex)
                     stTooltip += " " + CommonSet.LeggiMessaggio(332, false) + " " + (nIndexFree - nIndex).ToString();
 
-                stTooltip += "\nX: " + CommonSet.FormattaQuota((double)CommonSet.mPrgDim[0], (double)CommonSet.mPrgDim[1], CommonSet.mPrgDim[2], uniMis, '*') +
+                stTooltip += "\nX: " + CommonSet.FormattaQuota(CommonSet.mPrgDim[0], CommonSet.mPrgDim[1], CommonSet.mPrgDim[2], uniMis, '*') +
                              " " + (CommonSet.mPrgUnit == 0 ? "(mm)" : "(inch)");
                 
                 tabItemX.Tooltip = stTooltip;
@@ -510,7 +510,7 @@ namespace RalneVo.TaltaNo
                     if (nLavsCountFree > nLavsCount)
                         stDesc += " " + CommonSet.LeggiMessaggio(332, false) + " " + (nLavsCountFree - nLavsCount).ToString();
 
-                    stDesc += "\nX: " + CommonSet.FormattaQuota((double)CommonSet.mPrgDim[0], (double)CommonSet.mPrgDim[1], CommonSet.mPrgDim[2], uniMis, '*') +
+                    stDesc += "\nX: " + CommonSet.FormattaQuota(CommonSet.mPrgDim[0], CommonSet.mPrgDim[1], CommonSet.mPrgDim[2], uniMis, '*') +
                                  " " + (CommonSet.mPrgUnit == 0 ? "(mm)" : "(inch)");
                     tabItemX.Tooltip = stDesc;
                 }

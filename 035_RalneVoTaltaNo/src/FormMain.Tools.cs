@@ -30,7 +30,7 @@ namespace RalneVo.TaltaNo
 			cntCommand.ReportCommand("Acquisizione Quote o Marcature: " + CommonSet.m_stCommandCaption, false, false, false);
 			// Insert mode and target line start from the current selection and are then clamped to
 			// where a new item may go on this face.
-			short nCi = (short)CommonSet.mInsertMode;
+			short nCi = CommonSet.mInsertMode;
 			int nPg = CommonSet.stcActualLine.numProg;
 			// Empty face: the only valid position is the start, so both are zeroed.
 			if (CommonSet.nLavActFace == 0)
@@ -156,7 +156,7 @@ namespace RalneVo.TaltaNo
 				// Status is held busy around InsertLav and released straight after, whatever the
 				// result.
 				SetAllStatusFree(1, false);
-				short rc = CommonSet.mCadPiece.InsertLav((short)CommonSet.mInsertMode, (short)CommonSet.mCopQuota, 
+				short rc = CommonSet.mCadPiece.InsertLav(CommonSet.mInsertMode, CommonSet.mCopQuota, 
 							rifacAll, rifacComString, string.Empty, string.Empty, (short)0, (short)0, 
 							CommonSet.m_stCommandCaption.Replace(' ', '_'), ref relatedPieceParent);
 				SetAllStatusFree(0, false);
