@@ -36,21 +36,20 @@ namespace RalneVo.TaltaNo
 				this.cntCommand.ReportCommand(AppRuntime.StringTable.Get(41792) + CommonSet.m_stCommandCaption + AppRuntime.StringTable.Get(41798), false, false, false);
 				short num = 0;
                 CAD_SELLAV cad_SELLAV = CAD_SELLAV.SELLAV_NO;
-				enViewMode enViewMode = CommonSet.mDrawViewSide;
+				enViewMode savedViewSide = CommonSet.mDrawViewSide;
 				// Matching is done on face 0 and the caller's view side is put back on both
 				// branches below.
 				CommonSet.mDrawViewSide = RalneVo.CadPanelDraw.v2.enViewMode.VIEW_DRAW_SIDE0;
 				// The match must run before the dialog opens; if it fails, the command ends
 				// without opening the dialog.
-				bool flag2 = !this.ToolFilterMatch(false, false, true, true, AppRuntime.StringTable.Get(180360), AppRuntime.StringTable.Get(171772), ref cad_SELLAV, true);
-				if (flag2)
+				if (!this.ToolFilterMatch(false, false, true, true, AppRuntime.StringTable.Get(180360), AppRuntime.StringTable.Get(171772), ref cad_SELLAV, true))
 				{
-					CommonSet.mDrawViewSide = enViewMode;
+					CommonSet.mDrawViewSide = savedViewSide;
 					this.CommonExitTool(-1, false, false, false, 0, false, false);
 				}
 				else
 				{
-					CommonSet.mDrawViewSide = enViewMode;
+					CommonSet.mDrawViewSide = savedViewSide;
 					bool isCancelled = false;
 					bool isFirstPick = true;
 					CAD_PNT3D cad_PNT3D = default(CAD_PNT3D);
@@ -80,8 +79,7 @@ namespace RalneVo.TaltaNo
 					// pending.
 					for (;;)
 					{
-						bool flag5 = frmToolText.ShowDialog(this) == DialogResult.OK;
-						if (flag5)
+						if (frmToolText.ShowDialog(this) == DialogResult.OK)
 						{
 							stSetting = frmToolText.mbsSetting;
 							stText = frmToolText.mbsText;
@@ -95,8 +93,7 @@ namespace RalneVo.TaltaNo
 						{
 							// isFirstPick is true only for the first pick in this command and false
 							// after it.
-							bool flag6 = this.ApprendiOnCommand(isFirstPick, 1017, 0, "", "", false, true, ref stPlane);
-							if (flag6)
+							if (this.ApprendiOnCommand(isFirstPick, 1017, 0, "", "", false, true, ref stPlane))
 							{
 								CadStr.SbufToOneField(stPlane, AppRuntime.StringTable.Get(16794), AppRuntime.StringTable.Get(4054), ref text);
 								CadStr.SbufToOneField(stPlane, AppRuntime.StringTable.Get(20108), AppRuntime.StringTable.Get(4054), ref text2);
@@ -106,15 +103,13 @@ namespace RalneVo.TaltaNo
 								text5 = "";
 								// A return of 0 means an existing work lies under the picked
 								// point; otherwise the bare point is used as the reference.
-								bool flag7 = CommonSet.mCadPiece.MatchLav("", cad_PNT3D, 0, ref num2, ref num3, ref text3, ref text4, ref text5) == 0;
-								if (flag7)
+								if (CommonSet.mCadPiece.MatchLav("", cad_PNT3D, 0, ref num2, ref num3, ref text3, ref text4, ref text5) == 0)
 								{
 									CadStr.SbufToOneField(text5, AppRuntime.StringTable.Get(16794), AppRuntime.StringTable.Get(4054), ref cad_PNT3D.x);
 									CadStr.SbufToOneField(text5, AppRuntime.StringTable.Get(20108), AppRuntime.StringTable.Get(4054), ref cad_PNT3D.y);
 									CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(41330), AppRuntime.StringTable.Get(4054), ref text);
 									CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(41338), AppRuntime.StringTable.Get(4054), ref text2);
-									bool flag8 = string.IsNullOrEmpty(text) || string.IsNullOrEmpty(text2);
-									if (flag8)
+									if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(text2))
 									{
 										// Without both coordinates of a second point the match is
 										// a single point, so only the snapped point is passed to
@@ -133,19 +128,16 @@ namespace RalneVo.TaltaNo
 										cad_ARC.ep = cad_LINE.p2;
 										text = string.Empty;
 										num = 0;
-										bool flag9 = !string.IsNullOrEmpty(text3);
-										if (flag9)
+										if (!string.IsNullOrEmpty(text3))
 										{
 											CadStr.SbufToOneField(text3, AppRuntime.StringTable.Get(20), AppRuntime.StringTable.Get(4054), ref text);
 										}
-										bool flag10 = string.IsNullOrEmpty(text);
-										if (flag10)
+										if (string.IsNullOrEmpty(text))
 										{
 											// The path is treated as an arc only when one key
 											// field is absent and the centre field is present;
 											// otherwise num stays 0 and it is passed on as a line.
-											bool flag11 = CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(20044), AppRuntime.StringTable.Get(4054), ref text3) == 0 && CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(29034), AppRuntime.StringTable.Get(4054), ref text3) > 0;
-											if (flag11)
+											if (CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(20044), AppRuntime.StringTable.Get(4054), ref text3) == 0 && CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(29034), AppRuntime.StringTable.Get(4054), ref text3) > 0)
 											{
 												num = 1;
 											}
@@ -166,8 +158,7 @@ namespace RalneVo.TaltaNo
 										}
 										// num is 0 for a line, 1 for an arc and 2 for an ellipse;
 										// it is reused below for the result of PrText.
-										bool flag12 = num == 0;
-										if (flag12)
+										if (num == 0)
 										{
 											frmToolText.AssignWork(cad_LINE);
 										}
@@ -184,8 +175,7 @@ namespace RalneVo.TaltaNo
 											cad_ARCCONICA.sr = (cad_ARC.sr = ((short)((CadType.CastToInt(text, 0) <= 0) ? 0 : 1)));
 											CadStr.SbufToOneField(text4, AppRuntime.StringTable.Get(37806), AppRuntime.StringTable.Get(4054), ref text);
 											cad_ARCCONICA.ell.rad = (cad_ARC.rad = CadType.CastToDbl(text, 0.0));
-											bool flag13 = num == 1;
-											if (flag13)
+											if (num == 1)
 											{
 												frmToolText.AssignWork(cad_ARC);
 											}
@@ -246,8 +236,7 @@ namespace RalneVo.TaltaNo
 						}
 						else
 						{
-							bool flag15 = CommonSet.mEnKeyChg > 0 && CommonSet.mActFaceType[0] > 0;
-							if (flag15)
+							if (CommonSet.mEnKeyChg > 0 && CommonSet.mActFaceType[0] > 0)
 							{
 								stPlane += AppRuntime.StringTable.Get(177442);
 							}
@@ -261,8 +250,7 @@ namespace RalneVo.TaltaNo
 						// A positive value in this field of the returned buffer makes the command
 						// show a message before it ends.
 						CadStr.SbufToOneField(stUpdate, AppRuntime.StringTable.Get(180374), AppRuntime.StringTable.Get(4054), ref num4);
-						bool flag16 = num4 > 0;
-						if (flag16)
+						if (num4 > 0)
 						{
 							CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(1351, false), CommonSet.m_stCommandCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
 						}
