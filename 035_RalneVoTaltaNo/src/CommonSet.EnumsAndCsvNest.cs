@@ -223,7 +223,7 @@ namespace RalneVo.TaltaNo
                 // separator.
                 string sbAux = string.Empty;
                 // Each field is written only if its key name appears somewhere in _stAllFind; the
-                // sizes also when the CSV row reader (CommonSet.36) tagged them "LL", "HH", "SS".
+                // sizes also when the CSV row reader (CommonSet.CsvNestRead) tagged them "LL", "HH", "SS".
                 // Output order is fixed by these checks, not by the order of the input.
                 if (_stAllFind.IndexOf("cut") >= 0)
                     sbAux += "|cut=" + (_bON ? "1" : "0");
@@ -285,7 +285,7 @@ namespace RalneVo.TaltaNo
             /// the existing values unchanged.
             /// </summary>
             SNAP_NONE,
-            // 035's names (C7j), by the snap letter each goes with (DevPrinefenName: P N M C I O T Q E F X)
+            // 035's names, by the snap letter each goes with (DevPrinefenName: P N M C I O T Q E F X)
             NO_SNAP = SNAP_POINT, EXTREMO_PUNTO = SNAP_NEAR, MIDPUNTO = SNAP_MIDDLE, PUNTO_DEL_CERCHIO = SNAP_CENTER,
             INTERSEZIONE = SNAP_INTER, PUNTO_SULLA_MEDIA = SNAP_PER, TANGENTE = SNAP_TAN, PROIEZIONE = SNAP_QUA,
             PTO_QUADRANTE = SNAP_CORNER, PTO_FISSO = SNAP_MARKER, SNAP_LIBERO = SNAP_MODEL

@@ -1,6 +1,6 @@
-// CommonSet methods that the program's files call and no file of this part declares (C7). The
+// CommonSet methods that the program's files call and no file of this part declares. The
 // text checks, the tooltip walk and IsAccountTpa follow the same methods of 079's CommonSet;
-// the others are written from their callers (see notes/c7a.md).
+// the others are written from their callers.
 using System;
 using System.IO;
 using System.Text;

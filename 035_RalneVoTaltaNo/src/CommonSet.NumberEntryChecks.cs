@@ -1,4 +1,4 @@
-// CommonSet call forms that the control pages use and no file of this part declares (C7, c7e).
+// CommonSet call forms that the control pages use and no file of this part declares.
 // The number checks are 026 CadStr's own (integer or decimal, with the program's separator).
 using RalneVo.CadGeos.v2;
 

@@ -2,7 +2,7 @@ using RalneVo.CadGeos.v2;
 
 namespace RalneVo.TaltaNo
 {
-	// CommonSet's tables that its code indexes and no file creates (C7k): each sized by its uses.
+	// CommonSet's tables that its code indexes and no file creates: each sized by its uses.
 	internal static partial class CommonSet
 	{
 		static CommonSet()

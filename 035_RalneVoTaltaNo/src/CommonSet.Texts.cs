@@ -1,6 +1,6 @@
-// Members of CommonSet that the program's files use in string joins and no file declares (C7 WIP,
-// generated from their uses: each text stands under its own name until its value is worked out from the
-// code that writes and reads it; see notes/c7.md).
+// Members of CommonSet that the program's files use in string joins and no file declares (written
+// from their uses: each text stands under its own name where no code that writes and reads it
+// settles its value).
 namespace RalneVo.TaltaNo
 {
 	internal static partial class CommonSet

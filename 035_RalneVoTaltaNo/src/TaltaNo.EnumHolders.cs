@@ -1,4 +1,4 @@
-// Constant holders that the program's files name and no file holds (C7k): values from their uses;
+// Constant holders that the program's files name and no file holds: values from their uses;
 // where no use settles a value it is numbered in name order, as in TaltaNo.Holders2.cs.
 using System;
 using RalneVo.CadGeos.v2;

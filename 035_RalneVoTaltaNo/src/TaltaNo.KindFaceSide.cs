@@ -1,4 +1,4 @@
-// Names of another version that 035's drawing control uses (C7, c7e).
+// Names of another version that 035's drawing control uses.
 namespace RalneVo.TaltaNo
 {
 	/// <summary>Face numbers: SIDE0 is face 0 (CommonSet.IsFaceSIDE0 is mActualFace == 0).</summary>
