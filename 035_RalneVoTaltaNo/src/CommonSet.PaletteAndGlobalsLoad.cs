@@ -154,7 +154,7 @@ namespace RalneVo.TaltaNo
                                             bool hasImage = !string.IsNullOrEmpty(mArrGlobal[count].stFileImage);
                                             if (hasImage)
                                             {
-                                                string text2 = configDir + "\\" + mArrGlobal[count].stFileImage;
+                                                string imagePath = configDir + "\\" + mArrGlobal[count].stFileImage;
                                             }
                                             count = checked(count + 1);
                                         }

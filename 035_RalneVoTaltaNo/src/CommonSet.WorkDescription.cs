@@ -545,11 +545,11 @@ namespace RalneVo.TaltaNo
                                 // mCustFaces, and this needs mCustFaces to have at least 6
                                 // characters. Each remapped number is marked with '*' so that
                                 // later passes skip it, and the marks are removed afterwards.
-                                string str1 = ";" + stAux + ";";
+                                string wrappedSides = ";" + stAux + ";";
                                 for (nSide = 1; nSide <= 6; nSide++)
                                 {
-                                    stAux = str1.Replace(";" + nSide.ToString() + ";", ";*" + mCustFaces[nSide - 1].ToString() + ";");
-                                    str1 = stAux;
+                                    stAux = wrappedSides.Replace(";" + nSide.ToString() + ";", ";*" + mCustFaces[nSide - 1].ToString() + ";");
+                                    wrappedSides = stAux;
                                 }
                                 stAux = stAux.Replace("*", "");
                             }
