@@ -312,13 +312,13 @@ namespace RalneVo.TaltaNo
                         // gives no key and is skipped.
                         if (parStr.IndexOf('#') != 0) continue;
 
-                        int num = parStr.IndexOf('=');
-                        if (num <= 0) continue;
+                        int eqPos = parStr.IndexOf('=');
+                        if (eqPos <= 0) continue;
 
-                        string strKey = parStr.Substring(0, num);
+                        string strKey = parStr.Substring(0, eqPos);
                         if (strKey == string.Empty) continue;
 
-                        string strVal = parStr.Substring(++num).Trim();
+                        string strVal = parStr.Substring(++eqPos).Trim();
                         if (strVal == string.Empty) continue;
 
                         // Keys compare in lower case, so "#0x__Free" as written by WriteSettings
