@@ -49,7 +49,7 @@ namespace RalneVo.TaltaNo
 		}
 	}
 
-	internal static class CadIniCalls035
+	internal static class CadIniCalls
 	{
 		/// <summary>Name a piece code is limited to in SistemaStringPar: none, so every name is accepted.</summary>
 		internal static string GetBasicCharForCode(this CadIni ini) { return string.Empty; }
