@@ -1,4 +1,4 @@
-// The values frmPropValue returns for the DXF options (C7): the number of the option chosen.
+// The values frmPropValue returns for the DXF options: the number of the option chosen.
 namespace RalneVo.TaltaNo
 {
 	partial class frmPropValue
