@@ -23,9 +23,9 @@ namespace RalneVo.TaltaNo
 		{
 			mbsTecno = string.Empty;
 			propParam.EndEdit();
-			if (((DataGridView)dataRect).EditingControl != null)
+			if (dataRect.EditingControl != null)
 			{
-				((DataGridView)dataRect).EndEdit();
+				dataRect.EndEdit();
 			}
 			// Earlier solutions and the temporary geometry file are discarded first, so a failed
 			// confirm never leaves stale results behind.
@@ -36,12 +36,12 @@ namespace RalneVo.TaltaNo
 			double result = 0.0;
 			// The technology string is built only when copies exist and the flag in property 1 is
 			// set; otherwise it stays empty and result stays 0.
-			if (nCop > 0 && CadType.CastToBool((object)((CadEditBox)propParam.Properties[1]).Value, false))
+			if (nCop > 0 && CadType.CastToBool(((CadEditBox)propParam.Properties[1]).Value, false))
 			{
-				result = CadType.CastToDbl((object)((CadEditBox)propParam.Properties[3]).Value, 0.0, 0.0);
+				result = CadType.CastToDbl(((CadEditBox)propParam.Properties[3]).Value, 0.0, 0.0);
 				mbsTecno = "S" + nCop + "\r\n" + strPars + "\r\n" + strProps;
 			}
-			bool flag = false;
+			bool boundsOk = false;
 			short num2 = default(short);
 			bBoudSide = BoundSide;
 			bBoundWork = BoundWork;
@@ -70,11 +70,11 @@ namespace RalneVo.TaltaNo
 				}
 				else
 				{
-					flag = true;
+					boundsOk = true;
 				}
 				// Marking the solution invalid forces a fresh calculation after the user edits the
 				// bounds.
-				if (!flag)
+				if (!boundsOk)
 				{
 					bModifyA = true;
 					bInvalidSolution = true;
@@ -88,12 +88,12 @@ namespace RalneVo.TaltaNo
 			// Default usable area, e.g. 3000 x 1500 gives 4500000; strip nesting below may replace
 			// it with the measured geometry area.
 			areaSheet = rctBound.DIMX * rctBound.DIMY;
-			bool flag2 = false;
+			bool bDraw = false;
 			if (bChangeSettings)
 			{
 				bChangeSettings = false;
-				bValid = ValidateSetting(true, ref flag2);
-				if (flag2)
+				bValid = ValidateSetting(true, ref bDraw);
+				if (bDraw)
 				{
 					ValidateDraw(false, -1);
 				}
@@ -122,11 +122,11 @@ namespace RalneVo.TaltaNo
 			}
 			if (bSelectMode)
 			{
-				string text = CadType.CastStFromObj((object)((CadEditBox)propParam.Properties[31]).Value);
-				string text2 = CadType.CastStFromObj((object)((CadEditBox)propParam.Properties[33]).Value).Trim();
-				if (string.IsNullOrEmpty(text2) || !CadUtily.ValidateFilePath(text + "\\" + text2))
+				string tcnPath = CadType.CastStFromObj(((CadEditBox)propParam.Properties[31]).Value);
+				string tcnName = CadType.CastStFromObj(((CadEditBox)propParam.Properties[33]).Value).Trim();
+				if (string.IsNullOrEmpty(tcnName) || !CadUtily.ValidateFilePath(tcnPath + "\\" + tcnName))
 				{
-					((CadEditBox)propParam.Properties[33]).Value = (object)CommonSet.UnicNameSolution(text, CommonSet.LeggiMessaggio(132, false));
+					((CadEditBox)propParam.Properties[33]).Value = CommonSet.UnicNameSolution(tcnPath, CommonSet.LeggiMessaggio(132, false));
 					// The name field is replaced with a unique default before the message, so the
 					// next confirm already has a usable name.
 					isInEvent = true;
@@ -137,14 +137,14 @@ namespace RalneVo.TaltaNo
 					CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(110, false) + "\r\n" + CommonSet.LeggiMessaggio(191, false), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
 					bValid = false;
 				}
-				else if (CommonSet.CheckReservedNameFile(text2))
+				else if (CommonSet.CheckReservedNameFile(tcnName))
 				{
 					CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(98, false), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
 					bValid = false;
 				}
-				else if (!CadUtily.CreateDirectory(text + "\\" + text2))
+				else if (!CadUtily.CreateDirectory(tcnPath + "\\" + tcnName))
 				{
-					CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio(116, text + "\\" + text2, ""), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
+					CommonSet.MessageShow(this, CommonSet.ReplaceMultMessaggio(116, tcnPath + "\\" + tcnName, ""), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
 					bValid = false;
 				}
 				isInEvent = false;
@@ -152,8 +152,8 @@ namespace RalneVo.TaltaNo
 				{
 					return false;
 				}
-				CommonSet.mToolNest_TcnPath = text;
-				CommonSet.mToolNest_TcnName = text2;
+				CommonSet.mToolNest_TcnPath = tcnPath;
+				CommonSet.mToolNest_TcnName = tcnName;
 			}
 			// Only strip nesting with work bounds and a valid setup range builds the temporary
 			// file.
@@ -161,7 +161,7 @@ namespace RalneVo.TaltaNo
 			{
 				_tmpBin = CommonSet.GetTempFile("TMP", "", "");
 				CommonSet.iniUtili = new CadIniFile(_tmpBin, true);
-				bool flag3 = CommonSet.mViewInOut;
+				bool viewInOut = CommonSet.mViewInOut;
 				// Output view is turned off while the file is generated and restored afterwards,
 				// even when no lines are produced.
 				CommonSet.mViewInOut = false;
@@ -179,7 +179,7 @@ namespace RalneVo.TaltaNo
 					CadGeo.GeoGeometry(_tmpBin, nLineBin, 5, ref areaSheet, ref result, ref num2);
 				}
 				CommonSet.iniUtili = null;
-				CommonSet.mViewInOut = flag3;
+				CommonSet.mViewInOut = viewInOut;
 			}
 			bModifyA = false;
 			bInvalidSolution = false;
