@@ -29,38 +29,38 @@ namespace RalneVo.TaltaNo
 			{
 				CommonSet.mCadIni[0].IniWriteValueString((CommonSet.mPrgUnit == 0) ? "SettingP/B" : "SettingM/W", "SetupWorks" + nameKey + i.ToString(), null);
 			}
-			int num = 0;
-			int num2 = 1;
+			int nRow = 0;
+			int nKey = 1;
 			// Rows with no work code are skipped and the rest are renumbered from 1, so the saved
 			// keys stay contiguous whatever gaps the grid has. For example, codes only in rows 2
 			// and 5 are stored as keys 1 and 2.
-			while (num < 10)
+			while (nRow < 10)
 			{
 				// This is a direct cast, so column 0 must hold a bool in all ten rows, or saving
 				// throws.
-				bool flag = (bool)dtbSetups[0, num].Value;
-				short num3 = (short)CadType.CastToInt((object)((DataGridView)dtbSetups)[4, num].Value, (int)0);
-				if (num3 > 0)
+				bool bChecked = (bool)dtbSetups[0, nRow].Value;
+				short nCode = (short)CadType.CastToInt(dtbSetups[4, nRow].Value, 0);
+				if (nCode > 0)
 				{
 					// Each entry is written as "P" plus the check flag, then ",N:" plus the code,
 					// then "| P: " with the parameters and "| M: " with the properties when these
 					// are not empty. For example, a checked row with code 12 and no text gives
 					// "P1,N:12".
-					string text = "P" + (flag ? "1" : "0") + ",N:" + num3.ToString();
-					string text2 = CadType.CastStFromObj(((DataGridView)dtbSetups)[2, num].Value);
-					if (!string.IsNullOrEmpty(text2))
+					string stEntry = "P" + (bChecked ? "1" : "0") + ",N:" + nCode.ToString();
+					string stPart = CadType.CastStFromObj(dtbSetups[2, nRow].Value);
+					if (!string.IsNullOrEmpty(stPart))
 					{
-						text = text + "| P: " + text2;
+						stEntry = stEntry + "| P: " + stPart;
 					}
-					text2 = CadType.CastStFromObj(((DataGridView)dtbSetups)[3, num].Value);
-					if (!string.IsNullOrEmpty(text2))
+					stPart = CadType.CastStFromObj(dtbSetups[3, nRow].Value);
+					if (!string.IsNullOrEmpty(stPart))
 					{
-						text = text + "| M: " + text2;
+						stEntry = stEntry + "| M: " + stPart;
 					}
-					CommonSet.mCadIni[0].IniWriteValueString((CommonSet.mPrgUnit == 0) ? "SettingP/B" : "SettingM/W", "SetupWorks" + nameKey + num2.ToString(), text);
-					num2++;
+					CommonSet.mCadIni[0].IniWriteValueString((CommonSet.mPrgUnit == 0) ? "SettingP/B" : "SettingM/W", "SetupWorks" + nameKey + nKey.ToString(), stEntry);
+					nKey++;
 				}
-				num++;
+				nRow++;
 			}
 		}
 		private void opzSpline_CheckedChanged(object sender, EventArgs e)
@@ -84,21 +84,21 @@ namespace RalneVo.TaltaNo
 			// These handlers run only while isLoad is set and the grid is enabled. The editing
 			// handlers clear isLoad, and the move and delete buttons disable the grid, so the cell
 			// writes they make do not trigger the handlers again.
-			if (!isLoad || !((Control)dtbSetups).Enabled)
+			if (!isLoad || !dtbSetups.Enabled)
 			{
 				return;
 			}
 			// A checkbox cell raises CellValueChanged only after its edit is committed, so
 			// committing at once makes ticking a row react right away rather than when the cell
 			// loses focus.
-			if (((DataGridView)dtbSetups).IsCurrentCellDirty)
+			if (dtbSetups.IsCurrentCellDirty)
 			{
-				((DataGridView)dtbSetups).CommitEdit(DataGridViewDataErrorContexts.Commit);
+				dtbSetups.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			}
 		}
 		private void dtbSetups_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
-			if (!isLoad || !((Control)dtbSetups).Enabled)
+			if (!isLoad || !dtbSetups.Enabled)
 			{
 				return;
 			}
@@ -107,15 +107,15 @@ namespace RalneVo.TaltaNo
 			// Only a change in the check column is handled here. The row has to be checked now and
 			// must still have no work code (column 4 is zero or empty) before the setup dialog
 			// opens.
-			if (rowIndex >= 0 && rowIndex < ((DataGridView)dtbSetups).RowCount && columnIndex == ((DataGridView)dtbSetups).Columns[0].Index)
+			if (rowIndex >= 0 && rowIndex < dtbSetups.RowCount && columnIndex == dtbSetups.Columns[0].Index)
 			{
-				if (!(bool)((DataGridView)dtbSetups)[0, rowIndex].Value)
+				if (!(bool)dtbSetups[0, rowIndex].Value)
 				{
 					return;
 				}
 				// The CastToInt fallback makes an empty code read as 0, so a blank row always
 				// leads to the dialog.
-				short num = (short)CadType.CastToInt((object)((DataGridView)dtbSetups)[4, rowIndex].Value, (int)0, (int)0);
+				short num = (short)CadType.CastToInt(dtbSetups[4, rowIndex].Value, 0, 0);
 				if (num > 0)
 				{
 					return;
@@ -126,7 +126,7 @@ namespace RalneVo.TaltaNo
 				frmSetWork frmSetWork = new frmSetWork();
 				frmSetWork.InitializeFlags(true, true, false);
 				frmSetWork.InitializeMode(true, CommonSet.mSetupWorks);
-				frmSetWork.ActiveCurLav(num, CadType.CastStFromObj(((DataGridView)dtbSetups)[2, rowIndex].Value), CadType.CastStFromObj(((DataGridView)dtbSetups)[3, rowIndex].Value), string.Empty, "F", true);
+				frmSetWork.ActiveCurLav(num, CadType.CastStFromObj(dtbSetups[2, rowIndex].Value), CadType.CastStFromObj(dtbSetups[3, rowIndex].Value), string.Empty, "F", true);
 				if (frmSetWork.ShowDialog(this) == DialogResult.OK)
 				{
 					num = frmSetWork.numCode;
@@ -136,10 +136,10 @@ namespace RalneVo.TaltaNo
 					if (CommonSet.IsValidWork(num, false))
 					{
 						string prefix = CommonSet.LeggiMessaggio(CommonSet.WorkIdMess(CommonSet.mCadWork.NomeLavorazione, (short)0), CommonSet.mCadWork.NomeLavorazione, false);
-						((DataGridView)dtbSetups)[1, rowIndex].Value = CommonSet.mCadWork.FormatoAscii + ": " + prefix;
-						((DataGridView)dtbSetups)[4, rowIndex].Value = num.ToString();
-						((DataGridView)dtbSetups)[2, rowIndex].Value = frmSetWork.stActParams;
-						((DataGridView)dtbSetups)[3, rowIndex].Value = frmSetWork.stActPropertyW;
+						dtbSetups[1, rowIndex].Value = CommonSet.mCadWork.FormatoAscii + ": " + prefix;
+						dtbSetups[4, rowIndex].Value = num.ToString();
+						dtbSetups[2, rowIndex].Value = frmSetWork.stActParams;
+						dtbSetups[3, rowIndex].Value = frmSetWork.stActPropertyW;
 						// When the dialog returns parameters, they are loaded into mCadWork and
 						// the description in column 1 is rebuilt from them, replacing the
 						// description set just above.
@@ -147,7 +147,7 @@ namespace RalneVo.TaltaNo
 						{
 							CommonSet.mCadWork.PutDataString(frmSetWork.stActParams, (short)0, CommonSet.mPrgUnit, (short)0);
 							prefix = string.Empty;
-							((DataGridView)dtbSetups)[1, rowIndex].Value = CommonSet.mCadWork.GetAsciiString((short)1, (short)0, (short)1, ref prefix);
+							dtbSetups[1, rowIndex].Value = CommonSet.mCadWork.GetAsciiString((short)1, (short)0, (short)1, ref prefix);
 						}
 					}
 				}
@@ -164,41 +164,41 @@ namespace RalneVo.TaltaNo
 		}
 		private void dtbSetups_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
-			if (!isLoad || !((Control)dtbSetups).Enabled)
+			if (!isLoad || !dtbSetups.Enabled)
 			{
 				return;
 			}
-			if (e.RowIndex >= 0 && e.RowIndex < ((DataGridView)dtbSetups).RowCount && e.ColumnIndex == ((DataGridView)dtbSetups).Columns[1].Index)
+			if (e.RowIndex >= 0 && e.RowIndex < dtbSetups.RowCount && e.ColumnIndex == dtbSetups.Columns[1].Index)
 			{
 				// Column 1 is never edited in place. Beginning an edit there is always cancelled,
 				// and on a checked row it opens the setup dialog instead, whether or not a code is
 				// already set.
 				e.Cancel = true;
-				if (!(bool)((DataGridView)dtbSetups)[0, e.RowIndex].Value)
+				if (!(bool)dtbSetups[0, e.RowIndex].Value)
 				{
 					return;
 				}
-				short num = (short)CadType.CastToInt((object)((DataGridView)dtbSetups)[4, e.RowIndex].Value, (int)0, (int)0);
+				short num = (short)CadType.CastToInt(dtbSetups[4, e.RowIndex].Value, 0, 0);
 				isLoad = false;
 				frmSetWork frmSetWork = new frmSetWork();
 				frmSetWork.InitializeFlags(true, true, false);
 				frmSetWork.InitializeMode(true, CommonSet.mSetupWorks);
-				frmSetWork.ActiveCurLav(num, CadType.CastStFromObj(((DataGridView)dtbSetups)[2, e.RowIndex].Value), CadType.CastStFromObj(((DataGridView)dtbSetups)[3, e.RowIndex].Value), string.Empty, "F", true);
+				frmSetWork.ActiveCurLav(num, CadType.CastStFromObj(dtbSetups[2, e.RowIndex].Value), CadType.CastStFromObj(dtbSetups[3, e.RowIndex].Value), string.Empty, "F", true);
 				if (frmSetWork.ShowDialog(this) == DialogResult.OK)
 				{
 					num = frmSetWork.numCode;
 					if (CommonSet.IsValidWork(num, false))
 					{
 						string prefix = CommonSet.LeggiMessaggio(CommonSet.WorkIdMess(CommonSet.mCadWork.NomeLavorazione, (short)0), CommonSet.mCadWork.NomeLavorazione, false);
-						((DataGridView)dtbSetups)[1, e.RowIndex].Value = CommonSet.mCadWork.FormatoAscii + ": " + prefix;
-						((DataGridView)dtbSetups)[4, e.RowIndex].Value = num.ToString();
-						((DataGridView)dtbSetups)[2, e.RowIndex].Value = frmSetWork.stActParams;
-						((DataGridView)dtbSetups)[3, e.RowIndex].Value = frmSetWork.stActPropertyW;
+						dtbSetups[1, e.RowIndex].Value = CommonSet.mCadWork.FormatoAscii + ": " + prefix;
+						dtbSetups[4, e.RowIndex].Value = num.ToString();
+						dtbSetups[2, e.RowIndex].Value = frmSetWork.stActParams;
+						dtbSetups[3, e.RowIndex].Value = frmSetWork.stActPropertyW;
 						if (!string.IsNullOrEmpty(frmSetWork.stActParams))
 						{
 							CommonSet.mCadWork.PutDataString(frmSetWork.stActParams, (short)0, CommonSet.mPrgUnit, (short)0);
 							prefix = string.Empty;
-							((DataGridView)dtbSetups)[1, e.RowIndex].Value = CommonSet.mCadWork.GetAsciiString((short)1, (short)0, (short)1, ref prefix);
+							dtbSetups[1, e.RowIndex].Value = CommonSet.mCadWork.GetAsciiString((short)1, (short)0, (short)1, ref prefix);
 						}
 					}
 				}
@@ -215,83 +215,83 @@ namespace RalneVo.TaltaNo
 		}
 		private void btnStUp_Click(object sender, EventArgs e)
 		{
-			if (((DataGridView)dtbSetups).CurrentRow == null)
+			if (dtbSetups.CurrentRow == null)
 			{
 				return;
 			}
-			int index = ((DataGridView)dtbSetups).CurrentRow.Index;
+			int index = dtbSetups.CurrentRow.Index;
 			// The first row cannot move up. The index is also checked against RowCount to protect
 			// the swap of row index-1.
-			if (index <= 0 || index >= ((DataGridView)dtbSetups).RowCount)
+			if (index <= 0 || index >= dtbSetups.RowCount)
 			{
 				return;
 			}
-			((Control)dtbSetups).Enabled = false;
+			dtbSetups.Enabled = false;
 			// The flag is read through a string conversion with false as the fallback, while
 			// btnStDown casts directly and would throw on a non-bool value.
-			bool b = CadType.CastToBool(CadType.CastStFromObj(((DataGridView)dtbSetups)[0, index].Value), false);
-			string b2 = CadType.CastStFromObj(((DataGridView)dtbSetups)[1, index].Value);
-			string b3 = CadType.CastStFromObj(((DataGridView)dtbSetups)[4, index].Value);
-			string b4 = CadType.CastStFromObj(((DataGridView)dtbSetups)[2, index].Value);
-			string b5 = CadType.CastStFromObj(((DataGridView)dtbSetups)[3, index].Value);
-			((DataGridView)dtbSetups)[0, index].Value = ((DataGridView)dtbSetups)[0, index - 1].Value;
-			((DataGridView)dtbSetups)[1, index].Value = ((DataGridView)dtbSetups)[1, index - 1].Value;
-			((DataGridView)dtbSetups)[4, index].Value = ((DataGridView)dtbSetups)[4, index - 1].Value;
-			((DataGridView)dtbSetups)[2, index].Value = ((DataGridView)dtbSetups)[2, index - 1].Value;
-			((DataGridView)dtbSetups)[3, index].Value = ((DataGridView)dtbSetups)[3, index - 1].Value;
-			((DataGridView)dtbSetups)[0, index - 1].Value = b;
-			((DataGridView)dtbSetups)[1, index - 1].Value = b2;
-			((DataGridView)dtbSetups)[4, index - 1].Value = b3;
-			((DataGridView)dtbSetups)[2, index - 1].Value = b4;
-			((DataGridView)dtbSetups)[3, index - 1].Value = b5;
-			((DataGridView)dtbSetups).CurrentCell = ((DataGridView)dtbSetups)[1, index - 1];
-			((Control)dtbSetups).Enabled = true;
+			bool bChecked = CadType.CastToBool(CadType.CastStFromObj(dtbSetups[0, index].Value), false);
+			string stDescr = CadType.CastStFromObj(dtbSetups[1, index].Value);
+			string stCode = CadType.CastStFromObj(dtbSetups[4, index].Value);
+			string stParams = CadType.CastStFromObj(dtbSetups[2, index].Value);
+			string stProps = CadType.CastStFromObj(dtbSetups[3, index].Value);
+			dtbSetups[0, index].Value = dtbSetups[0, index - 1].Value;
+			dtbSetups[1, index].Value = dtbSetups[1, index - 1].Value;
+			dtbSetups[4, index].Value = dtbSetups[4, index - 1].Value;
+			dtbSetups[2, index].Value = dtbSetups[2, index - 1].Value;
+			dtbSetups[3, index].Value = dtbSetups[3, index - 1].Value;
+			dtbSetups[0, index - 1].Value = bChecked;
+			dtbSetups[1, index - 1].Value = stDescr;
+			dtbSetups[4, index - 1].Value = stCode;
+			dtbSetups[2, index - 1].Value = stParams;
+			dtbSetups[3, index - 1].Value = stProps;
+			dtbSetups.CurrentCell = dtbSetups[1, index - 1];
+			dtbSetups.Enabled = true;
 		}
 		private void btnStDown_Click(object sender, EventArgs e)
 		{
-			if (((DataGridView)dtbSetups).CurrentRow == null)
+			if (dtbSetups.CurrentRow == null)
 			{
 				return;
 			}
-			int index = ((DataGridView)dtbSetups).CurrentRow.Index;
+			int index = dtbSetups.CurrentRow.Index;
 			// The last row cannot move down, because row index+1 must exist.
-			if (index < 0 || index >= ((DataGridView)dtbSetups).RowCount - 1)
+			if (index < 0 || index >= dtbSetups.RowCount - 1)
 			{
 				return;
 			}
-			((Control)dtbSetups).Enabled = false;
-			bool flag = (bool)((DataGridView)dtbSetups)[0, index].Value;
-			string text = CadType.CastStFromObj(((DataGridView)dtbSetups)[1, index].Value);
-			string text2 = CadType.CastStFromObj(((DataGridView)dtbSetups)[4, index].Value);
-			string text3 = CadType.CastStFromObj(((DataGridView)dtbSetups)[2, index].Value);
-			string text4 = CadType.CastStFromObj(((DataGridView)dtbSetups)[3, index].Value);
-			((DataGridView)dtbSetups)[0, index].Value = ((DataGridView)dtbSetups)[0, index + 1].Value;
-			((DataGridView)dtbSetups)[1, index].Value = ((DataGridView)dtbSetups)[1, index + 1].Value;
-			((DataGridView)dtbSetups)[4, index].Value = ((DataGridView)dtbSetups)[4, index + 1].Value;
-			((DataGridView)dtbSetups)[2, index].Value = ((DataGridView)dtbSetups)[2, index + 1].Value;
-			((DataGridView)dtbSetups)[3, index].Value = ((DataGridView)dtbSetups)[3, index + 1].Value;
-			((DataGridView)dtbSetups)[0, index + 1].Value = flag;
-			((DataGridView)dtbSetups)[1, index + 1].Value = text;
-			((DataGridView)dtbSetups)[4, index + 1].Value = text2;
-			((DataGridView)dtbSetups)[2, index + 1].Value = text3;
-			((DataGridView)dtbSetups)[3, index + 1].Value = text4;
-			((DataGridView)dtbSetups).CurrentCell = ((DataGridView)dtbSetups)[1, index + 1];
-			((Control)dtbSetups).Enabled = true;
+			dtbSetups.Enabled = false;
+			bool bChecked = (bool)dtbSetups[0, index].Value;
+			string stDescr = CadType.CastStFromObj(dtbSetups[1, index].Value);
+			string stCode = CadType.CastStFromObj(dtbSetups[4, index].Value);
+			string stParams = CadType.CastStFromObj(dtbSetups[2, index].Value);
+			string stProps = CadType.CastStFromObj(dtbSetups[3, index].Value);
+			dtbSetups[0, index].Value = dtbSetups[0, index + 1].Value;
+			dtbSetups[1, index].Value = dtbSetups[1, index + 1].Value;
+			dtbSetups[4, index].Value = dtbSetups[4, index + 1].Value;
+			dtbSetups[2, index].Value = dtbSetups[2, index + 1].Value;
+			dtbSetups[3, index].Value = dtbSetups[3, index + 1].Value;
+			dtbSetups[0, index + 1].Value = bChecked;
+			dtbSetups[1, index + 1].Value = stDescr;
+			dtbSetups[4, index + 1].Value = stCode;
+			dtbSetups[2, index + 1].Value = stParams;
+			dtbSetups[3, index + 1].Value = stProps;
+			dtbSetups.CurrentCell = dtbSetups[1, index + 1];
+			dtbSetups.Enabled = true;
 		}
 		private void btnStDel_Click(object sender, EventArgs e)
 		{
-			if (((DataGridView)dtbSetups).CurrentRow == null)
+			if (dtbSetups.CurrentRow == null)
 			{
 				return;
 			}
-			int index = ((DataGridView)dtbSetups).CurrentRow.Index;
-			((Control)dtbSetups).Enabled = false;
-			((DataGridView)dtbSetups)[0, index].Value = false;
-			((DataGridView)dtbSetups)[1, index].Value = string.Empty;
-			((DataGridView)dtbSetups)[4, index].Value = string.Empty;
-			((DataGridView)dtbSetups)[2, index].Value = string.Empty;
-			((DataGridView)dtbSetups)[3, index].Value = string.Empty;
-			((Control)dtbSetups).Enabled = true;
+			int index = dtbSetups.CurrentRow.Index;
+			dtbSetups.Enabled = false;
+			dtbSetups[0, index].Value = false;
+			dtbSetups[1, index].Value = string.Empty;
+			dtbSetups[4, index].Value = string.Empty;
+			dtbSetups[2, index].Value = string.Empty;
+			dtbSetups[3, index].Value = string.Empty;
+			dtbSetups.Enabled = true;
 		}
 		private void opzLinez_CheckedChanged(object sender, EventArgs e)
 		{
