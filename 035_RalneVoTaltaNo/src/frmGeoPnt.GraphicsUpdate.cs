@@ -381,13 +381,13 @@ namespace RalneVo.TaltaNo
 
                     // A third row is read only when it exists and its first cell is above 0. A
                     // value above 1 turns on nCurveM. Columns 1–4 hold radius, Pl, Z and L.
-                    if (stRetObj.GetLength(0) > 2 && CadType.CastToInt(stRetObj[oz, oe], (int)0) > (int)0)
+                    if (stRetObj.GetLength(0) > 2 && CadType.CastToInt(stRetObj[oz, oe], 0) > 0)
                     {// c'e' il gruppo per descrivere il raggio
-                        stSideSetWork.nCurveM = (short)((CadType.CastToInt(stRetObj[oz, oe], (int)0) > (int)1) ? 1 : 0);
+                        stSideSetWork.nCurveM = (short)((CadType.CastToInt(stRetObj[oz, oe], 0) > 1) ? 1 : 0);
                         stSideSetWork.stCurveRad = CommonSet.FormattaQuota((double)stRetObj[oz, oe + 1]);
-                        stSideSetWork.nCurvePl = (short)CadType.CastToInt(stRetObj[oz, oe + 2], (int)0);
-                        stSideSetWork.nCurveZ = (short)CadType.CastToInt(stRetObj[oz, oe + 3], (int)0);
-                        stSideSetWork.nCurveL = (short)CadType.CastToInt(stRetObj[oz, oe + 4], (int)0);
+                        stSideSetWork.nCurvePl = (short)CadType.CastToInt(stRetObj[oz, oe + 2], 0);
+                        stSideSetWork.nCurveZ = (short)CadType.CastToInt(stRetObj[oz, oe + 3], 0);
+                        stSideSetWork.nCurveL = (short)CadType.CastToInt(stRetObj[oz, oe + 4], 0);
                     }
                     
                     nRet = CommonSet.mAuxPiece.SetGeoSide(stSideSetWork, CommonSet.sCHK_RESOL, CommonSet.sMOD_RESOL, (short)1, (short)1);

@@ -82,7 +82,7 @@ namespace RalneVo.TaltaNo
 					// count or pointing at its own row is reset to 0.
 					if ((npOwn < 0) || (npOwn > dataRect.RowCount) || (npOwn == (nRow + 1)))
 					{	// sbagliato..
-						dataRect["idxOwner", nRow].Value = (int)0;
+						dataRect["idxOwner", nRow].Value = 0;
 						npOwn = 0;
 						if (nrUpd < 0)
 							nrUpd = nRow;
@@ -147,7 +147,7 @@ namespace RalneVo.TaltaNo
 				// ignoro pezzi inner
 				if (!string.IsNullOrEmpty(CommonSet._tmpNest[nP]._tmpInner) && CommonSet._tmpNest[nP]._tmpInner.StartsWith("INNER"))
 					continue;
-				npOwn = CadType.CastToInt(dataRect["idxOwner", nRow].Value, (int)0, 0);
+				npOwn = CadType.CastToInt(dataRect["idxOwner", nRow].Value, 0, 0);
 				if (npOwn > 0)
 				{	// controlla la riga selezionata (se attiva)
 					// idxOwner is a 1-based grid row, so the target piece is read from that row's
@@ -159,9 +159,9 @@ namespace RalneVo.TaltaNo
 					if ((!CommonSet._tmpNest[error]._enable) ||
 							(!string.IsNullOrEmpty(CommonSet._tmpNest[error]._tmpInner) && CommonSet._tmpNest[error]._tmpInner.StartsWith("INNER")) ||
 							(CommonSet._tmpNest[error]._idxMaster > 0) ||
-							(CadType.CastToInt(dataRect["idxOwner", npOwn - 1].Value, (int)0, 0) > 0))
+							(CadType.CastToInt(dataRect["idxOwner", npOwn - 1].Value, 0, 0) > 0))
 					{	// disabilitata, ignorata
-						dataRect["idxOwner", nRow].Value = (int)0;
+						dataRect["idxOwner", nRow].Value = 0;
 						bUpdRow = true;
 						if (nrUpd < 0)
 							nrUpd = nRow;

@@ -329,8 +329,8 @@ namespace RalneVo.TaltaNo
             }
             ((CadEditBox)(propParam.Properties[5])).Value = (double)0;    // possibile traslazione
             ((CadEditBox)(propParam.Properties[6])).Value = (double)0;    // minima distanza tra i pezzi
-            ((CadEditBox)(propParam.Properties[7])).Value = (int)0;
-            ((CadEditBox)(propParam.Properties[8])).Value = (int)0;
+            ((CadEditBox)(propParam.Properties[7])).Value = 0;
+            ((CadEditBox)(propParam.Properties[8])).Value = 0;
             ((CadEditBox)(propParam.Properties[40])).Value = true;    // Genera solo modifiche
             ((CadEditBox)(propParam.Properties[41])).Value = true;    // Genera soli cam interattivi
             ((CadEditBox)(propParam.Properties[42])).Value = false;   // Genera solo cam lato modificato
