@@ -15,7 +15,7 @@ public partial class frmSetCustom : Form
     /// </summary>
     private void ImpostaColors()
     {
-        bool flag = true;
+        bool isFirstRow = true;
         Color color = Color.Empty;
         cntColor0.CustomStandardColors = CommonSet.CustomStandardColors();
         cntColor1.CustomStandardColors = CommonSet.CustomStandardColors();
@@ -25,7 +25,7 @@ public partial class frmSetCustom : Form
         IEnumerator enumerator = default(IEnumerator);
         try
         {
-            enumerator = ((ListView)lstColors0).Items.GetEnumerator();
+            enumerator = lstColors0.Items.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 ListViewItem listViewItem = (ListViewItem)enumerator.Current;
@@ -47,11 +47,11 @@ public partial class frmSetCustom : Form
                 listViewItem.SubItems.Add("XXXXXX", color, color, listViewItem.Font);
                 // Only the first row sets the picker label and color, matching the selection of
                 // Items[0] below.
-                if (flag)
+                if (isFirstRow)
                 {
-                    ((Control)cntColor0).Text = listViewItem.Text;
+                    cntColor0.Text = listViewItem.Text;
                     cntColor0.SelectedColor = color;
-                    flag = false;
+                    isFirstRow = false;
                 }
             }
         }
@@ -66,17 +66,17 @@ public partial class frmSetCustom : Form
         // the picker; removing rows while enumerating the collection would throw.
         if (!CommonSet.IsLevelProfessional(true) || CommonSet.mEnMarker == 0)
         {
-            ((ListView)lstColors0).Items.RemoveByKey(17.ToString());
+            lstColors0.Items.RemoveByKey(17.ToString());
         }
         if (!CommonSet.IsActiveModel(false, false))
         {
-            ((ListView)lstColors0).Items.RemoveByKey(19.ToString());
+            lstColors0.Items.RemoveByKey(19.ToString());
         }
         if (CommonSet.mFieldV.nValMax == 0)
         {
-            ((ListView)lstColors0).Items.RemoveByKey(18.ToString());
+            lstColors0.Items.RemoveByKey(18.ToString());
         }
-        ((ListView)lstColors0).Items[0].Selected = true;
+        lstColors0.Items[0].Selected = true;
         // The side-page entries are hidden when a field has no values; the Imposta* methods below
         // also return early for the same condition.
         if (CommonSet.mFieldL.nValMax == 0)
@@ -110,18 +110,18 @@ public partial class frmSetCustom : Form
     /// </summary>
     private void ImpostaColorsL()
     {
-        string text = string.Empty;
-        ((ListView)lstColors1).Items.Clear();
+        string stName = string.Empty;
+        lstColors1.Items.Clear();
         if (CommonSet.mFieldL.nValMax == 0)
         {
             return;
         }
         // Caps the rows at 16: nValMax 20 gives rows 01 to 16, nValMax 3 gives 01 to 03.
-        int num = ((CommonSet.mFieldL.nValMax > 16) ? 16 : CommonSet.mFieldL.nValMax);
-        for (int i = 1; i <= num; i++)
+        int nRows = ((CommonSet.mFieldL.nValMax > 16) ? 16 : CommonSet.mFieldL.nValMax);
+        for (int i = 1; i <= nRows; i++)
         {
-            text = CommonSet.LeggiMessaggioField('L', i, false);
-            ListViewItem listViewItem = ((ListView)lstColors1).Items.Add(i.ToString("0#") + "  " + text);
+            stName = CommonSet.LeggiMessaggioField('L', i, false);
+            ListViewItem listViewItem = lstColors1.Items.Add(i.ToString("0#") + "  " + stName);
             listViewItem.ToolTipText = ColorTranslator.ToOle(CommonSet.mDrawFieldL[i].mColor).ToString();
             // "*" marks a row that holds its own name; UpdateColors writes a name back into stName
             // only for rows with this mark.
@@ -130,11 +130,11 @@ public partial class frmSetCustom : Form
         }
         // The header is filled directly because Items[0].Selected is set further down, and any
         // handler it raises runs only while isLoad is true.
-        text = CommonSet.LeggiMessaggioField('L', 1, false);
-        ((Control)lblColor1).Text = "0 " + text;
-        ((Control)txtName1).Text = text;
+        stName = CommonSet.LeggiMessaggioField('L', 1, false);
+        lblColor1.Text = "0 " + stName;
+        txtName1.Text = stName;
         cntColor1.SelectedColor = CommonSet.mDrawFieldL[1].mColor;
-        ((ListView)lstColors1).Items[0].Selected = true;
+        lstColors1.Items[0].Selected = true;
     }
 
     /// <summary>
@@ -142,26 +142,26 @@ public partial class frmSetCustom : Form
     /// </summary>
     private void ImpostaColorsB()
     {
-        string text = string.Empty;
-        ((ListView)lstColors2).Items.Clear();
+        string stName = string.Empty;
+        lstColors2.Items.Clear();
         if (CommonSet.mFieldB.nValMax == 0)
         {
             return;
         }
-        int num = ((CommonSet.mFieldB.nValMax > 16) ? 16 : CommonSet.mFieldB.nValMax);
-        for (int i = 1; i <= num; i++)
+        int nRows = ((CommonSet.mFieldB.nValMax > 16) ? 16 : CommonSet.mFieldB.nValMax);
+        for (int i = 1; i <= nRows; i++)
         {
-            text = CommonSet.LeggiMessaggioField('B', i, false);
-            ListViewItem listViewItem = ((ListView)lstColors2).Items.Add(i.ToString("0#") + "  " + text);
+            stName = CommonSet.LeggiMessaggioField('B', i, false);
+            ListViewItem listViewItem = lstColors2.Items.Add(i.ToString("0#") + "  " + stName);
             listViewItem.ToolTipText = ColorTranslator.ToOle(CommonSet.mDrawFieldB[i].mColor).ToString();
             listViewItem.Tag = ((string.IsNullOrEmpty(CommonSet.mDrawFieldB[i].stName) ? string.Empty : "*"));
             listViewItem.SubItems.Add("XXXXXX", CommonSet.mDrawFieldB[i].mColor, CommonSet.mDrawFieldB[i].mColor, listViewItem.Font);
         }
-        text = CommonSet.LeggiMessaggioField('B', 1, false);
-        ((Control)lblColor2).Text = "0 " + text;
-        ((Control)txtName2).Text = text;
+        stName = CommonSet.LeggiMessaggioField('B', 1, false);
+        lblColor2.Text = "0 " + stName;
+        txtName2.Text = stName;
         cntColor2.SelectedColor = CommonSet.mDrawFieldB[1].mColor;
-        ((ListView)lstColors2).Items[0].Selected = true;
+        lstColors2.Items[0].Selected = true;
     }
 
     /// <summary>
@@ -170,27 +170,27 @@ public partial class frmSetCustom : Form
     /// </summary>
     private void ImpostaColorsO()
     {
-        string text = string.Empty;
-        ((ListView)lstColors3).Items.Clear();
+        string stName = string.Empty;
+        lstColors3.Items.Clear();
         ((TextBoxBase)txtName3).ReadOnly = true;
         if (CommonSet.mFieldO.nValMax == 0)
         {
             return;
         }
-        int num = ((CommonSet.mFieldO.nValMax > 16) ? 16 : CommonSet.mFieldO.nValMax);
-        for (int i = 1; i <= num; i++)
+        int nRows = ((CommonSet.mFieldO.nValMax > 16) ? 16 : CommonSet.mFieldO.nValMax);
+        for (int i = 1; i <= nRows; i++)
         {
-            text = CommonSet.LeggiMessaggioField('O', i, false);
-            ListViewItem listViewItem = ((ListView)lstColors3).Items.Add(i.ToString("0#") + "  " + text);
+            stName = CommonSet.LeggiMessaggioField('O', i, false);
+            ListViewItem listViewItem = lstColors3.Items.Add(i.ToString("0#") + "  " + stName);
             listViewItem.ToolTipText = ColorTranslator.ToOle(CommonSet.mDrawFieldO[i].mColor).ToString();
             listViewItem.Tag = ((string.IsNullOrEmpty(CommonSet.mDrawFieldO[i].stName) ? string.Empty : "*"));
             listViewItem.SubItems.Add("XXXXXX", CommonSet.mDrawFieldO[i].mColor, CommonSet.mDrawFieldO[i].mColor, listViewItem.Font);
         }
-        text = CommonSet.LeggiMessaggioField('O', 1, false);
-        ((Control)lblColor3).Text = "0 " + text;
-        ((Control)txtName3).Text = text;
+        stName = CommonSet.LeggiMessaggioField('O', 1, false);
+        lblColor3.Text = "0 " + stName;
+        txtName3.Text = stName;
         cntColor3.SelectedColor = CommonSet.mDrawFieldO[1].mColor;
-        ((ListView)lstColors3).Items[0].Selected = true;
+        lstColors3.Items[0].Selected = true;
     }
 
     /// <summary>
@@ -199,20 +199,20 @@ public partial class frmSetCustom : Form
     /// </summary>
     private void ImpostaColorsNesting()
     {
-        ((ListView)lstColors4).Items.Clear();
+        lstColors4.Items.Clear();
         if (!CommonSet.IsActiveNesting(true))
         {
             return;
         }
         for (int i = 1; i <= 25; i++)
         {
-            ListViewItem listViewItem = ((ListView)lstColors4).Items.Add(i.ToString("0#") + " : Pezzo " + i.ToString());
+            ListViewItem listViewItem = lstColors4.Items.Add(i.ToString("0#") + " : Pezzo " + i.ToString());
             listViewItem.ToolTipText = ColorTranslator.ToOle(CommonSet.arrNestingColor[i - 1]).ToString();
             listViewItem.Tag = string.Empty;
             listViewItem.SubItems.Add("XXXXXX", CommonSet.arrNestingColor[i - 1], CommonSet.arrNestingColor[i - 1], listViewItem.Font);
         }
         cntColor4.SelectedColor = CommonSet.arrNestingColor[0];
-        ((ListView)lstColors4).Items[0].Selected = true;
+        lstColors4.Items[0].Selected = true;
     }
 
     /// <summary>
@@ -222,28 +222,28 @@ public partial class frmSetCustom : Form
     /// </summary>
     private void UpdateColors()
     {
-        int num = 0;
-        int num2 = 0;
-        int num3 = 0;
+        int nIndex = 0;
+        int oleColor = 0;
+        int nameStart = 0;
         IEnumerator enumerator = default(IEnumerator);
         try
         {
-            enumerator = ((ListView)lstColors0).Items.GetEnumerator();
+            enumerator = lstColors0.Items.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 ListViewItem listViewItem = (ListViewItem)enumerator.Current;
-                num = CadType.CastToInt(listViewItem.Tag, -1);
-                if (num < 0 || num >= CommonSet.mColors.Length)
+                nIndex = CadType.CastToInt(listViewItem.Tag, -1);
+                if (nIndex < 0 || nIndex >= CommonSet.mColors.Length)
                 {
                     continue;
                 }
                 // A ToolTipText that cannot be read becomes 0, and the color saved is FromOle(0).
-                num2 = CadType.CastToInt(listViewItem.ToolTipText, 0);
-                CommonSet.mColors[num].num_value = ColorTranslator.FromOle(num2);
-                ref CommonSet.SET_COLOR reference = ref CommonSet.mColors[num];
+                oleColor = CadType.CastToInt(listViewItem.ToolTipText, 0);
+                CommonSet.mColors[nIndex].num_value = ColorTranslator.FromOle(oleColor);
+                ref CommonSet.SET_COLOR reference = ref CommonSet.mColors[nIndex];
                 // Only entries marked bFree can become empty; any other entry has bEmpty cleared
                 // whatever the check box shows.
-                reference.bEmpty = CommonSet.mColors[num].bFree && !listViewItem.Checked;
+                reference.bEmpty = CommonSet.mColors[nIndex].bFree && !listViewItem.Checked;
             }
         }
         finally
@@ -253,27 +253,27 @@ public partial class frmSetCustom : Form
                 (enumerator as IDisposable).Dispose();
             }
         }
-        num = 1;
+        nIndex = 1;
         if (CommonSet.mFieldL.nValMax > 0)
         {
             IEnumerator enumerator2 = default(IEnumerator);
             try
             {
-                enumerator2 = ((ListView)lstColors1).Items.GetEnumerator();
+                enumerator2 = lstColors1.Items.GetEnumerator();
                 while (enumerator2.MoveNext())
                 {
                     ListViewItem listViewItem2 = (ListViewItem)enumerator2.Current;
-                    num2 = CadType.CastToInt(listViewItem2.ToolTipText, 0);
-                    CommonSet.mDrawFieldL[num].mColor = ColorTranslator.FromOle(num2);
-                    CommonSet.mDrawFieldL[num].stName = string.Empty;
+                    oleColor = CadType.CastToInt(listViewItem2.ToolTipText, 0);
+                    CommonSet.mDrawFieldL[nIndex].mColor = ColorTranslator.FromOle(oleColor);
+                    CommonSet.mDrawFieldL[nIndex].stName = string.Empty;
                     if (!string.IsNullOrEmpty(CadType.CastStFromObj(listViewItem2.Tag)))
                     {
                         // The name starts right after the first two-space gap: in "03  Drill",
                         // IndexOf gives 2 and the Substring start is 4, which returns "Drill".
-                        num3 = 2 + listViewItem2.Text.IndexOf("  ");
-                        CommonSet.mDrawFieldL[num].stName = listViewItem2.Text.Substring(num3);
+                        nameStart = 2 + listViewItem2.Text.IndexOf("  ");
+                        CommonSet.mDrawFieldL[nIndex].stName = listViewItem2.Text.Substring(nameStart);
                     }
-                    num++;
+                    nIndex++;
                 }
             }
             finally
@@ -284,25 +284,25 @@ public partial class frmSetCustom : Form
                 }
             }
         }
-        num = 1;
+        nIndex = 1;
         if (CommonSet.mFieldB.nValMax > 0)
         {
             IEnumerator enumerator3 = default(IEnumerator);
             try
             {
-                enumerator3 = ((ListView)lstColors2).Items.GetEnumerator();
+                enumerator3 = lstColors2.Items.GetEnumerator();
                 while (enumerator3.MoveNext())
                 {
                     ListViewItem listViewItem3 = (ListViewItem)enumerator3.Current;
-                    num2 = CadType.CastToInt(listViewItem3.ToolTipText, 0);
-                    CommonSet.mDrawFieldB[num].mColor = ColorTranslator.FromOle(num2);
-                    CommonSet.mDrawFieldB[num].stName = string.Empty;
+                    oleColor = CadType.CastToInt(listViewItem3.ToolTipText, 0);
+                    CommonSet.mDrawFieldB[nIndex].mColor = ColorTranslator.FromOle(oleColor);
+                    CommonSet.mDrawFieldB[nIndex].stName = string.Empty;
                     if (!string.IsNullOrEmpty(CadType.CastStFromObj(listViewItem3.Tag)))
                     {
-                        num3 = 2 + listViewItem3.Text.IndexOf("  ");
-                        CommonSet.mDrawFieldB[num].stName = listViewItem3.Text.Substring(num3);
+                        nameStart = 2 + listViewItem3.Text.IndexOf("  ");
+                        CommonSet.mDrawFieldB[nIndex].stName = listViewItem3.Text.Substring(nameStart);
                     }
-                    num++;
+                    nIndex++;
                 }
             }
             finally
@@ -314,24 +314,24 @@ public partial class frmSetCustom : Form
             }
         }
         // The O field saves colors only, since its names cannot be edited.
-        num = 1;
+        nIndex = 1;
         if (CommonSet.mFieldO.nValMax > 0)
         {
-            foreach (ListViewItem item in ((ListView)lstColors3).Items)
+            foreach (ListViewItem item in lstColors3.Items)
             {
-                num2 = CadType.CastToInt(item.ToolTipText, 0);
-                CommonSet.mDrawFieldO[num].mColor = ColorTranslator.FromOle(num2);
-                num++;
+                oleColor = CadType.CastToInt(item.ToolTipText, 0);
+                CommonSet.mDrawFieldO[nIndex].mColor = ColorTranslator.FromOle(oleColor);
+                nIndex++;
             }
         }
         if (CommonSet.IsActiveNesting(true))
         {
             // Nesting indices start at 0, unlike the field arrays, which start at 1.
-            num = 0;
-            foreach (ListViewItem item2 in ((ListView)lstColors4).Items)
+            nIndex = 0;
+            foreach (ListViewItem item2 in lstColors4.Items)
             {
-                num2 = CadType.CastToInt(item2.ToolTipText, 0);
-                CommonSet.arrNestingColor[num++] = ColorTranslator.FromOle(num2);
+                oleColor = CadType.CastToInt(item2.ToolTipText, 0);
+                CommonSet.arrNestingColor[nIndex++] = ColorTranslator.FromOle(oleColor);
             }
         }
     }
@@ -350,7 +350,7 @@ public partial class frmSetCustom : Form
                 IEnumerator enumerator = default(IEnumerator);
                 try
                 {
-                    enumerator = ((ListView)lstColors0).Items.GetEnumerator();
+                    enumerator = lstColors0.Items.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
                         ListViewItem listViewItem = (ListViewItem)enumerator.Current;
@@ -390,10 +390,10 @@ public partial class frmSetCustom : Form
         if (isLoad)
         {
             isLoad = false;
-            if (((ListView)lstColors0).SelectedItems.Count > 0)
+            if (lstColors0.SelectedItems.Count > 0)
             {
-                int num = CadType.CastToInt(((ListView)lstColors0).SelectedItems[0].ToolTipText, 0);
-                ((Control)cntColor0).Text = ((ListView)lstColors0).SelectedItems[0].Text;
+                int num = CadType.CastToInt(lstColors0.SelectedItems[0].ToolTipText, 0);
+                cntColor0.Text = lstColors0.SelectedItems[0].Text;
                 cntColor0.SelectedColor = ColorTranslator.FromOle(num);
             }
             isLoad = true;
@@ -419,10 +419,10 @@ public partial class frmSetCustom : Form
 
     private void cntColor_SelectedColorChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors0).SelectedItems.Count > 0)
+        if (isLoad && lstColors0.SelectedItems.Count > 0)
         {
-            ((ListView)lstColors0).SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor0.SelectedColor).ToString();
-            ((ListView)lstColors0).SelectedItems[0].SubItems[1].BackColor = cntColor0.SelectedColor;
+            lstColors0.SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor0.SelectedColor).ToString();
+            lstColors0.SelectedItems[0].SubItems[1].BackColor = cntColor0.SelectedColor;
             bEditColors = true;
         }
     }
@@ -432,11 +432,11 @@ public partial class frmSetCustom : Form
         if (isLoad)
         {
             isLoad = false;
-            if (((ListView)lstColors1).SelectedItems.Count > 0)
+            if (lstColors1.SelectedItems.Count > 0)
             {
-                int num = CadType.CastToInt(((ListView)lstColors1).SelectedItems[0].ToolTipText, 0);
-                ((Control)lblColor1).Text = ((ListView)lstColors1).SelectedItems[0].Text;
-                ((Control)txtName1).Text = ((Control)lblColor1).Text.Substring(4);
+                int num = CadType.CastToInt(lstColors1.SelectedItems[0].ToolTipText, 0);
+                lblColor1.Text = lstColors1.SelectedItems[0].Text;
+                txtName1.Text = lblColor1.Text.Substring(4);
                 cntColor1.SelectedColor = ColorTranslator.FromOle(num);
             }
             isLoad = true;
@@ -445,23 +445,23 @@ public partial class frmSetCustom : Form
 
     private void cntColor1_SelectedColorChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors1).SelectedItems.Count > 0)
+        if (isLoad && lstColors1.SelectedItems.Count > 0)
         {
-            ((ListView)lstColors1).SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor1.SelectedColor).ToString();
-            ((ListView)lstColors1).SelectedItems[0].SubItems[1].BackColor = cntColor1.SelectedColor;
+            lstColors1.SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor1.SelectedColor).ToString();
+            lstColors1.SelectedItems[0].SubItems[1].BackColor = cntColor1.SelectedColor;
             bEditColors = true;
         }
     }
 
     private void txtName1_TextChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors1).SelectedItems.Count > 0)
+        if (isLoad && lstColors1.SelectedItems.Count > 0)
         {
             // An empty name restores a default label built from the field text and the row number,
             // and clears the "*" mark so UpdateColors stores an empty stName.
-            int num = ((ListView)lstColors1).SelectedItems[0].Index + 1;
-            ((ListView)lstColors1).SelectedItems[0].Text = num.ToString("0#") + "  " + (string.IsNullOrEmpty(((Control)txtName1).Text) ? (CommonSet.LeggiMessaggioField('L', -1, true) + " 0" + num.ToString()) : ((Control)txtName1).Text);
-            ((ListView)lstColors1).SelectedItems[0].Tag = (string.IsNullOrEmpty(((Control)txtName1).Text) ? string.Empty : "*");
+            int num = lstColors1.SelectedItems[0].Index + 1;
+            lstColors1.SelectedItems[0].Text = num.ToString("0#") + "  " + (string.IsNullOrEmpty(txtName1.Text) ? (CommonSet.LeggiMessaggioField('L', -1, true) + " 0" + num.ToString()) : txtName1.Text);
+            lstColors1.SelectedItems[0].Tag = (string.IsNullOrEmpty(txtName1.Text) ? string.Empty : "*");
         }
     }
 
@@ -470,11 +470,11 @@ public partial class frmSetCustom : Form
         if (isLoad)
         {
             isLoad = false;
-            if (((ListView)lstColors2).SelectedItems.Count > 0)
+            if (lstColors2.SelectedItems.Count > 0)
             {
-                int num = CadType.CastToInt(((ListView)lstColors2).SelectedItems[0].ToolTipText, 0);
-                ((Control)lblColor2).Text = ((ListView)lstColors2).SelectedItems[0].Text;
-                ((Control)txtName2).Text = ((Control)lblColor2).Text.Substring(4);
+                int num = CadType.CastToInt(lstColors2.SelectedItems[0].ToolTipText, 0);
+                lblColor2.Text = lstColors2.SelectedItems[0].Text;
+                txtName2.Text = lblColor2.Text.Substring(4);
                 cntColor2.SelectedColor = ColorTranslator.FromOle(num);
             }
             isLoad = true;
@@ -483,21 +483,21 @@ public partial class frmSetCustom : Form
 
     private void cntColor2_SelectedColorChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors2).SelectedItems.Count > 0)
+        if (isLoad && lstColors2.SelectedItems.Count > 0)
         {
-            ((ListView)lstColors2).SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor2.SelectedColor).ToString();
-            ((ListView)lstColors2).SelectedItems[0].SubItems[1].BackColor = cntColor2.SelectedColor;
+            lstColors2.SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor2.SelectedColor).ToString();
+            lstColors2.SelectedItems[0].SubItems[1].BackColor = cntColor2.SelectedColor;
             bEditColors = true;
         }
     }
 
     private void txtName2_TextChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors2).SelectedItems.Count > 0)
+        if (isLoad && lstColors2.SelectedItems.Count > 0)
         {
-            int num = ((ListView)lstColors2).SelectedItems[0].Index + 1;
-            ((ListView)lstColors2).SelectedItems[0].Text = num.ToString("0#") + "  " + (string.IsNullOrEmpty(((Control)txtName2).Text) ? (CommonSet.LeggiMessaggioField('B', -1, true) + " 0" + num.ToString()) : ((Control)txtName2).Text);
-            ((ListView)lstColors2).SelectedItems[0].Tag = (string.IsNullOrEmpty(((Control)txtName2).Text) ? string.Empty : "*");
+            int num = lstColors2.SelectedItems[0].Index + 1;
+            lstColors2.SelectedItems[0].Text = num.ToString("0#") + "  " + (string.IsNullOrEmpty(txtName2.Text) ? (CommonSet.LeggiMessaggioField('B', -1, true) + " 0" + num.ToString()) : txtName2.Text);
+            lstColors2.SelectedItems[0].Tag = (string.IsNullOrEmpty(txtName2.Text) ? string.Empty : "*");
         }
     }
 
@@ -506,11 +506,11 @@ public partial class frmSetCustom : Form
         if (isLoad)
         {
             isLoad = false;
-            if (((ListView)lstColors3).SelectedItems.Count > 0)
+            if (lstColors3.SelectedItems.Count > 0)
             {
-                int num = CadType.CastToInt(((ListView)lstColors3).SelectedItems[0].ToolTipText, 0);
-                ((Control)lblColor3).Text = ((ListView)lstColors3).SelectedItems[0].Text;
-                ((Control)txtName3).Text = ((Control)lblColor3).Text.Substring(4);
+                int num = CadType.CastToInt(lstColors3.SelectedItems[0].ToolTipText, 0);
+                lblColor3.Text = lstColors3.SelectedItems[0].Text;
+                txtName3.Text = lblColor3.Text.Substring(4);
                 cntColor3.SelectedColor = ColorTranslator.FromOle(num);
             }
             isLoad = true;
@@ -519,10 +519,10 @@ public partial class frmSetCustom : Form
 
     private void cntColor3_SelectedColorChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors3).SelectedItems.Count > 0)
+        if (isLoad && lstColors3.SelectedItems.Count > 0)
         {
-            ((ListView)lstColors3).SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor3.SelectedColor).ToString();
-            ((ListView)lstColors3).SelectedItems[0].SubItems[1].BackColor = cntColor3.SelectedColor;
+            lstColors3.SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor3.SelectedColor).ToString();
+            lstColors3.SelectedItems[0].SubItems[1].BackColor = cntColor3.SelectedColor;
             bEditColors = true;
         }
     }
@@ -543,7 +543,7 @@ public partial class frmSetCustom : Form
             IEnumerator enumerator = default(IEnumerator);
             try
             {
-                enumerator = ((ListView)lstColors4).Items.GetEnumerator();
+                enumerator = lstColors4.Items.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
                     ListViewItem listViewItem = (ListViewItem)enumerator.Current;
@@ -567,10 +567,10 @@ public partial class frmSetCustom : Form
         if (isLoad)
         {
             isLoad = false;
-            if (((ListView)lstColors4).SelectedItems.Count > 0)
+            if (lstColors4.SelectedItems.Count > 0)
             {
-                int num = CadType.CastToInt(((ListView)lstColors4).SelectedItems[0].ToolTipText, 0);
-                ((Control)cntColor4).Text = ((ListView)lstColors4).SelectedItems[0].Text;
+                int num = CadType.CastToInt(lstColors4.SelectedItems[0].ToolTipText, 0);
+                cntColor4.Text = lstColors4.SelectedItems[0].Text;
                 cntColor4.SelectedColor = ColorTranslator.FromOle(num);
             }
             isLoad = true;
@@ -579,10 +579,10 @@ public partial class frmSetCustom : Form
 
     private void cntColor4_SelectedColorChanged(object sender, EventArgs e)
     {
-        if (isLoad && ((ListView)lstColors4).SelectedItems.Count > 0)
+        if (isLoad && lstColors4.SelectedItems.Count > 0)
         {
-            ((ListView)lstColors4).SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor4.SelectedColor).ToString();
-            ((ListView)lstColors4).SelectedItems[0].SubItems[1].BackColor = cntColor4.SelectedColor;
+            lstColors4.SelectedItems[0].ToolTipText = ColorTranslator.ToOle(cntColor4.SelectedColor).ToString();
+            lstColors4.SelectedItems[0].SubItems[1].BackColor = cntColor4.SelectedColor;
             bEditColors = true;
         }
     }
