@@ -254,7 +254,7 @@ namespace RalneVo.TaltaNo
                 
             }// end cambiati parametri
  
-            ((Control)txtError).Text = string.Empty;
+            txtError.Text = string.Empty;
             txtError.Image = null;
             picSf.Visible = false;
             picRad.Visible = false;
@@ -428,7 +428,7 @@ namespace RalneVo.TaltaNo
                 stError = CommonSet.mAuxPiece.GetMsgError(nRet, ref nGroup);
                 
                 txtError.Image = imageList1.Images[0];
-                ((Control)txtError).Text = CommonSet.sPAR_ERRORVAL + nRet.ToString() + CommonSet.sPAR_ERROR + CommonSet.LeggiMessaggio(CommonSet.nIdMessPiece, nGroup, stError, false);
+                txtError.Text = CommonSet.sPAR_ERRORVAL + nRet.ToString() + CommonSet.sPAR_ERROR + CommonSet.LeggiMessaggio(CommonSet.nIdMessPiece, nGroup, stError, false);
                 nRet = (short)Math.Abs(stSideGet.nCurveError);
                 if (nRet != 0) picRad.Visible = true;
                 nRet = (short)Math.Abs(stSideGet.nDimsError);
@@ -455,7 +455,7 @@ namespace RalneVo.TaltaNo
                     CommonSet.mAuxPiece.GetDimsSide(stSideSet.nID, (short)nItemSurface, ref mFaceDim[0], ref mFaceDim[1], ref mFaceDim[2], ref fTmp);
                 }
                 txtError.Image = imageList1.Images[1];
-                ((Control)txtError).Text = stError + CommonSet.sMsgOk + ((!isSideSurface) ? "MsgNoSurface" : "MsgSurface") + "MsgSideDims" + CommonSet.FormattaQuota(mFaceDim[0], mFaceDim[1], mFaceDim[2], (short)(iDec - 1), '*') + CommonSet.sMM;
+                txtError.Text = stError + CommonSet.sMsgOk + ((!isSideSurface) ? "MsgNoSurface" : "MsgSurface") + "MsgSideDims" + CommonSet.FormattaQuota(mFaceDim[0], mFaceDim[1], mFaceDim[2], (short)(iDec - 1), '*') + CommonSet.sMM;
             }
             // end calcolo errore
 

@@ -342,18 +342,18 @@ namespace RalneVo.TaltaNo
 			}
 			if (num < 0)
 			{
-				((Control)tabExtend).Visible = false;
+				tabExtend.Visible = false;
 			}
 			else
 			{
-				((Control)tabExtend).Visible = true;
+				tabExtend.Visible = true;
 				tabExtend.SelectedTab = tabExtend.Tabs[num];
 			}
 		}
 		private void cntBreak_CheckedChanged(object sender, EventArgs e)
 		{
 			m_bDirect = (short)(cntBreak.Checked ? 1 : 0);
-			((Control)grpBreak2).Enabled = cntBreak.Checked;
+			grpBreak2.Enabled = cntBreak.Checked;
 		}
 		private void opzChange_CheckedChanged(object sender, EventArgs e)
 		{
@@ -418,14 +418,14 @@ namespace RalneVo.TaltaNo
 						txtChangeX.Value = CommonSet.FormattaQuota(CommonSet.actPctr.x);
 						txtChangeY.Value = CommonSet.FormattaQuota(CommonSet.actPctr.y);
 						((Control)txtChangeZ).Visible = false;
-						((Control)lblChangeZ).Visible = false;
+						lblChangeZ.Visible = false;
 					}
 					else if (num == 5)
 					{
 						txtChangeX.Value = CommonSet.FormattaQuota(CommonSet.actPmid.x);
 						txtChangeY.Value = CommonSet.FormattaQuota(CommonSet.actPmid.y);
 						((Control)txtChangeZ).Visible = false;
-						((Control)lblChangeZ).Visible = false;
+						lblChangeZ.Visible = false;
 					}
 					else
 					{
@@ -433,13 +433,13 @@ namespace RalneVo.TaltaNo
 						txtChangeY.Value = CommonSet.FormattaQuota(CommonSet.actPend.y);
 						txtChangeZ.Value = CommonSet.FormattaQuota(CommonSet.actPend.z);
 						((Control)txtChangeZ).Visible = true;
-						((Control)lblChangeZ).Visible = true;
+						lblChangeZ.Visible = true;
 					}
 				}
 				else if (selectedTabIndex == 1)
 				{
-					((Control)cntChangeT).Enabled = (num == 2);
-					((Control)cntChangeT).Visible = (num == 2);
+					cntChangeT.Enabled = (num == 2);
+					cntChangeT.Visible = (num == 2);
 					// On tab 1 the T option and its value are shown only for option 2, which uses
 					// the start tangent. Option 3 shows the end tangent instead.
 					if (num == 2)
