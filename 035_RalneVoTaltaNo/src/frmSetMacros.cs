@@ -417,7 +417,7 @@ namespace RalneVo.TaltaNo
         /// </summary>
         private void UpdateWorkClick(ButtonItem buttonItem, bool bAdd = false)
         {
-            bool flag1 = isLoad;
+            bool wasLoad = isLoad;
             // Turns events off while the grid is refilled and restores the previous state at the
             // end, so filling does not mark the macro as changed.
             isLoad = false;
@@ -507,18 +507,18 @@ namespace RalneVo.TaltaNo
             num1 = 0;
             while (num1 < 30 && this.bFieldAddWork[num1] != 0)
             {
-                bool flag3 = this.mOneWork != null && this.mOneWork.SetParameter(enEdiPosition.Lavoro, this.bFieldAddWork[num1]);
+                bool hasParameter = this.mOneWork != null && this.mOneWork.SetParameter(enEdiPosition.Lavoro, this.bFieldAddWork[num1]);
                 if (bAdd)
                 {
                     this.listWorkOne.Properties[this.bFieldAddWork[num1]].Value = false;
                 }
                 else
                 {
-                    this.listWorkOne.Properties[this.bFieldAddWork[num1]].Value = flag3 && this.mOneWork.ViewParameter == RalneVo.CadModel.v2.enViewMode.VIEW_EDIT;
+                    this.listWorkOne.Properties[this.bFieldAddWork[num1]].Value = hasParameter && this.mOneWork.ViewParameter == RalneVo.CadModel.v2.enViewMode.VIEW_EDIT;
                 }
                 if (this.bFieldAddWork[num1] == 6)
                 {
-                    this.listWorkOne.Properties[10006].Value = flag3 ? this.mOneWork.DefaultParameter : string.Empty;
+                    this.listWorkOne.Properties[10006].Value = hasParameter ? this.mOneWork.DefaultParameter : string.Empty;
                 }
                 ++num1;
             }
@@ -592,7 +592,7 @@ namespace RalneVo.TaltaNo
             }
             listWorkOne.EndRefresh();
             listWorkOne.Enabled = nRow >= 0;
-            isLoad = flag1;
+            isLoad = wasLoad;
         }
 
         /// <summary>
