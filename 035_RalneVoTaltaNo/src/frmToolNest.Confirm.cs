@@ -42,7 +42,7 @@ namespace RalneVo.TaltaNo
 				mbsTecno = "S" + nCop + "\r\n" + strPars + "\r\n" + strProps;
 			}
 			bool boundsOk = false;
-			short num2 = default(short);
+			short rot = default(short);
 			bBoudSide = BoundSide;
 			bBoundWork = BoundWork;
 			rctBound = BoundRect;
@@ -176,7 +176,7 @@ namespace RalneVo.TaltaNo
 				}
 				else
 				{
-					CadGeo.GeoGeometry(_tmpBin, nLineBin, 5, ref areaSheet, ref result, ref num2);
+					CadGeo.GeoGeometry(_tmpBin, nLineBin, 5, ref areaSheet, ref result, ref rot);
 				}
 				CommonSet.iniUtili = null;
 				CommonSet.mViewInOut = viewInOut;
