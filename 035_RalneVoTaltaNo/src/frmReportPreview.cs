@@ -102,16 +102,16 @@ namespace RalneVo.TaltaNo
             CommonSet.ApplyMessagesToForm(this, true, false);
             // Message 556 holds the true and false words split by '%'; they replace the
             // constructor defaults only if exactly two parts come back.
-            string[] obj0 = CommonSet.LeggiMessaggio(556, false).Split(new char[1] { '%' }, StringSplitOptions.RemoveEmptyEntries);
-            if (obj0 != null && obj0.Length == 2)
+            string[] boolTexts = CommonSet.LeggiMessaggio(556, false).Split(new char[1] { '%' }, StringSplitOptions.RemoveEmptyEntries);
+            if (boolTexts != null && boolTexts.Length == 2)
             {
-                if (!string.IsNullOrEmpty(obj0[0]))
+                if (!string.IsNullOrEmpty(boolTexts[0]))
                 {
-                    this.msgFalse = obj0[0].Trim();
+                    this.msgFalse = boolTexts[0].Trim();
                 }
-                if (!string.IsNullOrEmpty(obj0[1]))
+                if (!string.IsNullOrEmpty(boolTexts[1]))
                 {
-                    this.msgTrue = obj0[1].Trim();
+                    this.msgTrue = boolTexts[1].Trim();
                 }
             }
             this.btnSingle.Checked = false;

@@ -31,7 +31,7 @@ namespace RalneVo.TaltaNo {
             double dMax; 
      
             entry.stOne = string.Empty; 
-            string text = string.Empty; 
+            string stCsvFormat = string.Empty; 
             Color color = Color.Empty; 
  
             // A cell still in edit mode has not yet pushed its text to Value. The edit on the
@@ -382,7 +382,7 @@ namespace RalneVo.TaltaNo {
  
             // Every column adds a ';', even when it is empty, so each name keeps its column
             // position. For example, "Name", "", "Qty" gives "name;;qty;".
-            text = string.Empty; 
+            stCsvFormat = string.Empty; 
             for (nVal = 0; nVal < this.dataPcsv.ColumnCount; nVal++) { 
                 entry.stOne = CadType.CastStFromObj(this.dataPcsv[nVal, 0].Value).Trim(); 
                 if (!string.IsNullOrEmpty(entry.stOne)) { 
@@ -391,14 +391,14 @@ namespace RalneVo.TaltaNo {
                     entry.stOne = entry.stOne.ToLowerInvariant(); 
                     CadStr.TestValidString(ref entry.stOne, (CAD_DATASTR)3, true, false, false, CommonSet.mCharSep); 
                     if (!string.IsNullOrEmpty(entry.stOne)) { 
-                        text += entry.stOne; 
+                        stCsvFormat += entry.stOne; 
                     } 
                 } 
-                text += ";"; 
+                stCsvFormat += ";"; 
             } 
             // This is an ordinal, case-sensitive comparison with the stored format.
-            if (string.Compare(CommonSet.bNest_CSVformat, text) != 0) { 
-                CommonSet.bNest_CSVformat = text; 
+            if (string.Compare(CommonSet.bNest_CSVformat, stCsvFormat) != 0) { 
+                CommonSet.bNest_CSVformat = stCsvFormat; 
                 this.IsOptionsChanged = true; 
             } 
  
