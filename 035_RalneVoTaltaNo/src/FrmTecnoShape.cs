@@ -110,15 +110,15 @@ namespace RalneVo.TaltaNo
 		private void frmTecnoShape_Load(object sender, EventArgs e)
 		{
 			CommonSet.ApplyMessagesToForm(this, true, false);
-			string text = CommonSet.LeggiMessaggio(CommonSet.nIdMessMix, 165, "", false);
+			string caption = CommonSet.LeggiMessaggio(CommonSet.nIdMessMix, 165, "", false);
 			if (this.nType == 121)
 			{
-				text = CommonSet.LeggiMessaggio(CommonSet.nIdMessMix, 159, "", false) + " / " + "М‍ункейп";
+				caption = CommonSet.LeggiMessaggio(CommonSet.nIdMessMix, 159, "", false) + " / " + "М‍ункейп";
 				this.tabControl1.SelectedTabIndex = 1;
 			}
 			else if (this.nType == 122)
 			{
-				text = CommonSet.LeggiMessaggio(CommonSet.nIdMessMix, 159, "", false) + " / " + "ὰψФющ";
+				caption = CommonSet.LeggiMessaggio(CommonSet.nIdMessMix, 159, "", false) + " / " + "ὰψФющ";
 				this.tabControl1.SelectedTabIndex = 2;
 			}
 			else
@@ -128,7 +128,7 @@ namespace RalneVo.TaltaNo
 				this.nType = 120;
 				this.tabControl1.SelectedTabIndex = 0;
 			}
-			base.Text = text;
+			base.Text = caption;
 			this.qeps = CommonSet.EpsilonQuota(this.tecUnit);
 			this.propOneTool.Clear();
 			this.propOneTool.ShowToolBar = false;
@@ -276,12 +276,12 @@ namespace RalneVo.TaltaNo
 				return;
 			}
 			int id = property.Id;
-			double num = CadType.CastToDbl(e.NewValue, 0.0);
+			double newValue = CadType.CastToDbl(e.NewValue, 0.0);
 			if (this.nType == 120)
 			{
 				// A negative value in any cone field cancels the edit before any field is read, so
 				// the derived length is never computed from a negative entry.
-				if (num < 0.0)
+				if (newValue < 0.0)
 				{
 					e.Cancel = true;
 					return;
@@ -289,18 +289,18 @@ namespace RalneVo.TaltaNo
 				// For cone tools every edit re-reads all five inputs, taking the new value from
 				// the event for the field being edited because the control still holds the old
 				// one, then recomputes the derived auxiliary length into the read-only field.
-				this.value_FITOOL = ((id != 1002) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1002]).Value, 0.0, 0.0) : num);
-				this.value_LTOOL = ((id != 109) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[109]).Value, 0.0, 0.0) : num);
-				this.value_ANG1 = ((id != 1015) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1015]).Value, 0.0, 0.0) : num);
-				this.value_RAD1 = ((id != 1010) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1010]).Value, 0.0, 0.0) : num);
-				this.value_RAD2 = ((id != 1011) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1011]).Value, 0.0, 0.0) : num);
+				this.value_FITOOL = ((id != 1002) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1002]).Value, 0.0, 0.0) : newValue);
+				this.value_LTOOL = ((id != 109) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[109]).Value, 0.0, 0.0) : newValue);
+				this.value_ANG1 = ((id != 1015) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1015]).Value, 0.0, 0.0) : newValue);
+				this.value_RAD1 = ((id != 1010) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1010]).Value, 0.0, 0.0) : newValue);
+				this.value_RAD2 = ((id != 1011) ? CadType.CastToDbl(((CadEditBox)this.propOneTool.Properties[1011]).Value, 0.0, 0.0) : newValue);
 				CommonSet.VerificaUtensileCono(this.tecUnit, this.value_FITOOL, this.value_LTOOL, this.value_ANG1, this.value_RAD1, this.value_RAD2, ref this.value_LLAUX);
 				((CadEditBox)this.propOneTool.Properties[112]).Value = this.value_LLAUX;
 				return;
 			}
 			// Tool type 121 accepts negative values here; only the other non-cone type rejects
 			// them, and neither recomputes anything.
-			if (this.nType != 121 && num < 0.0)
+			if (this.nType != 121 && newValue < 0.0)
 			{
 				e.Cancel = true;
 				return;
