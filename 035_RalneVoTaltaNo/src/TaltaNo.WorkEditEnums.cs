@@ -1,5 +1,5 @@
 // Constant holders that the program's files name and no file holds: values from their uses;
-// where no use settles a value it is numbered in name order, as in TaltaNo.Holders2.cs.
+// where no use settles a value it is numbered in name order, as in TaltaNo.EnumHolders.cs.
 using System;
 using RalneVo.CadGeos.v2;
 
