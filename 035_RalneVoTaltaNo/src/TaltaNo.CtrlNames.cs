@@ -93,7 +93,7 @@ namespace RalneVo.TaltaNo
 	/// <summary>Piece attributes read and written through CadPezzo.Get/SetPieceAttribute, by name.</summary>
 	internal static class CAD_PIECEATTR
 	{
-		// 035's name (C7j): the hooked (linked) piece ctrlModel tests, under its own name like the others
+		// 035's name: the hooked (linked) piece ctrlModel tests, under its own name like the others
 		internal const string ATTRIBUTE_HOOKED = "ATTRIBUTE_HOOKED";
 		internal const string DISABLED_DIMS = "DISABLED_DIMS";
 		internal const string DISABLED_EXE = "DISABLED_EXE";

@@ -1,5 +1,5 @@
-// Constant holders that the program's files name and no file holds (generated from their uses, C7 WIP):
-// string keys stand under their own names, list/page ids are numbered in name order; see notes/c7.md.
+// Constant holders that the program's files name and no file holds (worked out from their uses):
+// string keys stand under their own names, list/page ids are numbered in name order.
 
 namespace RalneVo.TaltaNo
 {

@@ -1,4 +1,4 @@
-// Hidden-string keys that CommonSet.32 reads under another holder's name (C7): the key is the hex in
+// Hidden-string keys that CommonSet reads under another holder's name: the key is the hex in
 // the member's name, as for S.A, and reads through TConvert.ToStr.
 namespace RalneVo.TaltaNo
 {
