@@ -22,9 +22,9 @@ namespace RalneVo.TaltaNo
         internal bool _setDim = false;
         internal CAD_PNT3D prgDim;
         internal string stVars = "";
-        string ds = "";
-        string dt = "";
-        bool du = false;
+        string previewFileName = "";
+        string textFileName = "";
+        bool userClosed = false;
 
         private System.ComponentModel.IContainer components;
         private ctrlDraw pbxPreview;
@@ -40,11 +40,11 @@ namespace RalneVo.TaltaNo
         {
             set
             {
-                ds = value;
+                previewFileName = value;
             }
             get
             {
-                return ds;
+                return previewFileName;
             }
         }
 
@@ -52,11 +52,11 @@ namespace RalneVo.TaltaNo
         {
             set
             {
-                dt = value;
+                textFileName = value;
             }
             get
             {
-                return dt;
+                return textFileName;
             }
         }
 
@@ -67,11 +67,11 @@ namespace RalneVo.TaltaNo
         {
             set
             {
-                du = value;
+                userClosed = value;
             }
             get
             {
-                return du;
+                return userClosed;
             }
         }
 
