@@ -79,7 +79,7 @@ namespace RalneVo.TaltaNo
             this.idEditCut,
             this.idEditCopy,
             this.idEditPaste});
-      // the entries CadWork_ParHlpMenu (ctrlData.9) shows or hides, named by their keys
+      // the entries CadWork_ParHlpMenu (ctrlData.ParamMenu.cs) shows or hides, named by their keys
       foreach (string key in new[] { CadStr.PRINEFEN_RECNAMEPATH, CadStr.PRINEFEN_RECNAMERECT, CadStr.PRINEFEN_RECPROPOB, CadStr.PRINEFEN_RECTITLE, CadStr.PRINEFEN_RECOTTIMIZ, CadStr.PRINEFEN_RECLIST })
         this.locMenu.Items.Add(new ToolStripMenuItem(key) { Name = key, Visible = false });
       this.locMenu.Name = "locMenu";

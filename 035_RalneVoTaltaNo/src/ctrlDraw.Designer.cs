@@ -282,7 +282,7 @@ namespace RalneVo.TaltaNo
             this.idEditCut,
             this.idEditCopy,
             this.idEditPaste});
-            // the face paste entries LocMenuEdit_Opening/_ItemClicked (ctrlDraw.18) show and run, named by their keys
+            // the face paste entries LocMenuEdit_Opening/_ItemClicked (ctrlDraw.EditMenu.cs) show and run, named by their keys
             foreach (string key in new[] { kMnuiLocPasteLavFace, kMnuiLocPasteSpecLavFace })
                 this.locMenuEdit.Items.Add(new System.Windows.Forms.ToolStripMenuItem(key) { Name = key, Visible = false });
             this.locMenuEdit.Name = "locMenu";

@@ -1,10 +1,10 @@
 namespace RalneVo.TaltaNo
 {
 	// Names of the drawing's context-menu items (ctrlDraw.Designer.cs) as the menu handlers
-	// (ctrlDraw.18.cs) name them; items the designer does not create keep their own name.
+	// (ctrlDraw.EditMenu.cs) name them; items the designer does not create keep their own name.
 	public partial class ctrlDraw
 	{
-		// Backing fields of ctrlDraw.2's properties (IsOuterControl, EnableMenu, EnableMenuEx, DrawFittives,
+		// Backing fields of ctrlDraw.PropertiesAndSetup.cs's properties (IsOuterControl, EnableMenu, EnableMenuEx, DrawFittives,
 		// DrawSurfaces, SelectedList, MessageGLError); the surfaces and fictitious faces are drawn unless turned off.
 		private bool bv, bw, bx, bz = true, ca = true;
 		private string cb = string.Empty, cd = string.Empty;

@@ -1,5 +1,5 @@
-// ctrlGeo's copy of geometry rows (C7, c7e): AddToClipboad writes a grid row in the form
-// GetFromClipboad (ctrlGeo.6) reads back: '§'-separated fields "N#row", "C-name", "C!" ...
+// ctrlGeo's copy of geometry rows: AddToClipboad writes a grid row in the form
+// GetFromClipboad (ctrlGeo.RowUpdate.cs) reads back: '§'-separated fields "N#row", "C-name", "C!" ...
 using RalneVo.CadGeos.v2;
 
 namespace RalneVo.TaltaNo
@@ -23,7 +23,7 @@ namespace RalneVo.TaltaNo
 	}
 
 	/// <summary>The geometry page's texts of another version: surface rows kept with "&lt;CR&gt;" for
-	/// line ends (as ctrlGeo.2 reads them), ';' round each material id, the program's title.</summary>
+	/// line ends (as ctrlGeo.MenuCommands.cs reads them), ';' round each material id, the program's title.</summary>
 	internal static class EditState
 	{
 		internal static class Strings

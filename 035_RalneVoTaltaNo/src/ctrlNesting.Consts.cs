@@ -1,7 +1,7 @@
 namespace RalneVo.TaltaNo
 {
 	// Names the nesting page uses that no file declares: the sheet grid's columns (by the
-	// designer's order in CtrlNesting.2.Designer.cs) and the option words it hands to the piece
+	// designer's order in ctrlNesting.Layout.Designer.cs) and the option words it hands to the piece
 	// engine. The option words follow the form of those written in the code itself ("/AUTOFLIP",
 	// "/tscut=", "/SCALE="): "/" and the word, with "=" where a value follows.
 	public partial class ctrlNesting

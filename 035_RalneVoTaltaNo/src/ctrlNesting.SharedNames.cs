@@ -3,8 +3,8 @@ using RalneVo.ClsSquare;
 
 namespace RalneVo.TaltaNo
 {
-	// Names the nesting page (ctrlNesting.5/.6/.8/.3), the program list (ctrlAscii) and the sheet
-	// page (ctrlSheet.2) use that no file declares. Words handed to the piece engine and looked up
+	// Names the nesting page (ctrlNesting.PartsGridEdit/.PartsGridEvents/.ToolbarCommands/.TempShapes), the program list (ctrlAscii) and the sheet
+	// page (ctrlSheet.SheetPrograms) use that no file declares. Words handed to the piece engine and looked up
 	// in its answers carry their own name, as the other holders of this program do; separators
 	// are those the code splits with elsewhere (";" in SbufToOneField, "," between a setting's
 	// name and value as 027 writes them).
