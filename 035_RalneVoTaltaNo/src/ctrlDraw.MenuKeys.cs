@@ -6,8 +6,8 @@ namespace RalneVo.TaltaNo
 	{
 		// Backing fields of ctrlDraw.PropertiesAndSetup.cs's properties (IsOuterControl, EnableMenu, EnableMenuEx, DrawFittives,
 		// DrawSurfaces, SelectedList, MessageGLError); the surfaces and fictitious faces are drawn unless turned off.
-		private bool bv, bw, bx, bz = true, ca = true;
-		private string cb = string.Empty, cd = string.Empty;
+		private bool mIsOuterControl, mEnableMenu, mEnableMenuEx, mDrawFittives = true, mDrawSurfaces = true;
+		private string mSelectedList = string.Empty, mMessageGLError = string.Empty;
 
 		private const long vbLongZero = 0L;
 		/// <summary>Items whose name starts so open a group of the edit menu.</summary>

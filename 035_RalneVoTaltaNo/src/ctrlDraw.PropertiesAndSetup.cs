@@ -48,8 +48,8 @@ namespace RalneVo.TaltaNo
 		[Browsable(false)]
 		internal bool IsOuterControl
 		{
-			get { return bv; }
-			set { bv = value; }
+			get { return mIsOuterControl; }
+			set { mIsOuterControl = value; }
 		}
 
 		[Browsable(false)]
@@ -159,14 +159,14 @@ namespace RalneVo.TaltaNo
 
 		public bool EnableMenu
 		{
-			get { return bw; }
-			set { bw = value; }
+			get { return mEnableMenu; }
+			set { mEnableMenu = value; }
 		}
 
 		public bool EnableMenuEx
 		{
-			get { return bx; }
-			set { bx = value; }
+			get { return mEnableMenuEx; }
+			set { mEnableMenuEx = value; }
 		}
 
 		public bool TabsVisible
@@ -178,15 +178,15 @@ namespace RalneVo.TaltaNo
 		[Browsable(false)]
 		internal bool DrawFittives
 		{
-			get { return bz; }
-			set { bz = value; }
+			get { return mDrawFittives; }
+			set { mDrawFittives = value; }
 		}
 
 		[Browsable(false)]
 		internal bool DrawSurfaces
 		{
-			get { return ca; }
-			set { ca = value; }
+			get { return mDrawSurfaces; }
+			set { mDrawSurfaces = value; }
 		}
 
 		[Browsable(false)]
@@ -210,8 +210,8 @@ namespace RalneVo.TaltaNo
 		[Browsable(false)]
 		internal string SelectedList
 		{
-			get { return cb; }
-			private set { cb = value; }
+			get { return mSelectedList; }
+			private set { mSelectedList = value; }
 		}
 
 		[Browsable(false)]
@@ -236,8 +236,8 @@ namespace RalneVo.TaltaNo
 		[Browsable(false)]
 		internal string MessageGLError
 		{
-			get { return cd; }
-			private set { cd = value; }
+			get { return mMessageGLError; }
+			private set { mMessageGLError = value; }
 		}
 		#endregion
 
