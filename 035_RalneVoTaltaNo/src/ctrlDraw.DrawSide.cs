@@ -55,7 +55,7 @@ namespace RalneVo
               }
               // toglie "gruppi" di tutti i lati (risolve problemi doping "rapidi" 
               // view opa)
-              if ( nSide == 0 && (short)AttivaVista == (short)MODE_DRAW.DRAW_OPT ) {
+              if ( nSide == 0 && AttivaVista == MODE_DRAW.DRAW_OPT ) {
                 // The free side range 101..500 is cleared first, and then only the sides that
                 // SidesNumbers and IsValidSide still report are added back. Without this, groups
                 // left over from an earlier fast view would stay on the panel.
@@ -125,8 +125,8 @@ namespace RalneVo
           mFaceMaster = false;                          // no check faccia doppi pezzi
           // The reference and logic side modes apply only in the optimisation view, and only when
           // both the view option and the piece flag are on.
-          mIsSideRf = (((short)AttivaVista != (short)MODE_DRAW.DRAW_OPT) || !CommonSet.mViewRf || !myPiece.IsActiveRf) ? false : true;
-          mIsSideIf = (((short)AttivaVista != (short)MODE_DRAW.DRAW_OPT) || !CommonSet.mViewIf || !myPiece.IsActiveLogic) ? false : true;
+          mIsSideRf = ((AttivaVista != MODE_DRAW.DRAW_OPT) || !CommonSet.mViewRf || !myPiece.IsActiveRf) ? false : true;
+          mIsSideIf = ((AttivaVista != MODE_DRAW.DRAW_OPT) || !CommonSet.mViewIf || !myPiece.IsActiveLogic) ? false : true;
           // Field-value colouring applies only to typical pieces that have a positive maximum
           // field value.
           bColRf = ((prgTipo == CAD_PIECETYPE.PEZZOTIPICO) && (CommonSet.mFieldV.nValMax > 0));
@@ -404,7 +404,7 @@ namespace RalneVo
                   if ( (stcLav.nTipo != enTipoLav.T_PRE || CommonSet.IsInRange(stcLav.nCode, 1, 1000, true, true)) || (nSide != 0 && stcLav.nCode == 2020) ) {
 
                     bool bThis = true;  // inz anche per opt es. nascondi vite
-                    if ( (short)AttivaVista == (short)MODE_DRAW.DRAW_OPT ) {
+                    if ( AttivaVista == MODE_DRAW.DRAW_OPT ) {
                       if ( bSetupHide && stcLav.nTipo != enTipoLav.T_CAV ) continue;
                       // The first hidden setup operation hides every following operation until a
                       // cavity operation (T_CAV) or a hook state of 0 clears bSetupHide. Points

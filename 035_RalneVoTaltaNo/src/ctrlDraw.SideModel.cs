@@ -18,7 +18,7 @@ namespace RalneVo.TaltaNo
         internal void CursorAtActualLav(short nSide, ref string stAddedInfo)
         {
             stAddedInfo = string.Empty;
-            if ((((short)AttivaVista != (short)MODE_DRAW.DRAW_GEO) || (!myPiece.IsPiece)))
+            if (((AttivaVista != MODE_DRAW.DRAW_GEO) || (!myPiece.IsPiece)))
                 return;
 
             short numSide = nSide; short numV = 0;
@@ -55,7 +55,7 @@ namespace RalneVo.TaltaNo
             bool bShowItem = true;
             strP0.PntReset();
             myPiece.GeoPappLav(ref strP0);
-            if ((((short)AttivaVista == (short)MODE_DRAW.DRAW_GEO) && (CommonSet.mViewRf && (myPiece.IsActiveRf && (!CommonSet.mViewPrgProfile)))))
+            if (((AttivaVista == MODE_DRAW.DRAW_GEO) && (CommonSet.mViewRf && (myPiece.IsActiveRf && (!CommonSet.mViewPrgProfile)))))
             {
                 // With the reference frame shown, these operation types are marked at their end
                 // point from GeoPendLav, when that call returns 0.

@@ -350,7 +350,7 @@ namespace RalneVo.TaltaNo
 				if (num >= 0 && this.dataPrg.CurrentCell != null && this.dataPrg.EditingControl != null)
 				{
 					this.dataPrg[this.dataPrg.CurrentCell.ColumnIndex, this.dataPrg.CurrentCell.RowIndex].Value = this.lstEdges.Items[num];
-					((TextBoxDropDown)(object)this.dataPrg.EditingControl).CloseDropDown();
+					((TextBoxDropDown)this.dataPrg.EditingControl).CloseDropDown();
 				}
 				this.dataPrg.EndEdit();
 			}
