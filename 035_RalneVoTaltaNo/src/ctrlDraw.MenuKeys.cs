@@ -4,8 +4,8 @@ namespace RalneVo.TaltaNo
 	// (ctrlDraw.EditMenu.cs) name them; items the designer does not create keep their own name.
 	public partial class ctrlDraw
 	{
-		// Backing fields of ctrlDraw.PropertiesAndSetup.cs's properties (IsOuterControl, EnableMenu, EnableMenuEx, DrawFittives,
-		// DrawSurfaces, SelectedList, MessageGLError); the surfaces and fictitious faces are drawn unless turned off.
+		// Backing fields of the properties of the same names (ctrlDraw.PropertiesAndSetup.cs);
+		// the surfaces and fictitious faces are drawn unless turned off.
 		private bool mIsOuterControl, mEnableMenu, mEnableMenuEx, mDrawFittives = true, mDrawSurfaces = true;
 		private string mSelectedList = string.Empty, mMessageGLError = string.Empty;
 
