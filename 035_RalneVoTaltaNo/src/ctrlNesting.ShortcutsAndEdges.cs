@@ -20,8 +20,8 @@ namespace RalneVo.TaltaNo
 			{
 				return false;
 			}
-			bool flag = false;
-			string text = "";
+			bool pasteAllowed = false;
+			string clipText = "";
 			int selectedTabIndex = this.tabSheet.SelectedTabIndex;
 			if (selectedTabIndex == 2)
 			{
@@ -44,24 +44,23 @@ namespace RalneVo.TaltaNo
 					}
 					else if (shortCut == eShortcut.CtrlV)
 					{
-						bool flag2 = CommonSet.IsClipValid(0);
-						if (flag2)
+						if (CommonSet.IsClipValid(0))
 						{
-							text = Clipboard.GetText();
+							clipText = Clipboard.GetText();
 						}
-						if (!string.IsNullOrEmpty(text))
+						if (!string.IsNullOrEmpty(clipText))
 						{
 							// Ids 20 and 21 accept any clipboard text. The other ids accept only
 							// text that CadType.IsNumeric allows with false.
 							if (currentProperty.Id == 20 || currentProperty.Id == 21)
 							{
-								flag = true;
+								pasteAllowed = true;
 							}
-							else if (CadType.IsNumeric(text, false))
+							else if (CadType.IsNumeric(clipText, false))
 							{
-								flag = true;
+								pasteAllowed = true;
 							}
-							if (flag)
+							if (pasteAllowed)
 							{
 								((CadEditBox)currentProperty).Paste();
 							}
@@ -80,15 +79,15 @@ namespace RalneVo.TaltaNo
 				{
 					TextBox textBox = null;
 					string text2 = "";
-					int num = 0;
+					int columnIndex = 0;
 					if (selectedTabIndex == 0)
 					{
 						if (this.dataPrg.CurrentCell == null || this.dataPrg.Columns[this.dataPrg.CurrentCell.ColumnIndex].ReadOnly)
 						{
 							return false;
 						}
-						num = this.dataPrg.CurrentCell.ColumnIndex;
-						text2 = this.dataPrg.Columns[num].Name;
+						columnIndex = this.dataPrg.CurrentCell.ColumnIndex;
+						text2 = this.dataPrg.Columns[columnIndex].Name;
 						// These columns never take text shortcuts, even when they are not
 						// read-only.
 						if (text2 == "dnIcon" || text2 == "dnColorR")
@@ -97,7 +96,7 @@ namespace RalneVo.TaltaNo
 						}
 						// The column's type name, not its name, decides which clipboard text a
 						// paste may insert.
-						text2 = this.dataPrg.Columns[num].GetType().Name;
+						text2 = this.dataPrg.Columns[columnIndex].GetType().Name;
 						textBox = (this.dataPrg.EditingControl as TextBox);
 					}
 					else
@@ -106,13 +105,13 @@ namespace RalneVo.TaltaNo
 						{
 							return false;
 						}
-						num = this.dataSheet.CurrentCell.ColumnIndex;
-						text2 = this.dataSheet.Columns[num].Name;
+						columnIndex = this.dataSheet.CurrentCell.ColumnIndex;
+						text2 = this.dataSheet.Columns[columnIndex].Name;
 						if (text2 == "dnpShare" || text2 == "dnpDone")
 						{
 							return false;
 						}
-						text2 = this.dataSheet.Columns[num].GetType().Name;
+						text2 = this.dataSheet.Columns[columnIndex].GetType().Name;
 						textBox = (this.dataSheet.EditingControl as TextBox);
 					}
 					// With no TextBox editor the cell is not being edited, so the shortcut is left
@@ -129,32 +128,31 @@ namespace RalneVo.TaltaNo
 						}
 						else if (shortCut == eShortcut.CtrlV)
 						{
-							bool flag2 = CommonSet.IsClipValid(0);
-							if (flag2)
+							if (CommonSet.IsClipValid(0))
 							{
-								text = Clipboard.GetText();
+								clipText = Clipboard.GetText();
 							}
-							if (!string.IsNullOrEmpty(text))
+							if (!string.IsNullOrEmpty(clipText))
 							{
 								// Text and dropdown columns take any text. Numeric columns call
 								// IsNumeric with false, and double columns call it with true.
 								if (text2 == "DataGridViewTextBoxColumn" || text2 == "DataGridViewTxbDropdownColumn")
 								{
-									flag = true;
+									pasteAllowed = true;
 								}
 								else if (text2 == "DataGridViewNumericInputColumn")
 								{
-									if (CadType.IsNumeric(text, false))
+									if (CadType.IsNumeric(clipText, false))
 									{
-										flag = true;
+										pasteAllowed = true;
 									}
 								}
-								else if (text2 == "DataGridViewDoubleInputColumn" && CadType.IsNumeric(text, true))
+								else if (text2 == "DataGridViewDoubleInputColumn" && CadType.IsNumeric(clipText, true))
 								{
-									flag = true;
+									pasteAllowed = true;
 								}
 							}
-							if (flag)
+							if (pasteAllowed)
 							{
 								textBox.Paste();
 							}
@@ -197,75 +195,75 @@ namespace RalneVo.TaltaNo
 				{
 					// Centres the icon. For example, an 80 px header with a 16 px image puts the
 					// icon at Left + 32.
-					int num = e.CellBounds.Left + (int)(((float)e.CellBounds.Width - (float)this.imageList1.ImageSize.Width) * 0.5f);
-					int num2 = e.CellBounds.Top + (int)(((float)e.CellBounds.Height - (float)this.imageList1.ImageSize.Height) * 0.5f);
-					string text = string.Empty;
+					int iconX = e.CellBounds.Left + (int)(((float)e.CellBounds.Width - (float)this.imageList1.ImageSize.Width) * 0.5f);
+					int iconY = e.CellBounds.Top + (int)(((float)e.CellBounds.Height - (float)this.imageList1.ImageSize.Height) * 0.5f);
+					string imageKey = string.Empty;
 					string name;
 					switch (name = this.dataPrg.Columns[e.ColumnIndex].Name)
 					{
 					case "dnName":
-						text = "pc_panel";
+						imageKey = "pc_panel";
 						break;
 					case "dnPath":
-						text = "landscape1";
+						imageKey = "landscape1";
 						break;
 					case "dnFitAll":
-						text = "dnFitAll";
+						imageKey = "dnFitAll";
 						break;
 					case "dnOrigin":
-						text = "arrow_right";
+						imageKey = "arrow_right";
 						break;
 					case "dnGaps":
-						text = "dnGaps";
+						imageKey = "dnGaps";
 						break;
 					case "dnEnds":
-						text = "dnEnds";
+						imageKey = "dnEnds";
 						break;
 					case "dnStudPitch":
-						text = "dnStudPitch";
+						imageKey = "dnStudPitch";
 						break;
 					case "dnStudSub":
-						text = "dnStudSub";
+						imageKey = "dnStudSub";
 						break;
 					case "dnOrigMargin":
-						text = "dnOrigMargin";
+						imageKey = "dnOrigMargin";
 						break;
 					case "dnScrapOffset":
-						text = "dnScrapOffset";
+						imageKey = "dnScrapOffset";
 						break;
 					case "dnFitMove":
-						text = "dnFitMove";
+						imageKey = "dnFitMove";
 						break;
 					case "dnFitTurn":
-						text = "dnFitTurn";
+						imageKey = "dnFitTurn";
 						break;
 					case "dnFitZoom":
-						text = "dnFitZoom";
+						imageKey = "dnFitZoom";
 						break;
 					case "dnPriority3":
-						text = "dnPriority3";
+						imageKey = "dnPriority3";
 						break;
 					case "dnPriority2":
-						text = "dnPriority2";
+						imageKey = "dnPriority2";
 						break;
 					case "dnPriority1":
-						text = "dnPriority1";
+						imageKey = "dnPriority1";
 						break;
 					case "dnPledge":
-						text = "lock";
+						imageKey = "lock";
 						break;
 					case "dnTimes":
-						text = "time";
+						imageKey = "time";
 						break;
 					case "dnColorR":
-						text = "contour";
+						imageKey = "contour";
 						break;
 					}
 					// Columns with no icon mapped here fall through to the grid's default header
 					// painting.
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(imageKey))
 					{
-						e.Graphics.DrawImage(this.imageList1.Images[text], new Point(num, num2));
+						e.Graphics.DrawImage(this.imageList1.Images[imageKey], new Point(iconX, iconY));
 						e.Handled = true;
 						return;
 					}
@@ -282,11 +280,11 @@ namespace RalneVo.TaltaNo
 					{
 						// The Tag holds an OLE colour value. A missing or unconvertible Tag gives
 						// -1, which draws "//" instead of a swatch.
-						int num3 = CadType.CastToInt(this.dataPrg["dnColorR", e.RowIndex].Tag, -1);
-						if (num3 >= 0)
+						int oleColor = CadType.CastToInt(this.dataPrg["dnColorR", e.RowIndex].Tag, -1);
+						if (oleColor >= 0)
 						{
 							brush2.Dispose();
-							brush2 = new SolidBrush(ColorTranslator.FromOle(num3));
+							brush2 = new SolidBrush(ColorTranslator.FromOle(oleColor));
 							e.Graphics.FillRectangle(brush2, e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 2, e.CellBounds.Height - 2);
 						}
 						else
@@ -316,40 +314,40 @@ namespace RalneVo.TaltaNo
 			{
 				return;
 			}
-			string text = CadType.CastStFromObj(this.dataPrg[this.dataPrg.CurrentCell.ColumnIndex, this.dataPrg.CurrentCell.RowIndex].Value);
+			string cellText = CadType.CastStFromObj(this.dataPrg[this.dataPrg.CurrentCell.ColumnIndex, this.dataPrg.CurrentCell.RowIndex].Value);
 			// The first item is the fallback. This assumes the list is never empty.
 			this.lstEdges.SelectedIndex = 0;
-			int num = -1;
-			if (!string.IsNullOrEmpty(text))
+			int matchIndex = -1;
+			if (!string.IsNullOrEmpty(cellText))
 			{
-				int num2 = 0;
+				int index = 0;
 				foreach (object current in this.lstEdges.Items)
 				{
 					// The match ignores case, and only the first matching item is used.
-					if (string.Compare((string)current, text, StringComparison.CurrentCultureIgnoreCase) == 0)
+					if (string.Compare((string)current, cellText, StringComparison.CurrentCultureIgnoreCase) == 0)
 					{
-						num = num2;
+						matchIndex = index;
 						break;
 					}
-					num2++;
+					index++;
 				}
 			}
-			if (num >= 0)
+			if (matchIndex >= 0)
 			{
-				this.lstEdges.SelectedIndex = num;
+				this.lstEdges.SelectedIndex = matchIndex;
 			}
 		}
 
 		private void LstEdges_DoubleClick(object sender, EventArgs e)
 		{
-			int num = this.lstEdges.SelectedIndex;
+			int selected = this.lstEdges.SelectedIndex;
 			try
 			{
 				// The value is written only while an editor is open. EndEdit still runs either
 				// way.
-				if (num >= 0 && this.dataPrg.CurrentCell != null && this.dataPrg.EditingControl != null)
+				if (selected >= 0 && this.dataPrg.CurrentCell != null && this.dataPrg.EditingControl != null)
 				{
-					this.dataPrg[this.dataPrg.CurrentCell.ColumnIndex, this.dataPrg.CurrentCell.RowIndex].Value = this.lstEdges.Items[num];
+					this.dataPrg[this.dataPrg.CurrentCell.ColumnIndex, this.dataPrg.CurrentCell.RowIndex].Value = this.lstEdges.Items[selected];
 					((TextBoxDropDown)this.dataPrg.EditingControl).CloseDropDown();
 				}
 				this.dataPrg.EndEdit();
