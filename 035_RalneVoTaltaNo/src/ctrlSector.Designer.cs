@@ -344,16 +344,14 @@ namespace RalneVo.TaltaNo
             this.superTooltipEdit.HideTooltip();
             int ColumnIndex = this.cstTable.CurrentCell.ColumnIndex;
             CAD_PIECEFUNZ eFunzione = CAD_PIECEFUNZ.FUNZ_FIL;
-            Point ptScreen = new Point((int)this.locMenuHelp.Left, (int)this.locMenuHelp.Top);
+            Point ptScreen = new Point(this.locMenuHelp.Left, this.locMenuHelp.Top);
             string textEdit = txt.Text;
             int nSelStart = txt.SelectionStart;
             int nSelLength = txt.SelectionLength;
             string name;
             if ((name = e.ClickedItem.Name) == "parWordParC")
             {
-                bool flag = false;
-                flag = CommonSet.CommonParWord(this, eFunzione, textEdit, nSelStart, nSelLength, ref textEdit, ref this.StrToolTip, ptScreen, false);
-                if (flag)
+                if (CommonSet.CommonParWord(this, eFunzione, textEdit, nSelStart, nSelLength, ref textEdit, ref this.StrToolTip, ptScreen, false))
                 {
                     txt.Text = textEdit;
                     if (!string.IsNullOrEmpty(this.StrToolTip))
@@ -367,27 +365,21 @@ namespace RalneVo.TaltaNo
             }
             else if (name == "parWordVarCad")
             {
-                bool flag = false;
-                flag = CommonSet.CommonParVars(this, eFunzione, enEdiVariable.EDIVAR_DEFAULT, textEdit, nSelStart, nSelLength, ref textEdit, ptScreen, false);
-                if (flag)
+                if (CommonSet.CommonParVars(this, eFunzione, enEdiVariable.EDIVAR_DEFAULT, textEdit, nSelStart, nSelLength, ref textEdit, ptScreen, false))
                 {
                     txt.Text = textEdit;
                 }
             }
             else if (name == "parWordGlobal")
             {
-                bool flag = false;
-                flag = CommonSet.CommonParGlobal(this, textEdit, nSelStart, nSelLength, ref textEdit, ptScreen, false);
-                if (flag)
+                if (CommonSet.CommonParGlobal(this, textEdit, nSelStart, nSelLength, ref textEdit, ptScreen, false))
                 {
                     txt.Text = textEdit;
                 }
             }
             else if (name == "parWordTecno")
             {
-                bool flag = false;
-                flag = CommonSet.CommonParTecno(this, textEdit, nSelStart, nSelLength, ref textEdit);
-                if (flag)
+                if (CommonSet.CommonParTecno(this, textEdit, nSelStart, nSelLength, ref textEdit))
                 {
                     txt.Text = textEdit;
                 }
@@ -425,25 +417,25 @@ namespace RalneVo.TaltaNo
             {
                 if (CommonSet.IsClipValid(0))
                 {
-                    bool flag = false;
+                    bool validClip = false;
                     string ClipString = Clipboard.GetText();
                     if (this.columnTipo[ColumnIndex] == CommonSet.TIPO_CUSTSET.SETTIPO_INTEGER)
                     {
-                        flag = CommonSet.TestValidString(ref ClipString, true);
+                        validClip = CommonSet.TestValidString(ref ClipString, true);
                     }
                     else if (this.columnTipo[ColumnIndex] == CommonSet.TIPO_CUSTSET.SETTIPO_DOUBLE)
                     {
-                        flag = CommonSet.TestValidString(ref ClipString, false);
+                        validClip = CommonSet.TestValidString(ref ClipString, false);
                     }
                     else if (this.columnTipo[ColumnIndex] == CommonSet.TIPO_CUSTSET.SETTIPO_PAR)
                     {
-                        flag = CommonSet.TestValidString(ref ClipString, CAD_DATASTR.DATASTR_PAR, true, false, false);
+                        validClip = CommonSet.TestValidString(ref ClipString, CAD_DATASTR.DATASTR_PAR, true, false, false);
                     }
                     else if (this.columnTipo[ColumnIndex] == CommonSet.TIPO_CUSTSET.SETTIPO_STRING)
                     {
-                        flag = CommonSet.TestValidString(ref ClipString, CAD_DATASTR.DATASTR_STRING, true, true, true);
+                        validClip = CommonSet.TestValidString(ref ClipString, CAD_DATASTR.DATASTR_STRING, true, true, true);
                     }
-                    if (flag)
+                    if (validClip)
                     {
                         txt.Paste();
                     }
