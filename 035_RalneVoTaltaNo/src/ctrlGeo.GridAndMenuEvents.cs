@@ -243,7 +243,7 @@ namespace RalneVo.TaltaNo
 				this.superTooltipEdit.HideTooltip();
 				// Every column except colStPnt counts as a parameter field for the word/parameter
 				// menu setup.
-				bool flag = this.dataGeos.Columns[this.dataGeos.CurrentCell.ColumnIndex].Name != "colStPnt";
+				bool isParamField = this.dataGeos.Columns[this.dataGeos.CurrentCell.ColumnIndex].Name != "colStPnt";
 				try
 				{
 					TextBox textBox = this.dataGeos.EditingControl as TextBox;
@@ -252,7 +252,7 @@ namespace RalneVo.TaltaNo
 						// Parameter help is offered only when the text is empty or not a plain
 						// number.
 						bool flag2 = !string.IsNullOrEmpty(CadType.CastStFromObj(textBox.Text)) && !CadType.IsNumeric(CadType.CastStFromObj(textBox.Text), false);
-						CommonSet.CommonEnableWordParam(ref this.locMenuHelp, CAD_PIECEFUNZ.CFZ_NONE, enEdiVariable.ENEDI_NONE, flag, true, !flag2);
+						CommonSet.CommonEnableWordParam(ref this.locMenuHelp, CAD_PIECEFUNZ.CFZ_NONE, enEdiVariable.ENEDI_NONE, isParamField, true, !flag2);
 						flag2 = !string.IsNullOrEmpty(CadType.CastStFromObj(textBox.Text));
 						// Cut and copy are shown only when some text is selected.
 						if (flag2 && textBox.SelectionLength == 0)
