@@ -51,7 +51,7 @@ namespace RalneVo
               if ( !bKeepWorks ) {
                 // Side 0 stores its works under face 1000, so the removal is keyed by 1000
                 // whenever nSide is 0.
-                locPanel.RemoveWorkByFace(nSide != 0 ? nSide : (short)1000);
+                locPanel.RemoveWorkByFace(nSide != 0 ? nSide : CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0);
               }
               // toglie "gruppi" di tutti i lati (risolve problemi doping "rapidi" 
               // view opa)
@@ -732,7 +732,7 @@ namespace RalneVo
 
 
           // pulizia faccia se errore CAD
-          if ( IsGLError ) locPanel.RemoveWorkByFace(nSide != 0 ? nSide : (short)1000);
+          if ( IsGLError ) locPanel.RemoveWorkByFace(nSide != 0 ? nSide : CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0);
 
           // ripristina attuale se modo OPA
           if ( AttivaPiece == 0 ) {

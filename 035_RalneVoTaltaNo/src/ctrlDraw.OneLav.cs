@@ -17,7 +17,7 @@ namespace RalneVo.TaltaNo
 		private RalneVo.CadPanelDraw.v2.enError DrawOneLav(short nGiu, short nSide, short n2)
 		{
 			CAD_PNT3D pI = new CAD_PNT3D(), pF = new CAD_PNT3D(), pC = new CAD_PNT3D();
-			short face = nSide != 0 ? nSide : (short)1000;
+			short face = nSide != 0 ? nSide : CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0;
 			Color color = ColoreLav(n2, stcLav.nCode, stcLav.nTipo);
 
 			if (myPiece.GeoPiniLav(0, 0, ref pI) != 0)

@@ -445,7 +445,7 @@ namespace RalneVo.TaltaNo
             //AGGIORNA CONTROLLO 3D
             if (string.IsNullOrEmpty(stLNames))
             {
-                this.locPanel.DeselectWorkByFace(CommonSet.IsFaceSIDE0 ? (short)1000 : CommonSet.mActualFace);
+                this.locPanel.DeselectWorkByFace(CommonSet.IsFaceSIDE0 ? RalneVo.CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : CommonSet.mActualFace);
             }
             else
             {
@@ -453,7 +453,7 @@ namespace RalneVo.TaltaNo
                 // works redraw the whole side instead of using SelectWorkList.
                 this.SelectedList = stLNames.StartsWith(CommonSet.cCAD_OBJ_WRFAS_TASKMACH) ? CommonSet.cCAD_OBJ_WRFAS_TASKMACH : CommonSet.cCAD_OBJ_WRCON_VETTFAC;
                 if (!stLNames.StartsWith(CommonSet.cCAD_OBJ_WRCON_VETTFAC))
-                    this.locPanel.SelectWorkList(CommonSet.IsFaceSIDE0 ? (short)1000 : CommonSet.mActualFace, stLNames, false);
+                    this.locPanel.SelectWorkList(CommonSet.IsFaceSIDE0 ? RalneVo.CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : CommonSet.mActualFace, stLNames, false);
                 else
                 {
                     this.locPanel.BeginUpdate();

@@ -405,7 +405,7 @@ namespace RalneVo.TaltaNo
 								// An empty work list means nothing remains selected on the face,
 								// so the panel clears its selection; face 0 maps to 1000.
 								if (string.IsNullOrEmpty(stListWork))
-									locPanel.DeselectWorkByFace(CommonSet.mActualFace == 0 ? (short)1000 : CommonSet.mActualFace);
+									locPanel.DeselectWorkByFace(CommonSet.mActualFace == 0 ? CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : CommonSet.mActualFace);
 								else
 								{
 									// The leading character of the list decides the mode; lists
@@ -415,7 +415,7 @@ namespace RalneVo.TaltaNo
 									if (!stListWork.StartsWith("1"))
 										locPanel.SelectWorkList
 										(
-											CommonSet.IsFaceSIDE0 ? (short)1000 : CommonSet.mActualFace,
+											CommonSet.IsFaceSIDE0 ? CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : CommonSet.mActualFace,
 											stListWork, false
 										);
 									else
@@ -456,7 +456,7 @@ namespace RalneVo.TaltaNo
 								{
 									CommonSet.mViewSelect = false;
 									locPanel.BeginUpdate();
-									locPanel.DeselectWorkByFace(CommonSet.IsFaceSIDE0 ? (short)1000 : CommonSet.mActualFace);
+									locPanel.DeselectWorkByFace(CommonSet.IsFaceSIDE0 ? CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : CommonSet.mActualFace);
 									locPanel.ShowOnlySelected = false;
 									locPanel.EndUpdate();
 								}

@@ -159,7 +159,7 @@ namespace RalneVo.TaltaNo
                     DrawSideModel();
                 }
                 // Face 0 is mapped to 1000, the same value used below for the side-0 view.
-                locPanel.ActualFace = actSide == 0 ? (short)1000 : actSide;
+                locPanel.ActualFace = actSide == 0 ? CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : actSide;
             }
 
             //Find Work Changes
@@ -202,7 +202,7 @@ namespace RalneVo.TaltaNo
                 } else {
                     locPanel.SetStateWorkByFace(1000, enWorkState.Show2Work, false, CommonSet.mViewShow ? enWorkState.Show : enWorkState.Hide, !CommonSet.mViewSides, CommonSet.enViewLinked);
                 }
-                locPanel.ActiveWorkActual(CommonSet.IsFaceSIDE0 ? (short)1000 : CommonSet.mActualFace, 0, 0, 0, 0, -1);
+                locPanel.ActiveWorkActual(CommonSet.IsFaceSIDE0 ? CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0 : CommonSet.mActualFace, 0, 0, 0, 0, -1);
                 
                 locPanel.EndUpdate();
             }

@@ -29,7 +29,7 @@ namespace RalneVo.TaltaNo
             {
                 locPanel.BeginUpdate();
                 if (((CommonSet.mViewQuoteWork && (!CommonSet.mViewNesting))))
-                    locPanel.RemoveWork2Key((nSide != 0 ? nSide : (short)1000), 2);
+                    locPanel.RemoveWork2Key((nSide != 0 ? nSide : CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0), 2);
                 if ((nSide != 0))
                     locPanel.ActiveWorkActual(nSide, 0d, 0d, 0d, 0, -1);
                 else
@@ -126,7 +126,7 @@ namespace RalneVo.TaltaNo
 
             string stT = string.Empty;
             if (((CommonSet.mViewQuoteWork || CommonSet.mViewNesting)))
-                locPanel.RemoveWork2Key((nSide != 0 ? nSide : (short)1000), 2);
+                locPanel.RemoveWork2Key((nSide != 0 ? nSide : CadPanelDraw.v2.CadPanelDraw.FACE_SIDE0), 2);
 
             // In nesting view a sub-nest line whose description starts with "#ID:<row>" (up to the
             // first ';') draws extra margin strips around that nested item, then returns.
