@@ -42,24 +42,24 @@ public class Utilities
     /// </summary>
     public static char[] ConvertDecToBin(int e, short f)
     {
-        string text = string.Empty;
-        string text2 = Convert.ToString(e, 2);
+        string reversed = string.Empty;
+        string binary = Convert.ToString(e, 2);
         if (f > 0)
         {
-            if (f < text2.Length)
+            if (f < binary.Length)
             {
-                text2 = text2.Substring(text2.Length - f);
+                binary = binary.Substring(binary.Length - f);
             }
-            else if (f > text2.Length)
+            else if (f > binary.Length)
             {
-                text2 = ((e >= 0) ? text2.PadLeft(f, '0') : text2.PadLeft(f, '1'));
+                binary = ((e >= 0) ? binary.PadLeft(f, '0') : binary.PadLeft(f, '1'));
             }
         }
-        for (int num = text2.Length - 1; num >= 0; num--)
+        for (int num = binary.Length - 1; num >= 0; num--)
         {
-            text += text2[num];
+            reversed += binary[num];
         }
-        return text.ToCharArray();
+        return reversed.ToCharArray();
     }
 
     /// <summary>
@@ -111,31 +111,31 @@ public class Utilities
     public static string ConvertiTempo(double e, int f)
     {
         string result = string.Empty;
-        double num = 0.0;
-        int num2 = 0;
-        int num3 = 0;
-        int num4 = 0;
-        string text = string.Empty;
-        num4 = (int)(e / 86400.0);
-        num3 = (int)(e - (double)((long)num4 * 86400L)) / 3600;
-        num2 = (int)(e - (double)((long)num4 * 86400L) - (double)((long)num3 * 3600L)) / 60;
-        num = e - (double)((long)num4 * 86400L) - (double)((long)num3 * 3600L) - (double)((long)num2 * 60L);
-        text = ((f != 0) ? (Math.Round(num, f) + "s") : (((int)num).ToString() + "s"));
-        if (num4 > 0)
+        double seconds = 0.0;
+        int minutes = 0;
+        int hours = 0;
+        int days = 0;
+        string secondsText = string.Empty;
+        days = (int)(e / 86400.0);
+        hours = (int)(e - (double)((long)days * 86400L)) / 3600;
+        minutes = (int)(e - (double)((long)days * 86400L) - (double)((long)hours * 3600L)) / 60;
+        seconds = e - (double)((long)days * 86400L) - (double)((long)hours * 3600L) - (double)((long)minutes * 60L);
+        secondsText = ((f != 0) ? (Math.Round(seconds, f) + "s") : (((int)seconds).ToString() + "s"));
+        if (days > 0)
         {
-            result = num4 + "gg " + num3 + "h " + num2 + "m " + text;
+            result = days + "gg " + hours + "h " + minutes + "m " + secondsText;
         }
-        else if (num3 > 0)
+        else if (hours > 0)
         {
-            result = num3 + "h " + num2 + "m " + text;
+            result = hours + "h " + minutes + "m " + secondsText;
         }
-        else if (num2 > 0)
+        else if (minutes > 0)
         {
-            result = num2 + "m " + text;
+            result = minutes + "m " + secondsText;
         }
         else
         {
-            result = text;
+            result = secondsText;
         }
         return result;
     }
