@@ -21,16 +21,16 @@ namespace RalneVo.RenraDexDev
 				return;
 			}
 			int num = 0;
-			int num2 = 0;
+			int row = 0;
 			int num3 = 0;
-			num2 = 0;
-			while (num2 < this.dataPars.RowCount)
+			row = 0;
+			while (row < this.dataPars.RowCount)
 			{
-				if (this.dataPars.Rows[num2].Selected)
+				if (this.dataPars.Rows[row].Selected)
 				{
 					num++;
 				}
-				num2++;
+				row++;
 			}
 			// Nothing to copy when no row is selected and no current row exists.
 			if (num == 0 && this.dataPars.CurrentRow == null)
@@ -42,79 +42,79 @@ namespace RalneVo.RenraDexDev
 			CommonSet.m_ClipPars = new string[CommonSet.m_nParInMemory];
 			this.dataPars.SuspendLayout();
 			this.dataPars.Enabled = false;
-			bool flag = num != 0;
+			bool hasSelection = num != 0;
 			num = CommonSet.m_nParInMemory - 1;
 			// Walks rows bottom-up so that removing a row when cutting never shifts the index of a
 			// selected row still to be visited, and fills the clip array from its last slot down
 			// so it keeps top-to-bottom grid order.
-			for (num2 = this.dataPars.RowCount - 1; num2 >= 0; num2--)
+			for (row = this.dataPars.RowCount - 1; row >= 0; row--)
 			{
-				if (!flag)
+				if (!hasSelection)
 				{
 					// With no selection only the current row is taken; the loop index jumps to it
 					// and the break at the end stops after that single pass.
-					num2 = this.dataPars.CurrentRow.Index;
+					row = this.dataPars.CurrentRow.Index;
 				}
-				else if (!this.dataPars.Rows[num2].Selected)
+				else if (!this.dataPars.Rows[row].Selected)
 				{
 					continue;
 				}
 				string text = string.Empty;
 				num3 = 0;
-				CommonSet.m_ClipPars[num] = StringTable.Get(16890) + CadType.CastStFromObj(this.dataPars[StringTable.Get(354), num2].Tag);
-				CommonSet.m_ClipPars[num] += StringTable.Get(16906) + CadType.CastStFromObj(this.dataPars[StringTable.Get(9460), num2].Value);
-				num3 = ((DataGridViewComboBoxColumn)this.dataPars.Columns[StringTable.Get(13114)]).Items.IndexOf(CadType.CastStFromObj(this.dataPars[StringTable.Get(13114), num2].Value));
+				CommonSet.m_ClipPars[num] = StringTable.Get(16890) + CadType.CastStFromObj(this.dataPars[StringTable.Get(354), row].Tag);
+				CommonSet.m_ClipPars[num] += StringTable.Get(16906) + CadType.CastStFromObj(this.dataPars[StringTable.Get(9460), row].Value);
+				num3 = ((DataGridViewComboBoxColumn)this.dataPars.Columns[StringTable.Get(13114)]).Items.IndexOf(CadType.CastStFromObj(this.dataPars[StringTable.Get(13114), row].Value));
 				// A combo index of 0 is the default, so it is left out of the clip string; paste
 				// starts each cell at item 0 and only overrides it when a field is present.
 				if (num3 > 0)
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(16922) + num3.ToString();
 				}
-				num3 = ((DataGridViewComboBoxColumn)this.dataPars.Columns[StringTable.Get(9382)]).Items.IndexOf(CadType.CastStFromObj(this.dataPars[StringTable.Get(9382), num2].Value));
+				num3 = ((DataGridViewComboBoxColumn)this.dataPars.Columns[StringTable.Get(9382)]).Items.IndexOf(CadType.CastStFromObj(this.dataPars[StringTable.Get(9382), row].Value));
 				if (num3 > 0)
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(16938) + num3.ToString();
 				}
-				num3 = ((DataGridViewComboBoxColumn)this.dataPars.Columns[StringTable.Get(13318)]).Items.IndexOf(CadType.CastStFromObj(this.dataPars[StringTable.Get(13318), num2].Value));
+				num3 = ((DataGridViewComboBoxColumn)this.dataPars.Columns[StringTable.Get(13318)]).Items.IndexOf(CadType.CastStFromObj(this.dataPars[StringTable.Get(13318), row].Value));
 				if (num3 > 0)
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(16954) + num3.ToString();
 				}
-				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(13190), num2].Value);
+				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(13190), row].Value);
 				if (!string.IsNullOrEmpty(text))
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(16970) + text;
 				}
-				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(13240), num2].Value);
+				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(13240), row].Value);
 				if (!string.IsNullOrEmpty(text))
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(16986) + text;
 				}
-				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(9412), num2].Value);
+				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(9412), row].Value);
 				if (!string.IsNullOrEmpty(text))
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(17002) + text;
 				}
-				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(9422), num2].Value);
+				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(9422), row].Value);
 				if (!string.IsNullOrEmpty(text))
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(17018) + text;
 				}
 				// Non-numeric or missing values become 0 and, like other zero values, are not
 				// written.
-				num3 = CadType.CastToInt(CadType.CastStFromObj(this.dataPars[StringTable.Get(9326), num2].Value), 0);
+				num3 = CadType.CastToInt(CadType.CastStFromObj(this.dataPars[StringTable.Get(9326), row].Value), 0);
 				if (num3 > 0)
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(17034) + num3.ToString();
 				}
-				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(362), num2].Value);
+				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(362), row].Value);
 				if (!string.IsNullOrEmpty(text))
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(17050) + text;
 				}
 				// Written even when empty, unlike the optional fields around it.
-				CommonSet.m_ClipPars[num] += StringTable.Get(17066) + this.dataPars[StringTable.Get(9450), num2].Value;
-				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(380), num2].Value);
+				CommonSet.m_ClipPars[num] += StringTable.Get(17066) + this.dataPars[StringTable.Get(9450), row].Value;
+				text = CadType.CastStFromObj(this.dataPars[StringTable.Get(380), row].Value);
 				if (!string.IsNullOrEmpty(text))
 				{
 					CommonSet.m_ClipPars[num] += StringTable.Get(17082) + text;
@@ -122,9 +122,9 @@ namespace RalneVo.RenraDexDev
 				num--;
 				if (bCut)
 				{
-					this.dataPars.Rows.RemoveAt(num2);
+					this.dataPars.Rows.RemoveAt(row);
 				}
-				if (!flag)
+				if (!hasSelection)
 				{
 					break;
 				}
