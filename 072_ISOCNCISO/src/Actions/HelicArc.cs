@@ -110,7 +110,7 @@ namespace ISOCNC.ISO.Actions
 			DisplacementsSequence result;
 			try
 			{
-				// A zero or negative deviation would make num5 zero or invalid and the segment
+				// A zero or negative deviation would make maxStepAngle zero or invalid and the segment
 				// count unbounded.
 				if (maxDeviation < 0.0 || DoubleAccuracy.IsZero(maxDeviation))
 				{
@@ -122,52 +122,52 @@ namespace ISOCNC.ISO.Actions
 				{
 					throw new ISOException(ISOExceptionCode.ISO103, this.abi.SourceInstruction.IL.BlockIndex);
 				}
-				double num;
-				double num2;
-				supportCoordinateSystem = this.CalculateHelixParameters(out num, out num2, true);
-				double num3 = this.EndOrientation.C - this.previousDisplacement.EndOrientation.C;
-				double num4 = this.EndOrientation.B - this.previousDisplacement.EndOrientation.B;
+				double angle;
+				double advance;
+				supportCoordinateSystem = this.CalculateHelixParameters(out angle, out advance, true);
+				double deltaC = this.EndOrientation.C - this.previousDisplacement.EndOrientation.C;
+				double deltaB = this.EndOrientation.B - this.previousDisplacement.EndOrientation.B;
 				// Chord sag on a radius r over an angle t is r*(1 - cos(t/2)), so this is the
 				// largest segment angle that keeps the deviation within maxDeviation. Example: r =
 				// 10 and maxDeviation = 0.01 give acos(0.999) of about 0.0447, so roughly 0.0894
 				// rad per segment. If maxDeviation exceeds 2*radius, the Acos argument falls below
 				// -1 and the result is NaN.
-				double num5 = 2.0 * Math.Acos(1.0 - maxDeviation / this.radius);
+				double maxStepAngle = 2.0 * Math.Acos(1.0 - maxDeviation / this.radius);
 				// Truncating after adding 1 gives at least one segment and never a step larger
-				// than num5. Example: a 1.5708 rad arc with a 0.0894 rad step gives 17.57 + 1,
+				// than maxStepAngle. Example: a 1.5708 rad arc with a 0.0894 rad step gives 17.57 + 1,
 				// truncated to 18 segments. The ushort cast limits the count, and very small
 				// deviations on long arcs overflow it.
-				ushort num6 = (ushort)(Math.Abs(num) / num5 + 1.0);
+				ushort segmentCount = (ushort)(Math.Abs(angle) / maxStepAngle + 1.0);
 				// Angle, axial advance and both tool-angle changes are split into the same number
 				// of equal steps, so each segment adds the same share of each and the last segment
 				// lands on the full totals.
-				double num7 = num / (double)((ushort)num6);
-				double num8 = num2 / (double)((ushort)num6);
-				double num9 = num3 / (double)((ushort)num6);
-				double num10 = num4 / (double)((ushort)num6);
+				double angleStep = angle / segmentCount;
+				double advanceStep = advance / segmentCount;
+				double cStep = deltaC / segmentCount;
+				double bStep = deltaB / segmentCount;
 				pointRepresentation = PointRepresentation.GetChildCoordinateSystemRepresentation(this.previousDisplacement.EndPointFPR, supportCoordinateSystem);
 				pointRepresentation2 = PointRepresentation.GetChildCoordinateSystemRepresentation(this.endTPD.PointFPR, supportCoordinateSystem);
 				displacementsSequence = new DisplacementsSequence(this.previousDisplacement);
-				double num11 = 0.0;
-				for (ushort num12 = 1; num12 <= num6; num12 += 1)
+				double currentAngle = 0.0;
+				for (ushort segment = 1; segment <= segmentCount; segment += 1)
 				{
-					num11 += num7;
+					currentAngle += angleStep;
 					// Support-system coordinates: the first component lies along the radial start
 					// vector and the second along the rotation axis. The third is negated so a
 					// positive angle turns the right way against the support basis. Advance grows
 					// linearly with the index, which gives the helix pitch.
-					triple = new Triple(this.radius * Math.Cos(num11), num8 * (double)num12, -this.radius * Math.Sin(num11));
+					triple = new Triple(this.radius * Math.Cos(currentAngle), advanceStep * (double)segment, -this.radius * Math.Sin(currentAngle));
 					pointRepresentation3 = new PointRepresentation(supportCoordinateSystem, triple);
 					// Segments are built in the support system but stored in its parent, the same
 					// frame the end points came from.
 					pointRepresentation4 = pointRepresentation3.GetParentCoordinateSystemRepresentation();
 					// Tool orientation is interpolated linearly in C and B from the previous end
 					// orientation, with no wrap-around handling of the angle difference.
-					toolOrientationData = new ToolOrientationData(this.previousDisplacement.EndOrientation.C + num9 * (double)num12, this.previousDisplacement.EndOrientation.B + num10 * (double)num12);
+					toolOrientationData = new ToolOrientationData(this.previousDisplacement.EndOrientation.C + cStep * (double)segment, this.previousDisplacement.EndOrientation.B + bStep * (double)segment);
 					actionLocation = new Action.ActionLocation(this.abi.AL.IL);
 					// SubIndex is zero-based, so segments keep their order under the one source
 					// instruction location.
-					actionLocation.SubIndex = (ushort)(num12 - 1);
+					actionLocation.SubIndex = (ushort)(segment - 1);
 					actionBasicInfo = new Action.ActionBasicInfo(actionLocation, this.abi.CurrentIK, this.abi.IVF, this.abi.SourceInstruction, this.outfitValues);
 					toolPointData = new Displacement.ToolPointData(pointRepresentation4, toolOrientationData);
 					displacementsSequence.AddSegment(actionBasicInfo, this.kinematics, this.outfitValues, toolPointData, this.frari);
