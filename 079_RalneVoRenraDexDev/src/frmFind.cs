@@ -489,19 +489,19 @@ namespace RalneVo.RenraDexDev
                 return;
             // In the stored state, the literal sequence \r\n stands for a real line break. Entries
             // are separated by '§', and empty entries are dropped.
-            foreach (string m_PrevFrmFind in CommonSet.m_Prev_frmFind.Replace("\\r\\n", "\r\n").Split(new char[1] { '§' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string entry in CommonSet.m_Prev_frmFind.Replace("\\r\\n", "\r\n").Split(new char[1] { '§' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                int num1 = m_PrevFrmFind.IndexOf('=');
+                int separatorIndex = entry.IndexOf('=');
                 // An entry needs a key of at least one character before the '=' and a value after
                 // it. A blank value leaves the control unchanged.
-                if (num1 < 1 || m_PrevFrmFind.Length == num1 + 1)
+                if (separatorIndex < 1 || entry.Length == separatorIndex + 1)
                     continue;
-                string Arg = m_PrevFrmFind.Substring(num1 + 1).Trim();
+                string Arg = entry.Substring(separatorIndex + 1).Trim();
                 if (string.IsNullOrEmpty(Arg))
                     continue;
-                string a = m_PrevFrmFind.Substring(0, num1);
-                int num2;
-                switch (a)
+                string key = entry.Substring(0, separatorIndex);
+                int number;
+                switch (key)
                 {
                     case "wWhatCode":
                         gFindCode = CadType.CastToInt(Arg, 0, 0);
@@ -516,54 +516,54 @@ namespace RalneVo.RenraDexDev
                         cntWhatAscii.Value = gFindAscii;
                         break;
                     case "wWhatTipo_Usa":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        lblWhatTipo.Checked = num2 > 0;
-                        lblWhatTipoR.Checked = num2 > 0;
+                        number = CadType.CastToInt(Arg, 0);
+                        lblWhatTipo.Checked = number > 0;
+                        lblWhatTipoR.Checked = number > 0;
                         break;
                     case "wWhatTipo":
-                        num2 = CadType.CastToInt(Arg, 0);
+                        number = CadType.CastToInt(Arg, 0);
                         // An index outside the combo items is ignored, so the combo keeps the
                         // index set before the state was read.
-                        if (num2 < 0 || num2 >= cntWhatTipo.Items.Count)
+                        if (number < 0 || number >= cntWhatTipo.Items.Count)
                             break;
-                        cntWhatTipo.SelectedIndex = num2;
-                        cntWhatTipoR.SelectedIndex = num2;
+                        cntWhatTipo.SelectedIndex = number;
+                        cntWhatTipoR.SelectedIndex = number;
                         break;
                     case "wWhatSTipo_Usa":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        cntWhatSTipo.LockUpdateChecked = num2 > 0;
-                        cntWhatSTipoR.LockUpdateChecked = num2 > 0;
+                        number = CadType.CastToInt(Arg, 0);
+                        cntWhatSTipo.LockUpdateChecked = number > 0;
+                        cntWhatSTipoR.LockUpdateChecked = number > 0;
                         break;
                     case "wWhatSTipo":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        if (num2 < 0)
+                        number = CadType.CastToInt(Arg, 0);
+                        if (number < 0)
                             break;
-                        cntWhatSTipo.Value = num2;
-                        cntWhatSTipoR.Value = num2;
+                        cntWhatSTipo.Value = number;
+                        cntWhatSTipoR.Value = number;
                         break;
                     case "wWhatGTipo_Usa":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        cntWhatGTipo.LockUpdateChecked = num2 > 0;
-                        cntWhatGTipoR.LockUpdateChecked = num2 > 0;
+                        number = CadType.CastToInt(Arg, 0);
+                        cntWhatGTipo.LockUpdateChecked = number > 0;
+                        cntWhatGTipoR.LockUpdateChecked = number > 0;
                         break;
                     case "wWhatGTipo":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        if (num2 < 0)
+                        number = CadType.CastToInt(Arg, 0);
+                        if (number < 0)
                             break;
-                        cntWhatGTipo.Value = num2;
-                        cntWhatGTipoR.Value = num2;
+                        cntWhatGTipo.Value = number;
+                        cntWhatGTipoR.Value = number;
                         break;
                     case "wWhatParam_Usa":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        cntWhatParam.LockUpdateChecked = num2 > 0;
-                        cntWhatParamR.LockUpdateChecked = num2 > 0;
+                        number = CadType.CastToInt(Arg, 0);
+                        cntWhatParam.LockUpdateChecked = number > 0;
+                        cntWhatParamR.LockUpdateChecked = number > 0;
                         break;
                     case "wWhatParam":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        if (num2 < 0)
+                        number = CadType.CastToInt(Arg, 0);
+                        if (number < 0)
                             break;
-                        cntWhatParam.Value = num2;
-                        cntWhatParamR.Value = num2;
+                        cntWhatParam.Value = number;
+                        cntWhatParamR.Value = number;
                         break;
                     case "wReplaceTool":
                         txtReplaceTool.Value = Arg;
@@ -572,12 +572,12 @@ namespace RalneVo.RenraDexDev
                         txtReplaceAux.Value = Arg;
                         break;
                     case "wDirection":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        cntDirection.Checked = num2 > 0;
+                        number = CadType.CastToInt(Arg, 0);
+                        cntDirection.Checked = number > 0;
                         break;
                     case "wACase":
-                        num2 = CadType.CastToInt(Arg, 0);
-                        cntCaseSel.Checked = num2 > 0;
+                        number = CadType.CastToInt(Arg, 0);
+                        cntCaseSel.Checked = number > 0;
                         break;
                 }
             }
