@@ -262,7 +262,6 @@ namespace ISOCNC.ISO
     // The names the instructions call the two methods above and below by.
     internal void ThrowISOException ( ISOExceptionCode ec ) { this.Throw_ISOException_IfCondition ( ec ); }
     internal void ThrowISOException ( ISOExceptionCode ec, string w ) { this.throwisoerrors ( ec, w ); }
-    internal void vj ( ISOExceptionCode ec, string w ) { this.throwisoerrors ( ec, w ); }
 
     [MethodImpl ( MethodImplOptions.NoInlining )] internal void throwisoerrors ( ISOExceptionCode ec, string w  )
     {

@@ -141,8 +141,6 @@ namespace ISOCNC.ISO
 			internal void ThrowISOException(ISOExceptionCode code) { this.ThrowErrorException(code); }
 			internal void ThrowISOException(ISOExceptionCode code, string extraMessageInfo) { this.ThrowErrorException(code, extraMessageInfo); }
 			internal void ThrowException(ISOExceptionCode code) { this.ThrowErrorException(code); }
-			internal void mm(ISOExceptionCode code) { this.ThrowErrorException(code); }
-			internal void mn(ISOExceptionCode code, string extraMessageInfo) { this.ThrowErrorException(code, extraMessageInfo); }
 
 			/// <summary>Lança uma ISOException</summary>
 			/// <param name="_ISOExceptionCode">Tipo de exceção ISO que será lançada</param>

@@ -94,7 +94,7 @@ namespace ISOCNC.ISO.Instructions.Ms
                 // ISO017 through the sequence, and any other word reports ISO014.
                 if (f >= e.Count)
                 {
-                    e.mm(ISO.Errors.ISOExceptionCode.ISO017);
+                    e.ThrowISOException(ISO.Errors.ISOExceptionCode.ISO017);
                 }
 
                 if (e[f].Address != Word.WordAddress.T)

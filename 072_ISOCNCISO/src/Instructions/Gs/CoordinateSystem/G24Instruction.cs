@@ -112,62 +112,62 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			case Word.WordAddress.X:
 				// A repeated letter is reported through mn, and the later value still replaces the
 				// earlier one, so for "X1 X2" X ends up as 2.
-				if(X_ != null) p_s.mn(ISOExceptionCode.ISO016, @"X");
+				if(X_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"X");
 				X_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.Y:
-				if(Y_ != null) p_s.mn(ISOExceptionCode.ISO016, @"Y");
+				if(Y_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"Y");
 				Y_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.Z:
-				if(Z_ != null) p_s.mn(ISOExceptionCode.ISO016, @"Z");
+				if(Z_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"Z");
 				Z_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.A:
-				if(A_ != null) p_s.mn(ISOExceptionCode.ISO016, @"A");
+				if(A_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"A");
 				A_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.B:
-				if(B_ != null) p_s.mn(ISOExceptionCode.ISO016, @"B");
+				if(B_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"B");
 				B_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.C:
-				if(C_ != null) p_s.mn(ISOExceptionCode.ISO016, @"C");
+				if(C_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"C");
 				C_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.I:
-				if(I_ != null) p_s.mn(ISOExceptionCode.ISO016, @"I");
+				if(I_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"I");
 				I_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.J:
-				if(J_ != null) p_s.mn(ISOExceptionCode.ISO016, @"J");
+				if(J_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"J");
 				J_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.K:
-				if(K_ != null) p_s.mn(ISOExceptionCode.ISO016, @"K");
+				if(K_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"K");
 				K_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.P:
-				if(P_ != null) p_s.mn(ISOExceptionCode.ISO016, @"P");
+				if(P_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"P");
 				P_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.Q:
-				if(Q_ != null) p_s.mn(ISOExceptionCode.ISO016, @"Q");
+				if(Q_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"Q");
 				Q_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.R:
-				if(R_ != null) p_s.mn(ISOExceptionCode.ISO016, @"R");
+				if(R_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"R");
 				R_ = cur.GenericVal;
 				break;
 
@@ -216,15 +216,15 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// example A alone satisfies the A/B/C check, and the others read as 0.
 			if(A_ == null && B_ == null && C_ == null)
 			{
-				p_s.mm(ISOExceptionCode.ISO019);
+				p_s.ThrowISOException(ISOExceptionCode.ISO019);
 			}
 			if(I_ == null && J_ == null && K_ == null)
 			{
-				p_s.mm(ISOExceptionCode.ISO020);
+				p_s.ThrowISOException(ISOExceptionCode.ISO020);
 			}
 			if(P_ == null && Q_ == null && R_ == null)
 			{
-				p_s.mm(ISOExceptionCode.ISO021);
+				p_s.ThrowISOException(ISOExceptionCode.ISO021);
 			}
 
 			#endregion

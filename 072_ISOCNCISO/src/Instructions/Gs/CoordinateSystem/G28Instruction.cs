@@ -87,47 +87,47 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			case Word.WordAddress.X:
 				// A repeated letter is reported, and the later value still overwrites the earlier
 				// one.
-				if(X_ != null) p_s.mn(ISOExceptionCode.ISO016, @"X");
+				if(X_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"X");
 				X_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.Y:
-				if(Y_ != null) p_s.mn(ISOExceptionCode.ISO016, @"Y");
+				if(Y_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"Y");
 				Y_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.Z:
-				if(Z_ != null) p_s.mn(ISOExceptionCode.ISO016, @"Z");
+				if(Z_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"Z");
 				Z_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.I:
-				if(I_ != null) p_s.mn(ISOExceptionCode.ISO016, @"I");
+				if(I_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"I");
 				I_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.J:
-				if(J_ != null) p_s.mn(ISOExceptionCode.ISO016, @"J");
+				if(J_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"J");
 				J_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.K:
-				if(K_ != null) p_s.mn(ISOExceptionCode.ISO016, @"K");
+				if(K_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"K");
 				K_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.P:
-				if(P_ != null) p_s.mn(ISOExceptionCode.ISO016, @"P");
+				if(P_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"P");
 				P_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.Q:
-				if(Q_ != null) p_s.mn(ISOExceptionCode.ISO016, @"Q");
+				if(Q_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"Q");
 				Q_ = cur.GenericVal;
 				break;
 
 			case Word.WordAddress.R:
-				if(R_ != null) p_s.mn(ISOExceptionCode.ISO016, @"R");
+				if(R_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"R");
 				R_ = cur.GenericVal;
 				break;
 
@@ -170,15 +170,15 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// missing A/B/C group.
 			if(X_ == null && Y_ == null && Z_ == null)
 			{
-				p_s.mm(ISOExceptionCode.ISO019);
+				p_s.ThrowISOException(ISOExceptionCode.ISO019);
 			}
 			if(I_ == null && J_ == null && K_ == null)
 			{
-				p_s.mm(ISOExceptionCode.ISO020);
+				p_s.ThrowISOException(ISOExceptionCode.ISO020);
 			}
 			if(P_ == null && Q_ == null && R_ == null)
 			{
-				p_s.mm(ISOExceptionCode.ISO021);
+				p_s.ThrowISOException(ISOExceptionCode.ISO021);
 			}
 
 			#endregion

@@ -84,7 +84,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.X:
 					if (xValue.HasValue)
 					{
-						word.vj(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedX);
+						word.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedX);
 					}
 
 					xValue = word.GenericVal;
@@ -94,7 +94,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.Y:
 					if (yValue.HasValue)
 					{
-						word.vj(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedY);
+						word.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedY);
 					}
 
 					yValue = word.GenericVal;
@@ -104,7 +104,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.Z:
 					if (zValue.HasValue)
 					{
-						word.vj(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedZ);
+						word.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedZ);
 					}
 
 					zValue = word.GenericVal;
@@ -114,7 +114,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.C:
 					if (cValue.HasValue)
 					{
-						word.vj(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedC);
+						word.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedC);
 					}
 
 					cValue = word.GenericVal;
@@ -124,7 +124,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.B:
 					if (bValue.HasValue)
 					{
-						word.vj(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedB);
+						word.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedB);
 					}
 
 					bValue = word.GenericVal;
@@ -166,7 +166,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// ISO017.
 			if (!xValue.HasValue && !yValue.HasValue && !zValue.HasValue && !cValue.HasValue && !bValue.HasValue)
 			{
-				words.mm(ISOExceptionCode.ISO017);
+				words.ThrowISOException(ISOExceptionCode.ISO017);
 			}
 		}
 		#endregion Constructors

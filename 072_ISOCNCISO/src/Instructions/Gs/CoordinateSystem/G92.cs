@@ -71,7 +71,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.X:
 					if (xValue.HasValue)
 					{
-						words.mn(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedX);
+						words.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedX);
 					}
 
 					xValue = word.GenericVal;
@@ -81,7 +81,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.Y:
 					if (yValue.HasValue)
 					{
-						words.mn(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedY);
+						words.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedY);
 					}
 
 					yValue = word.GenericVal;
@@ -91,7 +91,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 				case Word.WordAddress.Z:
 					if (zValue.HasValue)
 					{
-						words.mn(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedZ);
+						words.ThrowISOException(ISOExceptionCode.ISO016, Resources.InstructionParameters.DuplicatedZ);
 					}
 
 					zValue = word.GenericVal;
@@ -131,7 +131,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			// If no X, Y or Z word is present, the block is reported as ISO025.
 			if (!xValue.HasValue && !yValue.HasValue && !zValue.HasValue)
 			{
-				words.mm(ISOExceptionCode.ISO025);
+				words.ThrowISOException(ISOExceptionCode.ISO025);
 			}
 		}
 		#endregion Constructors
