@@ -415,7 +415,7 @@ namespace App.Layout
                 return 118; //Lavorazione bloccata per i controlli speciali
 
             // Aggiorno i valori di default senza i limiti utensile
-            va = wg(tl);
+            va = CheckWorkType(tl);
             if (va > 0)
                 return va;
 
@@ -503,7 +503,7 @@ namespace App.Layout
             }
 
             // Determino il senso di rotazione trapano
-            va = wh(tl);
+            va = ApplyRotationSense(tl);
             if (va > 0)
                 return va;
 
@@ -765,7 +765,7 @@ namespace App.Layout
 
         // Controllo il tipo di mozzo valido
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private int wg(ToolCorrection tl)
+        private int CheckWorkType(ToolCorrection tl)
         {
             // Only work type 2 with sub codes 41, 42, 43, 45, 59 or 49 is accepted; every other
             // case returns 103.
@@ -790,7 +790,7 @@ namespace App.Layout
 
         // Valorizzo il tipo di senso di rotazione del trapano
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private int wh(ToolCorrection tl)
+        private int ApplyRotationSense(ToolCorrection tl)
         {
             // Changes the shared tool's rotation sense as a side effect; 189 means the forced
             // direction conflicts with the tool's own sense.
