@@ -207,7 +207,7 @@ namespace Bratelix.AutomaticBench.v2
                 if (mGlobals.PianoMacchina.YField == 1)
                 {
                     var ventose = new Microsoft.VisualBasic.Collection();
-                    var loopTo1 = checked((int)1);
+                    var loopTo1 = 1;
                     // A vertical rail takes its pods in reverse order. The collection is 1-based,
                     // so the loop runs from Count down to 1. If the collection is empty, nothing
                     // is copied.
@@ -370,7 +370,7 @@ namespace Bratelix.AutomaticBench.v2
                 if (Piano.YField == 1)
                 {
                     var ventose = new Microsoft.VisualBasic.Collection();
-                    var loopTo2 = checked((int)1);
+                    var loopTo2 = 1;
                     for (m = T.cVentose.Count; m >= loopTo2; m += -1)
                     {
                         ventose.Add(RuntimeHelpers.GetObjectValue(T.cVentose[m]));
