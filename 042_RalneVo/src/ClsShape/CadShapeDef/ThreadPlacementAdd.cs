@@ -13,7 +13,7 @@ namespace RalneVo.ClsShape.CadShapeDef
             nColumnGrid = 1;
             if (bTestGrid && !arrFor_placement[idx_arrFor].bGrid)
             {
-                return ((int)0);
+                return 0;
             }
             IntRect tr = new IntRect();
             IntRect brdBin = new IntRect();
@@ -58,7 +58,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                     brdBin = ClipperBase.GetBounds(_mainData.m_binPolygon[_idxBinPoly].points);
                     // ii counts the regions whose bounds contain the part. If it stays 0, no grid
                     // cells are added.
-                    ii = brdBin.IncludeRect(tr, true) ? (int)1 : (int)0;
+                    ii = brdBin.IncludeRect(tr, true) ? 1 : 0;
 
                     if (ii > 0)
                         binstacc += hsnLdkMtt9W3LiVovy.dlLFmbU8fZgjw22Fes.U43RJ2rilf(1560);
@@ -211,7 +211,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 // the two layouts can be compared.
                 for (countXY = 0; ZCalc.Y != 0 && countXY < 2; countXY++)
                 {
-                    valortomover = countXY == (int)0 ? ZCalc.Y : Zorig.Y;
+                    valortomover = countXY == 0 ? ZCalc.Y : Zorig.Y;
                     while (ii > 0 && nParts < arrFor_parts[IDXpart]._numres && valortomover != 0)
                     {
                         tr.Move(0, valortomover);
@@ -274,7 +274,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                 tr.IntRectSet(arrFor_placement[idx_arrFor].placeOld.bounds);
                 for (countX = 0; ZCalc.X != 0 && countX < 2; countX++)
                 {
-                    valortomover = countX == (int)0 ? ZCalc.X : Zorig.X;
+                    valortomover = countX == 0 ? ZCalc.X : Zorig.X;
                     while (ii > 0 && nParts < arrFor_parts[IDXpart]._numres && valortomover != 0)
                     {
                         tr.Move(valortomover, 0);
@@ -537,7 +537,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                     nRowGrid = -nRowGrid;
                 if (ZCalc.X < 0)
                     nColumnGrid = -nColumnGrid;
-                return ((int)0);
+                return 0;
             }
 
             int idxinicial = placements.Count, countf0, countf1, loop_directionnew;

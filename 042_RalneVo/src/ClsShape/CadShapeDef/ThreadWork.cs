@@ -589,9 +589,9 @@ namespace RalneVo.ClsShape.CadShapeDef
                                 if (_mainData.m_parts[IDpart_b]._isPolygon)
                                 {
                                     if (_mainData.m_parts[IDpart_b].IsPolygonEven)
-                                        k += ((double)360.0 / (2 * _mainData.m_parts[IDpart_b]._nPolygonSide));    // 180.0
+                                        k += (360.0 / (2 * _mainData.m_parts[IDpart_b]._nPolygonSide));    // 180.0
                                     else
-                                        k += ((double)360.0 / (4 * _mainData.m_parts[IDpart_b]._nPolygonSide));
+                                        k += (360.0 / (4 * _mainData.m_parts[IDpart_b]._nPolygonSide));
                                 }
                                 else
                                 {
@@ -608,7 +608,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                 {
                                     if (_mainData.m_parts[IDpart_b].IsPolygonEven)
                                         continue;
-                                    k += ((double)360.0 / (4 * _mainData.m_parts[IDpart_b]._nPolygonSide));
+                                    k += (360.0 / (4 * _mainData.m_parts[IDpart_b]._nPolygonSide));
                                 }
                                 else
                                 {
@@ -626,7 +626,7 @@ namespace RalneVo.ClsShape.CadShapeDef
                                     if (_mainData.m_parts[IDpart_b].IsPolygonEven)
                                         continue;
                                     else
-                                        k += ((double)360.0 / (4 * _mainData.m_parts[IDpart_b]._nPolygonSide));
+                                        k += (360.0 / (4 * _mainData.m_parts[IDpart_b]._nPolygonSide));
                                 }
                                 else
                                 {
