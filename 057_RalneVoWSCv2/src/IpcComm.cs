@@ -1509,7 +1509,7 @@ namespace RalneVo.WSC.v2
 				sb.Append(";");
 				sb.Append(Conversion.DoubleToString(aPod.BaseYOffset));
 				sb.Append(";");
-				sb.Append((short)(int)aPod.PodRotation);
+				sb.Append((short)aPod.PodRotation);
 				sb.Append(";");
 				sb.Append(Conversion.DoubleToString(aPod.OffsetYPodFulcrum));
 				sb.Append(";");
