@@ -2500,7 +2500,7 @@ namespace RalneVo.AlbTecno
         {
             string _sval = nValue.ToString();
             int np = _sval.Length;
-            if (np <= (int)5)
+            if (np <= 5)
                 return (int)nValue;
 
             np -= 5;
