@@ -685,8 +685,7 @@ public short FileStoreResidual(string pszPathName)
 	if(!IsPiece || !m_IsNestComputed)return -1;
 	if(_data.listNestPallet==null || _data.listNestPallet.Count==0)return -1;
 
-	short rc=_data.FileStore(pszPathName,true);
-	return rc;
+	return _data.FileStore(pszPathName,true);
 }
 
 #endregion File Piece

@@ -77,8 +77,7 @@ namespace RalneVo.ClsShape.GeometryUtil
             rangle *= 1000.0;
             // The cast truncates toward zero. For example 12.3456 degrees gives 12345, and -0.0009
             // gives 0.
-            int rval = (int)rangle;
-            return rval;
+            return (int)rangle;
         }
 
         /// <summary>
