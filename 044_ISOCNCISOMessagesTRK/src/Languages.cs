@@ -14,8 +14,7 @@ namespace ISOCNC.ISO.Messages_TRK
             ResourceManager rm = new ResourceManager("ISOCNC.ISO.Messages_TRK.Messages",
                    Assembly.GetExecutingAssembly());            
             // Uses the current UI culture; returns null when the key is absent.
-            string retorno = rm.GetString(res);        
-            return retorno;
+            return rm.GetString(res);
         }      
     }
 }
