@@ -524,15 +524,13 @@ namespace RalneVo.DxfLibrary.v2
             byte b = bit_read_RC(ref dat);
             bit_advance_position(ref dat, -5);
 
-            byte result = (byte)((b & 0xE0) >> 5);
-            return result;
+            return (byte)((b & 0xE0) >> 5);
         }
         byte bit_read_4BITS(ref DwgReader.BIT_CHAIN dat)
         {
             byte b = bit_read_RC(ref dat);
             bit_advance_position(ref dat, -4);
-            byte result = (byte)((b & 0xF0) >> 4);
-            return result;
+            return (byte)((b & 0xF0) >> 4);
         }
 
         byte bit_read_RC(ref DwgReader.BIT_CHAIN dat)
@@ -562,18 +560,14 @@ namespace RalneVo.DxfLibrary.v2
         {
             byte a = bit_read_RC(ref dat);
             byte b = bit_read_RC(ref dat);
-            ushort result = (ushort)((b << 8) | a);
-
-            return result;
+            return (ushort)((b << 8) | a);
         }
 
         uint bit_read_RL(ref DwgReader.BIT_CHAIN dat)
         {
             ushort a = bit_read_RS(ref dat);
             ushort b = bit_read_RS(ref dat);
-            uint result = (uint)((b << 16) | a);
-
-            return result;
+            return (uint)((b << 16) | a);
         }
         double bit_read_RD(ref DwgReader.BIT_CHAIN dat)
         {
@@ -583,8 +577,7 @@ namespace RalneVo.DxfLibrary.v2
                 d[i] = bit_read_RC(ref dat);
             }
 
-            double result = BitConverter.ToDouble(d, 0);
-            return result;
+            return BitConverter.ToDouble(d, 0);
         }
 
         ushort bit_read_BS(ref DwgReader.BIT_CHAIN dat)
