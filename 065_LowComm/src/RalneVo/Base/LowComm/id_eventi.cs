@@ -41,8 +41,7 @@ namespace RalneVo.Base.LowComm
 		public override string ToString()
 		{
 			// Only the code and location are printed; args are left out.
-			string str = String.Format("Message:{0} at {1}", messageCode, location);
-			return str;
+			return String.Format("Message:{0} at {1}", messageCode, location);
 		}
 	};
 
@@ -59,8 +58,7 @@ namespace RalneVo.Base.LowComm
 			temp=connectedNow;
 			// Both masks print as uppercase hex without leading zeros, so 26 connected and 1
 			// unconnected give "Plugged:0x1A Unplugged:0x1".
-			string str = String.Format("Plugged:0x{0} Unplugged:0x{1}", temp.ToString("X"), unconnectedNow.ToString("X"));
-			return str;
+			return String.Format("Plugged:0x{0} Unplugged:0x{1}", temp.ToString("X"), unconnectedNow.ToString("X"));
 		}
 	};
 
@@ -83,8 +81,7 @@ namespace RalneVo.Base.LowComm
 		{
 			// The element prints through its own ToString; ElementChanging and its subclasses here
 			// override none, so the type name appears.
-			string str = String.Format("Object change: {0} is now {1}", obj, value);
-			return str;
+			return String.Format("Object change: {0} is now {1}", obj, value);
 		}
 	};
 
