@@ -760,68 +760,68 @@ namespace RalneVo.Base.RCPControls
             // slots do not fit the control, the length is reduced. For example, with a height of
             // 200, 3 tabs and a length of 90: 96*3=288 is more than 200, so each slot is 200/3=66
             // and the new length is 66-6=60. The reduced length is kept as the new HeaderWidth.
-            int num = 3 + this.tabHeadersLength + 3;
-            if (this.tabOrientation == RCPTabControl.TabOrientation.Vertical && num * (int)tabsCount > base.Height)
+            int slotLength = 3 + this.tabHeadersLength + 3;
+            if (this.tabOrientation == RCPTabControl.TabOrientation.Vertical && slotLength * (int)tabsCount > base.Height)
             {
-                int num2 = base.Height / (int)tabsCount;
-                this.tabHeadersLength = num2 - 6;
+                int slotSize = base.Height / (int)tabsCount;
+                this.tabHeadersLength = slotSize - 6;
             }
-            if (this.tabOrientation != RCPTabControl.TabOrientation.Vertical && num * (int)tabsCount > base.Width)
+            if (this.tabOrientation != RCPTabControl.TabOrientation.Vertical && slotLength * (int)tabsCount > base.Width)
             {
-                int num2 = base.Width / (int)tabsCount;
-                this.tabHeadersLength = num2 - 6;
+                int slotSize = base.Width / (int)tabsCount;
+                this.tabHeadersLength = slotSize - 6;
             }
-            int num3 = 0;
-            int num4 = 6;
-            int num5 = 6;
-            foreach (HeaderRoundedCornersPanel rCPTabControl in this.rcpTabHeadersList)
+            int headerIndex = 0;
+            int headerX = 6;
+            int headerY = 6;
+            foreach (HeaderRoundedCornersPanel header in this.rcpTabHeadersList)
             {
-                rCPTabControl.Type = this.tabHeaderType;
+                header.Type = this.tabHeaderType;
                 // Vertical headers are stacked, so the length runs down the control and
                 // HeaderHeight becomes the header width. Horizontal headers use the swapped sizes.
-                rCPTabControl.Height = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? this.tabHeadersLength : this.tabHeadersHeight);
-                rCPTabControl.Width = ((this.tabOrientation == RCPTabControl.TabOrientation.Orizontal) ? this.tabHeadersLength : this.tabHeadersHeight);
-                rCPTabControl.RoundedCornerRadiusOfCurvature = 10;
-                rCPTabControl.RoundedCorners = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? (RoundedCornersPanel.RoundedCornersMask)5 : (RoundedCornersPanel.RoundedCornersMask)3);
-                rCPTabControl.Background.Color1 = this.unselectedTabPrimaryBackColor;
-                rCPTabControl.Background.Color2 = this.unselectedTabSecondaryBackColor;
-                rCPTabControl.Visible = true;
-                rCPTabControl.Image.ImageLocation = new Point(0, 0);
-                rCPTabControl.Image.ImageSize = new Size(rCPTabControl.Width, rCPTabControl.Height);
-                if (rCPTabControl.Image.Image != null)
+                header.Height = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? this.tabHeadersLength : this.tabHeadersHeight);
+                header.Width = ((this.tabOrientation == RCPTabControl.TabOrientation.Orizontal) ? this.tabHeadersLength : this.tabHeadersHeight);
+                header.RoundedCornerRadiusOfCurvature = 10;
+                header.RoundedCorners = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? (RoundedCornersPanel.RoundedCornersMask)5 : (RoundedCornersPanel.RoundedCornersMask)3);
+                header.Background.Color1 = this.unselectedTabPrimaryBackColor;
+                header.Background.Color2 = this.unselectedTabSecondaryBackColor;
+                header.Visible = true;
+                header.Image.ImageLocation = new Point(0, 0);
+                header.Image.ImageSize = new Size(header.Width, header.Height);
+                if (header.Image.Image != null)
                 {
-                    this.SetHeaderImage((ushort)num3, rCPTabControl.Image.Image);
+                    this.SetHeaderImage((ushort)headerIndex, header.Image.Image);
                 }
                 // Headers start at (6,6) and move along by their size plus a 6-pixel gap. For
                 // example, vertical headers 90 high sit at y=6, 102, 198.
-                rCPTabControl.Location = new Point(num4, num5);
-                base.Controls.Add(rCPTabControl);
-                num4 = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? num4 : (num4 + 6 + rCPTabControl.Width));
-                num5 = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? (num5 + 6 + rCPTabControl.Height) : num5);
-                num3++;
+                header.Location = new Point(headerX, headerY);
+                base.Controls.Add(header);
+                headerX = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? headerX : (headerX + 6 + header.Width));
+                headerY = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? (headerY + 6 + header.Height) : headerY);
+                headerIndex++;
             }
-            int num6 = 3;
-            int num7 = 3;
-            foreach (RoundedCornersPanel rCPTabControl2 in this.rcpTabPagesList)
+            int pageX = 3;
+            int pageY = 3;
+            foreach (RoundedCornersPanel page in this.rcpTabPagesList)
             {
                 // The page starts 9 pixels past the header thickness and ends 3 pixels before the
                 // far edge. For example, with vertical tabs, HeaderHeight 70 and width 697, the
                 // page has x=79 and width 697-79-3=615.
-                num6 = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? (9 + this.tabHeadersHeight) : num6);
-                num7 = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? num7 : (9 + this.tabHeadersHeight));
-                rCPTabControl2.Location = new Point(num6, num7);
-                rCPTabControl2.Height = base.Height - num7 - 3;
-                rCPTabControl2.Width = base.Width - num6 - 3;
-                rCPTabControl2.RoundedCornerRadiusOfCurvature = 10;
-                rCPTabControl2.RoundedCorners = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? ((RoundedCornersPanel.RoundedCornersMask)10) : ((RoundedCornersPanel.RoundedCornersMask)12));
+                pageX = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? (9 + this.tabHeadersHeight) : pageX);
+                pageY = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? pageY : (9 + this.tabHeadersHeight));
+                page.Location = new Point(pageX, pageY);
+                page.Height = base.Height - pageY - 3;
+                page.Width = base.Width - pageX - 3;
+                page.RoundedCornerRadiusOfCurvature = 10;
+                page.RoundedCorners = ((this.tabOrientation == RCPTabControl.TabOrientation.Vertical) ? ((RoundedCornersPanel.RoundedCornersMask)10) : ((RoundedCornersPanel.RoundedCornersMask)12));
                 // Anchoring on all sides lets the page resize with the control without another
                 // InitializeGUI call.
-                rCPTabControl2.Anchor = (AnchorStyles.Right | AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Top);
-                rCPTabControl2.Background.Color1 = this.selectedTabPrimaryBackColor;
-                rCPTabControl2.Background.Color2 = this.selectedTabSecondaryBackColor;
+                page.Anchor = (AnchorStyles.Right | AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Top);
+                page.Background.Color1 = this.selectedTabPrimaryBackColor;
+                page.Background.Color2 = this.selectedTabSecondaryBackColor;
                 // All pages start hidden. The SelectPage(0) call below shows only the first one.
-                rCPTabControl2.Visible = false;
-                base.Controls.Add(rCPTabControl2);
+                page.Visible = false;
+                base.Controls.Add(page);
             }
             if (this.rcpTabPagesList.Count > 0)
             {
@@ -926,35 +926,35 @@ namespace RalneVo.Base.RCPControls
             RCPTabControl.HeaderRoundedCornersPanel headerRoundedCornersPanel = this.rcpTabHeadersList[tabToBeSelectedIndex];
             headerRoundedCornersPanel.Background.Color1 = this.selectedTabPrimaryBackColor;
             headerRoundedCornersPanel.Background.Color2 = this.selectedTabSecondaryBackColor;
-            int num = headerRoundedCornersPanel.Size.Height;
-            int num2 = headerRoundedCornersPanel.Size.Width;
+            int height = headerRoundedCornersPanel.Size.Height;
+            int width = headerRoundedCornersPanel.Size.Width;
             // Grow by 3 on each side plus 1 extra pixel, so the raised header overlaps the page
             // edge and its neighbours.
-            headerRoundedCornersPanel.Size = new Size(num2 + 6 + 1, num + 6 + 1);
-            int num3 = headerRoundedCornersPanel.Location.X;
-            int num4 = headerRoundedCornersPanel.Location.Y;
-            headerRoundedCornersPanel.Location = new Point(num3 - 3, num4 - 3);
-            num3 = headerRoundedCornersPanel.Image.ImageLocation.X;
-            num4 = headerRoundedCornersPanel.Image.ImageLocation.Y;
+            headerRoundedCornersPanel.Size = new Size(width + 6 + 1, height + 6 + 1);
+            int x = headerRoundedCornersPanel.Location.X;
+            int y = headerRoundedCornersPanel.Location.Y;
+            headerRoundedCornersPanel.Location = new Point(x - 3, y - 3);
+            x = headerRoundedCornersPanel.Image.ImageLocation.X;
+            y = headerRoundedCornersPanel.Image.ImageLocation.Y;
             // The image moves down-right by the same 3 pixels the header moved up-left, so it
             // stays in the same place on screen.
-            headerRoundedCornersPanel.Image.ImageLocation = new Point(num3 + 3, num4 + 3);
+            headerRoundedCornersPanel.Image.ImageLocation = new Point(x + 3, y + 3);
             if (this.currentlySelectedTabIndex != -1)
             {
                 RCPTabControl.HeaderRoundedCornersPanel headerRoundedCornersPanel2 = this.rcpTabHeadersList[this.currentlySelectedTabIndex];
                 headerRoundedCornersPanel2.Background.Color1 = this.unselectedTabPrimaryBackColor;
                 headerRoundedCornersPanel2.Background.Color2 = this.unselectedTabSecondaryBackColor;
-                num = headerRoundedCornersPanel2.Size.Height;
-                num2 = headerRoundedCornersPanel2.Size.Width;
+                height = headerRoundedCornersPanel2.Size.Height;
+                width = headerRoundedCornersPanel2.Size.Width;
                 // These amounts must stay equal to the ones used when the header was raised, or
                 // the header drifts a little with each switch.
-                headerRoundedCornersPanel2.Size = new Size(num2 - 6 - 1, num - 6 - 1);
-                num3 = headerRoundedCornersPanel2.Location.X;
-                num4 = headerRoundedCornersPanel2.Location.Y;
-                headerRoundedCornersPanel2.Location = new Point(num3 + 3, num4 + 3);
-                num3 = headerRoundedCornersPanel2.Image.ImageLocation.X;
-                num4 = headerRoundedCornersPanel2.Image.ImageLocation.Y;
-                headerRoundedCornersPanel2.Image.ImageLocation = new Point(num3 - 3, num4 - 3);
+                headerRoundedCornersPanel2.Size = new Size(width - 6 - 1, height - 6 - 1);
+                x = headerRoundedCornersPanel2.Location.X;
+                y = headerRoundedCornersPanel2.Location.Y;
+                headerRoundedCornersPanel2.Location = new Point(x + 3, y + 3);
+                x = headerRoundedCornersPanel2.Image.ImageLocation.X;
+                y = headerRoundedCornersPanel2.Image.ImageLocation.Y;
+                headerRoundedCornersPanel2.Image.ImageLocation = new Point(x - 3, y - 3);
             }
             this.currentlySelectedTabIndex = tabToBeSelectedIndex;
         }
