@@ -109,10 +109,10 @@ namespace ISOCNC.TRC
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string ToString()
 		{
-			string text = "CTR|" + this.centerPoint;
-			string text2 = "R|" + this.radius + "mm";
-			string text3 = "D|" + this.direction;
-			return "A|" + base.ToString() + "|" + text + "|" + text2 + "|" + text3;
+			string centerText = "CTR|" + this.centerPoint;
+			string radiusText = "R|" + this.radius + "mm";
+			string directionText = "D|" + this.direction;
+			return "A|" + base.ToString() + "|" + centerText + "|" + radiusText + "|" + directionText;
 		}
 
 		public sealed class InvalidArcPointsSpecificationException : Exception
