@@ -446,11 +446,11 @@ if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiLimitiAsse] < 0) return false;
 // qAxeMin and qAxeMax are boxed at positions 3 and 4. Their values go in and the component may
 // replace them in the array.
 object[] arrPar = new object[] { nUnit, nMac, nAxe, qAxeMin, qAxeMax };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // The modifier indexes must match the positions of the by-reference entries in arrPar. Moving an
 // argument without updating these flags stops its value from coming back.
-b1[3] = true; b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[3] = true; refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // After the call, arrPar[3] and arrPar[4] hold whatever the component wrote through the
 // by-reference parameters.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoAxeLimits, arrPar, byRef);
@@ -487,10 +487,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiArea] < 0) return false;
 // Title, nTipo and the three coordinates sit at positions 3 to 7 and are all passed by reference.
 object[] arrPar = new object[] { nUnit, nMac, nArea, Title, nTipo, qX, qY, qZ };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Five by-reference positions, 3 to 7, one for each ref parameter of the method.
-b1[3] = true; b1[4] = true; b1[5] = true; b1[6] = true; b1[7] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[3] = true; refFlags[4] = true; refFlags[5] = true; refFlags[6] = true; refFlags[7] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoAreaInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -597,10 +597,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiImpiantoInfo] < 0) return false;
 // nName goes in after nKind, and the result slot sits at index 3.
 object[] arrPar = new object[] { nUnit, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[3] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[3] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoPlantInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -633,9 +633,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiImpiantoInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[3] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[3] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // This is the same component method as the numeric overload. Only the type boxed in slot 3
 // differs.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoPlantInfo, arrPar, byRef);
@@ -691,10 +691,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiMacchinaInfo] < 0) return false;
 // The result slot is at index 4, after nUnit, nMac, nKind and nName.
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoMachineInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -727,9 +727,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiMacchinaInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // Same component method as the numeric overload; the string type in slot 4 selects the string
 // result.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoMachineInfo, arrPar, byRef);
@@ -763,10 +763,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiMacchinaToolCheck] < 0) return false;
 // The outputs are boxed zeros at positions 1 and 2.
 object[] arrPar = new object[] { nMac, numFamilies, numChidren };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Positions 1 and 2 are the by-reference outputs.
-b1[1] = true; b1[2] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[1] = true; refFlags[2] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // The component method name constant is used exactly as it is declared in CadLanguage.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTeconoMachineToolCheck, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
@@ -795,9 +795,9 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_IsUtensileChecked] < 0) return false;
 // All four arguments are inputs.
 object[] arrPar = new object[] { nMac, nGr, nldSubGr, nT };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // The modifier is created with no positions marked, so none of the four arguments is returned.
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolCheckCanMove, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -848,10 +848,10 @@ if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileCheck] < 0) return false;
 // Positions 0 to 8 are inputs and 9 to 13 are the by-reference outputs, boxed with the defaults
 // set above.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, lastFamily, lastChidren, nSide, fiDelta, nGrChg, nldSubGrChg, nTChg, matchFamily, matchChidren };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // These five indexes must stay in step with the output positions in arrPar.
-b1[9] = true; b1[10] = true; b1[11] = true; b1[12] = true; b1[13] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[9] = true; refFlags[10] = true; refFlags[11] = true; refFlags[12] = true; refFlags[13] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolCheckLike, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -913,10 +913,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiTestaInfo] < 0) return false;
 // The result slot is at index 5, after nUnit, nMac, nGr, nKind and nName.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[5] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[5] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoHeadInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -950,9 +950,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiTestaInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nGr, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[5] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[5] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // Same component method as the numeric overload; only the type in slot 5 differs.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoHeadInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
@@ -1036,10 +1036,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileInfo] < 0) return false;
 // The result slot is at index 8, after six tool coordinates, nKind and nName.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[8] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[8] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1074,9 +1074,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[8] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[8] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // Same component method as the numeric overload; the string in slot 8 selects the string result.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
@@ -1140,10 +1140,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileDiametro] < 0) return false;
 // The result slot is at index 6.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolDiam, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1241,10 +1241,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileDiametroBeta123] < 0) return false;
 // The joined points take slot 9 and the result slot 10.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, qAxeBeta, nSide, nOrZ, bsPnt123, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[10] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[10] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolDiamOrient, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1272,10 +1272,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileRotazione] < 0) return false;
 // The result slot is at index 6.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, iValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the result slot is by reference.
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolRotation, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1319,10 +1319,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileCono] < 0) return false;
 // The six outputs follow the six inputs, at indexes 6 to 11.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, qDiam, qLength, qLC, qAngle, qRflat, qRadius };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Indexes 6 to 11 must match the output slots in arrPar.
-b1[6] = true; b1[7] = true; b1[8] = true; b1[9] = true; b1[10] = true; b1[11] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true; refFlags[7] = true; refFlags[8] = true; refFlags[9] = true; refFlags[10] = true; refFlags[11] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolCone, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1373,10 +1373,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileShape] < 0) return false;
 // The six outputs follow the six inputs, at indexes 6 to 11, the same layout as LeggiUtensileCono.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, qDiam, qLength, qLC, qDa, qRA1, qRA2 };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Indexes 6 to 11 must match the output slots in arrPar.
-b1[6] = true; b1[7] = true; b1[8] = true; b1[9] = true; b1[10] = true; b1[11] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true; refFlags[7] = true; refFlags[8] = true; refFlags[9] = true; refFlags[10] = true; refFlags[11] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolShape, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1418,10 +1418,10 @@ if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileProfile] < 0) return false;
 // The caller's array, which may be null, is sent as the by-reference slot. It is not reset here,
 // so on failure the caller keeps what it passed in.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, varPath };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the path slot, index 6, is by reference.
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolProfile, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1459,10 +1459,10 @@ if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiTipoUtensileProfile] < 0) return fa
 // nTipo and diameter replace the tool number and position used by LeggiUtensileProfile, so the
 // profile is chosen by type rather than by a placed tool.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nTipo, diameter, varPath };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only the path slot, index 6, is by reference.
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolProfileType, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1564,10 +1564,10 @@ if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileAuto] >= 0)
 {
 // The defaults just set are sent in the output slots, indexes 8 to 12.
 object[] arrPar = new object[] { nMac, nGr, nldSubGr, nSide, nOrZ, bsPnt1, bsPnt2, bsPnt3, nMacDef, nGrDef, nldSubGrDef, nTDef, nPosDef };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // All five outputs are by reference.
-b1[8] = b1[9] = b1[10] = b1[11] = b1[12] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[8] = refFlags[9] = refFlags[10] = refFlags[11] = refFlags[12] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // This is the same component method as the single-string overload.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolOrientation, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
@@ -1616,10 +1616,10 @@ if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiUtensileAuto123] < 0) return false;
 // The caller's current ref values go in as the starting outputs. This overload does not set
 // defaults, so direct callers must.
 object[] arrPar = new object[] { nMac, nGr, nldSubGr, nSide, nOrZ, bsPnt123, nMacDef, nGrDef, nldSubGrDef, nTDef, nPosDef };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Indexes 6 to 10 must match the output slots in arrPar.
-b1[6] = b1[7] = b1[8] = b1[9] = b1[10] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = refFlags[7] = refFlags[8] = refFlags[9] = refFlags[10] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoToolOrientation, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1659,10 +1659,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_CalcolaUtensileFulcro] < 0) return false;
 // The three coordinates take slots 6 to 8.
 object[] arrPar = new object[] { nUnit, nMac, nGr, nldSubGr, nT, nPos, qValX, qValY, qValZ };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Slots 6 to 8 are by reference.
-b1[6] = b1[7] = b1[8] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = refFlags[7] = refFlags[8] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoCalcFulcrumPoint, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1715,10 +1715,10 @@ string bsEnd = "";
 string bsFaceRes = "";
 // The three empty strings at indexes 10 to 12 receive the start, end and face results.
 object[] arrPar = new object[] { nUnit, bsDim, bFaceExt, face.@or, bsFace, bsPnt, beta, alfa, bsPars, epsQ, bsStart, bsEnd, bsFaceRes };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Indexes 10 to 12 are the by-reference result slots.
-b1[10] = b1[11] = b1[12] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[10] = refFlags[11] = refFlags[12] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // Both overloads call the same method and share INST_CalcolaOrientedPoint, so a null from either
 // one disables both.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoCalcOrientedPoint, arrPar, byRef);
@@ -1814,10 +1814,10 @@ string bsEnd = "";
 string bsFaceRes = "";
 // Same layout as the point overload, with the line in slot 5 in place of the point.
 object[] arrPar = new object[] { nUnit, bsDim, bFaceExt, face.@or, bsFace, bsLine, beta, alfa, bsPars, epsQ, bsStart, bsEnd, bsFaceRes };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Indexes 10 to 12 are the by-reference result slots.
-b1[10] = b1[11] = b1[12] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[10] = refFlags[11] = refFlags[12] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // Shares its method name and its failure flag with the point overload.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoCalcOrientedPoint, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
@@ -1902,9 +1902,9 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiToolInfo] < 0) return false;
 // The result slot is at index 4.
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // The four overloads of LeggiToolInfo call one component method. The argument count and the slot
 // type select the form, and each form has its own flag.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetToolInfo, arrPar, byRef);
@@ -1939,9 +1939,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiToolInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -1974,10 +1974,10 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiToolInfoN] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nToolStore, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only index 5 is by reference.
-b1[5] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[5] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2009,9 +2009,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiToolInfoNS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nToolStore, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[5] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[5] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2045,9 +2045,9 @@ if (Instance == null) return false;
 if ((int)arr_InstInvoke[(int)INST_TECNO.INST_LeggiPToolInfo] < 0) return false;
 // Same layout as LeggiToolInfo, but sent to the NameTecnoGetPToolInfo method.
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetPToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2080,9 +2080,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if ((int)arr_InstInvoke[(int)INST_TECNO.INST_LeggiPToolInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetPToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2115,10 +2115,10 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if ((int)arr_InstInvoke[(int)INST_TECNO.INST_LeggiPToolInfoN] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nPToolStore, nPos, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only index 6 is by reference.
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetPToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2150,9 +2150,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if ((int)arr_InstInvoke[(int)INST_TECNO.INST_LeggiPToolInfoNS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nPToolStore, nPos, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetPToolInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2185,9 +2185,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiStoreInfo] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 // The four LeggiStoreInfo overloads share one component method, each with its own flag.
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetStoreInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
@@ -2221,9 +2221,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiStoreInfoS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetStoreInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2256,10 +2256,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiStoreInfoN] < 0) return false;
 // Store and position come before nKind, so the result slot is at index 6.
 object[] arrPar = new object[] { nUnit, nMac, nStore, nPos, nKind, nName, qValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Only index 6 is by reference.
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetStoreInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2291,9 +2291,9 @@ if (Instance == null) return false;
 // Verifico se ha riscontrato una anomalia nella passata chiamata
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiStoreInfoNS] < 0) return false;
 object[] arrPar = new object[] { nUnit, nMac, nStore, nPos, nKind, nName, sValue };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
-b1[6] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
+refFlags[6] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetStoreInfo, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
@@ -2351,10 +2351,10 @@ if (Instance == null) return false;
 if (arr_InstInvoke[(int)INST_TECNO.INST_LeggiGrigliaPunto] < 0) return false;
 // nPunto is passed unchecked. Values outside 1 to 15 are left for the component to handle.
 object[] arrPar = new object[] { nUnit, nMac, nPunto, qValX, qValY };
-ParameterModifier b1 = new ParameterModifier(arrPar.Length);
+ParameterModifier refFlags = new ParameterModifier(arrPar.Length);
 // Indexes 3 and 4 are the by-reference X and Y.
-b1[3] = b1[4] = true;
-ParameterModifier[] byRef = new ParameterModifier[] { b1 };
+refFlags[3] = refFlags[4] = true;
+ParameterModifier[] byRef = new ParameterModifier[] { refFlags };
 object oRes = locInvoke.InvokeCOMMethod(RalneVo.CadGeos.v2.CadLanguage.NameTecnoGetGridStudPnt, arrPar, byRef);
 // Trace anomalie nel chiamare la funzione (così evito di continuare a ripetere ad ogni chiamata delle anomalie che
 // rallenterebbero notevolmente il sistema se tutto è gestito su try/catch
