@@ -27,7 +27,7 @@ namespace FlashNest
 				{
 					return result;
 				}
-				if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, result), 1) == 0.0)
+				if (Math.Round(mGlobals.mGetDistanza(FalsePoint, result), 1) == 0.0)
 				{
 					ApplicationPoint = null;
 				}
@@ -77,7 +77,7 @@ namespace FlashNest
 					// collinear input. Whether the point lies on both segments is checked later
 					// through IsAPoint.
 					ApplicationPoint = mIntersezioni.mGetLineeIntersection((mGlobals.ApplicationLine)Seg1, (mGlobals.ApplicationLine)Seg2);
-					if (FalsePoint != null && (double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+					if (FalsePoint != null && Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 					{
 						ApplicationPoint = null;
 					}
@@ -101,11 +101,11 @@ namespace FlashNest
 					{
 						if (FalsePoint != null)
 						{
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, list[0]), 1) == 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, list[0]), 1) == 0.0)
 							{
 								ApplicationPoint = list[1];
 							}
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, list[1]), 1) == 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, list[1]), 1) == 0.0)
 							{
 								ApplicationPoint = list[0];
 							}
@@ -144,7 +144,7 @@ namespace FlashNest
 							mGlobals.ApplicationLine ApplicationLine = new mGlobals.ApplicationLine();
 							ApplicationLine.StartPoint = list[1];
 							ApplicationLine.EndPoint = list[0];
-							if ((double)Math.Round(ApplicationLine.mGetAngle(), 0) != (double)Math.Round(Conversions.ToDouble(NewLateBinding.LateGet(Seg1, null, "mGetAngle", new object[0], null, null, null)), 0))
+							if (Math.Round(ApplicationLine.mGetAngle(), 0) != Math.Round(Conversions.ToDouble(NewLateBinding.LateGet(Seg1, null, "mGetAngle", new object[0], null, null, null)), 0))
 							{
 								ApplicationLine = new mGlobals.ApplicationLine();
 								ApplicationLine.StartPoint = list[0];
@@ -201,7 +201,7 @@ namespace FlashNest
 								{
 									ApplicationPoint = list[1];
 								}
-								if (FalsePoint != null && (double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+								if (FalsePoint != null && Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 								{
 									ApplicationPoint = null;
 								}
@@ -209,7 +209,7 @@ namespace FlashNest
 						}
 						if (FalsePoint != null && ApplicationPoint != null)
 						{
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 							{
 								ApplicationPoint = null;
 							}
@@ -218,7 +218,7 @@ namespace FlashNest
 					else
 					{
 						ApplicationPoint = list[0];
-						if (FalsePoint != null && ApplicationPoint != null && (double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+						if (FalsePoint != null && ApplicationPoint != null && Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 						{
 							ApplicationPoint = null;
 						}
@@ -238,11 +238,11 @@ namespace FlashNest
 					{
 						if (FalsePoint != null)
 						{
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, list[0]), 1) == 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, list[0]), 1) == 0.0)
 							{
 								ApplicationPoint = list[1];
 							}
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, list[1]), 1) == 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, list[1]), 1) == 0.0)
 							{
 								ApplicationPoint = list[0];
 							}
@@ -278,7 +278,7 @@ namespace FlashNest
 							mGlobals.ApplicationLine ApplicationLine = new mGlobals.ApplicationLine();
 							ApplicationLine.StartPoint = list[1];
 							ApplicationLine.EndPoint = list[0];
-							if ((double)Math.Round(ApplicationLine.mGetAngle(), 0) != (double)Math.Round(Conversions.ToDouble(NewLateBinding.LateGet(Seg2, null, "mGetAngle", new object[0], null, null, null)), 0))
+							if (Math.Round(ApplicationLine.mGetAngle(), 0) != Math.Round(Conversions.ToDouble(NewLateBinding.LateGet(Seg2, null, "mGetAngle", new object[0], null, null, null)), 0))
 							{
 								ApplicationLine = new mGlobals.ApplicationLine();
 								ApplicationLine.StartPoint = list[0];
@@ -332,7 +332,7 @@ namespace FlashNest
 								{
 									ApplicationPoint = list[1];
 								}
-								if (FalsePoint != null && (double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+								if (FalsePoint != null && Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 								{
 									ApplicationPoint = null;
 								}
@@ -340,7 +340,7 @@ namespace FlashNest
 						}
 						if (FalsePoint != null && ApplicationPoint != null)
 						{
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 							{
 								ApplicationPoint = null;
 							}
@@ -349,7 +349,7 @@ namespace FlashNest
 					else
 					{
 						ApplicationPoint = list[0];
-						if (FalsePoint != null && ApplicationPoint != null && (double)Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
+						if (FalsePoint != null && ApplicationPoint != null && Math.Round(mGlobals.mGetDistanza(FalsePoint, ApplicationPoint), 1) == 0.0)
 						{
 							ApplicationPoint = null;
 						}
@@ -371,11 +371,11 @@ namespace FlashNest
 					{
 						if (FalsePoint != null)
 						{
-							if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, list[0]), 1) != 0.0)
+							if (Math.Round(mGlobals.mGetDistanza(FalsePoint, list[0]), 1) != 0.0)
 							{
 								ApplicationPoint = list[0];
 							}
-							else if ((double)Math.Round(mGlobals.mGetDistanza(FalsePoint, list[1]), 1) != 0.0)
+							else if (Math.Round(mGlobals.mGetDistanza(FalsePoint, list[1]), 1) != 0.0)
 							{
 								ApplicationPoint = list[1];
 							}
