@@ -2284,7 +2284,7 @@ namespace Bratelix.FlashMotors.v2
 					// The converted velocity goes into a single ORGMOV byte, so VelSetPointCups
 					// must stay at or below 12.75 (12.75*1000/50 = 255). Likewise VelSetPointRails
 					// must stay at or below 2.805 (2.805*1000/11 = 255).
-					MainModule.m_strToSend = (object)CreaPacchetto(SlaveCur - 1, MainModule.RtaCommand.cmdORGMOV, Direct, VelToRPM(MainModule.MainParameters.VelSetPointCups, SlaveCur - 1), 0F, 0F, 0);
+					MainModule.m_strToSend = CreaPacchetto(SlaveCur - 1, MainModule.RtaCommand.cmdORGMOV, Direct, VelToRPM(MainModule.MainParameters.VelSetPointCups, SlaveCur - 1), 0F, 0F, 0);
 
 				}
 				else {
@@ -2297,7 +2297,7 @@ namespace Bratelix.FlashMotors.v2
 						Direct = MainModule.MainParameters.PositiveSetPointRailRh == true ? 0 : 1;
 					}
 
-					MainModule.m_strToSend = (object)CreaPacchetto(SlaveCur - 1, MainModule.RtaCommand.cmdORGMOV, Direct, VelToRPM(MainModule.MainParameters.VelSetPointRails, SlaveCur - 1), 0F, 0F, 0);
+					MainModule.m_strToSend = CreaPacchetto(SlaveCur - 1, MainModule.RtaCommand.cmdORGMOV, Direct, VelToRPM(MainModule.MainParameters.VelSetPointRails, SlaveCur - 1), 0F, 0F, 0);
 				}
 					InviaSuSerialeRTA(ref m_StrReceive);
 
@@ -2327,7 +2327,7 @@ namespace Bratelix.FlashMotors.v2
 					return;
 				}
 
-				MainModule.m_strToSend = (object)CreaPacchetto(SlaveCur - 1, MainModule.RtaCommand.cmdRDSTATUS);
+				MainModule.m_strToSend = CreaPacchetto(SlaveCur - 1, MainModule.RtaCommand.cmdRDSTATUS);
 				InviaSuSerialeRTA(ref m_StrReceive);
 
 				ComRet = ReadResponseFromSend(ref m_StrReceive, SlaveCur - 1, MainModule.RtaCommand.cmdRDSTATUS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
@@ -2350,7 +2350,7 @@ namespace Bratelix.FlashMotors.v2
 					MainModule.GetBitMask(SlaveCur, false, ref Mask);
 					MainModule.MaskSlave = Mask;
 
-					MainModule.m_strToSend = (object)CreaPacchetto(MainModule.AddressSlave, MainModule.RtaCommand.cmdRDABSPOS);
+					MainModule.m_strToSend = CreaPacchetto(MainModule.AddressSlave, MainModule.RtaCommand.cmdRDABSPOS);
 					InviaSuSerialeRTA(ref m_StrReceive);
 
 					ReadResponseFromSend(ref m_StrReceive, MainModule.AddressSlave, MainModule.RtaCommand.cmdRDABSPOS, MainModule.MainParameters.PauseTime, MainModule.MainParameters.RetryCount);
