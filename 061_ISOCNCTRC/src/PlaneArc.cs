@@ -67,21 +67,21 @@ namespace ISOCNC.TRC
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CheckArcPointsSpecification(PlanePoint tailPoint, PlanePoint headPoint, PlanePoint centerPoint)
 		{
-			double num = centerPoint.DistanceFrom(tailPoint);
-			double num2 = centerPoint.DistanceFrom(headPoint);
+			double tailDistance = centerPoint.DistanceFrom(tailPoint);
+			double headDistance = centerPoint.DistanceFrom(headPoint);
 			// Both ends must lie on one circle within tolerance. For example, distances 5.0 and
 			// 5.0000001 pass, while 5.0 and 5.1 throw with a delta of 0.1.
-			if (!DoubleAccuracy.IsZero(num - num2))
+			if (!DoubleAccuracy.IsZero(tailDistance - headDistance))
 			{
-				throw new PlaneArc.InvalidArcPointsSpecificationException(num, num2, DoubleAccuracy.Epsilon);
+				throw new PlaneArc.InvalidArcPointsSpecificationException(tailDistance, headDistance, DoubleAccuracy.Epsilon);
 			}
 			// The equal-distance test runs first, so a tiny radius only reaches here when both
 			// ends are the same near-zero distance from the center.
-			if (num < DoubleAccuracy.Epsilon)
+			if (tailDistance < DoubleAccuracy.Epsilon)
 			{
-				throw new PlaneArc.TooSmallRadiusException(num, DoubleAccuracy.Epsilon);
+				throw new PlaneArc.TooSmallRadiusException(tailDistance, DoubleAccuracy.Epsilon);
 			}
-			this.radius = num;
+			this.radius = tailDistance;
 		}
 
 		public override CAD_TIPO CadType

@@ -181,9 +181,9 @@ namespace ISOCNC.TRC
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override string ToString()
 			{
-				string text = "PEP|" + this.previousElementHead;
-				string text2 = "NET|" + this.newElementTail;
-				return text + "|" + text2;
+				string previousHeadText = "PEP|" + this.previousElementHead;
+				string newTailText = "NET|" + this.newElementTail;
+				return previousHeadText + "|" + newTailText;
 			}
 		}
 
