@@ -178,7 +178,7 @@ namespace RalneVo.CadLibrary.v2
             MethodInfo method = this.GetType().GetMethod(name2, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == (MethodInfo) null)
               return false;
-            if (Delegate.CreateDelegate(eventInfo.EventHandlerType, (object) this, (MethodInfo) method) == null)
+            if (Delegate.CreateDelegate(eventInfo.EventHandlerType, this, method) == null)
               return false;
             // First looks for a backing field named like the event. Without one, it accepts any
             // instance field of the component that holds a non-empty delegate.
@@ -255,7 +255,7 @@ namespace RalneVo.CadLibrary.v2
             MethodInfo method = this.GetType().GetMethod(name2, BindingFlags.Instance | BindingFlags.NonPublic);
             if (method == (MethodInfo) null)
               return false;
-            Delegate @delegate = Delegate.CreateDelegate(eventInfo.EventHandlerType, (object) this, (MethodInfo) method);
+            Delegate @delegate = Delegate.CreateDelegate(eventInfo.EventHandlerType, this, method);
             if (@delegate != null)
               eventInfo.AddEventHandler(this._objinstance, @delegate);
             this._mappedEventToClient = true;
@@ -298,7 +298,7 @@ namespace RalneVo.CadLibrary.v2
               return;
             // A fresh delegate with the same target and method compares equal to the one added,
             // which is what lets RemoveEventHandler find it.
-            Delegate @delegate = Delegate.CreateDelegate(eventInfo.EventHandlerType, (object) this, (MethodInfo) method);
+            Delegate @delegate = Delegate.CreateDelegate(eventInfo.EventHandlerType, this, method);
             if (@delegate != null)
               eventInfo.RemoveEventHandler(this._objinstance, @delegate);
           }
@@ -434,35 +434,35 @@ namespace RalneVo.CadLibrary.v2
         public object InvokeCOMMethod(string method, object[] args, ParameterModifier[] mods)
         {
           if (this._objtype == (Type) null || this._objinstance == null)
-            return (object) null;
+            return null;
           try
           {
             return this._objtype.InvokeMember(method, BindingFlags.InvokeMethod, (Binder) null, this._objinstance, args, mods, (System.Globalization.CultureInfo) null, (string[]) null);
           }
           catch (Exception)
           {
-            return (object) null;
+            return null;
           }
         }
 
         public object InvokeCOMMethod(string method, object[] args)
         {
           if (this._objtype == (Type) null || this._objinstance == null)
-            return (object) null;
+            return null;
           try
           {
             return this._objtype.InvokeMember(method, BindingFlags.InvokeMethod, (Binder) null, this._objinstance, args);
           }
           catch
           {
-            return (object) null;
+            return null;
           }
         }
 
         public object InvokeCOMGetProperty(string method)
         {
           if (this._objtype == (Type) null || this._objinstance == null)
-            return (object) null;
+            return null;
           try
           {
             // GetField together with GetProperty lets one name reach either a public field or a
@@ -471,7 +471,7 @@ namespace RalneVo.CadLibrary.v2
           }
           catch
           {
-            return (object) null;
+            return null;
           }
         }
 
@@ -481,14 +481,14 @@ namespace RalneVo.CadLibrary.v2
         public object InvokeCOMSetProperty(string method, object[] args)
         {
           if (this._objtype == (Type) null || this._objinstance == null)
-            return (object) null;
+            return null;
           try
           {
             return this._objtype.InvokeMember(method, BindingFlags.SetProperty, (Binder) null, this._objinstance, args, (ParameterModifier[]) null, (System.Globalization.CultureInfo) null, (string[]) null);
           }
           catch
           {
-            return (object) null;
+            return null;
           }
         }
 
