@@ -301,7 +301,7 @@ namespace ISOCNC.ISOFileManagement
             if (e.Action == ActionType.InsertReplacingSelectedLine)
             {
 
-                if (((object)this.isoCodeDisplayer.SelectedLine is VoidLine))
+                if ((this.isoCodeDisplayer.SelectedLine is VoidLine))
                 {
                     this.isoCodeDisplayer.AppendLine(e.PossiblyModifiedISOLine);
                 }
@@ -318,7 +318,7 @@ namespace ISOCNC.ISOFileManagement
 
                 // On the last line, or with no real selection, the line is appended, because
                 // Number + 1 would lie past the end.
-                if (((object)this.isoCodeDisplayer.SelectedLine is VoidLine) || this.isoCodeDisplayer.SelectedLine.IsLast)
+                if ((this.isoCodeDisplayer.SelectedLine is VoidLine) || this.isoCodeDisplayer.SelectedLine.IsLast)
                 {
                     this.isoCodeDisplayer.AppendLine(e.PossiblyModifiedISOLine);
                 }
@@ -335,7 +335,7 @@ namespace ISOCNC.ISOFileManagement
             {
                 // ActionType.InsertBeforeSelectedLine
 
-                if (((object)this.isoCodeDisplayer.SelectedLine is VoidLine))
+                if ((this.isoCodeDisplayer.SelectedLine is VoidLine))
                 {
                     this.isoCodeDisplayer.AppendLine(e.PossiblyModifiedISOLine);
                 }
@@ -436,7 +436,7 @@ namespace ISOCNC.ISOFileManagement
                 SimpleLine sel = this.isoCodeDisplayer.SelectedLine;
                 // With no real line selected there is nothing to delete. The method returns
                 // without touching the button state.
-                if ((((object)sel is VoidLine)))
+                if (((sel is VoidLine)))
                 {
                     return;
                 }
