@@ -309,12 +309,12 @@ namespace Bratelix.Services.v2
 				// and 35 becomes "035".
 				do
 				{
-					string text2 = Strings.Trim(Conversion.Str(num4));
-					while (Strings.Len(text2) < 3)
+					string drillNumber = Strings.Trim(Conversion.Str(num4));
+					while (Strings.Len(drillNumber) < 3)
 					{
-						text2 = "0" + text2;
+						drillNumber = "0" + drillNumber;
 					}
-					streamWriter.Write(Strings.Replace(Resources.sCollisionVerticalDrill, "XXX", text2, 1, -1, CompareMethod.Binary));
+					streamWriter.Write(Strings.Replace(Resources.sCollisionVerticalDrill, "XXX", drillNumber, 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 					num4++;
 				}
@@ -323,69 +323,69 @@ namespace Bratelix.Services.v2
 				int num5;
 				for (int k = 1; k <= 5; k = num5 + 1)
 				{
-					string text3 = "";
-					string text4 = "";
-					string text5 = "";
-					// Drills 062 and 063 reuse the 061 model and 072 reuses the 071 model. text3
-					// is the drill id and text4 is the part of the source file name it replaces.
+					string drillId = "";
+					string modelId = "";
+					string modelFile = "";
+					// Drills 062 and 063 reuse the 061 model and 072 reuses the 071 model. drillId
+					// is the drill id and modelId is the part of the source file name it replaces.
 					// For example, 062 turns odrill_061.csx into odrill_062.csx.
 					int num6 = k;
 					switch (num6)
 					{
 					case 1:
-						text3 = "061";
-						text4 = "061";
-						text5 = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_061.csx";
+						drillId = "061";
+						modelId = "061";
+						modelFile = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_061.csx";
 						break;
 					case 2:
-						text3 = "062";
-						text4 = "061";
-						text5 = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_061.csx";
+						drillId = "062";
+						modelId = "061";
+						modelFile = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_061.csx";
 						break;
 					case 3:
-						text3 = "071";
-						text4 = "071";
-						text5 = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_071.csx";
+						drillId = "071";
+						modelId = "071";
+						modelFile = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_071.csx";
 						break;
 					case 4:
-						text3 = "072";
-						text4 = "071";
-						text5 = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_071.csx";
+						drillId = "072";
+						modelId = "071";
+						modelFile = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_071.csx";
 						break;
 					case 5:
-						text3 = "063";
-						text4 = "061";
-						text5 = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_061.csx";
+						drillId = "063";
+						modelId = "061";
+						modelFile = Main.gSysFolder + "\\SimulModel\\drill_head\\odrill\\odrill_061.csx";
 						break;
 					}
-					string text6;
+					string objectPath;
 					switch (this.MachineType)
 					{
 					case 50:
 					case 500:
-						text6 = "workbed.axe_x.axe_y.axe_z2.odrill_" + Strings.Trim(text3);
-						this.CopyCollisionFile(text5, Strings.Trim(text3), text4, text6);
+						objectPath = "workbed.axe_x.axe_y.axe_z2.odrill_" + Strings.Trim(drillId);
+						this.CopyCollisionFile(modelFile, Strings.Trim(drillId), modelId, objectPath);
 						break;
 					default:
 						if (this.MachineType != 9999)
 						{
-							text6 = "workbed.axe_x.axe_y.axe_z.drill_head.odrill_" + Strings.Trim(text3);
-							// The drill id replaces text4 in the file name, so each drill
+							objectPath = "workbed.axe_x.axe_y.axe_z.drill_head.odrill_" + Strings.Trim(drillId);
+							// The drill id replaces modelId in the file name, so each drill
 							// gets its own copied model file.
-							this.CopyCollisionFile(text5, Strings.Trim(text3), text4, text6);
+							this.CopyCollisionFile(modelFile, Strings.Trim(drillId), modelId, objectPath);
 						}
 						else
 						{
-							text6 = "workbed.axe_y.axe_z.mill.drill_head.odrill_" + Strings.Trim(text3);
-							this.CopyCollisionFile(text5, Strings.Trim(text3), text4, text6);
+							objectPath = "workbed.axe_y.axe_z.mill.drill_head.odrill_" + Strings.Trim(drillId);
+							this.CopyCollisionFile(modelFile, Strings.Trim(drillId), modelId, objectPath);
 						}
 						break;
 					}
 					// Order matters here. The first replace fills the "odrill_XXX" tokens with the
 					// full object path. The second then fills the remaining "XX" markers with the
 					// drill id.
-					string NewString = Strings.Replace(Resources.sCollisionHorizontalDrill, "odrill_XXX", text6, 1, -1, CompareMethod.Binary);
-					NewString = NewString.Replace("XX", text3);
+					string NewString = Strings.Replace(Resources.sCollisionHorizontalDrill, "odrill_XXX", objectPath, 1, -1, CompareMethod.Binary);
+					NewString = NewString.Replace("XX", drillId);
 					streamWriter.Write(NewString);
 					streamWriter.Write("\r\n");
 					num5 = k;
