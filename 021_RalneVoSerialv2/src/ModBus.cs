@@ -254,21 +254,21 @@ namespace RalneVo.Serial.v2
 				this.m_nMinColCmd = checked((short)Information.LBound((Array)MxCommand, 2));
 				this.m_nMaxColCmd = checked((short)Information.UBound((Array)MxCommand, 2));
 				short num = this.m_nMinRowCmd;
-				short num2 = this.m_nMaxRowCmd;
-				short num3 = num;
-				while ((int)num3 <= (int)num2)
+				short lastRow = this.m_nMaxRowCmd;
+				short row = num;
+				while ((int)row <= (int)lastRow)
 				{
 					// Column +0 enables the row; +2 holds the slave address, +3 the function, +4
 					// the start address and +5 the register count.
 					if (Conversions.ToBoolean(NewLateBinding.LateIndexGet(MxCommand, new object[]
 					{
-						num3,
+						row,
 						checked((int)this.m_nMinColCmd + 0)
 					}, null)))
 					{
 						this.m_nTotRegister = Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 5)
 						}, null));
 						// n registers give a binary frame of 11+2n bytes: ':', 7 header bytes, 2n
@@ -284,7 +284,7 @@ namespace RalneVo.Serial.v2
 						this.m_abOutHexByte[0] = 58;
 						this.m_abOutHexByte[1] = checked((byte)Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 2)
 						}, null)));
 						// Address 0 is broadcast: no reply is awaited, and logging shows a
@@ -299,17 +299,17 @@ namespace RalneVo.Serial.v2
 						}
 						this.m_abOutHexByte[2] = checked((byte)Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 3)
 						}, null)));
 						this.m_abOutHexByte[3] = Bytes.HiByte(Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 4)
 						}, null)));
 						this.m_abOutHexByte[4] = Bytes.LoByte(Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 4)
 						}, null)));
 						if (this.m_nTotRegister != 0)
@@ -328,12 +328,12 @@ namespace RalneVo.Serial.v2
 							{
 								this.m_abOutHexByte[checked(7 + (int)this.m_nRegister)] = Bytes.HiByte(Conversions.ToShort(NewLateBinding.LateIndexGet(MxData, new object[]
 								{
-									num3,
+									row,
 									this.m_nMinColData
 								}, null)));
 								this.m_abOutHexByte[checked(8 + (int)this.m_nRegister)] = Bytes.LoByte(Conversions.ToShort(NewLateBinding.LateIndexGet(MxData, new object[]
 								{
-									num3,
+									row,
 									this.m_nMinColData
 								}, null)));
 								this.m_nMinColData = checked((short)((int)this.m_nMinColData + 1));
@@ -392,13 +392,13 @@ namespace RalneVo.Serial.v2
 						}
 						NewLateBinding.LateIndexSet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 6),
 							this.m_nRetResponse
 						}, null);
 						NewLateBinding.LateIndexSet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 1),
 							(short)1
 						}, null);
@@ -409,7 +409,7 @@ namespace RalneVo.Serial.v2
 							this.AggiornaFileDiErrori(ref strErrore, ref nRetry);
 						}
 					}
-					num3 = checked((short)unchecked(num3 + 1));
+					row = checked((short)unchecked(row + 1));
 				}
 				result = true;
 			}
@@ -446,19 +446,19 @@ namespace RalneVo.Serial.v2
 				this.m_nMinColCmd = checked((short)Information.LBound((Array)MxCommand, 2));
 				this.m_nMaxColCmd = checked((short)Information.UBound((Array)MxCommand, 2));
 				short num = this.m_nMinRowCmd;
-				short num2 = this.m_nMaxRowCmd;
-				short num3 = num;
-				while ((int)num3 <= (int)num2)
+				short lastRow = this.m_nMaxRowCmd;
+				short row = num;
+				while ((int)row <= (int)lastRow)
 				{
 					if (Conversions.ToBoolean(NewLateBinding.LateIndexGet(MxCommand, new object[]
 					{
-						num3,
+						row,
 						checked((int)this.m_nMinColCmd + 0)
 					}, null)))
 					{
 						this.m_nTotRegister = Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 5)
 						}, null));
 						// The read request is always 10 binary bytes (':', address, function,
@@ -475,22 +475,22 @@ namespace RalneVo.Serial.v2
 						this.m_abOutHexByte[0] = 58;
 						this.m_abOutHexByte[1] = checked((byte)Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 2)
 						}, null)));
 						this.m_abOutHexByte[2] = checked((byte)Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 3)
 						}, null)));
 						this.m_abOutHexByte[3] = Bytes.HiByte(Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 4)
 						}, null)));
 						this.m_abOutHexByte[4] = Bytes.LoByte(Conversions.ToShort(NewLateBinding.LateIndexGet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 4)
 						}, null)));
 						this.m_abOutHexByte[5] = Bytes.HiByte(this.m_nTotRegister);
@@ -525,16 +525,16 @@ namespace RalneVo.Serial.v2
 						// always waited for.
 						this.m_Broadcast = false;
 						this.InviaSuSeriale();
-						this.m_nRetResponse = this.ReadResponseFromRead(ref num3, ref data);
+						this.m_nRetResponse = this.ReadResponseFromRead(ref row, ref data);
 						NewLateBinding.LateIndexSet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 6),
 							this.m_nRetResponse
 						}, null);
 						NewLateBinding.LateIndexSet(MxCommand, new object[]
 						{
-							num3,
+							row,
 							checked((int)this.m_nMinColCmd + 1),
 							(short)1
 						}, null);
@@ -545,7 +545,7 @@ namespace RalneVo.Serial.v2
 							this.AggiornaFileDiErrori(ref strErrore, ref nRetry);
 						}
 					}
-					num3 = checked((short)unchecked(num3 + 1));
+					row = checked((short)unchecked(row + 1));
 				}
 				result = true;
 			}
