@@ -369,7 +369,7 @@ namespace RalneVo.CadGeos.v2
 					varRes[nt, nCols = 0] = (int)m_RfList[i].tpn;
 					// An arc whose compensated form collapsed (c_tpnArc 2) is written as a line.
 					if (m_RfList[i].tpn != 10 && m_RfList[i].c_tpnArc == 2)
-						varRes[nt, nCols] = (int)10;
+						varRes[nt, nCols] = 10;
 					// A zero-length input line repeats the last written point, so it produces no
 					// motion.
 					if (m_RfList[i].tpn == 10 && m_RfList[i].tpnArc > 0)

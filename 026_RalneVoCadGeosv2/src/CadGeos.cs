@@ -1707,12 +1707,12 @@ namespace RalneVo.CadGeos.v2
 
             int k;
             CAD_PNT3D pnt = new CAD_PNT3D();
-            qLin = (double)0.0;
+            qLin = 0.0;
             // The first and last points are copied from the line, so that rounding in the step sum
             // never moves the endpoints.
-            for (k = (int)0; k <= npas; k++)
+            for (k = 0; k <= npas; k++)
             {
-                if (k == (int)0)
+                if (k == 0)
                     pnt = lin.p1;
                 else if (k == npas)
                     pnt = lin.p2;
@@ -2028,9 +2028,9 @@ namespace RalneVo.CadGeos.v2
             varRes[0, 2] = 3;
 
             int k;
-            dark = (double)0.0;
+            dark = 0.0;
             CAD_PNT3D pnt = new CAD_PNT3D();
-            for (k = (int)0; k <= nsteps; k++)
+            for (k = 0; k <= nsteps; k++)
             {
                 if (k == 0)
                     pnt = arcAux.sp;
@@ -2132,9 +2132,9 @@ namespace RalneVo.CadGeos.v2
 
             dark = 0.0;
             CAD_PNT3D pnt = new CAD_PNT3D();
-            for (int k = (int)0; k <= nsteps; k++)
+            for (int k = 0; k <= nsteps; k++)
             {
-                if (k == (int)0)
+                if (k == 0)
                     pnt = arcAux.sp;
                 else if (k == nsteps)
                     pnt = arcAux.ep;
@@ -3413,7 +3413,7 @@ namespace RalneVo.CadGeos.v2
             CAD_PNT2D pntOut = new CAD_PNT2D();
             double pre = epsTo;
 
-            for (int ip = (int)1; ip < nRow; ip++)
+            for (int ip = 1; ip < nRow; ip++)
             {
                 p2x = varLines[ip, posX];
                 p2y = varLines[ip, posY];
@@ -3455,7 +3455,7 @@ namespace RalneVo.CadGeos.v2
                     }
                     else
                     {
-                        for (int ix = (int)2; ix < nx; ix++)
+                        for (int ix = 2; ix < nx; ix++)
                         {
                             p2xA = varAux[ix, 0];
                             p2yA = varAux[ix, 1];
@@ -3757,7 +3757,7 @@ namespace RalneVo.CadGeos.v2
                         }//if
                         else
                         {
-                            for (int ix = (int)2; ix < nx; ix++)
+                            for (int ix = 2; ix < nx; ix++)
                             {
                                 p2x = varAux[ix, 0];
                                 p2y = varAux[ix, 1];
@@ -4657,7 +4657,7 @@ namespace RalneVo.CadGeos.v2
         internal static double GeoLengtForLinearizeArc(short bMode, double qlarc, double rad,
             double dd, double dlMax, double qeps, ref int nsteps)
         {
-            nsteps = (int)1;
+            nsteps = 1;
             if (rad < qeps || qlarc < qeps)
                 return qlarc;
 
@@ -4665,7 +4665,7 @@ namespace RalneVo.CadGeos.v2
             // 10°, or an arc of 45° or less, adds one more step.
             double anglarc = qlarc / rad;
 
-            int ninc = (int)0;
+            int ninc = 0;
             double aux1 = anglarc;
             while (aux1 > Math.PI / 4.0)
             {
