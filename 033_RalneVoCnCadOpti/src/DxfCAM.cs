@@ -426,7 +426,7 @@ namespace RalneVo.CnCadOpti
 			// Total length must never be shorter than the working length; when it is, with 0.001
 			// tolerance, the stored total is taken as excluding the tool and the working length is
 			// added. Example: Ltot 40, Ltool 70 becomes 110.
-			if (drill.Ltot < (drill.Ltool - (double)0.001)) drill.Ltot += drill.Ltool;	// Attenzione !!! Lunghezza totale deve essere sempre maggiore uguale a lunghezza effettiva
+			if (drill.Ltot < (drill.Ltool - 0.001)) drill.Ltot += drill.Ltool;	// Attenzione !!! Lunghezza totale deve essere sempre maggiore uguale a lunghezza effettiva
 
          _CadTecno.LeggiUtensileInfo(_pieceUnit, nMac, nGr, 0, nTool, 0, TOOL_LENG_AUX, "", ref drill.Laux);
          _CadTecno.LeggiUtensileInfo(_pieceUnit, nMac, nGr, 0, nTool, 0, TOOL_QARIA, "", ref drill.qAria);
