@@ -121,7 +121,7 @@ namespace ObmeVan
             // its final one. Every step below builds a move only for such a position, so once a
             // move is found this is already false. It stays true only when a full pass finds no
             // differing position.
-            bool flag8 = true;
+            bool allPositionsFinal = true;
             bool OutSchemaFound = false;
             int step = 1;
             do
@@ -138,7 +138,7 @@ namespace ObmeVan
                         bool flag10 = Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0;
                         if (flag10)
                         {
-                            flag8 = false;
+                            allPositionsFinal = false;
                         }
                         switch (step)
                         {
@@ -584,7 +584,7 @@ namespace ObmeVan
             // to build the move list. Example: at PictureStep 3 the pictures of steps 3, 2 and 1
             // are added, and the reverse gives 1, 2, 3. The root, at step 0, holds no move and is
             // left out.
-            bool flag39 = flag8;
+            bool flag39 = allPositionsFinal;
             if (flag39)
             {
                 var exe = this;
