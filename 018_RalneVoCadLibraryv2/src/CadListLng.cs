@@ -82,13 +82,13 @@ namespace RalneVo.CadLibrary.v2
 			myListLng = new Dictionary<int, CadLng>();
 			myListDll = new Dictionary<int, CadLngCom>();
 			CadIni cadIni = new CadIni();
-			string text = cadIni.GetLanguage().ToUpperInvariant();
-			string text2 = cadIni.GetDefaultLanguage().ToUpperInvariant();
+			string language = cadIni.GetLanguage().ToUpperInvariant();
+			string defaultLanguage = cadIni.GetDefaultLanguage().ToUpperInvariant();
 			stDirExe = cadIni.GetDirExe();
 			stDirLng = cadIni.GetDirLanguage();
-			string text3 = string.Empty;
-			CadIni.MatchLangWin(text, ref text3, ref currLangCodeWIN, ref currEnglishName, ref currCultureName);
-			CadIni.MatchLangWin(text2, ref text3, ref defaultLangCodeWIN, ref defaultEnglishName, ref defaultCultureName);
+			string twoIsoCode = string.Empty;
+			CadIni.MatchLangWin(language, ref twoIsoCode, ref currLangCodeWIN, ref currEnglishName, ref currCultureName);
+			CadIni.MatchLangWin(defaultLanguage, ref twoIsoCode, ref defaultLangCodeWIN, ref defaultEnglishName, ref defaultCultureName);
 		}
 
 		public CadListLng(string newFolder, string newMachine)
@@ -108,13 +108,13 @@ namespace RalneVo.CadLibrary.v2
 			myListLng = new Dictionary<int, CadLng>();
 			myListDll = new Dictionary<int, CadLngCom>();
 			CadIni cadIni = new CadIni(newFolder, newMachine);
-			string text = cadIni.GetLanguage().ToUpperInvariant();
-			string text2 = cadIni.GetDefaultLanguage().ToUpperInvariant();
+			string language = cadIni.GetLanguage().ToUpperInvariant();
+			string defaultLanguage = cadIni.GetDefaultLanguage().ToUpperInvariant();
 			stDirExe = cadIni.GetDirExe();
 			stDirLng = cadIni.GetDirLanguage();
-			string text3 = string.Empty;
-			CadIni.MatchLangWin(text, ref text3, ref currLangCodeWIN, ref currEnglishName, ref currCultureName);
-			CadIni.MatchLangWin(text2, ref text3, ref defaultLangCodeWIN, ref defaultEnglishName, ref defaultCultureName);
+			string twoIsoCode = string.Empty;
+			CadIni.MatchLangWin(language, ref twoIsoCode, ref currLangCodeWIN, ref currEnglishName, ref currCultureName);
+			CadIni.MatchLangWin(defaultLanguage, ref twoIsoCode, ref defaultLangCodeWIN, ref defaultEnglishName, ref defaultCultureName);
 		}
 
 		/// <summary>
