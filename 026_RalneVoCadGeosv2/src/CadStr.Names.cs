@@ -11,7 +11,7 @@ namespace RalneVo.CadGeos.v2
 		public const string STR_STYMD = ";";
 		// around a value that follows its key in a parameter list (";key|value|")
 		public const string pcErzSim = "|";
-		// 035's names (C7j): a parameter's help tag "{id}" (key "{", closed by "}"; 035's limits list is "{P}{Q}...")
+		// 035's names: a parameter's help tag "{id}" (key "{", closed by "}"; 035's limits list is "{P}{Q}...")
 		public const string PRINEFEN_KEY = "{";
 		public const string PRINEFEN_RECHELP = "}";
 		// the keys of ctrlData's context-menu items (path, rectangle, properties, title, optimise, list); no

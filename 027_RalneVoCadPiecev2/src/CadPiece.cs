@@ -105,7 +105,7 @@ namespace RalneVo.CadPiece.v2
         ModelLimitsHigh = FNZ_PRMAX,
         ModelLinkingFees = FNZ_LINK,
         ModelNeutralFees = FNZ_AUX,
-        // 035's names (C7g)
+        // 035's names
         CADTool = FNZ_UPDATE, SETWORKCAD = FNZ_UPDATE,
         // the piece tools' functions (the PTOOLS commands): not among the functions above, so values of their own
         NOTTOTALCOVER = 19, SHIFTMERGEZONE = 20, MARKCUTCHECK = 21, GEOPIECE = 22, EVALSQUARE = 23,
@@ -382,7 +382,7 @@ namespace RalneVo.CadPiece.v2
         enFunzCstInfo = 16,
         enFunzModel = 17,
         enFunzCorner = 18,
-        // 035's names (C7g)
+        // 035's names
         CFZ_NONE = enFunzNone, FUNZ_NONE = enFunzNone, NULL = enFunzNone, PIECE_NONE = enFunzNone, FUNZ_DEFAULT = enFunzNone,
         ID_FUN_Default = enFunzNone, ID_FUN_Intest = enFunzNone, ID_FUN_Macro = enFunzNone,
         FUNZ_VARO = enFunzVarO, FUNZ_VARV = enFunzVarV, FUNZ_VARR = enFunzVarR, FUNZ_SCRIBO = enFunzVarR,
@@ -397,7 +397,7 @@ namespace RalneVo.CadPiece.v2
         inst_main = 1,
         inst_mainred = 2,
         FountainMEasy = inst_main, // name 051 uses
-        // 035's names (C7g)
+        // 035's names
         Multi = inst_main, Isolated = inst_mainred, Passive = inst_slave, CAD_INST_PIECE = inst_slave,
     }
     /// <summary>
@@ -470,7 +470,7 @@ namespace RalneVo.CadPiece.v2
         csctPubAll = enSectVarR,
         // the CAD program's (035) names: the model page's and the sequence page's sections
         SECT_MODEL = enSectModel, PRINEFEN_SEQ = enSectSeq,
-        // 035's names (C7g)
+        // 035's names
         nullName = enSectNone, NOTDEF = enSectNone, SECT_NONE = enSectNone, _NONE = enSectNone, ST_NULL = enSectNone, UNKNOWN = enSectNone,
         IVARIABLE_O = enSectVarO, IVARIABLE_INT = enSectVarV, IVARIABLE_OUT = enSectVarR,
         ISECTION_SPECIAL = enSectSpec, ISECTION_OPTI = enSectOpti, ISECTION_LINKED = enSectLink, ISECTION_INFODATA = enSectInfo,
@@ -510,7 +510,7 @@ namespace RalneVo.CadPiece.v2
         Primary = piece_prg, // name 051 uses
         // names the CAD program (035) uses
         PIECE = piece_prg, MACRO_PIECE = piece_macro, SUB_PIECE = piece_sub, CAD_PRG_MACRO = piece_macro, MACRO = piece_macro,
-        // 035's names (C7g)
+        // 035's names
         UNKNOWN = piece_prg, IS_UNDEFINED = piece_prg, Single = piece_prg, PROGRAM = piece_prg, CADPiece = piece_prg,
         CPT_PIECE = piece_prg, CPT_PANEL = piece_prg, PPEZZO = piece_prg, PRG_stdSide = piece_prg,
         MODELLO = piece_macro, MODEL = piece_macro, CADModel = piece_macro, MODEL_CUST = piece_macro, c_TpPieMacro = piece_macro, pietypePRINEFENMacro = piece_macro,
@@ -529,7 +529,7 @@ namespace RalneVo.CadPiece.v2
         PIECE_MIRROR_Y = 3,
         PIECE_TURN_X = 4,
         PIECE_TURN_Y = 5,
-        // 035's names (C7g)
+        // 035's names
         ROTATE = PIECE_ROTATE, MIRROR = PIECE_MIRROR_X, TURN = PIECE_TURN_X, MIXLV = PIECE_ROTATE,
         MIXLRH = PIECE_MIRROR_X, MIXLRV = PIECE_MIRROR_Y, MIXLTH = PIECE_TURN_X, MIXLTV = PIECE_TURN_Y,
     }
@@ -543,7 +543,7 @@ namespace RalneVo.CadPiece.v2
         ALBPOS_KEY = 5,
         // the CAD program's (035) names: the first, the one at an index, the next
         PRIMA = ALBPOS_FIRST, INDICE = ALBPOS_KEY, CAD_POS_WORK = ALBPOS_KEY, CORRENTE = ALBPOS_NEXT,
-        // 035's names (C7g)
+        // 035's names
         FIRST = ALBPOS_FIRST, NEXT = ALBPOS_NEXT, MIDDLE = ALBPOS_NEXT, START = ALBPOS_KEY, TOP = ALBPOS_KEY, CAD_POSLAV_FREE = ALBPOS_KEY,
     }
     public enum CAD_POSLAV_EX : short
@@ -560,7 +560,7 @@ namespace RalneVo.CadPiece.v2
         ALBPOSX_LASTSEL = 9,
         ALBPOSX_FIRSTEDIT0 = 10,
         ALBPOSX_LASTEDIT0 = 11,
-        // 035's names (C7g)
+        // 035's names
         ByProgSt = ALBPOSX_KEY, POSITION_MATCHPROG = ALBPOSX_KEY,
     }
     public enum CAD_PRTOOL : short
@@ -590,7 +590,7 @@ namespace RalneVo.CadPiece.v2
         TOOL_PLANE = 23,
         TOOL_TEXT = 24,
         TOOL_EMPTY = 25,
-        // 035's names (C7g)
+        // 035's names
         // the drawing tools (lines, arcs, circle, rectangle): not among the editing tools above, so values of their own
         CAD_PRTTLINDEF = 26, CAD_PRTTLINXY = 27, CAD_PRTTLINAC = 28, CAD_PRTTLINAG = 29, CAD_PRTTLINPQ = 30, CAD_PRTTLINPR = 31, CAD_PRTTLINA = 32,
         CAD_PRTTARC = 33, CAD_PRTTARCD = 34, CAD_PRTTARCDL = 35, CAD_PRTTARCDP = 36, CAD_PRTTARCCL = 37, CAD_PRTTARCPXYA = 38, CAD_PRTTARCPEND = 39,
@@ -662,7 +662,7 @@ namespace RalneVo.CadPiece.v2
         ALBLAV_MATCH = 5,
         ALBLAV_PROFILE = 6,
         ALBLAV_BSCODE = 7,
-        // 035's names (C7g)
+        // 035's names
         CAD_SELLAV_NULL = ALBLAV_ACT, SEL_NONE = ALBLAV_ACT, SELLAV_NO = ALBLAV_ACT, SELLAV_FREE = ALBLAV_ACT, LavAttiva = ALBLAV_ACT, SELLEV_CURRENTS = ALBLAV_ACT,
         CAD_SELLAV_TRUE = ALBLAV_MATCH, SELEZIONATE = ALBLAV_MATCH, Stato = ALBLAV_MATCH, Backup = ALBLAV_BS,
         FiltroPezzo = ALBLAV_PROG, qcLAV_TUTTE = ALBLAV_PROG, SELLAV_VISIBLE = ALBLAV_PROG, FiltroUtente = ALBLAV_SEL, DEGAFF = ALBLAV_SEL,
@@ -711,7 +711,7 @@ namespace RalneVo.CadPiece.v2
         TOOL_RIPETE = 7,
         TOOL_EXPLODE = 8,
         TOOL_SERIE = 9,
-        // 035's names (C7g)
+        // 035's names
         TRASLA = TOOL_TRASLA, RUOTA = TOOL_RUOTA,
         NEST = 10, // the nesting sheets' contour tool: not among the tools above
     }

@@ -323,7 +323,7 @@ namespace RalneVo.TaltaNo
 		internal const string pFACE_LAST = "pFACE_LAST";
 		internal const string pInchRound6 = "0.######";
 		internal const string pMMRound6 = "0.######";
-		// the options dialog's task rows: the ids its export page reads (frmSetOptions.15.cs); import-only rows after them
+		// the options dialog's task rows: the ids its export page reads (frmSetOptions.ExportSlots.cs); import-only rows after them
 		internal const int pcAutoReadme = 13;
 		internal const int pcBox = 15;
 		internal const int pcCaption = 3;

@@ -74,7 +74,7 @@ namespace RalneVo.TaltaNo
 		internal const string mIniGrigioName = "mIniGrigioName";
 		internal const string mIniNesting = "mIniNesting";
 		internal const string mszGROUPMASK = "mszGROUPMASK";
-		// ExtractInfoDraw's field tags: the drawing panel hands a point as "X10 Y20 Z5 " (ctrlDraw.15),
+		// ExtractInfoDraw's field tags: the drawing panel hands a point as "X10 Y20 Z5 " (ctrlDraw.PanelKeyAndMouse),
 		// and the draw steps look for X, Y and Z in the tags it returns.
 		internal const string tagCOMMA = " ";
 		internal const string tagDOWN = "Z";

@@ -246,7 +246,7 @@ namespace RalneVo.TaltaNo
 namespace RalneVo.TaltaNo
 {
 	/// <summary>
-	/// Snap kinds in a command's snap list (the letters ctrlDraw.8 looks for in it); strALL, the list
+	/// Snap kinds in a command's snap list (the letters ctrlDraw.PopupXY looks for in it); strALL, the list
 	/// that offers every kind, is chosen as "*".
 	/// </summary>
 	internal static class DevPrinefenName

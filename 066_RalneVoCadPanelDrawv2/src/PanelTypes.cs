@@ -49,11 +49,11 @@ namespace RalneVo.CadPanelDraw.v2
 		VIEWMODE_BOX = enMode2D_3D, v2DBouning = enMode2D_3D, Mode_2D = enMode2D_3D,
 		VIEWMODE_3D = enMode3D, v3Dims = enMode3D, Mode_3D = enMode3D, DRAW_VIEW3D = enMode3D, T3D = enMode3D,
 		N3D = enMode3D, AXOMETRIC_VIEW = enMode3D,
-		// pairs chosen by the "draw the piece in 3D" setting (mDrawPiece ? 3D : 2D), as ctrlDraw.2 names them
+		// pairs chosen by the "draw the piece in 3D" setting (mDrawPiece ? 3D : 2D), as ctrlDraw.PropertiesAndSetup names them
 		END = enMode3D, TOP_VIEW = enMode3D, VIEW_WIDTH = enMode3D, DRAW_FULL = enMode3D,
 		PROSPETTO = enMode2D_XY, BOTTOM_VIEW = enMode2D_XY, VIEW_HEIGHT = enMode2D_XY, WIREFRAME = enMode2D_XY,
-		// the drawing's menu (035 ctrlDraw.18): 3D, box, face (the face view needs an actual face)
-		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,		// 035's names (C7j): the face flat, the box of the faces, the piece in 3D
+		// the drawing's menu (035 ctrlDraw.EditMenu): 3D, box, face (the face view needs an actual face)
+		IsometricSetup3dd = enMode3D, IsometricProfile3d = enMode2D_3D, FaceView3d = enMode2D_XY,		// 035's names: the face flat, the box of the faces, the piece in 3D
 		PezzoIntero = enMode2D_XY, VIEW_DRAW_SIDE0 = enMode2D_XY, CAD_MODEL = enMode2D_XY, VIEW_ORTHO = enMode2D_XY,
 		Mode_FrontTrasparent = enMode2D_XY, DRAW_25D = enMode2D_XY, VM_LINE_2D = enMode2D_XY, MOVE = enMode2D_XY,
 		TEXTURE = enMode2D_XY,
@@ -68,7 +68,7 @@ namespace RalneVo.CadPanelDraw.v2
 		enAutomatic = 0,
 		enIncrease = 1,
 		enDecrease = 2,
-		// 035's names (C7j): the ini's ViewTrim3d 0/1/2 (eTX10/eTZ100/eTZ1000) and the ribbon's three buttons
+		// 035's names: the ini's ViewTrim3d 0/1/2 (eTX10/eTZ100/eTZ1000) and the ribbon's three buttons
 		// F/P/L; with trim off 035 uses eTZ1000 and checks L
 		eTX10 = enAutomatic, TRIM_FACE_INTERSECT = enAutomatic, TRIM_PIPE_PROF = enAutomatic,
 		eTZ100 = enIncrease, TRIM_PROFILE = enIncrease, TRIM_PROF = enIncrease,

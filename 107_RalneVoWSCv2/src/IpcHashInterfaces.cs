@@ -3,7 +3,7 @@ using System.Collections;
 namespace RalneVo.WSC.v2
 {
 	// The typed dictionary and enumerator interfaces of IpcHash, in the pattern of the other typed
-	// collection interfaces in IpcComm.2.cs.
+	// collection interfaces in IpcComm.CollectionInterfaces.cs.
 	internal interface IintIpcCommEnumerator : IDictionaryEnumerator
 	{
 		new intIpcCommEntry Current { get; }

@@ -32,7 +32,7 @@ namespace RalneVo.CadModel.v2
         // 035's names of "no format" (the default) and of a text parameter
         None = enVarFloat, RINone = enVarFloat, typEdiEmpty = enVarFloat, ENEDI_NONE = enVarFloat, VAR_NONE = enVarFloat,
         EDIVAR_DEFAULT = enVarFloat, EDI_VARIABLE_TEXT = enVarString,
-        // 035's names (C7j): no format / the plain help kinds, an enumerated (integer-coded) parameter and the
+        // 035's names: no format / the plain help kinds, an enumerated (integer-coded) parameter and the
         // special-help kind (DA_TIPO_INT2, kept apart from DA_TIPO_INT), a text chosen automatically
         NO_VARS = enVarFloat, NULL = enVarFloat, VarsPiece = enVarFloat, DA_TIPO_INT = enVarFloat, DA_TIPO_PAR = enVarFloat,
         edEnum = enVarInteger, DA_TIPO_INT2 = enVarInteger, EdiVariableGetStringCHAUTO = enVarString
@@ -117,8 +117,8 @@ namespace RalneVo.CadModel.v2
         SUBMAIN = enSub, lavMacro = enSub, tylMacro = enSub,
         tylPezzo = enSetup, tylFresa = enLinear, tylTaglio = enLinear, tylForo = enPoint,
         Logica = enLogic,
-        // 035's names (C7i). Plain works (the default kind) and holes: Unknown, typEmpty, Lav_Undefined,
-        // Lavorazione and TipBottom (GetTecnoSide answers only for it or Setup; FormMain.6 passes the
+        // 035's names. Plain works (the default kind) and holes: Unknown, typEmpty, Lav_Undefined,
+        // Lavorazione and TipBottom (GetTecnoSide answers only for it or Setup; FormMain.InsertDrawOne passes the
         // default), LavorazioneStd, TIPO_LAVOR, lavPuntoEnd, Hole, DowelHole, Lav_Forato_Verticale.
         Unknown = enPoint, typEmpty = enPoint, Lav_Undefined = enPoint, Lavorazione = enPoint, TipBottom = enPoint,
         LavorazioneStd = enPoint, TIPO_LAVOR = enPoint, lavPuntoEnd = enPoint,
@@ -131,7 +131,7 @@ namespace RalneVo.CadModel.v2
         c_BidLavExpr = enLogic, Complessa = enSub,
         // Kinds of another version that this enum lacks: own values above the existing ones, which 036's
         // engine never reports. An existing value would switch their special paths on for ordinary works
-        // (or make two cases of one switch equal: CommonSet.20's and ctrlDraw.11's switches).
+        // (or make two cases of one switch equal: CommonSet.WorkDescription's and ctrlDraw.WorkGraphics's switches).
         Triangle = 100, Quad = 101, NestedTriangle = 102, Sheet = 103, Path = 104,
         fHLine = 110, fVLine = 111, fZLine = 112, fPocket = 113, fPolyVert = 114, fPolyOrtho = 115, fContourCopy = 116,
         DEGEN_XY = 120, END_START = 121, NEG_LIMIT = 122, LINE_SEL = 123,
@@ -167,7 +167,7 @@ namespace RalneVo.CadModel.v2
         Invisib = enHide,
         VIEW_NONE = enHide,
         tpvNone = enHide,
-        // 035's names (C7j): a parameter shown and editable (front view, 2D, the parameters list), shown only (relief)
+        // 035's names: a parameter shown and editable (front view, 2D, the parameters list), shown only (relief)
         ModeFront = enViewModify, enView2D = enViewModify, Parameters = enViewModify, eRilievo = enOnlyView
     }
 

@@ -62,7 +62,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     /// Starts negative, so before it is set every BIN passes a non-negative area test.
     /// </summary>
     double area_min = -10.0;                            // limite minimo di grandezza del BIN per considerarlo in agigunta
-#if OLDER_COPY // older short StcOnePart; the fuller one in ThreadPlacement.9.cs is built
+#if OLDER_COPY // older short StcOnePart; the fuller one in ThreadPlacement.NfpAndPlaceability.cs is built
     private struct StcOnePart
     {
       internal int IDparte;                             // indice della parte da sviluppare
@@ -113,7 +113,7 @@ namespace RalneVo.ClsShape.CadShapeDef
     ONE_PLACEMENT positionOld;
     ONE_PLACEMENT positionNew;
     ONE_PLACEMENT positionOne;
-#if OLDER_COPY // older short StcOneplacement; the fuller one in ThreadPlacement.10.cs is built
+#if OLDER_COPY // older short StcOneplacement; the fuller one in ThreadPlacement.PlacementStructs.cs is built
     struct StcOneplacement
     {
       internal IntPoint of_clPart;                      // offset
