@@ -1,4 +1,4 @@
-// Written by W1 for 039 (BitmapManager's pixel colour): no file of the tree held it.
+// Written for 039 (BitmapManager's pixel colour): no file of the tree held it.
 using System.Drawing;
 using System.Drawing.Imaging;
 

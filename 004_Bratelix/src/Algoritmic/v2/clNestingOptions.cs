@@ -1,4 +1,4 @@
-// Written by W1 for 039 (the nesting options it loads from FldFlashNest.xml and defaults): no file
+// Written for 039 (the nesting options it loads from FldFlashNest.xml and defaults): no file
 // of the tree held it. XML-serialised as it stands.
 namespace Bratelix.Algoritmic.v2
 {
