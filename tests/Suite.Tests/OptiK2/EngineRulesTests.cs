@@ -11,11 +11,11 @@ using Xunit;
 namespace Suite.Tests.OptiK2
 {
     /// <summary>
-    /// Issue 52, group 2: 050's own classes (internal; a run stops at the key, see OptiK2Tests, so
+    /// 050's own classes (internal; a run stops at the key, see OptiK2Tests, so
     /// they are reached by reflection) and 051's CommonSet.
     /// </summary>
     [Collection("CadGeosKey")]
-    public class Mends52G2Tests
+    public class EngineRulesTests
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         static readonly Assembly K2 = typeof(Optimize).Assembly;

@@ -6,7 +6,7 @@ using Xunit;
 namespace Suite.Tests.BratelixServices
 {
     /// <summary>020 Barcode4: its settings file (TPA.ini) as the window and the logger write it.</summary>
-    public class Mends020Tests
+    public class BarcodeSettingsFileTests
     {
         [Fact]
         public void SettingAValueKeepsTheCommentsAndBlankLinesOfItsSection()

@@ -5,12 +5,12 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>Issue 50, group 3: mends of 035's drawing and marker controls, run through the started program.</summary>
+    /// <summary>035's drawing and marker controls, run through the started program.</summary>
     [Collection("TaltaNo")]
-    public class Mends50G3Tests
+    public class MarkerGridAndSnapTests
     {
         readonly TaltaNoApp app;
-        public Mends50G3Tests(TaltaNoApp app) { this.app = app; }
+        public MarkerGridAndSnapTests(TaltaNoApp app) { this.app = app; }
 
         static object CS(string name) => TaltaNoApp.Get(TaltaNoApp.CommonSet, name);
 

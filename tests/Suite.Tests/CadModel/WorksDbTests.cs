@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Suite.Tests.CadModel
 {
-    /// <summary>Issue 50, group 7: 036's works DB (AddWork, the matrix rows) and one work's current parameter.</summary>
-    public class Mends50G7Tests
+    /// <summary>036's works DB (AddWork, the matrix rows) and one work's current parameter.</summary>
+    public class WorksDbTests
     {
         /// <summary>A writable DB of an installation (tpaspa.ini, machine M2) with no works loaded.</summary>
         static CadDBModel EmptyDb()

@@ -8,13 +8,13 @@ using Xunit;
 
 namespace Suite.Tests.Nesting
 {
-    /// <summary>Issue 50, group 6: 042 rectangular nesting (ClassSquare) behind the licence check (see NestingEngines).</summary>
-    public class Mends50G6Tests : IDisposable
+    /// <summary>042 rectangular nesting (ClassSquare) behind the licence check (see NestingEngines).</summary>
+    public class SquareProjectsAndPalletsTests : IDisposable
     {
         readonly System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
         readonly string dir = Path.Combine(Path.GetTempPath(), "g6-" + Guid.NewGuid().ToString("N"));
 
-        public Mends50G6Tests() { Directory.CreateDirectory(dir); }
+        public SquareProjectsAndPalletsTests() { Directory.CreateDirectory(dir); }
 
         public void Dispose()
         {

@@ -5,14 +5,14 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>035's CommonSet mends (issue 48): the main window's saved state, colour names and the
+    /// <summary>035's CommonSet: the main window's saved state, colour names and the
     /// nesting CSV rows.</summary>
     [Collection("TaltaNo")]
-    public class MendsCommonSetTests
+    public class CommonSetTests
     {
         static readonly Type CS = TaltaNoApp.CommonSet;
         readonly TaltaNoApp app;
-        public MendsCommonSetTests(TaltaNoApp app) { this.app = app; }
+        public CommonSetTests(TaltaNoApp app) { this.app = app; }
 
         // A main window closed in normal state opens again normal, at its saved bounds.
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Suite.Tests.BenchViewers
 {
-    public class Mends54G4Tests
+    public class RouterTableTests
     {
         /// <summary>A router table 3000 x 1000 on both sides, grid 100, one pod type P60 (60 x 60), no rails.</summary>
         private static BenchData RouterBench()

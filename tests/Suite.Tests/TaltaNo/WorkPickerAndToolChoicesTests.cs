@@ -4,13 +4,13 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>035's dialog mends (issue 50, group 5): the work picker's code list, and the last
+    /// <summary>035's dialogs: the work picker's code list, and the last
     /// choices of the lead-in/out and text tools read back as they were saved.</summary>
     [Collection("TaltaNo")]
-    public class Mends50G5Tests
+    public class WorkPickerAndToolChoicesTests
     {
         readonly TaltaNoApp app;
-        public Mends50G5Tests(TaltaNoApp app) { this.app = app; }
+        public WorkPickerAndToolChoicesTests(TaltaNoApp app) { this.app = app; }
 
         // A work list of more than 50 valid codes fills the picker.
         [Fact]

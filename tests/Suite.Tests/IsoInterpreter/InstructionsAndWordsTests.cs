@@ -6,9 +6,9 @@ using Xunit;
 
 namespace Suite.Tests.IsoInterpreter
 {
-    /// <summary>Issue 52, group 7: mends of 072 ISOCNC.ISO (instructions, words, kinematics).</summary>
+    /// <summary>072 ISOCNC.ISO (instructions, words, kinematics).</summary>
     [Collection("Albatros32")]
-    public class Mends52G7Tests
+    public class InstructionsAndWordsTests
     {
         static List<InstructionsBlock> Blocks(params string[] program)
         {

@@ -11,7 +11,7 @@ namespace Suite.Tests.IsoConfig
 {
     /// <summary>019 ISOCNC.Param: the heads grid of the outfit editor with an integer and a hidden column.</summary>
     [Collection("WinForms and registry")]
-    public class Mends019Tests
+    public class OutfitHeadsGridTests
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 

@@ -6,13 +6,13 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>035's mends of issue 50, group 2: typed ellipse and helix points, and the debug panel's find.</summary>
+    /// <summary>035's typed ellipse and helix points, and the debug panel's find.</summary>
     [Collection("TaltaNo")]
-    public class Mends50G2Tests
+    public class TypedPointsAndDebugFindTests
     {
         static readonly Type CS = TaltaNoApp.CommonSet;
         readonly TaltaNoApp app;
-        public Mends50G2Tests(TaltaNoApp app) { this.app = app; }
+        public TypedPointsAndDebugFindTests(TaltaNoApp app) { this.app = app; }
 
         /// <summary>One step of a FormMain insert command with typed coordinates (entry build on), as the XY panel sends it.</summary>
         short Step(string method, short step, bool flag, string typed, out string pars)

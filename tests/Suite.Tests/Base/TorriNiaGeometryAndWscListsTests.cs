@@ -8,8 +8,8 @@ namespace Suite.Tests.Base
 {
     using RalneVo.WSC.v2;
 
-    /// <summary>Issue 52, group 4: 073 TorriNia geometry and 057 list manager mends.</summary>
-    public class Mends52G4Tests
+    /// <summary>073 TorriNia geometry, and 057's laser file, controller fields and list manager.</summary>
+    public class TorriNiaGeometryAndWscListsTests
     {
         [Fact]
         public void ACopiedLeftHandedFaceKeepsItsZAxis()

@@ -11,7 +11,7 @@ namespace Suite.Tests.IsoControls
 {
     /// <summary>011 ISOCNC.ISOFileManagement: the line editor's line navigation and a program that cannot be read.</summary>
     [Collection("WinForms and registry")]
-    public class Mends011Tests
+    public class LineEditorTests
     {
         static string IsoFile(string text)
         {

@@ -14,9 +14,9 @@ using static Suite.Tests.RCPControls.RCPControlsTests;
 
 namespace Suite.Tests.RCPControls
 {
-    /// <summary>Issue 52, group 5: mends of 069 RalneVo.Base.RCPControls and 071 VectorAlgebra.</summary>
+    /// <summary>069 RalneVo.Base.RCPControls and 071 VectorAlgebra.</summary>
     [Collection("WinForms and registry")]
-    public class Mends52G5Tests
+    public class KeyboardsDialogsAndAlgebraTests
     {
         /// <summary>Runs the body under it-IT, whose decimal and list separators are ',' and ';'.</summary>
         static void InItalian(Action body)

@@ -9,15 +9,15 @@ using RalneVo.OptiCXP;
 using RalneVo.TorriNia;
 using Suite.Tests.ClassLibraries;
 using Xunit;
-using static Suite.Tests.OptiCXP.Mends54G1Tests;
+using static Suite.Tests.OptiCXP.RowGridAndColumnOrderTests;
 
 namespace Suite.Tests.OptiCXP
 {
     /// <summary>
-    /// Issue 54, group 2: 087's own classes (internal; a run stops at the key, see OptiCXPTests, so
+    /// 087's own classes (internal; a run stops at the key, see OptiCXPTests, so
     /// they are reached by reflection), and 050's copies of the same comparer.
     /// </summary>
-    public class Mends54G2Tests
+    public class SequenceAndToolOrderTests
     {
         static object Get(object o, string field) { return o.GetType().GetField(field, All).GetValue(o); }
 

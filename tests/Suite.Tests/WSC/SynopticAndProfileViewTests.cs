@@ -13,9 +13,9 @@ namespace Suite.Tests.WSC
 {
     using RalneVo.WSC.v2;
 
-    /// <summary>Issue 54, group 6: 057's synoptic window (with 107's folder) and 103's profile view.</summary>
+    /// <summary>057's synoptic window (with 107's folder) and 103's profile view.</summary>
     [Collection("WinForms and registry")]
-    public class Mends54G6Tests
+    public class SynopticAndProfileViewTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 

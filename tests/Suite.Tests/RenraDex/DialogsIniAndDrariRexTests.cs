@@ -13,8 +13,8 @@ using Xunit;
 
 namespace Suite.Tests.RenraDex
 {
-    /// <summary>Issue 52, group 8: the mended jobs of 076 ClassLibraries, 079 RenraDex and 086 DrariRex.</summary>
-    public class Mends52G8Tests
+    /// <summary>Jobs of 076 ClassLibraries, 079 RenraDex and 086 DrariRex.</summary>
+    public class DialogsIniAndDrariRexTests
     {
         const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 

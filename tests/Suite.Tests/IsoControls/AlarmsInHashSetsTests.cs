@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Suite.Tests.IsoControls
 {
-    /// <summary>Issue 50, group 7: 046's alarms in hash-based collections.</summary>
-    public class Mends50G7Tests
+    /// <summary>046's alarms in hash-based collections.</summary>
+    public class AlarmsInHashSetsTests
     {
         [Fact]
         public void TheSameIsoErrorRaisedTwiceIsOneAlarmInAHashSet()

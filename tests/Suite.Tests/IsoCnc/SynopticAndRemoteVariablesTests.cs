@@ -16,7 +16,7 @@ namespace Suite.Tests.IsoCnc
     /// folder (System\SYN\StdSynoptic\Synoptic.tcf), shown by the synoptic control that
     /// ISOCNC.AlbySynoptic.dll gives (played here by a control with the same methods).</summary>
     [Collection("WinForms and registry")]
-    public class SynopticMendsTests
+    public class SynopticTests
     {
         public class Synoptic : PictureBox
         {
@@ -46,7 +46,7 @@ namespace Suite.Tests.IsoCnc
     /// <summary>029's answers to a remote client's variable requests (read 0, write 1) on a matrix of
     /// the NC (the Albatros32 stand-in), as the remoting server hands them to the program.</summary>
     [Collection("Albatros32")]
-    public class RemoteVariableMendsTests
+    public class RemoteVariableTests
     {
         [Fact]
         public void AMatrixCellIsWrittenAndReadWithItsOwnColumnsType()

@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Suite.Tests.Elaborator
 {
-    /// <summary>Issue 50, group 7: 039's bench manager on a one-rail bench, a 5-axis work without its spline file.</summary>
-    public class Mends50G7Tests
+    /// <summary>039's bench manager on a one-rail bench, a 5-axis work without its spline file.</summary>
+    public class BenchFilesAndSplineTests
     {
         /// <summary>
         /// A bench 1000 x 600 whose data file holds one SA rail (its parameters list has one

@@ -2,12 +2,12 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>Issue 50, group 1: mends of the main window (035 FormMain), through its face tabs and draw commands.</summary>
+    /// <summary>The main window (035 FormMain), through its face tabs and draw commands.</summary>
     [Collection("TaltaNo")]
-    public class Mends50G1Tests
+    public class FaceTabsAndDrawCommandsTests
     {
         readonly TaltaNoApp app;
-        public Mends50G1Tests(TaltaNoApp app) { this.app = app; UndoTests.Idle(app); }
+        public FaceTabsAndDrawCommandsTests(TaltaNoApp app) { this.app = app; UndoTests.Idle(app); }
 
         DevComponents.DotNetBar.BaseItem UndoItem => (DevComponents.DotNetBar.BaseItem)TaltaNoApp.Get(app.Main, "qidEditUndo");
 

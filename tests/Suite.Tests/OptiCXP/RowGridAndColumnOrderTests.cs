@@ -8,10 +8,10 @@ using Xunit;
 namespace Suite.Tests.OptiCXP
 {
     /// <summary>
-    /// Issue 54, group 1: 087's own classes (internal; a run stops at the key, see OptiCXPTests, so
+    /// 087's own classes (internal; a run stops at the key, see OptiCXPTests, so
     /// they are reached by reflection) and the same fault in 050.
     /// </summary>
-    public class Mends54G1Tests
+    public class RowGridAndColumnOrderTests
     {
         internal const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         internal static readonly Assembly Cxp = typeof(RalneVo.OptiCXP.Optimize).Assembly;

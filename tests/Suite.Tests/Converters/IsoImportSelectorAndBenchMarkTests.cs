@@ -14,13 +14,13 @@ using Xunit;
 
 namespace Suite.Tests.Converters
 {
-    /// <summary>Issue 54, group 5: 098's ISO import after a failed write, 097's one-field selector, 106's French texts.</summary>
+    /// <summary>098's ISO import after a failed write, 097's one-field selector, 106's French texts.</summary>
     [Collection("WinForms and registry")]
-    public class Mends54G5Tests : IDisposable
+    public class IsoImportSelectorAndBenchMarkTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "m54g5" + Guid.NewGuid().ToString("N"));
 
-        public Mends54G5Tests()
+        public IsoImportSelectorAndBenchMarkTests()
         {
             Directory.CreateDirectory(dir);
         }

@@ -4,14 +4,14 @@ using Xunit;
 
 namespace Suite.Tests.TaltaNo
 {
-    /// <summary>035's dialog mends (issue 50, group 4): a field's value dialog and the message
+    /// <summary>035's dialogs: a field's value dialog and the message
     /// list's delete.</summary>
     [Collection("TaltaNo")]
-    public class Mends50G4Tests
+    public class FieldValueAndMessagesTests
     {
         static readonly Type CS = TaltaNoApp.CommonSet;
         readonly TaltaNoApp app;
-        public Mends50G4Tests(TaltaNoApp app) { this.app = app; }
+        public FieldValueAndMessagesTests(TaltaNoApp app) { this.app = app; }
 
         // A numeric field (77) opened with its current value 3 and confirmed keeps 3.
         [Fact]

@@ -17,9 +17,9 @@ using static Suite.Tests.IsoControls.IsoFileManagementTests;
 
 namespace Suite.Tests.IsoControls
 {
-    /// <summary>Issue 52, group 1: 046 ISOCNC.Controls, 047 CadTecno, 048 PanelViewer, 080 Base.Compiler.</summary>
+    /// <summary>046 ISOCNC.Controls, 047 CadTecno, 048 PanelViewer, 080 Base.Compiler.</summary>
     [Collection("WinForms and registry")]
-    public class Mends52G1Tests
+    public class ControlsTecnoAndCatalogueTests
     {
         [Fact]
         public void TheLastCycleErrorAndTheLastMessageAreFoundApart()

@@ -11,11 +11,11 @@ using Xunit;
 namespace Suite.Tests.Converte
 {
 	/// <summary>
-	/// Issue 52, group 3 (056 DXF/DWG import, 064 FlashMotors). The 056 cases run on the
+	/// 056 DXF/DWG import and 064 FlashMotors. The 056 cases run on the
 	/// ConverteTests fixture (its Converte, drawing, bit writer and bit chain).
 	/// </summary>
 	[Collection("CadGeosKey")]
-	public class Mends52G3Tests : IDisposable
+	public class DxfImportAndFlashMotorsTests : IDisposable
 	{
 		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 

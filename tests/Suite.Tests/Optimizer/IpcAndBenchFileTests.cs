@@ -12,8 +12,8 @@ using Xunit;
 
 namespace Suite.Tests.Optimizer
 {
-    /// <summary>Issue 54, group 3: 092 Optimizer's IPC and windows, 090's bench file.</summary>
-    public class Mends54G3Tests
+    /// <summary>092 Optimizer's IPC and windows, 090's bench file.</summary>
+    public class IpcAndBenchFileTests
     {
         static void LongCommandsAndReplies()
         {

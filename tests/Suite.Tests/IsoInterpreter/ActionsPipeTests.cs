@@ -8,15 +8,15 @@ using Xunit;
 
 namespace Suite.Tests.IsoInterpreter
 {
-    /// <summary>Issue 52, group 6: mends of 072 ISOCNC.ISO (actions and the actions pipe), on the
+    /// <summary>072 ISOCNC.ISO (actions and the actions pipe), on the
     /// stand-in NC's module 1 (IsoMachineTests).</summary>
     [Collection("Albatros32")]
-    public class Mends52G6Tests
+    public class ActionsPipeTests
     {
         readonly GPLISOVariablesAndFuctions vf;
         readonly ISOCNC.Param.ISOOutfitPar outfit;
 
-        public Mends52G6Tests()
+        public ActionsPipeTests()
         {
             ISOCNCConfigFile config;
             vf = IsoMachineTests.Bind(out config);
