@@ -188,7 +188,7 @@ namespace RalneVo.TaltaNo
             // other versions' names of the piece drawing
             DRAW_MAIN = DRAW_PIECE, DRAW_NORMAL = DRAW_PIECE, DRAW_VIEW2D = DRAW_PIECE, DRAW_XY = DRAW_PIECE,
             DRAW_SOURCE = DRAW_PIECE, VIEW_PROG = DRAW_PIECE, NULL = DRAW_PIECE,
-            // the mode under which ctrlDraw.DrawSide.cs's DrawSide shows the setup and Rf/If sides: the piece drawing
+            // the mode under which ctrlDraw.DrawSide.cs's DrawSide shows the setup and Rf/If sides: the piece drawing (guess)
             DRAW_OPT = DRAW_PIECE
         }
         internal enum ZDIR_DRAW : short

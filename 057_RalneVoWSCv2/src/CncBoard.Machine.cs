@@ -6,7 +6,7 @@ using RalneVo.ClassLibraries;
 namespace RalneVo.WSC.v2
 {
 	// The main window's calls from the controller links (IpcComm), the lists and the machines
-	// toolbar (the technology answers, the bench and the laser are in CncBoard.W5a/W5b/W5c.cs).
+	// toolbar (the technology answers, the bench and the laser are in CncBoard.TechnologyRequests.cs, CncBoard.BenchMembers.cs and CncBoard.MachinesSimulatorLaser.cs).
 	public partial class CncBoard
 	{
 		/// <summary>A bench reference (stop) of the line: position, the largest piece it takes, its field.</summary>

@@ -28,7 +28,7 @@ namespace RalneVo.WSC.v2
     DrawPhase IUIElementDrawFilter.GetPhasesToFilter(ref UIElementDrawParams drawParams)
     {
       if (drawParams.Element is ToolbarUIElement)
-        return (DrawPhase)65536;
+        return DrawPhase.AfterDrawElement;
       return DrawPhase.None;
     }
 

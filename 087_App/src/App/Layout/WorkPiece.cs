@@ -70,7 +70,7 @@ namespace App.Layout
         #region Attributi
         /// <summary>
         /// Restricts the drill spindle direction; DEFAULT lets the tool choose, Dx03 and Sx04 force
-        /// one direction in wh.
+        /// one direction in ApplyRotationSense.
         /// </summary>
         internal WorkPiece.TipoSensoRotaz sensorRotation;  // Si riferisce ai mozzi di trapani con asse perpendicolare alla rotaia
         internal double fixedSize;             // Step di foratura per le righe di fori

@@ -110,7 +110,7 @@ namespace ISOCNC.ISO.Instructions.Gs.CoordinateSystem
 			switch(cur.Address)
 			{
 			case Word.WordAddress.X:
-				// A repeated letter is reported through mn, and the later value still replaces the
+				// A repeated letter is reported through ThrowISOException, and the later value still replaces the
 				// earlier one, so for "X1 X2" X ends up as 2.
 				if(X_ != null) p_s.ThrowISOException(ISOExceptionCode.ISO016, @"X");
 				X_ = cur.GenericVal;
