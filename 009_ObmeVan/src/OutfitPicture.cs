@@ -62,8 +62,7 @@ namespace ObmeVan
         {
             // The set-up checks run only while mGlobals.ConfigurationsOk is false, and then set
             // it, so nested calls on child pictures skip them.
-            bool flag1 = !mGlobals.ConfigurationsOk;
-            if (flag1)
+            if (!mGlobals.ConfigurationsOk)
             {
                 // Positions and final positions are paired by index, so FinalPositionsList must
                 // have at least as many entries as PositionsList.
@@ -74,38 +73,32 @@ namespace ObmeVan
                     var cars = this.PositionsList[index];
                     var finalPars = this.FinalPositionsList[index];
                     // Positions outside the tool changer and position 493 are not checked.
-                    bool flag2 = cars.ToolChanger != 0 && cars.PositionId != 493;
-                    if (flag2)
+                    if (cars.ToolChanger != 0 && cars.PositionId != 493)
                     {
                         // An empty name means no tool, and then the check is skipped;
                         // CompareString also treats a null name as empty.
                         // VerificaDisponibilitaBoccola may write into OutErr, which is then
                         // prefixed with the message text.
-                        bool flag3 = Operators.CompareString(cars.ToolName, "", false) != 0 && !mGlobals.VerificaDisponibilitaBoccola(cars.PositionId, cars.ToolName, ref PositionsList, ref OutErr);
-                        if (flag3)
+                        if (Operators.CompareString(cars.ToolName, "", false) != 0 && !mGlobals.VerificaDisponibilitaBoccola(cars.PositionId, cars.ToolName, ref PositionsList, ref OutErr))
                         {
                             OutErr = mGlobals.mMsg.GetMessage(312) + " " + OutErr;
                             return;
                         }
-                        bool flag4 = Operators.CompareString(finalPars.ToolName, "", false) != 0 && !mGlobals.VerificaDisponibilitaBoccola(finalPars.PositionId, finalPars.ToolName, ref FinalPositionsList, ref OutErr);
-                        if (flag4)
+                        if (Operators.CompareString(finalPars.ToolName, "", false) != 0 && !mGlobals.VerificaDisponibilitaBoccola(finalPars.PositionId, finalPars.ToolName, ref FinalPositionsList, ref OutErr))
                         {
                             OutErr = mGlobals.mMsg.GetMessage(313) + " " + OutErr;
                             return;
                         }
                         // Tools whose codSubWork lies in 65 to 69 may stay where they are, but may
                         // not be taken out of or put into a position that changes.
-                        bool flag5 = Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0;
-                        if (flag5)
+                        if (Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0)
                         {
-                            bool flag6 = Operators.CompareString(cars.ToolName, "", false) != 0 && cars.codSubWork >= 65 & cars.codSubWork <= 69;
-                            if (flag6)
+                            if (Operators.CompareString(cars.ToolName, "", false) != 0 && cars.codSubWork >= 65 & cars.codSubWork <= 69)
                             {
                                 OutErr = mGlobals.mMsg.GetMessage(347) + " " + OutErr;
                                 return;
                             }
-                            bool flag7 = Operators.CompareString(finalPars.ToolName, "", false) != 0 && finalPars.codSubWork >= 65 & finalPars.codSubWork <= 69;
-                            if (flag7)
+                            if (Operators.CompareString(finalPars.ToolName, "", false) != 0 && finalPars.codSubWork >= 65 & finalPars.codSubWork <= 69)
                             {
                                 OutErr = mGlobals.mMsg.GetMessage(347) + " " + OutErr;
                                 return;
@@ -132,11 +125,9 @@ namespace ObmeVan
                 {
                     var cars = this.PositionsList[index];
                     var finalPars = this.FinalPositionsList[index];
-                    bool flag9 = cars.ToolChanger != 0;
-                    if (flag9)
+                    if (cars.ToolChanger != 0)
                     {
-                        bool flag10 = Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0;
-                        if (flag10)
+                        if (Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0)
                         {
                             allPositionsFinal = false;
                         }
@@ -146,17 +137,14 @@ namespace ObmeVan
                                 // Step 1: a tool that is not wanted anywhere in the final set-up
                                 // has to leave the changer, and it does so through the hand
                                 // loading slot.
-                                bool flag11 = !(Operators.CompareString(cars.ToolName, "", false) == 0) & !(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0) & FindToolPosition(cars.ToolName, ref FinalPositionsList) == 0;
-                                if (flag11)
+                                if (!(Operators.CompareString(cars.ToolName, "", false) == 0) & !(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0) & FindToolPosition(cars.ToolName, ref FinalPositionsList) == 0)
                                 {
-                                    bool flag12 = HandLoadingPosition > 0;
-                                    if (flag12)
+                                    if (HandLoadingPosition > 0)
                                     {
                                         // If the hand slot holds some other tool, that tool is
                                         // taken out first (ToPosition 0 means out of the changer).
                                         // This position is handled again in a later picture.
-                                        bool flag13 = !(Operators.CompareString(PositionsList[checked(HandLoadingPosition - 1)].ToolName, "", false) == 0) & !(cars.PositionId == HandLoadingPosition);
-                                        if (flag13)
+                                        if (!(Operators.CompareString(PositionsList[checked(HandLoadingPosition - 1)].ToolName, "", false) == 0) & !(cars.PositionId == HandLoadingPosition))
                                         {
                                             var newPositionsList = GetListCopy();
                                             // ToolId is read from the copy before its name is
@@ -181,8 +169,7 @@ namespace ObmeVan
                                         {
                                             // Checks that the hand slot can take this tool before
                                             // the tool is taken out through it.
-                                            bool flag14 = mGlobals.VerificaDisponibilitaBoccola(mGlobals.myPars.HandLoadingPosition, cars.ToolName, ref PositionsList, ref OutErr);
-                                            if (flag14)
+                                            if (mGlobals.VerificaDisponibilitaBoccola(mGlobals.myPars.HandLoadingPosition, cars.ToolName, ref PositionsList, ref OutErr))
                                             {
                                                 var newPositionsUListtList = GetListCopy();
                                                 var picture = new OutfitPicture
@@ -225,14 +212,12 @@ namespace ObmeVan
                             case 2:
                             case 4:
                                 {
-                                    bool flag15 = Operators.CompareString(cars.ToolName, "", false) != 0;
-                                    if (flag15)
+                                    if (Operators.CompareString(cars.ToolName, "", false) != 0)
                                     {
                                         int finalPositionId = FindToolPosition(cars.ToolName, ref FinalPositionsList);
                                         // Position ids are 1-based and equal to list index plus
                                         // one. Every [id - 1] lookup in this class relies on that.
-                                        bool flag16 = !(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | finalPositionId == 0 | finalPositionId == HandLoadingPosition | finalPositionId == 493) && Operators.CompareString(PositionsList[checked(finalPositionId - 1)].ToolName, "", false) == 0 && mGlobals.VerificaDisponibilitaBoccola(finalPositionId, cars.ToolName, ref PositionsList, ref OutErr);
-                                        if (flag16)
+                                        if (!(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | finalPositionId == 0 | finalPositionId == HandLoadingPosition | finalPositionId == 493) && Operators.CompareString(PositionsList[checked(finalPositionId - 1)].ToolName, "", false) == 0 && mGlobals.VerificaDisponibilitaBoccola(finalPositionId, cars.ToolName, ref PositionsList, ref OutErr))
                                         {
                                             var newPositionsList = GetListCopy();
                                             newPositionsList[checked(cars.PositionId - 1)].ToolName = "";
@@ -265,12 +250,10 @@ namespace ObmeVan
                             // accepts it.
                             case 3:
                                 {
-                                    bool flag17 = Operators.CompareString(cars.ToolName, "", false) != 0;
-                                    if (flag17)
+                                    if (Operators.CompareString(cars.ToolName, "", false) != 0)
                                     {
                                         int fromToolPositionId = FindToolPosition(cars.ToolName, ref FinalPositionsList);
-                                        bool flag18 = !(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | fromToolPositionId == 0 | fromToolPositionId == 493) && Operators.CompareString(PositionsList[checked(fromToolPositionId - 1)].ToolName, "", false) != 0;
-                                        if (flag18)
+                                        if (!(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | fromToolPositionId == 0 | fromToolPositionId == 493) && Operators.CompareString(PositionsList[checked(fromToolPositionId - 1)].ToolName, "", false) != 0)
                                         {
                                             string itemToMove = PositionsList[checked(fromToolPositionId - 1)].ToolName;
                                             // This copy is only a probe. It shows the target
@@ -285,11 +268,9 @@ namespace ObmeVan
                                                 var pars = _param1;
                                                 // Takes the first empty changer position, in list
                                                 // order, that accepts the blocking tool.
-                                                bool flag19 = Operators.CompareString(pars.ToolName, "", false) == 0 & pars.ToolChanger != 0;
-                                                if (flag19)
+                                                if (Operators.CompareString(pars.ToolName, "", false) == 0 & pars.ToolChanger != 0)
                                                 {
-                                                    bool flag20 = mGlobals.VerificaDisponibilitaBoccola(pars.PositionId, itemToMove, ref newPositionsList, ref OutErr);
-                                                    if (flag20)
+                                                    if (mGlobals.VerificaDisponibilitaBoccola(pars.PositionId, itemToMove, ref newPositionsList, ref OutErr))
                                                     {
                                                         var newPositionsUListtList = GetListCopy();
                                                         newPositionsUListtList[checked(fromToolPositionId - 1)].ToolName = "";
@@ -313,8 +294,7 @@ namespace ObmeVan
                                                     }
                                                 }
                                             }
-                                            bool flag21 = OutSchemaFound;
-                                            if (flag21)
+                                            if (OutSchemaFound)
                                             {
                                                 break;
                                             }
@@ -334,18 +314,14 @@ namespace ObmeVan
                             // step 6 or 7, which load a position's final tool from outside.
                             case 5:
                                 {
-                                    bool flag22 = Operators.CompareString(cars.ToolName, "", false) != 0;
-                                    if (flag22)
+                                    if (Operators.CompareString(cars.ToolName, "", false) != 0)
                                     {
                                         int finalPositionId = FindToolPosition(cars.ToolName, ref FinalPositionsList);
-                                        bool flag23 = !(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | finalPositionId == 0 | finalPositionId == 493);
-                                        if (flag23)
+                                        if (!(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | finalPositionId == 0 | finalPositionId == 493))
                                         {
-                                            bool flag24 = mGlobals.myPars.HandLoadingPosition > 0;
-                                            if (flag24)
+                                            if (mGlobals.myPars.HandLoadingPosition > 0)
                                             {
-                                                bool flag25 = Operators.CompareString(PositionsList[checked(HandLoadingPosition - 1)].ToolName, "", false) != 0;
-                                                if (flag25)
+                                                if (Operators.CompareString(PositionsList[checked(HandLoadingPosition - 1)].ToolName, "", false) != 0)
                                                 {
                                                     var newPositionsList = GetListCopy();
                                                     var picture = new OutfitPicture
@@ -365,8 +341,7 @@ namespace ObmeVan
                                                 }
                                                 else
                                                 {
-                                                    bool flag26 = mGlobals.VerificaDisponibilitaBoccola(HandLoadingPosition, cars.ToolName, ref PositionsList, ref OutErr);
-                                                    if (flag26)
+                                                    if (mGlobals.VerificaDisponibilitaBoccola(HandLoadingPosition, cars.ToolName, ref PositionsList, ref OutErr))
                                                     {
                                                         var newPositionsUListtList = GetListCopy();
                                                         var picture = new OutfitPicture
@@ -408,17 +383,13 @@ namespace ObmeVan
                             // tool.
                             case 6:
                                 {
-                                    bool flag27 = Operators.CompareString(cars.ToolName, "", false) == 0 & Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0;
-                                    if (flag27)
+                                    if (Operators.CompareString(cars.ToolName, "", false) == 0 & Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0)
                                     {
-                                        bool flag28 = HandLoadingPosition > 0;
-                                        if (flag28)
+                                        if (HandLoadingPosition > 0)
                                         {
-                                            bool flag29 = finalPars.PositionId != HandLoadingPosition;
-                                            if (flag29)
+                                            if (finalPars.PositionId != HandLoadingPosition)
                                             {
-                                                bool flag30 = Operators.CompareString(PositionsList[checked(HandLoadingPosition - 1)].ToolName, "", false) != 0;
-                                                if (flag30)
+                                                if (Operators.CompareString(PositionsList[checked(HandLoadingPosition - 1)].ToolName, "", false) != 0)
                                                 {
                                                     var newPositionsList = GetListCopy();
                                                     var picture = new OutfitPicture
@@ -438,8 +409,7 @@ namespace ObmeVan
                                                 }
                                                 else
                                                 {
-                                                    bool flag31 = mGlobals.VerificaDisponibilitaBoccola(HandLoadingPosition, finalPars.ToolName, ref PositionsList, ref OutErr);
-                                                    if (flag31)
+                                                    if (mGlobals.VerificaDisponibilitaBoccola(HandLoadingPosition, finalPars.ToolName, ref PositionsList, ref OutErr))
                                                     {
                                                         var newPositionsUListtList = GetListCopy();
                                                         newPositionsUListtList[index].ToolName = finalPars.ToolName;
@@ -480,17 +450,13 @@ namespace ObmeVan
                             // position.
                             case 7:
                                 {
-                                    bool flag32 = Operators.CompareString(cars.ToolName, "", false) == 0 & Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0;
-                                    if (flag32)
+                                    if (Operators.CompareString(cars.ToolName, "", false) == 0 & Operators.CompareString(cars.ToolName, finalPars.ToolName, false) != 0)
                                     {
-                                        bool flag33 = HandLoadingPosition > 0;
-                                        if (flag33)
+                                        if (HandLoadingPosition > 0)
                                         {
-                                            bool flag34 = finalPars.PositionId == HandLoadingPosition;
-                                            if (flag34)
+                                            if (finalPars.PositionId == HandLoadingPosition)
                                             {
-                                                bool flag35 = mGlobals.VerificaDisponibilitaBoccola(HandLoadingPosition, finalPars.ToolName, ref PositionsList, ref OutErr);
-                                                if (flag35)
+                                                if (mGlobals.VerificaDisponibilitaBoccola(HandLoadingPosition, finalPars.ToolName, ref PositionsList, ref OutErr))
                                                 {
                                                     var newPositionsUListtList = GetListCopy();
                                                     newPositionsUListtList[index].ToolName = finalPars.ToolName;
@@ -529,12 +495,10 @@ namespace ObmeVan
                             // once the slot is empty. Steps 2 and 4 exclude this target.
                             case 8:
                                 {
-                                    bool flag36 = Operators.CompareString(cars.ToolName, "", false) != 0;
-                                    if (flag36)
+                                    if (Operators.CompareString(cars.ToolName, "", false) != 0)
                                     {
                                         int finalPositionId = FindToolPosition(cars.ToolName, ref FinalPositionsList);
-                                        bool flag37 = !(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | finalPositionId == 0 | finalPositionId == 493) & finalPositionId == HandLoadingPosition && Operators.CompareString(PositionsList[checked(finalPositionId - 1)].ToolName, "", false) == 0 && mGlobals.VerificaDisponibilitaBoccola(finalPositionId, cars.ToolName, ref PositionsList, ref OutErr);
-                                        if (flag37)
+                                        if (!(Operators.CompareString(cars.ToolName, finalPars.ToolName, false) == 0 | finalPositionId == 0 | finalPositionId == 493) & finalPositionId == HandLoadingPosition && Operators.CompareString(PositionsList[checked(finalPositionId - 1)].ToolName, "", false) == 0 && mGlobals.VerificaDisponibilitaBoccola(finalPositionId, cars.ToolName, ref PositionsList, ref OutErr))
                                         {
                                             var newPositionsList = GetListCopy();
                                             newPositionsList[checked(cars.PositionId - 1)].ToolName = "";
@@ -570,8 +534,7 @@ namespace ObmeVan
                         }
                     }
                 }
-                bool flag38 = OutSchemaFound;
-                if (flag38)
+                if (OutSchemaFound)
                 {
                     break;
                 }
@@ -584,8 +547,7 @@ namespace ObmeVan
             // to build the move list. Example: at PictureStep 3 the pictures of steps 3, 2 and 1
             // are added, and the reverse gives 1, 2, 3. The root, at step 0, holds no move and is
             // left out.
-            bool flag39 = allPositionsFinal;
-            if (flag39)
+            if (allPositionsFinal)
             {
                 var exe = this;
                 // Each picture that reaches the final set-up replaces the sequence with a new
@@ -634,8 +596,7 @@ namespace ObmeVan
             foreach (OutfitPosition _param1 in PList)
             {
                 var pars = _param1;
-                bool flag1 = Operators.CompareString(pars.ToolName, Name, false) == 0;
-                if (flag1)
+                if (Operators.CompareString(pars.ToolName, Name, false) == 0)
                 {
                     return pars.PositionId;
                 }
@@ -659,8 +620,7 @@ namespace ObmeVan
             }
             else
             {
-                bool flag2 = FatherPicture.CheckSchemaOk(ToolName, Position);
-                if (flag2)
+                if (FatherPicture.CheckSchemaOk(ToolName, Position))
                 {
                     result = true;
                 }
