@@ -70,8 +70,7 @@ namespace Bratelix.Services.v2
 		/// </summary>
 		private string RemoveLightObjects(string sFile)
 		{
-			bool flag = this.LightSimulation != 0;
-			if (flag)
+			if (this.LightSimulation != 0)
 			{
 				sFile = Strings.Replace(sFile, "<geometry-uri>array8_base.wrl</geometry-uri>", "<geometry-uri></geometry-uri>", 1, -1, CompareMethod.Binary);
 				sFile = Strings.Replace(sFile, "<geometry-uri>array8_piston.wrl</geometry-uri>", "<geometry-uri></geometry-uri>", 1, -1, CompareMethod.Binary);
@@ -115,8 +114,7 @@ namespace Bratelix.Services.v2
 				streamWriter.Write("\r\n");
 				// Machine type 9999 has a Y/Z/mill chain with no axe_x. That is why its object
 				// paths and the drill and saw paths further down use "workbed.axe_y..." instead.
-				bool flag = this.MachineType == 9999;
-				if (flag)
+				if (this.MachineType == 9999)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\axe_x\\CXP_clamp_upper_XXX.csx", "001", "XXX", "workbed.Clamp_Piece_1.upper");
 					// The "X" in the clamp template becomes the clamp number, so the second clamp
@@ -136,15 +134,13 @@ namespace Bratelix.Services.v2
 						streamWriter.Write(Strings.Replace(Resources.sCollisionCXP_Clamp, "X", "2", 1, -1, CompareMethod.Binary));
 						streamWriter.Write("\r\n");
 					}
-					bool flag2 = this.Aligner_Model == 1;
-					if (flag2)
+					if (this.Aligner_Model == 1)
 					{
 						this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\workbed\\router_type_table\\CXP_aligner.csx", "", "", "workbed.piece_aligner.aligner");
 						streamWriter.Write(Resources.sCollisionCXP_aligner);
 						streamWriter.Write("\r\n");
 					}
-					bool flag3 = this.ToolSetter_Model == 1;
-					if (flag3)
+					if (this.ToolSetter_Model == 1)
 					{
 						this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\workbed\\router_type_table\\CXP_toolsetter.csx", "", "", "workbed.toolsetter");
 						streamWriter.Write(Resources.sCollisionCXP_toolsetter);
@@ -175,36 +171,31 @@ namespace Bratelix.Services.v2
 						streamWriter.Write("\r\n");
 					}
 				}
-				bool flag4 = this.MachineType == 50;
-				if (flag4)
+				if (this.MachineType == 50)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\Mill\\5XMill.csx", "", "", "workbed.axe_x.axe_y.axe_z.mill2.spindle");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionEmlan5X, "", "workbed.axe_x.axe_y.axe_z.mill2.spindle", 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 				}
-				bool flag5 = this.MachineType == 500;
-				if (flag5)
+				if (this.MachineType == 500)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\Mill\\5XMill.csx", "", "", "workbed.axe_x.axe_y.axe_z.mill.spindle");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionEmlan5X, "", "workbed.axe_x.axe_y.axe_z.mill.spindle", 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 				}
-				bool flag6 = this.MachineType == MT;
-				if (flag6)
+				if (this.MachineType == MT)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\tool_changer\\500mt_array_pieces\\Copertura.csx", "", "", "workbed.array12_pos.Copertura");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionCopertura, "", "workbed.array12_pos.Copertura", 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 				}
-				bool flag7 = this.MachineType == 350;
-				if (flag7)
+				if (this.MachineType == 350)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\Mill\\5XMill.csx", "", "", "workbed.axe_x.axe_y.axe_z.mill.spindle");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionEmlan5X, "", "workbed.axe_x.axe_y.axe_z.mill.spindle", 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 				}
-				bool flag8 = this.MachineType == 80;
-				if (flag8)
+				if (this.MachineType == 80)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\workbed\\router_type_table\\plinth_h80_2131.csx", "", "", "workbed.plinth");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionH80Plinth, "", "workbed.plinth", 1, -1, CompareMethod.Binary));
@@ -229,8 +220,7 @@ namespace Bratelix.Services.v2
 				}
 				// Index is shared by the saw loop and keeps its last value between passes.
 				int Index = 0;
-				bool flag9 = this.Array18Exist;
-				if (flag9)
+				if (this.Array18Exist)
 				{
 					int machineType = this.MachineType;
 					// Type 200 and types 300/350 use their own rotary18 opening model. Every other
@@ -395,8 +385,7 @@ namespace Bratelix.Services.v2
 				{
 					// Saw 1 is present only with XBLADE and saw 2 only with YBLADE. Either, both
 					// or neither may be written.
-					bool flag10 = (l == 1 && this.XBLADE) | (l == 2 && this.YBLADE);
-					if (flag10)
+					if ((l == 1 && this.XBLADE) | (l == 2 && this.YBLADE))
 					{
 						string text7 = Main.gSysFolder + "\\SimulModel\\drill_head\\saw\\saw_00" + Strings.Trim(Conversion.Str(l)) + ".csx";
 						switch (this.MachineType)
@@ -440,8 +429,7 @@ namespace Bratelix.Services.v2
 				// corrector 230 becomes tool 231.
 				do
 				{
-					bool flag11 = this.gWoodTech.GetParCorrector(0).Corrector[num8].RelativeSpindle != 0;
-					if (flag11)
+					if (this.gWoodTech.GetParCorrector(0).Corrector[num8].RelativeSpindle != 0)
 					{
 						streamWriter.Write(Strings.Replace(Resources.sCollisionTool, "XXX", Strings.Trim(Conversion.Str(num8 + 1)), 1, -1, CompareMethod.Binary));
 						streamWriter.Write("\r\n");
