@@ -30,8 +30,7 @@ namespace RalneVo.TaltaNo
 
 		private void ToolProfilesText()
 		{
-			bool flag = !CommonSet.mCadPiece.IsPiece || CommonSet.IsFaceNoSIDE;
-			if (!flag)
+			if (!(!CommonSet.mCadPiece.IsPiece || CommonSet.IsFaceNoSIDE))
 			{
 				this.cntCommand.ReportCommand(AppRuntime.StringTable.Get(41792) + CommonSet.m_stCommandCaption + AppRuntime.StringTable.Get(41798), false, false, false);
 				short num = 0;
