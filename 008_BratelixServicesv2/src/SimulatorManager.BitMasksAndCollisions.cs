@@ -127,8 +127,7 @@ namespace Bratelix.Services.v2
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\workbed\\router_type_table\\CXP_plinth.csx", "", "", "workbed.plinth");
 					streamWriter.Write(Resources.sCollisionCXP_workbed);
 					streamWriter.Write("\r\n");
-					bool doublePinsir = this.DoublePinsir;
-					if (doublePinsir)
+					if (this.DoublePinsir)
 					{
 						this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\axe_x\\CXP_clamp_upper_XXX.csx", "002", "XXX", "workbed.Clamp_Piece_2.upper");
 						streamWriter.Write(Strings.Replace(Resources.sCollisionCXP_Clamp, "X", "2", 1, -1, CompareMethod.Binary));
@@ -146,8 +145,7 @@ namespace Bratelix.Services.v2
 						streamWriter.Write(Resources.sCollisionCXP_toolsetter);
 						streamWriter.Write("\r\n");
 					}
-					bool elman2Exist = this.Elman2Exist;
-					if (elman2Exist)
+					if (this.Elman2Exist)
 					{
 						this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\mill\\CXP_spindle.csx", "", "", "workbed.axe_y.axe_z.mill.elman");
 						streamWriter.Write(Strings.Replace(Resources.sCollisionEmlan5X, "", "workbed.axe_y.axe_z.mill.spindle", 1, -1, CompareMethod.Binary));
@@ -156,15 +154,13 @@ namespace Bratelix.Services.v2
 						streamWriter.Write(Resources.sCollisionCXP_dustextraction);
 						streamWriter.Write("\r\n");
 					}
-					bool thorn = this.Thorn;
-					if (thorn)
+					if (this.Thorn)
 					{
 						this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\drill_head\\thorn\\thorn.csx", "", "", "workbed.axe_y.axe_z.mill.thorn.mobile");
 						streamWriter.Write(Resources.sCollisionThorn);
 						streamWriter.Write("\r\n");
 					}
-					bool array4Exist = this.Array4Exist;
-					if (array4Exist)
+					if (this.Array4Exist)
 					{
 						this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\tool_changer\\array4_pos_CXP\\CXP_array_4pos_mobile.csx", "", "", "workbed.array4.mobile");
 						streamWriter.Write(Resources.sCollisionCXP_array4);
@@ -204,15 +200,13 @@ namespace Bratelix.Services.v2
 					streamWriter.Write(Strings.Replace(Resources.sCollisionH80Copertura, "", "workbed.arrayH80.copertura", 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 				}
-				bool array24LatExist = this.Array24LatExist;
-				if (array24LatExist)
+				if (this.Array24LatExist)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\tool_changer\\rotary24_pos_lat\\opening24lat.csx", "", "", "workbed.rotary24.opening");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionMag, "rotary", "workbed.rotary24.opening", 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
 				}
-				bool array24BackExist = this.Array24BackExist;
-				if (array24BackExist)
+				if (this.Array24BackExist)
 				{
 					this.CopyCollisionFile(Main.gSysFolder + "\\SimulModel\\tool_changer\\rotary24_pos_back\\opening24back.csx", "", "", "workbed.axe_x.rotary24.opening");
 					streamWriter.Write(Strings.Replace(Resources.sCollisionMag, "rotary", "workbed.axe_x.rotary24.opening", 1, -1, CompareMethod.Binary));
@@ -263,8 +257,7 @@ namespace Bratelix.Services.v2
 					this.CopyCollisionFile(FileName2, Strings.Trim(Conversion.Str(i)), "XXX", FileName3);
 					streamWriter.Write(Strings.Replace(Resources.sCollisionRail, "rail_XXX", FileName3, 1, -1, CompareMethod.Binary));
 					streamWriter.Write("\r\n");
-					bool pianiFX = this.PianiFX;
-					if (pianiFX)
+					if (this.PianiFX)
 					{
 						int num3 = 1;
 						int carriagesNumber = this.CarriagesNumber;
