@@ -318,8 +318,8 @@ namespace RalneVo.CadLibrary.v2
 			{
 				return 0;
 			}
-			string text = string.Empty;
-			string text2 = string.Empty;
+			string dirName = string.Empty;
+			string baseName = string.Empty;
 			try
 			{
 				// Any path error while parsing the name counts as "not found" rather than raising
@@ -328,40 +328,40 @@ namespace RalneVo.CadLibrary.v2
 				{
 					return 0;
 				}
-				text = System.IO.Path.GetDirectoryName(fName);
-				text2 = System.IO.Path.GetFileNameWithoutExtension(fName);
+				dirName = System.IO.Path.GetDirectoryName(fName);
+				baseName = System.IO.Path.GetFileNameWithoutExtension(fName);
 			}
 			catch (Exception)
 			{
 				return 0;
 			}
-			if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(text2))
+			if (string.IsNullOrEmpty(dirName) || string.IsNullOrEmpty(baseName))
 			{
 				return 0;
 			}
-			if (!System.IO.Directory.Exists(text))
+			if (!System.IO.Directory.Exists(dirName))
 			{
 				return 0;
 			}
-			bool flag = System.IO.File.Exists(fName);
-			bool flag2 = System.IO.File.Exists(text + ResourceStrings2.GetString(38) + text2 + ResourceStrings2.GetString(1820) + currLangCodeWIN + ResourceStrings2.GetString(2886));
-			if (!flag2)
+			bool combinedExists = System.IO.File.Exists(fName);
+			bool splitExists = System.IO.File.Exists(dirName + ResourceStrings2.GetString(38) + baseName + ResourceStrings2.GetString(1820) + currLangCodeWIN + ResourceStrings2.GetString(2886));
+			if (!splitExists)
 			{
-				flag2 = System.IO.File.Exists(text + ResourceStrings2.GetString(38) + text2 + ResourceStrings2.GetString(1820) + defaultLangCodeWIN + ResourceStrings2.GetString(2886));
+				splitExists = System.IO.File.Exists(dirName + ResourceStrings2.GetString(38) + baseName + ResourceStrings2.GetString(1820) + defaultLangCodeWIN + ResourceStrings2.GetString(2886));
 			}
-			if (!flag2)
+			if (!splitExists)
 			{
-				flag2 = System.IO.File.Exists(text + ResourceStrings2.GetString(38) + text2 + ResourceStrings2.GetString(2902));
+				splitExists = System.IO.File.Exists(dirName + ResourceStrings2.GetString(38) + baseName + ResourceStrings2.GetString(2902));
 			}
-			if (!flag2 && !flag)
+			if (!splitExists && !combinedExists)
 			{
 				return 0;
 			}
-			if (flag2 & flag)
+			if (splitExists & combinedExists)
 			{
 				return 3;
 			}
-			if (flag)
+			if (combinedExists)
 			{
 				return 1;
 			}
@@ -434,33 +434,33 @@ namespace RalneVo.CadLibrary.v2
 			cadLng.ForceLngOpen = bForceLng;
 			string arg = (!string.IsNullOrEmpty(stLang)) ? stLang : currLangCodeWIN;
 			string fName = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(2886);
-			bool flag = System.IO.File.Exists(fName);
+			bool combinedExists = System.IO.File.Exists(fName);
 			int num = -1;
-			string text = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(1820) + arg + ResourceStrings2.GetString(2886);
-			string text2 = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(1820) + defaultLangCodeWIN + ResourceStrings2.GetString(2886);
+			string langFileName = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(1820) + arg + ResourceStrings2.GetString(2886);
+			string defaultFileName = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(1820) + defaultLangCodeWIN + ResourceStrings2.GetString(2886);
 			// When the requested language is the default one, the default-language probe is
 			// redirected to the fallback file instead, so the two probes never test the same path
 			// twice.
-			bool flag2 = string.Compare(defaultLangCodeWIN, arg, StringComparison.InvariantCultureIgnoreCase) == 0;
-			if (flag2)
+			bool isDefaultLang = string.Compare(defaultLangCodeWIN, arg, StringComparison.InvariantCultureIgnoreCase) == 0;
+			if (isDefaultLang)
 			{
-				text2 = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(2902);
+				defaultFileName = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(2902);
 			}
-			bool flag3 = System.IO.File.Exists(text);
-			bool flag4 = System.IO.File.Exists(text2);
+			bool langFileExists = System.IO.File.Exists(langFileName);
+			bool defaultFileExists = System.IO.File.Exists(defaultFileName);
 			// Only when neither the per-language file nor the default file exists, and the
 			// languages differ, is the fallback file probed as a last resort.
-			if (!flag3 && !flag4 && !flag2)
+			if (!langFileExists && !defaultFileExists && !isDefaultLang)
 			{
-				text2 = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(2902);
-				flag4 = System.IO.File.Exists(text2);
+				defaultFileName = stPath + ResourceStrings2.GetString(46) + stName + ResourceStrings2.GetString(2902);
+				defaultFileExists = System.IO.File.Exists(defaultFileName);
 			}
 			// With XML preferred, split per-language files win over the combined file; the
 			// combined file is used only when no split variant exists and it is present itself.
 			// Without XML the combined file wins whenever it exists.
 			if (UseXml)
 			{
-				if (flag3 || flag4 || !flag)
+				if (langFileExists || defaultFileExists || !combinedExists)
 				{
 					num = cadLng.OpenSingle(stPath, stName, bWrite);
 				}
@@ -470,12 +470,12 @@ namespace RalneVo.CadLibrary.v2
 					num = ((!bWrite) ? cadLng.OpenRead(fName) : cadLng.OpenWrite(fName));
 				}
 			}
-			else if (flag)
+			else if (combinedExists)
 			{
 				cadLng.SplittaLocale = false;
 				num = ((!bWrite) ? cadLng.OpenRead(fName) : cadLng.OpenWrite(fName));
 			}
-			else if (flag3 || flag4)
+			else if (langFileExists || defaultFileExists)
 			{
 				num = cadLng.OpenSingle(stPath, stName, bWrite);
 			}
