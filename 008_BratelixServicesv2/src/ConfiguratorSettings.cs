@@ -567,52 +567,52 @@ namespace Bratelix.Services.v2
             string sKey = "MainHood";
             // 0 is the value returned when the key or file is missing, which leaves the option
             // unchecked or on model 1.
-            int num10 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int mainHood = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "ChipConveyer";
-            int num7 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int chipConveyer = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "FullHood";
-            int num6 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int fullHood = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "HeadHood";
-            int num5 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int headHood = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "DrillingHeadModel";
-            int num4 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int drillingHeadModel = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "MagH10LeftModel";
-            int num9 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int magH10LeftModel = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "MagH10RightModel";
-            int num11 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int magH10RightModel = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "ChipGuardModel";
-            int num3 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int chipGuardModel = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "LightSimulation";
-            int num8 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int lightSimulation = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             sSection = "3D Configurator";
             sKey = "Pressers";
-            int num12 = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
+            int pressers = Main.GetPrivateProfileInt(ref sSection, ref sKey, 0, ref this.iniFileName);
             // Only exactly 1 checks a box. A stored 2 or -1 shows as unchecked, and Ok then writes
             // "0".
-            this.MainHood.Checked = num10 == 1;
-            this.ChipConveyer.Checked = num7 == 1;
-            this.FullHood.Checked = num6 == 1;
-            this.HeadHood.Checked = num5 == 1;
+            this.MainHood.Checked = mainHood == 1;
+            this.ChipConveyer.Checked = chipConveyer == 1;
+            this.FullHood.Checked = fullHood == 1;
+            this.HeadHood.Checked = headHood == 1;
             // Only 0 and 1 select a button. Any other value unchecks both, including the designer
             // default on model 1, and Ok then saves "1". For example, a stored 3 is saved as 1.
-            this.DrillHeadModel1.Checked = num4 == 0;
-            this.DrillHeadModel2.Checked = num4 == 1;
-            this.MagH10LeftModel1.Checked = num9 == 0;
-            this.MagH10LeftModel2.Checked = num9 == 1;
-            this.MagH10RightModel1.Checked = num11 == 0;
-            this.MagH10RightModel2.Checked = num11 == 1;
-            this.ChipModel1.Checked = num3 == 0;
-            this.ChipModel2.Checked = num3 == 1;
-            this.ChLightSimulation.Checked = num8 == 1;
-            this.Presser.Checked = num12 == 1;
+            this.DrillHeadModel1.Checked = drillingHeadModel == 0;
+            this.DrillHeadModel2.Checked = drillingHeadModel == 1;
+            this.MagH10LeftModel1.Checked = magH10LeftModel == 0;
+            this.MagH10LeftModel2.Checked = magH10LeftModel == 1;
+            this.MagH10RightModel1.Checked = magH10RightModel == 0;
+            this.MagH10RightModel2.Checked = magH10RightModel == 1;
+            this.ChipModel1.Checked = chipGuardModel == 0;
+            this.ChipModel2.Checked = chipGuardModel == 1;
+            this.ChLightSimulation.Checked = lightSimulation == 1;
+            this.Presser.Checked = pressers == 1;
         }
 
         [DebuggerStepThrough]
