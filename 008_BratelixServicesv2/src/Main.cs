@@ -509,21 +509,21 @@ namespace Bratelix.Services.v2
                     //
                     // Split the name of the object to see if is of wich type
                     //
-                    string text = cMyControl.ToString();
+                    string typeName = cMyControl.ToString();
                     // ToString gives text such as "System.Windows.Forms.Label, Text: abc". Cutting
                     // at the first ',' and ':' and keeping the last '.' segment leaves the bare
                     // lower-case class name.
-                    string[] array = Strings.Split(text, ",", -1, CompareMethod.Binary);
-                    text = array[0];
-                    array = Strings.Split(text, ":", -1, CompareMethod.Binary);
-                    text = array[0];
-                    array = Strings.Split(text, ".", -1, CompareMethod.Binary);
-                    text = array[(array.Length - 1)];
-                    string text2 = Strings.LCase(text);
+                    string[] parts = Strings.Split(typeName, ",", -1, CompareMethod.Binary);
+                    typeName = parts[0];
+                    parts = Strings.Split(typeName, ":", -1, CompareMethod.Binary);
+                    typeName = parts[0];
+                    parts = Strings.Split(typeName, ".", -1, CompareMethod.Binary);
+                    typeName = parts[(parts.Length - 1)];
+                    string typeNameLower = Strings.LCase(typeName);
                     //
                     // based on the type, we load in the specific attribute the message ihnerited from dictionary
                     //
-                    if (Operators.CompareString(text2, "toolstrip", false) == 0)
+                    if (Operators.CompareString(typeNameLower, "toolstrip", false) == 0)
                     {
                         IEnumerator enumerator2;
                         ToolStrip mtriTool = (ToolStrip)cMyControl;
@@ -539,7 +539,7 @@ namespace Bratelix.Services.v2
                         }
                         continue;
                     }
-                    if (Operators.CompareString(text2, "menustrip", false) == 0 | Operators.CompareString(text2, "toolstripmenuitem", false) == 0)
+                    if (Operators.CompareString(typeNameLower, "menustrip", false) == 0 | Operators.CompareString(typeNameLower, "toolstripmenuitem", false) == 0)
                     {
                         IEnumerator enumerator3;
                         ToolStrip mtriTool2 = (ToolStrip)cMyControl;
@@ -554,12 +554,12 @@ namespace Bratelix.Services.v2
                         }
                         continue;
                     }
-                    if (Operators.CompareString(text2, "tabpage", false) == 0 | Operators.CompareString(text2, "label", false) == 0 | Operators.CompareString(text2, "checkbox", false) == 0 | Operators.CompareString(text2, "groupbox", false) == 0 | Operators.CompareString(text2, "button", false) == 0)
+                    if (Operators.CompareString(typeNameLower, "tabpage", false) == 0 | Operators.CompareString(typeNameLower, "label", false) == 0 | Operators.CompareString(typeNameLower, "checkbox", false) == 0 | Operators.CompareString(typeNameLower, "groupbox", false) == 0 | Operators.CompareString(typeNameLower, "button", false) == 0)
                     {
                         cMyControl.Text = Main.FWMessage(cMyControl.Text);
                         continue;
                     }
-                    if (Operators.CompareString(text2, "radiobutton", false) == 0)
+                    if (Operators.CompareString(typeNameLower, "radiobutton", false) == 0)
                     {
                         // Radio buttons whose name contains "baud" keep their text untranslated.
                         if (Strings.InStr(Strings.LCase(cMyControl.Name), "baud", CompareMethod.Binary) == 0)
@@ -568,16 +568,16 @@ namespace Bratelix.Services.v2
                         }
                         continue;
                     }
-                    if (Operators.CompareString(text2, "textbox", false) != 0)
+                    if (Operators.CompareString(typeNameLower, "textbox", false) != 0)
                     {
                         // These types are skipped without translation. Any type name not in this
                         // list and not handled above, apart from textbox, pops up a message box
                         // that shows its type text.
-                        if (Operators.CompareString(text2, "panel", false) == 0 | Operators.CompareString(text2, "treeview", false) == 0 | Operators.CompareString(text2, "picturebox", false) == 0 | Operators.CompareString(text2, "tablelayoutpanel", false) == 0 | Operators.CompareString(text2, "tabcontrol", false) == 0 | Operators.CompareString(text2, "listbox", false) == 0 | Operators.CompareString(text2, "l", false) == 0 | Operators.CompareString(text2, "x", false) == 0 | Operators.CompareString(text2, "k", false) == 0 | Operators.CompareString(text2, "c", false) == 0 | Operators.CompareString(text2, "vscrollbar", false) == 0 | Operators.CompareString(text2, "hscrollbar", false) == 0 | Operators.CompareString(text2, "grid", false) == 0 | Operators.CompareString(text2, "combobox", false) == 0 | Operators.CompareString(text2, "statusstrip", false) == 0)
+                        if (Operators.CompareString(typeNameLower, "panel", false) == 0 | Operators.CompareString(typeNameLower, "treeview", false) == 0 | Operators.CompareString(typeNameLower, "picturebox", false) == 0 | Operators.CompareString(typeNameLower, "tablelayoutpanel", false) == 0 | Operators.CompareString(typeNameLower, "tabcontrol", false) == 0 | Operators.CompareString(typeNameLower, "listbox", false) == 0 | Operators.CompareString(typeNameLower, "l", false) == 0 | Operators.CompareString(typeNameLower, "x", false) == 0 | Operators.CompareString(typeNameLower, "k", false) == 0 | Operators.CompareString(typeNameLower, "c", false) == 0 | Operators.CompareString(typeNameLower, "vscrollbar", false) == 0 | Operators.CompareString(typeNameLower, "hscrollbar", false) == 0 | Operators.CompareString(typeNameLower, "grid", false) == 0 | Operators.CompareString(typeNameLower, "combobox", false) == 0 | Operators.CompareString(typeNameLower, "statusstrip", false) == 0)
                         {
                             continue;
                         }
-                        Interaction.MsgBox(text, MsgBoxStyle.OkOnly, null);
+                        Interaction.MsgBox(typeName, MsgBoxStyle.OkOnly, null);
                     }
 
                 }
