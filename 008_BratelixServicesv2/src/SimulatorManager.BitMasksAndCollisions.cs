@@ -106,8 +106,8 @@ namespace Bratelix.Services.v2
 			checked
 			{
 				string FilePath = Main.gSysFolder + "\\SimulModel\\CollisionModel\\";
-				string text = FilePath + "collision.xml";
-				StreamWriter streamWriter = new StreamWriter(text, false);
+				string collisionFileName = FilePath + "collision.xml";
+				StreamWriter streamWriter = new StreamWriter(collisionFileName, false);
 				try
 				{
 				streamWriter.Write(Resources.sCollisionFileHead);
@@ -416,20 +416,20 @@ namespace Bratelix.Services.v2
 					}
 				}
 				streamWriter.Write("<!-- TOOLS CHANCERS -->");
-				int num8 = 230;
+				int correctorIndex = 230;
 				// Scans correctors 230 to 999 of corrector set 0. A tool entry is written only
 				// when RelativeSpindle is nonzero, and its number is the index plus one, so
 				// corrector 230 becomes tool 231.
 				do
 				{
-					if (this.gWoodTech.GetParCorrector(0).Corrector[num8].RelativeSpindle != 0)
+					if (this.gWoodTech.GetParCorrector(0).Corrector[correctorIndex].RelativeSpindle != 0)
 					{
-						streamWriter.Write(Strings.Replace(Resources.sCollisionTool, "XXX", Strings.Trim(Conversion.Str(num8 + 1)), 1, -1, CompareMethod.Binary));
+						streamWriter.Write(Strings.Replace(Resources.sCollisionTool, "XXX", Strings.Trim(Conversion.Str(correctorIndex + 1)), 1, -1, CompareMethod.Binary));
 						streamWriter.Write("\r\n");
 					}
-					num8++;
+					correctorIndex++;
 				}
-				while (num8 <= 999);
+				while (correctorIndex <= 999);
 				streamWriter.Write(Resources.sCollisionFileHead_End);
 				streamWriter.Write("\r\n");
 				}
