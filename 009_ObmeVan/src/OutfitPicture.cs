@@ -66,9 +66,9 @@ namespace ObmeVan
             {
                 // Positions and final positions are paired by index, so FinalPositionsList must
                 // have at least as many entries as PositionsList.
-                int num = checked(PositionsList.Count - 1);
+                int lastIndex = checked(PositionsList.Count - 1);
                 int index;
-                for (index = 0; index <= num; index = checked(index + 1))
+                for (index = 0; index <= lastIndex; index = checked(index + 1))
                 {
                     var cars = this.PositionsList[index];
                     var finalPars = this.FinalPositionsList[index];
@@ -119,9 +119,9 @@ namespace ObmeVan
             int step = 1;
             do
             {
-                int num = checked(PositionsList.Count - 1);
+                int lastIndex = checked(PositionsList.Count - 1);
                 int index;
-                for (index = 0; index <= num; index = checked(index + 1))
+                for (index = 0; index <= lastIndex; index = checked(index + 1))
                 {
                     var cars = this.PositionsList[index];
                     var finalPars = this.FinalPositionsList[index];
