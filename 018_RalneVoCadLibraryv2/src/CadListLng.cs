@@ -612,25 +612,25 @@ namespace RalneVo.CadLibrary.v2
 			{
 				return true;
 			}
-			bool flag = true;
+			bool closed = true;
 			if (myListLng.ContainsKey(idFile))
 			{
-				flag = myListLng[idFile].Close(bWrite, bModifyAll, bRetry);
+				closed = myListLng[idFile].Close(bWrite, bModifyAll, bRetry);
 				// With retry requested, a failed close keeps the entry so the caller can try
 				// again; otherwise it is dropped whatever the result.
-				if (flag || !bRetry)
+				if (closed || !bRetry)
 				{
 					myListLng.Remove(idFile);
-					return flag;
+					return closed;
 				}
-				return flag;
+				return closed;
 			}
 			if (myListDll.ContainsKey(idFile))
 			{
 				myListDll[idFile].Close();
 				myListDll.Remove(idFile);
 			}
-			return flag;
+			return closed;
 		}
 
 		public void Close(int idFile, bool bWrite, bool bModifyAll)
@@ -644,7 +644,7 @@ namespace RalneVo.CadLibrary.v2
 			{
 				return 0;
 			}
-			bool flag = true;
+			bool closed = true;
 			if (!myListLng.ContainsKey(idFile))
 			{
 				return 0;
@@ -659,9 +659,9 @@ namespace RalneVo.CadLibrary.v2
 			{
 				// The file is written and closed with retry. If that fails, the entry stays in the
 				// list and the negated id tells the caller the save failed.
-				flag = myListLng[idFile].Close(true, bModifyAll, true);
+				closed = myListLng[idFile].Close(true, bModifyAll, true);
 			}
-			if (flag)
+			if (closed)
 			{
 				CadLng._strOpenXML stropen = default(CadLng._strOpenXML);
 				stropen = myListLng[idFile].strOpen;
