@@ -27,7 +27,7 @@ namespace Bratelix.Services.v2
             double offsetY;
             double offsetZ;
             string path = Main.gSysFolder + @"\SIMULMODEL\machine.xml";
-            string text = My.Resources.Resources.machine;
+            string machineXml = My.Resources.Resources.machine;
             // Head origin plus the corrector of Spindle[1]; the same spindle index is used for
             // every placement below, so changing it moves all parts together.
             offsetX = this.gWoodTech.ParMachine[0].ParHead[0].Offs0X + this.gWoodTech.ParCorrector[0].Spindle[1].CorrectorX;
@@ -39,7 +39,7 @@ namespace Bratelix.Services.v2
             // Example: offsetX 10 and ZeroX 500 give zeroOffsetX 510, which the axe_z placement
             // later negates.
             zeroOffsetX = offsetX + this.ZeroX;
-            text = text.Replace("[machinetype]", My.Resources.Resources.sMatrixTable);
+            machineXml = machineXml.Replace("[machinetype]", My.Resources.Resources.sMatrixTable);
             StreamWriter writer;
             // The machine file is written before the table template is loaded because both reuse
             // the same path and writer variables.
@@ -47,9 +47,9 @@ namespace Bratelix.Services.v2
             {
                 // RemoveLightObjects runs on every template just before it is written, after all
                 // placeholders have been filled.
-                text = this.RemoveLightObjects(text);
+                machineXml = this.RemoveLightObjects(machineXml);
                 writer = new StreamWriter(path);
-                writer.Write(text);
+                writer.Write(machineXml);
                 writer.Close();
             }
             string str = My.Resources.Resources.router_type_table;
