@@ -176,11 +176,9 @@ namespace RalneVo.DxfLibrary.v2
 					if (!string.IsNullOrEmpty(szArgs))
 					{
 						string[] array = szArgs.ToLowerInvariant().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-						bool flag = array != null;
-						if (flag)
+						if (array != null)
 						{
-							bool flag2 = array.GetLength(0) > 0;
-							if (flag2)
+							if (array.GetLength(0) > 0)
 							{
 								int num = 0;
 								string[] array2 = array;
@@ -395,15 +393,13 @@ namespace RalneVo.DxfLibrary.v2
 			// file.
 			this.mSetting.m_ImportMinimal = true;
 			bool flag = this.DxfToTxt(szPathFile, string.Empty, ref stCodeEr);
-			bool flag2 = flag;
-			if (flag2)
+			if (flag)
 			{
 				this.mDxfObject.ReadInfo(ref szDescr, ref prgUnit, ref prgDimX, ref prgDimY, ref prgDimZ);
 			}
 			// The loaded data is kept when the no-reset flag is set. Both flags are cleared
 			// afterwards either way.
-			bool flag4 = !this.mSetting.m_ImportNoReset;
-			if (flag4)
+			if (!this.mSetting.m_ImportNoReset)
 			{
 				this.mDxfObject.InitializeDXF(this.m_Format);
 			}
@@ -471,17 +467,14 @@ namespace RalneVo.DxfLibrary.v2
 			// When the input is not DXF, the DWG reader is tried only if the feature is enabled.
 			// Otherwise the false result from the check is kept.
 			flag = this.mDxfObject.VerificaDXF(sNomeDxf);
-			bool flag2 = flag;
-			if (flag2)
+			if (flag)
 			{
-				bool flag3 = !string.IsNullOrEmpty(sNomeLayers);
-				if (flag3)
+				if (!string.IsNullOrEmpty(sNomeLayers))
 				{
 					flag = this.mDxfObject.ReadLAYERS(sNomeDxf, sNomeLayers, ref num);
 				}
 				// Blocks are read only after the layers step has succeeded or was skipped.
-				bool flag4 = flag && !string.IsNullOrEmpty(sNomeBlocks);
-				if (flag4)
+				if (flag && !string.IsNullOrEmpty(sNomeBlocks))
 				{
 					flag = this.mDxfObject.ReadBLOCKS(sNomeDxf, sNomeBlocks, ref num);
 				}
@@ -494,8 +487,7 @@ namespace RalneVo.DxfLibrary.v2
 					flag = this.mDwgObject.ReadTABLES(sNomeDxf, sNomeLayers, sNomeBlocks);
 				}
 			}
-			bool flag6 = !flag;
-			if (flag6)
+			if (!flag)
 			{
 				stCodeEr = this.mSetting.NumError.ToString(StringLookup.U43RJ2rilf(148));
 			}
@@ -526,8 +518,7 @@ namespace RalneVo.DxfLibrary.v2
 				{
 					stCodeEr = string.Empty;
 					// An empty output name is allowed only in minimal mode.
-					bool flag2 = string.IsNullOrEmpty(sNomeDxf) || (string.IsNullOrEmpty(sNomeTxt) && !importMinimal);
-					if (flag2)
+					if (string.IsNullOrEmpty(sNomeDxf) || (string.IsNullOrEmpty(sNomeTxt) && !importMinimal))
 					{
 						stCodeEr = 6.ToString();
 						result = false;
@@ -536,8 +527,7 @@ namespace RalneVo.DxfLibrary.v2
 					{
 						// File.Exists returns false for an empty name, so minimal mode with no
 						// output deletes nothing.
-						bool flag3 = File.Exists(sNomeTxt);
-						if (flag3)
+						if (File.Exists(sNomeTxt))
 						{
 							try
 							{
@@ -547,8 +537,7 @@ namespace RalneVo.DxfLibrary.v2
 							{
 							}
 						}
-						bool flag4 = File.Exists(sNomeTxt);
-						if (flag4)
+						if (File.Exists(sNomeTxt))
 						{
 							stCodeEr = 59.ToString();
 							result = false;
@@ -559,8 +548,7 @@ namespace RalneVo.DxfLibrary.v2
 							var flag5 = true;
 							var tempFileFrom = string.Empty;
 							flag5 = this.mDxfObject.VerificaDXF(sNomeDxf);
-							bool flag6 = flag5;
-							if (flag6)
+							if (flag5)
 							{
 								this.mSetting.m_ImportMinimal = importMinimal;
 								flag5 = this.mDxfObject.LoadDXF(sNomeDxf, this.m_Format);
@@ -573,12 +561,10 @@ namespace RalneVo.DxfLibrary.v2
 									// At debug level 2 in a full import, the DWG reader gets an
 									// intermediate path beside the source, and any older copy is
 									// removed first.
-									bool flag8 = this.mSetting.m_Debug > 1 && !importMinimal;
-									if (flag8)
+									if (this.mSetting.m_Debug > 1 && !importMinimal)
 									{
 										tempFileFrom = sNomeDxf + StringLookup.U43RJ2rilf(154);
-										bool flag9 = File.Exists(tempFileFrom);
-										if (flag9)
+										if (File.Exists(tempFileFrom))
 										{
 											try
 											{
@@ -591,8 +577,7 @@ namespace RalneVo.DxfLibrary.v2
 									}
 									this.mSetting.m_ImportMinimal = importMinimal;
 									flag5 = this.mDwgObject.LoadDWG(sNomeDxf, tempFileFrom);
-									bool flag10 = flag5;
-									if (flag10)
+									if (flag5)
 									{
 										try
 										{
@@ -615,8 +600,7 @@ namespace RalneVo.DxfLibrary.v2
 											flag5 = this.mDxfObject.LoadDXF(tempFileFrom, this.m_Format);
 											try
 											{
-												bool flag12 = File.Exists(tempFileFrom);
-												if (flag12)
+												if (File.Exists(tempFileFrom))
 												{
 													File.Delete(tempFileFrom);
 												}
@@ -628,34 +612,29 @@ namespace RalneVo.DxfLibrary.v2
 									}
 								}
 							}
-							bool flag13 = flag5;
-							if (flag13)
+							if (flag5)
 							{
 								// The program file is written only in a full import. In minimal
 								// mode the loaded data stays in memory for ReadInfo.
 								flag5 = this.mDxfObject.ExameDXF();
-								bool flag14 = flag5 && !this.mSetting.m_ImportMinimal;
-								if (flag14)
+								if (flag5 && !this.mSetting.m_ImportMinimal)
 								{
 									flag5 = this.mDxfObject.StoreTCN(sNomeTxt);
 								}
 							}
 							// No reset happens in minimal or no-reset mode, because the caller
 							// still reads the loaded values.
-							bool flag15 = !this.mSetting.m_ImportMinimal && !this.mSetting.m_ImportNoReset;
-							if (flag15)
+							if (!this.mSetting.m_ImportMinimal && !this.mSetting.m_ImportNoReset)
 							{
 								this.mDxfObject.InitializeDXF(this.m_Format);
 							}
 							// The temporary file is deleted again here because it may still exist
 							// after a failed load.
-							bool flag16 = !string.IsNullOrEmpty(tempFileFrom);
-							if (flag16)
+							if (!string.IsNullOrEmpty(tempFileFrom))
 							{
 								try
 								{
-									bool flag17 = File.Exists(tempFileFrom);
-									if (flag17)
+									if (File.Exists(tempFileFrom))
 									{
 										File.Delete(tempFileFrom);
 									}
@@ -664,8 +643,7 @@ namespace RalneVo.DxfLibrary.v2
 								{
 								}
 							}
-							bool flag18 = !flag5;
-							if (flag18)
+							if (!flag5)
 							{
 								stCodeEr = this.mSetting.NumError.ToString(StringLookup.U43RJ2rilf(148));
 							}
