@@ -392,8 +392,8 @@ namespace RalneVo.DxfLibrary.v2
 			// Minimal mode lets DxfToTxt accept an empty output name and skip writing the program
 			// file.
 			this.mSetting.m_ImportMinimal = true;
-			bool flag = this.DxfToTxt(szPathFile, string.Empty, ref stCodeEr);
-			if (flag)
+			bool loaded = this.DxfToTxt(szPathFile, string.Empty, ref stCodeEr);
+			if (loaded)
 			{
 				this.mDxfObject.ReadInfo(ref szDescr, ref prgUnit, ref prgDimX, ref prgDimY, ref prgDimZ);
 			}
@@ -405,7 +405,7 @@ namespace RalneVo.DxfLibrary.v2
 			}
 			this.mSetting.m_ImportNoReset = false;
 			this.mSetting.m_ImportMinimal = false;
-			return flag;
+			return loaded;
 		}
 
 		/// <summary>
@@ -462,21 +462,21 @@ namespace RalneVo.DxfLibrary.v2
 				}
 			}
 			this.mSetting.InitEnviron(this.m_stNomeIni, this.m_stSezIni, this.m_Format);
-			var flag = true;
+			var success = true;
 			var num = 0;
 			// When the input is not DXF, the DWG reader is tried only if the feature is enabled.
 			// Otherwise the false result from the check is kept.
-			flag = this.mDxfObject.VerificaDXF(sNomeDxf);
-			if (flag)
+			success = this.mDxfObject.VerificaDXF(sNomeDxf);
+			if (success)
 			{
 				if (!string.IsNullOrEmpty(sNomeLayers))
 				{
-					flag = this.mDxfObject.ReadLAYERS(sNomeDxf, sNomeLayers, ref num);
+					success = this.mDxfObject.ReadLAYERS(sNomeDxf, sNomeLayers, ref num);
 				}
 				// Blocks are read only after the layers step has succeeded or was skipped.
-				if (flag && !string.IsNullOrEmpty(sNomeBlocks))
+				if (success && !string.IsNullOrEmpty(sNomeBlocks))
 				{
-					flag = this.mDxfObject.ReadBLOCKS(sNomeDxf, sNomeBlocks, ref num);
+					success = this.mDxfObject.ReadBLOCKS(sNomeDxf, sNomeBlocks, ref num);
 				}
 			}
 			else
@@ -484,14 +484,14 @@ namespace RalneVo.DxfLibrary.v2
 				bool flag5 = this.mSetting.IsHightHey(false, true, false, false);
 				if (flag5)
 				{
-					flag = this.mDwgObject.ReadTABLES(sNomeDxf, sNomeLayers, sNomeBlocks);
+					success = this.mDwgObject.ReadTABLES(sNomeDxf, sNomeLayers, sNomeBlocks);
 				}
 			}
-			if (!flag)
+			if (!success)
 			{
 				stCodeEr = this.mSetting.NumError.ToString(StringLookup.U43RJ2rilf(148));
 			}
-			return flag;
+			return success;
 		}
 
 		public bool DxfToTxt(string sNomeDxf, string sNomeTxt, ref string stCodeEr)
@@ -545,13 +545,13 @@ namespace RalneVo.DxfLibrary.v2
 						else
 						{
 							this.mSetting.InitEnviron(this.m_stNomeIni, this.m_stSezIni, this.m_Format);
-							var flag5 = true;
+							var success = true;
 							var tempFileFrom = string.Empty;
-							flag5 = this.mDxfObject.VerificaDXF(sNomeDxf);
-							if (flag5)
+							success = this.mDxfObject.VerificaDXF(sNomeDxf);
+							if (success)
 							{
 								this.mSetting.m_ImportMinimal = importMinimal;
-								flag5 = this.mDxfObject.LoadDXF(sNomeDxf, this.m_Format);
+								success = this.mDxfObject.LoadDXF(sNomeDxf, this.m_Format);
 							}
 							else
 							{
@@ -576,8 +576,8 @@ namespace RalneVo.DxfLibrary.v2
 										}
 									}
 									this.mSetting.m_ImportMinimal = importMinimal;
-									flag5 = this.mDwgObject.LoadDWG(sNomeDxf, tempFileFrom);
-									if (flag5)
+									success = this.mDwgObject.LoadDWG(sNomeDxf, tempFileFrom);
+									if (success)
 									{
 										try
 										{
@@ -592,12 +592,12 @@ namespace RalneVo.DxfLibrary.v2
 										// The DWG data is written out as DXF and reloaded through
 										// the DXF loader, so the examination and output steps
 										// below work the same way for both formats.
-										flag5 = this.mDwgObject.StoreDXF(tempFileFrom);
+										success = this.mDwgObject.StoreDXF(tempFileFrom);
 										this.mDwgObject.InitializeDWG();
-										bool flag11 = !flag5;
+										bool flag11 = !success;
 										if (!flag11)
 										{
-											flag5 = this.mDxfObject.LoadDXF(tempFileFrom, this.m_Format);
+											success = this.mDxfObject.LoadDXF(tempFileFrom, this.m_Format);
 											try
 											{
 												if (File.Exists(tempFileFrom))
@@ -612,14 +612,14 @@ namespace RalneVo.DxfLibrary.v2
 									}
 								}
 							}
-							if (flag5)
+							if (success)
 							{
 								// The program file is written only in a full import. In minimal
 								// mode the loaded data stays in memory for ReadInfo.
-								flag5 = this.mDxfObject.ExameDXF();
-								if (flag5 && !this.mSetting.m_ImportMinimal)
+								success = this.mDxfObject.ExameDXF();
+								if (success && !this.mSetting.m_ImportMinimal)
 								{
-									flag5 = this.mDxfObject.StoreTCN(sNomeTxt);
+									success = this.mDxfObject.StoreTCN(sNomeTxt);
 								}
 							}
 							// No reset happens in minimal or no-reset mode, because the caller
@@ -643,7 +643,7 @@ namespace RalneVo.DxfLibrary.v2
 								{
 								}
 							}
-							if (!flag5)
+							if (!success)
 							{
 								stCodeEr = this.mSetting.NumError.ToString(StringLookup.U43RJ2rilf(148));
 							}
@@ -651,7 +651,7 @@ namespace RalneVo.DxfLibrary.v2
 							// so they apply to one call only.
 							this.mSetting.m_ImportMinimal = false;
 							this.mSetting.m_ImportNoReset = false;
-							result = flag5;
+							result = success;
 						}
 					}
 				}
@@ -664,12 +664,12 @@ namespace RalneVo.DxfLibrary.v2
 			// No-reset keeps the loaded description, units and piece size available long enough to
 			// copy them out. The object is then reset explicitly.
 			this.mSetting.m_ImportNoReset = true;
-			bool flag = this.DxfToTxt(sNomeDxf, sNomeTxt, ref stCodeEr);
+			bool success = this.DxfToTxt(sNomeDxf, sNomeTxt, ref stCodeEr);
 			// On failure every output is reset to empty or zero.
-			szDescr = (flag ? this.mDxfObject.m_sCommento : string.Empty);
+			szDescr = (success ? this.mDxfObject.m_sCommento : string.Empty);
 			ref short ptr = ref prgUnit;
 			int num;
-			if (!flag)
+			if (!success)
 			{
 				num = 0;
 			}
@@ -678,12 +678,12 @@ namespace RalneVo.DxfLibrary.v2
 				num = this.mDxfObject.m_nUnitaFile;
 			}
 			ptr = (short)num;
-			prgDimX = (flag ? this.mDxfObject.m_setObj.PieceLHS.x : 0.0);
-			prgDimY = (flag ? this.mDxfObject.m_setObj.PieceLHS.y : 0.0);
-			prgDimZ = (flag ? this.mDxfObject.m_setObj.PieceLHS.z : 0.0);
+			prgDimX = (success ? this.mDxfObject.m_setObj.PieceLHS.x : 0.0);
+			prgDimY = (success ? this.mDxfObject.m_setObj.PieceLHS.y : 0.0);
+			prgDimZ = (success ? this.mDxfObject.m_setObj.PieceLHS.z : 0.0);
 			this.mSetting.m_ImportNoReset = false;
 			this.mDxfObject.InitializeDXF(this.m_Format);
-			return flag;
+			return success;
 		}
 
 		public const int MAXVALUE_FIELD_B = 255;
