@@ -223,8 +223,7 @@ namespace RalneVo.RenraDexDev
 			this.cadWork.Enabled = false;
 			// The indexes 1 to 14 used here are the same ones UpdateActualWork reads. They must
 			// stay in step with the property layout of cadWork.
-			bool flag = this.cadWork.Properties.Count > 0;
-			if (flag)
+			if (this.cadWork.Properties.Count > 0)
 			{
 				this.cadWork.Properties[1].Value = string.Empty;
 				this.cadWork.Properties[1].Tag = string.Empty;
@@ -268,8 +267,7 @@ namespace RalneVo.RenraDexDev
 			this.barPars.Enabled = false;
 			CommonSet.m_EditWork = false;
 			CommonSet.m_EditParams = false;
-			bool flag2 = !CommonSet.m_IsProgram;
-			if (flag2)
+			if (!CommonSet.m_IsProgram)
 			{
 				this.cadWork.EndRefresh();
 				this.dataPars.ResumeLayout();
@@ -279,8 +277,7 @@ namespace RalneVo.RenraDexDev
 				// A code of 0 or below, or an unknown code, leaves no operation and resets the
 				// code and type to none.
 				CommonSet.mActualWork = ((CommonSet.m_CopWork > 0) ? CommonSet.mCadWorks.ReadWork(CommonSet.m_CopWork) : null);
-				bool flag3 = CommonSet.mActualWork is null;
-				if (flag3)
+				if (CommonSet.mActualWork is null)
 				{
 					CommonSet.m_CopWork = 0;
 					CommonSet.m_nTipoWork = enTipoLav.tplNone;
@@ -292,8 +289,7 @@ namespace RalneVo.RenraDexDev
 					// Node names take the form '#' followed by the code. If the current node does
 					// not match, the node found by searching for the code is used instead.
 					// Find(...)[0] assumes such a node exists.
-					bool flag4 = CommonSet.m_ActualNode is null || CommonSet.m_ActualNode.Name[0] != '#' || CadType.CastToInt(CommonSet.m_ActualNode.Name.Substring(1), 0) != (int)CommonSet.m_CopWork;
-					if (flag4)
+					if (CommonSet.m_ActualNode is null || CommonSet.m_ActualNode.Name[0] != '#' || CadType.CastToInt(CommonSet.m_ActualNode.Name.Substring(1), 0) != (int)CommonSet.m_CopWork)
 					{
 						CommonSet.m_ActualNode = this.treeGroup.Nodes.Find("#" + CommonSet.m_CopWork.ToString(), true)[0];
 					}
@@ -305,8 +301,7 @@ namespace RalneVo.RenraDexDev
 					this.cadWork.EndRefresh();
 					int num = CommonSet.mActualWork.CountParameter;
 					int num2 = 0;
-					bool flag5 = CommonSet.m_bCanView && num > 0;
-					if (flag5)
+					if (CommonSet.m_bCanView && num > 0)
 					{
 						enTipoLav tipo = CommonSet.mActualWork.Tipo;
 						num2 = 0;
@@ -330,8 +325,7 @@ namespace RalneVo.RenraDexDev
 							this.dataPars["ColPars", num].Value = kindParameter.ToString();
 							this.dataPars["ColPars", num].Tag = kindParameter.ToString();
 							text = CommonSet.NameOfKindParam(kindParameter);
-							bool flag6 = !string.IsNullOrEmpty(text);
-							if (flag6)
+							if (!string.IsNullOrEmpty(text))
 							{
 								this.dataPars["ColPars", num].Value = text + CommonSet.rleChar.ToString() + kindParameter.ToString() + CommonSet.rppChar.ToString();
 							}
@@ -350,8 +344,7 @@ namespace RalneVo.RenraDexDev
 							num3 = 0;
 							text = CommonSet.mActualWork.NomeParameter;
 							num3 = CommonSet.SplittaIdMsg(ref text);
-							bool flag7 = num3 > 0;
-							if (flag7)
+							if (num3 > 0)
 							{
 								this.dataPars["colNomeParams", num].Value = CommonSet.rleChar.ToString() + num3.ToString() + CommonSet.rppChar.ToString() + CommonSet.LeggiMessaggio(CommonSet.nIdMessWorks, num3, text, true);
 							}
@@ -362,15 +355,13 @@ namespace RalneVo.RenraDexDev
 							this.dataPars["colDescAux", num].Value = CommonSet.mActualWork.DescrAuxParameter;
 							// For vector types with a code above 1000, colMatrice is made
 							// read-only for the whole column and shown as 0.
-							bool flag8 = tipo == enTipoLav.tplVettReale && CommonSet.m_CopWork > 1000;
-							if (flag8)
+							if (tipo == enTipoLav.tplVettReale && CommonSet.m_CopWork > 1000)
 							{
 								this.dataPars.Columns["colMatrice"].ReadOnly = true;
 								this.dataPars["colMatrice", num].Value = 0;
 							}
 							num++;
-							bool flag9 = num >= this.dataPars.RowCount;
-							if (flag9)
+							if (num >= this.dataPars.RowCount)
 							{
 								break;
 							}
