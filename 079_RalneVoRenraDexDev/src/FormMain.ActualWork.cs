@@ -300,15 +300,15 @@ namespace RalneVo.RenraDexDev
 					this.ActualAttrWork(0);
 					this.cadWork.EndRefresh();
 					int num = CommonSet.mActualWork.CountParameter;
-					int num2 = 0;
+					int nCol = 0;
 					if (CommonSet.m_bCanView && num > 0)
 					{
 						enTipoLav tipo = CommonSet.mActualWork.Tipo;
-						num2 = 0;
-						while (num2 < this.dataPars.ColumnCount)
+						nCol = 0;
+						while (nCol < this.dataPars.ColumnCount)
 						{
-							this.dataPars.Columns[num2].ReadOnly = false;
-							num2++;
+							this.dataPars.Columns[nCol].ReadOnly = false;
+							nCol++;
 						}
 						// Rows are sized to CountParameter beforehand. Filling stops when
 						// SetParameter fails or the rows run out, so any extra parameters are not
