@@ -594,8 +594,7 @@ namespace RalneVo.DxfLibrary.v2
 										// below work the same way for both formats.
 										success = this.mDwgObject.StoreDXF(tempFileFrom);
 										this.mDwgObject.InitializeDWG();
-										bool flag11 = !success;
-										if (!flag11)
+										if (success)
 										{
 											success = this.mDxfObject.LoadDXF(tempFileFrom, this.m_Format);
 											try
