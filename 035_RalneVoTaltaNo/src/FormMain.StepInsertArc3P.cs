@@ -243,9 +243,9 @@ namespace RalneVo.TaltaNo
                         // Closing the figure forces the end point and its text onto the stored
                         // setup point.
                         CommonSet.st_arco.ep = CommonSet.st_PntSetup;
-                        CadStr.SbufToOneField(CommonSet.sz_XYsetup, "&", ";", ref sfX3);
-                        CadStr.SbufToOneField(CommonSet.sz_XYsetup, "(", ";", ref sfY3);
-                        CadStr.SbufToOneField(CommonSet.sz_XYsetup, ")", ";", ref sfZ3);
+                        CadStr.SbufToOneField(CommonSet.sz_XYsetup, "@", ",", ref sfX3);
+                        CadStr.SbufToOneField(CommonSet.sz_XYsetup, "$", ",", ref sfY3);
+                        CadStr.SbufToOneField(CommonSet.sz_XYsetup, "°", ",", ref sfZ3);
                     }
 
                     // Start and end closer than the tolerance in XY would make a zero-chord arc.
