@@ -76,7 +76,7 @@ namespace RalneVo.TaltaNo
             String stAxis =
                 (((maskAxe & 1) == 0) ? "X" : "")
                 + (((maskAxe & 2) == 0) ? "Y" : "")
-                + (((maskAxe & 4) != 0) ? "Z" : "");
+                + (((maskAxe & 4) == 0) ? "Z" : "");
 
             if (CommonSet.IsFaceSIDE0)
                 stAxis += "#" + numSideApi.ToString();
