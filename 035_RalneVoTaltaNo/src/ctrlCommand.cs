@@ -80,10 +80,10 @@ namespace RalneVo.TaltaNo
                     // Captured before the append so the selection starts exactly at the new
                     // message and spans only that request text.
                     int selStart = dataCommand.TextLength;
-                    dataCommand.SelectionColor = Color.Red;
                     dataCommand.Text += CommonSet.mRealRTL ? cMessage.Replace(CommonSet.rleChar.ToString(), "") : cMessage;
                     dataCommand.SelectionStart = selStart;
                     dataCommand.SelectionLength = cMessage.Length;
+                    dataCommand.SelectionColor = Color.Red;
                 }
                 dataCommand.ScrollToCaret();
             }
