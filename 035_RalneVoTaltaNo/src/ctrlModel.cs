@@ -1913,7 +1913,7 @@ namespace RalneVo.TaltaNo
 			string[] str = arrInMemory[idxMemory].Replace("\n", string.Empty).Split(new char[] { '§' }, StringSplitOptions.RemoveEmptyEntries);
 			if( str.Length == 0 || string.IsNullOrEmpty(str[0]) || !str[0].StartsWith("key=") )
 				return false;
-			nCode = ( CAD_TIPOMODEL )CadType.CastToInt( str[0].Substring(2), 0);
+			nCode = ( CAD_TIPOMODEL )CadType.CastToInt( str[0].Substring(4), 0);
 			bComment = false;
 			bInner = false;
 			stOneDim = string.Empty;
