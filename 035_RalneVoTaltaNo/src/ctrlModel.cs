@@ -1893,22 +1893,22 @@ namespace RalneVo.TaltaNo
 			bComment = CadType.CastToBool( dataModel[("C"), nRow].Value, false );
 			bInner = CadType.CastToBool( dataModel[("P"), nRow].Value, false );
 			stOneDim = CadType.CastStFromObj( dataModel["E", nRow].Value );
-			// Each copied row becomes one string: the segment code as "key=", then optional flags,
-			// then the segment text after a section mark. Example: a commented line segment gives
-			// "key=<code> cm=S§ x=... y=...".
+			// Each copied row becomes one string of fields after section marks: the segment code as
+			// "key=", then the optional flags and the segment text. Example: a commented line
+			// segment gives "key=<code>§c=S§o= x=... y=...".
 			arrInMemory[idxMemory] = "key=" + ((short)nCode).ToString();
 			if( bComment )
-				arrInMemory[idxMemory] += " " + "cm=S";
+				arrInMemory[idxMemory] += "§" + "c=S";
 			if( bInner )
-				arrInMemory[idxMemory] += " " + "pr=S";
+				arrInMemory[idxMemory] += "§" + "p=S";
 			if( !string.IsNullOrEmpty(stOneDim) )
-				arrInMemory[idxMemory] += "§" + stOneDim;
+				arrInMemory[idxMemory] += "§o=" + stOneDim;
 			return true;
 		}
 		private bool GetFromClipboad( int nRow, int idxMemory )
 		{
 			// The stored entry is split on the section mark, so the first piece holds the key and
-			// flags and any later piece holds the segment text; a blank or key-less entry is
+			// the later pieces the flags and the segment text; a blank or key-less entry is
 			// skipped and the caller does not advance its target row.
 			string[] str = arrInMemory[idxMemory].Replace("\n", string.Empty).Split(new char[] { '§' }, StringSplitOptions.RemoveEmptyEntries);
 			if( str.Length == 0 || string.IsNullOrEmpty(str[0]) || !str[0].StartsWith("key=") )
