@@ -88,6 +88,8 @@ namespace RalneVo.TaltaNo {
 				OnReportMessage("'" + btnitem.Tooltip + ".", false);
 				PrgReadRow(nRow);				
 				nItemRow.rowTipo = ClassSquare.TYPE_ROW_NEST.RCT_RCT;
+				// The new rectangle owns no temporary file; the current row keeps its own.
+				nItemRow.stCustB = string.Empty;
 				// The new row goes just below the current one, or at the end when there is no
 				// current row.
 				nRow = (nRow >= 0 ? nRow + 1 : dataPrg.RowCount);
