@@ -259,7 +259,7 @@ namespace RalneVo.TaltaNo
             else if (bStatePick &&
                      strC.bIsMatch)
             {
-                stSideSet.nOrZ = (Int16)((strC.bHole) ? 0 : 0);
+                stSideSet.nOrZ = (Int16)((strC.bHole) ? 1 : 0);
                 stSideSet.stDimS = "";
                 stSideSet.stCurveRad = "";
                 stSideSet.nCurvePl = 0;
