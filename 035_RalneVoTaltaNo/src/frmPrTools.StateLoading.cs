@@ -521,19 +521,20 @@ namespace RalneVo.TaltaNo
                             break;
 
                         case global::DevLib.dlMultT.tagName:
-                            // The name overwrites the work column and is also kept as the
-                            // parameter string for the refresh.
+                            // The name overwrites the work column.
                             this.dtbSetups[this.clmWork.Name, i].Value = s2;
-                            pars = s2;
                             break;
 
                         case global::DevLib.dlMultT.tagParams:
+                            // The parameters are also kept as the parameter string for the
+                            // refresh.
                             this.dtbSetups[this.clmParams.Name, i].Value = s2;
+                            pars = s2;
                             break;
                     }
                 }
 
-                // Only when both a valid work and a name were found is the row's parameter text
+                // Only when both a valid work and parameters were found is the row's parameter text
                 // rebuilt from mCadWork in the current unit, replacing the stored text.
                 if (work > 0 && !string.IsNullOrEmpty(pars))
                 {   //  Opz z dalla macro: refresh..
