@@ -203,11 +203,10 @@ namespace RalneVo.TaltaNo
             this.stAvailableStyle = string.Empty;
             int iStyle = 0;
             // Collects the installed families that have at least one usable style.
-            // stAvailableStyle gets one digit per family added, in the same order as comboFont,
+            // stAvailableStyle gets one hex digit per family added, in the same order as comboFont,
             // and each digit is a bitmask: 1 regular, 2 italic, 4 bold, 8 bold italic. For
-            // example, a family with regular and bold adds "5". A family with all four styles
-            // would make 15, which takes two characters, so the one-digit-per-font order then no
-            // longer holds.
+            // example, a family with regular and bold adds "5", and one with all four styles adds
+            // "F".
             System.Drawing.Text.InstalledFontCollection FC = new System.Drawing.Text.InstalledFontCollection();
             foreach (FontFamily f in FC.Families)
             {
@@ -224,7 +223,7 @@ namespace RalneVo.TaltaNo
                 // string, so that the combo index and the string position stay in step.
                 if (iStyle != 0)
                 {
-                    stAvailableStyle += iStyle.ToString("0");
+                    stAvailableStyle += iStyle.ToString("X");
                     comboFont.Items.Add(f.Name);
                 }
             }
