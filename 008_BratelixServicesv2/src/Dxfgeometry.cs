@@ -93,6 +93,34 @@ namespace Bratelix.Services.v2
                         {
                             if ((MyGeometry.Segments.Count > 0))
                             {
+                                // The polyline ends here, so a closed one gets its closing line
+                                // and ring links now, as in the NewPolyline branch below.
+                                if (OldPoline != null && OldPoline.PolyLineType == 1)
+                                {
+                                    if (System.Math.Round(OldPoline.Point.GetDistance(oldd.Point), 1) > 0)
+                                    {
+                                        DxfLine NewLine = new DxfLine();
+                                        NewLine.StartPoint = oldd.Point;
+                                        NewLine.EndPoint = OldPoline.Point;
+                                        NewLine.LayerName = OldPoline.LayerName;
+                                        NewLine.CosX = OldPoline.CosX;
+                                        NewLine.CosY = OldPoline.CosY;
+                                        NewLine.CosZ = OldPoline.CosZ;
+                                        NewLine.PlainElevation = OldPoline.PlainElevation;
+                                        MyGeometry.ZDepth = OldPoline.ZDepth;
+                                        MyGeometry.Segments.Add(NewLine);
+                                        if (MyGeometry.Segments.Count > 1)
+                                        {
+                                            NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
+                                            NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 2]) }, null, null, false, true);
+                                        }
+                                    }
+                                    NewLateBinding.LateSetComplex(MyGeometry.Segments[0], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
+                                    NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[0]) }, null, null, false, true);
+                                }
+                                // Finished: the closing step after the scan must not close it
+                                // again on the contour that follows.
+                                OldPoline = null;
                                 this.GeometryList.Add(MyGeometry);
                                 MyGeometry = new DxfSingleGeometry();
                                 VertexCounter = 0;

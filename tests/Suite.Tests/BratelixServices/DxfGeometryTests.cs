@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using Bratelix.Services.v2;
+using Xunit;
+
+namespace Suite.Tests.BratelixServices
+{
+    /// <summary>
+    /// 008's DXF contours (Dxfgeometry) and the plane points of a tilted extrusion direction
+    /// (Main.GetPlainPointsFromCoseni), reached through reflection since the types are internal.
+    /// </summary>
+    public class DxfGeometryTests
+    {
+        private static readonly Assembly Services = typeof(Sema).Assembly;
+
+        private static object New(string type)
+        {
+            return Activator.CreateInstance(Services.GetType("Bratelix.Services.v2." + type, true), true);
+        }
+
+        private static object Get(object o, string field)
+        {
+            return o.GetType().GetField(field).GetValue(o);
+        }
+
+        private static void Set(object o, string field, object value)
+        {
+            o.GetType().GetField(field).SetValue(o, value);
+        }
+
+        private static object Point(double x, double y)
+        {
+            object p = New("DxfPoint");
+            Set(p, "X", x);
+            Set(p, "Y", y);
+            return p;
+        }
+
+        private static double[] Xyz(object p)
+        {
+            return new[] { (double)Get(p, "X"), (double)Get(p, "Y"), (double)Get(p, "Z") };
+        }
+
+        /// <summary>
+        /// A closed polyline (type 1) of four vertices followed by a line of the same layer: the
+        /// polyline's contour gets its closing side and is a ring; the line stays a contour of
+        /// its own, with nothing added.
+        /// </summary>
+        [Fact]
+        public void ClosedPolylineFollowedByALineIsClosed()
+        {
+            object geometry = New("Dxfgeometry");
+            IList segments = (IList)Get(geometry, "Segments");
+            bool first = true;
+            foreach (var xy in new[] { new[] { 0.0, 0 }, new[] { 100.0, 0 }, new[] { 100.0, 50 }, new[] { 0.0, 50 } })
+            {
+                object vertex = New("DxfVertex");
+                Set(vertex, "Point", Point(xy[0], xy[1]));
+                Set(vertex, "PolyLineType", 1);
+                Set(vertex, "NewPolyline", first);
+                first = false;
+                segments.Add(vertex);
+            }
+            object line = New("DxfLine");
+            Set(line, "StartPoint", Point(200, 0));
+            Set(line, "EndPoint", Point(300, 0));
+            segments.Add(line);
+
+            geometry.GetType().GetMethod("CreateGeometryList").Invoke(geometry, null);
+
+            IList contours = (IList)Get(geometry, "GeometryList");
+            Assert.Equal(2, contours.Count);
+            IList polyline = (IList)Get(contours[0], "Segments");
+            Assert.Equal(4, polyline.Count);
+            Assert.Equal(new[] { 0.0, 50, 0 }, Xyz(Get(polyline[3], "StartPoint")));
+            Assert.Equal(new[] { 0.0, 0, 0 }, Xyz(Get(polyline[3], "EndPoint")));
+            Assert.Same(polyline[3], Get(polyline[0], "ObjectConnectedOnStart"));
+            Assert.Same(polyline[0], Get(polyline[3], "ObjectConnectedOnEnd"));
+            IList single = (IList)Get(contours[1], "Segments");
+            Assert.Single(single);
+            Assert.Same(line, single[0]);
+            Assert.Null(Get(line, "ObjectConnectedOnStart"));
+        }
+
+    }
+}
