@@ -130,9 +130,10 @@ namespace Bratelix.Services.v2
 
             // calcolo di P3..............................
             DxfPoint P3A = new DxfPoint();
-            // P3 moves 10 units along the heading, tilted by Beta. Its horizontal share is
-            // cos(Beta)*10 and its vertical share is sin(Beta)*10.
-            double TC1 = Main.CSD(Beta) * 10;
+            // P3 lies 10 units from the centre in the plane, across P2's direction: its horizontal
+            // share is cos(Beta)*10 back against the heading, its vertical share sin(Beta)*10, so
+            // P1, P2 and P3 span the plane normal to the direction.
+            double TC1 = -Main.CSD(Beta) * 10;
             P3A.X = System.Math.Round(Pc.X + Main.CSD(Alpha) * TC1, 3);
             P3A.Y = System.Math.Round(Pc.Y + Main.SND(Alpha) * TC1, 3);
             P3A.Z = System.Math.Round(Pc.Z + Main.SND(Beta) * 10, 3);

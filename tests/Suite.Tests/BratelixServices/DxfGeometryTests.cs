@@ -83,5 +83,29 @@ namespace Suite.Tests.BratelixServices
             Assert.Null(Get(line, "ObjectConnectedOnStart"));
         }
 
+        /// <summary>
+        /// For a direction tilted 45 degrees from Z (cosines 0.707107, 0, 0.707107) the three
+        /// points lie in the plane normal to it: both P2 and P3 are 10 from P1 and at right
+        /// angles to the direction, and (P2 - P1) x (P3 - P1) points along the direction, as it
+        /// does for a side face (cosines 1, 0, 0).
+        /// </summary>
+        [Fact]
+        public void PlanePointsOfATiltedDirectionAreNormalToIt()
+        {
+            MethodInfo points = Services.GetType("Bratelix.Services.v2.Main", true).GetMethod("GetPlainPointsFromCoseni");
+            foreach (var n in new[] { new[] { Math.Sqrt(0.5), 0, Math.Sqrt(0.5) }, new[] { 1.0, 0, 0 }, new[] { 0.0, Math.Sqrt(0.5), Math.Sqrt(0.5) } })
+            {
+                object[] args = { n[0], n[1], n[2], 100.0, null, null, null };
+                points.Invoke(null, args);
+                double[] p1 = Xyz(args[4]), p2 = Xyz(args[5]), p3 = Xyz(args[6]);
+                double[] u = { p2[0] - p1[0], p2[1] - p1[1], p2[2] - p1[2] };
+                double[] v = { p3[0] - p1[0], p3[1] - p1[1], p3[2] - p1[2] };
+                Assert.Equal(10.0, Math.Sqrt(v[0] * v[0] + v[1] * v[1] + v[2] * v[2]), 2);
+                Assert.Equal(0.0, u[0] * n[0] + u[1] * n[1] + u[2] * n[2], 2);
+                Assert.Equal(0.0, v[0] * n[0] + v[1] * n[1] + v[2] * n[2], 2);
+                double[] w = { u[1] * v[2] - u[2] * v[1], u[2] * v[0] - u[0] * v[2], u[0] * v[1] - u[1] * v[0] };
+                Assert.InRange(w[0] * n[0] + w[1] * n[1] + w[2] * n[2], 99.9, 100.1);
+            }
+        }
     }
 }
