@@ -97,9 +97,9 @@ namespace RalneVo.CadGeos.v2 {
       if ((double)System.Math.Abs((double)vtemp.cz - 1) <= (double)epsAng || (double)System.Math.Abs((double)vtemp.cz + 1) <= (double)epsAng)
         plane = CAD_PLANE.PL_XY;
       else if ((double)System.Math.Abs((double)vtemp.cy - 1) <= (double)epsAng || (double)System.Math.Abs((double)vtemp.cy + 1) <= (double)epsAng)
-        plane = CAD_PLANE.PL_YZ;
-      else if ((double)System.Math.Abs((double)vtemp.cx - 1) <= (double)epsAng || (double)System.Math.Abs((double)vtemp.cx + 1) <= (double)epsAng)
         plane = CAD_PLANE.PL_ZX;
+      else if ((double)System.Math.Abs((double)vtemp.cx - 1) <= (double)epsAng || (double)System.Math.Abs((double)vtemp.cx + 1) <= (double)epsAng)
+        plane = CAD_PLANE.PL_YZ;
       return 1;
 		}
 

@@ -419,4 +419,30 @@ namespace Suite.Tests.CadGeos
 			}
 		}
 	}
+
+	/// <summary>
+	/// 026 faces built from a normal (CadFace.FaceSet): the plane code names the two axes that
+	/// span the face.
+	/// </summary>
+	public class CadFaceTests
+	{
+		static CAD_PLANE PlaneOf(double x, double y, double z)
+		{
+			CAD_PLANE plane = CAD_PLANE.PL_XYZ;
+			CAD_FACE3D face = new CAD_FACE3D();
+			Assert.Equal(1, CadFace.FaceSet(new CAD_VECT(x, y, z), ref plane, ref face));
+			return plane;
+		}
+
+		[Fact]
+		public void NormalAlongAnAxisGivesThePlaneOfTheOtherTwo()
+		{
+			Assert.Equal(CAD_PLANE.PL_XY, PlaneOf(0, 0, 1));
+			Assert.Equal(CAD_PLANE.PL_ZX, PlaneOf(0, 1, 0));
+			Assert.Equal(CAD_PLANE.PL_ZX, PlaneOf(0, -1, 0));
+			Assert.Equal(CAD_PLANE.PL_YZ, PlaneOf(1, 0, 0));
+			Assert.Equal(CAD_PLANE.PL_YZ, PlaneOf(-1, 0, 0));
+			Assert.Equal(CAD_PLANE.PL_XYZ, PlaneOf(1, 1, 0));
+		}
+	}
 }
