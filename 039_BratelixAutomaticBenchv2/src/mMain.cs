@@ -232,7 +232,7 @@ internal static class mMain
                     NuovaPosizioneRast = true;
                     ActTraversa.bPiazzata = true;
                     ActTraversa.PosX = getX;
-                    NewLateBinding.LateSetComplex(myPiano.cTraverse[checked(ActTraversa.Numero - 1)], null, "PosX", new object[] { ActTraversa.PosX }, null, null, false, true);
+                    NewLateBinding.LateSetComplex(myPiano.cTraverse[ActTraversa.Numero], null, "PosX", new object[] { ActTraversa.PosX }, null, null, false, true);
                 }
 
                 // A single rail ends the outer loop whether or not a position was found.
