@@ -102,17 +102,17 @@ namespace RalneVo.TaltaNo
                     if (string.IsNullOrEmpty(sfX1))
                     {
                         CommonSet.st_arco.sp.x = CommonSet.st_PntPrev.x;
-                        CadStr.SbufToOneField(CommonSet.sz_XYprev, "@", ";", ref sfX1);
+                        CadStr.SbufToOneField(CommonSet.sz_XYprev, "@", ";,", ref sfX1);
                     }
                     if (string.IsNullOrEmpty(sfY1))
                     {
                         CommonSet.st_arco.sp.y = CommonSet.st_PntPrev.y;
-                        CadStr.SbufToOneField(CommonSet.sz_XYprev, "$", ";", ref sfY1);
+                        CadStr.SbufToOneField(CommonSet.sz_XYprev, "$", ";,", ref sfY1);
                     }
                     if (string.IsNullOrEmpty(sfZ1))
                     {
                         CommonSet.st_arco.sp.z = CommonSet.st_PntPrev.z;
-                        CadStr.SbufToOneField(CommonSet.sz_XYprev, "°", ";", ref sfZ1);
+                        CadStr.SbufToOneField(CommonSet.sz_XYprev, "°", ";,", ref sfZ1);
                     }
                 }
                 else
@@ -203,9 +203,9 @@ namespace RalneVo.TaltaNo
                 {
                     // continua da prev ....
                     CommonSet.st_arco.sp = CommonSet.st_PntPrev;
-                    CadStr.SbufToOneField(CommonSet.sz_XYprev, "@", ";", ref sfX1);
-                    CadStr.SbufToOneField(CommonSet.sz_XYprev, "$", ";", ref sfY1);
-                    CadStr.SbufToOneField(CommonSet.sz_XYprev, "°", ";", ref sfZ1);
+                    CadStr.SbufToOneField(CommonSet.sz_XYprev, "@", ";,", ref sfX1);
+                    CadStr.SbufToOneField(CommonSet.sz_XYprev, "$", ";,", ref sfY1);
+                    CadStr.SbufToOneField(CommonSet.sz_XYprev, "°", ";,", ref sfZ1);
                 }
                 else if (step_All == 2)
                 {
