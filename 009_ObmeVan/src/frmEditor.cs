@@ -43,9 +43,11 @@ namespace ObmeVan
 			if (mGlobals.iPasswordLevel < 1)
 			{
 				CheckUserCode.Enabled = false;
+				CheckUserCode.Checked = false;
 			}
-			// The user code is loaded first because CheckUserCode starts checked.
-			CodeEditorControl.Document.Text = mGlobals.sUserCodeFile;
+			// The user code is loaded first because CheckUserCode starts checked; below level 1 the
+			// editor stays empty.
+			CodeEditorControl.Document.Text = CheckUserCode.Checked ? mGlobals.sUserCodeFile : "";
 			OriginalUserCode = CodeEditorControl.Document.Text;
 		}
 		private void Ok_Click(object sender, EventArgs e)

@@ -50,5 +50,33 @@ namespace Suite.Tests.Bratelix
             Assert.Equal(new[] { true, true, true }, manufacturer);
             Assert.Equal(new[] { true, false, false }, service);
         }
+
+        /// <summary>
+        /// Below password level 1 the editor neither shows the user code nor writes it on OK.
+        /// </summary>
+        [Fact]
+        public void EditorBelowLevelOneKeepsTheUserCode()
+        {
+            mGlobals.iPasswordLevel = 0;
+            mGlobals.sUserCodeFile = "' old";
+            string shown = null;
+            bool userCodeChecked = true;
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                WhileOpen(() => mGlobals.myfrmEditor, f =>
+                {
+                    frmEditor editor = (frmEditor)f;
+                    shown = editor.CodeEditorControl.Document.Text;
+                    userCodeChecked = editor.CheckUserCode.Checked;
+                    editor.CodeEditorControl.Document.Text = "' new";
+                    editor.Ok.PerformClick();
+                }, main.OpenEditor);
+            }
+            Assert.Equal("", shown);
+            Assert.False(userCodeChecked);
+            Assert.False(System.IO.File.Exists(System.IO.Path.Combine(dir, "Plain", "CustomCode.vb")));
+            Assert.Equal("' old", mGlobals.sUserCodeFile);
+        }
     }
 }
