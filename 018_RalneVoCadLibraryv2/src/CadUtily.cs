@@ -444,12 +444,12 @@ namespace RalneVo.CadLibrary.v2 {
       if (string.IsNullOrEmpty(sourceFileName) || string.IsNullOrEmpty(destFileName))
         return false;
 
+      if (File.Exists(sourceFileName) == false)
+        return false;
+
       // The destination is removed before copying, because File.Copy without overwrite fails if it
       // exists. If the removal fails, nothing is copied.
       if (CadUtily.EliminaFile(destFileName) == false)
-        return false;
-
-      if (File.Exists(sourceFileName) == false)
         return false;
 
       try {

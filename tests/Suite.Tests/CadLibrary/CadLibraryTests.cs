@@ -353,6 +353,16 @@ namespace Suite.Tests.CadLibrary
         }
 
         [Fact]
+        public void ACopyFromAMissingFileKeepsTheDestination()
+        {
+            string folder = NewFolder();
+            string dest = Path.Combine(folder, "tecnoset.xml");
+            File.WriteAllText(dest, "data");
+            Assert.False(CadUtily.CopiaFile(dest + ".old", dest));
+            Assert.Equal("data", File.ReadAllText(dest));
+        }
+
+        [Fact]
         public void FileTypeListsKeepOnlyValidExtensions()
         {
             Assert.Equal(".dwg;.dxf", CadUtily.TestFileTypes(".DWG;.tar.gz;;.dxf"));
