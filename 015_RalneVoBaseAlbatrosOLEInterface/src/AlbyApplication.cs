@@ -367,13 +367,16 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 			short nMod, string task, object code, string msg, int nInfo)
 		{
 			// A deletion with null code, empty message and info -1 means every message was
-			// cleared; it is only treated so when someone listens to that event, otherwise it
-			// falls through to the single-alarm path.
-			if(!bAdd && code == null && msg == string.Empty && nInfo == -1 && null != allMessagesDeletionNotified)
+			// cleared; it is told only to those who listen to that event, and never reaches the
+			// single-alarm path.
+			if(!bAdd && code == null && msg == string.Empty && nInfo == -1)
 			{
 				// Cancellazione di tutti i messaggi
-				AlarmNotifyEventArgs anEA = new AlarmNotifyEventArgs(istante, task);
-				allMessagesDeletionNotified(this, anEA);
+				if(null != allMessagesDeletionNotified)
+				{
+					AlarmNotifyEventArgs anEA = new AlarmNotifyEventArgs(istante, task);
+					allMessagesDeletionNotified(this, anEA);
+				}
 				return;
 			}
 			

@@ -212,6 +212,16 @@ matrix Heads 12 2 double:X double:Y string:Name
         }
 
         [Fact]
+        public void AClearAllWithNoOneListeningIsNoSingleAlarm()
+        {
+            var deleted = new List<AlbyAlarmKernelData>();
+            app.AlarmDeletionNotified += (s, e) => deleted.Add(e.DeletedAlarm);
+
+            app.OnMessageEx(DateTime.Now, false, 0, "Main", null, "", -1);
+            Assert.Empty(deleted);
+        }
+
+        [Fact]
         public void ADeviceCompilesAsItsTypeAndAddress()
         {
             var axis = new CompilableAxis(new AlbyConfigurationDevicePath("0.Axes.Main.C"), app.Configuration);
