@@ -409,11 +409,14 @@ namespace RalneVo.Base.AlbatrosOLEInterface
 		{
 			// Same clear-all rule as for messages, raised through the system-errors event for
 			// cycle errors.
-			if(!bAdd && code == null && msg == string.Empty && nInfo == -1 && null != allSystemErrorsDeletionNotified)
+			if(!bAdd && code == null && msg == string.Empty && nInfo == -1)
 			{
 				// Cancellazione di tutti i codici di errore ciclo
-				AlarmNotifyEventArgs anEA = new AlarmNotifyEventArgs(istante, task);
-				allSystemErrorsDeletionNotified(this, anEA);
+				if(null != allSystemErrorsDeletionNotified)
+				{
+					AlarmNotifyEventArgs anEA = new AlarmNotifyEventArgs(istante, task);
+					allSystemErrorsDeletionNotified(this, anEA);
+				}
 				return;
 			}
 			

@@ -218,6 +218,7 @@ matrix Heads 12 2 double:X double:Y string:Name
             app.AlarmDeletionNotified += (s, e) => deleted.Add(e.DeletedAlarm);
 
             app.OnMessageEx(DateTime.Now, false, 0, "Main", null, "", -1);
+            app.OnErrCycEx(DateTime.Now, false, 0, "Main", null, "", -1);
             Assert.Empty(deleted);
         }
 
