@@ -50,6 +50,9 @@ namespace ObmeVan
 			if (mGlobals.myfrmEditor == null)
 				mGlobals.myfrmEditor = new frmEditor();
 			mGlobals.myfrmEditor.ShowDialog(this);
+			// Each opening starts from the form's first state: the choice of code and the options of
+			// the password level are not carried over.
+			mGlobals.myfrmEditor.Dispose();
 		}
 
 		internal void OpenKeyManager()

@@ -78,5 +78,39 @@ namespace Suite.Tests.Bratelix
             Assert.False(System.IO.File.Exists(System.IO.Path.Combine(dir, "Plain", "CustomCode.vb")));
             Assert.Equal("' old", mGlobals.sUserCodeFile);
         }
+
+        /// <summary>
+        /// The editor shown again after the tech code was chosen starts on the user code again, so OK
+        /// does not write the user code over the tech code.
+        /// </summary>
+        [Fact]
+        public void EditorShownAgainStartsOnTheUserCode()
+        {
+            mGlobals.iPasswordLevel = 2;
+            mGlobals.sUserCodeFile = "' user";
+            mGlobals.sTechCodeFile = "' tech";
+            string shown = null;
+            bool userCodeChecked = false;
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                WhileOpen(() => mGlobals.myfrmEditor, f =>
+                {
+                    frmEditor editor = (frmEditor)f;
+                    editor.CheckTechCode.Checked = true;
+                    editor.Close();
+                }, main.OpenEditor);
+                WhileOpen(() => mGlobals.myfrmEditor, f =>
+                {
+                    frmEditor editor = (frmEditor)f;
+                    shown = editor.CodeEditorControl.Document.Text;
+                    userCodeChecked = editor.CheckUserCode.Checked;
+                    editor.Ok.PerformClick();
+                }, main.OpenEditor);
+            }
+            Assert.Equal("' user", shown);
+            Assert.True(userCodeChecked);
+            Assert.Equal("' tech", mGlobals.sTechCodeFile);
+        }
     }
 }
