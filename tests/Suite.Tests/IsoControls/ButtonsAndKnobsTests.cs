@@ -108,6 +108,51 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void AMultipleSelectorWithACodeZeroPositionShowsItAsItsNeutralButton()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "i60_mmsel_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string cfg = Path.Combine(folder, "Albatros32.cfg");
+            File.WriteAllText(cfg, "application Name=Albatros32 Version=5.1.0.0 Language=ENG Connected=true\n" +
+                "module Machine0 Address=1 Connected=true\nmodule Machine1 Address=2 Connected=true\ngroup \"\"\nsubgroup \"\"\n" +
+                "vector MStatus 3 char 10\n");
+            Albatros32.Machine.Start(cfg);
+            File.Copy(Path.Combine(IsoConfig.IsoConfigTests.Shipped, "ISOCNCConfigXMLSchema.xsd"), Path.Combine(folder, "ISOCNCConfigXMLSchema.xsd"));
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(IsoConfig.IsoConfigTests.Shipped, "ISOCNC.xconf"));
+            // the coolant selector as a multiple one: "off" (code 0, by its message) and M8
+            var radio = (XmlElement)doc.GetElementsByTagName("RadioMSelector")[0];
+            var multiple = doc.CreateElement("MultipleMSelector", radio.NamespaceURI);
+            foreach (XmlAttribute a in radio.Attributes) multiple.SetAttribute(a.Name, a.Value);
+            multiple.InnerXml = radio.InnerXml;
+            radio.ParentNode.ReplaceChild(multiple, radio);
+            var off = (XmlElement)multiple.GetElementsByTagName("MPosition")[1];
+            off.RemoveAllAttributes();
+            off.SetAttribute("Msg", "1");
+            off.SetAttribute("id", "909");
+            off.SetAttribute("c", "0");
+            off.InnerText = "Coolant off";
+            doc.Save(Path.Combine(folder, "ISOCNC.xconf"));
+            var config = new ISOCNCConfigFile("ISOCNC", folder, 1);
+            var data = config.Selectors.Where(s => s is ISOCNCConfigFile.MultipleMSelectorData).Cast<ISOCNCConfigFile.MSelectorData>().Single();
+            var app = new RalneVo.Base.AlbatrosOLEInterface.AlbyApplication();
+            var vector = (RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector)new RalneVo.Base.AlbatrosOLEInterface.CompilableVector(
+                new RalneVo.Base.AlbatrosOLEInterface.AlbyConfigurationDevicePath("1.MStatus"), app.Configuration).Device;
+
+            using (var panel = new MultipleMSelectorPanel(data, vector, app, new RalneVo.ClassLibraries.TpaLanguage()))
+            {
+                var buttons = panel.Controls.OfType<RalneVo.Base.RCPControls.Buttons.RCPTextAndImageButton>().ToArray();
+                Assert.Equal(new[] { "Spot_8_B", "NeutralButton" }, buttons.Select(b => b.Name).ToArray());
+                Assert.Equal("Coolant off", buttons[1].TextContent);
+                MSelectorPanel.SelectedMEventArgs chosen = null;
+                panel.MSelected += (s, e) => chosen = e;
+                Touch(buttons[0]);
+                Assert.Equal(8, chosen.Value);
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void TheKnobShowsItsVariableAndWritesItsTurnBack()
         {
             string folder = Path.Combine(Path.GetTempPath(), "i4_knob_" + Guid.NewGuid().ToString("N"));

@@ -95,6 +95,10 @@ namespace ISOCNC.Controls
                     // Se proviene da player "normale" (mStatus = 0)
                     if (mp.code == 0)
                     {
+                        // Code 0 calls no M function and has no element of the status vector:
+                        // like the stable position it stands for mStatus 0, and only its message
+                        // is shown.
+                        posStr = StablePositionStr;
                         // Se ho una lingua assegnata
                         if (msgLng != null)
                         {
@@ -106,24 +110,18 @@ namespace ISOCNC.Controls
                             if (message == ISO.TPAUtilities.DUCL_MessageNotRetrievedMarker + msgID)
                             {
                                 // Assegnoil messaggio di default
-                                posStr = mp.msgInfo.BackupMsg;
-                                // With no translated message, the backup text serves as both label
-                                // and message.
-                                posMessageStr = posStr;
+                                posMessageStr = mp.msgInfo.BackupMsg;
                             }
                             else
                             {
-                                // A translated message is used as both label and message.
-                                posStr = message;
+                                // A translated message is used as the message.
                                 posMessageStr = message;
                             }
                         }
                         else
                         {
                             // Assegnoil messaggio di default
-                            posStr = mp.msgInfo.BackupMsg;
-                            // With no language, the backup text is used for both strings.
-                            posMessageStr = posStr;
+                            posMessageStr = mp.msgInfo.BackupMsg;
                         }
                     }
                     else
@@ -449,8 +447,8 @@ namespace ISOCNC.Controls
                 // Se e' la posizione stabile
                 if (address == StablePositionStr)
                 {
-                    // Nessun testo
-                    button.TextContent = "";
+                    // The message of a code-0 position; none for the stable position
+                    button.TextContent = positionsMessagesList[positionIndex];
                     // Nome di default
                     button.Name = "NeutralButton";
                     // Stato di default
