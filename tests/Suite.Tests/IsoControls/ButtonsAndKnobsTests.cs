@@ -108,6 +108,25 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void ARadioSelectorOfPositionsGivenByCodeAloneShowsThemByTheirCodes()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "i60_rsel_" + Guid.NewGuid().ToString("N"));
+            StartNC(folder);
+            var config = new ISOCNCConfigFile("ISOCNC", IsoConfig.IsoConfigTests.Shipped, 1);
+            var radioData = config.Selectors.Where(s => s is ISOCNCConfigFile.RadioMSelectorData).Cast<ISOCNCConfigFile.MSelectorData>().Single();
+            var app = new RalneVo.Base.AlbatrosOLEInterface.AlbyApplication();
+            var vector = (RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector)new RalneVo.Base.AlbatrosOLEInterface.CompilableVector(
+                new RalneVo.Base.AlbatrosOLEInterface.AlbyConfigurationDevicePath("1.MSelector"), app.Configuration).Device;
+
+            using (var panel = new RadioMSelectorPanel(radioData, vector, app, new RalneVo.ClassLibraries.TpaLanguage()))
+            {
+                var buttons = panel.Controls.OfType<RalneVo.Base.RCPControls.Buttons.RCPTextAndImageButton>().ToArray();
+                Assert.Equal(new[] { "Spot_8", "Spot_9" }, buttons.Select(b => b.TextContent).ToArray());
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void AMultipleSelectorWithACodeZeroPositionShowsItAsItsNeutralButton()
         {
             string folder = Path.Combine(Path.GetTempPath(), "i60_mmsel_" + Guid.NewGuid().ToString("N"));

@@ -158,7 +158,11 @@ namespace ISOCNC.Controls
                 positionButton.TextAlign = ContentAlignment.BottomCenter;
                 positionButton.TextColor = Color.Yellow;
                 positionButton.Location = nextOwnedControlPosition;
-                if (tpaLanguage != null)
+                // A position given by its code alone has no message: it is named by its code, as
+                // the multiple selector names it.
+                if (currentPosition.msgInfo == null)
+                    positionMsg = "Spot_" + currentPosition.Code;
+                else if (tpaLanguage != null)
                 {
                     uint messageId = currentPosition.msgInfo.MsgID;
                     string message = tpaLanguage.GetMessage((int)(messageId));
