@@ -32,6 +32,42 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void TheAlbatrosToolbarStopsItsAccessLevelTimerWhenDisposed()
+        {
+            var toolbar = new ISOCNC.Controls.Albatros.AlbatrosToolbar();
+            toolbar.Dispose();
+            // a level change asked after the toolbar is gone is no longer drawn
+            toolbar.NewAccessLevel = RalneVo.Base.AccessLevelManagement.AccessLevel.OPERATOR;
+            toolbar.UpdateAccessLevel = true;
+            var end = DateTime.Now.AddSeconds(2.5);
+            while (DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(toolbar.UpdateAccessLevel);
+        }
+
+        [Fact]
+        public void TheAlbatrosToolbarStopsItsAccessLevelTimerWithItsForm()
+        {
+            var toolbar = new ISOCNC.Controls.Albatros.AlbatrosToolbar();
+            var form = new Form();
+            form.Controls.Add(toolbar);
+            form.Show();
+            form.Dispose();
+            toolbar.NewAccessLevel = RalneVo.Base.AccessLevelManagement.AccessLevel.OPERATOR;
+            toolbar.UpdateAccessLevel = true;
+            var end = DateTime.Now.AddSeconds(2.5);
+            while (DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(toolbar.UpdateAccessLevel);
+        }
+
+        [Fact]
         public void CoordinatesAreShownPerAxisAndReset()
         {
             var coordinates = new CoordinatesVisualizer();

@@ -178,6 +178,7 @@ namespace ISOCNC.Controls.Albatros
 
         public void Dispose()
         {
+            this.AccessLevelTimer.Dispose();
             this.AlbyButton.PressureRequested -= new RCPButton.PressureRequestEventHandler(this.AlbyButton_PressureRequested);
             this.AlbyButton.ReleaseRequested -= new RCPButton.ReleaseRequestEventHandler(this.AlbyButton_ReleaseRequested);
             this.AlbyButton.Dispose();
@@ -191,6 +192,10 @@ namespace ISOCNC.Controls.Albatros
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                this.AccessLevelTimer.Dispose();
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
