@@ -50,6 +50,21 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void AnXWordHoldingOnlyASignOrAPointCannotBeLeft()
+        {
+            var list = new ISOEditingLineElementsDisplayer.ISOEditingLineElementsContainerList();
+            foreach (string value in new[] { "+", ".", "+." })
+            {
+                var word = new ISOCNC.ISOFileManagement.LinesEditor.ISOEditingLineElements.ISOWord(list, ISOCNC.ISO.Word.WordAddress.X);
+                foreach (char c in value) Assert.True(word.TryAddingCharToValueStr(c));
+                Assert.False(word.AllowUnselecting());
+            }
+            var valid = new ISOCNC.ISOFileManagement.LinesEditor.ISOEditingLineElements.ISOWord(list, ISOCNC.ISO.Word.WordAddress.X);
+            foreach (char c in "+1.") Assert.True(valid.TryAddingCharToValueStr(c));
+            Assert.True(valid.AllowUnselecting());
+        }
+
+        [Fact]
         public void AfterAProgramThatCouldNotBeReadEditsStillMarkTheFileModified()
         {
             string file = IsoFile("N10 G0 X0 Y0\r\nN20 M30\r\n");

@@ -367,15 +367,15 @@ namespace ISOCNC.ISOFileManagement.LinesEditor.ISOEditingLineElements
             if (mWA == ISOCNC.ISO.Word.WordAddress.N
                 || mWA == ISOCNC.ISO.Word.WordAddress.H
                 || mWA == ISOCNC.ISO.Word.WordAddress.G
-                || mWA == ISOCNC.ISO.Word.WordAddress.T
-                || mWA == ISOCNC.ISO.Word.WordAddress.X
-                || mWA == ISOCNC.ISO.Word.WordAddress.F)
+                || mWA == ISOCNC.ISO.Word.WordAddress.T)
                 return mValueStr.Length > 0;
 
             else if (mWA == ISOCNC.ISO.Word.WordAddress.S)
                 return mValueStr.Length == 6;
 
             else return (TextElement_IsIntWordAddress()
+                          || mWA == ISOCNC.ISO.Word.WordAddress.X
+                          || mWA == ISOCNC.ISO.Word.WordAddress.F
                           || mWA == ISOCNC.ISO.Word.WordAddress.q) && ArgIsValidISO();
         }
 
