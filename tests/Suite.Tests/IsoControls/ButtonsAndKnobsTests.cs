@@ -108,6 +108,39 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void ARadioSelectorPositionWhoseMessageTheLanguageLacksShowsItsBackupText()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "i60_rmsg_" + Guid.NewGuid().ToString("N"));
+            StartNC(folder);
+            File.Copy(Path.Combine(IsoConfig.IsoConfigTests.Shipped, "ISOCNCConfigXMLSchema.xsd"), Path.Combine(folder, "ISOCNCConfigXMLSchema.xsd"));
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(IsoConfig.IsoConfigTests.Shipped, "ISOCNC.xconf"));
+            foreach (XmlElement position in doc.GetElementsByTagName("MPosition").Cast<XmlElement>().ToList())
+            {
+                string code = position.GetAttribute("c");
+                position.RemoveAllAttributes();
+                position.SetAttribute("Msg", "1");
+                position.SetAttribute("id", "90" + code);
+                position.SetAttribute("c", code);
+                position.InnerText = "M" + code;
+            }
+            doc.Save(Path.Combine(folder, "ISOCNC.xconf"));
+            var config = new ISOCNCConfigFile("ISOCNC", folder, 1);
+            var radioData = config.Selectors.Where(s => s is ISOCNCConfigFile.RadioMSelectorData).Cast<ISOCNCConfigFile.MSelectorData>().Single();
+            var app = new RalneVo.Base.AlbatrosOLEInterface.AlbyApplication();
+            var vector = (RalneVo.Base.AlbatrosOLEInterface.Devices.Variables.AlbyVector.CharVector)new RalneVo.Base.AlbatrosOLEInterface.CompilableVector(
+                new RalneVo.Base.AlbatrosOLEInterface.AlbyConfigurationDevicePath("1.MSelector"), app.Configuration).Device;
+
+            // a language without messages 908 and 909
+            using (var panel = new RadioMSelectorPanel(radioData, vector, app, new RalneVo.ClassLibraries.TpaLanguage()))
+            {
+                var buttons = panel.Controls.OfType<RalneVo.Base.RCPControls.Buttons.RCPTextAndImageButton>().ToArray();
+                Assert.Equal(new[] { "M8", "M9" }, buttons.Select(b => b.TextContent).ToArray());
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void ARadioSelectorOfPositionsGivenByCodeAloneShowsThemByTheirCodes()
         {
             string folder = Path.Combine(Path.GetTempPath(), "i60_rsel_" + Guid.NewGuid().ToString("N"));

@@ -28,13 +28,13 @@ namespace ISOCNC.Controls
                     }
                     else
                     {
-                        ResourceManager rm = new ResourceManager("", Assembly.GetExecutingAssembly());
+                        ResourceManager rm = new ResourceManager("ISOCNC.Controls.Resources.Messages", Assembly.GetExecutingAssembly());
                         return rm.GetString(e.ToString());
                     }
                 }
                 catch
                 {
-                    ResourceManager rm = new ResourceManager("", Assembly.GetExecutingAssembly());
+                    ResourceManager rm = new ResourceManager("ISOCNC.Controls.Resources.Messages", Assembly.GetExecutingAssembly());
                     return rm.GetString(e.ToString());
                 }
             }
@@ -63,13 +63,13 @@ namespace ISOCNC.Controls
                     }
                     else
                     {
-                        ResourceManager rm = new ResourceManager("", Assembly.GetExecutingAssembly());
+                        ResourceManager rm = new ResourceManager("ISOCNC.Controls.Resources.Messages", Assembly.GetExecutingAssembly());
                         return rm.GetString(e.ToString() + "_message");
                     }
                 }
                 catch
                 {
-                    ResourceManager rm = new ResourceManager("", Assembly.GetExecutingAssembly());
+                    ResourceManager rm = new ResourceManager("ISOCNC.Controls.Resources.Messages", Assembly.GetExecutingAssembly());
                     return rm.GetString(e.ToString() + "_message");
                 }
             }
@@ -97,13 +97,13 @@ namespace ISOCNC.Controls
                     }
                     else
                     {
-                        ResourceManager rm = new ResourceManager("", Assembly.GetExecutingAssembly());
+                        ResourceManager rm = new ResourceManager("ISOCNC.Controls.Resources.Messages", Assembly.GetExecutingAssembly());
                         return rm.GetString(e.ToString() + "_detail");
                     }
                 }
                 catch
                 {
-                    ResourceManager rm = new ResourceManager("", Assembly.GetExecutingAssembly());
+                    ResourceManager rm = new ResourceManager("ISOCNC.Controls.Resources.Messages", Assembly.GetExecutingAssembly());
                     return rm.GetString(e.ToString() + "_detail");
                 }
             }
