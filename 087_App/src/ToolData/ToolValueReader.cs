@@ -268,6 +268,12 @@ namespace ToolData
                 {
                     value = raw;
                 }
+                // A scalar that is no number (blank or other text, an array) throws here, inside
+                // the try, and reads as absent; only the name is text.
+                if (key != LookupTable.GetString(0x98))
+                {
+                    Convert.ToDouble(value);
+                }
             }
             catch
             {

@@ -95,6 +95,15 @@ namespace Suite.Tests.OptiCXP
             Assert.Equal(sort(new[] { 1, 2 }), sort(new[] { 2, 1 }));
         }
 
+        /// <summary>A tool whose numeric field is left blank reads it as 0, like a missing field.</summary>
+        [Fact]
+        public void ABlankNumericToolFieldReadsAsZero()
+        {
+            var tool = new RalneVo.Tecno.v2.Tool();
+            tool["S0"] = new RalneVo.Tecno.v2.ToolField("S0", "");
+            Assert.Equal(0.0, Call(New(Cxp, "ToolData.ToolValueReader", tool), "FirstValue"));
+        }
+
         static List<double[]> Split(object segment, Point3D from)
         {
             var pieces = (System.Collections.IList)Call(segment, "SplitPath", from);
