@@ -430,6 +430,13 @@ namespace ToolData
                 {
                     module = _value;
                 }
+
+                // A scalar that is no number (blank or other text, an array) throws here, inside
+                // the try, and gives false; only the id of entry 116 holds text.
+                if (id != Messages.bii(116))
+                {
+                    Convert.ToDouble(module);
+                }
             }
             catch
             {

@@ -54,6 +54,15 @@ namespace Suite.Tests.OptiK2
             Assert.Equal(7.0, Call(pass, "GetDepth", 1));
         }
 
+        /// <summary>A tool whose numeric field is left blank reads it as 0, like a missing field.</summary>
+        [Fact]
+        public void ABlankNumericToolFieldReadsAsZero()
+        {
+            var tool = new RalneVo.Tecno.v2.Tool();
+            tool["S16"] = new RalneVo.Tecno.v2.ToolField("S16", "");
+            Assert.Equal(0.0, Call(New("ToolData.ToolParameterReader", tool), "ReadDoubleAt16"));
+        }
+
         /// <summary>A profile matrix of 27 columns (last index 26) is read; the two extra columns stay 0.</summary>
         [Fact]
         public void AProfileMatrixEndingAtColumn26IsRead()
