@@ -1516,8 +1516,11 @@ namespace RalneVo.WSC.v2
         /// <returns>nome vacuum</returns>
         internal string GetNamePodOnRTBench(int nPod)
         {
-            // These pod getters read banco.mod without a type check, and banco exists only in the
-            // 2D view. nPod must be a valid index into the pod list, below GetPodsCountOnRTBench.
+            // nPod must be a valid index into the pod list, below GetPodsCountOnRTBench. The 3D
+            // view keeps its model inside, so these pod getters read its bench position there.
+            if (_type == BenchType.type3D)
+                return banco3D.GetBench().RouterTablePods[nPod].Name;
+
             return banco.mod.piano.PodsList[nPod].nome;
         }
 
@@ -1528,6 +1531,9 @@ namespace RalneVo.WSC.v2
         /// <returns>posizione X vacuum</returns>
         internal double GetXPosPodOnRTBench(int nPod)
         {
+            if (_type == BenchType.type3D)
+                return banco3D.GetBench().RouterTablePods[nPod].XPod;
+
             return banco.mod.piano.PodsList[nPod].XPod;
         }
 
@@ -1539,6 +1545,9 @@ namespace RalneVo.WSC.v2
         internal double GetYPosPodOnRTBench(int nPod)
         {
             // Returned with its sign reversed: Posizione 150 gives -150.
+            if (_type == BenchType.type3D)
+                return -banco3D.GetBench().RouterTablePods[nPod].YPod;
+
             return -banco.mod.piano.PodsList[nPod].Posizione;
         }
 
@@ -1549,6 +1558,16 @@ namespace RalneVo.WSC.v2
         /// <returns>gradi del vacuum</returns>
         internal string GetStringDegreePod(int nPod)
         {
+            if (_type == BenchType.type3D)
+            {
+                // Built as the pod's GetStringDegree builds it, with the rotation of its type.
+                PodData pod = banco3D.GetBench().RouterTablePods[nPod];
+                string str = pod.BaseAngle.ToString("0.###") + "°\n";
+                if (((RalneVo.Banco3D.v2.Banco.VentosaDaD)banco3D.ventTypeHash[pod.Name]).vent.PodRotation == PodRotationMode.Complete)
+                    str = pod.BaseAngle.ToString("0.###") + "°;" + pod.PodAngle.ToString("0.###") + "°\n";
+                return str;
+            }
+
             return banco.mod.piano.PodsList[nPod].GetStringDegree();
         }
 

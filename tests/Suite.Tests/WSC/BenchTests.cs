@@ -43,5 +43,48 @@ namespace Suite.Tests.WSC
                 Assert.Equal(2, (int)d.GetData("pods1"));
             });
         }
+
+        private static void RouterTable3DJob()
+        {
+            // A router table on one side (no grid, so a pod stays where it is put), one pod type P60.
+            BenchData data = new BenchData();
+            data.GlobalBenchParameters.RouterTable_SA = true;
+            data.GlobalBenchParameters.yBenchSize = 1000;
+            data.RailsParameters = new RailParameters[0];
+            data.PodsParameters = new[] { new PodParameters { Name = "P60", Length = 60, Height = 60, BaseLength = 60, BaseHeight = 60, PodRotation = PodRotationMode.RotationFree } };
+            data.Save();
+            Suite.Tests.BenchViewers.BenchTests.Machine().Save();
+            System.Type program = typeof(CncBoard).Assembly.GetType("RalneVo.WSC.v2.Program");
+            bool hardKey = (bool)program.GetMethod("CheckHardwareKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+            using (CncBoard board = new CncBoard(!hardKey))
+            {
+                board.Show();
+                // the 3D view, built as the board builds it when the options ask for it
+                BenchWrapper bench3D = new BenchWrapper(board);
+                bench3D.GetBenchCtrl(true);
+                bench3D.InitBenchCtrl();
+                BenchPosition pos = new BenchPosition();
+                pos.RouterTablePods.Add(new PodData { XPod = 540, YPod = 380, PodType = 1, BaseAngle = 90 });
+                bench3D.SetBench(pos, false);
+                WscDomain.Set("count", bench3D.GetPodsCountOnRTBench());
+                WscDomain.Set("name", bench3D.GetNamePodOnRTBench(0));
+                WscDomain.Set("x", bench3D.GetXPosPodOnRTBench(0));
+                WscDomain.Set("y", bench3D.GetYPosPodOnRTBench(0));
+                WscDomain.Set("degree", bench3D.GetStringDegreePod(0));
+            }
+        }
+
+        [Fact]
+        public void RouterTablePodsAreReadInThe3DView()
+        {
+            WscDomain.Run(RouterTable3DJob, d =>
+            {
+                Assert.Equal(1, (int)d.GetData("count"));
+                Assert.Equal("P60", (string)d.GetData("name"));
+                Assert.Equal(540.0, (double)d.GetData("x"));
+                Assert.Equal(-380.0, (double)d.GetData("y"));
+                Assert.Equal("90°;0°\n", (string)d.GetData("degree"));
+            });
+        }
     }
 }
