@@ -125,7 +125,10 @@ namespace LormeBex32ToLanleRio
                     fileNameOrig = listViewItem.Name;
                     fileNameDest = GetNameDest(fileNameOrig);
                     fileNewLines = ConvertedFile(fileNameOrig);
-                     
+                    // No lines means no conversion was needed: nothing is written for this file.
+                    if (fileNewLines.Length == 0)
+                        continue;
+
                     if (File.Exists(fileNameDest))
                     {
                         File.Delete(fileNameDest);

@@ -63,5 +63,44 @@ namespace Suite.Tests.SmallPrograms
             Assert.Contains("Removed code W#203", output[1]);
             Assert.Contains("Removed code W#4", output[1]);
         }
+
+        [Fact]
+        public void SameVersionInSameFileModeLeavesTheFileAsItIs()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "p1_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "LNG"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LNG", "LormeBex32ToLanleRio.xmlng"),
+                Path.Combine(root, "LNG", "LormeBex32ToLanleRio.xmlng"));
+            File.WriteAllText(Path.Combine(root, "prinefen.ini"), "[prinefen]\r\nBin=" + root + "\r\n");
+            RalbeNia.ChangeRalbeNiaDirectory(root);
+            string file = Path.Combine(root, "prog.TCN");
+            string tcn = "TPA\\ALBATROS\\EDICAD\\02.00:1\r\nSIDE#1{\r\nW#1024{ ::WTs #1=5 }W\r\n}SIDE\r\n";
+            File.WriteAllText(file, tcn);
+
+            // the "no conversion needed" message is answered with OK
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms)
+                    if (box.Visible && box.GetType().Name == "MessageBoxForm")
+                    {
+                        timer.Stop();
+                        box.DialogResult = DialogResult.OK;
+                        return;
+                    }
+            };
+            timer.Start();
+            using (LormeBex32ToLanleRio.Form1 form = new LormeBex32ToLanleRio.Form1())
+            {
+                Func<string, object> field = name => typeof(LormeBex32ToLanleRio.Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                ((ListView)field("listView1")).Items.Add(new ListViewItem { Name = file, Text = "prog.TCN" });
+                ((ComboBox)field("cmbFilesMode")).SelectedIndex = 0;
+                typeof(LormeBex32ToLanleRio.Form1).GetMethod("Convert_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+            timer.Dispose();
+            string output = File.ReadAllText(file);
+            Directory.Delete(root, true);
+            Assert.Equal(tcn, output);
+        }
     }
 }
