@@ -1740,13 +1740,13 @@ namespace RalneVo.CadLibrary.v2
 				if (String.IsNullOrEmpty(Section))
 				{
 					if (encPath == Encoding.Unicode)
-						len = NativeMethods.GetPrivateProfileSectionNamesW(buffer, 2048, path);
+						len = NativeMethods.GetPrivateProfileSectionNamesW(buffer, 1024, path);
 					else
 						len = NativeMethods.GetPrivateProfileSectionNames(buffer, 2048, path);
 				}
 				else
 					if (encPath == Encoding.Unicode)
-						len = NativeMethods.GetPrivateProfileSectionW(Section, buffer, 2048, path);
+						len = NativeMethods.GetPrivateProfileSectionW(Section, buffer, 1024, path);
 					else
 						len = NativeMethods.GetPrivateProfileSection(Section, buffer, 2048, path);
 
