@@ -89,13 +89,13 @@ namespace RalneVo.RenraDexDev
 
             String[] arr = CommonSet.m_listParams.Split(
                 new char[] { ';' },
-                StringSplitOptions.RemoveEmptyEntries);
+                StringSplitOptions.None);
 
-            // Descriptions pair with ids by position after empty entries are dropped. A missing
+            // Descriptions pair with ids by position, empty entries kept in both lists. A missing
             // description leaves the id without one.
             String[] arrA = CommonSet.m_listParamsAsc.Split(
                 new char[] { ';' },
-                StringSplitOptions.RemoveEmptyEntries);
+                StringSplitOptions.None);
 
 
             // The surrounding semicolons make the search match whole ids only. "3;12" becomes

@@ -129,6 +129,30 @@ namespace Suite.Tests.RenraDex
             }
         }
 
+        // ---- J3 the parameter list: each id beside its own description ----
+
+        [Fact]
+        public void AParameterWithoutDescriptionShiftsNoLaterDescription()
+        {
+            Set("m_listParams", ";3;7;");
+            Set("m_listParamsAsc", ";;Seven;");
+            try
+            {
+                using (FrmParamList f = new FrmParamList())
+                {
+                    typeof(FrmParamList).GetMethod("SistemaLista", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { 0, "", -1 });
+                    TreeView list = Field<TreeView>(f, "lstVoci");
+                    Assert.DoesNotContain("Seven", list.Nodes["3"].Text);
+                    Assert.EndsWith("-Seven", list.Nodes["7"].Text);
+                }
+            }
+            finally
+            {
+                Set("m_listParams", string.Empty);
+                Set("m_listParamsAsc", string.Empty);
+            }
+        }
+
         // ---- J2 a work's text fields: split into items, checked and handed back ----
 
         [Fact]
