@@ -76,8 +76,7 @@ namespace RalneVo.RenraDexDev
             this.cadWork.CampoBrowse  += new CadDataWork.v2.CadDataWork.CampoBrowseEventHandler(this.CadWork_CampoBrowse);
             this.cadWork.ParVars      += new CadDataWork.v2.CadDataWork.ParVarsEventHandler(this.CadWork_ParVars);
             this.cadWork.Pass         += new CadDataWork.v2.CadDataWork.PassEvenetHandler(this.CadWork_Pass);
-            // The default result is Cancel. The OK and Cancel handlers only close the form and
-            // never change it.
+            // The default result is Cancel. Only the OK handler changes it.
             this.DialogResult = DialogResult.Cancel;
 
         }
@@ -499,8 +498,8 @@ namespace RalneVo.RenraDexDev
         /// <param name="AutoConfirm">Read/Write delle conferma automatica del work in fondo escono i dati validi</param>
         private void CadWork_OnOk(bool AutoConfirm)
         {
-            // The form closes without changing DialogResult. Callers must read the edited data
-            // from the work object, not from the result.
+            // The form closes with OK; the edited data stay in the work object.
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
         /// <summary>

@@ -153,6 +153,18 @@ namespace Suite.Tests.RenraDex
             }
         }
 
+        // ---- TOOLS_VIEWWORK: the work window's OK is told to its caller ----
+
+        [Fact]
+        public void TheWorkWindowClosedWithOkAnswersOk()
+        {
+            using (FrmSetWork f = new FrmSetWork())
+            {
+                typeof(FrmSetWork).GetMethod("CadWork_OnOk", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { false });
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+        }
+
         // ---- J2 a work's text fields: split into items, checked and handed back ----
 
         [Fact]
