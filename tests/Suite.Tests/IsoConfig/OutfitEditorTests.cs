@@ -221,5 +221,29 @@ namespace Suite.Tests.IsoConfig
                 Assert.Equal(Path.Combine(folder, "mill.bmp"), chooser.FileChoose);
             }
         }
+
+        [Fact]
+        public void PictureChooserReturnsAPictureOfTheCustomFolderFromThatFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "i60_grf_" + Guid.NewGuid().ToString("N"));
+            string custom = Path.Combine(Path.GetTempPath(), "i60_cst_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory(custom);
+            using (var bitmap = new System.Drawing.Bitmap(4, 4))
+            {
+                bitmap.Save(Path.Combine(folder, "drill.png"), System.Drawing.Imaging.ImageFormat.Png);
+                bitmap.Save(Path.Combine(custom, "saw.png"), System.Drawing.Imaging.ImageFormat.Png);
+            }
+            using (var chooser = new ImgChooser(folder) { RootCustom = custom })
+            {
+                chooser.Show();
+                ListView list = Field<ListView>(chooser, "lvRelevantFiles");
+                list.Items.Cast<ListViewItem>().Single(i => i.Text == "saw.png").Selected = true;
+                Assert.Single(list.SelectedItems);   // else OK would stop at its warning box
+                typeof(Control).GetMethod("OnClick", Private).Invoke(Field<Control>(chooser, "btnOk"), new object[] { EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, chooser.DialogResult);
+                Assert.Equal(Path.Combine(custom, "saw.png"), chooser.FileChoose);
+            }
+        }
     }
 }

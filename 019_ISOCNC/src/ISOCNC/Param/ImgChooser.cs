@@ -116,8 +116,8 @@ namespace ISOCNC.Param
             if (this.lvRelevantFiles.Items.Count > 0)
             {
                 this.lvRelevantFiles.Items[0].Selected = true;
-                // The path is RootDir joined with the item's file name.
-                _fachosee = Path.Combine(RootDir, this.lvRelevantFiles.Items[0].Text);
+                // The path is the item's image key, the full path of its file.
+                _fachosee = this.lvRelevantFiles.Items[0].ImageKey;
             }
 
             panel1.BackColor = Color.LightGray;
@@ -131,7 +131,7 @@ namespace ISOCNC.Param
             // kept then.
             if (this.lvRelevantFiles.SelectedItems.Count > 0)
             {
-                _fachosee = Path.Combine(RootDir, this.lvRelevantFiles.SelectedItems[0].Text);
+                _fachosee = this.lvRelevantFiles.SelectedItems[0].ImageKey;
             }
         }
 
