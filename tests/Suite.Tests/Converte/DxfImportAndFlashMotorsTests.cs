@@ -41,6 +41,14 @@ namespace Suite.Tests.Converte
 		}
 
 		[Fact]
+		public void LineFromTheEndOfACircleStartsItsOwnOutline()
+		{
+			// the drawing's circle on HOLE ends where it starts, at (40,50); this line starts there
+			IList e = Load("0\nLINE\n8\nHOLE\n10\n40.0\n20\n50.0\n30\n0.0\n11\n0.0\n21\n50.0\n31\n0.0\n", 0);
+			Assert.Contains(e.Cast<object>(), x => x.GetType().Name == "EntityPOLI" && (string)ConverteTests.Field(x, "nameLayer") == "HOLE");
+		}
+
+		[Fact]
 		public void PointOffTheXyPlaneIsSkippedAndTheLoadSucceeds()
 		{
 			// the last entity: a point whose normal is X, so its plane is not XY

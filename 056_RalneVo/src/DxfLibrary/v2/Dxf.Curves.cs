@@ -101,14 +101,13 @@ namespace RalneVo.DxfLibrary.v2
 
             int nConnette = -1;
             // Joining is tried only for non-piece layers, with joining enabled, outside minimal
-            // import, and on layers allowed to connect. It looks at the latest entity with the
+            // import, and on layers allowed to connect. It looks at the latest outline with the
             // same layer and face, not at the last entity added.
             if (isLayerPiece == false && m_setObj.bConnette == true && m_setObj.m_ImportMinimal == false && entityArray.Count > 0 && m_setObj.CanConnectLayer(layerEntity))
             {
-                // The entity found is cast to EntityPOLI below, so this layer and face pair is
-                // expected to hold only outlines here; a circle or point stored with the same
-                // layer and face would make that cast fail.
-                nConnette = entityArray.FindLastIndex(x => x.nameLayer == layerEntity && x.numFaccia == faccia);
+                // The entity found is cast to EntityPOLI below, so only outlines are searched; a
+                // circle or point stored with the same layer and face is passed over.
+                nConnette = entityArray.FindLastIndex(x => x is EntityPOLI && x.nameLayer == layerEntity && x.numFaccia == faccia);
                 if (nConnette >= 0)
                 {
                     entityArray[nConnette].PuntoEnd(ref refPnt);
