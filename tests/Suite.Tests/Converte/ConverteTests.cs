@@ -143,6 +143,40 @@ namespace Suite.Tests.Converte
 		}
 
 		[Fact]
+		public void PanelLayerWithNoEntityOnItSizesFromTheDrawing()
+		{
+			string f = Write("a.dxf", Drawing);
+			string txt = Path.Combine(dir, "a.txt");
+			Call(setting, "InitEnviron", Write("dxf.ini", "[DXF]\r\n!PAN_LAYER=PANEL\r\n"), "DXF", (short)0);
+			Assert.True((bool)Call(dxf, "VerificaDXF", f));
+			Assert.True((bool)Call(dxf, "LoadDXF", f, (short)0));
+			Assert.True((bool)Call(dxf, "ExameDXF"));
+			Assert.True((bool)Call(dxf, "StoreTCN", txt));
+			string text = File.ReadAllText(txt);
+			Assert.Contains("LX=200, LY=200", text);
+			Assert.Equal(3, text.Split(new[] { "LX = 2201!" }, StringSplitOptions.None).Length - 1);
+		}
+
+		[Fact]
+		public void PanelLayerGivesTheSizeAndTheWorksStay()
+		{
+			string panel = "0\nLINE\n8\nPANEL\n10\n-10.0\n20\n-10.0\n30\n0.0\n11\n600.0\n21\n-10.0\n31\n0.0\n" +
+				"0\nLINE\n8\nPANEL\n10\n600.0\n20\n-10.0\n30\n0.0\n11\n600.0\n21\n400.0\n31\n0.0\n";
+			string f = Write("a.dxf", Drawing.Replace("0\nENDSEC\n0\nEOF\n", panel + "0\nENDSEC\n0\nEOF\n"));
+			string txt = Path.Combine(dir, "a.txt");
+			Call(setting, "InitEnviron", Write("dxf.ini", "[DXF]\r\n!PAN_LAYER=PANEL\r\n"), "DXF", (short)0);
+			Assert.True((bool)Call(dxf, "VerificaDXF", f));
+			Assert.True((bool)Call(dxf, "LoadDXF", f, (short)0));
+			Assert.True((bool)Call(dxf, "ExameDXF"));
+			Assert.True((bool)Call(dxf, "StoreTCN", txt));
+			string text = File.ReadAllText(txt);
+			// the size from the panel's lines, the drawing's lines and arcs without them
+			Assert.Contains("LX=610, LY=410", text);
+			Assert.Equal(3, text.Split(new[] { "LX = 2201!" }, StringSplitOptions.None).Length - 1);
+			Assert.Equal(2, text.Split(new[] { "LX = 2101!" }, StringSplitOptions.None).Length - 1);
+		}
+
+		[Fact]
 		public void IniSettingsTurnAnInchDrawingIntoInches()
 		{
 			// UNITS_MEASURE 2: the drawing's own unit decides; INSUNITS 1 is inches

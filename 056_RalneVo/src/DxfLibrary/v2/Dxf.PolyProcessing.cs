@@ -618,8 +618,9 @@ namespace RalneVo.DxfLibrary.v2
                     }
                     bInit = true;
                 }
-                // When panel layers are in use, only entities on panel layers survive this step.
-                entityArray.RemoveAll(i => !i.LayerPiece);
+                // When panel layers are in use, the panel outline gives only the size, and the
+                // entities on panel layers are dropped here.
+                entityArray.RemoveAll(i => i.LayerPiece);
             }
             // With no panel-layer entity found, the panel size comes from all geometry on faces 0
             // and 1.
