@@ -152,6 +152,10 @@ namespace Bratelix.Services.v2
                             // Removing the item during foreach is allowed here only because the
                             // loop breaks right afterwards on Change.
                             Segments.Remove(e);
+                            // Any polyline before this entity is over, also one of a single
+                            // vertex that gave no segment: the closing step after the scan must
+                            // not act on this contour.
+                            OldPoline = null;
                             // A circle is a closed contour on its own, so it is stored at once.
                             // Its Thickness becomes the contour depth.
                             if (Conversions.ToBoolean(NewLateBinding.LateGet(RuntimeHelpers.GetObjectValue(e), null, "IsCircle", new object[0], null, null, null)))
@@ -421,8 +425,9 @@ namespace Bratelix.Services.v2
             }
 
             // Closes the last polyline after the scan, because no following NewPolyline vertex
-            // triggers the closing step for it.
-            if (OldPoline != null && OldPoline.PolyLineType == 1)
+            // triggers the closing step for it. A polyline of a single vertex gave no segment and
+            // is left out, as in the steps above.
+            if (OldPoline != null && OldPoline.PolyLineType == 1 && MyGeometry.Segments.Count > 0)
             {
                 if (System.Math.Round(OldPoline.Point.GetDistance(oldd.Point), 1) > 0)
                 {

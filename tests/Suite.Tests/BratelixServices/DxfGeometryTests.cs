@@ -83,6 +83,61 @@ namespace Suite.Tests.BratelixServices
             Assert.Null(Get(line, "ObjectConnectedOnStart"));
         }
 
+        private static object Vertex(double x, double y, bool first)
+        {
+            object vertex = New("DxfVertex");
+            Set(vertex, "Point", Point(x, y));
+            Set(vertex, "PolyLineType", 1);
+            Set(vertex, "NewPolyline", first);
+            return vertex;
+        }
+
+        /// <summary>
+        /// A closed polyline of a single vertex gives no segment; the line after it stays a
+        /// contour of its own, with its ends free.
+        /// </summary>
+        [Fact]
+        public void LineAfterASingleVertexPolylineStaysOpen()
+        {
+            object geometry = New("Dxfgeometry");
+            IList segments = (IList)Get(geometry, "Segments");
+            segments.Add(Vertex(0, 0, true));
+            object line = New("DxfLine");
+            Set(line, "StartPoint", Point(200, 0));
+            Set(line, "EndPoint", Point(300, 0));
+            segments.Add(line);
+
+            geometry.GetType().GetMethod("CreateGeometryList").Invoke(geometry, null);
+
+            IList contours = (IList)Get(geometry, "GeometryList");
+            Assert.Single(contours);
+            Assert.Same(line, ((IList)Get(contours[0], "Segments"))[0]);
+            Assert.Null(Get(line, "ObjectConnectedOnStart"));
+            Assert.Null(Get(line, "ObjectConnectedOnEnd"));
+        }
+
+        /// <summary>
+        /// Input that ends with a closed polyline of a single vertex, after a closed rectangle:
+        /// the rectangle is the one contour.
+        /// </summary>
+        [Fact]
+        public void SingleVertexPolylineAtTheEndGivesNoContour()
+        {
+            object geometry = New("Dxfgeometry");
+            IList segments = (IList)Get(geometry, "Segments");
+            segments.Add(Vertex(0, 0, true));
+            segments.Add(Vertex(100, 0, false));
+            segments.Add(Vertex(100, 50, false));
+            segments.Add(Vertex(0, 50, false));
+            segments.Add(Vertex(7, 7, true));
+
+            geometry.GetType().GetMethod("CreateGeometryList").Invoke(geometry, null);
+
+            IList contours = (IList)Get(geometry, "GeometryList");
+            Assert.Single(contours);
+            Assert.Equal(4, ((IList)Get(contours[0], "Segments")).Count);
+        }
+
         /// <summary>
         /// For a direction tilted 45 degrees from Z (cosines 0.707107, 0, 0.707107) the three
         /// points lie in the plane normal to it: both P2 and P3 are 10 from P1 and at right
