@@ -93,7 +93,7 @@ namespace Bratelix.Services.v2
                         {
                             if ((MyGeometry.Segments.Count > 0))
                             {
-                                // The polyline ends here, so a closed one gets its closing line
+                                // The polyline ends here, so a closed one gets its closing side
                                 // and ring links now, as in the NewPolyline branch below.
                                 if (OldPoline != null && OldPoline.PolyLineType == 1)
                                 {
@@ -108,7 +108,18 @@ namespace Bratelix.Services.v2
                                         NewLine.CosZ = OldPoline.CosZ;
                                         NewLine.PlainElevation = OldPoline.PlainElevation;
                                         MyGeometry.ZDepth = OldPoline.ZDepth;
-                                        MyGeometry.Segments.Add(NewLine);
+                                        // A bulge on the last vertex makes the closing side an arc.
+                                        DxfArc NewArc = oldd.GetArcVertex(OldPoline.Point);
+                                        if (NewArc != null)
+                                        {
+                                            NewArc.CosX = oldd.CosX;
+                                            NewArc.CosY = oldd.CosY;
+                                            NewArc.CosZ = oldd.CosZ;
+                                            NewArc.PlainElevation = oldd.PlainElevation;
+                                            MyGeometry.Segments.Add(NewArc);
+                                        }
+                                        else
+                                            MyGeometry.Segments.Add(NewLine);
                                         if (MyGeometry.Segments.Count > 1)
                                         {
                                             NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
@@ -183,7 +194,7 @@ namespace Bratelix.Services.v2
                                     {
                                         // Only PolyLineType 1 is closed. If the last vertex
                                         // differs from the first by more than 0.05, the rounded
-                                        // distance is positive, and a closing line is added.
+                                        // distance is positive, and a closing side is added.
                                         // Otherwise the existing end already lies on the start.
                                         if (OldPoline.PolyLineType == 1)
                                         {
@@ -198,7 +209,18 @@ namespace Bratelix.Services.v2
                                                 NewLine.CosZ = OldPoline.CosZ;
                                                 NewLine.PlainElevation = OldPoline.PlainElevation;
                                                 MyGeometry.ZDepth = OldPoline.ZDepth;
-                                                MyGeometry.Segments.Add(NewLine);
+                                                // A bulge on the last vertex makes the closing side an arc.
+                                                DxfArc NewArc = oldd.GetArcVertex(OldPoline.Point);
+                                                if (NewArc != null)
+                                                {
+                                                    NewArc.CosX = oldd.CosX;
+                                                    NewArc.CosY = oldd.CosY;
+                                                    NewArc.CosZ = oldd.CosZ;
+                                                    NewArc.PlainElevation = oldd.PlainElevation;
+                                                    MyGeometry.Segments.Add(NewArc);
+                                                }
+                                                else
+                                                    MyGeometry.Segments.Add(NewLine);
                                                 if (MyGeometry.Segments.Count > 1)
                                                 {
                                                     NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
@@ -207,7 +229,7 @@ namespace Bratelix.Services.v2
                                             }
                                             // Links the last segment back to the first so the
                                             // closed contour forms a ring. This runs even when no
-                                            // closing line was added.
+                                            // closing side was added.
                                             NewLateBinding.LateSetComplex(MyGeometry.Segments[0], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
                                             NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[0]) }, null, null, false, true);
                                         }
@@ -440,7 +462,18 @@ namespace Bratelix.Services.v2
                     NewLine.CosZ = OldPoline.CosZ;
                     NewLine.PlainElevation = OldPoline.PlainElevation;
                     MyGeometry.ZDepth = OldPoline.ZDepth;
-                    MyGeometry.Segments.Add(NewLine);
+                    // A bulge on the last vertex makes the closing side an arc.
+                    DxfArc NewArc = oldd.GetArcVertex(OldPoline.Point);
+                    if (NewArc != null)
+                    {
+                        NewArc.CosX = oldd.CosX;
+                        NewArc.CosY = oldd.CosY;
+                        NewArc.CosZ = oldd.CosZ;
+                        NewArc.PlainElevation = oldd.PlainElevation;
+                        MyGeometry.Segments.Add(NewArc);
+                    }
+                    else
+                        MyGeometry.Segments.Add(NewLine);
                     if (MyGeometry.Segments.Count > 1)
                     {
                         NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);

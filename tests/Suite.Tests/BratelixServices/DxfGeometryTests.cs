@@ -139,6 +139,32 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
+        /// A closed polyline of two vertices, each with bulge 1 (a circle of radius 50): its
+        /// closing side is the second half circle, not the diameter.
+        /// </summary>
+        [Fact]
+        public void ClosedPolylineClosesWithTheLastVertexArc()
+        {
+            object geometry = New("Dxfgeometry");
+            IList segments = (IList)Get(geometry, "Segments");
+            foreach (object vertex in new[] { Vertex(0, 0, true), Vertex(100, 0, false) })
+            {
+                Set(vertex, "Bulge", 1.0);
+                segments.Add(vertex);
+            }
+
+            geometry.GetType().GetMethod("CreateGeometryList").Invoke(geometry, null);
+
+            IList circle = (IList)Get(((IList)Get(geometry, "GeometryList"))[0], "Segments");
+            Assert.Equal(2, circle.Count);
+            Assert.Equal("DxfArc", circle[1].GetType().Name);
+            double[] centre = Xyz(Get(circle[1], "CenterPoint"));
+            Assert.Equal(50.0, centre[0], 6);
+            Assert.Equal(0.0, centre[1], 6);
+            Assert.Equal(50.0, (double)Get(circle[1], "Radius"), 6);
+        }
+
+        /// <summary>
         /// For a direction tilted 45 degrees from Z (cosines 0.707107, 0, 0.707107) the three
         /// points lie in the plane normal to it: both P2 and P3 are 10 from P1 and at right
         /// angles to the direction, and (P2 - P1) x (P3 - P1) points along the direction, as it
