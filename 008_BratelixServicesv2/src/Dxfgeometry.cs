@@ -42,6 +42,22 @@ namespace Bratelix.Services.v2
         } 
 
         
+        /// <summary>
+        /// The side that closes a closed polyline from its last vertex: the vertex's arc when its
+        /// bulge makes one, else the given line.
+        /// </summary>
+        private static object ClosingSide(DxfVertex last, DxfLine line)
+        {
+            DxfArc arc = last.GetArcVertex(line.EndPoint);
+            if (arc == null)
+                return line;
+            arc.CosX = last.CosX;
+            arc.CosY = last.CosY;
+            arc.CosZ = last.CosZ;
+            arc.PlainElevation = last.PlainElevation;
+            return arc;
+        }
+
         public Dxfgeometry()
         {
             Segments = new List<object>();
@@ -108,18 +124,7 @@ namespace Bratelix.Services.v2
                                         NewLine.CosZ = OldPoline.CosZ;
                                         NewLine.PlainElevation = OldPoline.PlainElevation;
                                         MyGeometry.ZDepth = OldPoline.ZDepth;
-                                        // A bulge on the last vertex makes the closing side an arc.
-                                        DxfArc NewArc = oldd.GetArcVertex(OldPoline.Point);
-                                        if (NewArc != null)
-                                        {
-                                            NewArc.CosX = oldd.CosX;
-                                            NewArc.CosY = oldd.CosY;
-                                            NewArc.CosZ = oldd.CosZ;
-                                            NewArc.PlainElevation = oldd.PlainElevation;
-                                            MyGeometry.Segments.Add(NewArc);
-                                        }
-                                        else
-                                            MyGeometry.Segments.Add(NewLine);
+                                        MyGeometry.Segments.Add(ClosingSide(oldd, NewLine));
                                         if (MyGeometry.Segments.Count > 1)
                                         {
                                             NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
@@ -209,18 +214,7 @@ namespace Bratelix.Services.v2
                                                 NewLine.CosZ = OldPoline.CosZ;
                                                 NewLine.PlainElevation = OldPoline.PlainElevation;
                                                 MyGeometry.ZDepth = OldPoline.ZDepth;
-                                                // A bulge on the last vertex makes the closing side an arc.
-                                                DxfArc NewArc = oldd.GetArcVertex(OldPoline.Point);
-                                                if (NewArc != null)
-                                                {
-                                                    NewArc.CosX = oldd.CosX;
-                                                    NewArc.CosY = oldd.CosY;
-                                                    NewArc.CosZ = oldd.CosZ;
-                                                    NewArc.PlainElevation = oldd.PlainElevation;
-                                                    MyGeometry.Segments.Add(NewArc);
-                                                }
-                                                else
-                                                    MyGeometry.Segments.Add(NewLine);
+                                                MyGeometry.Segments.Add(ClosingSide(oldd, NewLine));
                                                 if (MyGeometry.Segments.Count > 1)
                                                 {
                                                     NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
@@ -462,18 +456,7 @@ namespace Bratelix.Services.v2
                     NewLine.CosZ = OldPoline.CosZ;
                     NewLine.PlainElevation = OldPoline.PlainElevation;
                     MyGeometry.ZDepth = OldPoline.ZDepth;
-                    // A bulge on the last vertex makes the closing side an arc.
-                    DxfArc NewArc = oldd.GetArcVertex(OldPoline.Point);
-                    if (NewArc != null)
-                    {
-                        NewArc.CosX = oldd.CosX;
-                        NewArc.CosY = oldd.CosY;
-                        NewArc.CosZ = oldd.CosZ;
-                        NewArc.PlainElevation = oldd.PlainElevation;
-                        MyGeometry.Segments.Add(NewArc);
-                    }
-                    else
-                        MyGeometry.Segments.Add(NewLine);
+                    MyGeometry.Segments.Add(ClosingSide(oldd, NewLine));
                     if (MyGeometry.Segments.Count > 1)
                     {
                         NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
