@@ -393,7 +393,7 @@ namespace RalneVo.TaltaNo
                 var arr = strRead.Split(new char[] { '|' }, 15);
                 foreach (var str in arr)
                 {
-                    var pst = str.Trim(); if (pst == string.Empty || pst.IndexOf('#') != 0) continue;
+                    var pst = str.Trim().TrimStart('#'); if (pst == string.Empty) continue;
                     var ps = pst.IndexOf('=');     if (ps <= 0) continue;
                     var nam = pst.Substring(0, ps);  if (nam == string.Empty) continue;
                     var val = pst.Substring(ps + 1).Trim(); if (val == string.Empty) continue;

@@ -13,11 +13,12 @@ namespace RalneVo.TaltaNo
             //----------
             public string WriteSettingsExp()
             {
-                // The keys are joined with '&', not with the '|' used by the other records.
-                return "&Rf=" + mOptiRf.ToString() + "&unit=" + mOptiUnit.ToString() + "&unfeed=" + mOptiUnFeed.ToString() + "&tecno=" + mOptiTecno.ToString()
-                + "&zeta=" + mOptiZeta.ToString()
-                + "&exarcsall=" + (mOptiArcs.ArcsAll ? "1" : "0") + "&exarcsxyz=" + (mOptiArcs.ArcsXYZ ? "1" : "0") + "&exarcsz=" + (mOptiArcs.ArcsZ ? "1" : "0") + "&exarcselic=" + (mOptiArcs.ArcsElic ? "1" : "0") + "&exarcsbeta=" + (mOptiArcs.ArcsBeta ? "1" : "0") + "&exarcsrad=" + (mOptiArcs.ArcsRad ? "1" : "0")
-                + "&build=" + mOptiBuild.ToString() + "&prun=" + mOptiPrun.ToString();
+                // The keys are the names ReadSettingsExp looks for, joined with '|' after a leading
+                // '#' as in WriteSettings.
+                return "#LCRf=" + mOptiRf.ToString() + "|LCMm=" + mOptiUnit.ToString() + "|LCFeed=" + mOptiUnFeed.ToString() + "|LCTecno=" + mOptiTecno.ToString()
+                + "|LCOg=" + mOptiZeta.ToString()
+                + "|LCNear=" + (mOptiArcs.ArcsAll ? "1" : "0") + "|LCXyz=" + (mOptiArcs.ArcsXYZ ? "1" : "0") + "|LCZ=" + (mOptiArcs.ArcsZ ? "1" : "0") + "|LCEli=" + (mOptiArcs.ArcsElic ? "1" : "0") + "|LCBeta=" + (mOptiArcs.ArcsBeta ? "1" : "0") + "|LCRad=" + (mOptiArcs.ArcsRad ? "1" : "0")
+                + "|LCBuild=" + mOptiBuild.ToString() + "|LCPrun=" + mOptiPrun.ToString();
             }
 
             //------

@@ -69,6 +69,23 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal("|L=600|H=300", (string)TaltaNoApp.Call(csv, "WriteSettings"));
         }
 
+        // An export task's optimiser options, as the settings save writes them, are read back by
+        // the next start.
+        [Fact]
+        public void ExportTaskOptionsWrittenAreReadBack()
+        {
+            Type task = TaltaNoApp.Asm.GetType("RalneVo.TaltaNo.CommonSet+SET_EXPORT");
+            object written = Activator.CreateInstance(task);
+            TaltaNoApp.Call(written, "Initialize");
+            TaltaNoApp.Set(written, "mOptiRf", (byte)1);
+            TaltaNoApp.Set(written, "mOptiPrun", (byte)1);
+            object read = Activator.CreateInstance(task);
+            TaltaNoApp.Call(read, "Initialize");
+            TaltaNoApp.Call(read, "ReadSettingsExp", (string)TaltaNoApp.Call(written, "WriteSettingsExp"));
+            Assert.Equal((byte)1, TaltaNoApp.Get(read, "mOptiRf"));
+            Assert.Equal((byte)1, TaltaNoApp.Get(read, "mOptiPrun"));
+        }
+
         // A colour name that is no colour reads as none; a named and an RGB colour stay.
         [Fact]
         public void ColorToNameEmptiesAnUnknownName()
