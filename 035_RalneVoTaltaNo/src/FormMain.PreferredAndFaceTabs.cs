@@ -547,7 +547,10 @@ namespace RalneVo.TaltaNo
                 /* Aggiunta di un tab faccia */
                 tabItemX = tabFaces.Tabs[nameficNum + nSide.ToString()];
                 if (tabItemX != null) // esiste
+                {
+                    tabFaces.Enabled = true;
                     return;
+                }
 
                 // The new tab goes right after the nearest lower face tab that exists, or after
                 // tabWork if there is none. Without either, it goes at index 0.

@@ -46,6 +46,20 @@ namespace Suite.Tests.TaltaNo
             Assert.True(app.Do(() => UndoItem.Enabled));
         }
 
+        /// <summary>FormMain.PreferredAndFaceTabs.cs: a face tab asked for a side whose tab is there (F7) leaves the face tabs usable
+        /// (they were left disabled).</summary>
+        [Fact]
+        public void AFaceTabAskedForATabThatIsThereLeavesTheFaceTabsOn()
+        {
+            app.NewProgram(true);
+            bool enabled = app.Do(() =>
+            {
+                TaltaNoApp.Call(app.Main, "UpdateTabOneFace", (short)1, (short)7, "");
+                return ((DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces")).Enabled;
+            });
+            Assert.True(enabled);
+        }
+
         /// <summary>FormMain.StepInsertCircle3P.cs: a three-point circle whose third point repeats the first is refused and the third point
         /// asked again.</summary>
         [Fact]
