@@ -465,7 +465,7 @@ internal static class mMain
                                                     }
                                                     else
                                                     {
-                                                        ActTraversa = (clTraversa)myPiano.cTraverse[checked(Fin + iTraversa)];
+                                                        ActTraversa = (clTraversa)myPiano.cTraverse[Fin];
                                                         ActTraversa.bPiazzata = false;
                                                         Fin = checked(Fin - 1);
                                                     }
@@ -500,7 +500,7 @@ internal static class mMain
                             }
                             else
                             {
-                                ActTraversa = (clTraversa)myPiano.cTraverse[checked(Fin + iTraversa)];
+                                ActTraversa = (clTraversa)myPiano.cTraverse[Fin];
                                 ActTraversa.bPiazzata = false;
                                 Fin = checked(Fin - 1);
                             }

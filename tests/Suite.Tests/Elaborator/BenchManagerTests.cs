@@ -129,6 +129,45 @@ namespace Suite.Tests.Elaborator
             Set("curve", work.CurveId + ":" + work.Spline.Count + ":" + work.Header.MaxC);
         }
 
+        private static void PositionForANarrowPieceInFieldT()
+        {
+            BenchPosition actual, computed = null;
+            ProgList list;
+            BenchManager manager = Bench(out actual, out list);
+            string program = Path.Combine((string)AppDomain.CurrentDomain.GetData("dir"), "door.pgm");
+            File.WriteAllText(program, "NAME=Door\r\nL=100\r\nH=200\r\nS=18\r\nW=81;1;1;1;1001;50;50;0\r\n");
+            list.RemoveAllRows();
+            list.AddRow(program, true, "Door", 500, 0, 0, "T_Field");
+            try
+            {
+                manager.ComputeAutomaticPosition(actual, ref computed, null);
+                string rails = "";
+                for (int n = 0; n < 4; n++)
+                {
+                    rails += computed.Rails[n].XRail.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ";
+                }
+                Set("rails", rails);
+            }
+            catch (Exception ex)
+            {
+                Set("rails", ex.GetType().Name + ": " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Field T holds rails 3 and 4. A piece 100 wide (X 500-600) leaves no room for both, so
+        /// the group gives up its last rail: rail 3 alone is placed at the piece, rail 4 goes back
+        /// to where it was and rails 1 and 2 stay.
+        /// </summary>
+        [Fact]
+        public void ANarrowPieceInTheSecondFieldGivesUpItsLastRail()
+        {
+            Suite.Tests.ClassLibraries.IniDomain.Run(Ini, PositionForANarrowPieceInFieldT, d =>
+            {
+                Assert.Equal("50 300 496 800 ", d.GetData("rails"));
+            }, Types);
+        }
+
         [Fact]
         public void PodsArePlacedForAPieceAndTheUserScriptChecksThem()
         {
