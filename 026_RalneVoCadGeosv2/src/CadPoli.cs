@@ -1973,10 +1973,10 @@ namespace RalneVo.CadGeos.v2
 					{
 						CadPnt.Pnt2dRotate(CAD_ANGLE.AG_RADIAN, pc, angCon, ref p0);
 					}
-					// With bLinear false the chord between consecutive contour points is
-					// intersected with a straight line, not the arc; with bLinear true the arc is
-					// used, which is the reverse of the flag's meaning in CompileListaConica.
-					if (bLinear == false)
+					// With bLinear true the chord between consecutive contour points is
+					// intersected, with bLinear false the arc through them about p0, as the flag
+					// means in CompileListaConica.
+					if (bLinear == true)
 					{
 						linda.LineSet(pout.x, pout.y, pq.x, pq.y);
 						if (CadPnt.PntIntLinLin(linake2d, linda, qeps, ref ptagliamento)

@@ -157,6 +157,26 @@ namespace Suite.Tests.CadGeos
 		}
 
 		[Fact]
+		public void PointOfAnOvalAtAnAngleLiesOnItsArcs()
+		{
+			CadPnt.LicenseKey = Key056.Guid;
+			CAD_CONICA oval = new CAD_CONICA(new CAD_PNT2D(0, 0), 200, 100, CAD_ANGLE.AG_DEGREE, 0, 20.0);
+			double[,] arcs = null;
+			Assert.Equal(1, CadPoli.OvalCentreRadiusAxis(oval, 0, ref arcs));
+			CAD_PNT2D p = new CAD_PNT2D();
+			Assert.Equal(1, CadPoli.ConicaPntAng(CAD_ANGLE.AG_DEGREE, oval, 30, ref p));
+			Assert.Equal(Math.Tan(Math.PI / 6), p.y / p.x, 6);
+			// The point is as far from the centre of one of the oval's arcs as that arc's radius.
+			double miss = double.MaxValue;
+			for (int i = 2; i < arcs.GetLength(0); i++)
+			{
+				double r = Math.Sqrt(Math.Pow(arcs[i, 1] - arcs[i, 3], 2) + Math.Pow(arcs[i, 2] - arcs[i, 4], 2));
+				miss = Math.Min(miss, Math.Abs(Math.Sqrt(Math.Pow(p.x - arcs[i, 3], 2) + Math.Pow(p.y - arcs[i, 4], 2)) - r));
+			}
+			Assert.Equal(0.0, miss, 6);
+		}
+
+		[Fact]
 		public void GeometryWithArcRowsBoundsAndMirrors()
 		{
 			// square 10x10 whose right side is an anticlockwise half circle (row type 12)
