@@ -334,7 +334,7 @@ namespace RalneVo.CadGeos.v2
                 }
             }
             // Cerco caratteri validi
-            string spsrc = "OIRE?QUA+-\0\n"; // Caratteri permessi separatori {1}
+            string spsrc = "OIRE?QUA\0\n"; // Caratteri permessi separatori {1}
             string spdopo = "*/%#&|+-<>=:;@?)!"; // Caratteri permessi dopo la parentesi chiusa
             char cc;
             pos = 1; // Verifico se ci sono funzioni o lettere variabili
@@ -429,16 +429,6 @@ namespace RalneVo.CadGeos.v2
             qpbuf = qpbuf.Replace("*+", "*");
             qpbuf = qpbuf.Replace("?", "");
             qpbuf = qpbuf.Replace(")(", ")*(");
-            // Wraps every sign in temporary marker text so the validation loop accepts sign pairs.
-            // The replacements from 522 onward restore the original text. The order of these steps
-            // matters because later lines also match text added by earlier ones.
-            qpbuf = qpbuf.Replace("+", "a+");
-            qpbuf = qpbuf.Replace("-", "a-");
-            qpbuf = qpbuf.Replace("+0", "+ECOA-");
-            qpbuf = qpbuf.Replace("-0", "-ECOA+");
-            qpbuf = qpbuf.Replace("+", "+ECOA+");
-            qpbuf = qpbuf.Replace("-", "-ECOA-");
-            qpbuf = qpbuf.Replace("aECOA", "aEC");
             pos = 0; // Incremento parentesi
             npar = 0;
             nerr = 0;
@@ -629,11 +619,11 @@ namespace RalneVo.CadGeos.v2
                         break;
                     case '+':
                     case '-':
-                        // A sign at the very start, or one between two '(', becomes a number
+                        // A sign at the very start, or one just after '(', becomes a number
                         // token. Before '(' it becomes the factor -1 or 1 followed by '*';
                         // otherwise the signed number is read. For example, "-(2)" becomes -1*(2).
                         if (npar == 0 ||
-                            (pos > 0 && pos + 1 < qpbuf.Length && qpbuf[pos - 1] == '(' && qpbuf[pos + 1] == '('))
+                            (pos > 0 && pos + 1 < qpbuf.Length && qpbuf[pos - 1] == '('))
                         {
                             chpar[npar] = (char)1;
                             if (qpbuf[pos + 1] == '(')

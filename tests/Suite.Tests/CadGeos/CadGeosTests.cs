@@ -424,6 +424,17 @@ namespace Suite.Tests.CadGeos
 		}
 
 		[Fact]
+		public void SignedExpressionResolved()
+		{
+			CadPnt.LicenseKey = Key056.Guid;
+			double v = 0;
+			Assert.Equal(0, CadStr.SbufResolStrPar("10-4", ref v));
+			Assert.Equal(6.0, v, 9);
+			Assert.Equal(0, CadStr.SbufResolStrPar("(-2)*3", ref v));
+			Assert.Equal(-6.0, v, 9);
+		}
+
+		[Fact]
 		public void ExpressionRefusedWithoutTheKey()
 		{
 			double v = 9;
