@@ -316,7 +316,7 @@ namespace RalneVo.ClsShape.CadShapeDef
             NumProcessor = Math.Max(Environment.ProcessorCount - 1, 1);
             // The cast to int drops the high bits of a 64-bit affinity mask, so CPUs above 31
             // never reach the stored mask.
-            int affinity = (int)Process.GetCurrentProcess().ProcessorAffinity;
+            int affinity = (int)(long)Process.GetCurrentProcess().ProcessorAffinity;
             // Clears bit 0 of the affinity mask, so CPU 0 is left out of the mask stored for
             // worker threads. Example: a mask of 0xF (CPUs 0 to 3) becomes 0xE (CPUs 1 to 3). If
             // bit 0 is the only bit set, the stored mask is 0.

@@ -348,7 +348,7 @@ namespace RalneVo.ClsSquare.CadSquareDef
             // One core is left free, but at least one thread is always used. For example, 8 cores
             // give 7.
             NumProcessor = Math.Max(Environment.ProcessorCount - 1, 1);
-            mask_ThreadAffinity = (int)Process.GetCurrentProcess().ProcessorAffinity;
+            mask_ThreadAffinity = (int)(long)Process.GetCurrentProcess().ProcessorAffinity;
             // Clearing bit 0 takes the first processor out of the affinity mask used for the
             // worker threads.
             if ((mask_ThreadAffinity & 1) != 0)
