@@ -267,10 +267,11 @@ namespace RalneVo.Elaborator.v2
 
                     // Cache key for the ball-nose table. It is reused only if the magic "TPA5AXFW"
                     // matches, every tool and spindle dimension matches exactly, panel thickness,
-                    // program Z offset, the limit-test flag and tool ID all match, and the call is
-                    // not from the editor. Any change to one of these recomputes the table.
-                    // Position offsets (quotaX/Y/Z) are not part of the key, because the stored
-                    // limits are relative and the offsets are added at check time.
+                    // machine Z of the work (quotaZ), the limit-test flag and tool ID all match, and
+                    // the call is not from the editor. Any change to one of these recomputes the
+                    // table. quotaX/Y are not part of the key, because the stored limits are
+                    // relative and the offsets are added at check time; quotaZ is, because the
+                    // stored air heights are absolute.
                     defValues = ("TPA5AXFW" == header.FileHeader &&
                                      toolData.Diametro == header.Diameter &&
                                      toolData.Lunghezza == header.Length &&
@@ -280,7 +281,7 @@ namespace RalneVo.Elaborator.v2
                                      toolData.Disassamento3 == header.Disassamento3 &&
                                      toolData.Disassamento4 == header.Disassamento4 &&
                                     _pgmInfo.S == header.gSpessorePannello &&
-                                     _pgmInfo.pgmOffsetTotal.Z == header.gOffSetTotaleZ &&
+                                     quotaZ == header.gOffSetTotaleZ &&
                                      _tecno.EnableTestLimit5Axis == (header.EnableTestLimits == 1) &&
                                      toolID == header.ToodID &&
                                      Optimize.fromEditor == false);
@@ -335,7 +336,7 @@ namespace RalneVo.Elaborator.v2
                     header.Disassamento4 = toolData.Disassamento4;
                     header.gTotalProfLength = path5X.IngombriCentriFresa.profileLength;
                     header.gSpessorePannello = _pgmInfo.S;
-                    header.gOffSetTotaleZ = _pgmInfo.pgmOffsetTotal.Z;
+                    header.gOffSetTotaleZ = quotaZ;
                     header.ToodID = toolID;
                     // Stored as 1 or 0 and compared against the current flag in the cache key.
                     header.EnableTestLimits = (_tecno.EnableTestLimit5Axis ? 1 : 0);
