@@ -251,8 +251,9 @@ namespace RalneVo.CadLibrary.v2
 
 			if (encIsXML)
 			{ //xml requested : make tranfromation ini->xml....
-				// The return value reports load errors even though the object stays usable. See
-				// ReadException for the cause.
+				// The return value reports load errors even though the object stays usable, except
+				// for an existing file that did not load and is not recovered. See ReadException
+				// for the cause.
 				return LoadXmlIni();
 			}
 
@@ -2189,7 +2190,11 @@ namespace RalneVo.CadLibrary.v2
 			}//newfile
 
 			// isXmlIni is set even when loading and recovery failed. Later writes then go to the
-			// in-memory document, and IniXmlUpdate tries to save it.
+			// in-memory document, and IniXmlUpdate tries to save it. An existing file that did not
+			// load and is not to be recovered leaves the path invalid, so it is not overwritten and
+			// IsIniFile and XmlIniFile report the failure.
+			if (!isXmlIni && !bRecoverNok && File.Exists(path))
+				bValidPath = false;
 			isXmlIni = true;
 
 			return ret;

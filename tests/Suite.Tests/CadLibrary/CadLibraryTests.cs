@@ -67,6 +67,19 @@ namespace Suite.Tests.CadLibrary
         }
 
         [Fact]
+        public void AnXmlFileThatDoesNotLoadIsReportedAndNotOverwritten()
+        {
+            string xml = Path.Combine(NewFolder(), "DatiCst.xml");
+            string text = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<daticst>\r\n<Piece>\r\n<Name>door</Name>\r\n";
+            File.WriteAllText(xml, text);
+            CadIniFile file = new CadIniFile(xml, false);
+            Assert.False(file.XmlIniFile);
+            file.IniWriteValueString("Piece", "Count", "3");
+            file.IniXmlUpdate();
+            Assert.Equal(text, File.ReadAllText(xml));
+        }
+
+        [Fact]
         public void IniValuesFallBackToTheirDefaultsAndKeysAreRemoved()
         {
             CadIniFile file = new CadIniFile(Path.Combine(NewFolder(), "a.ini"));
