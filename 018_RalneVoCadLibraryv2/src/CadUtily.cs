@@ -557,9 +557,12 @@ namespace RalneVo.CadLibrary.v2 {
 
       try {
         using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
-          // The Bitmap is created from a stream that the using block closes on return.
-          Bitmap bmpNew = new Bitmap(fs);
-          return bmpNew;
+          // The Bitmap is copied from one read from the stream, so the caller receives a copy
+          // that does not need the stream the using block closes on return.
+          using (Bitmap bmpSrc = new Bitmap(fs)) {
+            Bitmap bmpNew = new Bitmap(bmpSrc);
+            return bmpNew;
+          }
         }
       }
       catch { }
