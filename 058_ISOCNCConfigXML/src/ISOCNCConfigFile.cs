@@ -1427,11 +1427,12 @@ namespace ISOCNC.ConfigXML
 						code = Convert.ToUInt16(s);
 					}
 					// When both attributes are present, both msgInfo and code are set. ToString
-					// and CompareTo then go by code whenever code is non-zero.
+					// and CompareTo then go by code whenever code is non-zero. A position given by
+					// Msg and its id without c keeps code 0.
 					if (MPositionNode.Attributes.Count > 1) 
 					{
 						if (MPositionNode.Attributes.Item(1).Name == "Msg") msgInfo = new MessageInfo(MPositionNode);
-						else
+						else if (MPositionNode.Attributes.GetNamedItem("c") != null)
 						{
 							string s = MPositionNode.Attributes.GetNamedItem("c").Value.ToString();
 							code = Convert.ToUInt16(s);

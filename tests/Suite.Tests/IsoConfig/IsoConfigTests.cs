@@ -121,6 +121,30 @@ namespace Suite.Tests.IsoConfig
         }
 
         [Fact]
+        public void ASelectorPositionGivenByItsMessageAloneLoadsWithCodeZero()
+        {
+            Install();
+            string folder = Config((doc, ns) =>
+            {
+                var off = (XmlElement)doc.SelectNodes("//c:RadioMSelector/c:SelectorPositions/c:MPosition", ns)[1];
+                off.RemoveAllAttributes();
+                off.SetAttribute("Msg", "1");
+                off.SetAttribute("id", "909");
+                off.InnerText = "Coolant off";
+            });
+            var config = new ISOCNCConfigFile("ISOCNC", folder, 1);
+
+            var coolant = (ISOCNCConfigFile.RadioMSelectorData)config.Selectors[1];
+            Assert.Equal(2, coolant.Positions.Count);
+            ISOCNCConfigFile.MSelectorData.MPosition byMessage = null;
+            foreach (ISOCNCConfigFile.MSelectorData.MPosition p in coolant.Positions)
+                if (p.msgInfo != null) byMessage = p;
+            Assert.Equal(0, byMessage.Code);
+            Assert.Equal(909u, byMessage.msgInfo.MsgID);
+            Assert.Equal("Coolant off", byMessage.msgInfo.BackupMsg);
+        }
+
+        [Fact]
         public void MessagesAreReadInGermanFromTheAddOnInTheBinFolder()
         {
             string root = Install();
