@@ -299,7 +299,8 @@ namespace RalneVo.RenraDexDev
         	} else {
         		// For a code outside every known range, the dialog falls back to a free builder
         		// code, chosen from the client or system range according to the database in use.
-        		m_nCode = CommonSet.m_DbCustom ? m_nCodeCstC : m_nCodeCst;
+        		// It is read from the archive here, as SistemaForm runs before Load.
+        		m_nCode = CommonSet.m_DbCustom ? CommonSet.mCadWorks.FreeWork(201, 1000) : CommonSet.mCadWorks.FreeWork(1, 1000);
         		m_nTip = enTipoLav.Unknow;
         			opzCodeCst.Checked = true;
         			opzCodeCst.Enabled = true;
