@@ -49,6 +49,23 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void TheAlbatrosToolbarDisposedByItsCallerLeavesItsForm()
+        {
+            var toolbar = new ISOCNC.Controls.Albatros.AlbatrosToolbar();
+            using (var form = new Form())
+            {
+                form.Controls.Add(toolbar);
+                form.Show();
+                bool told = false;
+                toolbar.Disposed += (s, e) => told = true;
+                ((IDisposable)toolbar).Dispose();
+                Assert.True(toolbar.IsDisposed);
+                Assert.True(told);
+                Assert.False(form.Controls.Contains(toolbar));
+            }
+        }
+
+        [Fact]
         public void TheAlbatrosToolbarStopsItsAccessLevelTimerWithItsForm()
         {
             var toolbar = new ISOCNC.Controls.Albatros.AlbatrosToolbar();

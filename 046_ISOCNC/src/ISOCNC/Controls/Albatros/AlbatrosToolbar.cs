@@ -188,6 +188,7 @@ namespace ISOCNC.Controls.Albatros
             this.AlbyButtonSyn.Dispose();
             this.roundedCornersPanelAlby_SYN.Dispose();
             this.roundedCornersPanel1.Dispose();
+            base.Dispose();
         }
 
         protected override void Dispose(bool disposing)
