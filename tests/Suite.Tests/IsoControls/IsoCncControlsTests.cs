@@ -66,6 +66,21 @@ namespace Suite.Tests.IsoControls
         }
 
         [Fact]
+        public void TheSelectorsToolbarDisposedByItsCallerLeavesItsForm()
+        {
+            IsoConfig.IsoConfigTests.Install();
+            var toolbar = new SelectorsToolbar();
+            using (var form = new Form())
+            {
+                form.Controls.Add(toolbar);
+                form.Show();
+                ((IDisposable)toolbar).Dispose();
+                Assert.True(toolbar.IsDisposed);
+                Assert.False(form.Controls.Contains(toolbar));
+            }
+        }
+
+        [Fact]
         public void TheAlbatrosToolbarStopsItsAccessLevelTimerWithItsForm()
         {
             var toolbar = new ISOCNC.Controls.Albatros.AlbatrosToolbar();

@@ -445,12 +445,13 @@ namespace ISOCNC.Controls
         /// </summary>
         public void Dispose()
         {
-            // Only the panels are disposed here; timers and the base control are handled by
-            // Dispose(bool).
+            // The panels are disposed here; timers and the base control are handled by
+            // Dispose(bool), which base.Dispose runs last.
             selectorsTimer.Stop();
             toolbarPoll.Stop();
             foreach (SelectorPanel selImplementation in selectors)
                 selImplementation.Dispose();
+            base.Dispose();
         }
 
         /// <summary>
