@@ -111,6 +111,8 @@ namespace RalneVo.TaltaNo
 			this.barBlock = new RibbonBar() { Name = "barBlock" };
 			this.imageList2 = new ImageList(this.components);
 			this.imageFaces = new ImageList(this.components);
+			// The face images are not in the tree: blank placeholders stand at the indexes the face tabs use (0 to 13).
+			for (int i = 0; i < 14; i++) this.imageFaces.Images.Add(new Bitmap(16, 16));
 			this.panelReportMarker = new PanelDockContainer() { Name = "panelReportMarker" };
 			this.imageTool = new ImageList(this.components);
 			this.ribbonPanelApplica = new RibbonPanel() { Name = "ribbonPanelApplica" };

@@ -60,6 +60,21 @@ namespace Suite.Tests.TaltaNo
             Assert.True(enabled);
         }
 
+        /// <summary>FormMain.PreferredAndFaceTabs.cs: a tab for a new side above 7 is made with its image (the face images were
+        /// missing, and making it threw).</summary>
+        [Fact]
+        public void AFaceTabForANewSideIsMade()
+        {
+            app.NewProgram(true);
+            bool made = app.Do(() =>
+            {
+                TaltaNoApp.Call(app.Main, "UpdateTabOneFace", (short)1, (short)8, "");
+                var tabs = (DevComponents.DotNetBar.TabStrip)TaltaNoApp.Get(app.Main, "tabFaces");
+                return tabs.Tabs["F8"] != null && tabs.Tabs["F8"].Image != null && tabs.Enabled;
+            });
+            Assert.True(made);
+        }
+
         /// <summary>FormMain.StepInsertCircle3P.cs: a three-point circle whose third point repeats the first is refused and the third point
         /// asked again.</summary>
         [Fact]
