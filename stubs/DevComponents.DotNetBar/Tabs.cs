@@ -361,6 +361,7 @@ namespace DevComponents.DotNetBar
 
         public TabControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             strip.Dock = DockStyle.Top;
             strip.Height = strip.RowExtent;
             Controls.Add(strip);

@@ -100,6 +100,31 @@ namespace Suite.Tests.RenraDex
             }
         }
 
+        // ---- J2 insert a work: the code dialog proposes the first free builder code ----
+
+        [Fact]
+        public void TheCodeDialogOfANewWorkProposesTheFirstFreeBuilderCode()
+        {
+            string root = Installation();
+            try
+            {
+                Set("mCadWorks", Works(root));
+                using (FrmWorkCode f = new FrmWorkCode())
+                {
+                    // as InsertWork sets it up for a new work, before showing it: code 0, no type
+                    typeof(FrmWorkCode).GetMethod("SistemaForm", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(f, new object[] { (short)0, (enTipoLav)0, true, false });
+                    Assert.Equal((short)1, Field<short>(f, "m_nCode"));
+                    Assert.Equal(1, Convert.ToInt32(Field<RalneVo.CadEditControl.v2.CadEditBox>(f, "txtCode").Value));
+                }
+            }
+            finally
+            {
+                Set("mCadWorks", null);
+                Directory.Delete(root, true);
+            }
+        }
+
         // ---- J5 login: a wrong code is refused, the licence stays in force ----
 
         [Fact]
