@@ -254,8 +254,8 @@ namespace ZenvoDex
         #region
 
         /// <summary>
-        /// Kills the selected items if there are any, otherwise every process in the map. The first
-        /// failure shows a message box and skips all remaining kills. A selected name only reaches
+        /// Kills the selected items if there are any, otherwise every process in the map. Each
+        /// failure shows a message box, and the remaining kills go on. A selected name only reaches
         /// its first instance.
         /// </summary>
         void KillActiveProcesses()
@@ -264,34 +264,34 @@ namespace ZenvoDex
 
             if (listViewEx1.SelectedItems.Count > 0)
             {
-                try//DieTopliste  
+                foreach (ListViewItem item in listViewEx1.SelectedItems)
                 {
-                    foreach (ListViewItem item in listViewEx1.SelectedItems)
+                    try//DieTopliste  
                     {
                         sName = item.Text;
                         ((Process)_activeProcesses[item.Text.ToUpperInvariant()]).Kill();
                     }
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message, "Kills " + sName + " failed");
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Kills " + sName + " failed");
+                    }
                 }
             }
             else
             {
-                try
+                foreach (DictionaryEntry de in _activeProcesses)
                 {
-                    foreach (DictionaryEntry de in _activeProcesses)
+                    try
                     {
                         Process pr = (Process)de.Value;
 
                         sName = pr.ProcessName;
                         pr.Kill();
                     }
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message, "Kills " + sName + " failed");
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message, "Kills " + sName + " failed");
+                    }
                 }
             }
         }

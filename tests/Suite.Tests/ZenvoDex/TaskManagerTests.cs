@@ -80,6 +80,85 @@ namespace Suite.Tests.ZenvoDex
                 Assert.True((bool)d.GetData("machineOn"));
             }, typeof(global::ZenvoDex.TaskManager), typeof(DevComponents.DotNetBar.Office2007Form));
         }
+
+
+        /// <summary>
+        /// Kill all with two watched processes listed, the first of them ended since the scan: its
+        /// failure is shown, and the other one is still killed.
+        /// </summary>
+        private static void KillAllGoesOnAfterAFailure()
+        {
+            Directory.CreateDirectory(Path.Combine(IniDomain.Dir, "sys"));
+            File.WriteAllText(Path.Combine(IniDomain.Dir, "sys", "PrinefenTasManIgnored.txt"), "zdxwatcha\nzdxwatchb\n");
+            var sleepers = new System.Collections.Generic.Dictionary<string, Process>();
+            try
+            {
+                foreach (string name in new[] { "zdxwatcha", "zdxwatchb" })
+                {
+                    string watched = Path.Combine(IniDomain.Dir, name);
+                    File.Copy("/bin/sleep", watched);
+                    Process.Start("chmod", "+x " + watched).WaitForExit();
+                    Process sleeper = Process.Start(new ProcessStartInfo(watched, "60") { UseShellExecute = false });
+                    for (int i = 0; i < 100 && File.ReadAllText("/proc/" + sleeper.Id + "/comm").Trim() != name; i++)
+                        System.Threading.Thread.Sleep(50);
+                    sleepers[name.ToUpperInvariant()] = sleeper;
+                }
+                using (global::ZenvoDex.TaskManager form = new global::ZenvoDex.TaskManager(false))
+                {
+                    Call(form, "CheckActiveProcesses");
+                    Call(form, "UpdateLists");
+                    var active = (System.Collections.Hashtable)form.GetType().GetField("_activeProcesses", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    IniDomain.Set("listed", active.Count);
+                    if (active.Count != 2) return;
+                    // the one the kill reaches first ends on its own
+                    string first = null, second = null;
+                    foreach (System.Collections.DictionaryEntry de in active)
+                    {
+                        if (first == null) first = (string)de.Key; else second = (string)de.Key;
+                    }
+                    sleepers[first].Kill();
+                    sleepers[first].WaitForExit();
+                    string message = null;
+                    Timer timer = new Timer { Interval = 50 };
+                    timer.Tick += delegate
+                    {
+                        foreach (Form open in Application.OpenForms)
+                            if (open.GetType().Name.Contains("MessageBox"))
+                            {
+                                message = open.Text;
+                                open.Close();
+                                break;
+                            }
+                    };
+                    timer.Start();
+                    Call(form, "kIll_Click");
+                    timer.Dispose();
+                    IniDomain.Set("message", message);
+                    IniDomain.Set("killed", sleepers[second].WaitForExit(5000));
+                }
+            }
+            finally
+            {
+                foreach (Process sleeper in sleepers.Values)
+                    if (!sleeper.HasExited) sleeper.Kill();
+            }
+        }
+
+        [Fact]
+        public void KillAllGoesOnWhenOneProcessHasEnded()
+        {
+            IniDomain.Run(dir =>
+            {
+                foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "System.*.dll"))
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
+                return "[prinefen]\r\nBin=" + dir + "\r\nSystem=" + dir + "\\sys\\\r\n";
+            }, KillAllGoesOnAfterAFailure, d =>
+            {
+                Assert.Equal(2, d.GetData("listed"));
+                Assert.StartsWith("Kills zdxwatch", (string)d.GetData("message"));
+                Assert.True((bool)d.GetData("killed"));
+            }, typeof(global::ZenvoDex.TaskManager), typeof(DevComponents.DotNetBar.Office2007Form));
+        }
     
     
         /// <summary>
