@@ -4,7 +4,8 @@ using Microsoft.VisualBasic;
 namespace Bratelix.Services.v2
 {
 	/// <summary>
-	/// Head drilling operation. It reports both IsHorizontalDrill and IsVerticalDrillBH as true.
+	/// Head drilling operation. Only IsVerticalDrillBH is true, so the program writes it as a head
+	/// drilling and not again through the drill path, which takes only DxfSemaDrills.
 	/// </summary>
 	class DxfSemaHeadDrills
 	{
@@ -42,7 +43,7 @@ namespace Bratelix.Services.v2
 		{
 			get
 			{
-				return true;
+				return false;
 			}
 		}
 

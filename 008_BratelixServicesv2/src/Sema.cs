@@ -371,8 +371,9 @@ namespace Bratelix.Services.v2
                         {
                             StringOut = AggiungiLamello(PM, myWork, StringOut, false);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            Interaction.MsgBox(PM.FileName + " - " + myWork.LayerName + "\r\n" + ex.Message, MsgBoxStyle.Critical, "Sema Importer");
                         }
                     }
                     if (myWork.IsHorizontalDrill | myWork.IsVerticalDrill)
@@ -381,8 +382,9 @@ namespace Bratelix.Services.v2
                         {
                             StringOut = AggiungiForaturaProfonda(PM, myWork, StringOut);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            Interaction.MsgBox(PM.FileName + " - " + myWork.LayerName + "\r\n" + ex.Message, MsgBoxStyle.Critical, "Sema Importer");
                         }
                     }
                     if (myWork.IsVerticalDrillBH)
@@ -391,8 +393,9 @@ namespace Bratelix.Services.v2
                         {
                             StringOut = AggiungiForaturaBHVerticale(PM, myWork, StringOut);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            Interaction.MsgBox(PM.FileName + " - " + myWork.LayerName + "\r\n" + ex.Message, MsgBoxStyle.Critical, "Sema Importer");
                         }
                     }
                     if (myWork.IsSaw)
@@ -401,8 +404,9 @@ namespace Bratelix.Services.v2
                         {
                             StringOut = AggiungiLamataVerticale(PM, myWork, StringOut);
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            Interaction.MsgBox(PM.FileName + " - " + myWork.LayerName + "\r\n" + ex.Message, MsgBoxStyle.Critical, "Sema Importer");
                         }
                     }
                     if (myWork.IsVerticalRouting)
@@ -455,8 +459,9 @@ namespace Bratelix.Services.v2
                                 }
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            Interaction.MsgBox(PM.FileName + " - " + myWork.LayerName + "\r\n" + ex.Message, MsgBoxStyle.Critical, "Sema Importer");
                         }
                     }
                 }
@@ -504,7 +509,7 @@ namespace Bratelix.Services.v2
             List<SemaLayer> Array;
             string StringOut = OriginalString;
             // Throws when the layer name is not configured, because GetNameId then returns -1. The
-            // caller's catch skips that work.
+            // caller's catch reports and skips that work.
             Array = Main.SemaPars.WorkLayers[Main.SemaPars.GetNameId(Strings.UCase(myWork.LayerName))];
             if (Array != null && Array.Count > 0)
             {

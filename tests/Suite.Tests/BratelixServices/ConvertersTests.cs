@@ -44,8 +44,9 @@ namespace Suite.Tests.BratelixServices
         /// Answers the windows a conversion opens, once each: the converter's own window gets its
         /// button clicked, any other dialog (the folder dialog, the closing message) its accept
         /// button. The click is posted, so this timer ticks again inside the dialog it opens.
+        /// Message boxes are noted in messages, when given, as caption: text.
         /// </summary>
-        internal static System.Windows.Forms.Timer AnswerWindows(Type ownForm, string button)
+        internal static System.Windows.Forms.Timer AnswerWindows(Type ownForm, string button, System.Collections.Generic.List<string> messages = null)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 300 };
             var answered = new System.Collections.Generic.HashSet<Form>();
@@ -55,6 +56,8 @@ namespace Suite.Tests.BratelixServices
                 {
                     if (!form.Visible || !answered.Add(form))
                         continue;
+                    if (messages != null && form.GetType().Name == "MessageBoxForm")
+                        messages.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form));
                     Button click = form.GetType() == ownForm ? (Button)form.Controls.Find(button, true)[0] : form.AcceptButton as Button;
                     if (click != null)
                         form.BeginInvoke((Action)click.PerformClick);
@@ -163,6 +166,39 @@ namespace Suite.Tests.BratelixServices
             Assert.Single(list.Rows);
             Assert.Equal(Path.Combine(dxfFolder, "door.tcn"), list.Rows[0].fullFileName);
             Assert.Equal("M", list.Rows[0].cells[5].value);
+        }
+
+        /// <summary>
+        /// Sema: a work that cannot be written, here a round pocket, is reported with its file and
+        /// layer, once; the head drilling beside it is written, with no message.
+        /// </summary>
+        [Fact]
+        public void SemaWorkThatFailsIsReported()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string panel = "0\nPOLYLINE\n8\npanel\n66\n1\n39\n18\n70\n1\n";
+            foreach (var p in new[] { "0|0", "800|0", "800|400", "0|400" })
+                panel += "0\nVERTEX\n8\npanel\n10\n" + p.Split('|')[0] + "\n20\n" + p.Split('|')[1] + "\n30\n0\n";
+            panel += "0\nSEQEND\n";
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(panel + Circle("pocket", 200, 200, 30) + Circle("hole", 100, 50, 4)));
+            var pars = new SemaParameters();
+            pars.Name.AddRange(new[] { "PANEL", "POCKET", "HOLE" });
+            pars.SemaIdWork.AddRange(new[] { 1, 5, 6 });
+            pars.SemaWorkType.AddRange(new[] { SemaWorkType.PieceDimension, SemaWorkType.Pocket, SemaWorkType.VerticalDrillBoringHead });
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer>());
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 5, Priority = 1, ZDepth = "-10" } });
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 6, Priority = 1, ZDepth = "-10" } });
+            using (var file = File.Create(Path.Combine(dir, "System", "SemaParameters.xml")))
+                new System.Xml.Serialization.XmlSerializer(typeof(SemaParameters)).Serialize(file, pars);
+
+            var messages = new System.Collections.Generic.List<string>();
+            using (AnswerWindows(typeof(fSemaMainSelection), "BrowseSema", messages))
+                new Sema().ConvertFolder(product, Template, language);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.Contains("#1=100 #2=50 ", program);
+            string failure = Assert.Single(messages, m => m.Contains(" - "));
+            Assert.StartsWith("Sema Importer: " + Path.Combine(dxfFolder, "door") + " - pocket", failure);
         }
 
         /// <summary>
