@@ -1210,7 +1210,7 @@ namespace Bratelix.Services.v2
                             // computed entry point as it is.
                             if (TestSecond || myWork.ApproachType.ApproachType == -1 | ForSub)
                             {
-                                mPoint = LastSeg.WorkEntryPoint(myWork.ApproachType, TestSecond, iCompensationType, oWayLine);
+                                mPoint = LastSeg.WorkEntryPoint(ref myWork.ApproachType, TestSecond, iCompensationType, ref oWayLine);
                             }
                             else
                             {
@@ -1219,7 +1219,7 @@ namespace Bratelix.Services.v2
                                 int ICounter = 0;
                                 while (SSC)
                                 {
-                                    mPoint = LastSeg.WorkEntryPoint(myWork.ApproachType, TestSecond, iCompensationType, oWayLine);
+                                    mPoint = LastSeg.WorkEntryPoint(ref myWork.ApproachType, TestSecond, iCompensationType, ref oWayLine);
                                     SSC = false;
                                     if (mPoint.X + PM.OffsetWorksX > 0 & mPoint.X + PM.OffsetWorksX < PM.Length && mPoint.Y + PM.OffsetWorksY > 0 & mPoint.Y + PM.OffsetWorksY < PM.Width)
                                     {
@@ -1417,7 +1417,7 @@ namespace Bratelix.Services.v2
                         // only when the profile list is empty.
                         if (myWork.ToolId != 0 && myGeo != null)
                         {
-                            myGeo.WorkExitPoint(myWork.ExitType, TestSecond, iCompensationType, oWayLine);
+                            myGeo.WorkExitPoint(ref myWork.ExitType, TestSecond, iCompensationType, ref oWayLine);
                             if (oWayLine.Count > 0)
                             {
                                 foreach (dynamic currentLoopVariable in oWayLine)
