@@ -85,8 +85,9 @@ namespace Bratelix.Services.v2
             // from the polyline.
             DxfVertex oldd = null;
             // Zero means no vertex has been taken into the current contour yet. The two branches
-            // below use it to cut the contour when the input switches between vertices and
-            // ordinary entities.
+            // below use it when the input switches between vertices and ordinary entities: an
+            // ordinary entity cuts a polyline's contour, and a vertex waits while ordinary
+            // entities are being joined.
             int VertexCounter = 0;
 
             while (Change)
@@ -100,8 +101,8 @@ namespace Bratelix.Services.v2
                         VertexCounter = 0;
                     }
 
-                    // A contour never mixes loose entities with polyline vertices. Meeting the
-                    // other kind of entity closes the current contour first.
+                    // A contour never mixes loose entities with polyline vertices. Meeting an
+                    // ordinary entity closes a polyline's contour first.
                     if (VertexCounter != 0)
                     {
 //if not a vertex
@@ -148,12 +149,10 @@ namespace Bratelix.Services.v2
                     {
                         if (Conversions.ToBoolean(NewLateBinding.LateGet(RuntimeHelpers.GetObjectValue(e), null, "IsVertex", new object[0], null, null, null)))
                         {
+                            // A polyline waits while loose entities are being joined: the scan
+                            // goes on to the next entity.
                             if (MyGeometry.Segments.Count > 0)
-                            {
-                                this.GeometryList.Add(MyGeometry);
-                                MyGeometry = new DxfSingleGeometry();
-                                VertexCounter = 0;
-                            }
+                                continue;
                         }
                     }
 
@@ -384,17 +383,9 @@ namespace Bratelix.Services.v2
                                 }
                                 else
                                 {
-                                    // A circle entity never joins an open chain. It closes the
-                                    // current contour and starts a new one of its own.
-                                    if (MyGeometry.Segments.Count > 0)
-                                    {
-                                        GeometryList.Add(MyGeometry);
-                                        MyGeometry = new DxfSingleGeometry();
-                                        VertexCounter = 0;
-                                    }
-                                    MyGeometry.Segments.Add(e);
-                                    Segments.Remove(e);
-                                    Change = true;
+                                    // A circle entity never joins an open chain. It is passed
+                                    // over, and becomes a contour of its own once the chain is
+                                    // finished.
                                     break;
                                 }
                             }
@@ -418,25 +409,20 @@ namespace Bratelix.Services.v2
                                 break;
                             }
                         }
-
-                        // Nothing in the contour touches this entity. It starts a new contour so
-                        // that the scan always makes progress and the while loop ends.
-                        if (!Change)
-                        {
-                            if (MyGeometry.Segments.Count > 0)
-                            {
-                                GeometryList.Add(MyGeometry);
-                                MyGeometry = new DxfSingleGeometry();
-                                VertexCounter = 0;
-                            }
-
-                            MyGeometry.Segments.Add(e);
-                            Segments.Remove(e);
-                            Change = true;
-                        }
                     }
                     if (Change) 
                         break;
+                }
+
+                // Nothing left touches the contour, so it is finished. The next pass starts a new
+                // contour from the first entity left, so the scan always makes progress and the
+                // while loop ends.
+                if (!Change && Segments.Count > 0)
+                {
+                    GeometryList.Add(MyGeometry);
+                    MyGeometry = new DxfSingleGeometry();
+                    VertexCounter = 0;
+                    Change = true;
                 }
             }
 

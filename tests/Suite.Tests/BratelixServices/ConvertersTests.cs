@@ -234,6 +234,39 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
+        /// Sema: the same rectangle with its sides listed out of order (bottom, top, right, left)
+        /// is still one outline, milled as when they come in order.
+        /// </summary>
+        [Fact]
+        public void SemaRoutingRectangleListedOutOfOrderIsOneOutline()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string panel = "0\nPOLYLINE\n8\npanel\n66\n1\n39\n18\n70\n1\n";
+            foreach (var p in new[] { "0|0", "800|0", "800|400", "0|400" })
+                panel += "0\nVERTEX\n8\npanel\n10\n" + p.Split('|')[0] + "\n20\n" + p.Split('|')[1] + "\n30\n0\n";
+            panel += "0\nSEQEND\n";
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(panel + Line("mill", 100, 100, 300, 100) + Line("mill", 300, 200, 100, 200)
+                + Line("mill", 300, 100, 300, 200) + Line("mill", 100, 200, 100, 100)));
+            var pars = new SemaParameters();
+            pars.Name.AddRange(new[] { "PANEL", "MILL" });
+            pars.SemaIdWork.AddRange(new[] { 1, 5 });
+            pars.SemaWorkType.AddRange(new[] { SemaWorkType.PieceDimension, SemaWorkType.VerticalMill });
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer>());
+            pars.WorkLayers.Add(new System.Collections.Generic.List<SemaLayer> { new SemaLayer { ToolId = 5, Priority = 1, ZDepth = "-10" } });
+            using (var file = File.Create(Path.Combine(dir, "System", "SemaParameters.xml")))
+                new System.Xml.Serialization.XmlSerializer(typeof(SemaParameters)).Serialize(file, pars);
+
+            using (AnswerWindows(typeof(fSemaMainSelection), "BrowseSema"))
+                new Sema().ConvertFolder(product, Template, language);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.Single(program.Split(new[] { "W#89{" }, StringSplitOptions.None).Skip(1));
+            Assert.Contains("W#89{ ::WTs WS=1  W$=5-mill #8015=0 #1=100 #2=200 #3=-10 ", program);
+            Assert.Contains("W#2201{ ::WTl #8015=0 #1=100 #2=100 #3= #2008= }W\r\nW#2201{ ::WTl #8015=0 #1=300 #2=100 #3= #2008= }W\r\n"
+                + "W#2201{ ::WTl #8015=0 #1=300 #2=200 #3= #2008= }W\r\nW#2201{ ::WTl #8015=0 #1=100 #2=200 #3= #2008= }W", program);
+        }
+
+        /// <summary>
         /// Sema: a biscuit slot drawn as an open line of three equal segments, cut in a centred
         /// setup, is placed at the middle of the whole line (45 from its start).
         /// </summary>
