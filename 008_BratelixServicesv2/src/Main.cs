@@ -15,6 +15,7 @@ namespace Bratelix.Services.v2
     using Microsoft.VisualBasic.CompilerServices;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Runtime.CompilerServices;
 
 
@@ -477,15 +478,15 @@ namespace Bratelix.Services.v2
         }
 
         /// <summary>
-        /// Walks the menu tree recursively and translates each item's Text. The foreach cast throws
-        /// if a dropdown contains anything other than a ToolStripMenuItem, for example a separator.
+        /// Walks the menu tree recursively and translates each item's Text. Items of a dropdown that
+        /// are no ToolStripMenuItem, for example a separator, are passed over.
         /// </summary>
         public static void LoadLanguageMenuItem(ToolStripMenuItem myObject)
         {
             //
             // See if there is any submenu that must be translated
             //
-            foreach (ToolStripMenuItem msItem in myObject.DropDownItems)
+            foreach (ToolStripMenuItem msItem in myObject.DropDownItems.OfType<ToolStripMenuItem>())
             {
                 msItem.Text = Main.FWMessage(msItem.Text);
                 LoadLanguageMenuItem(msItem);
@@ -532,9 +533,10 @@ namespace Bratelix.Services.v2
                             enumerator2 = mtriTool.Items.GetEnumerator();
                             while (enumerator2.MoveNext())
                             {
-                                // Every toolstrip item is cast to ToolStripButton, so any other
-                                // item type throws here.
-                                ToolStripButton asaSubBt = (ToolStripButton)enumerator2.Current;
+                                // Only buttons are translated; a separator or any other item is
+                                // passed over.
+                                if (!(enumerator2.Current is ToolStripButton asaSubBt))
+                                    continue;
                                 asaSubBt.ToolTipText = Main.FWMessage(asaSubBt.ToolTipText);
                             }
                         }
@@ -548,7 +550,8 @@ namespace Bratelix.Services.v2
                             enumerator3 = mtriTool2.Items.GetEnumerator();
                             while (enumerator3.MoveNext())
                             {
-                                ToolStripMenuItem msItem = (ToolStripMenuItem)enumerator3.Current;
+                                if (!(enumerator3.Current is ToolStripMenuItem msItem))
+                                    continue;
                                 msItem.Text = Main.FWMessage(msItem.Text);
                                 LoadLanguageMenuItem(msItem);
                             }

@@ -21,6 +21,46 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
+        /// The forms' translation (Main.LoadLanguage, as the converters' and configurator's forms
+        /// call it on loading) reaches every item of a menu and a toolstrip, also those after a
+        /// separator.
+        /// </summary>
+        [Fact]
+        public void MenuAndToolStripWithSeparatorsAreTranslated()
+        {
+            Directory.CreateDirectory(dir);
+            string language = Path.Combine(dir, "Services.xmlng");
+            File.WriteAllText(language, "<?xml version=\"1.0\"?><languages><language code=\"0x09\">"
+                + "<message MsgID=\"10\">Fichier</message><message MsgID=\"11\">Ouvrir</message><message MsgID=\"12\">Quitter</message>"
+                + "<message MsgID=\"13\">Enregistrer</message></language></languages>");
+            Type main = typeof(Sema).Assembly.GetType("Bratelix.Services.v2.Main", true);
+            var server = new RalneVo.ClassLibraries.TpaLanguage();
+            server.OpenRead(language);
+            main.GetField("MsgServer").SetValue(null, server);
+            main.GetField("LanguageFile").SetValue(null, language);
+
+            using (var form = new Form())
+            {
+                var file = new ToolStripMenuItem("10-File");
+                var exit = new ToolStripMenuItem("12-Exit");
+                file.DropDownItems.AddRange(new ToolStripItem[] { new ToolStripMenuItem("11-Open"), new ToolStripSeparator(), exit });
+                var menu = new MenuStrip();
+                menu.Items.Add(file);
+                var save = new ToolStripButton { ToolTipText = "13-Save" };
+                var tools = new ToolStrip();
+                tools.Items.AddRange(new ToolStripItem[] { new ToolStripSeparator(), save });
+                form.Controls.Add(menu);
+                form.Controls.Add(tools);
+
+                main.GetMethod("LoadLanguage").Invoke(null, new object[] { form });
+
+                Assert.Equal("Fichier", file.Text);
+                Assert.Equal("Quitter", exit.Text);
+                Assert.Equal("Enregistrer", save.ToolTipText);
+            }
+        }
+
+        /// <summary>
         /// The configurator shows the INI's switches, saves them on OK (the hidden ones unchanged)
         /// and hides the drilling-head and H10 panels below password level 2.
         /// </summary>
