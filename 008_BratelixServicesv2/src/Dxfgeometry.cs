@@ -58,6 +58,37 @@ namespace Bratelix.Services.v2
             return arc;
         }
 
+        /// <summary>
+        /// Closes the contour of a closed (type 1) polyline. If its last vertex differs from the
+        /// first by more than 0.05, the rounded distance is positive, and a closing side is added
+        /// and linked to the side before it; otherwise the existing end already lies on the start.
+        /// Then the last segment is linked back to the first so the contour forms a ring, also
+        /// when no closing side was added.
+        /// </summary>
+        private static void CloseRing(DxfSingleGeometry geometry, DxfVertex first, DxfVertex last)
+        {
+            if (System.Math.Round(first.Point.GetDistance(last.Point), 1) > 0)
+            {
+                DxfLine NewLine = new DxfLine();
+                NewLine.StartPoint = last.Point;
+                NewLine.EndPoint = first.Point;
+                NewLine.LayerName = first.LayerName;
+                NewLine.CosX = first.CosX;
+                NewLine.CosY = first.CosY;
+                NewLine.CosZ = first.CosZ;
+                NewLine.PlainElevation = first.PlainElevation;
+                geometry.ZDepth = first.ZDepth;
+                geometry.Segments.Add(ClosingSide(last, NewLine));
+                if (geometry.Segments.Count > 1)
+                {
+                    NewLateBinding.LateSetComplex(geometry.Segments[geometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(geometry.Segments[geometry.Segments.Count - 1]) }, null, null, false, true);
+                    NewLateBinding.LateSetComplex(geometry.Segments[geometry.Segments.Count - 1], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(geometry.Segments[geometry.Segments.Count - 2]) }, null, null, false, true);
+                }
+            }
+            NewLateBinding.LateSetComplex(geometry.Segments[0], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(geometry.Segments[geometry.Segments.Count - 1]) }, null, null, false, true);
+            NewLateBinding.LateSetComplex(geometry.Segments[geometry.Segments.Count - 1], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(geometry.Segments[0]) }, null, null, false, true);
+        }
+
         public Dxfgeometry()
         {
             Segments = new List<object>();
@@ -114,26 +145,7 @@ namespace Bratelix.Services.v2
                                 // and ring links now, as in the NewPolyline branch below.
                                 if (OldPoline != null && OldPoline.PolyLineType == 1)
                                 {
-                                    if (System.Math.Round(OldPoline.Point.GetDistance(oldd.Point), 1) > 0)
-                                    {
-                                        DxfLine NewLine = new DxfLine();
-                                        NewLine.StartPoint = oldd.Point;
-                                        NewLine.EndPoint = OldPoline.Point;
-                                        NewLine.LayerName = OldPoline.LayerName;
-                                        NewLine.CosX = OldPoline.CosX;
-                                        NewLine.CosY = OldPoline.CosY;
-                                        NewLine.CosZ = OldPoline.CosZ;
-                                        NewLine.PlainElevation = OldPoline.PlainElevation;
-                                        MyGeometry.ZDepth = OldPoline.ZDepth;
-                                        MyGeometry.Segments.Add(ClosingSide(oldd, NewLine));
-                                        if (MyGeometry.Segments.Count > 1)
-                                        {
-                                            NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
-                                            NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 2]) }, null, null, false, true);
-                                        }
-                                    }
-                                    NewLateBinding.LateSetComplex(MyGeometry.Segments[0], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
-                                    NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[0]) }, null, null, false, true);
+                                    CloseRing(MyGeometry, OldPoline, oldd);
                                 }
                                 // Finished: the closing step after the scan must not close it
                                 // again on the contour that follows.
@@ -196,35 +208,10 @@ namespace Bratelix.Services.v2
                                 {
                                     if (OldPoline != null)
                                     {
-                                        // Only PolyLineType 1 is closed. If the last vertex
-                                        // differs from the first by more than 0.05, the rounded
-                                        // distance is positive, and a closing side is added.
-                                        // Otherwise the existing end already lies on the start.
+                                        // Only PolyLineType 1 is closed.
                                         if (OldPoline.PolyLineType == 1)
                                         {
-                                            if (System.Math.Round(OldPoline.Point.GetDistance(oldd.Point), 1) > 0)
-                                            {
-                                                DxfLine NewLine = new DxfLine();
-                                                NewLine.StartPoint = oldd.Point;
-                                                NewLine.EndPoint = OldPoline.Point;
-                                                NewLine.LayerName = OldPoline.LayerName;
-                                                NewLine.CosX = OldPoline.CosX;
-                                                NewLine.CosY = OldPoline.CosY;
-                                                NewLine.CosZ = OldPoline.CosZ;
-                                                NewLine.PlainElevation = OldPoline.PlainElevation;
-                                                MyGeometry.ZDepth = OldPoline.ZDepth;
-                                                MyGeometry.Segments.Add(ClosingSide(oldd, NewLine));
-                                                if (MyGeometry.Segments.Count > 1)
-                                                {
-                                                    NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
-                                                    NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 2]) }, null, null, false, true);
-                                                }
-                                            }
-                                            // Links the last segment back to the first so the
-                                            // closed contour forms a ring. This runs even when no
-                                            // closing side was added.
-                                            NewLateBinding.LateSetComplex(MyGeometry.Segments[0], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
-                                            NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[0]) }, null, null, false, true);
+                                            CloseRing(MyGeometry, OldPoline, oldd);
                                         }
 
                                         if (MyGeometry.Segments.Count > 0)
@@ -431,27 +418,7 @@ namespace Bratelix.Services.v2
             // is left out, as in the steps above.
             if (OldPoline != null && OldPoline.PolyLineType == 1 && MyGeometry.Segments.Count > 0)
             {
-                if (System.Math.Round(OldPoline.Point.GetDistance(oldd.Point), 1) > 0)
-                {
-                    DxfLine NewLine = new DxfLine();
-                    NewLine.StartPoint = oldd.Point;
-                    NewLine.EndPoint = OldPoline.Point;
-                    NewLine.LayerName = OldPoline.LayerName;
-                    NewLine.CosX = OldPoline.CosX;
-                    NewLine.CosY = OldPoline.CosY;
-                    NewLine.CosZ = OldPoline.CosZ;
-                    NewLine.PlainElevation = OldPoline.PlainElevation;
-                    MyGeometry.ZDepth = OldPoline.ZDepth;
-                    MyGeometry.Segments.Add(ClosingSide(oldd, NewLine));
-                    if (MyGeometry.Segments.Count > 1)
-                    {
-                        NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 2], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
-                        NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 2]) }, null, null, false, true);
-                    }
-                }
-
-                NewLateBinding.LateSetComplex(MyGeometry.Segments[0], null, "ObjectConnectedOnStart", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[MyGeometry.Segments.Count - 1]) }, null, null, false, true);
-                NewLateBinding.LateSetComplex(MyGeometry.Segments[MyGeometry.Segments.Count - 1], null, "ObjectConnectedOnEnd", new object[] { RuntimeHelpers.GetObjectValue(MyGeometry.Segments[0]) }, null, null, false, true);
+                CloseRing(MyGeometry, OldPoline, oldd);
             }
 
             // Stores the last contour still being built. Empty contours are never added.
