@@ -167,8 +167,8 @@ internal static class mMain
             dXPezzo1 = mGlobals.CaratPezzo.dStartX + mGlobals.myPars.dDistFromEdge + 1.0;
             Rotated = true;
             iTraversa = 0;
-            // For an M area the count is twice RailsNumber_TR, and it starts from rail 1.
-            dXPezzo2 = checked((short)(mGlobals.RailsPars.GlobalBenchParameters.RailsNumber_TR + mGlobals.RailsPars.GlobalBenchParameters.RailsNumber_TR));
+            // Like an N area, an M area covers both the SA and the TR rails, starting from rail 1.
+            dXPezzo2 = checked((short)(mGlobals.RailsPars.GlobalBenchParameters.RailsNumber_SA + mGlobals.RailsPars.GlobalBenchParameters.RailsNumber_TR));
         }
 
         // The panel start is rounded up to the next whole unit, so search positions stay on whole

@@ -41,10 +41,10 @@ namespace Suite.Tests.Elaborator
         }
 
         /// <summary>
-        /// A bench 1000 x 600 of four rails (two SA, two TR) with two pods each, at Y 0 and 300,
-        /// searched in 20 mm steps; one 300 x 200 piece in field N at list offset X 500.
+        /// A bench 1000 x 600 of four rails (sa SA, the rest TR) with two pods each, at Y 0 and
+        /// 300, searched in 20 mm steps; one 300 x 200 piece in field N at list offset X 500.
         /// </summary>
-        private static BenchManager Bench(out BenchPosition actual, out ProgList list)
+        private static BenchManager Bench(out BenchPosition actual, out ProgList list, short sa = 2)
         {
             string dir = (string)AppDomain.CurrentDomain.GetData("dir");
             TecParameter tec = new TecParameter();
@@ -55,8 +55,8 @@ namespace Suite.Tests.Elaborator
             tec.ParMachine[0].Fields[0].MField.OffSetY = 0;
             tec.Save();
             BenchData bench = new BenchData();
-            bench.GlobalBenchParameters.RailsNumber_SA = 2;
-            bench.GlobalBenchParameters.RailsNumber_TR = 2;
+            bench.GlobalBenchParameters.RailsNumber_SA = sa;
+            bench.GlobalBenchParameters.RailsNumber_TR = (short)(4 - sa);
             bench.GlobalBenchParameters.yBenchSize = 600;
             PodParameters pod = new PodParameters { Name = "P", Length = 60, Height = 60, BaseLength = 70, BaseHeight = 70, PodRotation = PodRotationMode.RotationNone };
             bench.PodsParameters = new PodParameters[] { pod };
@@ -129,15 +129,16 @@ namespace Suite.Tests.Elaborator
             Set("curve", work.CurveId + ":" + work.Spline.Count + ":" + work.Header.MaxC);
         }
 
-        private static void PositionForANarrowPieceInFieldT()
+        /// <summary>A piece of the given width in the given field; the rails' X, or the error, go to "rails".</summary>
+        private static void PositionIn(string field, int width, short sa)
         {
             BenchPosition actual, computed = null;
             ProgList list;
-            BenchManager manager = Bench(out actual, out list);
+            BenchManager manager = Bench(out actual, out list, sa);
             string program = Path.Combine((string)AppDomain.CurrentDomain.GetData("dir"), "door.pgm");
-            File.WriteAllText(program, "NAME=Door\r\nL=100\r\nH=200\r\nS=18\r\nW=81;1;1;1;1001;50;50;0\r\n");
+            File.WriteAllText(program, "NAME=Door\r\nL=" + width + "\r\nH=200\r\nS=18\r\nW=81;1;1;1;1001;50;50;0\r\n");
             list.RemoveAllRows();
-            list.AddRow(program, true, "Door", 500, 0, 0, "T_Field");
+            list.AddRow(program, true, "Door", 500, 0, 0, field);
             try
             {
                 manager.ComputeAutomaticPosition(actual, ref computed, null);
@@ -154,6 +155,16 @@ namespace Suite.Tests.Elaborator
             }
         }
 
+        private static void PositionForANarrowPieceInFieldT()
+        {
+            PositionIn("T_Field", 100, 2);
+        }
+
+        private static void PositionForAPieceInFieldMOnOneSARail()
+        {
+            PositionIn("M_Field", 300, 1);
+        }
+
         /// <summary>
         /// Field T holds rails 3 and 4. A piece 100 wide (X 500-600) leaves no room for both, so
         /// the group gives up its last rail: rail 3 alone is placed at the piece, rail 4 goes back
@@ -165,6 +176,20 @@ namespace Suite.Tests.Elaborator
             Suite.Tests.ClassLibraries.IniDomain.Run(Ini, PositionForANarrowPieceInFieldT, d =>
             {
                 Assert.Equal("50 300 496 800 ", d.GetData("rails"));
+            }, Types);
+        }
+
+        /// <summary>
+        /// Field M holds every rail, one SA and three TR: the group is those four rails, not
+        /// twice the TR count (six, past the last rail), and all four come under the piece
+        /// (X 200-500, measured back from the field's origin at 1000).
+        /// </summary>
+        [Fact]
+        public void FieldMGroupsTheSAAndTRRails()
+        {
+            Suite.Tests.ClassLibraries.IniDomain.Run(Ini, PositionForAPieceInFieldMOnOneSARail, d =>
+            {
+                Assert.Equal("222 291.33 360.67 430 ", d.GetData("rails"));
             }, Types);
         }
 
