@@ -9,7 +9,7 @@ namespace Suite.Tests.OptiCXP
 {
     /// <summary>
     /// 087's own classes (internal; a run stops at the key, see OptiCXPTests, so
-    /// they are reached by reflection) and the same fault in 050.
+    /// they are reached by reflection), the same fault in 050, and 050's OptimizationJob.
     /// </summary>
     public class RowGridAndColumnOrderTests
     {
@@ -60,6 +60,33 @@ namespace Suite.Tests.OptiCXP
             object[,] grid = Grid();
             Call(New(K2, "App.Optimization.OptimizationJob"), "NormalizeRows", new object[] { grid });
             Assert.Equal(new[] { 81, 89 }, new[] { Convert.ToInt32(grid[1, 1]), Convert.ToInt32(grid[2, 1]) });
+        }
+
+        /// <summary>
+        /// 050: a saved output (control-panel job, forced single mode) that ends before the marker
+        /// of the last of its two operations holds no stamp to compare: it is stale, not reused.
+        /// The name is relative and upper-case, as the job upper-cases the output's path.
+        /// </summary>
+        [Fact]
+        public void ASavedOutputWithoutItsStampIsStale()
+        {
+            string input = "PIECE" + Guid.NewGuid().ToString("N").ToUpperInvariant() + ".CXP";
+            System.IO.File.WriteAllText(System.IO.Path.ChangeExtension(input, "S926"), "S1222\r\nheader\r\n32000;0\r\n");
+            try
+            {
+                object job = New(K2, "App.Optimization.OptimizationJob");
+                Call(job, "SetCallType", Enum.ToObject(K2.GetType("App.Optimization.OptimizationJob+TipoChiamata", true), 0));
+                Set(job, "forceSingleMode", (short)1);
+                Set(job, "inputPath", input);
+                var planner = New(K2, "App.Planning.ToolpathPlanner");
+                for (int n = 0; n < 2; n++)
+                    ((IList)Call(planner, "Operations")).Add(System.Runtime.Serialization.FormatterServices.GetUninitializedObject(K2.GetType("Machining.MachineProfile", true)));
+                Assert.Equal(true, Call(job, "IsOutputStale", planner));
+            }
+            finally
+            {
+                System.IO.File.Delete(System.IO.Path.ChangeExtension(input, "S926"));
+            }
         }
 
         static object Opening(double x, double y)

@@ -924,6 +924,13 @@ namespace App.Optimization
 
                 }
 
+                // A file that ends before the marker of the last operation holds no stamp to
+                // compare, so it counts as stale.
+                if (tmp_sectionCount < planner.Operations().Count)
+                {
+                    return true;
+                }
+
             }
             catch 
             {
