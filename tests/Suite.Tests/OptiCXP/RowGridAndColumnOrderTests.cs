@@ -89,6 +89,22 @@ namespace Suite.Tests.OptiCXP
             }
         }
 
+        /// <summary>
+        /// 050: a control-panel job whose piece lies on the left (pending flags) and holds only a
+        /// long cut: the job gets a front face and the cut is mirrored to it.
+        /// </summary>
+        [Fact]
+        public void ALeftPiecesLongCutIsMirroredToTheFront()
+        {
+            object job = New(K2, "App.Optimization.OptimizationJob");
+            Set(job, "pendingFlags", (short)1);
+            object cut = New(K2, "Cutting.Profiles.ProfileCut");
+            Set(cut, "ProfileSpec", Enum.Parse(K2.GetType("Cutting.Profiles.ProfileCut+TipoProfiloSpec", true), "PROF_SPEC_TAGLIO_LONG"));
+            ((IList)job.GetType().GetField("lineCuts", All).GetValue(job)).Add(cut);
+            Call(job, "CheckProfileSpec", System.Runtime.Serialization.FormatterServices.GetUninitializedObject(K2.GetType("Machining.MachineProfile", true)), (short)0);
+            Assert.Equal(new object[] { true, 1 }, new[] { Call(job, "GetHasFrontFace"), cut.GetType().GetField("MirrorFlag", All).GetValue(cut) });
+        }
+
         static object Opening(double x, double y)
         {
             object opening = New(Cxp, "Openings.Opening");

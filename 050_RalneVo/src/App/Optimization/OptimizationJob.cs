@@ -1516,7 +1516,8 @@ namespace App.Optimization
 
             }
 
-            this.pendingFlags = 0;
+            // The flag is tested before it is cleared: a piece placed on the left gets its cuts
+            // mirrored to the front face.
             if (this.HasPendingFlags())
             {
                 this.hasFrontFace = true;
@@ -1526,6 +1527,8 @@ namespace App.Optimization
                 }
 
             }
+
+            this.pendingFlags = 0;
 
         } // CheckProfileSpec()
 
