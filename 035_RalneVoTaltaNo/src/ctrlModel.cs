@@ -1738,7 +1738,7 @@ namespace RalneVo.TaltaNo
 					CadStr.SbufToOneField( stOneDim, "cx" + ModelText.olpi, ModelText.olpi, ref stI );
 					CadStr.SbufToOneField( stOneDim, "cy" + ModelText.olpi, ModelText.olpi, ref stJ );
 				}
-				CadStr.SbufToOneField( stOneDim, "rot" + ModelText.olpi, ModelText.olpi, ref stN );
+				CadStr.SbufToOneField( stOneDim, "num" + ModelText.olpi, ModelText.olpi, ref stN );
 			}
 			else if( nCode == CAD_TIPOMODEL.DIMD )
 			{
@@ -1756,7 +1756,7 @@ namespace RalneVo.TaltaNo
 			{
 				CadStr.SbufToOneField( stOneDim, "dr" + ModelText.olpi, ModelText.olpi, ref stU );
 				CadStr.SbufToOneField( stOneDim, "dra" + ModelText.olpi, ModelText.olpi, ref stA );
-				CadStr.SbufToOneField( stOneDim, "rot" + ModelText.olpi, ModelText.olpi, ref stN );
+				CadStr.SbufToOneField( stOneDim, "num" + ModelText.olpi, ModelText.olpi, ref stN );
 			}
 			// The rot flag is read for every shape except lines.
 			if( nCode != CAD_TIPOMODEL.DIMC )

@@ -55,6 +55,23 @@ namespace Suite.Tests.TaltaNo
             Assert.Equal(new object[] { "3", true, true, "d=40" }, pasted);
         }
 
+        /// <summary>ctrlModel.cs: a polygon row's text gives the editor its side count (it gave the rot flag).</summary>
+        [Fact]
+        public void APolygonRowGivesItsSideCount()
+        {
+            object count = app.Do(() =>
+            {
+                using (var model = (Control)New("ctrlModel"))
+                {
+                    TaltaNoApp.Set(model, "nCode", RalneVo.CadPiece.v2.CAD_TIPOMODEL.DIMV);
+                    TaltaNoApp.Set(model, "stOneDim", "cx=0=cy=0=dr=50=num=6=rot=1=");
+                    TaltaNoApp.Call(model, "SplitStringDim");
+                    return TaltaNoApp.Get(model, "stN");
+                }
+            });
+            Assert.Equal("6", count);
+        }
+
         /// <summary>frmToolText.cs: the text tool keeps one style entry for each font it lists, also for
         /// fonts with all four styles.</summary>
         [Fact]
