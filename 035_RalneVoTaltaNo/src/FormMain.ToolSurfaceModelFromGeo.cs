@@ -346,11 +346,11 @@ namespace RalneVo.TaltaNo
                 {
                     nMsgErr = 1196;
                     CommonSet.MessageShow(this, CommonSet.LeggiMessaggio(nMsgErr), CommonSet.m_stCommandCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, false);
+                    // On a custom fictive face or on side 0 with a custom view, only curved or
+                    // surface sides cancel the command.
+                    cntCommand.ReportCommand(CommonSet.m_stCommandCaption_Canceled + CommonSet.LeggiMessaggio(143), false, true, false);
+                    return;
                 }
-                // On a custom fictive face or on side 0 with a custom view, the command is always
-                // cancelled, and the message is shown only for curved or surface sides.
-                cntCommand.ReportCommand(CommonSet.m_stCommandCaption_Canceled + CommonSet.LeggiMessaggio(143), false, true, false);
-                return;
             }
 
             CommonSet.mCadPiece.ActiveSideEx(-1, 0);
