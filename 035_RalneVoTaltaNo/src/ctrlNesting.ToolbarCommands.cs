@@ -1026,9 +1026,10 @@ namespace RalneVo.TaltaNo {
 						dataSheet.CurrentCell = dataSheet["xdim", nRow];
 						for(nRow = 0; nRow < dataSheet.RowCount; nRow++){
 							dataSheet.Rows[nRow].HeaderCell.Value = (nRow + 1).ToString();
-							// Moving sheets always renames them "sh_n", even when sheet names are
+							// Moving sheets renames them "sh_n" only when sheet names are not
 							// user-edited.
-							dataSheet["sconame", nRow].Value = "sh_" + (nRow + 1).ToString();
+							if(!CommonSet.bNest_SheetName)
+								dataSheet["sconame", nRow].Value = "sh_" + (nRow + 1).ToString();
 						}
 						mEditModify = true;
 					}
