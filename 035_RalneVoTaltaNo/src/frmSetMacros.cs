@@ -1419,6 +1419,7 @@ namespace RalneVo.TaltaNo
                 }
             }
             CommonSet.mAuxPiece.FileClose();
+            isChanged = true;
             buttonItem = (ButtonItem)lstWorks.Items[mOneWork.FormatoAscii];
             ((ButtonItem)lstWorks.Items[mOneWork.FormatoAscii]).Checked = true;
             UpdateWorkClick(buttonItem);
