@@ -359,9 +359,8 @@ namespace Bratelix.MDE.maintenance
         }
 
         /// <summary>
-        /// Each standard device is built with enabled set to false, and the variable is reassigned
-        /// for the next one. The devices are not placed in listOfDecives here. The method then
-        /// saves the current record through SaveDataSecure.
+        /// Each standard device is built with enabled set to false and added to listOfDecives.
+        /// The method then saves the current record through SaveDataSecure.
         /// </summary>
         public void BuildStandardDeviceFile(String filename, String FinalFile)
         {
@@ -371,51 +370,61 @@ namespace Bratelix.MDE.maintenance
             newMachineDevice.code = "26000";
             newMachineDevice.descryption = "Vacuum Pump";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "30000";
             newMachineDevice.descryption = "Dust Extraction";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "400";
             newMachineDevice.descryption = "Temperature";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "34000";
             newMachineDevice.descryption = "Cabinet";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "20003";
             newMachineDevice.descryption = "Electrospindle 12 kW";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "20004";
             newMachineDevice.descryption = "Electrospindle 18kW";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "20005";
             newMachineDevice.descryption = "Electrospindle 12kW for 5 axis machine";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "20006";
             newMachineDevice.descryption = "Electrospindle 15kW for 5 axis machie";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "19001";
             newMachineDevice.descryption = "Drilling Head 16";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             newMachineDevice = new clMachineDevice();
             newMachineDevice.code = "19002";
             newMachineDevice.descryption = "Drilling Head 18";
             newMachineDevice.enabled = false;
+            this.listOfDecives.Add(newMachineDevice);
 
             this.SaveDataSecure(filename, FinalFile);
         }

@@ -50,6 +50,25 @@ namespace Suite.Tests.Bratelix
             Assert.Equal(3600, left.GetUser("boss").TimeWorkTotal);
         }
 
+        /// <summary>The standard machine file holds the standard devices, all disabled.</summary>
+        [Fact]
+        public void StandardDeviceFileHoldsTheStandardDevices()
+        {
+            string final = Path.Combine(Path.GetTempPath(), "Machine" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                new clMachine { MachineName = "M1" }.BuildStandardDeviceFile(final + ".tmp", final);
+                clMachine back = new clMachine().LoadData(final);
+                Assert.Equal(10, back.listOfDecives.Count);
+                int index = 0;
+                Assert.False(back.FindMachineDevice("26000", "", ref index).enabled);
+            }
+            finally
+            {
+                File.Delete(final);
+            }
+        }
+
         /// <summary>A machine with a device and its maintenance is saved and read back; the maintenance shows near its limit.</summary>
         [Fact]
         public void MachineDataSavedAndReadBack()
