@@ -615,7 +615,7 @@ namespace Bratelix.Services.v2
             if (Operators.CompareString(OriginalStr, "", false) != 0)
             {
                 // Only the first two fields are used, so a default that itself contains '-' is cut
-                // short. A numeric text with no '-' makes array[1] throw.
+                // short. A numeric text with no '-' is its own default.
                 string[] array = Strings.Split(OriginalStr, "-", -1, CompareMethod.Binary);
 
                 if (Versioned.IsNumeric(RuntimeHelpers.GetObjectValue(array[0])))
@@ -631,10 +631,11 @@ namespace Bratelix.Services.v2
 
                     // The dictionary is reopened for writing on every missing code, which adds
                     // each default to the file on first use.
+                    string DefStr = array.Length > 1 ? Conversions.ToString(array[1]) : OriginalStr;
                     MsgServer.OpenWrite(LanguageFile);
-                    MsgServer.SetMessage(CodeID, Conversions.ToString(array[1]));
+                    MsgServer.SetMessage(CodeID, DefStr);
                     MsgServer.Close();
-                    Ret_Str = Conversions.ToString(array[1]); return array[1];
+                    Ret_Str = DefStr; return DefStr;
                 }
                 else
                 {

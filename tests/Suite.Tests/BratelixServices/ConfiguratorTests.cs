@@ -61,6 +61,32 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
+        /// A numeric text with no default (a label "7") whose message is still "???" in the
+        /// dictionary is kept as it is and stored as the message, as a text with a default is.
+        /// </summary>
+        [Fact]
+        public void NumericTextWithoutDefaultIsKeptAndStored()
+        {
+            Directory.CreateDirectory(dir);
+            string language = Path.Combine(dir, "Services.xmlng");
+            File.WriteAllText(language, "<?xml version=\"1.0\"?><languages><language code=\"0x09\"><message MsgID=\"7\">???</message></language></languages>");
+            Type main = typeof(Sema).Assembly.GetType("Bratelix.Services.v2.Main", true);
+            var server = new RalneVo.ClassLibraries.TpaLanguage();
+            server.OpenRead(language);
+            main.GetField("MsgServer").SetValue(null, server);
+            main.GetField("LanguageFile").SetValue(null, language);
+
+            using (var form = new Form())
+            {
+                var label = new Label { Text = "7" };
+                form.Controls.Add(label);
+                main.GetMethod("LoadLanguage").Invoke(null, new object[] { form });
+                Assert.Equal("7", label.Text);
+            }
+            Assert.Contains(">7</message>", File.ReadAllText(language));
+        }
+
+        /// <summary>
         /// The configurator shows the INI's switches, saves them on OK (the hidden ones unchanged)
         /// and hides the drilling-head and H10 panels below password level 2.
         /// </summary>
