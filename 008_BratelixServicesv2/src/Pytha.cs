@@ -45,8 +45,8 @@ namespace Bratelix.Services.v2
             StringToSave = Strings.Replace(StringToSave, "SIDE#5{", "SIDE#5{\r\n[SIDE5]", 1, -1, CompareMethod.Binary);
             StringToSave = Strings.Replace(StringToSave, "SIDE#6{", "SIDE#6{\r\n[SIDE6]", 1, -1, CompareMethod.Binary);
 
-            // Sub-program numbering starts at 1 for each panel. It counts pocket works, not pocket
-            // geometries.
+            // Sub-program numbering starts at 1 for each panel. It counts pocket profiles, not
+            // pocket works.
             int SubProgramId = 0; ;
             foreach (var Work_loopVariable in PM.Works)
             {
@@ -74,12 +74,20 @@ namespace Bratelix.Services.v2
                     else
                     {
                         var Mlt = (DxfVerticalRouting)Work;
-                        SubProgramId += 1;
-                        // Each call to this method rewrites a sub-program that contains all the
-                        // pocket works of the panel, not only this one. Spaces in the returned
-                        // path become '~' because the call line is space-sensitive.
-                        string SubProgram = RicostruisciSottoProgramma(PM, SubProgramId);
-                        StringToSave = AggiungiChiamataSubEmpty(PM, (DxfVerticalRouting)Work, StringToSave, Strings.Replace(SubProgram, " ", "~", 1, -1, CompareMethod.Binary));
+                        foreach (DxfSingleGeometry Pocket in Mlt.Geometries.GeometryList)
+                        {
+                            // Each pocket profile becomes its own sub-program, called once. It is
+                            // built on a copy of the panel holding only that profile, so no other
+                            // pocket is milled inside it. Spaces in the returned path become '~'
+                            // because the call line is space-sensitive.
+                            var SinglePocket = new DxfVerticalRouting { LayerName = Mlt.LayerName, Geometries = new Dxfgeometry() };
+                            SinglePocket.Geometries.GeometryList = new List<DxfSingleGeometry> { Pocket };
+                            var WorkPiece = (DxfPieceDimensions)PM.GetCopy();
+                            WorkPiece.Works = new List<object> { SinglePocket };
+                            SubProgramId += 1;
+                            string SubProgram = RicostruisciSottoProgramma(WorkPiece, SubProgramId);
+                            StringToSave = AggiungiChiamataSubEmpty(WorkPiece, SinglePocket, StringToSave, Strings.Replace(SubProgram, " ", "~", 1, -1, CompareMethod.Binary));
+                        }
                     }
                 }
             }
@@ -99,7 +107,8 @@ namespace Bratelix.Services.v2
         /// <summary>
         /// Writes the file &lt;panel&gt;_&lt;id&gt;.tcn. It uses the same template preparation as
         /// the main program, plus Main.ApplicationPoint inserted at the start of side 1. It then
-        /// mills every pocket work of the panel, and returns the file name that was written.
+        /// mills every pocket work of the panel it is given (the caller passes a copy holding one
+        /// pocket profile), and returns the file name that was written.
         /// </summary>
         private string RicostruisciSottoProgramma(DxfPieceDimensions PM, int IdSubProgram)
         {

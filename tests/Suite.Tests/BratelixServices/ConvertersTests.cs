@@ -129,6 +129,34 @@ namespace Suite.Tests.BratelixServices
         }
 
         /// <summary>
+        /// Pytha: two pockets on one pocket layer (v_tasche_<z>t<tool>) give two sub-programs,
+        /// each milling its own pocket only, and one call each in the program.
+        /// </summary>
+        [Fact]
+        public void PythaPocketsAreEachMilledOnce()
+        {
+            string product = Product(out string dxfFolder, out string language);
+            string pockets = "";
+            foreach (int x in new[] { 100, 400 })
+                pockets += Line("v_tasche_10t3", x, 100, x + 100, 100) + Line("v_tasche_10t3", x + 100, 100, x + 100, 200)
+                    + Line("v_tasche_10t3", x + 100, 200, x, 200) + Line("v_tasche_10t3", x, 200, x, 100);
+            File.WriteAllText(Path.Combine(dxfFolder, "door.dxf"), Dxf(Panel("werkstk_18", 800, 400) + pockets));
+
+            using (AnswerWindows(typeof(PythaSettings), "StartRicerca"))
+                new Pytha().ConvertFolder(product, Template, language);
+
+            string program = File.ReadAllText(Path.Combine(dxfFolder, "door.tcn"));
+            Assert.Equal(2, program.Split(new[] { "W#2013{" }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("door_1.tcn", program);
+            Assert.Contains("door_2.tcn", program);
+            string first = File.ReadAllText(Path.Combine(dxfFolder, "door_1.tcn")), second = File.ReadAllText(Path.Combine(dxfFolder, "door_2.tcn"));
+            Assert.Single(first.Split(new[] { "W#89{" }, StringSplitOptions.None).Skip(1));
+            Assert.Contains("#1=100 #2=100 ", first);
+            Assert.Single(second.Split(new[] { "W#89{" }, StringSplitOptions.None).Skip(1));
+            Assert.Contains("#1=400 #2=100 ", second);
+        }
+
+        /// <summary>
         /// Sema: its window's Browse asks for the folder; the layers configured in its parameters
         /// (SemaParameters.xml beside the product) make the program (panel sizes and
         /// thickness from the panel polyline, the drill with its tool and priority) and the bench
