@@ -15,8 +15,8 @@ namespace RalneVo.Serial.v2 {
         private const string sEmpty="";
         /// <summary>
         /// Fills ab from s as ASCII. An empty ab is replaced by an array sized to s. Otherwise s,
-        /// padded with NUL characters up to the array length, is written from index 0; the
-        /// caller's s stays as it was, so its length still tells what was received.
+        /// padded with NUL characters up to the array length or cut at it, is written from index
+        /// 0; the caller's s stays as it was, so its length still tells what was received.
         /// </summary>
         public static void StrToBytes(ref  byte[] ab, ref string s) {
             int lElems;
@@ -31,7 +31,7 @@ namespace RalneVo.Serial.v2 {
                 if (Strings.Len(s) < lElems) { // Pad with zeroes
                     padded = s + new String((char)0, lElems - Strings.Len(s));
                 }
-                System.Text.Encoding.ASCII.GetBytes(padded, 0, Strings.Len(padded), ab, 0);
+                System.Text.Encoding.ASCII.GetBytes(padded, 0, lElems, ab, 0);
             }
         }
         public static string BytesToStr(ref  byte[] ab) {

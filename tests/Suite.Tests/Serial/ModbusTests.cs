@@ -43,6 +43,21 @@ namespace Suite.Tests.Serial
         }
 
         [Fact]
+        public void AReplyLongerThanTheFrameIsRetriedAsABadResponse()
+        {
+            using (ModbusSlave slave = new ModbusSlave())
+            {
+                slave.Answer = (n, good) => n == 1 ? ":00" + good.Substring(1) : good;
+                IniDomain.Run(dir => "[Serial]\r\nCOM3=" + slave.Port + "\r\n[Plc]\r\nPort=3\r\nBaudRate=19200\r\nResponseTime=1000\r\nRetryCount=2\r\n",
+                    WriteThenRead, d =>
+                    {
+                        Assert.Equal(true, d.GetData("sent"));
+                        Assert.Equal((int)ModBus.comReturn.comOk, d.GetData("sendReturn"));
+                    }, typeof(ModBus));
+            }
+        }
+
+        [Fact]
         public void RegistersWrittenToASlaveAreReadBack()
         {
             using (ModbusSlave slave = new ModbusSlave())
