@@ -147,8 +147,8 @@ namespace RalneVo.CadLibrary.v2 {
       if (stPath.IndexOf(':') >= 0)
         return stPath;
 
-      string stPathCur = stPathRef.TrimEnd(new char[] { '\\' }) + ".";
-      // Without a leading "..\" the path is appended to the reference plus '.'. This mirrors the
+      string stPathCur = stPathRef.TrimEnd(new char[] { '\\' }) + "\\";
+      // Without a leading "..\" the path is appended to the reference plus '\'. This mirrors the
       // prefix that ReducePath strips.
       if (!stPath.StartsWith(@"..\")) {
         return stPathCur + stPath;

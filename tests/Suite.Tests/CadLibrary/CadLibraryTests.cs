@@ -366,6 +366,12 @@ namespace Suite.Tests.CadLibrary
         }
 
         [Fact]
+        public void AFileInTheProductFolderIsKeptRelativeToIt()
+        {
+            Assert.Equal(@"C:\cad\dsp\door.ntx", CadUtily.ResolvePath("door.ntx", @"C:\cad\dsp\"));
+        }
+
+        [Fact]
         public void ACopyFromAMissingFileKeepsTheDestination()
         {
             string folder = NewFolder();
