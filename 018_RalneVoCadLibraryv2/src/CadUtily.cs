@@ -103,9 +103,9 @@ namespace RalneVo.CadLibrary.v2 {
       if (string.IsNullOrEmpty(stPathRef) || stPath.Length < stPathRef.Length)
         return stPath;
 
-      // The reference gets '.' appended after its trailing '\' is removed, so matching needs that
-      // '.' and not a backslash. A path equal to that prefix becomes "".
-      string stPathCur = stPathRef.TrimEnd(new char[] { '\\' }) + ".";
+      // The reference gets one '\' appended after its trailing '\' is removed. A path equal to
+      // that prefix becomes "".
+      string stPathCur = stPathRef.TrimEnd(new char[] { '\\' }) + "\\";
       if (stPath.StartsWith(stPathCur, StringComparison.InvariantCultureIgnoreCase)) {
         if (stPath.Length == stPathCur.Length)
           return "";

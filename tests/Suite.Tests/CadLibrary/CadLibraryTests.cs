@@ -369,6 +369,7 @@ namespace Suite.Tests.CadLibrary
         public void AFileInTheProductFolderIsKeptRelativeToIt()
         {
             Assert.Equal(@"C:\cad\dsp\door.ntx", CadUtily.ResolvePath("door.ntx", @"C:\cad\dsp\"));
+            Assert.Equal("door.ntx", CadUtily.ReducePath(@"C:\cad\dsp\door.ntx", @"C:\cad\dsp\"));
         }
 
         [Fact]
