@@ -1086,9 +1086,23 @@ namespace RalneVo.CadLibrary.v2
 						docTemp.DocumentElement.AppendChild(nodeInsertOrModified); //e messo dove capita nel nuovo recuperato esterno xml
 					}
 
+					// The other sections changed here are carried over the same way, so their
+					// unsaved edits are saved too and not lost with the in-memory document.
+					foreach (String stOther in stSectionChanged.Split(new Char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+					{
+						if (String.Compare(stOther, Section, StringComparison.InvariantCultureIgnoreCase) == 0)
+							continue;
+						nodeSection = FindSection(stOther, docXmlIni.SelectSingleNode(CadUtily.ROOTINI + rootName));
+						nodeLoaded = FindSection(stOther, nodeRootDoc);
+						if (nodeLoaded != null)
+							nodeRootDoc.RemoveChild(nodeLoaded);
+						if (nodeSection != null)
+							docTemp.DocumentElement.AppendChild(docTemp.ImportNode(nodeSection, true));
+					}
+
 					// The merged document replaces the in-memory one, so other sections changed on
-					// disk since the last load are taken in and only this section keeps the local
-					// content.
+					// disk since the last load are taken in and only the sections changed here keep
+					// the local content.
 					docXmlIni = (XmlDocument)docTemp.CloneNode(true);	//ora salvo questo
 					docTemp = null;
 				}

@@ -67,6 +67,29 @@ namespace Suite.Tests.CadLibrary
         }
 
         [Fact]
+        public void UpdatingOneSectionAfterAnOutsideChangeKeepsTheEditsOfTheOtherSections()
+        {
+            string ini = Path.Combine(NewFolder(), "Conf.ini");
+            File.WriteAllText(ini, "[A]\r\nX=1\r\n[B]\r\nY=1\r\n[C]\r\nZ=1\r\n");
+            string xml = Path.ChangeExtension(ini, CadIniFile.XML_IMAGE_EXT);
+            string error = "";
+            Assert.True(CadIniFile.WriteXmlFromIni(ini, xml, false, ref error), error);
+            CadIniFile file = new CadIniFile(xml);
+            file.IniWriteValueString("A", "X", "2");
+            file.IniWriteValueString("B", "Y", "2");
+            CadIniFile other = new CadIniFile(xml);
+            other.IniWriteValueString("C", "Z", "2");
+            Assert.True(other.IniXmlUpdate());
+            File.SetLastWriteTime(xml, DateTime.Now.AddMinutes(1));
+
+            Assert.True(file.IniXmlUpdate("A"));
+            CadIniFile again = new CadIniFile(xml);
+            Assert.Equal("2", again.IniReadValueString("A", "X", ""));
+            Assert.Equal("2", again.IniReadValueString("B", "Y", ""));
+            Assert.Equal("2", again.IniReadValueString("C", "Z", ""));
+        }
+
+        [Fact]
         public void AnXmlFileThatDoesNotLoadIsReportedAndNotOverwritten()
         {
             string xml = Path.Combine(NewFolder(), "DatiCst.xml");
