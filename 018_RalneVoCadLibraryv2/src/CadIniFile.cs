@@ -575,7 +575,7 @@ namespace RalneVo.CadLibrary.v2
 			{
 				try
 				{
-					using (StreamReader sr = System.IO.File.OpenText(iniFile)) //ini da testo
+					using (StreamReader sr = new StreamReader(iniFile, DefaultANSI)) //ini da testo
 					{
 						string s = "";
 						int n = 0;
