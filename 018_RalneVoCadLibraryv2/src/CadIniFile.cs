@@ -459,9 +459,10 @@ namespace RalneVo.CadLibrary.v2
 
 				StreamWriter fOut;
 
-				// StreamReader detects the BOM of the renamed file itself, so the input is decoded
-				// in its own encoding whatever the target encoding is.
-				StreamReader fInput = new StreamReader(tempPath);
+				// StreamReader detects the BOM of the renamed file itself, and a file without one
+				// is read as ANSI, so the input is decoded in its own encoding whatever the target
+				// encoding is.
+				StreamReader fInput = new StreamReader(tempPath, DefaultANSI);
 
 				if (enc == Encoding.Unicode)
 					fOut = new StreamWriter(srcFile, false, Encoding.Unicode);
