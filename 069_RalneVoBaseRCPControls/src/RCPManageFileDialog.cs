@@ -1024,7 +1024,8 @@ namespace RalneVo.Base.RCPControls
 		/// <summary>
 		/// Enter accepts a name that is an existing file, a name without an extension (the filter's
 		/// extension is appended), or a name whose extension matches the selected filter. Anything
-		/// else leaves the dialog open.
+		/// else leaves the dialog open. In save mode an existing file is taken only after Yes to the
+		/// overwrite prompt.
 		/// </summary>
 		private void selectedFileNameTB_KeyUp(object sender, KeyEventArgs e)
 		{
@@ -1039,6 +1040,11 @@ namespace RalneVo.Base.RCPControls
 						goodToProceed = true;
 					} else if (extension == "." + this.filters.SelectedFilter.Extension) {
 						goodToProceed = true;
+					}
+				}
+				if (goodToProceed && this.kind == Kind.FileSave && File.Exists(Path.Combine(this.currentlySelectedDirectoyPath, this.selectedFileNameTB.Text))) {
+					using (RCPMessageBox overwritePromptMessageBox = new RCPMessageBox(MessagesResourceManager.GetMessageOf(MessagesCodes.overwritePrompt), "", MessageBoxButtons.YesNo)) {
+						goodToProceed = overwritePromptMessageBox.ShowDialog() == DialogResult.Yes;
 					}
 				}
 				if (goodToProceed) {

@@ -100,7 +100,7 @@ namespace Suite.Tests.RCPControls
         }
 
         [Fact]
-        public void FileDialogBackStaysOnWhileHistoryRemainsAndEnterTakesAnExistingFileOfTheFolder()
+        public void FileDialogBackStaysOnWhileHistoryRemainsAndEnterSavesOverAnExistingFileOfTheFolderAfterYes()
         {
             string root = FileTree();
             Directory.CreateDirectory(Path.Combine(root, "Product", "Sub", "Deep"));
@@ -122,8 +122,12 @@ namespace Suite.Tests.RCPControls
 
                 TextBox name = Field<TextBox>(dialog, "selectedFileNameTB");
                 name.Text = "a.txt";
-                typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
+                var enter = typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                using (Answer("btnNo"))
+                    enter.Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+                using (Answer("btnYes"))
+                    enter.Invoke(name, new object[] { new KeyEventArgs(Keys.Return) });
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal(Path.Combine(root, "Product", "a.txt"), dialog.FilePath);
             }

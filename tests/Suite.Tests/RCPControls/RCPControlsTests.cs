@@ -96,6 +96,21 @@ namespace Suite.Tests.RCPControls
             }
         }
 
+        /// <summary>Touches the button that name picks on the first message box shown while it runs.</summary>
+        internal static Timer Answer(string button)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                RCPMessageBox prompt = Application.OpenForms.OfType<RCPMessageBox>().FirstOrDefault(f => f.Visible);
+                if (prompt == null) return;
+                timer.Stop();
+                Touch(Field<Control>(prompt, button));
+            };
+            timer.Start();
+            return timer;
+        }
+
         internal static string FileTree()
         {
             string root = Path.Combine(Path.GetTempPath(), "f4b_rcp_" + Guid.NewGuid().ToString("N"));
