@@ -254,9 +254,8 @@ namespace RalneVo.BrinoRen.v2
       {
         abNome = new byte[10];
         abBmp = new byte[80];
-        // Sixteen doubles against a declared bound of 12; the array allocated here, not the
-        // attribute, sets how many values are written.
-        Scorta = new double[16];
+        // Thirteen doubles for VBFixedArray(12), like the other records' bound plus one.
+        Scorta = new double[13];
       } //Initialize
     }
 

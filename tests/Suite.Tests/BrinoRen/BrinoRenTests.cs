@@ -184,6 +184,41 @@ namespace Suite.Tests.BrinoRen
             });
         }
 
+        private static void SavePodsAndReadBack()
+        {
+            AppDomain d = AppDomain.CurrentDomain;
+            SaveMachine(0, 2500, 0, 2500);
+            CPlainData plan = new CPlainData();
+            plan.LoadFile();
+            CPlainData.RecParametricaVentose[] pods = plan.GetPlainData().Ventose;
+            pods[0].Initialize();
+            pods[1].Initialize();
+            pods[1].DimxVentosa = 120;
+            plan.SetPodData(ref pods);
+            Timer shut = new Timer { Interval = 100 };   // closes the box a failed write or read shows
+            shut.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().ToArray()) box.Close(); };
+            shut.Start();
+            d.SetData("saved", plan.WriteFile());
+
+            CPlainData back = new CPlainData();
+            d.SetData("loaded", back.LoadFile());
+            shut.Dispose();
+            d.SetData("dimX", back.GetPlainData().Ventose[1].DimxVentosa);
+            d.SetData("podUpColour", back.GetPlainData().Colori.ColoreVentoseUp);
+        }
+
+        [Fact]
+        public void InitialisedPodsAreSavedAndReadBackInTheirPlaces()
+        {
+            Run(SavePodsAndReadBack, d =>
+            {
+                Assert.Equal(true, d.GetData("saved"));
+                Assert.Equal(true, d.GetData("loaded"));
+                Assert.Equal(120.0, d.GetData("dimX"));
+                Assert.Equal(255, d.GetData("podUpColour"));
+            });
+        }
+
         private static void LoadABadHeader()
         {
             AppDomain d = AppDomain.CurrentDomain;
