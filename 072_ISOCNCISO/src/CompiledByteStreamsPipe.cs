@@ -591,8 +591,9 @@ namespace ISOCNC.ISO
 			// Unsupply returning element consuming points from pipe
 			// Otherwise they'll be generated
 			howManyNodesHaveBeenRemoved += removeTailCompiledMacros(overallIndex);
-			// addingMacroIndex is set to the cut index even when nothing was removed.
-			addingMacroIndex = overallIndex;
+			// addingMacroIndex moves to the cut index only when the tail was cut there; otherwise
+			// the buffered macros keep their indices and the next one follows them.
+			if (howManyNodesHaveBeenRemoved > 0) addingMacroIndex = overallIndex;
 			return howManyNodesHaveBeenRemoved == lastOverallIndex - overallIndex + 1;
 		}
 		
